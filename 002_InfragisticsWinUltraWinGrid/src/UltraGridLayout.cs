@@ -1,0 +1,1120 @@
+namespace Infragistics.Win.UltraWinGrid {
+    using System;
+    using System.Dynamic;
+    using System.Drawing;
+    using System.Drawing.Design;
+    using Infragistics.Win;
+    using Infragistics.Win.DataSource;
+    using System.Windows.Forms;
+    using Infragistics.Shared;
+    using Infragistics.Win.UIAutomationProviders;
+    using Infragistics.Win.Layout;
+    
+    using System.Runtime.Serialization;
+
+    #region UltraGridLayout
+
+    public partial class UltraGridLayout : KeyedSubObjectBase, ICloneable, ISelectionStrategyProvider
+    #region ISerializable Members
+
+            , ISerializable
+    #endregion //ISerializable Members
+        , IImageListProvider, ISupportPresets
+    {
+        #region OnOverrideChanged
+
+        internal void OnOverrideChanged(PropChangeInfo propChange, UltraGridBand band)
+        {
+            // Every override change, handled below or not, raises the grand verify version and
+            // drops cached resolved property values before any per-property work runs.
+            this.BumpGrandVerifyVersion();
+
+            StyleUtils.DirtyCachedPropertyVals(this);
+
+            // Property ids of other types, such as appearance ids, get only the two steps above.
+            if (propChange.PropId is PropertyIds)
+            {
+                PropertyIds propId = (PropertyIds)propChange.PropId;
+
+                switch (propId)
+                {
+                    case PropertyIds.LinkStyle:
+                        if (null != this.rowScrollRegions)
+                            this.rowScrollRegions.DirtyAllVisibleRows();
+
+                        this.DirtyGridElement(true);
+                        break;
+
+                    case PropertyIds.ColumnHeaderHeightMode:
+                    case PropertyIds.ColumnHeaderHeight:
+                    case PropertyIds.MinimumLabelHeight:
+                        this.ClearBandRowHeightMetrics(band);
+
+                        if (null != this.rowScrollRegions)
+                            this.rowScrollRegions.DirtyAllVisibleRows();
+
+                        this.DirtyGridElement(true);
+                        break;
+
+                    case PropertyIds.CellClickAction:
+                        // With no grid attached there is nothing to repaint, and the scrollable
+                        // row count version is also left alone.
+                        if (this.grid == null)
+                            break;
+
+                        this.DirtyGridElement(true, true);
+                        this.BumpScrollableRowCountVersion();
+                        break;
+
+                    case PropertyIds.AutoPreviewField:
+                    case PropertyIds.RowHeight:
+                        this.ClearBandRowHeightMetrics(band);
+                        this.DirtyGridElement(true);
+
+                        if (this.colScrollRegions != null)
+                            this.colScrollRegions.DirtyMetrics();
+
+                        // RowHeight and AutoPreviewField also run the whole shared block under
+                        // CellDisplayStyle, which again clears band row heights and column metrics
+                        // after the steps above.
+                        goto case PropertyIds.CellDisplayStyle;
+
+                    case PropertyIds.AllowFilteringDefault:
+                    case PropertyIds.AllowColSwapping:
+                    case PropertyIds.AllowColMoving:
+                    case PropertyIds.AllowGroupMoving:
+                    case PropertyIds.AllowColSizing:
+                    case PropertyIds.MaxColScrollRegions:
+                    case PropertyIds.AllowDelete:
+
+                    case PropertyIds.AddRowFormLocation:
+                    case PropertyIds.CaptionVisible:
+                    case PropertyIds.SelectTypeCol:
+                    case PropertyIds.SelectTypeRow:
+                    case PropertyIds.SelectTypeCell:
+                    case PropertyIds.SelectTypeGroupByRow:
+                    case PropertyIds.MaxSelectedRows:
+                    case PropertyIds.MaxSelectedCells:
+                    case PropertyIds.MaxSelectedCols:
+                    case PropertyIds.SpecialRowSeparator:
+                    case PropertyIds.SpecialRowSeparatorHeight:
+
+                    case PropertyIds.SpecialRowPrompt:
+
+                    case PropertyIds.GroupByRowIndentStyle:
+                    case PropertyIds.GroupByRowDisplayStyle:
+                    case PropertyIds.GroupByRowDescriptionMask:
+                    case PropertyIds.MaxColScrollRegionSplits:
+                    case PropertyIds.MaxRowScrollRegionSplits:
+
+                    case PropertyIds.DefaultColWidth:
+                    case PropertyIds.DefaultRowHeight:
+                    case PropertyIds.SelectTypeRowSelector:
+
+                    case PropertyIds.RowSelectorWidth:
+
+                    case PropertyIds.PriorRowIndication:
+
+                    case PropertyIds.SortIndicators:
+                    case PropertyIds.BorderStyleCaption:
+
+                    case PropertyIds.UseFixedHeaders:
+                    case PropertyIds.RowEditTemplateUIType:
+                    case PropertyIds.RowEditTemplate:
+                    case PropertyIds.RowEditTemplateCaptionProvider:
+                    
+                    case PropertyIds.RowEditTemplateUIProvider:
+
+                    case PropertyIds.RowEditTemplateRowSelectorImage:
+                    case PropertyIds.ExpansionIndicator:
+                    case PropertyIds.CollapsedGroupByRowCursor:
+                    case PropertyIds.ExpandedGroupByRowCursor:
+                    case PropertyIds.FilterUIType:
+                    case PropertyIds.FilterUIProvider:
+                    case PropertyIds.FilterOperandStyle:
+                    case PropertyIds.FixedRowStyle:
+                    case PropertyIds.FixedRowSortOrder:
+                    case PropertyIds.FixedRowsLimit:
+                    case PropertyIds.SummaryValueAppearance:
+                    case PropertyIds.SummaryFooterCaptionAppearance:
+                    case PropertyIds.SummaryFooterCaption:
+                    case PropertyIds.SummaryDisplayArea:
+                    case PropertyIds.SummaryFooterCaptionVisible:
+                    case PropertyIds.RowSizing:
+                    case PropertyIds.AllowRowLayoutCellSizing:
+                    case PropertyIds.AllowRowLayoutCellSpanSizing:
+                    case PropertyIds.AllowRowLayoutLabelSizing:
+                    case PropertyIds.AllowRowLayoutLabelSpanSizing:
+                    case PropertyIds.RowLayoutSizing:
+                    case PropertyIds.RowLayoutDefaultCellDataType:
+                    case PropertyIds.RowLayoutLabelPosition:
+
+                    case PropertyIds.MultiCellOperationAction:
+
+                    case PropertyIds.PreventMultiCellSelectionExpansion:
+
+                    case PropertyIds.CellDisplayStyle:
+                        // Every id in the list above reaches this shared block; the checks that
+                        // follow add extra work only for the specific ids they name.
+                        if (PropertyIds.FilterOperandStyle == propId)
+                            this.DirtyAllColumnsDisallowFilteringVersionForAllBands();
+
+                        if (PropertyIds.FixedRowStyle == propId
+                            || PropertyIds.FixedRowsLimit == propId
+                            || PropertyIds.FixedRowSortOrder == propId)
+                            this.BumpFixedRowsCollectionsVersion();
+
+                        // A change of filter UI type or provider empties the filter drop-down's
+                        // items, so no items built for the previous setting remain. This only
+                        // happens when the grid has already created that drop-down.
+                        if (PropertyIds.FilterUIType == propId || PropertyIds.FilterUIProvider == propId)
+                        {
+                            if (null != this.grid && this.grid.HasFilterDropDown)
+                            {
+                                this.grid.FilterDropDown.ValueListItems.Clear();
+                            }
+                        }
+
+                        // These ids can change how many rows are scrollable, so the scrollable row
+                        // count version is bumped. That bump also dirties the grid element.
+                        if (PropertyIds.SummaryDisplayArea == propId
+                            || PropertyIds.FilterUIProvider == propId
+                            || PropertyIds.FilterUIType == propId)
+                            this.BumpScrollableRowCountVersion();
+
+                        this.BumpVerifyEditorVersionNumber(null);
+
+                        // The field is set directly here and bypasses the
+                        // SynchronizedColListsDirty setter and its guards.
+                        this.synchronizedColListsDirty = true;
+
+                        // Invalidate the info about the column regions width.
+                        if ( null != this.colScrollRegions )
+                            this.GetColScrollRegions( false ).DirtyMetrics();
+
+                        // A null band clears the cached heights of every band; otherwise only that
+                        // band's heights are cleared.
+                        this.ClearBandRowHeightMetrics(band);
+
+                        if (null != this.rowScrollRegions)
+                            this.rowScrollRegions.DirtyAllVisibleRows();
+
+                        this.DirtyGridElement(true);
+                        this.BumpCellChildElementsCacheVersion();
+                        this.BumpRowLayoutVersion();
+                        break;
+
+                    case PropertyIds.CellPadding:
+                    case PropertyIds.RowPadding:
+                    case PropertyIds.ColPadding:
+                    case PropertyIds.BorderStyle:
+                    case PropertyIds.MaxBandDepth:
+                    case PropertyIds.RowLayoutRowSpacingBefore:
+                    case PropertyIds.RowLayoutLabelSpacing:
+                    case PropertyIds.RowLayoutRowSpacingAfter:
+                    case PropertyIds.RowLayoutCellPadding:
+                        this.ClearBandRowHeightMetrics(band);
+
+                        this.DirtyGridElement(true);
+
+                        if ( null != this.colScrollRegions )
+                            this.GetColScrollRegions( false ).DirtyMetrics();
+
+                        this.BumpCellChildElementsCacheVersion();
+                        this.BumpRowLayoutVersion();
+                        break;
+
+                    case PropertyIds.DefaultSelectedBackColor:
+                    case PropertyIds.DefaultSelectedForeColor:
+                    case PropertyIds.BackColor:
+                    case PropertyIds.FixedRowAnimationStyle:
+                    case PropertyIds.MaskDataMode:
+                    case PropertyIds.MaskClipMode:
+                        this.DirtyGridElement();
+                        break;
+
+                    case PropertyIds.FilterEvaluationTrigger:
+                        this.BumpRowFiltersVersion();
+                        this.BumpScrollableRowCountVersion();
+                        break;
+
+                    case PropertyIds.SummaryFooterSpacingAfter:
+                    case PropertyIds.GroupBySummarySpacingAfter:
+                        if (null != this.rowScrollRegions)
+                            this.rowScrollRegions.DirtyAllVisibleRows();
+
+                        this.DirtyGridElement(true);
+                        break;
+
+                    case PropertyIds.HeaderClickAction:
+                    case PropertyIds.CellMultiLine:
+                        this.ClearBandRowHeightMetrics(band);
+
+                        this.DirtyGridElement(true);
+
+                        if (this.colScrollRegions != null)
+                            this.GetColScrollRegions(false).DirtyMetrics();
+
+                        this.BumpCellChildElementsCacheVersion();
+                        this.BumpRowLayoutVersion();
+                        break;
+
+                    case PropertyIds.HeaderAppearance:
+                    case PropertyIds.NullText:
+                    case PropertyIds.CellAppearance:
+                    case PropertyIds.RowAppearance:
+                    case PropertyIds.RowAlternateAppearance:
+                    case PropertyIds.RowPreviewAppearance:
+                    case PropertyIds.SortIndicatorAppearance:
+                        // A font change inside an appearance resizes text, so it goes through the
+                        // base font path instead of a plain repaint. A band-level override
+                        // notifies the bands collection; a layout-level change, where the band is
+                        // null, goes to the layout.
+                        if (null != propChange.FindPropId(Infragistics.Win.AppearancePropIds.FontData))
+                        {
+                            if (null != this.bands && null != band)
+                                this.bands.OnBaseFontChanged();
+                            else
+                                this.OnBaseFontChanged();
+                        }
+                        else
+                        {
+                            // Non-font appearance changes only repaint. Row-level appearances also
+                            // invalidate the cached cell child elements.
+                            this.DirtyGridElement();
+
+                            if (PropertyIds.RowPreviewAppearance == propId
+                                || PropertyIds.RowAppearance == propId
+                                || PropertyIds.RowAlternateAppearance == propId)
+                                this.BumpCellChildElementsCacheVersion();
+                        }
+
+                        // The row layout version is bumped for both the font and the non-font
+                        // path.
+                        this.BumpRowLayoutVersion();
+                        break;
+
+                    case PropertyIds.EditCellAppearance:
+                        // Only the cell currently in edit mode uses this appearance, so only that
+                        // cell is invalidated.
+                        if (null != this.CellInEditMode)
+                            this.CellInEditMode.InvalidateItem();
+
+                        break;
+                    case PropertyIds.CellActivation:
+                        this.ClearBandRowHeightMetrics(band);
+
+                        this.DirtyGridElement(true);
+
+                        if (this.colScrollRegions != null)
+                            this.GetColScrollRegions(false).DirtyMetrics();
+
+                        this.BumpCellChildElementsCacheVersion();
+                        this.BumpRowLayoutVersion();
+                        break;
+
+                    case PropertyIds.AllowRowFiltering:
+                    case PropertyIds.AllowRowSizing:
+                    case PropertyIds.RowSelectors:
+                        if (null != this.ColScrollRegions)
+                            this.ColScrollRegions.DirtyMetrics();
+
+                        // AllowRowFiltering adds or removes filter UI on every column and changes
+                        // the scrollable rows. The other two ids only need a repaint after the
+                        // column metrics are dirtied.
+                        if (propId == PropertyIds.AllowRowFiltering)
+                        {
+                            this.DirtyAllColumnsDisallowFilteringVersionForAllBands();
+                            this.BumpScrollableRowCountVersion();
+                        }
+                        else
+                            this.DirtyGridElement(false);
+
+                        this.BumpRowLayoutVersion();
+                        break;
+
+                    case PropertyIds.RowSpacingBefore:
+                    case PropertyIds.RowSpacingAfter:
+                    case PropertyIds.GroupBySummaryDisplayStyle:
+                    case PropertyIds.HeaderStyle:
+                    case PropertyIds.SortUsingFormat:
+
+                        this.ClearBandRowHeightMetrics(band);
+
+                        if (null != this.rowScrollRegions)
+                            this.rowScrollRegions.DirtyAllVisibleRows();
+
+                        this.DirtyGridElement(true);
+                        break;
+
+                    case PropertyIds.HeaderPlacement:
+                        if (null != this.colScrollRegions)
+                            this.ColScrollRegions.DirtyMetrics();
+
+                        // The setter may ignore a true value while the column scroll regions are
+                        // initializing their metrics.
+                        this.SynchronizedColListsDirty = true;
+                        this.DirtyGridElement();
+                        this.BumpRowLayoutVersion();
+                        this.BumpFixedHeadersVerifyVersion();
+                        break;
+
+                    case PropertyIds.ColHeadersVisible:
+                        this.DirtyGridElement();
+
+                        if (null != this.colScrollRegions)
+                            this.GetColScrollRegions( false ).DirtyMetrics();
+
+                        this.BumpRowLayoutVersion();
+                        break;
+
+                    case PropertyIds.FilterOperatorLocation:
+                    case PropertyIds.FilterOperatorDefaultValue:
+                    case PropertyIds.FilterClearButtonLocation:
+                    case PropertyIds.FilterOperatorStyle:
+                    case PropertyIds.ReadOnlyCellAppearance:
+                    case PropertyIds.ActiveRowCellAppearance:
+                        this.DirtyGridElement();
+                        this.BumpCellChildElementsCacheVersion();
+                        break;
+
+                    case PropertyIds.SortUsingFormattedValue:
+                        this.BumpSortVersionNumber();
+                        break;
+
+                    case PropertyIds.MergedCellStyle:
+                    case PropertyIds.MergedCellContentArea:
+                    case PropertyIds.MergedCellAppearance:
+                    case PropertyIds.MergedCellEvaluationType:
+                        this.BumpMergedCellVersion();
+                        break;
+
+                    case PropertyIds.EmptyRows:
+                    case PropertyIds.EmptyRowAppearance:
+                    case PropertyIds.EmptyRowSettings:
+                    case PropertyIds.RowSelectorImages:
+                        this.DirtyGridElement(true);
+                        this.BumpCellChildElementsCacheVersion();
+                        break;
+
+                    case PropertyIds.SummaryFooterCaptionLocation:
+                        if (null != this.rowScrollRegions)
+                            this.rowScrollRegions.DirtyAllVisibleRows();
+
+                        this.DirtyGridElement(true);
+                        break;
+                    case PropertyIds.AutoSizeEdit:
+                    case PropertyIds.TransparentDragDrop:
+                        // don't need to do anything, since this property doesn't
+                        // affect rendering
+                        break;
+
+                    case PropertyIds.UseRowLayout:
+                        this.DirtyGridElement(true);
+                        // UseRowLayout clears cached heights for all bands, whatever band raised
+                        // the change.
+                        this.ClearBandRowHeightMetrics();
+                        
+                        break;
+
+                    case PropertyIds.WrapHeaderText:
+                    case PropertyIds.ColumnHeaderTextOrientation:
+                        // A null band means the change came from the layout-level override, so
+                        // every band that uses row layout drops its cached row layout info.
+                        if (null == band)
+                        {
+                            foreach (UltraGridBand b in this.bands)
+                            {
+                                if (b.UseRowLayoutResolved)
+                                    b.DirtyRowLayoutCachedInfo();
+                            }
+                        }
+                        else if (band.UseRowLayoutResolved)
+                        {
+                            band.DirtyRowLayoutCachedInfo();
+                        }
+
+                        this.DirtyGridElement();
+                        break;
+
+                    case PropertyIds.ActiveAppearancesEnabled:
+                    case PropertyIds.SelectedAppearancesEnabled:
+                    case PropertyIds.ActiveCellBorderThickness:
+                        this.DirtyGridElement(false);
+                        break;
+                        
+                    case PropertyIds.HeaderFormFontStyle:
+                        if (null != this.rowScrollRegions)
+                            this.rowScrollRegions.DirtyAllVisibleRows();
+
+                        this.DirtyGridElement(true);
+                        break;
+
+                    case PropertyIds.HeaderCheckBoxVisibility:
+                        this.ClearCachedCaptionHeight();
+                        this.DirtyGridElement();
+                        this.BumpRowLayoutVersion();
+                        this.DirtyHeaderCheckBoxHelper(band);
+                        break;
+
+                    case PropertyIds.HeaderCheckBoxAlignment:
+                        this.BumpFixedHeadersVerifyVersion();
+                        break;
+
+                    case PropertyIds.BorderStyleFilterCell:
+                        {
+                            // Be sure invalidate the whole area including the border area. Border
+                            // is not part of the element rect. It's drawn outside the rect.
+                            //
+                            UltraGrid ultraGrid = this.Grid as UltraGrid;
+                            // Only the active cell is invalidated, across all regions it shows in.
+                            if ( null != ultraGrid && null != ultraGrid.ActiveCellInternal )
+                                ultraGrid.ActiveCellInternal.InvalidateItemAllRegions( );
+                        }
+                        break;
+                    case PropertyIds.HeaderCheckBoxSynchronization:
+                        this.BumpHeaderCheckBoxSynchronizationVersion(band);
+                        break;
+                    case PropertyIds.HeaderCheckBoxFaceStyle:
+                        this.DirtyHeaderCheckBoxHelper(band);
+                        break;
+
+                    case PropertyIds.ActiveCellColumnHeaderAppearance:
+                        {
+                            UltraGridCell activeCell = this.ActiveCellInternal;
+                            // Only the column header of the active cell uses this appearance.
+                            if (null != activeCell)
+                                activeCell.Column.Header.InvalidateItemAllRegions();
+                        }
+                        break;
+
+                    case PropertyIds.ActiveCellRowSelectorAppearance:
+                        {
+                            UltraGridCell activeCell = this.ActiveCellInternal;
+                            if (null != activeCell)
+                            {
+                                // The row's UI element may not exist, for example when the row is
+                                // scrolled out of view. Nothing is invalidated then.
+                                RowUIElement rowElement = activeCell.Row.GetUIElement() as RowUIElement;
+                                if (null != rowElement)
+                                {
+                                    UIElement rowSelectorElement = rowElement.GetDescendant(typeof(RowSelectorUIElementBase));
+                                    if (null != rowSelectorElement)
+                                        rowSelectorElement.Invalidate();
+                                }
+                            }
+                        }
+                        break;
+
+                    case PropertyIds.BaseFontDelta:
+                        this.ClearBandRowHeightMetrics( band );
+                        this.DirtyGridElement( true );
+
+                        if (this.colScrollRegions != null)
+                            this.GetColScrollRegions(false).DirtyMetrics();
+
+                        this.BumpCellChildElementsCacheVersion();
+                        this.BumpRowLayoutVersion();
+                        break;
+
+                    case PropertyIds.ScrollBounds:
+                    case PropertyIds.SpecialRowSeparatorStyle:
+                    case PropertyIds.LoadStyle:
+                    case PropertyIds.ScrollBars:
+                    case PropertyIds.InterBandSpacing:
+                    case PropertyIds.ScrollStyle:
+                    case PropertyIds.ShowExpansionIndicator:
+                    case PropertyIds.RowSelectorHeaderStyle:
+                    case PropertyIds.ScrollTipField:
+                    case PropertyIds.CaptionAppearance:
+                    case PropertyIds.RowSelectorNumberStyle:
+                    case PropertyIds.MaskInput:
+
+                    case PropertyIds.AllowColumnChooser:
+                    case PropertyIds.HeaderClickActionDefault:
+                    case PropertyIds.ColumnChooserDialogDockedHAlign:
+                    case PropertyIds.ColumnChooserDialogDockedVAlign:
+                    case PropertyIds.ColumnChooserDialogDockedWidth:
+                    case PropertyIds.ColumnChooserDialogDockedHeight:
+                    case PropertyIds.ColumnChooserDialogDockable:
+                    case PropertyIds.ColumnChooserDialogDiamondDragCursor:
+
+                    case PropertyIds.FixedRowSortedPosition:
+                    case PropertyIds.FixedRowIndicator:
+                    case PropertyIds.FixedRowIndicatorColor:
+
+                    case PropertyIds.RowSelectorHeaderAppearance:
+                    case PropertyIds.RowSelectorAppearance:
+                    case PropertyIds.RowSelectorHeaderImage:
+                    case PropertyIds.RowSelectorImage:
+                    case PropertyIds.RowSelectorMinImage:
+                    case PropertyIds.RowSelectorImageAlign:
+                    case PropertyIds.RowSelectorHeaderImageAlign:
+
+                    case PropertyIds.AllowColSwappingDefault:
+                    case PropertyIds.HeaderClickActionDefaultFixed:
+
+                    case PropertyIds.RowSelectorAppearanceDefault:
+                    case PropertyIds.RowSelectorStyle:
+
+                        case PropertyIds.HeaderPrefix:
+                        case PropertyIds.HeaderSuffix:
+                        case PropertyIds.HeaderPlacementIndicator:
+                        case PropertyIds.GroupByBoxAppearance:
+
+                        case PropertyIds.AllowPerformanceDegradation:
+                        case PropertyIds.AllowPerformanceDegradationHorizontalScrollbarConfirmDialog:
+                        case PropertyIds.AllowPerformanceDegradationVerticalScrollbarConfirmDialog:
+                        
+                        case PropertyIds.ShowCaption:
+
+                        case PropertyIds.CardAreaAlignment:
+                        case PropertyIds.CardFixedHeaderOddSpan:
+                        case PropertyIds.CardSpacingAfter:
+                        case PropertyIds.CardSpacingBefore:
+                        case PropertyIds.CardSpacingHorizontal:
+                        case PropertyIds.CardSpacingVertical:
+                        case PropertyIds.CardScrollbarAlignment:
+                        case PropertyIds.CardWidth:
+
+                        case PropertyIds.HeaderClickActionSynchronized:
+                            // This case label sits at a different indent, but it takes part in the
+                            // same fall-through group as the labels above it.
+                            if (null != this.rowScrollRegions)
+                                this.rowScrollRegions.DirtyAllVisibleRows();
+
+                            this.DirtyGridElement(true);
+                            break;
+                }
+            }
+        }
+
+        #endregion // OnOverrideChanged	
+    
+        #region ClearBandRowHeightMetrics
+        
+        /// <summary>
+        /// Clears the cached row heights of every band.
+        /// </summary>
+        internal void ClearBandRowHeightMetrics()
+        {
+            this.ClearBandRowHeightMetrics(null);
+        }
+        
+        internal void ClearBandRowHeightMetrics(UltraGridBand band)
+        {
+            // When a band is given, only that band is cleared and the other bands keep their
+            // cached heights.
+            if (null != band)
+            {
+                    band.ClearCachedHeightValues();
+                return;
+            }
+
+            // Before the sorted band list exists there are no cached heights to clear.
+            if (this.sortedBands == null)
+                return;
+
+            for (int i = 0; i < this.sortedBands.Count; i++)
+                this.sortedBands[i].ClearCachedHeightValues();
+        }
+
+        #endregion // ClearBandRowHeightMetrics		
+
+        #region OnSubObjectPropChanged
+
+        /// <summary>
+        /// Called when a property of a sub object has changed.
+        /// </summary>
+        protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
+        {
+            if (propChange.Source == this.overrideObj)
+            {
+                // The layout's own override applies to all bands, so no band is passed.
+                this.OnOverrideChanged(propChange, null);
+                base.NotifyPropChange(PropertyIds.Override, propChange);
+                return;
+            }
+
+            if (propChange.Source == this.addNewBox)
+            {
+                bool dirtyGridElement = false;
+
+                if (propChange.PropId is PropertyIds)
+                {
+                    switch ((PropertyIds)propChange.PropId)
+                    {
+                        case PropertyIds.AddNewBoxStyle:
+                        case PropertyIds.Appearance:
+                        case PropertyIds.ButtonAppearance:
+                        case PropertyIds.Hidden:
+                            dirtyGridElement = true;
+                            break;
+                    }
+
+                    // Properties outside the list above do not change the box's size or
+                    // visibility. For them only the box's own children are rebuilt instead of the
+                    // whole grid element.
+                    if (dirtyGridElement)
+                    {
+                        this.DirtyGridElement(true);
+                    }
+                    else
+                    {
+                        UIElement element = this.GetUIElement(false);
+                        if (null != element)
+                        {
+                            // When the box has no element yet, for example because it is hidden,
+                            // nothing is done.
+                            element = element.GetDescendant(typeof(AddNewBoxUIElement));
+                            if (null != element)
+                                element.DirtyChildElements();
+                        }
+                    }
+                }
+
+                base.NotifyPropChange(PropertyIds.AddNewBox, propChange);
+                return;
+            }
+
+            if (propChange.Source == this.groupByBox)
+            {
+                bool dirtyGridElement = false;
+
+                if (propChange.PropId is PropertyIds)
+                {
+                    switch ((PropertyIds)propChange.PropId)
+                    {
+                        case PropertyIds.AddNewBoxStyle:
+                        case PropertyIds.Appearance:
+                        case PropertyIds.ButtonAppearance:
+                        case PropertyIds.Hidden:
+                        case PropertyIds.Prompt:
+                        case PropertyIds.PromptAppearance:
+                        case PropertyIds.BandLabelAppearance:
+                        case PropertyIds.GroupByBoxStyle:
+                            dirtyGridElement = true;
+                            break;
+                    }
+
+                    // Same split as for the add-new box: layout-affecting properties dirty the
+                    // whole grid element, the rest only rebuild the group-by box's children.
+                    if (dirtyGridElement)
+                    {
+                        this.DirtyGridElement(true);
+                    }
+                    else
+                    {
+                        UIElement element = this.GetUIElement(false);
+                        if (null != element)
+                        {
+                            element = element.GetDescendant(typeof(GroupByBoxUIElement));
+                            if (null != element)
+                                element.DirtyChildElements();
+                        }
+                    }
+                }
+
+                base.NotifyPropChange(PropertyIds.GroupByBox, propChange);
+                return;
+            }
+
+            if (propChange.Source == this.bands)
+            {
+                base.NotifyPropChange(PropertyIds.Bands, propChange);
+                return;
+            }
+
+            if (propChange.Source == this.colScrollRegions)
+            {
+                base.NotifyPropChange(PropertyIds.ColScrollRegions, propChange);
+                return;
+            }
+
+            if (propChange.Source == this.rowScrollRegions)
+            {
+                base.NotifyPropChange(PropertyIds.RowScrollRegions, propChange);
+                return;
+            }
+
+            if (propChange.Source == this.valuelists)
+            {
+                base.NotifyPropChange(PropertyIds.ValueLists, propChange);
+                return;
+            }
+
+            if (propChange.Source == this.appearances)
+            {
+                base.NotifyPropChange(Infragistics.Win.AppearancePropIds.Appearances, propChange);
+                return;
+            }
+
+            if (propChange.Source == this.scrollbarLook)
+            {
+                base.NotifyPropChange(PropertyIds.ScrollBarLook, propChange);
+                return;
+            }
+
+            if (this.filterOperatorValueListAll == propChange.Source)
+            {
+                base.NotifyPropChange(PropertyIds.FilterOperatorsValueList, propChange);
+                return;
+            }
+
+            if (this.emptyRowSettings == propChange.Source)
+            {
+                // Empty row settings affect which elements are created, so the element caches are
+                // versioned as well as repainted.
+                this.BumpGrandVerifyVersion();
+                this.BumpCellChildElementsCacheVersion();
+                this.DirtyGridElement(true);
+                base.NotifyPropChange(PropertyIds.EmptyRowSettings, propChange);
+                return;
+            }
+
+            if (this.rowSelectorImages == propChange.Source)
+            {
+                this.DirtyGridElement();
+                base.NotifyPropChange(PropertyIds.RowSelectorImages, propChange);
+                return;
+            }
+
+            if (null != this.appearanceHolders)
+            {
+                for (int i = 0; i < this.appearanceHolders.Length; i++)
+                {
+                    // Each holder is matched against its root appearance. Holders that are null or
+                    // have no appearance are skipped, so a change that matches none of them is not
+                    // forwarded.
+                    if (null != this.appearanceHolders[i]
+                        && this.appearanceHolders[i].HasAppearance
+                        && propChange.Source == this.appearanceHolders[i].RootAppearance)
+                    {
+                        bool fontChanged = null != propChange.FindPropId(Infragistics.Win.AppearancePropIds.FontData);
+                        bool imageChanged = null != propChange.FindPropId(Infragistics.Win.AppearancePropIds.Image);
+                        bool alignmentChanged = null != propChange.FindPropId(Infragistics.Win.AppearancePropIds.TextHAlign)
+                            || null != propChange.FindPropId(Infragistics.Win.AppearancePropIds.TextVAlign);
+
+                        // The holder at index 0 gets extra handling: a back color change is pushed
+                        // to the grid, and the base font is always re-evaluated.
+                        if (0 == i)
+                        {
+                            if ((Infragistics.Win.AppearancePropIds)propChange.PropId == Infragistics.Win.AppearancePropIds.BackColor)
+                                this.SynchGridBackColor();
+
+                            this.OnBaseFontChanged();
+
+                            if (imageChanged)
+                                this.BumpCellChildElementsCacheVersion();
+                        }
+
+                        // Font, image or alignment changes can move or resize content, so the full
+                        // element is dirtied. Other appearance changes rely on the notification
+                        // alone.
+                        if (fontChanged || imageChanged || alignmentChanged)
+                            this.DirtyGridElement(true);
+
+                        // Any appearance holder change drops the cached caption height, so it is
+                        // measured again on next use.
+                        this.cachedCaptionHeight = 0;
+
+                        // The index into AppearancePropIds must match the holder's index in
+                        // appearanceHolders.
+                        base.NotifyPropChange(AppearancePropIds[i], propChange);
+                        return;
+                    }
+                }
+            }
+        }
+
+        #endregion // OnSubObjectPropChanged
+
+        #region OnObjectPropChanged
+
+        /// <summary>
+        /// Called when a property of this object has changed.
+        /// </summary>
+        protected override void OnObjectPropChanged(PropChangeInfo propChange)
+        {
+            if (null != propChange && propChange.PropId is PropertyIds)
+            {
+                switch ((PropertyIds)propChange.PropId)
+                {
+                    case PropertyIds.BorderStyle:
+                    case PropertyIds.BorderStyleCaption:
+                    case PropertyIds.ScrollBounds:
+                    case PropertyIds.ScrollStyle:
+                    case PropertyIds.ViewStyle:
+                    case PropertyIds.ViewStyleBand:
+                    case PropertyIds.AutoFitStyle:
+                    case PropertyIds.TabNavigation:
+                    case PropertyIds.RowConnectorStyle:
+                    case PropertyIds.RowConnectorColor:
+                    case PropertyIds.InterBandSpacing:
+                        // These properties are resolved through style caching, so the cached
+                        // values must be dropped before the next read.
+                        StyleUtils.DirtyCachedPropertyVals(this);
+                        break;
+
+                    case PropertyIds.AsyncExportCompleteImage:
+                        {
+                            StyleUtils.DirtyCachedPropertyVals(this);
+
+                            // Only the display layout drives the live export status display; print
+                            // and export layouts leave it alone.
+                            if (this.IsDisplayLayout)
+                            {
+                                UltraGrid ultraGrid = this.Grid as UltraGrid;
+                                if (null != ultraGrid && ultraGrid.HasAsyncExportStatusDisplay)
+                                    ultraGrid.AsyncExportStatusDisplay.AsyncExportCompleteImage = this.AsyncExportCompleteImage;
+                            }
+                        }
+                        break;
+
+                    case PropertyIds.AllowCancelAsyncExport:
+                        {
+                            StyleUtils.DirtyCachedPropertyVals(this);
+
+                            if (this.IsDisplayLayout)
+                            {
+                                UltraGrid ultraGrid = this.Grid as UltraGrid;
+                                if (null != ultraGrid && ultraGrid.HasAsyncExportStatusDisplay)
+                                    ultraGrid.AsyncExportStatusDisplay.ShowCancelButton = this.AllowCancelAsyncExport;
+                            }
+                        }
+                        break;
+
+                    case PropertyIds.BandExpansionIndicators:
+                        this.DirtyDataAreaElement(false, true, false);
+                        break;
+                }
+            }
+
+            // The base class is notified for every change, including ids not handled above and
+            // null changes.
+            base.OnObjectPropChanged(propChange);
+        }
+
+        #endregion // OnObjectPropChanged
+
+        #region ClearCachedCaptionHeight
+
+        internal void ClearCachedCaptionHeight()
+        {
+            // Zero makes the next caption height request measure again.
+            this.cachedCaptionHeight = 0;
+        }
+
+        #endregion // ClearCachedCaptionHeight
+
+        #region Clone
+
+        /// <summary>
+        /// Returns a clone of this layout with all property categories copied.
+        /// </summary>
+        public UltraGridLayout Clone()
+        {
+            return this.Clone(PropertyCategories.All);
+        }
+
+        /// <summary>
+        /// Returns a clone of this layout with the specified property categories copied.
+        /// </summary>
+        public UltraGridLayout Clone(PropertyCategories propertyCategories)
+        {
+            // The new layout is built from scratch and only the requested categories are copied
+            // into it.
+            UltraGridLayout layout = new UltraGridLayout();
+            layout.InitializeFrom(this, propertyCategories);
+            return layout;
+        }
+
+        #endregion // Clone
+		
+        #region CopyFrom
+        
+		/// <summary>
+        /// Copies the values specified from the another instance of the UltraGridLayout
+        /// </summary>
+        public void CopyFrom(UltraGridLayout source)
+        {
+            this.CopyFrom(source, PropertyCategories.All);
+        }
+
+        /// <summary>
+        /// Copies the values specified from the another instance of the UltraGridLayout
+        /// </summary>
+        public void CopyFrom(UltraGridLayout source, PropertyCategories propertyCategories)
+        {
+            // The key is saved first because InitializeFrom may overwrite it with the source's
+            // key. Restoring it keeps this layout's identity in its collection.
+            string oldKey = this.Key;
+
+            // A null source leaves the layout completely unchanged.
+            if (null != source)
+            {
+                // Calc manager notifications are held off during the bulk copy, so dependents are
+                // not told about each property one at a time.
+                this.SuspendCalcManagerNotifications();
+
+                this.initializingAllSubItems = true;
+
+                // The finally block makes sure the flag is cleared and notifications resume even
+                // if the copy throws. The key is restored only when the copy succeeds.
+                try
+                {
+                    this.InitializeFrom(source, propertyCategories);
+                }
+                finally
+                {
+                    this.initializingAllSubItems = false;
+                    this.ResumeCalcManagerNotifications();
+                }
+
+                this.Key = oldKey;
+            }
+        }
+
+        #endregion // CopyFrom  
+
+		#region ClipToParent
+
+		/// <summary>
+		/// Clips a rectangle that is in the parent's coordinates.
+		/// </summary>
+		internal void ClipToParent( ref Rectangle rectToClip )
+		{
+			this.ClipToParent( ref rectToClip, false );
+		}
+
+		/// <summary>
+		/// Clips the rectangle to the display control's bounds. If the two do not overlap, the
+		/// result is Rectangle.Empty.
+		/// </summary>
+		internal void ClipToParent( ref Rectangle rectToClip, bool clientCoords )
+		{	        
+		    // Get the rect of the control. We want to set the clipping to be same as
+		    // the control's because unless we do that, we'll draw into other grids as
+		    // well.
+		    // 
+            Rectangle clipRect = this.Grid.ControlForGridDisplay.Bounds;
+
+			// When the rectangle is in client coordinates, subtract off the grid's
+			// location so that nested grids are clipped correctly.
+			//
+			if ( clientCoords )
+			{
+				Point location = this.Grid.ControlForGridDisplay.Location;
+				// For example, bounds of (10, 20, 200, 100) with location (10, 20) become (0, 0,
+				// 200, 100) in client coordinates.
+				clipRect.Offset( -location.X, -location.Y );
+			}
+
+			// Intersect it with the given rect
+		    //
+		    rectToClip = Rectangle.Intersect( clipRect, rectToClip );
+		}
+
+		#endregion // ClipToParent
+		
+        #region SynchronizedColListsDirty
+
+        internal bool SynchronizedColListsDirty
+        {
+            get
+            {
+                return this.synchronizedColListsDirty;
+            }
+            set
+            {
+                // While the grid is in InitializeLayout the lists are always marked dirty, even
+                // when the value is false, so they are rebuilt after initialization.
+                if (null != this.grid && this.grid.InInitializeLayout)
+                {
+                    this.synchronizedColListsDirty = true;
+                    return;
+                }
+
+                // False is always accepted. True is stored only when column scroll regions exist
+                // and are not in the middle of initializing metrics; otherwise the current value
+                // is kept.
+                if (!value || (null != this.colScrollRegions &&
+                                !this.colScrollRegions.InitializingMetrics))
+                {
+                    this.synchronizedColListsDirty = value;
+                }
+            }
+        }
+
+        #endregion // SynchronizedColListsDirty
+
+		#region GetColScrollRegions
+		
+		internal ColScrollRegionsCollection GetColScrollRegions( bool initializeMetrics )
+		{
+			// Metrics are initialized only when the grid has a handle, has drawn at least once,
+			// and is not in InitializeLayout. Otherwise the regions are returned as they are.
+			if ( initializeMetrics && this.grid != null && this.grid.IsHandleCreated && ! this.grid.FirstDraw && ! this.grid.InInitializeLayout )
+				this.ColScrollRegions.InitializeMetrics( );
+
+			return this.ColScrollRegions;
+		}
+		
+		#endregion // GetColScrollRegions
+
+        #region ScrollableRowCountVersion
+
+        /// <summary>
+        /// Consumers compare this number with a saved copy to know when to recount scrollable rows.
+        /// </summary>
+        internal int ScrollableRowCountVersion
+        {
+            get
+            {
+                return this.scrollableRowCountVersion;
+            }
+        }
+
+        internal void BumpScrollableRowCountVersion()
+        {
+            // Raising the grand verify version and dirtying the grid element make sure the new
+            // count is picked up on the next verification.
+            this.scrollableRowCountVersion++;
+            this.BumpGrandVerifyVersion();
+            this.DirtyGridElement(true);
+        }
+
+        #endregion // ScrollableRowCountVersion
+
+        internal UIElement GetUIElement(bool verify)
+        {
+            return this.GetUIElement(verify, false);
+        }
+
+        internal void EnsureUIElementRectInitialized()
+        {
+            UIElement uiElement = this.UIElementInternal;
+
+            // The element must cover the display control from the origin. For example, a control
+            // of size 300x200 expects the rect (0, 0, 300, 200).
+            if (null != uiElement && new Rectangle(new Point(0, 0), this.grid.ControlForGridDisplay.Size) != uiElement.Rect)
+                this.GetUIElement(true, true);
+        }
+
+        internal UIElement GetUIElement(bool verify, bool forceInitializeRect)
+        {
+            UIElement element = this.UIElementInternal;
+
+            // The rect is initialized before verification so that child elements are laid out
+            // against the current size.
+            if ( forceInitializeRect )
+                this.InternalInitializeUltraGridUIElementRect( true );
+
+            if ( verify )
+                element.VerifyChildElements(true);
+
+            return element;
+        }
+    }
+    #endregion // UltraGridLayout
+}
