@@ -23,7 +23,7 @@ namespace Infragistics.Win.CalcEngine
 			// enumerable.
 			UltraCalcValue[] args = this.GetArguments(numberStack, argumentCount, true);
 			
-			int result = args[0].ToInt();
+			long result = args[0].ToInt();
 			
 			// Negative values give #NUM. Values are converted with ToInt before any test.
 			if (result < 0)
@@ -135,7 +135,7 @@ namespace Infragistics.Win.CalcEngine
 		/// This is Euclid's algorithm, applied recursively. For example, GCD(12,18) goes to
 		/// (18,12), then (12,6), then (6,0), giving 6. A zero operand returns the other operand.
 		/// </summary>
-		internal static int GCD(int num1, int num2)
+		internal static long GCD(long num1, long num2)
 		{
 			if (num2 == 0)
 				return num1;

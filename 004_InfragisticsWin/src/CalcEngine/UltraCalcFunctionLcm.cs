@@ -22,7 +22,7 @@ namespace Infragistics.Win.CalcEngine
 			// Ranges are flattened into individual arguments before the fold.
 			UltraCalcValue[] args = this.GetArguments(numberStack, argumentCount, true);
 			
-			int result = args[0].ToInt();
+			long result = args[0].ToInt();
 			
 			// Negative values give #NUM. A single argument is returned as it is.
 			if (result < 0)
@@ -133,12 +133,12 @@ namespace Infragistics.Win.CalcEngine
 		/// Computes a*b / gcd(a,b). For example, LCM(4,6) = 24 / 2 = 12. A single zero yields 0.
 		/// Both zero is handled first, so the division never sees a zero divisor.
 		/// </summary>
-		internal static int LCM(int num1, int num2)
+		internal static long LCM(long num1, long num2)
 		{
 			if (num1 == 0 && num2 == 0)
 				return 0;
 
-			return (num1 * num2) / UltraCalcFunctionGcd.GCD(num1, num2);
+			return checked(num1 * num2) / UltraCalcFunctionGcd.GCD(num1, num2);
 		}
 
 		#endregion //Internal Methods
