@@ -62,14 +62,14 @@ namespace Tests
 		public void StatisticalFunctionsExpandRanges()
 		{
 			Assert.Equal(2.0, Eval(new UltraCalcFunctionMedian(), 3, 1, 2).ToDouble());
-			Assert.Equal(2.5, Eval(new UltraCalcFunctionMedian(), new RangeReference(4, null, 1, 3, 2)).ToDouble());
-			Assert.Equal(5.0 / 3, Eval(new UltraCalcFunctionVar(), new RangeReference(1, 2), 3, 4).ToDouble(), 12);
+			Assert.Equal(2.5, Eval(new UltraCalcFunctionMedian(), TestReference.Range(4, null, 1, 3, 2)).ToDouble());
+			Assert.Equal(5.0 / 3, Eval(new UltraCalcFunctionVar(), TestReference.Range(1, 2), 3, 4).ToDouble(), 12);
 			Assert.Equal(2.138089935299395, Eval(new UltraCalcFunctionStdev(), 2, 4, 4, 4, 5, 5, 7, 9).ToDouble(), 12);
 			Assert.Equal(0.205078125, Eval(new UltraCalcFunctionBinomDist(), 6, 10, 0.5, false).ToDouble(), 12);
 			Assert.Equal(0.828125, Eval(new UltraCalcFunctionBinomDist(), 6, 10, 0.5, true).ToDouble(), 12);
 			Assert.Equal(4, Eval(new UltraCalcFunctionCritBinom(), 6, 0.5, 0.75).ToInt());
-			IsError(UltraCalcErrorCode.Ref, Eval(new UltraCalcFunctionMedian(), new RangeReference(1, new UltraCalcErrorValue(UltraCalcErrorCode.Ref))));
-			IsError(UltraCalcErrorCode.Num, Eval(new UltraCalcFunctionMedian(), new RangeReference(null, null)));
+			IsError(UltraCalcErrorCode.Ref, Eval(new UltraCalcFunctionMedian(), TestReference.Range(1, new UltraCalcErrorValue(UltraCalcErrorCode.Ref))));
+			IsError(UltraCalcErrorCode.Num, Eval(new UltraCalcFunctionMedian(), TestReference.Range(null, null)));
 		}
 
 		[Fact]
@@ -81,7 +81,7 @@ namespace Tests
 			Assert.Equal(20.0, Eval(new UltraCalcFunctionCombina(), 4, 3).ToDouble());
 			Assert.Equal(6.0, Eval(new UltraCalcFunctionGcd(), 12, 18).ToDouble());
 			Assert.Equal(9999900000.0, Eval(new UltraCalcFunctionLcm(), 100000, 99999).ToDouble());
-			Assert.Equal(60.0, Eval(new UltraCalcFunctionLcm(), new RangeReference(4, 6), 10).ToDouble());
+			Assert.Equal(60.0, Eval(new UltraCalcFunctionLcm(), TestReference.Range(4, 6), 10).ToDouble());
 			Assert.Equal(1260.0, Eval(new UltraCalcFunctionMultinomial(), 2, 3, 4).ToDouble());
 			Assert.Equal(9.0, Eval(new UltraCalcFunctionMRound(), 10, 3).ToDouble(), 12);
 			Assert.Equal(180.0, Eval(new UltraCalcFunctionDegrees(), Math.PI).ToDouble(), 12);

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Infragistics.Win.CalcEngine;
 using Xunit;
 
@@ -38,30 +39,28 @@ namespace Tests
 	}
 
 	/// <summary>
-	/// A range of values, as a column reference gives formulas.
+	/// A reference for the tests: one value, or a range of values as a column gives; names in formulas are read from Names.
 	/// </summary>
-	internal class RangeReference : IUltraCalcReference, IUltraCalcReferenceCollection
+	internal class TestReference : IUltraCalcReference, IUltraCalcReferenceCollection
 	{
-		private readonly List<IUltraCalcReference> cells = new List<IUltraCalcReference>();
+		private readonly object value;
+		private readonly List<IUltraCalcReference> cells;
 
-		public RangeReference(params object[] values)
+		public TestReference(object value) { this.value = value; }
+
+		private TestReference(List<IUltraCalcReference> cells) { this.cells = cells; }
+
+		public static TestReference Range(params object[] values)
 		{
-			foreach (object value in values)
-				this.cells.Add(new CellReference(value));
+			return new TestReference(values.Select(v => (IUltraCalcReference)new TestReference(v)).ToList());
 		}
 
-		public UltraCalcValue Value { get { return new UltraCalcValue(null); } }
-		public bool IsEnumerable { get { return true; } }
+		public Dictionary<string, IUltraCalcReference> Names { get; } = new Dictionary<string, IUltraCalcReference>();
+		public UltraCalcValue Value { get { return new UltraCalcValue(this.value); } }
+		public bool IsEnumerable { get { return this.cells != null; } }
 		public IUltraCalcReferenceCollection References { get { return this; } }
 		public IEnumerator GetEnumerator() { return this.cells.GetEnumerator(); }
-
-		private class CellReference : IUltraCalcReference
-		{
-			private readonly object value;
-			public CellReference(object value) { this.value = value; }
-			public UltraCalcValue Value { get { return new UltraCalcValue(this.value); } }
-			public bool IsEnumerable { get { return false; } }
-			public IUltraCalcReferenceCollection References { get { return null; } }
-		}
+		public IUltraCalcReference CreateReference(string name) { return this.Names[name]; }
+		public bool ContainsReference(IUltraCalcReference reference) { return reference == this || (this.cells != null && this.cells.Contains(reference)); }
 	}
 }

@@ -13,5 +13,15 @@ namespace Infragistics.Win.CalcEngine
 		bool IsEnumerable { get; }
 
 		IUltraCalcReferenceCollection References { get; }
+
+		/// <summary>
+		/// The reference that the text names, read relative to this one.
+		/// </summary>
+		IUltraCalcReference CreateReference(string referenceString);
+
+		/// <summary>
+		/// True when the given reference is this one or one of those it stands for.
+		/// </summary>
+		bool ContainsReference(IUltraCalcReference reference);
 	}
 }

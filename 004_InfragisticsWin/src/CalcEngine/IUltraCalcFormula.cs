@@ -1,0 +1,12 @@
+namespace Infragistics.Win.CalcEngine
+{
+	/// <summary>
+	/// A compiled formula.
+	/// </summary>
+	public interface IUltraCalcFormula
+	{
+		bool HasSyntaxError { get; }
+
+		string SyntaxError { get; }
+	}
+}
