@@ -1,4 +1,6 @@
+using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinCalcManager;
 
 namespace Example
 {
@@ -8,6 +10,7 @@ namespace Example
 	internal class MainForm : Form
 	{
 		private TabControl tabs = new TabControl();
+		private UltraCalcManager calcManager = new UltraCalcManager();
 
 		public MainForm()
 		{
@@ -16,6 +19,26 @@ namespace Example
 			this.Height = 600;
 			this.tabs.Dock = DockStyle.Fill;
 			this.Controls.Add(this.tabs);
+			this.tabs.TabPages.Add(this.CreateCalcTab());
+		}
+
+		/// <summary>
+		/// Two inputs and a label whose text the calc manager computes from them.
+		/// </summary>
+		private TabPage CreateCalcTab()
+		{
+			TabPage page = new TabPage("Calc");
+			TextBox price = new TextBox { Name = "price", Text = "12.5", Location = new Point(10, 10) };
+			TextBox quantity = new TextBox { Name = "quantity", Text = "4", Location = new Point(10, 40) };
+			Label total = new Label { Name = "total", Location = new Point(10, 70), AutoSize = true };
+			page.Controls.AddRange(new Control[] { price, quantity, total });
+
+			this.calcManager.BeginInit();
+			this.calcManager.GetCalcSettings(price).PropertyName = "Text";
+			this.calcManager.GetCalcSettings(quantity).PropertyName = "Text";
+			this.calcManager.GetCalcSettings(total).Formula = "[price]*[quantity]";
+			this.calcManager.EndInit();
+			return page;
 		}
 	}
 }

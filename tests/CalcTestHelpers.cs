@@ -56,7 +56,7 @@ namespace Tests
 		}
 
 		public Dictionary<string, IUltraCalcReference> Names { get; } = new Dictionary<string, IUltraCalcReference>();
-		public UltraCalcValue Value { get { return new UltraCalcValue(this.value); } }
+		public UltraCalcValue Value { get { return new UltraCalcValue(this.value); } set { } }
 		public bool IsEnumerable { get { return this.cells != null; } }
 		public IUltraCalcReferenceCollection References { get { return this; } }
 		public IEnumerator GetEnumerator() { return this.cells.GetEnumerator(); }

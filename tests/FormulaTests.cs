@@ -10,7 +10,7 @@ namespace Tests
 		{
 			UltraCalcFormula formula = new UltraCalcFormula(new TestReference(null), text, factory);
 			Assert.False(formula.HasSyntaxError, formula.SyntaxError);
-			return formula.Evaluate();
+			return formula.Evaluate(null);
 		}
 
 		[Fact]
@@ -60,7 +60,7 @@ namespace Tests
 				UltraCalcFormula formula = new UltraCalcFormula(new TestReference(null), text);
 				Assert.True(formula.HasSyntaxError, text);
 				Assert.False(string.IsNullOrEmpty(formula.SyntaxError));
-				Calc.IsError(UltraCalcErrorCode.Value, formula.Evaluate());
+				Calc.IsError(UltraCalcErrorCode.Value, formula.Evaluate(null));
 			}
 		}
 
@@ -81,9 +81,9 @@ namespace Tests
 			baseReference.Names["col"] = TestReference.Range(1, 2, 9);
 
 			UltraCalcFormula formula = new UltraCalcFormula(baseReference, "[a]+[b]*2");
-			Assert.Equal(10.0, formula.Evaluate().ToDouble());
+			Assert.Equal(10.0, formula.Evaluate(null).ToDouble());
 			Assert.True(new UltraCalcFormulaReferenceCollection(formula).Cast<IUltraCalcReference>().SequenceEqual(new IUltraCalcReference[] { b, a }));
-			Assert.Equal(2.0, new UltraCalcFormula(baseReference, "median([col])").Evaluate().ToDouble());
+			Assert.Equal(2.0, new UltraCalcFormula(baseReference, "median([col])").Evaluate(null).ToDouble());
 		}
 
 		/// <summary>

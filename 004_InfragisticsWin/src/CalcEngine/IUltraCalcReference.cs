@@ -1,11 +1,11 @@
 namespace Infragistics.Win.CalcEngine
 {
 	/// <summary>
-	/// A named item whose value formulas read, such as a cell or a control property.
+	/// A named item whose value formulas read, and a formula's result is written to, such as a cell or a control property.
 	/// </summary>
 	public interface IUltraCalcReference
 	{
-		UltraCalcValue Value { get; }
+		UltraCalcValue Value { get; set; }
 
 		/// <summary>
 		/// True when the reference stands for a set of references, such as a column.

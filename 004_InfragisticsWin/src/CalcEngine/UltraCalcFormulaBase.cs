@@ -21,9 +21,10 @@ namespace Infragistics.Win.CalcEngine
 		internal abstract UltraCalcFormulaTokenCollection Tokens { get; }
 
 		/// <summary>
-		/// Pushes each value token and evaluates each function token; the value left is the result. A syntax error gives #VALUE!.
+		/// Computes the formula for the given reference (null for none), which resolves the references the formula reads:
+		/// each value token is pushed and each function token evaluated, and the value left is the result. A syntax error gives #VALUE!.
 		/// </summary>
-		public UltraCalcValue Evaluate()
+		public UltraCalcValue Evaluate(IUltraCalcReference reference)
 		{
 			if (this.HasSyntaxError)
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Value, this.SyntaxError));
@@ -33,7 +34,14 @@ namespace Infragistics.Win.CalcEngine
 			foreach (UltraCalcFormulaToken token in this.Tokens)
 			{
 				if (token.Type == UltraCalcFormulaTokenType.Value)
-					stack.Push(((UltraCalcValueToken)token).Value);
+				{
+					UltraCalcValue value = ((UltraCalcValueToken)token).Value;
+
+					if (value.IsReference && reference is RefBase)
+						value = new UltraCalcValue(((RefBase)reference).ResolveReference(value.ToReference(), ResolveReferenceType.RightHandSide));
+
+					stack.Push(value);
+				}
 				else
 					((UltraCalcFunctionToken)token).Evaluate(stack);
 			}

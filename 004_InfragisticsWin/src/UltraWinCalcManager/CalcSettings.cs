@@ -138,11 +138,11 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 					if ( newNoFormula )
 					{
-						this.UnHookPropertyChanged();
+						this.HookPropertyChanged();
 					}
 					else if ( oldNoFormula )
 					{
-						this.HookPropertyChanged();
+						this.UnHookPropertyChanged();
 					}
 				}
 			}
