@@ -1,0 +1,10 @@
+namespace Infragistics.Shared
+{
+	/// <summary>
+	/// The kind of product a licence names.
+	/// </summary>
+	public enum ProductType
+	{
+		NetAdvantage
+	}
+}

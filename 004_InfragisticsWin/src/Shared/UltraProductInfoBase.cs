@@ -1,0 +1,9 @@
+namespace Infragistics.Shared
+{
+	/// <summary>
+	/// Base of the product descriptions a licence attribute lists.
+	/// </summary>
+	public abstract class UltraProductInfoBase
+	{
+	}
+}
