@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.Threading;
@@ -105,6 +106,39 @@ namespace Tests
 					"changed 70", "enter high", "changed 100", "changed 50", "leave high"
 				}, log);
 			}
+		}
+
+		[Theory]
+		[InlineData(1.0, 50.0)]
+		[InlineData(0.5, 25.0)]
+		public void ResponseGlidesToTheValueTimesGainAndStopsThere(double gain, double arrival)
+		{
+			CountingComponent component = new CountingComponent();
+			TestScale scale = new TestScale(component);
+			TestMarker marker = new TestMarker();
+			scale.Markers.Add(marker);
+			marker.Response.Enabled = true;
+			marker.Response.StaticGain = gain;
+			marker.Response.RefreshRate = TimeSpan.FromMilliseconds(20);
+			marker.Response.ResponseTime = TimeSpan.FromMilliseconds(200);
+			marker.Value = 0.0;
+			marker.Value = 50.0;
+
+			bool glided = false;
+			Stopwatch clock = Stopwatch.StartNew();
+			while (!arrival.Equals(marker.Response.GetCurrentValue()) && clock.ElapsedMilliseconds < 5000)
+			{
+				Application.DoEvents();
+				double current = (double)marker.Response.GetCurrentValue();
+				glided |= current > 0 && current < arrival;
+			}
+			Assert.True(glided, "passes through values on the way");
+			Assert.Equal(arrival, marker.Response.GetCurrentValue());
+
+			int invalidations = component.Invalidations;
+			for (clock.Restart(); clock.ElapsedMilliseconds < 200; )
+				Application.DoEvents();
+			Assert.Equal(invalidations, component.Invalidations);
 		}
 
 		[Fact]

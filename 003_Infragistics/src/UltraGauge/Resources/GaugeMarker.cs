@@ -11,7 +11,7 @@ namespace Infragistics.UltraGauge.Resources
 	/// <summary>
 	/// Represents a marker used by gauges to indicate a value.
 	/// </summary>
-	public abstract class GaugeMarker : GaugeCollectionObject
+	public abstract class GaugeMarker : GaugeCollectionObject, IHaveAxis
 	{
         #region Private Members
 
@@ -43,8 +43,7 @@ namespace Infragistics.UltraGauge.Resources
             // Assigned through the property so that the stroke gets the component and an
             // invalidate right away.
             this.StrokeElement = new StrokeElement(gaugeComponent);            
-            // The "as" cast gives a null axis provider if the concrete marker does not implement
-            // IHaveAxis.
+            // The marker is its own axis provider: it reads the axis of its scale.
             this._Response = new GaugeMarkerResponse(gaugeComponent, this as IHaveAxis);
         }
 		#endregion Constructors
@@ -397,6 +396,12 @@ namespace Infragistics.UltraGauge.Resources
         /// </summary>
         /// <returns>A <see cref="GaugeScale"/> object.</returns>
         public abstract GaugeScale GetScale();
+
+        Axis IHaveAxis.GetAxis()
+        {
+            GaugeScale scale = this.GetScale();
+            return scale == null ? null : scale.Axis;
+        }
 
         #region Visible
 

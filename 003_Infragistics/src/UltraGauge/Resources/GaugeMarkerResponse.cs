@@ -83,8 +83,8 @@ namespace Infragistics.UltraGauge.Resources
 
                 this.PreviousValue = axis.InverseNumericOf( n1 );
 
-                // An exact equality test: the timer stops only when the result reaches n2 in full.
-                if (n1 == n2)
+                // An exact equality test: the timer stops only when the result reaches StaticGain × n2 in full.
+                if (n1 == this.StaticGain*n2)
                 {
                     this.Timer.Stop();
                     this.StopWatch.Stop();
