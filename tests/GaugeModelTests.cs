@@ -72,6 +72,11 @@ namespace Tests
 			protected internal override GaugeCollectionObject OnClone() { return null; }
 		}
 
+		private class TestLabels : GaugeScaleLabelsAppearance
+		{
+			public TestLabels() : base(null) { }
+		}
+
 		private class CountingComponent : IGaugeComponent
 		{
 			public int Invalidations;
@@ -209,6 +214,15 @@ namespace Tests
 			ranges.Add(high);
 			Assert.Same(high, ranges.FromKey("high"));
 			Assert.Null(ranges.FromKey("none"));
+		}
+
+		[Fact]
+		public void ScaleLabelsPersistOnlyWhenChangedFromTheirDefaults()
+		{
+			TestLabels labels = new TestLabels();
+			Assert.False(labels.ShouldSerialize());
+			labels.EqualFontScaling = true;
+			Assert.True(labels.ShouldSerialize());
 		}
 
 		[Fact]

@@ -134,14 +134,15 @@ namespace Infragistics.UltraGauge.Resources
 
         internal override bool ShouldSerialize()
         {
-            // These comparisons must match the DefaultValue attributes: 1.0, 0, 0 and 85. If a
+            // These comparisons must match the DefaultValue attributes: 1.0, 0, 0, 85 and false. If a
             // default changes, change it in both places, or the value will be persisted when it
             // should not be, or missed when it should be.
             return base.ShouldSerialize()
                 || this._Frequency != 1.0
                 || this._PreTerminal != 0
                 || this._Extent != 85
-                || this._PostInitial != 0;
+                || this._PostInitial != 0
+                || this._EqualFontScaling;
         }
         #endregion Methods
     }
