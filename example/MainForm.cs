@@ -23,7 +23,7 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Two inputs and a label whose text the calc manager computes from them.
+		/// Two inputs and a label whose text the calc manager computes from them, and a grid with a computed column.
 		/// </summary>
 		private TabPage CreateCalcTab()
 		{
@@ -33,11 +33,20 @@ namespace Example
 			Label total = new Label { Name = "total", Location = new Point(10, 70), AutoSize = true };
 			page.Controls.AddRange(new Control[] { price, quantity, total });
 
+			DataGridView grid = new DataGridView { Name = "orders", Location = new Point(10, 100), Size = new Size(360, 150) };
+			page.Controls.Add(grid);
+			foreach (string column in new[] { "Price", "Qty", "Total" })
+				grid.Columns.Add(column, column);
+			grid.Rows.Add(2.5, 4);
+			grid.Rows.Add(10, 3);
+			grid.Rows.Add(7.25, 2);
+
 			this.calcManager.BeginInit();
 			this.calcManager.GetCalcSettings(price).PropertyName = "Text";
 			this.calcManager.GetCalcSettings(quantity).PropertyName = "Text";
 			this.calcManager.GetCalcSettings(total).Formula = "[price]*[quantity]";
 			this.calcManager.EndInit();
+			this.calcManager.GetColumnCalcSettings(grid.Columns["Total"]).Formula = "[Price]*[Qty]";
 			return page;
 		}
 	}

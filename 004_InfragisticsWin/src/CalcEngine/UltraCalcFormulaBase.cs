@@ -21,8 +21,9 @@ namespace Infragistics.Win.CalcEngine
 		internal abstract UltraCalcFormulaTokenCollection Tokens { get; }
 
 		/// <summary>
-		/// Computes the formula for the given reference (null for none), which resolves the references the formula reads:
-		/// each value token is pushed and each function token evaluated, and the value left is the result. A syntax error gives #VALUE!.
+		/// Computes the formula for the given reference (null for none): each value token is pushed and each function token evaluated,
+		/// and the value left is the result. The reference resolves the references read, such as a column to the cell of its own row,
+		/// except those passed whole to a parameter that takes a range. A syntax error gives #VALUE!.
 		/// </summary>
 		public UltraCalcValue Evaluate(IUltraCalcReference reference)
 		{
@@ -35,18 +36,33 @@ namespace Infragistics.Win.CalcEngine
 			{
 				if (token.Type == UltraCalcFormulaTokenType.Value)
 				{
-					UltraCalcValue value = ((UltraCalcValueToken)token).Value;
-
-					if (value.IsReference && reference is RefBase)
-						value = new UltraCalcValue(((RefBase)reference).ResolveReference(value.ToReference(), ResolveReferenceType.RightHandSide));
-
-					stack.Push(value);
+					stack.Push(((UltraCalcValueToken)token).Value);
+					continue;
 				}
-				else
-					((UltraCalcFunctionToken)token).Evaluate(stack);
+
+				UltraCalcFunctionToken functionToken = (UltraCalcFunctionToken)token;
+				UltraCalcValue[] arguments = new UltraCalcValue[functionToken.ArgumentCount];
+
+				for (int i = arguments.Length - 1; i >= 0; i--)
+					arguments[i] = stack.Pop();
+
+				for (int i = 0; i < arguments.Length; i++)
+					stack.Push(Resolve(arguments[i], reference, functionToken.Function.CanParameterBeEnumerable(i)));
+
+				functionToken.Evaluate(stack);
 			}
 
-			return stack.Pop();
+			return Resolve(stack.Pop(), reference, false);
+		}
+
+		private static UltraCalcValue Resolve(UltraCalcValue value, IUltraCalcReference reference, bool keepRange)
+		{
+			RefBase resolver = reference as RefBase;
+
+			if (!value.IsReference || resolver == null || (keepRange && value.ToReference().IsEnumerable))
+				return value;
+
+			return new UltraCalcValue(resolver.ResolveReference(value.ToReference(), ResolveReferenceType.RightHandSide));
 		}
 	}
 }

@@ -523,9 +523,11 @@ namespace Infragistics.Win.UltraWinCalcManager
                     DataGridViewRow removedRow = e.Element as DataGridViewRow;
                     // Cells are walked through the removed row, since its index is no longer valid
                     // in the grid.
-                    foreach (DataGridViewCell cell in removedRow.Cells)
+                    // A removed row's cells may no longer know their column (so under Mono), so the column is taken by position.
+                    for (int i = 0; i < removedRow.Cells.Count; i++)
                     {
-                        DataGridViewColumn column = this.Grid.Columns[cell.ColumnIndex];
+                        DataGridViewCell cell = removedRow.Cells[i];
+                        DataGridViewColumn column = this.Grid.Columns[i];
 
                         ColumnReference columnReference = this.GetColumnReference(column);
                         CellReference cellReference = columnReference.GetCellReference(cell, false);

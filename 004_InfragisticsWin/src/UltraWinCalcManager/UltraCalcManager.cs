@@ -25,6 +25,8 @@ namespace Infragistics.Win.UltraWinCalcManager
 		private Dictionary<Control, CalcSettings> calcSettings = new Dictionary<Control, CalcSettings>();
 		private UltraCalcFunctionFactory functionFactory = new UltraCalcFunctionFactory();
 		private List<CalcSettings> referencesForDeferredFormulaCompilation = new List<CalcSettings>();
+		private Dictionary<DataGridViewColumn, DataGridViewColumnCalcSettings> columnCalcSettings = new Dictionary<DataGridViewColumn, DataGridViewColumnCalcSettings>();
+		private DataGridViewReferenceManager dataGridViewReferenceManager;
 
 		/// <summary>
 		/// True between BeginInit and EndInit, while settings wait to be compiled.
@@ -51,6 +53,11 @@ namespace Infragistics.Win.UltraWinCalcManager
 		public UltraCalcFunctionFactory FunctionFactory
 		{
 			get { return this.functionFactory; }
+		}
+
+		internal DataGridViewReferenceManager DataGridViewReferenceManager
+		{
+			get { return this.dataGridViewReferenceManager ?? (this.dataGridViewReferenceManager = new DataGridViewReferenceManager(this)); }
 		}
 
 		internal List<CalcSettings> ReferencesForDeferredFormulaCompilation
@@ -84,6 +91,24 @@ namespace Infragistics.Win.UltraWinCalcManager
 				settings.CalcManager = this;
 				this.calcSettings[control] = settings;
 			}
+
+			return settings;
+		}
+
+		/// <summary>
+		/// The column's formula settings, made on first use; the column must be in its grid, which formulas then name //grid.
+		/// </summary>
+		public DataGridViewColumnCalcSettings GetColumnCalcSettings(DataGridViewColumn column)
+		{
+			return this.GetColumnCalcSettingsHelper(column, true);
+		}
+
+		internal DataGridViewColumnCalcSettings GetColumnCalcSettingsHelper(DataGridViewColumn column, bool create)
+		{
+			DataGridViewColumnCalcSettings settings;
+
+			if (!this.columnCalcSettings.TryGetValue(column, out settings) && create)
+				this.columnCalcSettings[column] = settings = new DataGridViewColumnCalcSettings(this, column);
 
 			return settings;
 		}
@@ -172,7 +197,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			// A name below a registered root, such as //grid/column, is found through the root; a control has nothing below it.
 			IEnumerator tuples = parser.GetEnumerator();
 			if (parser.IsFullyQualified && parser.TupleCount > 1 && tuples.MoveNext()
-				&& this.references.TryGetValue("//" + tuples.Current, out reference) && !(reference is CalcSettingsReferenceProxy))
+				&& this.references.TryGetValue("//" + RefParser.EscapeString(((RefTuple)tuples.Current).Name, false), out reference) && !(reference is CalcSettingsReferenceProxy))
 				return reference.CreateReference(parser.ToString());
 
 			return new UltraCalcReferenceError(absoluteName, SR.GetString("LER_Calc_InvalidReference", absoluteName));
@@ -245,17 +270,15 @@ namespace Infragistics.Win.UltraWinCalcManager
 			foreach (UltraCalcFormulaBase dirtyFormula in dirty)
 				this.Order(dirtyFormula, dirty, order, path, circular);
 
+			UltraCalcValue circularError = new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Ref, SR.GetString("LER_Calc_CircularReference")));
+
+			// A formula of an enumerable reference, such as a grid column, is computed for each of its rows.
 			foreach (UltraCalcFormulaBase dirtyFormula in order)
 			{
-				if (circular.Contains(dirtyFormula))
-					this.Write(dirtyFormula.BaseReference, new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Ref, SR.GetString("LER_Calc_CircularReference"))));
-				else if (dirtyFormula.BaseReference.IsEnumerable)
-				{
-					foreach (IUltraCalcReference row in dirtyFormula.BaseReference.References)
-						this.Write(row, dirtyFormula.Evaluate(row));
-				}
-				else
-					this.Write(dirtyFormula.BaseReference, dirtyFormula.Evaluate(dirtyFormula.BaseReference));
+				IUltraCalcReference target = dirtyFormula.BaseReference;
+
+				foreach (IUltraCalcReference row in target.IsEnumerable ? target.References.Cast<IUltraCalcReference>() : new[] { target })
+					this.Write(row, circular.Contains(dirtyFormula) ? circularError : dirtyFormula.Evaluate(row));
 			}
 		}
 
