@@ -20,6 +20,9 @@ namespace Infragistics.Win.CalcEngine
 
 			foreach (string comparison in new string[] { "=", "<>", "<", "<=", ">", ">=" })
 				this.Add(new UltraCalcOperatorComparison(comparison));
+
+			this.Add(new UltraCalcOperatorUnary("-()", -1));
+			this.Add(new UltraCalcOperatorUnary("%()", 100));
 		}
 
 		/// <summary>

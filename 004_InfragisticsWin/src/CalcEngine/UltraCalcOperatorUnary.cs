@@ -1,10 +1,19 @@
 namespace Infragistics.Win.CalcEngine
 {
 	/// <summary>
-	/// Unary Minus Operator
+	/// The numeric unary operators: minus, -(), and percent, %(), the number divided by -1 or by 100.
 	/// </summary>
-	public class UltraCalcFunctionUnaryMinus : BuiltInFunctionBase
+	public class UltraCalcOperatorUnary : BuiltInFunctionBase
 	{
+		private string name;
+		private double divisor;
+
+		internal UltraCalcOperatorUnary(string name, double divisor)
+		{
+			this.name = name;
+			this.divisor = divisor;
+		}
+
 		protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount)
 		{
 			UltraCalcValue val = numberStack.Pop();
@@ -15,12 +24,12 @@ namespace Infragistics.Win.CalcEngine
 			if (!val.ToDouble(out actual))
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
 
-			return new UltraCalcValue(-actual);
+			return new UltraCalcValue(actual / this.divisor);
 		}
 
 		public override string Name
 		{
-			get { return "-()"; }
+			get { return this.name; }
 		}
 
 		public override int MinArgs
