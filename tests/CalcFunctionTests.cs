@@ -125,24 +125,9 @@ namespace Tests
 			IsError(UltraCalcErrorCode.Value, Eval(new UltraCalcFunctionFact(), "abc"));
 			IsError(UltraCalcErrorCode.Num, Eval(new UltraCalcFunctionFact(), -1));
 			IsError(UltraCalcErrorCode.DivByZero, Eval(new UltraCalcFunctionDollarDe(), 1, 0));
-			IsError(UltraCalcErrorCode.FunctionInternalError, Eval(new NullFunction(), 1));
+			IsError(UltraCalcErrorCode.FunctionInternalError, Eval(new CustomFunction("nothing", value => null), 1));
 			Assert.Equal(2.0, Eval(new UltraCalcFunctionUnaryPlus(), "2").ToDouble());
 			IsError(UltraCalcErrorCode.Num, Eval(new UltraCalcFunctionUnaryPlus(), "x"));
-		}
-
-		/// <summary>
-		/// A caller's own function that gives no result.
-		/// </summary>
-		private class NullFunction : UltraCalcFunction
-		{
-			public override string Name { get { return "nothing"; } }
-			public override int MinArgs { get { return 1; } }
-			public override int MaxArgs { get { return 1; } }
-			public override string Description { get { return ""; } }
-			public override string Category { get { return ""; } }
-			public override string[] ArgList { get { return new string[0]; } }
-			public override string[] ArgDescriptors { get { return new string[0]; } }
-			protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount) { return null; }
 		}
 	}
 }

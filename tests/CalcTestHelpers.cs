@@ -63,4 +63,24 @@ namespace Tests
 		public IUltraCalcReference CreateReference(string name) { return this.Names[name]; }
 		public bool ContainsReference(IUltraCalcReference reference) { return reference == this || (this.cells != null && this.cells.Contains(reference)); }
 	}
+
+	/// <summary>
+	/// A caller's own function of one argument.
+	/// </summary>
+	internal class CustomFunction : UltraCalcFunction
+	{
+		private readonly string name;
+		private readonly System.Func<UltraCalcValue, UltraCalcValue> body;
+
+		public CustomFunction(string name, System.Func<UltraCalcValue, UltraCalcValue> body) { this.name = name; this.body = body; }
+
+		public override string Name { get { return this.name; } }
+		public override int MinArgs { get { return 1; } }
+		public override int MaxArgs { get { return 1; } }
+		public override string Description { get { return ""; } }
+		public override string Category { get { return ""; } }
+		public override string[] ArgList { get { return new string[0]; } }
+		public override string[] ArgDescriptors { get { return new string[0]; } }
+		protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount) { return this.body(numberStack.Pop()); }
+	}
 }

@@ -46,7 +46,7 @@ namespace Tests
 		public void CallerAddedFunctionIsFoundByName()
 		{
 			UltraCalcFunctionFactory factory = new UltraCalcFunctionFactory();
-			factory.Add(new Twice());
+			factory.Add(new CustomFunction("twice", value => new UltraCalcValue(value.ToDouble() * 2)));
 
 			Assert.Equal(10.0, Compute("Twice(5)", factory).ToDouble());
 			Assert.True(new UltraCalcFormula(new TestReference(null), "twice(1)", null).HasSyntaxError);
@@ -84,21 +84,6 @@ namespace Tests
 			Assert.Equal(10.0, formula.Evaluate(null).ToDouble());
 			Assert.True(new UltraCalcFormulaReferenceCollection(formula).Cast<IUltraCalcReference>().SequenceEqual(new IUltraCalcReference[] { b, a }));
 			Assert.Equal(2.0, new UltraCalcFormula(baseReference, "median([col])").Evaluate(null).ToDouble());
-		}
-
-		/// <summary>
-		/// A caller's own function: its argument doubled.
-		/// </summary>
-		private class Twice : UltraCalcFunction
-		{
-			public override string Name { get { return "twice"; } }
-			public override int MinArgs { get { return 1; } }
-			public override int MaxArgs { get { return 1; } }
-			public override string Description { get { return ""; } }
-			public override string Category { get { return ""; } }
-			public override string[] ArgList { get { return new string[0]; } }
-			public override string[] ArgDescriptors { get { return new string[0]; } }
-			protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount) { return new UltraCalcValue(numberStack.Pop().ToDouble() * 2); }
 		}
 	}
 }

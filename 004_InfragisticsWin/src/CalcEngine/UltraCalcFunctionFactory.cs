@@ -21,6 +21,12 @@ namespace Infragistics.Win.CalcEngine
 			foreach (string comparison in new string[] { "=", "<>", "<", "<=", ">", ">=" })
 				this.Add(new UltraCalcOperatorComparison(comparison));
 
+			this.Add(new UltraCalcOperatorBinary("+", UltraCalcFunction.Add));
+			this.Add(new UltraCalcOperatorBinary("-", UltraCalcFunction.Subtract));
+			this.Add(new UltraCalcOperatorBinary("*", UltraCalcFunction.Multiply));
+			this.Add(new UltraCalcOperatorBinary("/", UltraCalcFunction.Divide));
+			this.Add(new UltraCalcOperatorBinary("^", UltraCalcOperatorBinary.Power));
+			this.Add(new UltraCalcOperatorBinary("&", UltraCalcOperatorBinary.Concatenate));
 			this.Add(new UltraCalcOperatorUnary("-()", -1));
 			this.Add(new UltraCalcOperatorUnary("%()", 100));
 		}
