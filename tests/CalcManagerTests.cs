@@ -46,8 +46,9 @@ namespace Tests
 		{
 			List<ValueDirtiedAction> actions = new List<ValueDirtiedAction>();
 			this.manager.ValueDirtied += (sender, e) => actions.Add(e.Action);
+			this.manager.FunctionFactory.Add(new CustomFunction("twice", value => new UltraCalcValue(value.ToDouble() * 2)));
 			TextBox a = this.Input("a", "3"), b = this.Input("b", "4");
-			Label total = this.Output("total", "[a]*2+[b]");
+			Label total = this.Output("total", "twice([a])+[b]");
 
 			Assert.Equal("10", total.Text);
 			Assert.Equal(10.0, this.manager.GetCalcSettings(total).FormulaResult.ToDouble());

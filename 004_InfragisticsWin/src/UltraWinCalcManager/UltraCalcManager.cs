@@ -115,7 +115,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 		public static bool IsValidReferenceName(string name)
 		{
-			return !string.IsNullOrEmpty(name) && name.Trim().Length > 0 && name.IndexOfAny(InvalidReferenceCharacters.ToCharArray()) < 0;
+			return !string.IsNullOrWhiteSpace(name) && name.IndexOfAny(InvalidReferenceCharacters.ToCharArray()) < 0;
 		}
 
 		public void BeginInit()
