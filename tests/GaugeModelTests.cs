@@ -15,12 +15,6 @@ namespace Tests
 	{
 		#region Test kinds (the concrete gauge kinds come later)
 
-		private class TestBrush : BrushElement
-		{
-			public TestBrush() : base(null) { }
-			protected internal override GaugeCollectionObject OnClone() { return new TestBrush(); }
-		}
-
 		private class TestRange : GaugeRange
 		{
 			public TestRange(object start, object end) : base(null) { this.StartValue = start; this.EndValue = end; }
@@ -177,7 +171,7 @@ namespace Tests
 			EllipseAnnotation annotation = new EllipseAnnotation();
 			annotation.BoundsMeasure = Measure.Percent;
 			annotation.Bounds = new Rectangle(10, 20, 50, 0);
-			annotation.BrushElement = new TestBrush();
+			annotation.BrushElement = new SolidFillBrushElement();
 			annotation.Label.FormatString = "Speed";
 
 			PrimitiveCollection scene = new PrimitiveCollection();
@@ -197,13 +191,13 @@ namespace Tests
 		public void CloneCopiesKeyedItemAndFromKeyFindsIt()
 		{
 			EllipseAnnotation annotation = new EllipseAnnotation { Key = "note", Bounds = new Rectangle(1, 2, 3, 4) };
-			annotation.BrushElement = new TestBrush();
+			annotation.BrushElement = new SolidFillBrushElement();
 			annotation.Label.FormatString = "x";
 
 			EllipseAnnotation clone = (EllipseAnnotation)((ICloneable)annotation).Clone();
 			Assert.Equal("note", clone.Key);
 			Assert.Equal(annotation.Bounds, clone.Bounds);
-			Assert.IsType<TestBrush>(clone.BrushElement);
+			Assert.IsType<SolidFillBrushElement>(clone.BrushElement);
 			Assert.NotSame(annotation.BrushElement, clone.BrushElement);
 			Assert.NotSame(annotation.Label, clone.Label);
 			Assert.Equal("x", clone.Label.FormatString);

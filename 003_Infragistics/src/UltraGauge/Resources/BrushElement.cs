@@ -1,3 +1,5 @@
+using System.Drawing;
+
 namespace Infragistics.UltraGauge.Resources
 {
 	/// <summary>
@@ -9,5 +11,10 @@ namespace Infragistics.UltraGauge.Resources
 			: base(gaugeComponent)
 		{
 		}
+
+		/// <summary>
+		/// A GDI+ brush that paints the bounds; the caller disposes it.
+		/// </summary>
+		public abstract Brush CreateBrush(RectangleF bounds);
 	}
 }
