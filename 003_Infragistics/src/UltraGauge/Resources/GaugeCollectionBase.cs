@@ -96,6 +96,19 @@ namespace Infragistics.UltraGauge.Resources
 				item.SetComponent(this._GaugeComponent);
 		}
 
+		/// <summary>
+		/// Attaches the component to the collection, its items and the items added later.
+		/// </summary>
+		internal void SetComponent(IGaugeComponent gaugeComponent)
+		{
+			this._GaugeComponent = gaugeComponent;
+			foreach (GaugeCollectionObject item in this._InternalList)
+			{
+				if (item != null)
+					item.SetComponent(gaugeComponent);
+			}
+		}
+
 		internal bool ShouldSerialize()
 		{
 			return this.Count > 0;

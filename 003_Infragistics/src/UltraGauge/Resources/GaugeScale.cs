@@ -150,8 +150,8 @@ namespace Infragistics.UltraGauge.Resources
             }
             set
             {
-                // Setting the axis replaces all axes and does not invalidate. The setter does not
-                // attach the new axis to the component.
+                // Setting the axis replaces all axes and does not invalidate. The axes collection
+                // attaches the new axis to the component.
                 this.Axes.Clear();
                 this.Axes.Add(value);
             }
@@ -233,8 +233,8 @@ namespace Infragistics.UltraGauge.Resources
         {
             base.SetComponent(gaugeComponent);
             
-            // The axes are not re-pointed to the new component here, only the brush and the
-            // stroke.
+            // The axes, the brush and the stroke are re-pointed to the new component.
+            this.Axes.SetComponent(gaugeComponent);
             if (this.BrushElement != null)
             {
                 this.BrushElement.SetComponent(gaugeComponent);
