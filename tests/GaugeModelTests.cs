@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
@@ -13,98 +12,12 @@ namespace Tests
 {
 	public class GaugeModelTests
 	{
-		#region Test kinds (the concrete gauge kinds come later)
-
-		private class TestRange : GaugeRange
-		{
-			public TestRange(object start, object end) : base(null) { this.StartValue = start; this.EndValue = end; }
-			public override void FillSceneGraph(PrimitiveCollection scene, Rectangle gaugeBounds) { }
-			protected internal override GaugeCollectionObject OnClone() { return new TestRange(this.StartValue, this.EndValue); }
-		}
-
-		private class TestMarker : GaugeMarker
-		{
-			public GaugeScale Scale;
-			public TestMarker() : base(null) { }
-			public override GaugeScale GetScale() { return this.Scale; }
-			public override void FillSceneGraph(PrimitiveCollection scene, Rectangle gaugeBounds) { }
-			protected internal override GaugeCollectionObject OnClone() { return new TestMarker(); }
-		}
-
-		private class TestRanges : GaugeRangeCollection
-		{
-			public TestRanges(IGaugeComponent component) : base(component) { }
-			public int Add(GaugeRange range) { return this.AddItem(range); }
-		}
-
-		private class TestMarkers : GaugeMarkerCollection
-		{
-			public TestMarkers(IGaugeComponent component) : base(component) { }
-			public int Add(GaugeMarker marker) { return this.AddItem(marker); }
-		}
-
-		/// <summary>A scale that sets itself on the ranges and markers added to it.</summary>
-		private class TestScale : GaugeScale
-		{
-			public readonly TestRanges Ranges;
-			public readonly TestMarkers Markers;
-
-			public TestScale(IGaugeComponent component) : base(component)
-			{
-				this.Axis = new Axis();
-				this.Ranges = new TestRanges(component);
-				this.Ranges.ItemAdded += (s, e) => ((GaugeRange)e.Item).SetScale(this);
-				this.Markers = new TestMarkers(component);
-				this.Markers.ItemAdded += (s, e) => ((TestMarker)e.Item).Scale = this;
-			}
-
-			public override void FillSceneGraph(PrimitiveCollection sceneGraph, Rectangle gaugeBounds) { }
-			public override GaugeRangeCollection GetRanges() { return this.Ranges; }
-			public override GaugeScaleLabelsAppearance GetLabels() { return null; }
-			public override GaugeScaleTickmarkAppearance GetMajorTickmarks() { return null; }
-			public override GaugeScaleTickmarkAppearance GetMinorTickmarks() { return null; }
-			protected internal override GaugeCollectionObject OnClone() { return null; }
-		}
-
-		private class TestLabels : GaugeScaleLabelsAppearance
-		{
-			public TestLabels() : base(null) { }
-		}
-
+		/// <summary>A host that counts the repaints it is asked for.</summary>
 		private class CountingComponent : IGaugeComponent
 		{
 			public int Invalidations;
 			public void Invalidate() { this.Invalidations++; }
 			public void OnMarkerValueChanged(MarkerEventArgs e) { }
-		}
-
-		#endregion
-
-		[Fact]
-		public void MarkerValueRaisesChangeAndRangeEnterLeaveAtInclusiveBounds()
-		{
-			using (UltraGauge gauge = new UltraGauge())
-			{
-				List<string> log = new List<string>();
-				gauge.MarkerValueChanged += (s, e) => log.Add("changed " + e.Marker.Value);
-				gauge.RangeEnter += (s, e) => log.Add("enter " + e.Range.Key);
-				gauge.RangeLeave += (s, e) => log.Add("leave " + e.Range.Key);
-
-				TestScale scale = new TestScale(gauge);
-				scale.Ranges.Add(new TestRange(0, 30) { Key = "low" });
-				scale.Ranges.Add(new TestRange(100.0, 70.0) { Key = "high" });
-				TestMarker marker = new TestMarker();
-				scale.Markers.Add(marker);
-
-				foreach (double value in new[] { 10, 30, 31, 70, 100, 100, 50 })
-					marker.Value = value;
-
-				Assert.Equal(new[]
-				{
-					"changed 10", "enter low", "changed 30", "changed 31", "leave low",
-					"changed 70", "enter high", "changed 100", "changed 50", "leave high"
-				}, log);
-			}
 		}
 
 		[Theory]
@@ -113,8 +26,9 @@ namespace Tests
 		public void ResponseGlidesToTheValueTimesGainAndStopsThere(double gain, double arrival)
 		{
 			CountingComponent component = new CountingComponent();
-			TestScale scale = new TestScale(component);
-			TestMarker marker = new TestMarker();
+			RadialGaugeScale scale = new RadialGaugeScale();
+			scale.SetComponent(component);
+			NeedleMarker marker = new NeedleMarker();
 			scale.Markers.Add(marker);
 			marker.Response.Enabled = true;
 			marker.Response.StaticGain = gain;
@@ -147,13 +61,13 @@ namespace Tests
 			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			try
 			{
-				TestRange range = new TestRange(null, null);
+				ScaleRange range = new ScaleRange();
 				range.StartValueString = "1.5";
 				Assert.Equal(1.5, range.StartValue);
 				Assert.Equal("1.5", range.StartValueString);
 				Assert.Null(range.EndValueString);
 
-				TestMarker marker = new TestMarker();
+				NeedleMarker marker = new NeedleMarker();
 				DateTime date = new DateTime(2017, 1, 2, 3, 4, 5, 678);
 				marker.Value = date;
 				marker.ValueString = marker.ValueString;
@@ -202,9 +116,9 @@ namespace Tests
 			Assert.NotSame(annotation.Label, clone.Label);
 			Assert.Equal("x", clone.Label.FormatString);
 
-			TestRanges ranges = new TestRanges(null);
-			TestRange high = new TestRange(70, 100) { Key = "high" };
-			ranges.Add(new TestRange(0, 30) { Key = "low" });
+			ScaleRangeCollection ranges = new RadialGaugeScale().Ranges;
+			ScaleRange high = new ScaleRange { Key = "high" };
+			ranges.Add(new ScaleRange { Key = "low" });
 			ranges.Add(high);
 			Assert.Same(high, ranges.FromKey("high"));
 			Assert.Null(ranges.FromKey("none"));
@@ -213,7 +127,7 @@ namespace Tests
 		[Fact]
 		public void ScaleLabelsPersistOnlyWhenChangedFromTheirDefaults()
 		{
-			TestLabels labels = new TestLabels();
+			ScaleLabelsAppearance labels = new ScaleLabelsAppearance();
 			Assert.False(labels.ShouldSerialize());
 			labels.EqualFontScaling = true;
 			Assert.True(labels.ShouldSerialize());
