@@ -1,6 +1,8 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.UltraGauge.Resources;
 using Infragistics.Win.UltraWinCalcManager;
+using Infragistics.Win.UltraWinGauge;
 
 namespace Example
 {
@@ -20,6 +22,7 @@ namespace Example
 			this.tabs.Dock = DockStyle.Fill;
 			this.Controls.Add(this.tabs);
 			this.tabs.TabPages.Add(this.CreateCalcTab());
+			this.tabs.TabPages.Add(this.CreateGaugeTab());
 		}
 
 		/// <summary>
@@ -38,6 +41,53 @@ namespace Example
 			this.calcManager.GetCalcSettings(quantity).PropertyName = "Text";
 			this.calcManager.GetCalcSettings(total).Formula = "[price]*[quantity]";
 			this.calcManager.EndInit();
+			return page;
+		}
+
+		/// <summary>
+		/// A gauge control holding a radial gauge with a red range and a needle, a linear gauge with a bar, and a digital readout.
+		/// </summary>
+		private TabPage CreateGaugeTab()
+		{
+			TabPage page = new TabPage("Gauge");
+			UltraGauge gauge = new UltraGauge { Dock = DockStyle.Fill, BackColor = Color.White };
+			page.Controls.Add(gauge);
+
+			RadialGauge radial = gauge.Gauges.AddRadialGauge();
+			radial.Bounds = new Rectangle(10, 10, 300, 300);
+			radial.BrushElement = new SolidFillBrushElement(Color.WhiteSmoke);
+			RadialGaugeScale dial = new RadialGaugeScale();
+			radial.Scales.Add(dial);
+			dial.MajorTickmarks.Frequency = 10;
+			dial.MajorTickmarks.StrokeElement.Thickness = 2;
+			dial.MinorTickmarks.Frequency = 2;
+			dial.MinorTickmarks.StartExtent = 85;
+			dial.Labels.Frequency = 20;
+			dial.Labels.Extent = 68;
+			dial.Ranges.Add(new ScaleRange { StartValue = 80, EndValue = 100, InnerExtent = 80, OuterExtent = 90, BrushElement = new SolidFillBrushElement(Color.Red) });
+			dial.Markers.Add(new NeedleMarker { Value = 62, EndExtent = 85, BrushElement = new SolidFillBrushElement(Color.DarkBlue) });
+
+			LinearGauge linear = gauge.Gauges.AddLinearGauge();
+			linear.Bounds = new Rectangle(330, 10, 400, 100);
+			linear.BrushElement = new SolidFillBrushElement(Color.WhiteSmoke);
+			LinearGaugeScale bar = new LinearGaugeScale();
+			linear.Scales.Add(bar);
+			bar.MajorTickmarks.Frequency = 25;
+			bar.MajorTickmarks.StartExtent = 55;
+			bar.MajorTickmarks.EndExtent = 70;
+			bar.MinorTickmarks.Frequency = 5;
+			bar.MinorTickmarks.StartExtent = 60;
+			bar.MinorTickmarks.EndExtent = 70;
+			bar.Labels.Frequency = 25;
+			bar.Labels.Extent = 82;
+			bar.Ranges.Add(new ScaleRange { StartValue = 0, EndValue = 20, InnerExtent = 20, OuterExtent = 50, BrushElement = new SolidFillBrushElement(Color.Gold) });
+			bar.Markers.Add(new BarMarker { Value = 45, StartExtent = 25, EndExtent = 45, BrushElement = new SolidFillBrushElement(Color.SeaGreen) });
+
+			SegmentedDigitalGauge digital = gauge.Gauges.AddSegmentedDigitalGauge();
+			digital.Bounds = new Rectangle(330, 130, 400, 100);
+			digital.BrushElement = new SolidFillBrushElement(Color.Black);
+			digital.FontBrushElement = new SolidFillBrushElement(Color.Lime);
+			digital.Text = "1234";
 			return page;
 		}
 	}
