@@ -1,0 +1,64 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// Keeps the one drop-down open on a thread: opening another closes it.
+	/// </summary>
+	public static class DropDownManager
+	{
+		[System.ThreadStatic]
+		private static ToolStripDropDown currentDropDown;
+
+		[System.ThreadStatic]
+		private static Control currentOwner;
+
+		/// <summary>
+		/// Shows content in a drop-down under screenRect, for owner, after closing the one open.
+		/// </summary>
+		public static void DropDown(Control owner, Control content, Rectangle screenRect)
+		{
+			CloseDropDown(owner);
+
+			ToolStripControlHost host = new ToolStripControlHost(content);
+			host.AutoSize = false;
+			host.Margin = Padding.Empty;
+			host.Padding = Padding.Empty;
+			host.Size = content.Size;
+
+			ToolStripDropDown dropDown = new ToolStripDropDown();
+			dropDown.Padding = Padding.Empty;
+			dropDown.Items.Add(host);
+			dropDown.Closed += delegate
+			{
+				if (currentDropDown == dropDown)
+				{
+					currentDropDown = null;
+					currentOwner = null;
+				}
+			};
+
+			currentDropDown = dropDown;
+			currentOwner = owner;
+			dropDown.Show(new Point(screenRect.Left, screenRect.Bottom));
+		}
+
+		/// <summary>
+		/// The control whose drop-down is open on control's thread, or null.
+		/// </summary>
+		public static Control GetCurrentDropDownControl(Control control)
+		{
+			return currentDropDown != null && currentDropDown.Visible ? currentOwner : null;
+		}
+
+		/// <summary>
+		/// Closes the drop-down open on control's thread.
+		/// </summary>
+		public static void CloseDropDown(Control control)
+		{
+			if (currentDropDown != null)
+				currentDropDown.Close(ToolStripDropDownCloseReason.CloseCalled);
+		}
+	}
+}
