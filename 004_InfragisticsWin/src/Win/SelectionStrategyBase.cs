@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// Base of the selection strategies.
+	/// </summary>
+	public abstract class SelectionStrategyBase : ISelectionStrategy
+	{
+		public abstract bool IsSingleSelect { get; }
+	}
+}
