@@ -88,6 +88,15 @@ namespace Infragistics.Win
 			return size;
 		}
 
+		public override UIElement GetEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext, UIElement previousElement)
+		{
+			TextUIElement element = previousElement as TextUIElement ?? new TextUIElement(parent, null);
+
+			element.Text = this.GetDisplayText(owner, ownerContext);
+			element.Padding = new Size(TextPadding, TextPadding);
+			return element;
+		}
+
 		/// <summary>
 		/// The item of the value list that shows the text, else the text converted to the owner's data type; an empty text is no value.
 		/// </summary>

@@ -45,6 +45,11 @@ namespace Infragistics.Win
 		/// </summary>
 		public abstract Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool fullSize, bool border, int maxWidth, int maxHeight);
 
+		/// <summary>
+		/// The element that shows the context's value inside parent, reusing previousElement where it is of the editor's kind; the caller adds and places it.
+		/// </summary>
+		public abstract UIElement GetEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext, UIElement previousElement);
+
 		#endregion //Abstract Methods
 
 		#region Edit Mode

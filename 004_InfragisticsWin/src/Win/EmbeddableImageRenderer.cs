@@ -56,6 +56,15 @@ namespace Infragistics.Win
 			return size;
 		}
 
+		public override UIElement GetEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext, UIElement previousElement)
+		{
+			ImageUIElement element = previousElement as ImageUIElement ?? new ImageUIElement(parent, null);
+
+			element.Image = GetImage(owner.GetValue(ownerContext));
+			element.Scaled = true;
+			return element;
+		}
+
 		/// <summary>
 		/// The value as an image: the image itself, or a new one read from its bytes; null where it is neither.
 		/// </summary>

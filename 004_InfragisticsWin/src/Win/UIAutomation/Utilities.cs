@@ -17,5 +17,15 @@ namespace Infragistics.Win.UIAutomation
 
 			return fragmentProvider == null ? null : fragmentProvider.Stub;
 		}
+
+		/// <summary>
+		/// Returns the provider of the root of the element's tree, the element its control owns.
+		/// </summary>
+		public static IRawElementProviderFragmentRoot GetFragmentRootFromUIElement(UIElement element)
+		{
+			ControlUIElementBase controlElement = element == null ? null : element.ControlElement;
+
+			return controlElement == null ? null : controlElement.UIAutomationProvider as IRawElementProviderFragmentRoot;
+		}
 	}
 }
