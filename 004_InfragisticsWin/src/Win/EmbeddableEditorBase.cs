@@ -41,7 +41,7 @@ namespace Infragistics.Win
 		public abstract bool CanEditType(Type type);
 
 		/// <summary>
-		/// The size the context's value needs; maxWidth and maxHeight limit it where above 0.
+		/// The size the context's value needs: all of it with fullSize, else one line; border adds the border; maxWidth and maxHeight limit it where above 0.
 		/// </summary>
 		public abstract Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool fullSize, bool border, int maxWidth, int maxHeight);
 
