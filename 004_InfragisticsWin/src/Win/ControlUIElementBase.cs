@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Windows.Automation.Provider;
 using System.Windows.Forms;
+using Infragistics.Win.UIAutomation.Stubs;
 
 namespace Infragistics.Win
 {
@@ -90,6 +92,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public void Draw(Graphics graphics, Rectangle invalidRect)
 		{
+			graphics.SetClip(invalidRect, CombineMode.Intersect);
 			this.DrawElement(graphics, invalidRect, this);
 
 			if (this.adjustElement != null)
@@ -135,6 +138,23 @@ namespace Infragistics.Win
 		}
 
 		#endregion //Drawing
+
+		#region UI Automation
+
+		/// <summary>
+		/// The control element is the root of the control's UI Automation tree.
+		/// </summary>
+		public override bool IsUiaElement
+		{
+			get { return true; }
+		}
+
+		protected override IRawElementProviderFragment CreateUIAutomationProvider()
+		{
+			return new FragmentRootUIAProviderStub(this).Provider;
+		}
+
+		#endregion //UI Automation
 
 		#region Mouse
 

@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Automation.Provider;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.UIAutomation.Stubs;
 
 namespace Infragistics.Win
 {
@@ -631,7 +632,7 @@ namespace Infragistics.Win
 
 		protected virtual IRawElementProviderFragment CreateUIAutomationProvider()
 		{
-			return null;
+			return new UIElementUIAProviderStub(this).Provider;
 		}
 
 		#endregion //Accessibility
