@@ -213,7 +213,11 @@ namespace Infragistics.Win
 
 		public void ProcessMouseDown(MouseEventArgs e)
 		{
-			this.EndPanning();
+			if (this.panElement != null)
+			{
+				this.EndPanning();
+				return;
+			}
 
 			UIElement element = this.ElementFromPoint(e.Location);
 
