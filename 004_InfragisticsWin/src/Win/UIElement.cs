@@ -686,7 +686,7 @@ namespace Infragistics.Win
 				{
 					using (Region region = this.Region)
 					{
-						if (drawRect.X != this.rectValue.X)
+						if (this.RightToLeftResolved)
 						{
 							Rectangle container = controlElement.rectValue;
 
@@ -951,7 +951,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The element the press at point is for, with whether it is on an adjustable edge.
+		/// This element or the nearest ancestor that point is on an adjustable edge of, or null.
 		/// </summary>
 		private UIElement AdjustableElementAt(Point point)
 		{
