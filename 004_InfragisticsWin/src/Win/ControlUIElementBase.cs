@@ -92,16 +92,25 @@ namespace Infragistics.Win
 		/// </summary>
 		public void Draw(Graphics graphics, Rectangle invalidRect)
 		{
-			graphics.SetClip(invalidRect, CombineMode.Intersect);
-			this.DrawElement(graphics, invalidRect, this);
+			GraphicsState state = graphics.Save();
 
-			if (this.adjustElement != null)
+			try
 			{
-				using (HatchBrush brush = new HatchBrush(HatchStyle.Percent50, SystemColors.ControlDarkDark, Color.Transparent))
+				graphics.SetClip(invalidRect, CombineMode.Intersect);
+				this.DrawElement(graphics, invalidRect, this);
+
+				if (this.adjustElement != null)
 				{
-					foreach (Rectangle bar in this.GetAdjustmentBars())
-						graphics.FillRectangle(brush, bar);
+					using (HatchBrush brush = new HatchBrush(HatchStyle.Percent50, SystemColors.ControlDarkDark, Color.Transparent))
+					{
+						foreach (Rectangle bar in this.GetAdjustmentBars())
+							graphics.FillRectangle(brush, bar);
+					}
 				}
+			}
+			finally
+			{
+				graphics.Restore(state);
 			}
 		}
 

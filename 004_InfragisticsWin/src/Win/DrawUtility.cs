@@ -138,6 +138,9 @@ namespace Infragistics.Win
 			if (rect.Width <= 0 || rect.Height <= 0)
 				return;
 
+			// Middle would fill the inside with the control colour over what is drawn there.
+			sides &= ~Border3DSide.Middle;
+
 			switch (style)
 			{
 				case UIElementBorderStyle.Default:
