@@ -1,29 +1,9 @@
-using System.Drawing;
-
 namespace Infragistics.Win.Touch
 {
 	/// <summary>
-	/// A touch gesture: its kind and where, in client coordinates, it started.
+	/// A touch gesture in progress, handed to the control that starts it.
 	/// </summary>
 	public class Gesture
 	{
-		private GestureModes mode;
-		private Point location;
-
-		public Gesture(GestureModes mode, Point location)
-		{
-			this.mode = mode;
-			this.location = location;
-		}
-
-		public GestureModes Mode
-		{
-			get { return this.mode; }
-		}
-
-		public Point Location
-		{
-			get { return this.location; }
-		}
 	}
 }

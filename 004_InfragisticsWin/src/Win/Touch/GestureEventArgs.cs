@@ -3,20 +3,9 @@ using System;
 namespace Infragistics.Win.Touch
 {
 	/// <summary>
-	/// Data of a gesture event.
+	/// Data of a gesture event, handed to the control's default action.
 	/// </summary>
 	public class GestureEventArgs : EventArgs
 	{
-		private Gesture gesture;
-
-		public GestureEventArgs(Gesture gesture)
-		{
-			this.gesture = gesture;
-		}
-
-		public Gesture Gesture
-		{
-			get { return this.gesture; }
-		}
 	}
 }
