@@ -33,6 +33,20 @@ namespace Infragistics.Win
 			}
 		}
 
+		/// <summary>
+		/// Left empty: the element is transparent, showing its parent's background.
+		/// </summary>
+		protected override void DrawBackColor(ref UIElementDrawParams drawParams)
+		{
+		}
+
+		/// <summary>
+		/// Left empty: the element is transparent, showing its parent's background.
+		/// </summary>
+		protected override void DrawImageBackground(ref UIElementDrawParams drawParams)
+		{
+		}
+
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
 			Rectangle rect = this.RectInsideBorders;

@@ -40,6 +40,20 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Left empty: the element is transparent, showing its parent's background.
+		/// </summary>
+		protected override void DrawBackColor(ref UIElementDrawParams drawParams)
+		{
+		}
+
+		/// <summary>
+		/// Left empty: the element is transparent, showing its parent's background.
+		/// </summary>
+		protected override void DrawImageBackground(ref UIElementDrawParams drawParams)
+		{
+		}
+
+		/// <summary>
 		/// Draws the image at the appearance's image alignment, centred by default.
 		/// </summary>
 		protected override void DrawImage(ref UIElementDrawParams drawParams)

@@ -82,7 +82,22 @@ namespace Infragistics.Win
 
 		#endregion //Properties
 
-		#region DrawForeground
+		#region Drawing
+
+		/// <summary>
+		/// Left empty: the element is transparent, showing its parent's background.
+		/// </summary>
+		protected override void DrawBackColor(ref UIElementDrawParams drawParams)
+		{
+		}
+
+		/// <summary>
+		/// Left empty: the element is transparent, showing its parent's background.
+		/// </summary>
+		protected override void DrawImageBackground(ref UIElementDrawParams drawParams)
+		{
+		}
+
 
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
@@ -156,6 +171,6 @@ namespace Infragistics.Win
 			return vAlign == VAlign.Top ? StringAlignment.Near : vAlign == VAlign.Bottom ? StringAlignment.Far : StringAlignment.Center;
 		}
 
-		#endregion //DrawForeground
+		#endregion //Drawing
 	}
 }
