@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		public ScrollBarUIElement(UIElement parent, ScrollBarInfo scrollInfo)
 			: base(parent)
 		{
-			this.scrollInfo = scrollInfo;
+			this.Reset(scrollInfo);
 		}
 
 		#endregion //Constructor
@@ -55,9 +55,26 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// </summary>
 		public void Reset(ScrollBarInfo scrollInfo)
 		{
+			if (this.scrollInfo != null)
+				this.scrollInfo.ValueChanged -= this.OnScrollInfoValueChanged;
+
 			this.scrollInfo = scrollInfo;
 			this.pressedPart = Part.None;
+
+			if (scrollInfo != null)
+				scrollInfo.ValueChanged += this.OnScrollInfoValueChanged;
+
 			this.Invalidate();
+		}
+
+		private void OnScrollInfoValueChanged(object sender, EventArgs e)
+		{
+			this.Invalidate();
+		}
+
+		protected override void OnDispose()
+		{
+			this.Reset(null);
 		}
 
 		/// <summary>
