@@ -5,6 +5,8 @@ namespace Infragistics.Shared
 	/// </summary>
 	public enum ProductType
 	{
-		NetAdvantage
+		NetAdvantage,
+		WinFormsComponent,
+		WebFormsComponent
 	}
 }

@@ -28,5 +28,23 @@ namespace Infragistics.Shared
 			this.majorVersion = majorVersion;
 			this.minorVersion = minorVersion;
 		}
+
+		public override string ProductName
+		{
+			get { return this.productName; }
+		}
+
+		public override ProductType Type
+		{
+			get { return this.productType; }
+		}
+
+		/// <summary>
+		/// Later products that also license this one; none is declared here.
+		/// </summary>
+		public UltraProductInfo[] AllNewerProducts
+		{
+			get { return new UltraProductInfo[0]; }
+		}
 	}
 }

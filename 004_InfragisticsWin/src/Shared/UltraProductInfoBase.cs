@@ -5,5 +5,8 @@ namespace Infragistics.Shared
 	/// </summary>
 	public abstract class UltraProductInfoBase
 	{
+		public abstract string ProductName { get; }
+
+		public abstract ProductType Type { get; }
 	}
 }

@@ -24,7 +24,6 @@ using Infragistics.Win.UltraWinChart.WinChartHelper;
 using Infragistics.Win.UltraWinChart.WinChartHelper.Shared;
 using Infragistics.Win.UltraWinChart.WinChartHelper.Shared.Persistence;
 using Path = Infragistics.UltraChart.Core.Primitives.Path;
-using ReverseHitTest = Infragistics.UltraChart.Resources.ReverseHitTest;
 
 namespace Infragistics.Win.UltraWinChart {
     public partial class UltraChart : UserControl, IChartComponent, ISupportInitialize, ISupportPresetSerialization, IUltraLicensedComponent {

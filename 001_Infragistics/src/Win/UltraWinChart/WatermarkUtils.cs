@@ -157,7 +157,7 @@ namespace Infragistics.Win.UltraWinChart
 
 		private static bool HasSamePublicKey(Type type)
 		{
-			return DisposableObject.HasSamePublicKey(type);
+			return Infragistics.Shared.DisposableObject.HasSamePublicKey(type);
 		}
 		#endregion // Private Methods
 

@@ -273,7 +273,7 @@ namespace Infragistics.UltraChart.Core.Layers
                     ChartCore.Environment["ITEM_LABEL"] = kvp.Key;									
 					
                     // Pull the PE
-                    PE pe = GetPE(box, box.DataPoint, box.Series);
+                    PaintElement pe = GetPE(box, box.DataPoint, box.Series);
                     box.PE = pe;
                     box.DataPoint = ndp;
                     box.Series = clusterSeries;

@@ -1,5 +1,4 @@
 using System;
-using Infragistics.UltraChart.Shared.Serialization;
 using System.ComponentModel;
 namespace Infragistics.UltraChart.Data.Series
 {

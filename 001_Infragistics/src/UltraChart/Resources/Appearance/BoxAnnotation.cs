@@ -363,7 +363,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			scene.Add( text );
 		}
 
-		protected internal override void SetComponent(Infragistics.UltraChart.Core.IChartComponent chartComponent)
+		protected internal override void SetComponent(Infragistics.UltraChart.Resources.IChartComponent chartComponent)
 		{
 			base.SetComponent(chartComponent);
 

@@ -386,7 +386,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
             return clone;
         }
 
-		protected internal override void SetComponent(Infragistics.UltraChart.Core.IChartComponent chartComponent)
+		protected internal override void SetComponent(Infragistics.UltraChart.Resources.IChartComponent chartComponent)
 		{
 			base.SetComponent(chartComponent);
 

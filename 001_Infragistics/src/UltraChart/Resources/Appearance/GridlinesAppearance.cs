@@ -4,8 +4,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
 	using System.ComponentModel;
 	using System.Drawing.Design;
 	using Infragistics.UltraChart.Shared.Styles;
-	using Infragistics.UltraChart.Core;
-	using Infragistics.UltraChart.Core.Util;
 	using System;
 
 	/// <summary>

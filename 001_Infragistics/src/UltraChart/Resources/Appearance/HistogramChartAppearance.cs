@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
-using Infragistics.UltraChart.Core;
-using Infragistics.UltraChart.Core.Util;
 using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.UltraChart.Resources.Appearance;
 using Infragistics.Win.UltraWinChart;

@@ -1,7 +1,5 @@
 using System.Drawing;
 using System.ComponentModel;
-using Infragistics.UltraChart.Core;
-using Infragistics.UltraChart.Core.Util;
 using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.UltraChart.Resources.Appearance;
 using Infragistics.Win.UltraWinChart;

@@ -132,7 +132,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
 		#region Methods
 
-		protected internal override void SetComponent(Infragistics.UltraChart.Core.IChartComponent chartComponent)
+		protected internal override void SetComponent(Infragistics.UltraChart.Resources.IChartComponent chartComponent)
 		{
 			base.SetComponent(chartComponent);
 

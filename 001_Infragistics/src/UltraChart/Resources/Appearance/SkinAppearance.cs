@@ -1,6 +1,3 @@
-using Infragistics.UltraChart.Core.Primitives;
-using Infragistics.UltraChart.Core.Render;
-using Infragistics.UltraChart.Core.Layers;
 using Infragistics.UltraChart.Shared;
 using Infragistics.UltraChart.Resources;
 using Infragistics.Win.UltraWinChart;

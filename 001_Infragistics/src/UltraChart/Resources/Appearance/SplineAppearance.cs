@@ -1,8 +1,6 @@
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 
-using Infragistics.UltraChart.Core.Layers;
-using Infragistics.UltraChart.Core.Primitives;
 
 
 using Infragistics.UltraChart.Shared.Styles;

@@ -6,12 +6,11 @@ using System.Collections;
 using System.Diagnostics.CodeAnalysis;
 using Infragistics.UltraChart.Shared.Events;
 using Infragistics.UltraChart.Shared.Styles;
-using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Resources.Appearance;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
-using Infragistics.UltraChart.Core.Util;
 using Infragistics.UltraChart.Resources;
+using Infragistics.Win.UltraWinChart;
 
 namespace Infragistics.UltraChart.Resources.Appearance
 {

@@ -1,7 +1,7 @@
-using Infragistics.UltraChart.Core.Util;
 using Infragistics.UltraChart.Resources;
 
 using Microsoft.Win32;
+using ProductType = Infragistics.Shared.ProductType;
 
 using System;
 using System.ComponentModel;
@@ -550,7 +550,7 @@ namespace Infragistics.Win.UltraWinChart.WinChartHelper.Shared
 
 			// Refuse to show for any component whose type fails the public key check; the
 			// exception is thrown from Load, so the form never becomes visible.
-			if ( DisposableObject.HasSamePublicKey( licensedComponent.GetType() ) == false )
+			if ( Infragistics.Shared.DisposableObject.HasSamePublicKey( licensedComponent.GetType() ) == false )
 			{
 				throw new NotSupportedException( SR.GetString( "LE_NotSupportedException_0" ) );
 			}

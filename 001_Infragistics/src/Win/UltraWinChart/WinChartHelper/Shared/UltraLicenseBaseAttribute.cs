@@ -4,6 +4,8 @@ using System;
 using Infragistics.UltraChart.Resources;
 using Infragistics.Win.UltraWinChart.WinChartHelper;
 using System.Collections;
+using UltraProductInfoBase = Infragistics.Shared.UltraProductInfoBase;
+using UltraProductInfo = Infragistics.Shared.UltraProductInfo;
 
 #endregion
 namespace Infragistics.Win.UltraWinChart.WinChartHelper.Shared
@@ -32,7 +34,7 @@ namespace Infragistics.Win.UltraWinChart.WinChartHelper.Shared
 			// Only subclasses whose type has the same public key as DisposableObject may construct
 			// this attribute; any other subclass throws NotSupportedException before any state is
 			// set.
-			if ( !DisposableObject.HasSamePublicKey( this.GetType() ) )
+			if ( !Infragistics.Shared.DisposableObject.HasSamePublicKey( this.GetType() ) )
 				throw new System.NotSupportedException(SR.GetString("LE_NotSupportedException_17")); 
 
 			this.componentName = componentName;			

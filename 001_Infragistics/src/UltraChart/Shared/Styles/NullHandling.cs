@@ -1,0 +1,13 @@
+namespace Infragistics.UltraChart.Shared.Styles
+{
+	/// <summary>
+	/// How a missing value is plotted.
+	/// </summary>
+	public enum NullHandling
+	{
+		Zero,
+		DontPlot,
+		InterpolateSimple,
+		InterpolateCustom
+	}
+}
