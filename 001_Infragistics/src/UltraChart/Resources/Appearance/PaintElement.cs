@@ -150,6 +150,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
 		public PaintElement(Color fill, Color fillStopColor, byte fillOpacity, byte fillStopOpacity, Infragistics.UltraChart.Shared.Styles.GradientStyle fillGradientStyle, Infragistics.UltraChart.Shared.Styles.PaintElementType elementType)
 		{
+			defaultPE = standardPE;
+			initFields();
 			this.Fill = fill;
 			this.FillStopColor = fillStopColor;
 			this.FillOpacity = fillOpacity;
@@ -806,7 +808,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		/// <returns></returns>
 		public static Pen GetPen(PaintElement ele)
 		{
-			Pen outline = new Pen(ele.stroke, ele.stroke_width);
+			Pen outline = new Pen(Color.FromArgb(ele.stroke.A * ele.stroke_opacity / 255, ele.stroke), ele.stroke_width);
 			return outline;
 		}
 
@@ -836,8 +838,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
 				else
 					texturePattern = Infragistics.UltraChart.Resources.Textures.TextureValues.Invert(Infragistics.UltraChart.Resources.Textures.TextureValues.FromPreset(ele.Texture));
 			}
-			int width = texturePattern.GetUpperBound(1);
-			int height = texturePattern.GetUpperBound(0);
+			int width = texturePattern.GetLength(1);
+			int height = texturePattern.GetLength(0);
 
 			Bitmap texture = new Bitmap(width, height);
 			if (ele.TextureApplication == TextureApplicationStyle.Normal)

@@ -26,7 +26,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		#region Private Variables
 
 			#region Defaults
-		private const int DEFAULT_MARGIN = 2;
+		private const int DEFAULT_MARGIN = 6;
 		internal const int[] DEFAULT_INDEXORDER = null;
 		/// <summary>
 		/// One shared instance that also serves as the comparison baseline in
