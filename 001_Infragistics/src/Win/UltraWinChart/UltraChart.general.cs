@@ -16,13 +16,10 @@ using Infragistics.UltraChart.Data.Series;
 using Infragistics.UltraChart.Render;
 using Infragistics.UltraChart.Resources;
 using Infragistics.UltraChart.Resources.Appearance;
-using Infragistics.UltraChart.Resources.Serializer;
 using Infragistics.UltraChart.Shared.Events;
-using Infragistics.UltraChart.Shared.Providers;
 using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.Win.UltraWinChart.WinChartHelper;
 using Infragistics.Win.UltraWinChart.WinChartHelper.Shared;
-using Infragistics.Win.UltraWinChart.WinChartHelper.Shared.Persistence;
 using Path = Infragistics.UltraChart.Core.Primitives.Path;
 
 namespace Infragistics.Win.UltraWinChart {

@@ -10,7 +10,6 @@ namespace Infragistics.Win.UltraWinChart
 	using Infragistics.UltraChart.Core;
 	using Infragistics.UltraChart.Core.Layers;
 	using Infragistics.UltraChart.Core.Primitives;
-	using Infragistics.UltraChart.Core.Style;
 	using Infragistics.UltraChart.Data;
 	using Infragistics.UltraChart.Data.Series;
 	using Infragistics.UltraChart.Resources;

@@ -10,12 +10,10 @@ using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Core.Layers;
 using Infragistics.UltraChart.Core.Util;
 using Infragistics.UltraChart.Data;
-using Infragistics.UltraChart.Data.Events;
 using Infragistics.UltraChart.Data.Series;
 
 using Infragistics.UltraChart.Resources.Editor;
 using Infragistics.UltraChart.Shared.Styles;
-using Infragistics.UltraChart.Shared.Serializers;
 using Infragistics.Win.UltraWinChart;
 
 namespace Infragistics.UltraChart.Resources.Appearance

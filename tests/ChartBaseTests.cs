@@ -1,0 +1,87 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using Infragistics.UltraChart.Resources.Appearance;
+using Infragistics.Win.UltraWinChart.WinChartHelper;
+using Xunit;
+
+namespace Tests
+{
+	public class ChartBaseTests
+	{
+		/// <summary>A histogram appearance with a changed setting at each level: its own, a child's, and a grandchild's.</summary>
+		private static HistogramChartAppearance Changed()
+		{
+			HistogramChartAppearance histogram = new HistogramChartAppearance();
+			histogram.ColumnIndex = 3;
+			histogram.ColumnAppearance.ColumnSpacing = 0.5;
+			histogram.LineAppearance.FillArea = true;
+			histogram.LineAppearance.PE.Fill = Color.Blue;
+			return histogram;
+		}
+
+		private static void AssertChanged(HistogramChartAppearance histogram)
+		{
+			Assert.Equal(3, histogram.ColumnIndex);
+			Assert.Equal(0.5, histogram.ColumnAppearance.ColumnSpacing);
+			Assert.True(histogram.LineAppearance.FillArea);
+			Assert.Equal(Color.Blue.ToArgb(), histogram.LineAppearance.PE.Fill.ToArgb());
+		}
+
+		[Fact]
+		public void XmlRoundTripsChangedSettingsWithNestedAppearancesAsChildElements()
+		{
+			StringWriter writer = new StringWriter();
+			Serializer.SaveAsXml(Changed(), writer);
+			string xml = writer.ToString();
+			Assert.Contains("<ColumnAppearance ColumnSpacing=\"0.5\"", xml);
+			Assert.Contains("<PE ", xml);
+
+			HistogramChartAppearance loaded = new HistogramChartAppearance();
+			Serializer.LoadFromXml(loaded, xml, false);
+			AssertChanged(loaded);
+		}
+
+		[Fact]
+		public void PresetRoundTripsThroughAStreamAndKeepsItsHeader()
+		{
+			MemoryStream stream = new MemoryStream();
+			Serializer.SavePreset(Changed(), stream, "Blue", "A blue line", PresetType.Appearance);
+			stream.Position = 0;
+
+			PresetInfo info = PresetInfo.LoadFromXml(stream, null);
+			Assert.Equal("Blue", info.Name);
+			Assert.Equal("A blue line", info.Description);
+			Assert.Equal(PresetType.Appearance, info.PresetType);
+			Assert.Equal(0, stream.Position);
+
+			HistogramChartAppearance loaded = new HistogramChartAppearance();
+			Serializer.LoadPreset(loaded, stream, false);
+			AssertChanged(loaded);
+		}
+
+		[Fact]
+		public void PresetOfAnotherTypeLoadsNothingAndANullTargetIsRefused()
+		{
+			StringWriter writer = new StringWriter();
+			Serializer.SavePreset(Changed(), writer, "Histogram", null, PresetType.All);
+
+			GanttChartAppearance gantt = new GanttChartAppearance();
+			string before = Save(gantt);
+			Serializer.LoadPreset(gantt, new StringReader(writer.ToString()), false);
+			Assert.Equal(before, Save(gantt));
+
+			ArgumentException error = Assert.Throws<ArgumentException>(() => Serializer.SavePreset(null, writer, "x", "y", PresetType.All));
+			Assert.StartsWith("LE_PresetLoadTargetNull_Msg", error.Message);
+			Assert.Throws<ArgumentException>(() => Serializer.LoadPreset(null, "preset.xml", false));
+		}
+
+		private static string Save(object target)
+		{
+			StringWriter writer = new StringWriter();
+			Serializer.SaveAsXml(target, writer);
+			return writer.ToString();
+		}
+	}
+}
