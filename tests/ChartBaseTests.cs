@@ -77,6 +77,12 @@ namespace Tests
 			Assert.Throws<ArgumentException>(() => Serializer.LoadPreset(null, "preset.xml", false));
 		}
 
+		[Fact]
+		public void LicenceAttributeCannotBeBuiltByAnUnsignedAssembly()
+		{
+			Assert.Throws<NotSupportedException>(() => new UltraLicenseAttribute("UltraChart"));
+		}
+
 		private static string Save(object target)
 		{
 			StringWriter writer = new StringWriter();
