@@ -138,6 +138,13 @@ namespace Tests
 			Assert.Equal(4, chart.Invalidations);
 			row.IconAppearance.PE.Fill = Color.Red;
 			Assert.Equal(5, chart.Invalidations);
+
+			SkinAppearance skin = new SkinAppearance(chart);
+			PaintElement added = new PaintElement(Color.Red);
+			skin.PEs.Add(added);
+			Assert.Equal(6, chart.Invalidations);
+			added.Fill = Color.Blue;
+			Assert.Equal(7, chart.Invalidations);
 		}
 
 		[Fact]
