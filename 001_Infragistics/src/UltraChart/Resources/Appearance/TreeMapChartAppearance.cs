@@ -6,12 +6,11 @@ using System.Collections;
 using System.Diagnostics.CodeAnalysis;
 using Infragistics.UltraChart.Shared.Events;
 using Infragistics.UltraChart.Shared.Styles;
-using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Resources.Appearance;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
-using Infragistics.UltraChart.Core.Util;
 using Infragistics.UltraChart.Resources;
+using Infragistics.Win.UltraWinChart;
 
 namespace Infragistics.UltraChart.Resources.Appearance
 {
@@ -27,7 +26,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		#region Private Variables
 
 			#region Defaults
-		private const int DEFAULT_MARGIN = 2;
+		private const int DEFAULT_MARGIN = 6;
 		internal const int[] DEFAULT_INDEXORDER = null;
 		/// <summary>
 		/// One shared instance that also serves as the comparison baseline in
