@@ -374,9 +374,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
             CalloutAnnotation clone = new CalloutAnnotation();
             if (this.Location != null) clone.Location = this.Location.Clone();
             if (this.Border != null) clone.Border = this.Border.Clone();
-            // Offset is assigned, not cloned, so the clone and the source share the same Location
-            // instance.
-            clone.Offset = this.Offset;
+            if (this.Offset != null) clone.Offset = this.Offset.Clone();
             clone.OffsetMode = this.OffsetMode;
             clone.Height = this.Height;
             clone.Width = this.Width;

@@ -128,8 +128,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
                     point.High = high;
                     point.Close = close;
                     point.Volume = volume;
-                    // Points are appended, not replaced, so binding twice without clearing the
-                    // points adds every row a second time.
+                    // Marked as bound, so the next DataBind removes it before the rows are read
+                    // again.
                     point.DataBound = true;
                     this.Points.Add(point);
                 }

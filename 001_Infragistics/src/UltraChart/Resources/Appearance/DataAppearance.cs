@@ -1,14 +1,66 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using Infragistics.UltraChart.Data;
+using Infragistics.UltraChart.Shared.Styles;
+
 namespace Infragistics.UltraChart.Resources.Appearance
 {
 	/// <summary>
-	/// Where a chart, or one half of a hybrid chart, takes its data from; marked dirty when it must be bound again.
+	/// Where a chart, or one half of a hybrid chart, takes its data from; marked dirty when it
+	/// must be bound again. DataBind turns it into the chart data the layers read.
 	/// </summary>
 	public class DataAppearance : ChartAppearance
 	{
+		private object dataSource;
+		private string dataMember = "";
 		private bool dirty;
+		private bool dataBindCalled;
+		private IChartData chartData;
 
-		public DataAppearance(IChartComponent component) : base(component)
+		public DataAppearance(IChartComponent chartComponent) : base(chartComponent)
 		{
+		}
+
+		/// <summary>
+		/// A DataTable, DataView, DataSet (with DataMember naming the table), a list of numbers, a
+		/// list of objects, or chart data.
+		/// </summary>
+		[DefaultValue(null)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object DataSource
+		{
+			get { return this.dataSource; }
+			set
+			{
+				this.dataSource = value;
+				this.SetDirty(true);
+			}
+		}
+
+		/// <summary>The table of a DataSet source; empty takes its first table.</summary>
+		[DefaultValue("")]
+		public string DataMember
+		{
+			get { return this.dataMember; }
+			set
+			{
+				this.dataMember = value;
+				this.SetDirty(true);
+			}
+		}
+
+		/// <summary>The data read by the last DataBind; null before it or without a source.</summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public IChartData ChartData
+		{
+			get { return this.chartData; }
+		}
+
+		public bool IsDirty()
+		{
+			return this.dirty;
 		}
 
 		public void SetDirty(bool dirty)
@@ -19,6 +71,59 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		public bool ShouldSerialize()
 		{
 			return false;
+		}
+
+		public bool GetDataBindCalled()
+		{
+			return this.dataBindCalled;
+		}
+
+		/// <summary>
+		/// Reads the data source into chart data through the adapter that fits it, and redraws.
+		/// </summary>
+		public void DataBind()
+		{
+			this.chartData = GetChartData(this.dataSource, this.dataMember);
+			this.dataBindCalled = true;
+			this.dirty = false;
+			if (this.component != null)
+				this.component.Invalidate(CacheLevel.LayerLevelCache);
+		}
+
+		private static IChartData GetChartData(object source, string member)
+		{
+			if (source is IChartData)
+				return (IChartData)source;
+
+			DataSet dataSet = source as DataSet;
+			if (dataSet != null)
+			{
+				if (!string.IsNullOrEmpty(member))
+					source = dataSet.Tables[member];
+				else
+					source = dataSet.Tables.Count > 0 ? dataSet.Tables[0] : null;
+			}
+			if (source is DataView)
+				source = ((DataView)source).ToTable();
+			if (source is DataTable)
+				return new DataTableToChartAdapter((DataTable)source);
+			if (source is IListSource)
+				source = ((IListSource)source).GetList();
+
+			IList list = source as IList;
+			if (list == null)
+				return null;
+
+			foreach (object item in list)
+			{
+				if (item != null)
+				{
+					if (Util.NumericTypes.ContainsKey(item.GetType()))
+						return new IListToChartAdapter(list);
+					break;
+				}
+			}
+			return new IListToChartAdapter2(list);
 		}
 	}
 }

@@ -1,0 +1,67 @@
+using System;
+using Infragistics.UltraChart.Data.Series;
+
+namespace Infragistics.UltraChart.Resources.Appearance
+{
+	/// <summary>
+	/// Base of the series points: a label, an empty flag, whether data binding added it, and its
+	/// own paint element.
+	/// </summary>
+	public abstract class DataPointBase : IDataPoint, ICloneable
+	{
+		private string label;
+		private bool empty;
+		private bool dataBound;
+		private PaintElement pe = new PaintElement();
+
+		protected DataPointBase() : this("", false)
+		{
+		}
+
+		protected DataPointBase(string label, bool empty)
+		{
+			this.label = label;
+			this.empty = empty;
+		}
+
+		public string Label
+		{
+			get { return this.label; }
+			set { this.label = value; }
+		}
+
+		/// <summary>An empty point is treated as a missing value.</summary>
+		public bool Empty
+		{
+			get { return this.empty; }
+			set { this.empty = value; }
+		}
+
+		/// <summary>True when the point was read from a data source; binding again replaces it.</summary>
+		public bool DataBound
+		{
+			get { return this.dataBound; }
+			set { this.dataBound = value; }
+		}
+
+		public PaintElement PE
+		{
+			get { return this.pe; }
+			set { this.pe = value; }
+		}
+
+		/// <summary>A copy of the point.</summary>
+		protected virtual DataPointBase OnClone()
+		{
+			DataPointBase clone = (DataPointBase)this.MemberwiseClone();
+			if (this.pe != null)
+				clone.pe = this.pe.Clone();
+			return clone;
+		}
+
+		object ICloneable.Clone()
+		{
+			return this.OnClone();
+		}
+	}
+}
