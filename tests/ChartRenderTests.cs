@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -7,6 +8,7 @@ using System.Text;
 using System.Xml.Linq;
 using Infragistics.UltraChart.Core;
 using Infragistics.UltraChart.Core.Primitives;
+using Infragistics.UltraChart.Core.Util;
 using Infragistics.UltraChart.Render;
 using Infragistics.UltraChart.Resources.Appearance;
 using Infragistics.UltraChart.Shared.Styles;
@@ -202,6 +204,13 @@ namespace Tests
 			byte[] line = tags[2].Value;
 			int lineStyles = 2 + (5 + 4 * (line[2] >> 3) + 7) / 8;
 			Assert.Equal(new byte[] { 0, 1, 60, 0, 0, 0, 255, 255 }, line.Skip(lineStyles).Take(8));
+		}
+
+		[Fact]
+		public void LabelFormatsTakeTheEnvironmentsValuesInTheirOwnFormats()
+		{
+			Hashtable environment = new Hashtable { { "DATA_VALUE", 1234.56 }, { "ITEM_LABEL", "Q1" }, { "DATA_ROW", 2 } };
+			Assert.Equal("Q1: 1235 (row 2) <SERIES_LABEL>", LabelFormatter.replaceKeywords(environment, "<ITEM_LABEL>: <DATA_VALUE:0> (row <DATA_ROW>) <SERIES_LABEL>"));
 		}
 
 		private static int ReadBits(byte[] bytes, int bit, int count)

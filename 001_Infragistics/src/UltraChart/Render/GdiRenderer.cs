@@ -85,10 +85,11 @@ namespace Infragistics.UltraChart.Render
 		/// <summary>Renders onto the Graphics, such as a printed page.</summary>
 		public void RenderChart(SceneGraph scene, int width, int height, Graphics g)
 		{
-			g.SetClip(new Rectangle(0, 0, width, height));
+			GraphicsState state = g.Save();
+			g.SetClip(new Rectangle(0, 0, width, height), CombineMode.Intersect);
 			this.RenderSceneGraph(this.shadowScene, g);
 			this.RenderSceneGraph(scene, g);
-			g.ResetClip();
+			g.Restore(state);
 		}
 
 		/// <summary>
