@@ -152,15 +152,19 @@ namespace Infragistics.UltraChart.Render
 				{
 					int dx = figure[i].X - figure[i - 1].X;
 					int dy = figure[i].Y - figure[i - 1].Y;
-					if (dx == 0 && dy == 0)
-						continue;
-
-					int n = Math.Max(2, Math.Max(SignedBits(dx), SignedBits(dy)));
-					WriteBits(bits, 3, 2);
-					WriteBits(bits, n - 2, 4);
-					WriteBits(bits, 1, 1);
-					WriteBits(bits, dx, n);
-					WriteBits(bits, dy, n);
+					int pieces = (Math.Max(Math.Abs(dx), Math.Abs(dy)) + 65534) / 65535;
+					for (int piece = 0; piece < pieces; piece++)
+					{
+						// An edge takes at most 17 bits a delta, so a longer one goes in pieces.
+						int px = dx * (piece + 1) / pieces - dx * piece / pieces;
+						int py = dy * (piece + 1) / pieces - dy * piece / pieces;
+						int n = Math.Max(2, Math.Max(SignedBits(px), SignedBits(py)));
+						WriteBits(bits, 3, 2);
+						WriteBits(bits, n - 2, 4);
+						WriteBits(bits, 1, 1);
+						WriteBits(bits, px, n);
+						WriteBits(bits, py, n);
+					}
 				}
 				start = end;
 			}
