@@ -134,6 +134,38 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SeriesCollectionIsChartDataWithASeriesPerRowAndEmptyPointsLeftOut()
+		{
+			NumericSeries a = new NumericSeries();
+			a.Label = "A";
+			a.Points.Add(new NumericDataPoint(5, "Jan", false));
+			a.Points.Add(new NumericDataPoint(-9, "Feb", true));
+			a.Points.Add(new NumericDataPoint(2, "Mar", false));
+			NumericSeries b = new NumericSeries();
+			b.Label = "B";
+			b.Visible = false;
+			b.Points.Add(new NumericDataPoint(11, "Jan", false));
+			SeriesCollection series = new SeriesCollection(null);
+			series.AddRange(new ISeries[] { a, b });
+
+			IChartData data = series;
+			Assert.Equal(2, data.GetRowCount());
+			Assert.Equal(3, data.GetColumnCount());
+			Assert.Equal("B", data.GetRowLabel(1));
+			Assert.Equal("Mar", data.GetColumnLabel(2));
+			Assert.False(data.IsColumnNumeric(0, 1));
+			Assert.Null(data.GetObjectValue(1, 2));
+			Assert.Equal(2, data.GetDataMin());
+			Assert.Equal(11, data.GetDataMax());
+
+			SeriesCollection visible = series.GetVisibleSeries();
+			Assert.Equal(new ISeries[] { a }, visible.ToArray());
+			SeriesCollection copy = series.Clone();
+			copy.Clear();
+			Assert.Equal(2, series.Count);
+		}
+
+		[Fact]
 		public void CandleSeriesBindsItsPointsFromTheNamedColumnsAndRebindsInPlace()
 		{
 			DataTable table = new DataTable();
