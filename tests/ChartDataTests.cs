@@ -6,6 +6,7 @@ using System.Data;
 using Infragistics.UltraChart.Data;
 using Infragistics.UltraChart.Data.Series;
 using Infragistics.UltraChart.Resources.Appearance;
+using Infragistics.UltraChart.Shared.Styles;
 using Xunit;
 
 namespace Tests
@@ -158,11 +159,26 @@ namespace Tests
 			Assert.Equal(2, data.GetDataMin());
 			Assert.Equal(11, data.GetDataMax());
 
+			Assert.Equal(4, series.ItemCountTotal);
+			Assert.Equal(11d, series.GetDataMaximum(AxisDataType.Numeric));
+			a.Points[0].Value = -4;
+			Assert.Equal(-4d, series.GetDataMinimum(AxisDataType.Numeric));
+			Assert.Equal(2d, series.GetDataMinimumHelper(AxisDataType.Numeric, NumericAxisType.Logarithmic));
+
+			NumericTimeSeries times = new NumericTimeSeries();
+			DateTime day = new DateTime(2024, 1, 1);
+			times.Points.Add(new NumericTimeDataPoint { TimeValue = day.AddDays(3) });
+			times.Points.Add(new NumericTimeDataPoint { TimeValue = day, Empty = true });
+			times.Points.Add(new NumericTimeDataPoint { TimeValue = day.AddDays(1) });
+			series.Add(times);
+			Assert.Equal(day.AddDays(1), series.GetDataMinimum(AxisDataType.Time));
+			Assert.Equal(day.AddDays(3), series.GetDataMaximum(AxisDataType.Time));
+
 			SeriesCollection visible = series.GetVisibleSeries();
-			Assert.Equal(new ISeries[] { a }, visible.ToArray());
+			Assert.Equal(new ISeries[] { a, times }, visible.ToArray());
 			SeriesCollection copy = series.Clone();
 			copy.Clear();
-			Assert.Equal(2, series.Count);
+			Assert.Equal(3, series.Count);
 		}
 
 		[Fact]

@@ -9,7 +9,7 @@ namespace Infragistics.UltraChart.Data.Series
 	/// <summary>
 	/// The chart's series; as chart data, one row a series and one column a point index.
 	/// </summary>
-	public class SeriesCollection : ChartAppearance, IEnumerable, IChartData
+	public class SeriesCollection : ChartAppearance, IEnumerable, IChartData, IProvideGroupedLabels
 	{
 		private ArrayList list = new ArrayList();
 
@@ -100,6 +100,75 @@ namespace Infragistics.UltraChart.Data.Series
 			if (this.component != null && !this.GetNoUpdate())
 				this.component.Invalidate(CacheLevel.LayerLevelCache);
 		}
+
+		#region Axis ranges
+
+		/// <summary>The least value as a double, or for Time the earliest time of the time points.</summary>
+		public object GetDataMinimum(AxisDataType type)
+		{
+			return type == AxisDataType.Time ? (object)this.GetTimeLimit(true) : this.GetDataMin();
+		}
+
+		/// <summary>The greatest value as a double, or for Time the latest time of the time points.</summary>
+		public object GetDataMaximum(AxisDataType type)
+		{
+			return type == AxisDataType.Time ? (object)this.GetTimeLimit(false) : this.GetDataMax();
+		}
+
+		/// <summary>
+		/// As GetDataMinimum, but on a logarithmic ruler the least value above 0 (1 when there is none).
+		/// </summary>
+		public object GetDataMinimumHelper(AxisDataType type, NumericAxisType rulerType)
+		{
+			if (type != AxisDataType.Numeric || rulerType != NumericAxisType.Logarithmic)
+				return this.GetDataMinimum(type);
+
+			double min = double.MaxValue;
+			for (int row = 0; row < this.Count; row++)
+			{
+				for (int column = 0; column < this.GetColumnCount(); column++)
+				{
+					object value = this.GetObjectValue(row, column);
+					if (value != null && (double)value > 0)
+						min = Math.Min(min, (double)value);
+				}
+			}
+			return min == double.MaxValue ? 1d : min;
+		}
+
+		/// <summary>The earliest or latest time of the non-empty time points, MinValue when none.</summary>
+		private DateTime GetTimeLimit(bool min)
+		{
+			DateTime? result = null;
+			foreach (ISeries series in this.list)
+			{
+				IProvideDataPoints points = series.GetPoints();
+				for (int i = 0; points != null && i < points.Count; i++)
+				{
+					NumericTimeDataPoint point = points[i] as NumericTimeDataPoint;
+					if (point != null && !point.Empty && (result == null || (min ? point.TimeValue < result : point.TimeValue > result)))
+						result = point.TimeValue;
+				}
+			}
+			return result ?? DateTime.MinValue;
+		}
+
+		public int ItemCountTotal
+		{
+			get
+			{
+				int total = 0;
+				foreach (ISeries series in this.list)
+				{
+					IProvideDataPoints points = series.GetPoints();
+					if (points != null)
+						total += points.Count;
+				}
+				return total;
+			}
+		}
+
+		#endregion
 
 		#region IChartData
 
