@@ -1,0 +1,9 @@
+using System;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>Identifies an event of a combo or drop-down.</summary>
+	public enum ComboEventIds
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>Implemented by items that carry row layout info.</summary>
+	public interface IProvideRowLayoutColumnInfo
+	{
+	}
+}

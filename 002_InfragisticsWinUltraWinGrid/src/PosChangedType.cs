@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>How a header's position changed.</summary>
+	public enum PosChangedType
+	{
+		Moved,
+		Swapped,
+		Sized,
+	}
+}
