@@ -1,0 +1,8 @@
+using System;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public class SelectedColsCollection : System.Collections.IEnumerable
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public partial class UltraGridRow
+	{
+	}
+}
