@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
 using System.Drawing;
-using System.Runtime.Serialization.Formatters.Soap;
 using System.Windows.Forms;
 
 using Infragistics.Shared;
@@ -12,15 +11,11 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 
 using Infragistics.Win.CalcEngine;
-using Infragistics.Win.UltraWinGrid.ValueLists;
-using Infragistics.Win.UltraWinGrid.ChildControlSupport;
 
-using Infragistics.Win.DataErrorUI;
 
 
 using Infragistics.Win.Layout;
 using ISerialization = System.Runtime.Serialization;
-using CultureImpl = Infragistics.Win.UltraWinGrid.CultureSpecific.CultureInfoImpl;
 
 namespace Infragistics.Win.UltraWinGrid
 {

@@ -9,9 +9,7 @@ namespace Infragistics.Win.UltraWinGrid{
     using System.Xml.Serialization;
     using System.Runtime.Serialization;
     using System.Security.Permissions;
-    using Infragistics.Win.UltraWinEditors;
     using Infragistics.Win.Layout;
-    using Infragistics.Win.UltraWinMaskedEdit;
     using Infragistics.Shared;
 
 	#region UltraGridColumn

@@ -20,13 +20,9 @@ using System.Windows.Forms.Design;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.Printing;
-using FormatType = Infragistics.Win.UltraWinGrid.FormatType;
-using FormatTypeVBNet = Infragistics.Win.UltraWinGrid.FormatTypeVBNet;
 
 
 using System.Runtime.Versioning;
-using Infragistics.Shared.Intern;
 using Infragistics.Win.CalcEngine;
 
 namespace Infragistics.Win.UltraWinGrid
