@@ -1339,5 +1339,2253 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.activation != Activation.AllowEdit;
 		}
 		#endregion
+
+		#region Fields
+
+		private UltraGridBand band;
+		private ColumnHeader header;
+		private PropertyDescriptor propertyDescriptor;
+		private Type dataType = typeof( string );
+		private bool bound;
+		private bool hidden;
+		private DefaultableBoolean hiddenWhenGroupBy = DefaultableBoolean.Default;
+		private int width;
+		private int synchronizedWidth;
+		private int index = -1;
+		private int level;
+		private string format;
+		private IFormatProvider formatInfo;
+		private Activation activation = Activation.AllowEdit;
+		private UltraGridGroup group;
+		private SortIndicator sortIndicator = SortIndicator.None;
+		private SortIndicator tempSortIndicator = SortIndicator.None;
+		private bool cachedIsChaptered;
+		private bool shouldCheckForImageCellValue = true;
+		private Size cachedCardLabelSize = Size.Empty;
+		private Size cachedCardLabelSize_Prev = Size.Empty;
+		private Size cachedCellSizeDefault = Size.Empty;
+		private int verifiedColumnHeaderHeightVersionNumber = -1;
+		private DataColumn cachedDataColumn;
+		private PropertyDescriptor cachedDataColumn_lastPropDesc;
+		private RowLayoutColumnInfo rowLayoutColumnInfo;
+		private IValueList valueList;
+		private int valueListId;
+		private string valueListControlName;
+		private Control editorControl;
+		private string editorControlName;
+		private Component editorComponent;
+		private string editorComponentName;
+		private EmbeddableEditorBase editor;
+		private EmbeddableEditorBase defaultEditor;
+		private GridEmbeddableEditorOwnerInfoBase editorOwnerInfo;
+		private int unboundRelativePosition;
+		private IComparer sortComparer;
+		private IComparer groupByComparer;
+		private IComparer rowFilterComparer;
+		private object groupByEvaluator;
+		private object mergedCellEvaluator;
+		private object valueBasedAppearance;
+		private XsdConstraintFlags xsdSuppliedConstraints = XsdConstraintFlags.None;
+		private bool hasColSpanDirty = true;
+
+		// Appearances are a later issue's; saved layouts carry them through these holders.
+		private object cellAppearanceHolder;
+		private object cellButtonAppearanceHolder;
+		private object maskLiteralsAppearanceHolder;
+		private object formulaErrorAppearanceHolder;
+		private object mergedCellAppearanceHolder;
+		private object filterCellAppearanceHolder;
+		private object filterOperatorAppearanceHolder;
+		private object groupByRowAppearanceHolder;
+		private object groupByRowConnectorAppearanceHolder;
+
+		#endregion // Fields
+
+		#region Constructors
+
+		/// <summary>
+		/// Creates an unbound column of the band with the key.
+		/// </summary>
+		public UltraGridColumn( string key ) : this( key, null )
+		{
+		}
+
+		internal UltraGridColumn( string key, UltraGridBand band )
+		{
+			base.Key = key ?? string.Empty;
+			this.band = band;
+		}
+
+		internal UltraGridColumn( UltraGridBand band, PropertyDescriptor propertyDescriptor, UltraGridBand[] oldBands )
+		{
+			this.band = band;
+			this.InitPropertyDescriptor( propertyDescriptor, oldBands );
+		}
+
+		/// <summary>
+		/// Reads a column saved by GetObjectData.
+		/// </summary>
+		protected UltraGridColumn( SerializationInfo info, StreamingContext context )
+		{
+			foreach ( SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "Key":
+						base.Key = (string)Utils.DeserializeProperty( entry, typeof( string ), string.Empty );
+						break;
+					case "Tag":
+						this.DeserializeTag( entry );
+						break;
+					case "IsBound":
+						this.bound = (bool)Utils.DeserializeProperty( entry, typeof( bool ), false );
+						break;
+					case "Hidden":
+						this.hidden = (bool)Utils.DeserializeProperty( entry, typeof( bool ), false );
+						break;
+					case "HiddenWhenGroupBy":
+						this.hiddenWhenGroupBy = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.hiddenWhenGroupBy );
+						break;
+					case "Header":
+						this.header = (ColumnHeader)Utils.DeserializeObjectProperty( entry );
+						this.header.InitColumn( this );
+						this.header.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						break;
+					case "Width":
+						this.width = (int)Utils.DeserializeProperty( entry, typeof( int ), 0 );
+						break;
+					case "Level":
+						this.level = (int)Utils.DeserializeProperty( entry, typeof( int ), 0 );
+						break;
+					case "Format":
+						this.format = (string)Utils.DeserializeProperty( entry, typeof( string ), null );
+						break;
+					case "CellActivation":
+						this.activation = (Activation)Utils.DeserializeProperty( entry, typeof( Activation ), this.activation );
+						break;
+					case "DataType":
+						this.dataType = Type.GetType( (string)entry.Value ) ?? this.dataType;
+						break;
+					case "SortIndicator":
+						this.sortIndicator = (SortIndicator)Utils.DeserializeProperty( entry, typeof( SortIndicator ), this.sortIndicator );
+						break;
+					case "ValueList":
+						this.valueList = (IValueList)Utils.DeserializeObjectProperty( entry );
+						break;
+					case "ValueListId":
+						this.valueListId = (int)Utils.DeserializeProperty( entry, typeof( int ), 0 );
+						break;
+					case "ValueListControl":
+						this.valueListControlName = (string)entry.Value;
+						break;
+					case "EditorControlName":
+						this.editorControlName = (string)entry.Value;
+						break;
+					case "EditorComponentName":
+						this.editorComponentName = (string)entry.Value;
+						break;
+					case "UnboundRelativePosition":
+						this.unboundRelativePosition = (int)Utils.DeserializeProperty( entry, typeof( int ), 0 );
+						break;
+					case "RowLayoutColumnInfo":
+						this.rowLayoutColumnInfo = (RowLayoutColumnInfo)Utils.DeserializeObjectProperty( entry );
+						break;
+					case "XsdSuppliedConstraints":
+						this.xsdSuppliedConstraints = (XsdConstraintFlags)Utils.DeserializeProperty( entry, typeof( XsdConstraintFlags ), this.xsdSuppliedConstraints );
+						break;
+					case "SortComparer":
+						this.sortComparer = (IComparer)entry.Value;
+						break;
+					case "GroupByComparer":
+						this.groupByComparer = (IComparer)entry.Value;
+						break;
+					case "RowFilterComparer":
+						this.rowFilterComparer = (IComparer)entry.Value;
+						break;
+					case "GroupByEvaluator":
+						this.groupByEvaluator = entry.Value;
+						break;
+					case "MergedCellEvaluator":
+						this.mergedCellEvaluator = entry.Value;
+						break;
+					case "CellAppearanceHolder":
+						this.cellAppearanceHolder = entry.Value;
+						break;
+					case "CellButtonAppearanceHolder":
+						this.cellButtonAppearanceHolder = entry.Value;
+						break;
+					case "MaskListeralsAppearanceHolder":
+						this.maskLiteralsAppearanceHolder = entry.Value;
+						break;
+					case "FormulaErrorAppearance":
+						this.formulaErrorAppearanceHolder = entry.Value;
+						break;
+					case "MergedCellAppearance":
+						this.mergedCellAppearanceHolder = entry.Value;
+						break;
+					case "FilterCellAppearance":
+						this.filterCellAppearanceHolder = entry.Value;
+						break;
+					case "FilterOperatorAppearance":
+						this.filterOperatorAppearanceHolder = entry.Value;
+						break;
+					case "GroupByRowAppearance":
+						this.groupByRowAppearanceHolder = entry.Value;
+						break;
+					case "GroupByRowConnectorAppearance":
+						this.groupByRowConnectorAppearanceHolder = entry.Value;
+						break;
+					case "ValueBasedAppearance":
+						this.valueBasedAppearance = entry.Value;
+						break;
+					case "AllowGroupBy":
+						this.allowGroupBy = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.allowGroupBy );
+						break;
+					case "AllowRowFiltering":
+						this.allowRowFiltering = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.allowRowFiltering );
+						break;
+					case "AllowRowSummaries":
+						this.allowRowSummaries = (AllowRowSummaries)Utils.DeserializeProperty( entry, typeof( AllowRowSummaries ), this.allowRowSummaries );
+						break;
+					case "AutoCompleteMode":
+						this.autoCompleteMode = (System.Windows.Forms.AutoCompleteMode)Utils.DeserializeProperty( entry, typeof( System.Windows.Forms.AutoCompleteMode ), this.autoCompleteMode );
+						break;
+					case "AutoEditMode":
+						this.autoEditMode = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.autoEditMode );
+						break;
+					case "AutoSizeEdit":
+						this.autoSizeEdit = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.autoSizeEdit );
+						break;
+					case "AutoSizeMode":
+						this.autoSizeMode = (ColumnAutoSizeMode)Utils.DeserializeProperty( entry, typeof( ColumnAutoSizeMode ), this.autoSizeMode );
+						break;
+					case "AutoSuggestFilterMode":
+						this.autoSuggestFilterMode = (AutoSuggestFilterMode)Utils.DeserializeProperty( entry, typeof( AutoSuggestFilterMode ), this.autoSuggestFilterMode );
+						break;
+					case "ButtonDisplayStyle":
+						this.buttonDisplayStyle = (ButtonDisplayStyle)Utils.DeserializeProperty( entry, typeof( ButtonDisplayStyle ), this.buttonDisplayStyle );
+						break;
+					case "CellClickAction":
+						this.cellClickAction = (CellClickAction)Utils.DeserializeProperty( entry, typeof( CellClickAction ), this.cellClickAction );
+						break;
+					case "CellDisplayStyle":
+						this.cellDisplayStyle = (CellDisplayStyle)Utils.DeserializeProperty( entry, typeof( CellDisplayStyle ), this.cellDisplayStyle );
+						break;
+					case "CellMultiLine":
+						this.cellMultiLine = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.cellMultiLine );
+						break;
+					case "CharacterCasing":
+						this.characterCasing = (CharacterCasing)Utils.DeserializeProperty( entry, typeof( CharacterCasing ), this.characterCasing );
+						break;
+					case "ColSpan":
+						this.colSpan = (int)Utils.DeserializeProperty( entry, typeof( int ), this.colSpan );
+						break;
+					case "ColumnChooserCaption":
+						this.columnChooserCaption = (string)Utils.DeserializeProperty( entry, typeof( string ), this.columnChooserCaption );
+						break;
+					case "CustomFilterDialogCaption":
+						this.customFilterDialogCaption = (string)Utils.DeserializeProperty( entry, typeof( string ), this.customFilterDialogCaption );
+						break;
+					case "DefaultCellValue":
+						this.defaultAddRowCellValue = Utils.DeserializeObjectProperty( entry );
+						break;
+					case "ExcludeFromColumnChooser":
+						this.excludeFromColumnChooser = (ExcludeFromColumnChooser)Utils.DeserializeProperty( entry, typeof( ExcludeFromColumnChooser ), this.excludeFromColumnChooser );
+						break;
+					case "FilterClearButtonVisible":
+						this.filterClearButtonVisible = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.filterClearButtonVisible );
+						break;
+					case "FilterComparisonStyle":
+						this.filterComparisonStyle = (FilterComparisonStyle)Utils.DeserializeProperty( entry, typeof( FilterComparisonStyle ), this.filterComparisonStyle );
+						break;
+					case "FilterComparisonType":
+						this.filterComparisonType = (FilterComparisonType)Utils.DeserializeProperty( entry, typeof( FilterComparisonType ), this.filterComparisonType );
+						break;
+					case "FilterEvaluationTrigger":
+						this.filterEvaluationTrigger = (FilterEvaluationTrigger)Utils.DeserializeProperty( entry, typeof( FilterEvaluationTrigger ), this.filterEvaluationTrigger );
+						break;
+					case "FilterOperandDropDownItems":
+						this.filterOperandDropDownItems = (FilterOperandDropDownItems)Utils.DeserializeProperty( entry, typeof( FilterOperandDropDownItems ), this.filterOperandDropDownItems );
+						break;
+					case "FilterOperandStyle":
+						this.filterOperandStyle = (FilterOperandStyle)Utils.DeserializeProperty( entry, typeof( FilterOperandStyle ), this.filterOperandStyle );
+						break;
+					case "FilterOperatorDefaultValue":
+						this.filterOperatorDefaultValue = (FilterOperatorDefaultValue)Utils.DeserializeProperty( entry, typeof( FilterOperatorDefaultValue ), this.filterOperatorDefaultValue );
+						break;
+					case "FilterOperatorDropDownItems":
+						this.filterOperatorDropDownItems = (FilterOperatorDropDownItems)Utils.DeserializeProperty( entry, typeof( FilterOperatorDropDownItems ), this.filterOperatorDropDownItems );
+						break;
+					case "FilterOperatorLocation":
+						this.filterOperatorLocation = (FilterOperatorLocation)Utils.DeserializeProperty( entry, typeof( FilterOperatorLocation ), this.filterOperatorLocation );
+						break;
+					case "Formula":
+						this.formula = (string)Utils.DeserializeProperty( entry, typeof( string ), this.formula );
+						break;
+					case "FormulaErrorValue":
+						this.formulaErrorValue = Utils.DeserializeObjectProperty( entry );
+						break;
+					case "GroupByMode":
+						this.groupByMode = (GroupByMode)Utils.DeserializeProperty( entry, typeof( GroupByMode ), this.groupByMode );
+						break;
+					case "HiddenWhenGroupByOverride":
+						this.hiddenWhenGroupByOverride = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.hiddenWhenGroupByOverride );
+						break;
+					case "HiddenWhenParentGroupCollapsed":
+						this.hiddenWhenParentGroupCollapsed = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.hiddenWhenParentGroupCollapsed );
+						break;
+					case "IgnoreMultiCellOperation":
+						this.ignoreMultiCellOperation = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.ignoreMultiCellOperation );
+						break;
+					case "ImeMode":
+						this.imeMode = (ImeMode)Utils.DeserializeProperty( entry, typeof( ImeMode ), this.imeMode );
+						break;
+					case "InitialSortDirection":
+						this.initialSortDirection = (SortDirection)Utils.DeserializeProperty( entry, typeof( SortDirection ), this.initialSortDirection );
+						break;
+					case "InvalidValueBehavior":
+						this.invalidValueBehavior = (InvalidValueBehavior)Utils.DeserializeProperty( entry, typeof( InvalidValueBehavior ), this.invalidValueBehavior );
+						break;
+					case "LockedWidth":
+						this.lockedWidth = (bool)Utils.DeserializeProperty( entry, typeof( bool ), this.lockedWidth );
+						break;
+					case "MaskClipMode":
+						this.maskClipMode = (MaskMode)Utils.DeserializeProperty( entry, typeof( MaskMode ), this.maskClipMode );
+						break;
+					case "MaskDataMode":
+						this.maskDataMode = (MaskMode)Utils.DeserializeProperty( entry, typeof( MaskMode ), this.maskDataMode );
+						break;
+					case "MaskDisplayMode":
+						this.maskDisplayMode = (MaskMode)Utils.DeserializeProperty( entry, typeof( MaskMode ), this.maskDisplayMode );
+						break;
+					case "MaskInput":
+						this.maskInput = (string)Utils.DeserializeProperty( entry, typeof( string ), this.maskInput );
+						break;
+					case "MaxLength":
+						this.maxLength = (int)Utils.DeserializeProperty( entry, typeof( int ), this.maxLength );
+						break;
+					case "MaxValue":
+						this.maxValue = Utils.DeserializeObjectProperty( entry );
+						break;
+					case "MaxValueExclusive":
+						this.maxValueExclusive = Utils.DeserializeObjectProperty( entry );
+						break;
+					case "MaxWidth":
+						this.maxWidth = (int)Utils.DeserializeProperty( entry, typeof( int ), this.maxWidth );
+						break;
+					case "MergedCellContentArea":
+						this.mergedCellContentArea = (MergedCellContentArea)Utils.DeserializeProperty( entry, typeof( MergedCellContentArea ), this.mergedCellContentArea );
+						break;
+					case "MergedCellEvaluationType":
+						this.mergedCellEvaluationType = (MergedCellEvaluationType)Utils.DeserializeProperty( entry, typeof( MergedCellEvaluationType ), this.mergedCellEvaluationType );
+						break;
+					case "MergedCellStyle":
+						this.mergedCellStyle = (MergedCellStyle)Utils.DeserializeProperty( entry, typeof( MergedCellStyle ), this.mergedCellStyle );
+						break;
+					case "MinLength":
+						this.minLength = (int)Utils.DeserializeProperty( entry, typeof( int ), this.minLength );
+						break;
+					case "MinValue":
+						this.minValue = Utils.DeserializeObjectProperty( entry );
+						break;
+					case "MinValueExclusive":
+						this.minValueExclusive = Utils.DeserializeObjectProperty( entry );
+						break;
+					case "MinWidth":
+						this.minWidth = (int)Utils.DeserializeProperty( entry, typeof( int ), this.minWidth );
+						break;
+					case "NullText":
+						this.nullText = (string)Utils.DeserializeProperty( entry, typeof( string ), this.nullText );
+						break;
+					case "Nullable":
+						this.nullable = (Nullable)Utils.DeserializeProperty( entry, typeof( Nullable ), this.nullable );
+						break;
+					case "PadChar":
+						this.padChar = (char)Utils.DeserializeProperty( entry, typeof( char ), this.padChar );
+						break;
+					case "PromptChar":
+						this.promptChar = (char)Utils.DeserializeProperty( entry, typeof( char ), this.promptChar );
+						break;
+					case "ProportionalResize":
+						this.proportionalResize = (bool)Utils.DeserializeProperty( entry, typeof( bool ), this.proportionalResize );
+						break;
+					case "RegexPattern":
+						this.regexPattern = (string)Utils.DeserializeProperty( entry, typeof( string ), this.regexPattern );
+						break;
+					case "ReserveSortIndicatorSpaceWhenAutoSizing":
+						this.reserveSortIndicatorSpaceWhenAutoSizing = (ReserveSortIndicatorSpaceWhenAutoSizing)Utils.DeserializeProperty( entry, typeof( ReserveSortIndicatorSpaceWhenAutoSizing ), this.reserveSortIndicatorSpaceWhenAutoSizing );
+						break;
+					case "ShowCalculatingText":
+						this.showCalculatingText = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.showCalculatingText );
+						break;
+					case "ShowInkButton":
+						this.showInkButton = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.showInkButton );
+						break;
+					case "SortComparisonType":
+						this.sortComparisonType = (SortComparisonType)Utils.DeserializeProperty( entry, typeof( SortComparisonType ), this.sortComparisonType );
+						break;
+					case "Style":
+						this.style = (ColumnStyle)Utils.DeserializeProperty( entry, typeof( ColumnStyle ), this.style );
+						break;
+					case "SupportDataErrorInfo":
+						this.supportDataErrorInfo = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.supportDataErrorInfo );
+						break;
+					case "TabIndex":
+						this.tabIndex = (int)Utils.DeserializeProperty( entry, typeof( int ), this.tabIndex );
+						break;
+					case "TabStop":
+						this.tabStop = (bool)Utils.DeserializeProperty( entry, typeof( bool ), this.tabStop );
+						break;
+					case "TipStyleCell":
+						this.tipStyleCell = (TipStyle)Utils.DeserializeProperty( entry, typeof( TipStyle ), this.tipStyleCell );
+						break;
+					case "UseEditorMaskSettings":
+						this.useEditorMaskSettings = (bool)Utils.DeserializeProperty( entry, typeof( bool ), this.useEditorMaskSettings );
+						break;
+					case "VertScrollBar":
+						this.vertScrollBar = (bool)Utils.DeserializeProperty( entry, typeof( bool ), this.vertScrollBar );
+						break;
+				}
+			}
+		}
+
+		#endregion // Constructors
+
+		#region Object model
+
+		/// <summary>The band the column belongs to.</summary>
+		public UltraGridBand Band
+		{
+			get { return this.band; }
+		}
+
+		/// <summary>The layout of the column's band.</summary>
+		public UltraGridLayout Layout
+		{
+			get { return null == this.band ? null : this.band.Layout; }
+		}
+
+		internal UltraGridBase GetGrid( )
+		{
+			UltraGridLayout layout = this.Layout;
+			return null == layout ? null : layout.Grid;
+		}
+
+		internal bool IsInDesigner
+		{
+			get
+			{
+				UltraGridBase grid = this.GetGrid( );
+				return null != grid && grid.DesignMode;
+			}
+		}
+
+		internal void InitBand( UltraGridBand band )
+		{
+			this.band = band;
+		}
+
+		/// <summary>The type of the column's values.</summary>
+		public Type DataType
+		{
+			get { return this.dataType; }
+			set
+			{
+				if ( this.IsBound )
+					throw new NotSupportedException( Shared.SR.GetString( "LE_NotSupportedException_71" ) );
+
+				if ( this.dataType != value )
+				{
+					this.dataType = value ?? typeof( string );
+					this.DirtyDefaultEditor( );
+					this.NotifyPropChange( PropertyIds.DataType );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeDataType()
+		{
+			return ! this.IsBound && typeof( string ) != this.dataType;
+		}
+
+		protected bool ShouldSerializeLevel()
+		{
+			return 0 != this.level;
+		}
+
+		internal void InternalSetLevel( int level, bool notify )
+		{
+			this.level = level;
+
+			if ( notify )
+				this.NotifyPropChange( PropertyIds.Level );
+		}
+
+		internal int UnboundRelativePosition
+		{
+			get { return this.unboundRelativePosition; }
+			set { this.unboundRelativePosition = value; }
+		}
+
+		internal void SetGroup( UltraGridGroup group, int visiblePosition, int level )
+		{
+			this.group = group;
+			this.level = level;
+			this.NotifyPropChange( PropertyIds.Group );
+		}
+
+		internal void SetWidth( int value, bool synchronize, bool notify, bool dirtyRowLayout, bool honorMinMax, bool bumpVersion )
+		{
+			if ( honorMinMax )
+			{
+				if ( this.maxWidth > 0 && value > this.maxWidth )
+					value = this.maxWidth;
+
+				if ( this.minWidth > 0 && value < this.minWidth )
+					value = this.minWidth;
+			}
+
+			if ( synchronize )
+				this.synchronizedWidth = value;
+
+			if ( this.width == value )
+				return;
+
+			this.width = value;
+
+			if ( dirtyRowLayout && null != this.band && this.band.UseRowLayoutResolved )
+				this.band.DirtyRowLayoutCachedInfo( );
+
+			if ( notify )
+				this.NotifyPropChange( PropertyIds.Width );
+		}
+
+		internal int MaxWidthActual
+		{
+			get { return this.maxWidth; }
+		}
+
+		internal void DirtyHasColSpan( )
+		{
+			this.hasColSpanDirty = true;
+		}
+
+		internal void ClearFontCache( )
+		{
+			this.cachedCellSizeDefault = Size.Empty;
+			this.cachedCardLabelSize = Size.Empty;
+		}
+
+		internal bool IsGroupByColumn
+		{
+			get
+			{
+				return null != this.band && SortIndicator.None != this.sortIndicator
+					&& this.band.HasSortedColumns && this.band.SortedColumns.IsGroupByColumn( this );
+			}
+		}
+
+		internal bool HiddenWhenGroupByResolved
+		{
+			get
+			{
+				if ( DefaultableBoolean.Default != this.hiddenWhenGroupBy )
+					return DefaultableBoolean.True == this.hiddenWhenGroupBy;
+
+				return null == this.band || DefaultableBoolean.False != this.band.Override.HiddenWhenGroupByResolved( this.band );
+			}
+		}
+
+		/// <summary>True where the column or its header is hidden, or its band is.</summary>
+		public bool HiddenResolved
+		{
+			get { return this.Hidden || ( null != this.header && this.header.Hidden ) || ( null != this.band && this.band.HiddenResolved ); }
+		}
+
+		internal void ClickGroupByButton( )
+		{
+			this.band.SortedColumns.Add( this, SortIndicator.Ascending == this.sortIndicator, true );
+		}
+
+		#endregion // Object model
+
+		#region Sorting
+
+		/// <summary>The column's sort direction; setting it sorts the band's rows by the column.</summary>
+		public SortIndicator SortIndicator
+		{
+			get { return this.sortIndicator; }
+			set
+			{
+				if ( this.sortIndicator == value )
+					return;
+
+				if ( null == this.band || SortIndicator.Disabled == value )
+				{
+					this.InternalSetSortIndicator( value );
+					return;
+				}
+
+				this.band.SortedColumns.SetSortIndicator( this, value );
+			}
+		}
+
+		internal void InternalSetSortIndicator( SortIndicator value )
+		{
+			if ( this.sortIndicator == value )
+				return;
+
+			this.sortIndicator = value;
+			this.NotifyPropChange( PropertyIds.SortIndicator );
+		}
+
+		protected bool ShouldSerializeSortIndicator()
+		{
+			return SortIndicator.None != this.sortIndicator;
+		}
+
+		/// <summary>Compares cell values when rows sort by the column; null compares the values themselves.</summary>
+		public IComparer SortComparer
+		{
+			get { return this.sortComparer; }
+			set { this.sortComparer = value; }
+		}
+
+		public IComparer GroupByComparer
+		{
+			get { return this.groupByComparer; }
+			set { this.groupByComparer = value; }
+		}
+
+		public IComparer RowFilterComparer
+		{
+			get { return this.rowFilterComparer; }
+			set { this.rowFilterComparer = value; }
+		}
+
+		public object GroupByEvaluator
+		{
+			get { return this.groupByEvaluator; }
+			set { this.groupByEvaluator = value; }
+		}
+
+		public object MergedCellEvaluator
+		{
+			get { return this.mergedCellEvaluator; }
+			set { this.mergedCellEvaluator = value; }
+		}
+
+		#endregion // Sorting
+
+		#region Values and editors
+
+		/// <summary>The list whose texts cells show for their values: a ValueList or an UltraDropDown.</summary>
+		public IValueList ValueList
+		{
+			get { return this.valueList; }
+			set
+			{
+				if ( this.valueList != value )
+				{
+					this.valueList = value;
+					this.NotifyPropChange( PropertyIds.ValueList );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeValueList()
+		{
+			return null != this.valueList || 0 != this.valueListId || null != this.valueListControlName;
+		}
+
+		internal IValueList GetValueList( UltraGridRow row )
+		{
+			return this.valueList;
+		}
+
+		/// <summary>The editor cells of the column use; null gives the default text editor.</summary>
+		public EmbeddableEditorBase Editor
+		{
+			get { return this.editor; }
+			set
+			{
+				if ( this.editor != value )
+				{
+					this.editor = value;
+					this.NotifyPropChange( PropertyIds.Editor );
+				}
+			}
+		}
+
+		internal EmbeddableEditorBase GetEditor( UltraGridRow row )
+		{
+			if ( null != this.editor )
+				return this.editor;
+
+			if ( null == this.defaultEditor )
+				this.defaultEditor = new EditorWithText( );
+
+			return this.defaultEditor;
+		}
+
+		internal void DirtyDefaultEditor( )
+		{
+			this.defaultEditor = null;
+		}
+
+		internal GridEmbeddableEditorOwnerInfoBase EditorOwnerInfo
+		{
+			get
+			{
+				if ( null == this.editorOwnerInfo )
+					this.editorOwnerInfo = new GridEmbeddableEditorOwnerInfoBase( this );
+
+				return this.editorOwnerInfo;
+			}
+		}
+
+		public Control EditorControl
+		{
+			get { return this.editorControl; }
+			set { this.editorControl = value; }
+		}
+
+		protected bool ShouldSerializeEditorControl()
+		{
+			return null != this.editorControl || null != this.editorControlName;
+		}
+
+		public Component EditorComponent
+		{
+			get { return this.editorComponent; }
+			set { this.editorComponent = value; }
+		}
+
+		public object ValueBasedAppearance
+		{
+			get { return this.valueBasedAppearance; }
+			set { this.valueBasedAppearance = value; }
+		}
+
+		protected bool ShouldSerializeValueBasedAppearance()
+		{
+			return null != this.valueBasedAppearance;
+		}
+
+		internal XsdConstraintFlags XsdSuppliedConstraints
+		{
+			get { return this.xsdSuppliedConstraints; }
+		}
+
+		internal string NullTextResolved
+		{
+			get { return this.nullText ?? string.Empty; }
+		}
+
+		internal CellDisplayStyle GetCellDisplayStyleResolved( UltraGridRow row )
+		{
+			return this.cellDisplayStyle;
+		}
+
+		internal ColumnStyle GetStyleResolved( UltraGridRow row )
+		{
+			if ( ColumnStyle.Default != this.style )
+				return this.style;
+
+			if ( typeof( bool ) == this.dataType )
+				return ColumnStyle.CheckBox;
+
+			return null != this.valueList ? ColumnStyle.DropDown : ColumnStyle.Edit;
+		}
+
+		internal bool IsColumnStyleButton( UltraGridRow row )
+		{
+			return ColumnStyle.Button == this.GetStyleResolved( row );
+		}
+
+		internal bool IsColumnStyleEditButton( UltraGridRow row )
+		{
+			return ColumnStyle.EditButton == this.GetStyleResolved( row );
+		}
+
+		internal bool IsCellMultiLine
+		{
+			get { return DefaultableBoolean.True == this.cellMultiLine; }
+		}
+
+		/// <summary>
+		/// Converts a value to the column's data type; null where it does not convert.
+		/// </summary>
+		internal object ConvertValueToDataType( object value )
+		{
+			if ( null == value || DBNull.Value == value || this.dataType.IsInstanceOfType( value ) )
+				return value;
+
+			Type type = System.Nullable.GetUnderlyingType( this.dataType ) ?? this.dataType;
+
+			try
+			{
+				string text = value as string;
+
+				if ( null != text )
+				{
+					if ( 0 == text.Trim( ).Length )
+						return DBNull.Value;
+
+					TypeConverter converter = TypeDescriptor.GetConverter( type );
+
+					if ( converter.CanConvertFrom( typeof( string ) ) )
+						return converter.ConvertFromString( null, this.formatInfo as CultureInfo ?? CultureInfo.CurrentCulture, text );
+				}
+
+				return Convert.ChangeType( value, type, this.formatInfo ?? CultureInfo.CurrentCulture );
+			}
+			catch ( Exception )
+			{
+				return null;
+			}
+		}
+
+		internal DataColumn GetDataColumn( )
+		{
+			if ( this.cachedDataColumn_lastPropDesc != this.propertyDescriptor )
+			{
+				this.cachedDataColumn_lastPropDesc = this.propertyDescriptor;
+
+				DataTable table = null == this.band ? null : this.band.DataTable;
+				this.cachedDataColumn = null == table || null == this.propertyDescriptor ? null : table.Columns[this.propertyDescriptor.Name];
+			}
+
+			return this.cachedDataColumn;
+		}
+
+		#endregion // Values and editors
+
+		#region Formula
+
+		private FormulaHolder formulaHolder;
+
+		internal FormulaHolder FormulaHolder
+		{
+			get
+			{
+				if ( null == this.formulaHolder )
+					this.formulaHolder = new FormulaHolder( this );
+
+				return this.formulaHolder;
+			}
+		}
+
+		internal bool HasActiveFormula
+		{
+			get { return this.FormulaHolder.HasActiveFormula; }
+		}
+
+		internal void BumpCalcReferenceParserInstanceVersion( )
+		{
+			this.FormulaHolder.BumpVersion( );
+		}
+
+		IUltraCalcReference IFormulaProvider.Reference
+		{
+			get { return this.FormulaHolder.Reference; }
+		}
+
+		IUltraCalcParticipant IFormulaProvider.Participant
+		{
+			get { return this.GetGrid( ) as IUltraCalcParticipant; }
+		}
+
+		IUltraCalcManager IFormulaProvider.CalcManager
+		{
+			get { return this.FormulaHolder.CalcManager; }
+		}
+
+		#endregion // Formula
+
+		#region Row layout
+
+		/// <summary>Where the column sits when its band uses the row layout.</summary>
+		public RowLayoutColumnInfo RowLayoutColumnInfo
+		{
+			get
+			{
+				if ( null == this.rowLayoutColumnInfo )
+					this.rowLayoutColumnInfo = new RowLayoutColumnInfo( this );
+
+				return this.rowLayoutColumnInfo;
+			}
+		}
+
+		protected bool ShouldSerializeRowLayoutColumnInfo()
+		{
+			return null != this.rowLayoutColumnInfo && this.rowLayoutColumnInfo.ShouldSerialize( );
+		}
+
+		Size ILayoutItem.PreferredSize
+		{
+			get { return new Size( this.Width, this.CellSizeDefault.Height ); }
+		}
+
+		Size ILayoutItem.MinimumSize
+		{
+			get { return new Size( this.GetMinWidth( ), 0 ); }
+		}
+
+		bool ILayoutItem.IsVisible
+		{
+			get { return ! this.HiddenResolved; }
+		}
+
+		int IGridBagConstraint.OriginX { get { return this.RowLayoutColumnInfo.OriginX; } }
+
+		int IGridBagConstraint.OriginY { get { return this.RowLayoutColumnInfo.OriginY; } }
+
+		int IGridBagConstraint.SpanX { get { return this.RowLayoutColumnInfo.SpanX; } }
+
+		int IGridBagConstraint.SpanY { get { return this.RowLayoutColumnInfo.SpanY; } }
+
+		float IGridBagConstraint.WeightX { get { return this.RowLayoutColumnInfo.WeightX; } }
+
+		float IGridBagConstraint.WeightY { get { return this.RowLayoutColumnInfo.WeightY; } }
+
+		#endregion // Row layout
+
+		#region Appearance holders
+
+		protected bool ShouldSerializeCellAppearance() { return null != this.cellAppearanceHolder; }
+
+		protected bool ShouldSerializeCellButtonAppearance() { return null != this.cellButtonAppearanceHolder; }
+
+		protected bool ShouldSerializeMaskLiteralsAppearance() { return null != this.maskLiteralsAppearanceHolder; }
+
+		protected bool ShouldSerializeFormulaErrorAppearance() { return null != this.formulaErrorAppearanceHolder; }
+
+		protected bool ShouldSerializeMergedCellAppearance() { return null != this.mergedCellAppearanceHolder; }
+
+		protected bool ShouldSerializeFilterCellAppearance() { return null != this.filterCellAppearanceHolder; }
+
+		protected bool ShouldSerializeFilterOperatorAppearance() { return null != this.filterOperatorAppearanceHolder; }
+
+		protected bool ShouldSerializeGroupByRowAppearance() { return null != this.groupByRowAppearanceHolder; }
+
+		protected bool ShouldSerializeGroupByRowConnectorAppearance() { return null != this.groupByRowConnectorAppearanceHolder; }
+
+		#endregion // Appearance holders
+
+		#region Settings
+		private DefaultableBoolean allowGroupBy = DefaultableBoolean.Default;
+		private DefaultableBoolean allowRowFiltering = DefaultableBoolean.Default;
+		private AllowRowSummaries allowRowSummaries = AllowRowSummaries.Default;
+		private System.Windows.Forms.AutoCompleteMode autoCompleteMode = System.Windows.Forms.AutoCompleteMode.None;
+		private DefaultableBoolean autoEditMode = DefaultableBoolean.Default;
+		private DefaultableBoolean autoSizeEdit = DefaultableBoolean.Default;
+		private ColumnAutoSizeMode autoSizeMode = ColumnAutoSizeMode.Default;
+		private AutoSuggestFilterMode autoSuggestFilterMode = AutoSuggestFilterMode.Default;
+		private ButtonDisplayStyle buttonDisplayStyle = ButtonDisplayStyle.OnMouseEnter;
+		private CellClickAction cellClickAction = CellClickAction.Default;
+		private CellDisplayStyle cellDisplayStyle = CellDisplayStyle.Default;
+		private DefaultableBoolean cellMultiLine = DefaultableBoolean.Default;
+		private CharacterCasing characterCasing = CharacterCasing.Normal;
+		private int colSpan = 1;
+		private string columnChooserCaption = null;
+		private string customFilterDialogCaption = null;
+		private object defaultAddRowCellValue = null;
+		private ExcludeFromColumnChooser excludeFromColumnChooser = ExcludeFromColumnChooser.Default;
+		private DefaultableBoolean filterClearButtonVisible = DefaultableBoolean.Default;
+		private FilterComparisonStyle filterComparisonStyle = FilterComparisonStyle.Default;
+		private FilterComparisonType filterComparisonType = FilterComparisonType.Default;
+		private FilterEvaluationTrigger filterEvaluationTrigger = FilterEvaluationTrigger.Default;
+		private FilterOperandDropDownItems filterOperandDropDownItems = FilterOperandDropDownItems.Default;
+		private FilterOperandStyle filterOperandStyle = FilterOperandStyle.Default;
+		private FilterOperatorDefaultValue filterOperatorDefaultValue = FilterOperatorDefaultValue.Default;
+		private FilterOperatorDropDownItems filterOperatorDropDownItems = FilterOperatorDropDownItems.Default;
+		private FilterOperatorLocation filterOperatorLocation = FilterOperatorLocation.Default;
+		private string formula = null;
+		private object formulaErrorValue = null;
+		private GroupByMode groupByMode = GroupByMode.Default;
+		private DefaultableBoolean hiddenWhenGroupByOverride = DefaultableBoolean.Default;
+		private DefaultableBoolean hiddenWhenParentGroupCollapsed = DefaultableBoolean.Default;
+		private DefaultableBoolean ignoreMultiCellOperation = DefaultableBoolean.Default;
+		private ImeMode imeMode = ImeMode.NoControl;
+		private SortDirection initialSortDirection = SortDirection.Default;
+		private InvalidValueBehavior invalidValueBehavior = InvalidValueBehavior.Default;
+		private bool lockedWidth = false;
+		private MaskMode maskClipMode = MaskMode.Raw;
+		private MaskMode maskDataMode = MaskMode.Raw;
+		private MaskMode maskDisplayMode = MaskMode.Raw;
+		private string maskInput = null;
+		private int maxLength = 0;
+		private object maxValue = null;
+		private object maxValueExclusive = null;
+		private int maxWidth = 0;
+		private MergedCellContentArea mergedCellContentArea = MergedCellContentArea.Default;
+		private MergedCellEvaluationType mergedCellEvaluationType = MergedCellEvaluationType.Default;
+		private MergedCellStyle mergedCellStyle = MergedCellStyle.Default;
+		private int minLength = 0;
+		private object minValue = null;
+		private object minValueExclusive = null;
+		private int minWidth = 0;
+		private string nullText = null;
+		private Nullable nullable = Nullable.Automatic;
+		private char padChar = ' ';
+		private char promptChar = '_';
+		private bool proportionalResize = false;
+		private string regexPattern = null;
+		private ReserveSortIndicatorSpaceWhenAutoSizing reserveSortIndicatorSpaceWhenAutoSizing = ReserveSortIndicatorSpaceWhenAutoSizing.Default;
+		private DefaultableBoolean showCalculatingText = DefaultableBoolean.Default;
+		private DefaultableBoolean showInkButton = DefaultableBoolean.Default;
+		private SortComparisonType sortComparisonType = SortComparisonType.Default;
+		private ColumnStyle style = ColumnStyle.Default;
+		private DefaultableBoolean supportDataErrorInfo = DefaultableBoolean.Default;
+		private int tabIndex = -1;
+		private bool tabStop = true;
+		private TipStyle tipStyleCell = TipStyle.Default;
+		private bool useEditorMaskSettings = false;
+		private bool vertScrollBar = false;
+
+		public DefaultableBoolean AllowGroupBy
+		{
+			get { return this.allowGroupBy; }
+			set
+			{
+				if ( this.allowGroupBy != value )
+				{
+					this.allowGroupBy = value;
+					this.NotifyPropChange( PropertyIds.AllowGroupBy );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeAllowGroupBy()
+		{
+			return DefaultableBoolean.Default != this.allowGroupBy;
+		}
+
+		public DefaultableBoolean AllowRowFiltering
+		{
+			get { return this.allowRowFiltering; }
+			set
+			{
+				if ( this.allowRowFiltering != value )
+				{
+					this.allowRowFiltering = value;
+					this.NotifyPropChange( PropertyIds.AllowRowFiltering );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeAllowRowFiltering()
+		{
+			return DefaultableBoolean.Default != this.allowRowFiltering;
+		}
+
+		public AllowRowSummaries AllowRowSummaries
+		{
+			get { return this.allowRowSummaries; }
+			set
+			{
+				if ( this.allowRowSummaries != value )
+				{
+					this.allowRowSummaries = value;
+					this.NotifyPropChange( PropertyIds.AllowRowSummaries );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeAllowRowSummaries()
+		{
+			return AllowRowSummaries.Default != this.allowRowSummaries;
+		}
+
+		public System.Windows.Forms.AutoCompleteMode AutoCompleteMode
+		{
+			get { return this.autoCompleteMode; }
+			set
+			{
+				if ( this.autoCompleteMode != value )
+				{
+					this.autoCompleteMode = value;
+					this.NotifyPropChange( PropertyIds.AutoCompleteMode );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeAutoCompleteMode()
+		{
+			return System.Windows.Forms.AutoCompleteMode.None != this.autoCompleteMode;
+		}
+
+		public DefaultableBoolean AutoEditMode
+		{
+			get { return this.autoEditMode; }
+			set
+			{
+				if ( this.autoEditMode != value )
+				{
+					this.autoEditMode = value;
+					this.NotifyPropChange( PropertyIds.AutoEditMode );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeAutoEditMode()
+		{
+			return DefaultableBoolean.Default != this.autoEditMode;
+		}
+
+		public DefaultableBoolean AutoSizeEdit
+		{
+			get { return this.autoSizeEdit; }
+			set
+			{
+				if ( this.autoSizeEdit != value )
+				{
+					this.autoSizeEdit = value;
+					this.NotifyPropChange( PropertyIds.AutoSizeEdit );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeAutoSizeEdit()
+		{
+			return DefaultableBoolean.Default != this.autoSizeEdit;
+		}
+
+		public ColumnAutoSizeMode AutoSizeMode
+		{
+			get { return this.autoSizeMode; }
+			set
+			{
+				if ( this.autoSizeMode != value )
+				{
+					this.autoSizeMode = value;
+					this.NotifyPropChange( PropertyIds.AutoSizeMode );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeAutoSizeMode()
+		{
+			return ColumnAutoSizeMode.Default != this.autoSizeMode;
+		}
+
+		public AutoSuggestFilterMode AutoSuggestFilterMode
+		{
+			get { return this.autoSuggestFilterMode; }
+			set
+			{
+				if ( this.autoSuggestFilterMode != value )
+				{
+					this.autoSuggestFilterMode = value;
+					this.NotifyPropChange( PropertyIds.AutoSuggestFilterMode );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeAutoSuggestFilterMode()
+		{
+			return AutoSuggestFilterMode.Default != this.autoSuggestFilterMode;
+		}
+
+		public ButtonDisplayStyle ButtonDisplayStyle
+		{
+			get { return this.buttonDisplayStyle; }
+			set
+			{
+				if ( this.buttonDisplayStyle != value )
+				{
+					this.buttonDisplayStyle = value;
+					this.NotifyPropChange( PropertyIds.ButtonDisplayStyle );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeButtonDisplayStyle()
+		{
+			return ButtonDisplayStyle.OnMouseEnter != this.buttonDisplayStyle;
+		}
+
+		public CellClickAction CellClickAction
+		{
+			get { return this.cellClickAction; }
+			set
+			{
+				if ( this.cellClickAction != value )
+				{
+					this.cellClickAction = value;
+					this.NotifyPropChange( PropertyIds.CellClickAction );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeCellClickAction()
+		{
+			return CellClickAction.Default != this.cellClickAction;
+		}
+
+		public CellDisplayStyle CellDisplayStyle
+		{
+			get { return this.cellDisplayStyle; }
+			set
+			{
+				if ( this.cellDisplayStyle != value )
+				{
+					this.cellDisplayStyle = value;
+					this.NotifyPropChange( PropertyIds.CellDisplayStyle );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeCellDisplayStyle()
+		{
+			return CellDisplayStyle.Default != this.cellDisplayStyle;
+		}
+
+		public DefaultableBoolean CellMultiLine
+		{
+			get { return this.cellMultiLine; }
+			set
+			{
+				if ( this.cellMultiLine != value )
+				{
+					this.cellMultiLine = value;
+					this.NotifyPropChange( PropertyIds.CellMultiLine );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeCellMultiLine()
+		{
+			return DefaultableBoolean.Default != this.cellMultiLine;
+		}
+
+		public CharacterCasing CharacterCasing
+		{
+			get { return this.characterCasing; }
+			set
+			{
+				if ( this.characterCasing != value )
+				{
+					this.characterCasing = value;
+					this.NotifyPropChange( PropertyIds.CharacterCasing );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeCharacterCasing()
+		{
+			return CharacterCasing.Normal != this.characterCasing;
+		}
+
+		public int ColSpan
+		{
+			get { return this.colSpan; }
+			set
+			{
+				if ( this.colSpan != value )
+				{
+					this.colSpan = value;
+					this.NotifyPropChange( PropertyIds.ColSpan );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeColSpan()
+		{
+			return 1 != this.colSpan;
+		}
+
+		public string ColumnChooserCaption
+		{
+			get { return this.columnChooserCaption; }
+			set
+			{
+				if ( this.columnChooserCaption != value )
+				{
+					this.columnChooserCaption = value;
+					this.NotifyPropChange( PropertyIds.ColumnChooserCaption );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeColumnChooserCaption()
+		{
+			return null != this.columnChooserCaption;
+		}
+
+		public string CustomFilterDialogCaption
+		{
+			get { return this.customFilterDialogCaption; }
+			set
+			{
+				if ( this.customFilterDialogCaption != value )
+				{
+					this.customFilterDialogCaption = value;
+					this.NotifyPropChange( PropertyIds.CustomFilterDialogCaption );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeCustomFilterDialogCaption()
+		{
+			return null != this.customFilterDialogCaption;
+		}
+
+		public object DefaultCellValue
+		{
+			get { return this.defaultAddRowCellValue; }
+			set
+			{
+				if ( !object.Equals( this.defaultAddRowCellValue, value ) )
+				{
+					this.defaultAddRowCellValue = value;
+					this.NotifyPropChange( PropertyIds.DefaultCellValue );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeDefaultCellValue()
+		{
+			return null != this.defaultAddRowCellValue;
+		}
+
+		public ExcludeFromColumnChooser ExcludeFromColumnChooser
+		{
+			get { return this.excludeFromColumnChooser; }
+			set
+			{
+				if ( this.excludeFromColumnChooser != value )
+				{
+					this.excludeFromColumnChooser = value;
+					this.NotifyPropChange( PropertyIds.ExcludeFromColumnChooser );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeExcludeFromColumnChooser()
+		{
+			return ExcludeFromColumnChooser.Default != this.excludeFromColumnChooser;
+		}
+
+		public DefaultableBoolean FilterClearButtonVisible
+		{
+			get { return this.filterClearButtonVisible; }
+			set
+			{
+				if ( this.filterClearButtonVisible != value )
+				{
+					this.filterClearButtonVisible = value;
+					this.NotifyPropChange( PropertyIds.FilterClearButtonVisible );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFilterClearButtonVisible()
+		{
+			return DefaultableBoolean.Default != this.filterClearButtonVisible;
+		}
+
+		public FilterComparisonStyle FilterComparisonStyle
+		{
+			get { return this.filterComparisonStyle; }
+			set
+			{
+				if ( this.filterComparisonStyle != value )
+				{
+					this.filterComparisonStyle = value;
+					this.NotifyPropChange( PropertyIds.FilterComparisonStyle );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFilterComparisonStyle()
+		{
+			return FilterComparisonStyle.Default != this.filterComparisonStyle;
+		}
+
+		public FilterComparisonType FilterComparisonType
+		{
+			get { return this.filterComparisonType; }
+			set
+			{
+				if ( this.filterComparisonType != value )
+				{
+					this.filterComparisonType = value;
+					this.NotifyPropChange( PropertyIds.FilterComparisonType );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFilterComparisonType()
+		{
+			return FilterComparisonType.Default != this.filterComparisonType;
+		}
+
+		public FilterEvaluationTrigger FilterEvaluationTrigger
+		{
+			get { return this.filterEvaluationTrigger; }
+			set
+			{
+				if ( this.filterEvaluationTrigger != value )
+				{
+					this.filterEvaluationTrigger = value;
+					this.NotifyPropChange( PropertyIds.FilterEvaluationTrigger );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFilterEvaluationTrigger()
+		{
+			return FilterEvaluationTrigger.Default != this.filterEvaluationTrigger;
+		}
+
+		public FilterOperandDropDownItems FilterOperandDropDownItems
+		{
+			get { return this.filterOperandDropDownItems; }
+			set
+			{
+				if ( this.filterOperandDropDownItems != value )
+				{
+					this.filterOperandDropDownItems = value;
+					this.NotifyPropChange( PropertyIds.FilterOperandDropDownItems );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFilterOperandDropDownItems()
+		{
+			return FilterOperandDropDownItems.Default != this.filterOperandDropDownItems;
+		}
+
+		public FilterOperandStyle FilterOperandStyle
+		{
+			get { return this.filterOperandStyle; }
+			set
+			{
+				if ( this.filterOperandStyle != value )
+				{
+					this.filterOperandStyle = value;
+					this.NotifyPropChange( PropertyIds.FilterOperandStyle );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFilterOperandStyle()
+		{
+			return FilterOperandStyle.Default != this.filterOperandStyle;
+		}
+
+		public FilterOperatorDefaultValue FilterOperatorDefaultValue
+		{
+			get { return this.filterOperatorDefaultValue; }
+			set
+			{
+				if ( this.filterOperatorDefaultValue != value )
+				{
+					this.filterOperatorDefaultValue = value;
+					this.NotifyPropChange( PropertyIds.FilterOperatorDefaultValue );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFilterOperatorDefaultValue()
+		{
+			return FilterOperatorDefaultValue.Default != this.filterOperatorDefaultValue;
+		}
+
+		public FilterOperatorDropDownItems FilterOperatorDropDownItems
+		{
+			get { return this.filterOperatorDropDownItems; }
+			set
+			{
+				if ( this.filterOperatorDropDownItems != value )
+				{
+					this.filterOperatorDropDownItems = value;
+					this.NotifyPropChange( PropertyIds.FilterOperatorDropDownItems );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFilterOperatorDropDownItems()
+		{
+			return FilterOperatorDropDownItems.Default != this.filterOperatorDropDownItems;
+		}
+
+		public FilterOperatorLocation FilterOperatorLocation
+		{
+			get { return this.filterOperatorLocation; }
+			set
+			{
+				if ( this.filterOperatorLocation != value )
+				{
+					this.filterOperatorLocation = value;
+					this.NotifyPropChange( PropertyIds.FilterOperatorLocation );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFilterOperatorLocation()
+		{
+			return FilterOperatorLocation.Default != this.filterOperatorLocation;
+		}
+
+		public string Formula
+		{
+			get { return this.formula; }
+			set
+			{
+				if ( this.formula != value )
+				{
+					this.formula = value;
+					this.NotifyPropChange( PropertyIds.Formula );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFormula()
+		{
+			return null != this.formula;
+		}
+
+		public object FormulaErrorValue
+		{
+			get { return this.formulaErrorValue; }
+			set
+			{
+				if ( !object.Equals( this.formulaErrorValue, value ) )
+				{
+					this.formulaErrorValue = value;
+					this.NotifyPropChange( PropertyIds.FormulaErrorValue );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeFormulaErrorValue()
+		{
+			return null != this.formulaErrorValue;
+		}
+
+		public GroupByMode GroupByMode
+		{
+			get { return this.groupByMode; }
+			set
+			{
+				if ( this.groupByMode != value )
+				{
+					this.groupByMode = value;
+					this.NotifyPropChange( PropertyIds.GroupByMode );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeGroupByMode()
+		{
+			return GroupByMode.Default != this.groupByMode;
+		}
+
+		public DefaultableBoolean HiddenWhenGroupByOverride
+		{
+			get { return this.hiddenWhenGroupByOverride; }
+			set
+			{
+				if ( this.hiddenWhenGroupByOverride != value )
+				{
+					this.hiddenWhenGroupByOverride = value;
+					this.NotifyPropChange( PropertyIds.HiddenWhenGroupByOverride );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeHiddenWhenGroupByOverride()
+		{
+			return DefaultableBoolean.Default != this.hiddenWhenGroupByOverride;
+		}
+
+		public DefaultableBoolean HiddenWhenParentGroupCollapsed
+		{
+			get { return this.hiddenWhenParentGroupCollapsed; }
+			set
+			{
+				if ( this.hiddenWhenParentGroupCollapsed != value )
+				{
+					this.hiddenWhenParentGroupCollapsed = value;
+					this.NotifyPropChange( PropertyIds.HiddenWhenParentGroupCollapsed );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeHiddenWhenParentGroupCollapsed()
+		{
+			return DefaultableBoolean.Default != this.hiddenWhenParentGroupCollapsed;
+		}
+
+		public DefaultableBoolean IgnoreMultiCellOperation
+		{
+			get { return this.ignoreMultiCellOperation; }
+			set
+			{
+				if ( this.ignoreMultiCellOperation != value )
+				{
+					this.ignoreMultiCellOperation = value;
+					this.NotifyPropChange( PropertyIds.IgnoreMultiCellOperation );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeIgnoreMultiCellOperation()
+		{
+			return DefaultableBoolean.Default != this.ignoreMultiCellOperation;
+		}
+
+		public ImeMode ImeMode
+		{
+			get { return this.imeMode; }
+			set
+			{
+				if ( this.imeMode != value )
+				{
+					this.imeMode = value;
+					this.NotifyPropChange( PropertyIds.ImeMode );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeImeMode()
+		{
+			return ImeMode.NoControl != this.imeMode;
+		}
+
+		public SortDirection InitialSortDirection
+		{
+			get { return this.initialSortDirection; }
+			set
+			{
+				if ( this.initialSortDirection != value )
+				{
+					this.initialSortDirection = value;
+					this.NotifyPropChange( PropertyIds.InitialSortDirection );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeInitialSortDirection()
+		{
+			return SortDirection.Default != this.initialSortDirection;
+		}
+
+		public InvalidValueBehavior InvalidValueBehavior
+		{
+			get { return this.invalidValueBehavior; }
+			set
+			{
+				if ( this.invalidValueBehavior != value )
+				{
+					this.invalidValueBehavior = value;
+					this.NotifyPropChange( PropertyIds.InvalidValueBehavior );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeInvalidValueBehavior()
+		{
+			return InvalidValueBehavior.Default != this.invalidValueBehavior;
+		}
+
+		public bool LockedWidth
+		{
+			get { return this.lockedWidth; }
+			set
+			{
+				if ( this.lockedWidth != value )
+				{
+					this.lockedWidth = value;
+					this.NotifyPropChange( PropertyIds.LockedWidth );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeLockedWidth()
+		{
+			return false != this.lockedWidth;
+		}
+
+		public MaskMode MaskClipMode
+		{
+			get { return this.maskClipMode; }
+			set
+			{
+				if ( this.maskClipMode != value )
+				{
+					this.maskClipMode = value;
+					this.NotifyPropChange( PropertyIds.MaskClipMode );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMaskClipMode()
+		{
+			return MaskMode.Raw != this.maskClipMode;
+		}
+
+		public MaskMode MaskDataMode
+		{
+			get { return this.maskDataMode; }
+			set
+			{
+				if ( this.maskDataMode != value )
+				{
+					this.maskDataMode = value;
+					this.NotifyPropChange( PropertyIds.MaskDataMode );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMaskDataMode()
+		{
+			return MaskMode.Raw != this.maskDataMode;
+		}
+
+		public MaskMode MaskDisplayMode
+		{
+			get { return this.maskDisplayMode; }
+			set
+			{
+				if ( this.maskDisplayMode != value )
+				{
+					this.maskDisplayMode = value;
+					this.NotifyPropChange( PropertyIds.MaskDisplayMode );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMaskDisplayMode()
+		{
+			return MaskMode.Raw != this.maskDisplayMode;
+		}
+
+		public string MaskInput
+		{
+			get { return this.maskInput; }
+			set
+			{
+				if ( this.maskInput != value )
+				{
+					this.maskInput = value;
+					this.NotifyPropChange( PropertyIds.MaskInput );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMaskInput()
+		{
+			return null != this.maskInput;
+		}
+
+		public int MaxLength
+		{
+			get { return this.maxLength; }
+			set
+			{
+				if ( this.maxLength != value )
+				{
+					this.maxLength = value;
+					this.NotifyPropChange( PropertyIds.MaxLength );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMaxLength()
+		{
+			return 0 != this.maxLength;
+		}
+
+		public object MaxValue
+		{
+			get { return this.maxValue; }
+			set
+			{
+				if ( !object.Equals( this.maxValue, value ) )
+				{
+					this.maxValue = value;
+					this.NotifyPropChange( PropertyIds.MaxValue );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMaxValue()
+		{
+			return null != this.maxValue;
+		}
+
+		public object MaxValueExclusive
+		{
+			get { return this.maxValueExclusive; }
+			set
+			{
+				if ( !object.Equals( this.maxValueExclusive, value ) )
+				{
+					this.maxValueExclusive = value;
+					this.NotifyPropChange( PropertyIds.MaxValueExclusive );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMaxValueExclusive()
+		{
+			return null != this.maxValueExclusive;
+		}
+
+		public int MaxWidth
+		{
+			get { return this.maxWidth; }
+			set
+			{
+				if ( this.maxWidth != value )
+				{
+					this.maxWidth = value;
+					this.NotifyPropChange( PropertyIds.MaxWidth );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMaxWidth()
+		{
+			return 0 != this.maxWidth;
+		}
+
+		public MergedCellContentArea MergedCellContentArea
+		{
+			get { return this.mergedCellContentArea; }
+			set
+			{
+				if ( this.mergedCellContentArea != value )
+				{
+					this.mergedCellContentArea = value;
+					this.NotifyPropChange( PropertyIds.MergedCellContentArea );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMergedCellContentArea()
+		{
+			return MergedCellContentArea.Default != this.mergedCellContentArea;
+		}
+
+		public MergedCellEvaluationType MergedCellEvaluationType
+		{
+			get { return this.mergedCellEvaluationType; }
+			set
+			{
+				if ( this.mergedCellEvaluationType != value )
+				{
+					this.mergedCellEvaluationType = value;
+					this.NotifyPropChange( PropertyIds.MergedCellEvaluationType );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMergedCellEvaluationType()
+		{
+			return MergedCellEvaluationType.Default != this.mergedCellEvaluationType;
+		}
+
+		public MergedCellStyle MergedCellStyle
+		{
+			get { return this.mergedCellStyle; }
+			set
+			{
+				if ( this.mergedCellStyle != value )
+				{
+					this.mergedCellStyle = value;
+					this.NotifyPropChange( PropertyIds.MergedCellStyle );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMergedCellStyle()
+		{
+			return MergedCellStyle.Default != this.mergedCellStyle;
+		}
+
+		public int MinLength
+		{
+			get { return this.minLength; }
+			set
+			{
+				if ( this.minLength != value )
+				{
+					this.minLength = value;
+					this.NotifyPropChange( PropertyIds.MinLength );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMinLength()
+		{
+			return 0 != this.minLength;
+		}
+
+		public object MinValue
+		{
+			get { return this.minValue; }
+			set
+			{
+				if ( !object.Equals( this.minValue, value ) )
+				{
+					this.minValue = value;
+					this.NotifyPropChange( PropertyIds.MinValue );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMinValue()
+		{
+			return null != this.minValue;
+		}
+
+		public object MinValueExclusive
+		{
+			get { return this.minValueExclusive; }
+			set
+			{
+				if ( !object.Equals( this.minValueExclusive, value ) )
+				{
+					this.minValueExclusive = value;
+					this.NotifyPropChange( PropertyIds.MinValueExclusive );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMinValueExclusive()
+		{
+			return null != this.minValueExclusive;
+		}
+
+		public int MinWidth
+		{
+			get { return this.minWidth; }
+			set
+			{
+				if ( this.minWidth != value )
+				{
+					this.minWidth = value;
+					this.NotifyPropChange( PropertyIds.MinWidth );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeMinWidth()
+		{
+			return 0 != this.minWidth;
+		}
+
+		public string NullText
+		{
+			get { return this.nullText; }
+			set
+			{
+				if ( this.nullText != value )
+				{
+					this.nullText = value;
+					this.NotifyPropChange( PropertyIds.NullText );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeNullText()
+		{
+			return null != this.nullText;
+		}
+
+		public Nullable Nullable
+		{
+			get { return this.nullable; }
+			set
+			{
+				if ( this.nullable != value )
+				{
+					this.nullable = value;
+					this.NotifyPropChange( PropertyIds.Nullable );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeNullable()
+		{
+			return Nullable.Automatic != this.nullable;
+		}
+
+		public char PadChar
+		{
+			get { return this.padChar; }
+			set
+			{
+				if ( this.padChar != value )
+				{
+					this.padChar = value;
+					this.NotifyPropChange( PropertyIds.PadChar );
+				}
+			}
+		}
+
+		protected bool ShouldSerializePadChar()
+		{
+			return ' ' != this.padChar;
+		}
+
+		public char PromptChar
+		{
+			get { return this.promptChar; }
+			set
+			{
+				if ( this.promptChar != value )
+				{
+					this.promptChar = value;
+					this.NotifyPropChange( PropertyIds.PromptChar );
+				}
+			}
+		}
+
+		protected bool ShouldSerializePromptChar()
+		{
+			return '_' != this.promptChar;
+		}
+
+		public bool ProportionalResize
+		{
+			get { return this.proportionalResize; }
+			set
+			{
+				if ( this.proportionalResize != value )
+				{
+					this.proportionalResize = value;
+					this.NotifyPropChange( PropertyIds.ProportionalResize );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeProportionalResize()
+		{
+			return false != this.proportionalResize;
+		}
+
+		public string RegexPattern
+		{
+			get { return this.regexPattern; }
+			set
+			{
+				if ( this.regexPattern != value )
+				{
+					this.regexPattern = value;
+					this.NotifyPropChange( PropertyIds.RegexPattern );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeRegexPattern()
+		{
+			return null != this.regexPattern;
+		}
+
+		public ReserveSortIndicatorSpaceWhenAutoSizing ReserveSortIndicatorSpaceWhenAutoSizing
+		{
+			get { return this.reserveSortIndicatorSpaceWhenAutoSizing; }
+			set
+			{
+				if ( this.reserveSortIndicatorSpaceWhenAutoSizing != value )
+				{
+					this.reserveSortIndicatorSpaceWhenAutoSizing = value;
+					this.NotifyPropChange( PropertyIds.ReserveSortIndicatorSpaceWhenAutoSizing );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeReserveSortIndicatorSpaceWhenAutoSizing()
+		{
+			return ReserveSortIndicatorSpaceWhenAutoSizing.Default != this.reserveSortIndicatorSpaceWhenAutoSizing;
+		}
+
+		public DefaultableBoolean ShowCalculatingText
+		{
+			get { return this.showCalculatingText; }
+			set
+			{
+				if ( this.showCalculatingText != value )
+				{
+					this.showCalculatingText = value;
+					this.NotifyPropChange( PropertyIds.ShowCalculatingText );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeShowCalculatingText()
+		{
+			return DefaultableBoolean.Default != this.showCalculatingText;
+		}
+
+		public DefaultableBoolean ShowInkButton
+		{
+			get { return this.showInkButton; }
+			set
+			{
+				if ( this.showInkButton != value )
+				{
+					this.showInkButton = value;
+					this.NotifyPropChange( PropertyIds.ShowInkButton );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeShowInkButton()
+		{
+			return DefaultableBoolean.Default != this.showInkButton;
+		}
+
+		public SortComparisonType SortComparisonType
+		{
+			get { return this.sortComparisonType; }
+			set
+			{
+				if ( this.sortComparisonType != value )
+				{
+					this.sortComparisonType = value;
+					this.NotifyPropChange( PropertyIds.SortComparisonType );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeSortComparisonType()
+		{
+			return SortComparisonType.Default != this.sortComparisonType;
+		}
+
+		public ColumnStyle Style
+		{
+			get { return this.style; }
+			set
+			{
+				if ( this.style != value )
+				{
+					this.style = value;
+					this.NotifyPropChange( PropertyIds.Style );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeStyle()
+		{
+			return ColumnStyle.Default != this.style;
+		}
+
+		public DefaultableBoolean SupportDataErrorInfo
+		{
+			get { return this.supportDataErrorInfo; }
+			set
+			{
+				if ( this.supportDataErrorInfo != value )
+				{
+					this.supportDataErrorInfo = value;
+					this.NotifyPropChange( PropertyIds.SupportDataErrorInfo );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeSupportDataErrorInfo()
+		{
+			return DefaultableBoolean.Default != this.supportDataErrorInfo;
+		}
+
+		public int TabIndex
+		{
+			get { return this.tabIndex; }
+			set
+			{
+				if ( this.tabIndex != value )
+				{
+					this.tabIndex = value;
+					this.NotifyPropChange( PropertyIds.TabIndex );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeTabIndex()
+		{
+			return -1 != this.tabIndex;
+		}
+
+		public bool TabStop
+		{
+			get { return this.tabStop; }
+			set
+			{
+				if ( this.tabStop != value )
+				{
+					this.tabStop = value;
+					this.NotifyPropChange( PropertyIds.TabStop );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeTabStop()
+		{
+			return true != this.tabStop;
+		}
+
+		public TipStyle TipStyleCell
+		{
+			get { return this.tipStyleCell; }
+			set
+			{
+				if ( this.tipStyleCell != value )
+				{
+					this.tipStyleCell = value;
+					this.NotifyPropChange( PropertyIds.TipStyleCell );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeTipStyleCell()
+		{
+			return TipStyle.Default != this.tipStyleCell;
+		}
+
+		public bool UseEditorMaskSettings
+		{
+			get { return this.useEditorMaskSettings; }
+			set
+			{
+				if ( this.useEditorMaskSettings != value )
+				{
+					this.useEditorMaskSettings = value;
+					this.NotifyPropChange( PropertyIds.UseEditorMaskSettings );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeUseEditorMaskSettings()
+		{
+			return false != this.useEditorMaskSettings;
+		}
+
+		public bool VertScrollBar
+		{
+			get { return this.vertScrollBar; }
+			set
+			{
+				if ( this.vertScrollBar != value )
+				{
+					this.vertScrollBar = value;
+					this.NotifyPropChange( PropertyIds.VertScrollBar );
+				}
+			}
+		}
+
+		protected bool ShouldSerializeVertScrollBar()
+		{
+			return false != this.vertScrollBar;
+		}
+
+		#endregion // Settings
 	}
 }

@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>When a cell's button shows.</summary>
+	public enum ButtonDisplayStyle
+	{
+		OnMouseEnter,
+		Always,
+		OnCellActivate,
+		OnRowActivate,
+	}
+}

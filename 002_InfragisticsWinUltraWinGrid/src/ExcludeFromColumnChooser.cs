@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>Whether a column is left out of the column chooser.</summary>
+	public enum ExcludeFromColumnChooser
+	{
+		Default,
+		False,
+		True,
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>What a click on a column header does.</summary>
+	public enum HeaderClickAction
+	{
+		Default,
+		Select,
+		SortSingle,
+		SortMulti,
+	}
+}

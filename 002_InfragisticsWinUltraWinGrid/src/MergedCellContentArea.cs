@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>Where merged cells draw their content.</summary>
+	public enum MergedCellContentArea
+	{
+		Default,
+		VirtualRect,
+		VisibleRect,
+	}
+}

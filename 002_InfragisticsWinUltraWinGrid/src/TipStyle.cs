@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>Whether a tool tip shows.</summary>
+	public enum TipStyle
+	{
+		Default,
+		Show,
+		Hide,
+	}
+}
