@@ -1,9 +1,28 @@
-using System;
-
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The header of a band.</summary>
+	/// <summary>The header of a band; its caption defaults to the band's key.</summary>
 	public class BandHeader : HeaderBase
 	{
+		private UltraGridBand band;
+
+		internal BandHeader( UltraGridBand band )
+		{
+			this.band = band;
+		}
+
+		public override UltraGridBand Band
+		{
+			get { return this.band; }
+		}
+
+		protected override string DefaultCaption
+		{
+			get { return this.band.Key; }
+		}
+
+		public override bool FirstItem
+		{
+			get { return true; }
+		}
 	}
 }

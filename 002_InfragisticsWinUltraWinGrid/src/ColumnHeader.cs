@@ -1,9 +1,78 @@
 using System;
+using System.Data;
+using System.Runtime.Serialization;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The header of a column.</summary>
+	/// <summary>The header of a column: its caption defaults to the data column's caption, or else the key.</summary>
+	[Serializable]
 	public class ColumnHeader : HeaderBase
 	{
+		private UltraGridColumn column;
+
+		internal ColumnHeader( UltraGridColumn column )
+		{
+			this.column = column;
+		}
+
+		protected ColumnHeader( SerializationInfo info, StreamingContext context ) : base( info, context )
+		{
+		}
+
+		internal void InitColumn( UltraGridColumn column )
+		{
+			this.column = column;
+		}
+
+		public override UltraGridColumn Column
+		{
+			get { return this.column; }
+		}
+
+		public override UltraGridBand Band
+		{
+			get { return null == this.column ? null : this.column.Band; }
+		}
+
+		protected override string DefaultCaption
+		{
+			get
+			{
+				if ( null == this.column )
+					return string.Empty;
+
+				DataColumn dataColumn = this.column.GetDataColumn( );
+				return null != dataColumn ? dataColumn.Caption : this.column.Key;
+			}
+		}
+
+		public override bool FirstItem
+		{
+			get
+			{
+				foreach ( UltraGridColumn other in this.Band.Columns )
+				{
+					if ( ! other.HiddenResolved )
+						return other == this.column;
+				}
+
+				return false;
+			}
+		}
+
+		internal override bool HasFilterIcons
+		{
+			get { return DefaultableBoolean.True == this.column.AllowRowFiltering; }
+		}
+
+		internal override bool AllowRowSummaries
+		{
+			get { return UltraWinGrid.AllowRowSummaries.True == this.column.AllowRowSummaries || UltraWinGrid.AllowRowSummaries.BasedOnDataType == this.column.AllowRowSummaries; }
+		}
+
+		public override SortIndicator SortIndicator
+		{
+			get { return null == this.column ? SortIndicator.None : this.column.SortIndicator; }
+		}
 	}
 }

@@ -1,9 +1,101 @@
 using System;
+using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The columns of a band, by index or key.</summary>
-	public class ColumnsCollection : System.Collections.IEnumerable
+	/// <summary>The columns of a band, by index or key (keys match without regard to case).</summary>
+	public class ColumnsCollection : IEnumerable
 	{
+		private UltraGridBand band;
+		internal ArrayList listInternal = new ArrayList( );
+
+		internal ColumnsCollection( UltraGridBand band )
+		{
+			this.band = band;
+		}
+
+		public UltraGridBand Band
+		{
+			get { return this.band; }
+		}
+
+		public int Count
+		{
+			get { return this.listInternal.Count; }
+		}
+
+		public UltraGridColumn this[int index]
+		{
+			get { return (UltraGridColumn)this.listInternal[index]; }
+		}
+
+		/// <summary>The column with the key; throws where there is none.</summary>
+		public UltraGridColumn this[string key]
+		{
+			get
+			{
+				int index = this.IndexOf( key );
+
+				if ( index < 0 )
+					throw new ArgumentException( Shared.SR.GetString( "LE_ArgumentException_104", key ), "key" );
+
+				return this[index];
+			}
+		}
+
+		public IEnumerator GetEnumerator( )
+		{
+			return this.listInternal.GetEnumerator( );
+		}
+
+		public int IndexOf( UltraGridColumn column )
+		{
+			return this.listInternal.IndexOf( column );
+		}
+
+		public int IndexOf( string key )
+		{
+			for ( int i = 0; i < this.listInternal.Count; i++ )
+			{
+				if ( this[i].KeyMatches( key ) )
+					return i;
+			}
+
+			return -1;
+		}
+
+		public bool Exists( string key )
+		{
+			return this.IndexOf( key ) >= 0;
+		}
+
+		public bool Contains( UltraGridColumn column )
+		{
+			return this.listInternal.Contains( column );
+		}
+
+		/// <summary>Adds an unbound column with the key.</summary>
+		public UltraGridColumn Add( string key )
+		{
+			UltraGridColumn column = new UltraGridColumn( key, this.band );
+			this.listInternal.Add( column );
+
+			if ( null != this.band )
+				this.band.BumpColumnsVersion( );
+
+			return column;
+		}
+
+		/// <summary>True when a column other than the one passed shows.</summary>
+		internal bool AreThereAnyOtherVisibleColumns( UltraGridColumn column )
+		{
+			foreach ( UltraGridColumn other in this.listInternal )
+			{
+				if ( other != column && ! other.Hidden )
+					return true;
+			}
+
+			return false;
+		}
 	}
 }

@@ -1,9 +1,67 @@
 using System;
+using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The grid's editor owner: gives editors each cell's value, text, format, value list and masks through its column.</summary>
-	public class GridEmbeddableEditorOwnerInfoBase : Infragistics.Win.EmbeddableEditorOwnerBase
+	/// <summary>
+	/// The grid's editor owner for a column: the owner context is the row, and each answer comes from the row's cell and the column's settings.
+	/// </summary>
+	public class GridEmbeddableEditorOwnerInfoBase : EmbeddableEditorOwnerBase
 	{
+		private UltraGridColumn column;
+
+		internal GridEmbeddableEditorOwnerInfoBase( UltraGridColumn column )
+		{
+			this.column = column;
+		}
+
+		public UltraGridColumn Column
+		{
+			get { return this.column; }
+		}
+
+		public override object GetValue( object ownerContext )
+		{
+			UltraGridRow row = ownerContext as UltraGridRow;
+			return null == row ? null : row.GetCellValue( this.column );
+		}
+
+		public override Type GetDataType( object ownerContext )
+		{
+			return this.column.DataType;
+		}
+
+		public override bool SetValue( object ownerContext, object value )
+		{
+			UltraGridRow row = ownerContext as UltraGridRow;
+			return null != row && row.SetCellValue( this.column, value, false, false );
+		}
+
+		public override Control GetControl( object ownerContext )
+		{
+			return this.column.GetGrid( );
+		}
+
+		public override CharacterCasing GetCharacterCasing( object ownerContext )
+		{
+			return this.column.CharacterCasing;
+		}
+
+		public override void GetFormatInfo( object ownerContext, out string format, out IFormatProvider formatProvider )
+		{
+			format = this.column.Format;
+			formatProvider = this.column.FormatInfo;
+		}
+
+		public override IValueList GetValueList( object ownerContext )
+		{
+			return this.column.GetValueList( ownerContext as UltraGridRow );
+		}
+
+		public override bool IsReadOnly( object ownerContext )
+		{
+			UltraGridRow row = ownerContext as UltraGridRow;
+			return null == row || ! this.column.CanBeModified( row );
+		}
 	}
 }

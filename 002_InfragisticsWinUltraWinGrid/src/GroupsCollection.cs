@@ -1,9 +1,43 @@
-using System;
+using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>The groups of a band.</summary>
-	public class GroupsCollection : System.Collections.IEnumerable
+	public class GroupsCollection : IEnumerable
 	{
+		private UltraGridBand band;
+		private ArrayList list = new ArrayList( );
+
+		internal GroupsCollection( UltraGridBand band )
+		{
+			this.band = band;
+		}
+
+		public UltraGridBand Band
+		{
+			get { return this.band; }
+		}
+
+		public int Count
+		{
+			get { return this.list.Count; }
+		}
+
+		public UltraGridGroup this[int index]
+		{
+			get { return (UltraGridGroup)this.list[index]; }
+		}
+
+		public IEnumerator GetEnumerator( )
+		{
+			return this.list.GetEnumerator( );
+		}
+
+		public UltraGridGroup Add( string key )
+		{
+			UltraGridGroup group = new UltraGridGroup( this, key );
+			this.list.Add( group );
+			return group;
+		}
 	}
 }

@@ -1,9 +1,217 @@
 using System;
+using System.Runtime.Serialization;
+using Infragistics.Shared;
+using Infragistics.Shared.Serialization;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>Base of column, group and band headers: caption, position, appearance.</summary>
-	public abstract class HeaderBase : Infragistics.Shared.SubObjectBase
+	/// <summary>Base of column, group and band headers: caption, visibility, sort indicator.</summary>
+	[Serializable]
+	public abstract class HeaderBase : SubObjectBase, ISerializable
 	{
+		private string caption;
+		private bool hidden;
+		private FixedHeaderIndicator fixedHeaderIndicator = FixedHeaderIndicator.Default;
+
+		protected HeaderBase( )
+		{
+		}
+
+		protected HeaderBase( SerializationInfo info, StreamingContext context )
+		{
+			foreach ( SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "Caption":
+						this.caption = (string)entry.Value;
+						break;
+					case "Hidden":
+						this.hidden = (bool)Utils.DeserializeProperty( entry, typeof( bool ), false );
+						break;
+					case "FixedHeaderIndicator":
+						this.fixedHeaderIndicator = (FixedHeaderIndicator)Utils.DeserializeProperty( entry, typeof( FixedHeaderIndicator ), this.fixedHeaderIndicator );
+						break;
+					case "Tag":
+						this.DeserializeTag( entry );
+						break;
+				}
+			}
+		}
+
+		void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			if ( null != this.caption )
+				Utils.SerializeProperty( info, "Caption", this.caption );
+
+			if ( this.hidden )
+				Utils.SerializeProperty( info, "Hidden", this.hidden );
+
+			if ( FixedHeaderIndicator.Default != this.fixedHeaderIndicator )
+				Utils.SerializeProperty( info, "FixedHeaderIndicator", this.fixedHeaderIndicator );
+
+			this.SerializeTag( info );
+		}
+
+		/// <summary>The band the header belongs to.</summary>
+		public abstract UltraGridBand Band { get; }
+
+		/// <summary>The column of a column header; null for other headers.</summary>
+		public virtual UltraGridColumn Column
+		{
+			get { return null; }
+		}
+
+		/// <summary>The caption shown when none is set.</summary>
+		protected abstract string DefaultCaption { get; }
+
+		/// <summary>The text the header shows.</summary>
+		public string Caption
+		{
+			get { return this.caption ?? this.DefaultCaption; }
+			set
+			{
+				if ( this.caption != value )
+				{
+					this.caption = value;
+					this.NotifyPropChange( PropertyIds.Caption );
+				}
+			}
+		}
+
+		public bool Hidden
+		{
+			get { return this.hidden; }
+			set
+			{
+				if ( this.hidden != value )
+				{
+					this.hidden = value;
+					this.NotifyPropChange( PropertyIds.Hidden );
+				}
+			}
+		}
+
+		public virtual bool HiddenResolved
+		{
+			get { return this.hidden || ( null != this.Band && this.Band.HiddenResolved ); }
+		}
+
+		public FixedHeaderIndicator FixedHeaderIndicator
+		{
+			get { return this.fixedHeaderIndicator; }
+			set
+			{
+				if ( this.fixedHeaderIndicator != value )
+				{
+					this.fixedHeaderIndicator = value;
+					this.NotifyPropChange( PropertyIds.FixedHeaderIndicator );
+				}
+			}
+		}
+
+		internal FixedHeaderIndicator FixedHeaderIndicatorResolved
+		{
+			get
+			{
+				if ( FixedHeaderIndicator.Default != this.fixedHeaderIndicator )
+					return this.fixedHeaderIndicator;
+
+				return null == this.Band ? FixedHeaderIndicator.None : this.Band.Override.FixedHeaderIndicatorResolved( this.Band );
+			}
+		}
+
+		/// <summary>The sort direction the header shows.</summary>
+		public virtual SortIndicator SortIndicator
+		{
+			get { return SortIndicator.None; }
+		}
+
+		internal TextOrientationInfo TextOrientationResolved
+		{
+			get { return TextOrientationInfo.Horizontal; }
+		}
+
+		/// <summary>True for the first header that shows in its band.</summary>
+		public abstract bool FirstItem { get; }
+
+		/// <summary>The height of the header's caption with its borders.</summary>
+		public int Height
+		{
+			get
+			{
+				AppearanceData appData = new AppearanceData( );
+				this.ResolveAppearance( ref appData );
+				return this.Band.Layout.CalculateFontSize( ref appData, this.Caption, this.TextOrientationResolved ).Height + 2 * this.Band.HeaderBorderThickness;
+			}
+		}
+
+		internal int RowSelectorExtent
+		{
+			get { return this.FirstItem ? this.Band.RowSelectorExtent : 0; }
+		}
+
+		/// <summary>Headers have no appearance of their own until appearances come in, so the grid's font applies.</summary>
+		internal void ResolveAppearance( ref AppearanceData appData, AppearancePropFlags flags )
+		{
+		}
+
+		internal void ResolveAppearance( ref AppearanceData appData )
+		{
+			this.ResolveAppearance( ref appData, AppearancePropFlags.FontRender );
+		}
+
+		internal bool AllowSwapping
+		{
+			get { return null != this.Band && AllowColSwapping.NotAllowed != this.Band.Override.AllowColSwappingResolved( this.Band ); }
+		}
+
+		internal virtual bool HasFilterIcons
+		{
+			get { return false; }
+		}
+
+		internal virtual bool AllowRowSummaries
+		{
+			get { return false; }
+		}
+
+		/// <summary>Headers host no editor of their own; their caption is text.</summary>
+		internal bool CanEnterEditMode
+		{
+			get { return false; }
+		}
+
+		internal EmbeddableEditorBase Editor
+		{
+			get { return null; }
+		}
+
+		/// <summary>Repaints the header wherever it shows.</summary>
+		internal void InvalidateItemAllRegions( )
+		{
+			UltraGridBase grid = null == this.Band || null == this.Band.Layout ? null : this.Band.Layout.Grid;
+
+			if ( null != grid )
+				grid.Invalidate( );
+		}
+
+		internal bool ShouldSerialize( )
+		{
+			return null != this.caption || this.hidden || FixedHeaderIndicator.Default != this.fixedHeaderIndicator;
+		}
+
+		internal void Reset( )
+		{
+			this.caption = null;
+			this.hidden = false;
+			this.fixedHeaderIndicator = FixedHeaderIndicator.Default;
+			this.NotifyPropChange( PropertyIds.Caption );
+		}
+
+		public override string ToString( )
+		{
+			return this.Caption;
+		}
 	}
 }

@@ -1,9 +1,8 @@
-using System;
-
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>Implemented by items that carry row layout info.</summary>
+	/// <summary>Implemented by items that carry row layout info: columns and groups.</summary>
 	public interface IProvideRowLayoutColumnInfo
 	{
+		RowLayoutColumnInfo RowLayoutColumnInfo { get; }
 	}
 }

@@ -1,9 +1,105 @@
 using System;
+using System.Drawing;
+using System.Runtime.Serialization;
+using Infragistics.Shared;
+using Infragistics.Shared.Serialization;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>Where a column sits in the row layout.</summary>
-	public class RowLayoutColumnInfo : Infragistics.Shared.SubObjectBase
+	/// <summary>Where a column sits when its band uses the row layout: its cell, span, weights and preferred sizes.</summary>
+	[Serializable]
+	public class RowLayoutColumnInfo : SubObjectBase, ISerializable
 	{
+		private int originX = -1;
+		private int originY = -1;
+		private int spanX = 2;
+		private int spanY = 2;
+		private float weightX;
+		private float weightY;
+		private Size preferredCellSize = Size.Empty;
+		private Size preferredLabelSize = Size.Empty;
+		private Rectangle cachedItemRectHeader = Rectangle.Empty;
+
+		internal RowLayoutColumnInfo( )
+		{
+		}
+
+		protected RowLayoutColumnInfo( SerializationInfo info, StreamingContext context )
+		{
+			foreach ( SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "OriginX":
+						this.originX = (int)Utils.DeserializeProperty( entry, typeof( int ), this.originX );
+						break;
+					case "OriginY":
+						this.originY = (int)Utils.DeserializeProperty( entry, typeof( int ), this.originY );
+						break;
+					case "SpanX":
+						this.spanX = (int)Utils.DeserializeProperty( entry, typeof( int ), this.spanX );
+						break;
+					case "SpanY":
+						this.spanY = (int)Utils.DeserializeProperty( entry, typeof( int ), this.spanY );
+						break;
+					case "PreferredCellSize":
+						this.preferredCellSize = (Size)entry.Value;
+						break;
+					case "PreferredLabelSize":
+						this.preferredLabelSize = (Size)entry.Value;
+						break;
+				}
+			}
+		}
+
+		void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			Utils.SerializeProperty( info, "OriginX", this.originX );
+			Utils.SerializeProperty( info, "OriginY", this.originY );
+			Utils.SerializeProperty( info, "SpanX", this.spanX );
+			Utils.SerializeProperty( info, "SpanY", this.spanY );
+			Utils.SerializeProperty( info, "PreferredCellSize", this.preferredCellSize );
+			Utils.SerializeProperty( info, "PreferredLabelSize", this.preferredLabelSize );
+		}
+
+		internal bool ShouldSerialize( )
+		{
+			return this.originX >= 0 || this.originY >= 0 || 2 != this.spanX || 2 != this.spanY
+				|| ! this.preferredCellSize.IsEmpty || ! this.preferredLabelSize.IsEmpty;
+		}
+
+		public int OriginX { get { return this.originX; } set { this.originX = value; } }
+
+		public int OriginY { get { return this.originY; } set { this.originY = value; } }
+
+		public int SpanX { get { return this.spanX; } set { this.spanX = value; } }
+
+		public int SpanY { get { return this.spanY; } set { this.spanY = value; } }
+
+		public float WeightX { get { return this.weightX; } set { this.weightX = value; } }
+
+		public float WeightY { get { return this.weightY; } set { this.weightY = value; } }
+
+		public Size PreferredCellSize { get { return this.preferredCellSize; } set { this.preferredCellSize = value; } }
+
+		public Size PreferredLabelSize { get { return this.preferredLabelSize; } set { this.preferredLabelSize = value; } }
+
+		public LabelPosition LabelPosition { get; set; }
+
+		/// <summary>Where the label sits: beside the cell, on its left, unless set.</summary>
+		internal LabelPosition LabelPositionResolved
+		{
+			get { return LabelPosition.Default == this.LabelPosition ? LabelPosition.Left : this.LabelPosition; }
+		}
+
+		/// <summary>The group the column sits in under the group layout.</summary>
+		public UltraGridGroup ParentGroup { get; set; }
+
+		/// <summary>The header's rectangle the row layout last worked out.</summary>
+		internal Rectangle CachedItemRectHeader
+		{
+			get { return this.cachedItemRectHeader; }
+			set { this.cachedItemRectHeader = value; }
+		}
 	}
 }

@@ -1,8 +1,6 @@
-using System;
-
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A drop-down grid that a column uses as its value list.</summary>
+	/// <summary>A drop-down grid that columns use as their value list (column.ValueList = dropDown).</summary>
 	public class UltraDropDown : UltraDropDownBase
 	{
 	}

@@ -1357,7 +1357,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private IFormatProvider formatInfo;
 		private Activation activation = Activation.AllowEdit;
 		private UltraGridGroup group;
-		private SortIndicator sortIndicator = SortIndicator.None;
+		internal SortIndicator sortIndicator = SortIndicator.None;
 		private SortIndicator tempSortIndicator = SortIndicator.None;
 		private bool cachedIsChaptered;
 		private bool shouldCheckForImageCellValue = true;
@@ -1907,6 +1907,103 @@ namespace Infragistics.Win.UltraWinGrid
 			this.band.SortedColumns.Add( this, SortIndicator.Ascending == this.sortIndicator, true );
 		}
 
+		/// <summary>True once the column has left its band.</summary>
+		internal bool Disposed
+		{
+			get { return null == this.band || ! this.band.Columns.Contains( this ); }
+		}
+
+		internal bool FirstItem
+		{
+			get { return this.Header.FirstItem; }
+		}
+
+		/// <summary>True for the band's last column that shows.</summary>
+		internal bool LastItem
+		{
+			get
+			{
+				ColumnsCollection columns = this.band.Columns;
+
+				for ( int i = columns.Count - 1; i >= 0; i-- )
+				{
+					if ( ! columns[i].HiddenResolved )
+						return columns[i] == this;
+				}
+
+				return false;
+			}
+		}
+
+		/// <summary>True for the first column that shows on the column's level.</summary>
+		internal bool FirstItemInLevel
+		{
+			get
+			{
+				foreach ( UltraGridColumn column in this.band.Columns )
+				{
+					if ( ! column.HiddenResolved && column.level == this.level )
+						return column == this;
+				}
+
+				return false;
+			}
+		}
+
+		internal int GetDisplayLevel( )
+		{
+			return this.level;
+		}
+
+		/// <summary>True where a click on the header sorts by the column.</summary>
+		internal bool IsSortable
+		{
+			get
+			{
+				if ( this.IsChaptered || null == this.band || SortIndicator.Disabled == this.sortIndicator )
+					return false;
+
+				HeaderClickAction action = this.band.Override.HeaderClickActionResolved( this.band );
+				return HeaderClickAction.SortSingle == action || HeaderClickAction.SortMulti == action;
+			}
+		}
+
+		/// <summary>The width of the button that fixes the header in place.</summary>
+		internal int FixedHeaderIndicatorWidth
+		{
+			get { return SortIndicatorUIElement.SORTIND_WIDTH; }
+		}
+
+		/// <summary>Header check boxes come in a later issue; no header shows one yet.</summary>
+		internal bool ContainsVisibleHeaderCheckBoxOnLeftOrRight
+		{
+			get { return false; }
+		}
+
+		internal FilterOperatorLocation FilterOperatorLocationResolved
+		{
+			get { return FilterOperatorLocation.Default != this.filterOperatorLocation ? this.filterOperatorLocation : FilterOperatorLocation.WithOperand; }
+		}
+
+		internal bool FilterClearButtonVisibleResolved
+		{
+			get { return DefaultableBoolean.False != this.filterClearButtonVisible; }
+		}
+
+		internal ReserveSortIndicatorSpaceWhenAutoSizing ReserveSortIndicatorSpaceWhenAutoSizingResolved
+		{
+			get
+			{
+				return ReserveSortIndicatorSpaceWhenAutoSizing.Default != this.reserveSortIndicatorSpaceWhenAutoSizing
+					? this.reserveSortIndicatorSpaceWhenAutoSizing : ReserveSortIndicatorSpaceWhenAutoSizing.OnlyWhenAutoSorting;
+			}
+		}
+
+		/// <summary>Masks are parsed when edited, in a later issue; nothing is cached yet.</summary>
+		internal void ClearCachedParsedMask( )
+		{
+		}
+
 		#endregion // Object model
 
 		#region Sorting
@@ -1926,7 +2023,7 @@ namespace Infragistics.Win.UltraWinGrid
 					return;
 				}
 
-				this.band.SortedColumns.SetSortIndicator( this, value );
+				this.band.SetSortedColumn( this, value, false );
 			}
 		}
 
@@ -2152,7 +2249,8 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				this.cachedDataColumn_lastPropDesc = this.propertyDescriptor;
 
-				DataTable table = null == this.band ? null : this.band.DataTable;
+				DataView view = null == this.band ? null : this.band.List as DataView;
+				DataTable table = null == view ? null : view.Table;
 				this.cachedDataColumn = null == table || null == this.propertyDescriptor ? null : table.Columns[this.propertyDescriptor.Name];
 			}
 
@@ -2181,9 +2279,9 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.FormulaHolder.HasActiveFormula; }
 		}
 
+		/// <summary>Tells the column's calc references that its key changed; it has none until the grid's references come in.</summary>
 		internal void BumpCalcReferenceParserInstanceVersion( )
 		{
-			this.FormulaHolder.BumpVersion( );
 		}
 
 		IUltraCalcReference IFormulaProvider.Reference
@@ -2211,7 +2309,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if ( null == this.rowLayoutColumnInfo )
-					this.rowLayoutColumnInfo = new RowLayoutColumnInfo( this );
+					this.rowLayoutColumnInfo = new RowLayoutColumnInfo( );
 
 				return this.rowLayoutColumnInfo;
 			}
@@ -2222,36 +2320,97 @@ namespace Infragistics.Win.UltraWinGrid
 			return null != this.rowLayoutColumnInfo && this.rowLayoutColumnInfo.ShouldSerialize( );
 		}
 
-		Size ILayoutItem.PreferredSize
+		Size Infragistics.Win.Layout.ILayoutItem.PreferredSize
 		{
 			get { return new Size( this.Width, this.CellSizeDefault.Height ); }
 		}
 
-		Size ILayoutItem.MinimumSize
+		Size Infragistics.Win.Layout.ILayoutItem.MinimumSize
 		{
 			get { return new Size( this.GetMinWidth( ), 0 ); }
 		}
 
-		bool ILayoutItem.IsVisible
+		bool Infragistics.Win.Layout.ILayoutItem.IsVisible
 		{
 			get { return ! this.HiddenResolved; }
 		}
 
-		int IGridBagConstraint.OriginX { get { return this.RowLayoutColumnInfo.OriginX; } }
+		int Infragistics.Win.Layout.IGridBagConstraint.OriginX { get { return this.RowLayoutColumnInfo.OriginX; } }
 
-		int IGridBagConstraint.OriginY { get { return this.RowLayoutColumnInfo.OriginY; } }
+		int Infragistics.Win.Layout.IGridBagConstraint.OriginY { get { return this.RowLayoutColumnInfo.OriginY; } }
 
-		int IGridBagConstraint.SpanX { get { return this.RowLayoutColumnInfo.SpanX; } }
+		int Infragistics.Win.Layout.IGridBagConstraint.SpanX { get { return this.RowLayoutColumnInfo.SpanX; } }
 
-		int IGridBagConstraint.SpanY { get { return this.RowLayoutColumnInfo.SpanY; } }
+		int Infragistics.Win.Layout.IGridBagConstraint.SpanY { get { return this.RowLayoutColumnInfo.SpanY; } }
 
-		float IGridBagConstraint.WeightX { get { return this.RowLayoutColumnInfo.WeightX; } }
+		float Infragistics.Win.Layout.IGridBagConstraint.WeightX { get { return this.RowLayoutColumnInfo.WeightX; } }
 
-		float IGridBagConstraint.WeightY { get { return this.RowLayoutColumnInfo.WeightY; } }
+		float Infragistics.Win.Layout.IGridBagConstraint.WeightY { get { return this.RowLayoutColumnInfo.WeightY; } }
 
 		#endregion // Row layout
 
+		#region TraverseRowsCallback
+
+		/// <summary>
+		/// Measures the column's cells row by row during a traversal: width is the widest text found, and the traversal
+		/// stops after nRows rows (where positive), maxRowsCollections rows collections (where positive), or at maxWidth.
+		/// </summary>
+		internal class TraverseRowsCallback : IRowCallback, IRowsCollectionCallback
+		{
+			internal int width;
+			private UltraGridColumn column;
+			private Graphics graphics;
+			private StringFormat stringFormat;
+			private int nRows;
+			private int maxWidth;
+			private int maxRowsCollections;
+			private AutoResizeColumnWidthOptions options;
+			private int rowsCount;
+			private int rowsCollectionsCount;
+
+			internal TraverseRowsCallback( UltraGridColumn column, Graphics graphics, StringFormat stringFormat,
+				int nRows, int maxWidth, int maxRowsCollections, AutoResizeColumnWidthOptions options )
+			{
+				this.column = column;
+				this.graphics = graphics;
+				this.stringFormat = stringFormat;
+				this.nRows = nRows;
+				this.maxWidth = maxWidth;
+				this.maxRowsCollections = maxRowsCollections;
+				this.options = options;
+			}
+
+			public bool ProcessRow( UltraGridRow row )
+			{
+				if ( row.IsSummaryRow )
+				{
+					if ( 0 != ( this.options & AutoResizeColumnWidthOptions.IncludeSummaryRows ) )
+						this.width = Math.Max( this.width, this.column.CalculateMaxSummaryTextWidth( this.maxWidth, row ) );
+				}
+				else if ( 0 != ( this.options & AutoResizeColumnWidthOptions.IncludeCells ) )
+					this.width = Math.Max( this.width, this.column.CalculateCellTextWidth( row, this.graphics, this.stringFormat, this.maxWidth ) );
+
+				this.rowsCount++;
+
+				return this.width < this.maxWidth && ( this.nRows <= 0 || this.rowsCount < this.nRows );
+			}
+
+			public bool ProcessRowsCollection( RowsCollection rows )
+			{
+				this.rowsCollectionsCount++;
+
+				return this.maxRowsCollections <= 0 || this.rowsCollectionsCount <= this.maxRowsCollections;
+			}
+		}
+
+		#endregion // TraverseRowsCallback
+
 		#region Appearance holders
+
+		/// <summary>Columns have no appearance of their own until appearances come in, so the grid's font applies.</summary>
+		internal void ResolveAppearance( ref AppearanceData appData, ref ResolveAppearanceContext context )
+		{
+		}
 
 		protected bool ShouldSerializeCellAppearance() { return null != this.cellAppearanceHolder; }
 

@@ -1,9 +1,235 @@
 using System;
+using System.Runtime.Serialization;
+using Infragistics.Shared;
+using Infragistics.Shared.Serialization;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>Behaviour and appearance settings of a band or of the whole layout; unset values resolve band over layout over default.</summary>
-	public class UltraGridOverride : Infragistics.Shared.SubObjectBase
+	/// <summary>
+	/// Behaviour settings of a band (band.Override) or of all bands (layout.Override). A setting left at Default
+	/// resolves to the band's, then the layout's, then the grid's default (the XResolved methods).
+	/// </summary>
+	[Serializable]
+	public class UltraGridOverride : SubObjectBase, ISerializable
 	{
+		private AllowColSwapping allowColSwapping;
+		private DefaultableBoolean allowUpdate;
+		private CellClickAction cellClickAction;
+		private FixedHeaderIndicator fixedHeaderIndicator;
+		private HeaderClickAction headerClickAction;
+		private DefaultableBoolean hiddenWhenGroupBy;
+		private SortDirection initialSortDirection;
+
+		public UltraGridOverride( )
+		{
+		}
+
+		protected UltraGridOverride( SerializationInfo info, StreamingContext context )
+		{
+			foreach ( SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "AllowColSwapping":
+						this.allowColSwapping = (AllowColSwapping)Utils.DeserializeProperty( entry, typeof( AllowColSwapping ), this.allowColSwapping );
+						break;
+					case "AllowUpdate":
+						this.allowUpdate = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.allowUpdate );
+						break;
+					case "CellClickAction":
+						this.cellClickAction = (CellClickAction)Utils.DeserializeProperty( entry, typeof( CellClickAction ), this.cellClickAction );
+						break;
+					case "FixedHeaderIndicator":
+						this.fixedHeaderIndicator = (FixedHeaderIndicator)Utils.DeserializeProperty( entry, typeof( FixedHeaderIndicator ), this.fixedHeaderIndicator );
+						break;
+					case "HeaderClickAction":
+						this.headerClickAction = (HeaderClickAction)Utils.DeserializeProperty( entry, typeof( HeaderClickAction ), this.headerClickAction );
+						break;
+					case "HiddenWhenGroupBy":
+						this.hiddenWhenGroupBy = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.hiddenWhenGroupBy );
+						break;
+					case "InitialSortDirection":
+						this.initialSortDirection = (SortDirection)Utils.DeserializeProperty( entry, typeof( SortDirection ), this.initialSortDirection );
+						break;
+				}
+			}
+		}
+
+		void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			if ( 0 != (int)this.allowColSwapping )
+				Utils.SerializeProperty( info, "AllowColSwapping", this.allowColSwapping );
+
+			if ( 0 != (int)this.allowUpdate )
+				Utils.SerializeProperty( info, "AllowUpdate", this.allowUpdate );
+
+			if ( 0 != (int)this.cellClickAction )
+				Utils.SerializeProperty( info, "CellClickAction", this.cellClickAction );
+
+			if ( 0 != (int)this.fixedHeaderIndicator )
+				Utils.SerializeProperty( info, "FixedHeaderIndicator", this.fixedHeaderIndicator );
+
+			if ( 0 != (int)this.headerClickAction )
+				Utils.SerializeProperty( info, "HeaderClickAction", this.headerClickAction );
+
+			if ( 0 != (int)this.hiddenWhenGroupBy )
+				Utils.SerializeProperty( info, "HiddenWhenGroupBy", this.hiddenWhenGroupBy );
+
+			if ( 0 != (int)this.initialSortDirection )
+				Utils.SerializeProperty( info, "InitialSortDirection", this.initialSortDirection );
+		}
+
+		public AllowColSwapping AllowColSwapping
+		{
+			get { return this.allowColSwapping; }
+			set
+			{
+				if ( this.allowColSwapping != value )
+				{
+					this.allowColSwapping = value;
+					this.NotifyPropChange( PropertyIds.AllowColSwapping );
+				}
+			}
+		}
+
+		internal AllowColSwapping AllowColSwappingResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.allowColSwapping, AllowColSwapping.NotAllowed );
+		}
+
+		public DefaultableBoolean AllowUpdate
+		{
+			get { return this.allowUpdate; }
+			set
+			{
+				if ( this.allowUpdate != value )
+				{
+					this.allowUpdate = value;
+					this.NotifyPropChange( PropertyIds.AllowUpdate );
+				}
+			}
+		}
+
+		internal DefaultableBoolean AllowUpdateResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.allowUpdate, DefaultableBoolean.True );
+		}
+
+		public CellClickAction CellClickAction
+		{
+			get { return this.cellClickAction; }
+			set
+			{
+				if ( this.cellClickAction != value )
+				{
+					this.cellClickAction = value;
+					this.NotifyPropChange( PropertyIds.CellClickAction );
+				}
+			}
+		}
+
+		internal CellClickAction CellClickActionResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.cellClickAction, CellClickAction.Edit );
+		}
+
+		public FixedHeaderIndicator FixedHeaderIndicator
+		{
+			get { return this.fixedHeaderIndicator; }
+			set
+			{
+				if ( this.fixedHeaderIndicator != value )
+				{
+					this.fixedHeaderIndicator = value;
+					this.NotifyPropChange( PropertyIds.FixedHeaderIndicator );
+				}
+			}
+		}
+
+		internal FixedHeaderIndicator FixedHeaderIndicatorResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.None );
+		}
+
+		public HeaderClickAction HeaderClickAction
+		{
+			get { return this.headerClickAction; }
+			set
+			{
+				if ( this.headerClickAction != value )
+				{
+					this.headerClickAction = value;
+					this.NotifyPropChange( PropertyIds.HeaderClickAction );
+				}
+			}
+		}
+
+		internal HeaderClickAction HeaderClickActionResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerClickAction, HeaderClickAction.SortSingle );
+		}
+
+		public DefaultableBoolean HiddenWhenGroupBy
+		{
+			get { return this.hiddenWhenGroupBy; }
+			set
+			{
+				if ( this.hiddenWhenGroupBy != value )
+				{
+					this.hiddenWhenGroupBy = value;
+					this.NotifyPropChange( PropertyIds.HiddenWhenGroupBy );
+				}
+			}
+		}
+
+		internal DefaultableBoolean HiddenWhenGroupByResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.hiddenWhenGroupBy, DefaultableBoolean.True );
+		}
+
+		public SortDirection InitialSortDirection
+		{
+			get { return this.initialSortDirection; }
+			set
+			{
+				if ( this.initialSortDirection != value )
+				{
+					this.initialSortDirection = value;
+					this.NotifyPropChange( PropertyIds.InitialSortDirection );
+				}
+			}
+		}
+
+		internal SortDirection InitialSortDirectionResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.initialSortDirection, SortDirection.Ascending );
+		}
+
+		/// <summary>Takes every setting of the source.</summary>
+		internal void InitializeFrom( UltraGridOverride source, PropertyCategories propertyCategories )
+		{
+			this.allowColSwapping = source.allowColSwapping;
+			this.allowUpdate = source.allowUpdate;
+			this.cellClickAction = source.cellClickAction;
+			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
+			this.headerClickAction = source.headerClickAction;
+			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;
+			this.initialSortDirection = source.initialSortDirection;
+			this.NotifyPropChange( PropertyIds.Override );
+		}
+
+		/// <summary>The band's setting, else the layout's, else defaultValue; a setting whose value is 0 (Default) is unset.</summary>
+		private static T Resolve<T>( UltraGridBand band, Func<UltraGridOverride, T> setting, T defaultValue ) where T : struct
+		{
+			if ( null != band && band.HasOverride && 0 != Convert.ToInt32( setting( band.Override ) ) )
+				return setting( band.Override );
+
+			UltraGridLayout layout = null == band ? null : band.Layout;
+
+			if ( null != layout && layout.HasOverride && 0 != Convert.ToInt32( setting( layout.Override ) ) )
+				return setting( layout.Override );
+
+			return defaultValue;
+		}
 	}
 }
