@@ -1,8 +1,49 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public class ChildBandsCollection : System.Collections.IEnumerable
+	/// <summary>A row's child band islands: one for each child band of the row's band.</summary>
+	public class ChildBandsCollection : IEnumerable
 	{
+		private readonly UltraGridRow parentRow;
+		private readonly List<UltraGridChildBand> list = new List<UltraGridChildBand>();
+
+		internal ChildBandsCollection(UltraGridRow parentRow)
+		{
+			this.parentRow = parentRow;
+
+			foreach (UltraGridBand band in parentRow.Layout.Bands)
+			{
+				if (band.ParentBand == parentRow.Band)
+					this.list.Add(new UltraGridChildBand(parentRow, band));
+			}
+		}
+
+		public int Count
+		{
+			get { return this.list.Count; }
+		}
+
+		public UltraGridChildBand this[int index]
+		{
+			get { return this.list[index]; }
+		}
+
+		public UltraGridChildBand this[string key]
+		{
+			get { return this.list.Find(c => c.Band.KeyMatches(key)); }
+		}
+
+		public UltraGridChildBand this[UltraGridBand band]
+		{
+			get { return this.list.Find(c => c.Band == band); }
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.list.GetEnumerator();
+		}
 	}
 }

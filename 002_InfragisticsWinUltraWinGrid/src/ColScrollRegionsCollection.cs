@@ -1,8 +1,45 @@
 using System;
+using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public class ColScrollRegionsCollection : System.Collections.IEnumerable
+	/// <summary>The column scroll regions of a layout.</summary>
+	public class ColScrollRegionsCollection : IEnumerable
 	{
+		internal readonly ArrayList list = new ArrayList();
+
+		public int Count
+		{
+			get { return this.list.Count; }
+		}
+
+		public ColScrollRegion this[int index]
+		{
+			get { return (ColScrollRegion)this.list[index]; }
+		}
+
+		internal bool InitializingMetrics
+		{
+			get { return false; }
+		}
+
+		/// <summary>Sets the regions' extents from the grid's width; the one region spans it.</summary>
+		internal void InitializeMetrics()
+		{
+			if (this.list.Count > 0)
+			{
+				ColScrollRegion region = this[0];
+				region.Extent = null == region.Layout.Grid ? 0 : region.Layout.Grid.ControlForGridDisplay.ClientSize.Width;
+			}
+		}
+
+		internal void DirtyMetrics()
+		{
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.list.GetEnumerator();
+		}
 	}
 }

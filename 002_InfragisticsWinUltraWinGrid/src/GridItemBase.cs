@@ -1,8 +1,10 @@
 using System;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public class GridItemBase : Infragistics.Shared.SubObjectBase, Infragistics.Shared.ISelectableItem
+	/// <summary>Base of the grid's items that can be selected: rows, cells, headers.</summary>
+	public class GridItemBase : SubObjectBase, ISelectableItem
 	{
 	}
 }

@@ -1,8 +1,30 @@
 using System;
+using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public class RowScrollRegionsCollection : System.Collections.IEnumerable
+	/// <summary>The row scroll regions of a layout.</summary>
+	public class RowScrollRegionsCollection : IEnumerable
 	{
+		internal readonly ArrayList list = new ArrayList();
+
+		public int Count
+		{
+			get { return this.list.Count; }
+		}
+
+		public RowScrollRegion this[int index]
+		{
+			get { return (RowScrollRegion)this.list[index]; }
+		}
+
+		internal void DirtyAllVisibleRows()
+		{
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.list.GetEnumerator();
+		}
 	}
 }

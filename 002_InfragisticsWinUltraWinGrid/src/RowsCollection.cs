@@ -1,8 +1,365 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public class RowsCollection : System.Collections.IEnumerable
+	/// <summary>The rows of one band under one parent row (or the top rows): one row per item of the list, kept in step with it.</summary>
+	public class RowsCollection : IEnumerable
 	{
+		#region Member Variables
+
+		private readonly UltraGridBand band;
+		private readonly UltraGridRow parentRow;
+		private IList list;
+		private List<UltraGridRow> rows;
+
+		#endregion // Member Variables
+
+		internal RowsCollection(UltraGridBand band, UltraGridRow parentRow, IList list)
+		{
+			this.band = band;
+			this.parentRow = parentRow;
+			this.list = list;
+
+			IBindingList bindingList = list as IBindingList;
+
+			if (null != bindingList)
+				bindingList.ListChanged += this.OnListChanged;
+		}
+
+		#region Properties
+
+		public UltraGridBand Band
+		{
+			get { return this.band; }
+		}
+
+		public UltraGridRow ParentRow
+		{
+			get { return this.parentRow; }
+		}
+
+		/// <summary>The data list the rows show.</summary>
+		internal IList List
+		{
+			get { return this.list; }
+		}
+
+		internal UltraGridLayout Layout
+		{
+			get { return this.band.Layout; }
+		}
+
+		private List<UltraGridRow> Rows
+		{
+			get
+			{
+				if (null == this.rows)
+					this.SyncRows();
+
+				return this.rows;
+			}
+		}
+
+		public int Count
+		{
+			get { return this.Rows.Count; }
+		}
+
+		public UltraGridRow this[int index]
+		{
+			get { return this.Rows[index]; }
+		}
+
+		private SummaryValuesCollection summaryValues;
+
+		public SummaryValuesCollection SummaryValues
+		{
+			get
+			{
+				if (null == this.summaryValues)
+					this.summaryValues = new SummaryValuesCollection();
+
+				return this.summaryValues;
+			}
+		}
+
+		/// <summary>The filter row of these rows; filter rows are not written yet.</summary>
+		public UltraGridRow FilterRow
+		{
+			get { return null; }
+		}
+
+		internal bool IsFilterRowVisibleHelper
+		{
+			get { return false; }
+		}
+
+		/// <summary>Walks these rows and, for the band's rows under them, their descendants: each rows collection of the band goes to the rows callback, each row to the row callback.</summary>
+		internal bool InternalTraverseRowsHelper(UltraGridBand traverseBand, IRowCallback rowCallback, IRowsCollectionCallback rowsCallback, bool recursive, bool includeSpecialRows)
+		{
+			if (this.band == traverseBand)
+			{
+				if (null != rowsCallback && !rowsCallback.ProcessRowsCollection(this))
+					return false;
+
+				if (null != rowCallback)
+				{
+					foreach (UltraGridRow row in this.Rows)
+					{
+						if (!rowCallback.ProcessRow(row))
+							return false;
+					}
+				}
+
+				return true;
+			}
+
+			if (!recursive)
+				return true;
+
+			foreach (UltraGridRow row in this.Rows)
+			{
+				foreach (UltraGridChildBand childBand in row.ChildBands)
+				{
+					if (!childBand.Rows.InternalTraverseRowsHelper(traverseBand, rowCallback, rowsCallback, recursive, includeSpecialRows))
+						return false;
+				}
+			}
+
+			return true;
+		}
+
+		/// <summary>The rows' accessible object; rows accessibility is not written yet.</summary>
+		internal System.Windows.Forms.AccessibleObject RowsAccessibleObject
+		{
+			get { return null; }
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.Rows.GetEnumerator();
+		}
+
+		public bool Contains(UltraGridRow row)
+		{
+			return this.Rows.Contains(row);
+		}
+
+		public int IndexOf(UltraGridRow row)
+		{
+			return this.Rows.IndexOf(row);
+		}
+
+		/// <summary>The row that shows the list object, or null.</summary>
+		public UltraGridRow GetRowWithListIndex(int listIndex)
+		{
+			if (null == this.list || listIndex < 0 || listIndex >= this.list.Count)
+				return null;
+
+			object listObject = this.list[listIndex];
+
+			foreach (UltraGridRow row in this.Rows)
+			{
+				if (row.ListObject == listObject)
+					return row;
+			}
+
+			return null;
+		}
+
+		/// <summary>Makes the rows match the list: rows of items still there are kept, new items get rows, rows of removed items go.</summary>
+		private void SyncRows()
+		{
+			List<UltraGridRow> oldRows = this.rows;
+			List<UltraGridRow> newRows = new List<UltraGridRow>();
+			int count = null == this.list ? 0 : this.list.Count;
+
+			for (int i = 0; i < count; i++)
+			{
+				object listObject = this.list[i];
+				UltraGridRow row = null;
+
+				if (null != oldRows)
+				{
+					int index = oldRows.FindIndex(r => r.ListObject == listObject);
+
+					if (index >= 0)
+					{
+						row = oldRows[index];
+						oldRows.RemoveAt(index);
+					}
+				}
+
+				newRows.Add(null != row ? row : new UltraGridRow(this.band, this, listObject));
+			}
+
+			if (null != oldRows)
+			{
+				UltraGridBase grid = this.band.Layout.Grid;
+
+				foreach (UltraGridRow removed in oldRows)
+				{
+					if (null != grid && grid.ActiveRow == removed)
+						grid.ActiveRow = null;
+				}
+			}
+
+			this.rows = newRows;
+
+			if (this.band.HasSortedColumns)
+				this.Sort();
+		}
+
+		private void OnListChanged(object sender, ListChangedEventArgs e)
+		{
+			switch (e.ListChangedType)
+			{
+				case ListChangedType.ItemAdded:
+				case ListChangedType.ItemDeleted:
+				case ListChangedType.ItemMoved:
+				case ListChangedType.Reset:
+					if (null != this.rows)
+						this.SyncRows();
+					break;
+				case ListChangedType.ItemChanged:
+					if (this.band.HasSortedColumns && null != this.rows)
+						this.Sort();
+					break;
+			}
+
+			UltraGridBase grid = this.band.Layout.Grid;
+
+			if (null != grid)
+				grid.Invalidate();
+		}
+
+		/// <summary>Re-orders the rows by the band's sorted columns; rows that compare equal keep their list order.</summary>
+		internal void Sort()
+		{
+			if (null == this.rows)
+				return;
+
+			List<UltraGridRow> byListOrder = new List<UltraGridRow>(this.rows);
+			byListOrder.Sort((x, y) => x.ListIndex.CompareTo(y.ListIndex));
+
+			RowsSortComparer comparer = new RowsSortComparer(this.band);
+			this.rows = byListOrder;
+
+			if (this.band.HasSortedColumns)
+			{
+				UltraGridRow[] sorted = byListOrder.ToArray();
+				int[] order = new int[sorted.Length];
+
+				for (int i = 0; i < order.Length; i++)
+					order[i] = i;
+
+				Array.Sort(order, (a, b) =>
+				{
+					int result = comparer.Compare(sorted[a], sorted[b]);
+					return 0 != result ? result : a.CompareTo(b);
+				});
+
+				this.rows = new List<UltraGridRow>();
+
+				foreach (int i in order)
+					this.rows.Add(sorted[i]);
+			}
+		}
+
+		/// <summary>Sorts the rows collections of the band, here or under these rows.</summary>
+		internal void SortBand(UltraGridBand sortBand)
+		{
+			if (sortBand == this.band)
+			{
+				this.Sort();
+				return;
+			}
+
+			if (null == this.rows)
+				return;
+
+			foreach (UltraGridRow row in this.rows)
+			{
+				if (!row.HasChildBandsAllocated)
+					continue;
+
+				foreach (UltraGridChildBand childBand in row.ChildBands)
+				{
+					if (childBand.HasRowsAllocated)
+						childBand.Rows.SortBand(sortBand);
+				}
+			}
+		}
+
+		#endregion // Methods
+
+		#region RowsSortComparer
+
+		/// <summary>Compares rows by the cell values of their band's sorted columns, in each column's direction.</summary>
+		public class RowsSortComparer : IComparer
+		{
+			private readonly UltraGridBand band;
+
+			internal RowsSortComparer(UltraGridBand band)
+			{
+				this.band = band;
+			}
+
+			public int Compare(object x, object y)
+			{
+				UltraGridRow row1 = (UltraGridRow)x;
+				UltraGridRow row2 = (UltraGridRow)y;
+
+				foreach (UltraGridColumn column in this.band.SortedColumns)
+				{
+					bool descending = SortIndicator.Descending == column.SortIndicator;
+					int result = DefaultCompare(row1.GetCellValue(column), row2.GetCellValue(column), descending, false);
+
+					if (0 != result)
+						return result;
+				}
+
+				return 0;
+			}
+
+			/// <summary>Compares two cell values: nulls and DBNull first, then by IComparable (strings by culture, optionally ignoring case).</summary>
+			public static int DefaultCompare(object value1, object value2, bool descending, bool caseInsensitive)
+			{
+				int result;
+				bool null1 = null == value1 || value1 is DBNull;
+				bool null2 = null == value2 || value2 is DBNull;
+
+				if (null1 || null2)
+					result = null1 == null2 ? 0 : (null1 ? -1 : 1);
+				else if (value1 is string && value2 is string)
+					result = string.Compare((string)value1, (string)value2, caseInsensitive);
+				else if (value1 is IComparable && value1.GetType() == value2.GetType())
+					result = ((IComparable)value1).CompareTo(value2);
+				else if (value1 is IComparable && value1 is IConvertible && value2 is IConvertible)
+				{
+					try
+					{
+						result = ((IComparable)value1).CompareTo(Convert.ChangeType(value2, value1.GetType()));
+					}
+					catch (Exception)
+					{
+						result = string.Compare(value1.ToString(), value2.ToString(), caseInsensitive);
+					}
+				}
+				else
+					result = string.Compare(value1.ToString(), value2.ToString(), caseInsensitive);
+
+				return descending ? -result : result;
+			}
+		}
+
+		#endregion // RowsSortComparer
 	}
 }

@@ -2,7 +2,44 @@ using System;
 
 namespace Infragistics.Win.UltraWinGrid
 {
+	/// <summary>What is selected in the grid: rows, column headers and cells.</summary>
 	public class Selected
 	{
+		private SelectedRowsCollection rows;
+		private SelectedColsCollection columns;
+		private SelectedCellsCollection cells;
+
+		public SelectedRowsCollection Rows
+		{
+			get
+			{
+				if (null == this.rows)
+					this.rows = new SelectedRowsCollection();
+
+				return this.rows;
+			}
+		}
+
+		public SelectedColsCollection Columns
+		{
+			get
+			{
+				if (null == this.columns)
+					this.columns = new SelectedColsCollection();
+
+				return this.columns;
+			}
+		}
+
+		public SelectedCellsCollection Cells
+		{
+			get
+			{
+				if (null == this.cells)
+					this.cells = new SelectedCellsCollection();
+
+				return this.cells;
+			}
+		}
 	}
 }

@@ -1,8 +1,47 @@
 using System;
+using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public class SelectedRowsCollection : System.Collections.IEnumerable
+	/// <summary>The selected rows.</summary>
+	public class SelectedRowsCollection : IEnumerable
 	{
+		internal readonly ArrayList list = new ArrayList();
+
+		public int Count
+		{
+			get { return this.list.Count; }
+		}
+
+		public UltraGridRow this[int index]
+		{
+			get { return (UltraGridRow)this.list[index]; }
+		}
+
+		public bool Contains(UltraGridRow item)
+		{
+			return this.list.Contains(item);
+		}
+
+		internal void Add(UltraGridRow item)
+		{
+			if (!this.list.Contains(item))
+				this.list.Add(item);
+		}
+
+		public void Remove(UltraGridRow item)
+		{
+			this.list.Remove(item);
+		}
+
+		public void Clear()
+		{
+			this.list.Clear();
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.list.GetEnumerator();
+		}
 	}
 }

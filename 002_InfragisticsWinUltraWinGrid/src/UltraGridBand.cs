@@ -1,8 +1,536 @@
 using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public class UltraGridBand : Infragistics.Shared.KeyedSubObjectBase
+	/// <summary>A level of the data: the columns of one list; band 0 is the bound list, each other band a child list of its parent band's rows.</summary>
+	public class UltraGridBand : KeyedSubObjectBase, ISelectionStrategyProvider
 	{
+		#region Member Variables
+
+		private UltraGridLayout layout;
+		private UltraGridBand parentBand;
+		private UltraGridColumn parentColumn;
+		internal ColumnsCollection columns;
+		private int columnsVersion;
+		private BindingManagerBase bindingManager;
+		private string dataMember = string.Empty;
+		private bool hidden;
+		private UltraGridOverride overrideObj;
+		private SortedColumnsCollection sortedColumns;
+		private BandHeader header;
+		private UltraGridCardSettings cardSettings;
+
+		#endregion // Member Variables
+
+		internal UltraGridBand(UltraGridLayout layout)
+		{
+			this.layout = layout;
+			this.columns = new ColumnsCollection(this);
+		}
+
+		#region Properties
+
+		public UltraGridLayout Layout
+		{
+			get { return this.layout; }
+		}
+
+		public UltraGridBand ParentBand
+		{
+			get { return this.parentBand; }
+		}
+
+		/// <summary>The chaptered column of the parent band whose lists this band shows.</summary>
+		public UltraGridColumn ParentColumn
+		{
+			get { return this.parentColumn; }
+		}
+
+		public ColumnsCollection Columns
+		{
+			get { return this.columns; }
+		}
+
+		/// <summary>Changes whenever columns are added or removed.</summary>
+		internal int ColumnsVersion
+		{
+			get { return this.columnsVersion; }
+		}
+
+		public int Index
+		{
+			get { return null == this.layout ? -1 : this.layout.Bands.IndexOf(this); }
+		}
+
+		/// <summary>How many bands lie above this one.</summary>
+		public int HierarchicalLevel
+		{
+			get { return null == this.parentBand ? 0 : 1 + this.parentBand.HierarchicalLevel; }
+		}
+
+		public bool Hidden
+		{
+			get { return this.hidden; }
+			set
+			{
+				if (this.hidden == value)
+					return;
+
+				this.hidden = value;
+				this.NotifyPropChange(PropertyIds.Hidden);
+			}
+		}
+
+		public UltraGridOverride Override
+		{
+			get
+			{
+				if (null == this.overrideObj)
+				{
+					this.overrideObj = new UltraGridOverride();
+					this.overrideObj.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.overrideObj;
+			}
+		}
+
+		internal bool HasOverride
+		{
+			get { return null != this.overrideObj; }
+		}
+
+		public SortedColumnsCollection SortedColumns
+		{
+			get
+			{
+				if (null == this.sortedColumns)
+					this.sortedColumns = new SortedColumnsCollection(this);
+
+				return this.sortedColumns;
+			}
+		}
+
+		internal bool HasSortedColumns
+		{
+			get { return null != this.sortedColumns && this.sortedColumns.Count > 0; }
+		}
+
+		internal BindingManagerBase BindingManager
+		{
+			get { return this.bindingManager; }
+		}
+
+		internal string DataMember
+		{
+			get { return this.dataMember; }
+		}
+
+		/// <summary>The list band 0 shows; child bands get theirs from each parent row.</summary>
+		internal IList List
+		{
+			get { return null == this.bindingManager ? null : ((CurrencyManager)this.bindingManager).List; }
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyRow
+		{
+			get { return null; }
+		}
+
+		/// <summary>True when the band or a band above it is hidden.</summary>
+		public bool HiddenResolved
+		{
+			get { return this.hidden || (null != this.parentBand && this.parentBand.HiddenResolved); }
+		}
+
+		public BandHeader Header
+		{
+			get
+			{
+				if (null == this.header)
+					this.header = new BandHeader(this);
+
+				return this.header;
+			}
+		}
+
+		/// <summary>True when rows show as cards; card view is not written yet.</summary>
+		public bool CardView
+		{
+			get { return false; }
+		}
+
+		/// <summary>True when cells are placed by row layout; row layout is not written yet.</summary>
+		internal bool UseRowLayoutResolved
+		{
+			get { return false; }
+		}
+
+		/// <summary>The headers of the visible columns, in column order.</summary>
+		internal HeadersCollection OrderedColumnHeaders
+		{
+			get
+			{
+				HeadersCollection headers = new HeadersCollection();
+
+				foreach (UltraGridColumn column in this.columns)
+				{
+					if (!column.Hidden)
+						headers.Add(column.Header);
+				}
+
+				return headers;
+			}
+		}
+
+		internal HeadersCollection LayoutOrderedVisibleColumnHeaders
+		{
+			get { return this.OrderedColumnHeaders; }
+		}
+
+		internal UltraGridColumn GetFirstVisibleCol(ColScrollRegion csr, bool includeNonActivateable)
+		{
+			HeadersCollection headers = this.OrderedColumnHeaders;
+			return 0 == headers.Count ? null : headers[0].Column;
+		}
+
+		internal UltraGridColumn GetLastVisibleCol(ColScrollRegion csr, bool includeNonActivateable)
+		{
+			HeadersCollection headers = this.OrderedColumnHeaders;
+			return 0 == headers.Count ? null : headers[headers.Count - 1].Column;
+		}
+
+		/// <summary>The width of a part of the band's rows: the cell area is the sum of the visible columns' widths.</summary>
+		internal int GetExtent(BandOrigin origin)
+		{
+			int extent = 0;
+
+			foreach (UltraGridColumn column in this.columns)
+			{
+				if (!column.Hidden)
+					extent += column.Width;
+			}
+
+			return extent;
+		}
+
+		#region Resolved settings
+
+		internal HeaderClickAction HeaderClickActionResolved
+		{
+			get { return this.Override.HeaderClickActionResolved(this); }
+		}
+
+		internal AllowColSwapping AllowColSwappingResolved
+		{
+			get { return this.Override.AllowColSwappingResolved(this); }
+		}
+
+		/// <summary>True when the bound list refuses changes (an IBindingList that doesn't allow edit).</summary>
+		internal bool IsBoundListReadOnly
+		{
+			get
+			{
+				IBindingList list = this.List as IBindingList;
+				return null != list && !list.AllowEdit;
+			}
+		}
+
+		/// <summary>How many levels a row of the band spans; one without row layout.</summary>
+		public int LevelCount
+		{
+			get { return 1; }
+		}
+
+		public RowLayoutStyle RowLayoutStyle
+		{
+			get { return RowLayoutStyle.None; }
+		}
+
+		internal AutoResizeColumnWidthOptions AutoResizeColumnWidthOptionsResolved
+		{
+			get { return this.GetAutoResizeColumnWidthOptionsDefault(PerformAutoSizeType.VisibleRows); }
+		}
+
+		internal AutoResizeColumnWidthOptions GetAutoResizeColumnWidthOptionsDefault(PerformAutoSizeType autoSizeType)
+		{
+			return this.GetAutoResizeColumnWidthOptionsDefault(0, true, PerformAutoSizeType.None != autoSizeType);
+		}
+
+		internal AutoResizeColumnWidthOptions GetAutoResizeColumnWidthOptionsDefault(int nRows)
+		{
+			return this.GetAutoResizeColumnWidthOptionsDefault(nRows, true, true);
+		}
+
+		/// <summary>What a column auto-size measures: the header and the cells as asked.</summary>
+		internal AutoResizeColumnWidthOptions GetAutoResizeColumnWidthOptionsDefault(int nRows, bool includeHeader, bool includeCells)
+		{
+			AutoResizeColumnWidthOptions options = 0;
+
+			if (includeHeader)
+				options |= AutoResizeColumnWidthOptions.IncludeHeader;
+
+			if (includeCells)
+				options |= AutoResizeColumnWidthOptions.IncludeCells;
+
+			return options;
+		}
+
+		internal UIElementBorderStyle BorderStyleCellResolved
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal UIElementBorderStyle BorderStyleRowResolved
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal UIElementBorderStyle BorderStyleHeaderResolved
+		{
+			get { return UIElementBorderStyle.RaisedSoft; }
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryValueResolved
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal HeaderStyle HeaderStyleResolved
+		{
+			get { return HeaderStyle.Standard; }
+		}
+
+		internal RowSelectorHeaderStyle RowSelectorHeaderStyleResolved
+		{
+			get { return RowSelectorHeaderStyle.None; }
+		}
+
+		internal bool WrapHeaderTextResolved
+		{
+			get { return false; }
+		}
+
+		internal int HeaderBorderThickness
+		{
+			get { return this.layout.GetBorderThickness(this.BorderStyleHeaderResolved); }
+		}
+
+		internal int CellPaddingResolved
+		{
+			get { return 0; }
+		}
+
+		internal int CellSpacingResolved
+		{
+			get { return 0; }
+		}
+
+		/// <summary>The width every column of the band takes by default; 0 leaves each column its own.</summary>
+		internal int ColWidthResolved
+		{
+			get { return 0; }
+		}
+
+		internal int RowSelectorExtent
+		{
+			get { return 0; }
+		}
+
+		internal int SwapDropDownButtonWidth
+		{
+			get { return 0; }
+		}
+
+		internal int FilterDropdownButtonWidth
+		{
+			get { return 0; }
+		}
+
+		internal int RowSummariesButtonWidth
+		{
+			get { return 0; }
+		}
+
+		internal bool UseFixedHeaders
+		{
+			get { return false; }
+		}
+
+		internal bool AreFixedHeadersAllowed(ColScrollRegion csr)
+		{
+			return this.UseFixedHeaders;
+		}
+
+		internal bool IsHeaderFixed(ColScrollRegion csr, HeaderBase header)
+		{
+			return false;
+		}
+
+		internal bool AreColumnHeadersInSeparateLayoutArea
+		{
+			get { return false; }
+		}
+
+		internal bool ContainsColumnWithVisibleHeaderCheckBoxOnTopOrBottom
+		{
+			get { return false; }
+		}
+
+		internal Size GetHeaderCheckBoxSize(GlyphType glyphType, UIElement element)
+		{
+			return new Size(13, 13);
+		}
+
+		/// <summary>The card settings; card view is not written yet.</summary>
+		public UltraGridCardSettings CardSettings
+		{
+			get
+			{
+				if (null == this.cardSettings)
+					this.cardSettings = new UltraGridCardSettings();
+
+				return this.cardSettings;
+			}
+		}
+
+		internal int CardLabelWidthResolvedHelper(bool includeRowSelector)
+		{
+			return 0;
+		}
+
+		internal Size AdjustForTouchMode(Size size)
+		{
+			return size;
+		}
+
+		internal void ValidateColumnCardFontCache()
+		{
+		}
+
+		internal void BumpFixedHeadersVerifyVersion()
+		{
+			this.layout.BumpFixedHeadersVerifyVersion();
+		}
+
+		/// <summary>Adds the fix/unfix items of a header to its swap drop-down; fixed headers are not written yet.</summary>
+		internal void AddSwapDropdownFixUnfixItem(ValueList swapDropDown, HeaderBase header)
+		{
+		}
+
+		#endregion // Resolved settings
+
+		internal void ClearCachedHeightValues()
+		{
+		}
+
+		internal void DirtyRowLayoutCachedInfo()
+		{
+		}
+
+		#endregion // Properties
+
+		#region Binding
+
+		internal void InitParent(UltraGridBand parentBand, UltraGridColumn parentColumn)
+		{
+			this.parentBand = parentBand;
+			this.parentColumn = parentColumn;
+
+			if (null != parentColumn)
+				this.Key = parentColumn.Key;
+		}
+
+		/// <summary>Takes the list's properties as the band's columns; chaptered ones add the child bands.</summary>
+		internal void InitListManager(BindingManagerBase bindingManager, string dataMember, UltraGridBand[] oldBands)
+		{
+			this.bindingManager = bindingManager;
+			this.dataMember = null == dataMember ? string.Empty : dataMember;
+
+			PropertyDescriptorCollection props = null;
+
+			if (null != bindingManager)
+			{
+				props = bindingManager.GetItemProperties();
+
+				if (null == this.parentBand && this.Key.Length == 0)
+					this.Key = ListBindingHelper.GetListName(((CurrencyManager)bindingManager).List, null);
+			}
+			else if (null != this.parentColumn)
+			{
+				// No manager for the child list: the properties come from the list's item type.
+				props = ListBindingHelper.GetListItemProperties(this.parentColumn.PropertyDescriptor.PropertyType);
+			}
+
+			if (null == props)
+				return;
+
+			foreach (PropertyDescriptor pd in props)
+			{
+				UltraGridColumn column = this.columns.Exists(pd.Name) ? this.columns[pd.Name] : this.columns.Add(pd.Name);
+				column.InitPropertyDescriptor(pd, oldBands);
+			}
+
+			this.columnsVersion++;
+		}
+
+		internal void BumpColumnsVersion()
+		{
+			this.columnsVersion++;
+		}
+
+		#endregion // Binding
+
+		#region Sorting
+
+		/// <summary>Sorts by the column in the indicator's direction (None takes it out), then re-orders the band's rows.</summary>
+		internal void SetSortedColumn(UltraGridColumn column, SortIndicator sortIndicator, bool clearOtherSortedColumns)
+		{
+			SortedColumnsCollection sorted = this.SortedColumns;
+
+			if (clearOtherSortedColumns)
+			{
+				foreach (UltraGridColumn other in this.columns)
+				{
+					if (other != column && !other.IsGroupByColumn)
+						other.sortIndicator = SortIndicator.None;
+				}
+
+				sorted.Clear();
+			}
+			else
+				sorted.Remove(column);
+
+			column.sortIndicator = sortIndicator;
+
+			if (SortIndicator.Ascending == sortIndicator || SortIndicator.Descending == sortIndicator)
+				sorted.Add(column, SortIndicator.Descending == sortIndicator);
+
+			this.SortRows();
+		}
+
+		/// <summary>Re-orders every rows collection of this band by the sorted columns.</summary>
+		internal void SortRows()
+		{
+			if (null != this.layout && this.layout.HasRows)
+				this.layout.Rows.SortBand(this);
+
+			this.NotifyPropChange(PropertyIds.SortedColumns);
+		}
+
+		#endregion // Sorting
+
+		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
+		{
+			if (null != this.overrideObj && propChange.Source == this.overrideObj && null != this.layout)
+				this.layout.OnOverrideChanged(propChange, this);
+
+			this.NotifyPropChange(PropertyIds.Band, propChange);
+		}
 	}
 }

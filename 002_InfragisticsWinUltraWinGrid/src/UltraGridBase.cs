@@ -1,8 +1,250 @@
 using System;
+using System.ComponentModel;
+using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public class UltraGridBase : System.Windows.Forms.Control
+	/// <summary>Base of the grid controls: the layout, the data binding, the rows and the active row and cell.</summary>
+	public class UltraGridBase : Control
 	{
+		#region Member Variables
+
+		private UltraGridLayout layout;
+		private object dataSource;
+		private string dataMember = string.Empty;
+		private UltraGridRow activeRow;
+		private UltraGridCell activeCell;
+		private ImageList imageList;
+		private int updateCount;
+		private bool firstDraw = true;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		public UltraGridBase()
+		{
+			this.layout = new UltraGridLayout();
+			this.layout.InitGrid(this);
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		/// <summary>The layout that holds the bands, the override and the scroll regions.</summary>
+		public UltraGridLayout DisplayLayout
+		{
+			get { return this.layout; }
+		}
+
+		public object DataSource
+		{
+			get { return this.dataSource; }
+			set { this.SetDataBinding(value, this.dataMember); }
+		}
+
+		public string DataMember
+		{
+			get { return this.dataMember; }
+			set { this.SetDataBinding(this.dataSource, value); }
+		}
+
+		/// <summary>The rows of band 0.</summary>
+		public RowsCollection Rows
+		{
+			get { return this.layout.Rows; }
+		}
+
+		public UltraGridRow ActiveRow
+		{
+			get { return this.activeRow; }
+			set
+			{
+				if (this.activeRow == value)
+					return;
+
+				if (null != this.activeCell && this.activeCell.Row != value)
+					this.activeCell = null;
+
+				this.activeRow = value;
+
+				CurrencyManager cm = null == value || null == value.Band.BindingManager ? null : value.Band.BindingManager as CurrencyManager;
+				if (null != cm && value.ParentCollection.List == cm.List && value.ListIndex >= 0 && value.ListIndex < cm.Count)
+					cm.Position = value.ListIndex;
+			}
+		}
+
+		public UltraGridCell ActiveCell
+		{
+			get { return this.activeCell; }
+			set
+			{
+				this.activeCell = value;
+
+				if (null != value)
+					this.ActiveRow = value.Row;
+			}
+		}
+
+		public ImageList ImageList
+		{
+			get { return this.imageList; }
+			set { this.imageList = value; }
+		}
+
+		/// <summary>True while the grid is on a designer's surface.</summary>
+		public new bool DesignMode
+		{
+			get { return base.DesignMode; }
+		}
+
+		internal bool InInitializeLayout
+		{
+			get { return false; }
+		}
+
+		internal bool FirstDraw
+		{
+			get { return this.firstDraw; }
+			set { this.firstDraw = value; }
+		}
+
+		/// <summary>True between BeginUpdate and the matching EndUpdate.</summary>
+		public bool IsUpdating
+		{
+			get { return this.updateCount > 0; }
+		}
+
+		private ValueList filterDropDown;
+
+		/// <summary>The value list the filter drop-down shows its items in.</summary>
+		internal ValueList FilterDropDown
+		{
+			get
+			{
+				if (null == this.filterDropDown)
+					this.filterDropDown = new ValueList();
+
+				return this.filterDropDown;
+			}
+		}
+
+		internal bool HasFilterDropDown
+		{
+			get { return null != this.filterDropDown; }
+		}
+
+		/// <summary>The control in-place editors are put on.</summary>
+		internal Control EditorContainerControl
+		{
+			get { return this.ControlForGridDisplay; }
+		}
+
+		internal System.Drawing.Rectangle ControlForGridDisplayClientAreaRectangle
+		{
+			get { return this.ControlForGridDisplay.ClientRectangle; }
+		}
+
+		/// <summary>The control the grid's elements are drawn on.</summary>
+		internal virtual Control ControlForGridDisplay
+		{
+			get { return this; }
+		}
+
+		#endregion // Properties
+
+		#region Data binding
+
+		/// <summary>Binds the grid to a list (a DataSet with a table name, a DataTable, an IList or an IListSource).</summary>
+		public void SetDataBinding(object dataSource, string dataMember)
+		{
+			this.dataSource = dataSource;
+			this.dataMember = null == dataMember ? string.Empty : dataMember;
+			this.activeRow = null;
+			this.activeCell = null;
+			this.layout.ListManagerUpdated();
+		}
+
+		protected override void OnBindingContextChanged(EventArgs e)
+		{
+			base.OnBindingContextChanged(e);
+
+			if (null != this.dataSource)
+				this.layout.ListManagerUpdated();
+		}
+
+		/// <summary>The currency manager of the data source for a data member (the grid's own, or one to a child list).</summary>
+		internal BindingManagerBase GetCurrencyManager(string dataMember)
+		{
+			if (null == this.dataSource)
+				return null;
+
+			if (null == this.BindingContext)
+				this.BindingContext = new BindingContext();
+
+			return this.BindingContext[this.dataSource, dataMember];
+		}
+
+		#endregion // Data binding
+
+		#region Updating
+
+		public void BeginUpdate()
+		{
+			this.updateCount++;
+		}
+
+		public void EndUpdate()
+		{
+			if (this.updateCount > 0 && --this.updateCount == 0)
+				this.Invalidate();
+		}
+
+		#endregion // Updating
+
+		#region Events
+
+		public event EventHandler<BeforeSelectChangeEventArgs> BeforeSelectChange
+		{
+			add { this.Events.AddHandler(GridEventIds.BeforeSelectChange, value); }
+			remove { this.Events.RemoveHandler(GridEventIds.BeforeSelectChange, value); }
+		}
+
+		public event EventHandler<AfterSelectChangeEventArgs> AfterSelectChange
+		{
+			add { this.Events.AddHandler(GridEventIds.AfterSelectChange, value); }
+			remove { this.Events.RemoveHandler(GridEventIds.AfterSelectChange, value); }
+		}
+
+		public event EventHandler<BeforeSortChangeEventArgs> BeforeSortChange
+		{
+			add { this.Events.AddHandler(GridEventIds.BeforeSortChange, value); }
+			remove { this.Events.RemoveHandler(GridEventIds.BeforeSortChange, value); }
+		}
+
+		public event EventHandler<BeforeCellUpdateEventArgs> BeforeCellUpdate
+		{
+			add { this.Events.AddHandler(GridEventIds.BeforeCellUpdate, value); }
+			remove { this.Events.RemoveHandler(GridEventIds.BeforeCellUpdate, value); }
+		}
+
+		/// <summary>Raises the grid event the id names, with its arguments.</summary>
+		internal virtual void FireEvent(GridEventIds id, EventArgs e)
+		{
+			Delegate handler = this.Events[id];
+
+			if (null != handler)
+				handler.DynamicInvoke(this, e);
+		}
+
+		/// <summary>Reports a data error; shows the message unless told not to.</summary>
+		internal void InternalHandleDataError(string message, Exception exception, bool suppressErrorMessagePrompt)
+		{
+			if (!suppressErrorMessagePrompt)
+				MessageBox.Show(this, message + Environment.NewLine + exception.Message);
+		}
+
+		#endregion // Events
 	}
 }

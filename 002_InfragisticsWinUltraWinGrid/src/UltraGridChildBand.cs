@@ -1,8 +1,79 @@
 using System;
+using System.Collections;
+using System.ComponentModel;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public class UltraGridChildBand : Infragistics.Shared.KeyedSubObjectBase
+	/// <summary>The rows of a child band under one parent row: the child list its chaptered column holds.</summary>
+	public class UltraGridChildBand : KeyedSubObjectBase
 	{
+		private readonly UltraGridRow parentRow;
+		private readonly UltraGridBand band;
+		private RowsCollection rows;
+
+		internal UltraGridChildBand(UltraGridRow parentRow, UltraGridBand band)
+		{
+			this.parentRow = parentRow;
+			this.band = band;
+		}
+
+		public UltraGridRow ParentRow
+		{
+			get { return this.parentRow; }
+		}
+
+		public UltraGridBand Band
+		{
+			get { return this.band; }
+		}
+
+		public override string Key
+		{
+			get { return this.band.Key; }
+			set { }
+		}
+
+		public RowsCollection Rows
+		{
+			get
+			{
+				if (null == this.rows)
+					this.rows = new RowsCollection(this.band, this.parentRow, GetList(this.parentRow.GetCellValue(this.band.ParentColumn)));
+
+				return this.rows;
+			}
+		}
+
+		internal System.Windows.Forms.AccessibleObject RowsCollectionAccessibilityObject
+		{
+			get { return this.Rows.RowsAccessibleObject; }
+		}
+
+		internal bool HasRowsAllocated
+		{
+			get { return null != this.rows; }
+		}
+
+		/// <summary>The list a chaptered cell value stands for.</summary>
+		private static IList GetList(object value)
+		{
+			IListSource source = value as IListSource;
+
+			if (null != source)
+				return source.GetList();
+
+			IList list = value as IList;
+
+			if (null != list || null == value)
+				return list;
+
+			ArrayList items = new ArrayList();
+
+			foreach (object item in (IEnumerable)value)
+				items.Add(item);
+
+			return items;
+		}
 	}
 }

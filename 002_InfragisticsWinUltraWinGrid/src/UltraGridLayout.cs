@@ -4,10 +4,8 @@ namespace Infragistics.Win.UltraWinGrid {
     using System.Drawing;
     using System.Drawing.Design;
     using Infragistics.Win;
-    using Infragistics.Win.DataSource;
     using System.Windows.Forms;
     using Infragistics.Shared;
-    using Infragistics.Win.UIAutomationProviders;
     using Infragistics.Win.Layout;
     
     using System.Runtime.Serialization;
@@ -1115,6 +1113,551 @@ namespace Infragistics.Win.UltraWinGrid {
 
             return element;
         }
+
+		#region Data side
+
+		private UltraGridBase grid;
+		private BandsCollection bands;
+		private BandsCollection sortedBands;
+		private RowsCollection rows;
+		private UltraGridOverride overrideObj;
+		private RowScrollRegionsCollection rowScrollRegions;
+		private ColScrollRegionsCollection colScrollRegions;
+		private bool synchronizedColListsDirty;
+		private bool initializingAllSubItems;
+		private int scrollableRowCountVersion;
+		private int grandVerifyVersion;
+		private int cachedCaptionHeight;
+		private int calcNotificationsSuspended;
+		private Image asyncExportCompleteImage;
+		private bool allowCancelAsyncExport = true;
+
+		// Sub-objects of later issues (add-new box, group-by box, value lists, appearances, scroll bar look,
+		// filter operators, empty rows, row selector images): none is made yet, so their changes never arrive.
+		private object addNewBox;
+		private object groupByBox;
+		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
+		private object appearances;
+		private object scrollbarLook;
+		private object filterOperatorValueListAll;
+		private object emptyRowSettings;
+		private object rowSelectorImages;
+		private AppearanceHolder[] appearanceHolders;
+		private static readonly PropertyIds[] AppearancePropIds = { PropertyIds.Appearance };
+
+		// Versions that the grid's elements compare with the ones they were built at.
+		private int cellChildElementsCacheVersion;
+		private int fixedHeadersVerifyVersion;
+		private int fixedRowsCollectionsVersion;
+		private int headerCheckBoxSynchronizationVersion;
+		private int mergedCellVersion;
+		private int rowFiltersVersion;
+		private int rowLayoutVersion;
+		private int sortVersion;
+		private int verifyEditorVersion;
+		private int columnsDisallowFilteringVersion;
+
+		public UltraGridLayout()
+		{
+			this.bands = new BandsCollection(this);
+			this.sortedBands = this.bands;
+		}
+
+		internal void InitGrid(UltraGridBase grid)
+		{
+			this.grid = grid;
+		}
+
+		/// <summary>The grid the layout belongs to, or null.</summary>
+		public UltraGridBase Grid
+		{
+			get { return this.grid; }
+		}
+
+		public BandsCollection Bands
+		{
+			get { return this.bands; }
+		}
+
+		/// <summary>The rows of band 0.</summary>
+		public RowsCollection Rows
+		{
+			get
+			{
+				if (null == this.rows && this.bands.Count > 0)
+					this.rows = new RowsCollection(this.bands[0], null, this.bands[0].List);
+
+				return this.rows;
+			}
+		}
+
+		internal bool HasRows
+		{
+			get { return null != this.rows; }
+		}
+
+		/// <summary>The settings that apply to every band that doesn't set its own.</summary>
+		public UltraGridOverride Override
+		{
+			get
+			{
+				if (null == this.overrideObj)
+				{
+					this.overrideObj = new UltraGridOverride();
+					this.overrideObj.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.overrideObj;
+			}
+		}
+
+		internal bool HasOverride
+		{
+			get { return null != this.overrideObj; }
+		}
+
+		/// <summary>Rebuilds the bands and rows from the grid's data source (bands of the same keys are kept).</summary>
+		internal void ListManagerUpdated()
+		{
+			UltraGridBand[] oldBands = this.bands.ToArray();
+
+			this.bands.InternalClear();
+			this.rows = null;
+
+			BindingManagerBase bindingManager = null == this.grid ? null : this.grid.GetCurrencyManager(this.grid.DataMember);
+
+			if (bindingManager is CurrencyManager)
+			{
+				bool bandCreated;
+				UltraGridBand band = this.bands.InternalAdd(null, null, oldBands, out bandCreated);
+				band.InitListManager(bindingManager, this.grid.DataMember, oldBands);
+			}
+
+			this.BumpGrandVerifyVersion();
+
+			if (null != this.grid)
+				this.grid.Invalidate();
+		}
+
+		internal void BumpGrandVerifyVersion()
+		{
+			this.grandVerifyVersion++;
+		}
+
+		internal int GrandVerifyVersion
+		{
+			get { return this.grandVerifyVersion; }
+		}
+
+		#region Grid, active items, scroll regions
+
+		/// <summary>True when this is the layout a grid displays.</summary>
+		internal bool IsDisplayLayout
+		{
+			get { return null != this.grid && this.grid.DisplayLayout == this; }
+		}
+
+		public UltraGridRow ActiveRow
+		{
+			get { return null == this.grid ? null : this.grid.ActiveRow; }
+		}
+
+		public UltraGridCell ActiveCell
+		{
+			get { return null == this.grid ? null : this.grid.ActiveCell; }
+		}
+
+		internal UltraGridCell ActiveCellInternal
+		{
+			get { return this.ActiveCell; }
+		}
+
+		/// <summary>The cell being edited; in-place editing is not written yet.</summary>
+		internal UltraGridCell CellInEditMode
+		{
+			get { return null; }
+		}
+
+		public RowScrollRegionsCollection RowScrollRegions
+		{
+			get
+			{
+				if (null == this.rowScrollRegions)
+				{
+					this.rowScrollRegions = new RowScrollRegionsCollection();
+					this.rowScrollRegions.list.Add(new RowScrollRegion(this));
+				}
+
+				return this.rowScrollRegions;
+			}
+		}
+
+		public ColScrollRegionsCollection ColScrollRegions
+		{
+			get
+			{
+				if (null == this.colScrollRegions)
+				{
+					this.colScrollRegions = new ColScrollRegionsCollection();
+					this.colScrollRegions.list.Add(new ColScrollRegion(this));
+				}
+
+				return this.colScrollRegions;
+			}
+		}
+
+		internal RowScrollRegion ActiveRowScrollRegion
+		{
+			get { return this.RowScrollRegions[0]; }
+		}
+
+		internal ColScrollRegion ActiveColScrollRegion
+		{
+			get { return this.ColScrollRegions[0]; }
+		}
+
+		public Image AsyncExportCompleteImage
+		{
+			get { return this.asyncExportCompleteImage; }
+			set
+			{
+				this.asyncExportCompleteImage = value;
+				this.NotifyPropChange(PropertyIds.AsyncExportCompleteImage);
+			}
+		}
+
+		public bool AllowCancelAsyncExport
+		{
+			get { return this.allowCancelAsyncExport; }
+			set
+			{
+				this.allowCancelAsyncExport = value;
+				this.NotifyPropChange(PropertyIds.AllowCancelAsyncExport);
+			}
+		}
+
+		#endregion // Grid, active items, scroll regions
+
+		#region Dirtying
+
+		/// <summary>The grid's main element; the grid's elements are not written yet.</summary>
+		internal UIElement UIElementInternal
+		{
+			get { return null; }
+		}
+
+		internal void InternalInitializeUltraGridUIElementRect(bool force)
+		{
+			UIElement element = this.UIElementInternal;
+
+			if (null != element && null != this.grid)
+				element.Rect = new Rectangle(Point.Empty, this.grid.ControlForGridDisplay.Size);
+		}
+
+		internal void DirtyGridElement()
+		{
+			this.DirtyGridElement(false, false);
+		}
+
+		internal void DirtyGridElement(bool dirtyChildElements)
+		{
+			this.DirtyGridElement(dirtyChildElements, false);
+		}
+
+		/// <summary>Marks the grid's elements for rebuilding and repaints the grid.</summary>
+		internal void DirtyGridElement(bool dirtyChildElements, bool invalidateOnly)
+		{
+			UIElement element = this.UIElementInternal;
+
+			if (null != element && dirtyChildElements && !invalidateOnly)
+				element.DirtyChildElements();
+
+			if (null != this.grid && this.IsDisplayLayout)
+				this.grid.Invalidate();
+		}
+
+		internal void DirtyDataAreaElement(bool dirtyMetrics, bool dirtyChildElements, bool invalidateOnly)
+		{
+			this.DirtyGridElement(dirtyChildElements, invalidateOnly);
+		}
+
+		internal void OnBaseFontChanged()
+		{
+			this.bands.OnBaseFontChanged();
+			this.DirtyGridElement(true);
+		}
+
+		internal void SynchGridBackColor()
+		{
+			this.DirtyGridElement();
+		}
+
+		internal void BumpCellChildElementsCacheVersion()
+		{
+			this.cellChildElementsCacheVersion++;
+		}
+
+		internal void BumpFixedHeadersVerifyVersion()
+		{
+			this.fixedHeadersVerifyVersion++;
+		}
+
+		internal void BumpFixedRowsCollectionsVersion()
+		{
+			this.fixedRowsCollectionsVersion++;
+		}
+
+		internal void BumpHeaderCheckBoxSynchronizationVersion(UltraGridBand band)
+		{
+			this.headerCheckBoxSynchronizationVersion++;
+		}
+
+		internal void DirtyHeaderCheckBoxHelper(UltraGridBand band)
+		{
+			this.DirtyGridElement(true);
+		}
+
+		internal void BumpMergedCellVersion()
+		{
+			this.mergedCellVersion++;
+		}
+
+		internal void BumpRowFiltersVersion()
+		{
+			this.rowFiltersVersion++;
+		}
+
+		internal void BumpRowLayoutVersion()
+		{
+			this.rowLayoutVersion++;
+		}
+
+		internal void BumpSortVersionNumber()
+		{
+			this.sortVersion++;
+		}
+
+		internal void BumpVerifyEditorVersionNumber(UltraGridColumn column)
+		{
+			this.verifyEditorVersion++;
+		}
+
+		internal void DirtyAllColumnsDisallowFilteringVersionForAllBands()
+		{
+			this.columnsDisallowFilteringVersion++;
+		}
+
+		internal void SuspendCalcManagerNotifications()
+		{
+			this.calcNotificationsSuspended++;
+		}
+
+		internal void ResumeCalcManagerNotifications()
+		{
+			this.calcNotificationsSuspended--;
+		}
+
+		/// <summary>Copies the source layout's key and settings; the override is the category copied now.</summary>
+		internal void InitializeFrom(UltraGridLayout source, PropertyCategories propertyCategories)
+		{
+			this.Key = source.Key;
+
+			if (source.HasOverride)
+				this.Override.InitializeFrom(source.Override, propertyCategories);
+		}
+
+		#endregion // Dirtying
+
+		#region Measuring
+
+		private Graphics cachedGraphics;
+
+		/// <summary>A Graphics to measure text with; hand it back with ReleaseCachedGraphics.</summary>
+		internal Graphics GetCachedGraphics()
+		{
+			if (null == this.cachedGraphics)
+				this.cachedGraphics = Graphics.FromImage(new Bitmap(1, 1));
+
+			return this.cachedGraphics;
+		}
+
+		internal void ReleaseCachedGraphics(Graphics graphics)
+		{
+		}
+
+		internal Size MeasureString(Graphics graphics, string text, Font font, int maxWidth)
+		{
+			return this.MeasureString(graphics, text, font, maxWidth, null, null);
+		}
+
+		internal Size MeasureString(Graphics graphics, string text, Font font, int maxWidth, StringFormat stringFormat)
+		{
+			return this.MeasureString(graphics, text, font, maxWidth, stringFormat, null);
+		}
+
+		/// <summary>The size of the text in the font, wrapped at maxWidth (0 for no wrapping), rounded up.</summary>
+		internal Size MeasureString(Graphics graphics, string text, Font font, int maxWidth, StringFormat stringFormat, TextOrientationInfo orientation)
+		{
+			SizeF size = maxWidth > 0
+				? graphics.MeasureString(text ?? string.Empty, font, maxWidth, stringFormat ?? StringFormat.GenericDefault)
+				: graphics.MeasureString(text ?? string.Empty, font);
+
+			return new Size((int)Math.Ceiling(size.Width), (int)Math.Ceiling(size.Height));
+		}
+
+		internal Size CalculateFontSize(ref AppearanceData appData, string text)
+		{
+			return this.CalculateFontSize(ref appData, text, 0, null);
+		}
+
+		internal Size CalculateFontSize(ref AppearanceData appData, string text, TextOrientationInfo orientation)
+		{
+			return this.CalculateFontSize(ref appData, text, 0, orientation);
+		}
+
+		/// <summary>The size of the text in the appearance's font (based on the grid's).</summary>
+		internal Size CalculateFontSize(ref AppearanceData appData, string text, int maxWidth, TextOrientationInfo orientation)
+		{
+			Font baseFont = null == this.grid ? Control.DefaultFont : this.grid.Font;
+			Font font = appData.HasFontData ? appData.CreateFont(baseFont) : null;
+
+			try
+			{
+				return this.MeasureString(this.GetCachedGraphics(), text, font ?? baseFont, maxWidth, null, orientation);
+			}
+			finally
+			{
+				if (null != font)
+					font.Dispose();
+			}
+		}
+
+		/// <summary>How thick a border of the style is, in pixels.</summary>
+		internal int GetBorderThickness(UIElementBorderStyle borderStyle)
+		{
+			switch (borderStyle)
+			{
+				case UIElementBorderStyle.None:
+					return 0;
+				case UIElementBorderStyle.Inset:
+				case UIElementBorderStyle.Raised:
+					return 2;
+				default:
+					return 1;
+			}
+		}
+
+		internal bool CanMergeAdjacentBorders(UIElementBorderStyle borderStyle)
+		{
+			return UIElementBorderStyle.Solid == borderStyle || UIElementBorderStyle.Dotted == borderStyle || UIElementBorderStyle.Dashed == borderStyle;
+		}
+
+		public UIElementBorderStyle BorderStyle
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal UIElementBorderStyle BorderStyleResolved
+		{
+			get { return this.BorderStyle; }
+		}
+
+		internal int EditButtonWidth
+		{
+			get { return SystemInformation.VerticalScrollBarWidth; }
+		}
+
+		internal int VerticalScrollBarWidthResolved
+		{
+			get { return SystemInformation.VerticalScrollBarWidth; }
+		}
+
+		internal int HorizontalScrollBarHeightResolved
+		{
+			get { return SystemInformation.HorizontalScrollBarHeight; }
+		}
+
+		internal Size GetIdealOperatorButtonSize()
+		{
+			return new Size(SystemInformation.VerticalScrollBarWidth, SystemInformation.HorizontalScrollBarHeight);
+		}
+
+		internal Size GetIdealClearButtonSize()
+		{
+			return this.GetIdealOperatorButtonSize();
+		}
+
+		/// <summary>Changes whenever column header heights must be measured again.</summary>
+		internal int ColumnHeaderHeightVersionNumber
+		{
+			get { return this.grandVerifyVersion; }
+		}
+
+		/// <summary>The editor owner of the headers' editors; header editors are not written yet.</summary>
+		internal EmbeddableEditorOwnerBase HeaderEditorOwner
+		{
+			get { return null; }
+		}
+
+		/// <summary>The value lists of the layout that columns can show.</summary>
+		public System.Collections.ArrayList ValueLists
+		{
+			get { return this.valuelists; }
+		}
+
+		internal ColScrollRegion GetActiveColScrollRegion(bool initializeMetrics)
+		{
+			return this.GetColScrollRegions(initializeMetrics)[0];
+		}
+
+		public ViewStyleBand ViewStyleBand
+		{
+			get { return ViewStyleBand.Vertical; }
+		}
+
+		internal NewBandLoadStyle NewBandLoadStyleInEffect
+		{
+			get { return NewBandLoadStyle.Show; }
+		}
+
+		/// <summary>How deep bands may nest.</summary>
+		internal int MaxBandDepthEnforced
+		{
+			get { return 100; }
+		}
+
+		internal bool IsPrintLayout
+		{
+			get { return false; }
+		}
+
+		internal bool IsExportLayout
+		{
+			get { return false; }
+		}
+
+		internal bool Disposed
+		{
+			get { return false; }
+		}
+
+		#endregion // Measuring
+
+		object ICloneable.Clone()
+		{
+			return this.Clone();
+		}
+
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyRow
+		{
+			get { return null; }
+		}
+
+		#endregion // Data side
     }
     #endregion // UltraGridLayout
 }

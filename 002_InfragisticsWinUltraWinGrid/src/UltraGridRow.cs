@@ -1,8 +1,573 @@
 using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
 	public partial class UltraGridRow
 	{
+		#region Member Variables
+
+		private UltraGridBand band;
+		private RowsCollection parentCollection;
+		private object listObject;
+		private CellsCollection cells;
+		internal ChildBandsCollection childBands;
+		private bool hidden;
+		private int height;
+		private bool expanded;
+		private UltraGridRowDataErrorInfo dataErrorInfo;
+		private ResolvedUltraGridRowDataErrorInfo resolvedUltraGridRowDataErrorInfo;
+		private AccessibleObject accessibilityObject;
+
+		#endregion // Member Variables
+
+		#region Constructors
+
+		internal UltraGridRow(UltraGridBand band, RowsCollection parentCollection)
+		{
+			this.band = band;
+			this.parentCollection = parentCollection;
+		}
+
+		internal UltraGridRow(UltraGridBand band, RowsCollection parentCollection, object listObject)
+			: this(band, parentCollection)
+		{
+			this.listObject = listObject;
+		}
+
+		#endregion // Constructors
+
+		#region Properties
+
+		public UltraGridBand Band
+		{
+			get { return this.band; }
+		}
+
+		internal UltraGridBand BandInternal
+		{
+			get { return this.band; }
+		}
+
+		public UltraGridLayout Layout
+		{
+			get { return this.band.Layout; }
+		}
+
+		public RowsCollection ParentCollection
+		{
+			get { return this.parentCollection; }
+		}
+
+		/// <summary>The row this row's band island hangs under, or null for a top row.</summary>
+		public UltraGridRow ParentRow
+		{
+			get { return null == this.parentCollection ? null : this.parentCollection.ParentRow; }
+		}
+
+		/// <summary>The item of the data list this row shows.</summary>
+		public object ListObject
+		{
+			get { return this.listObject; }
+		}
+
+		/// <summary>The position of the row's item in the data list, or -1.</summary>
+		public int ListIndex
+		{
+			get
+			{
+				IList list = null == this.parentCollection ? null : this.parentCollection.List;
+				return null == list || null == this.listObject ? -1 : list.IndexOf(this.listObject);
+			}
+		}
+
+		/// <summary>The position of the row in its collection (in sorted order).</summary>
+		public int Index
+		{
+			get { return null == this.parentCollection ? -1 : this.parentCollection.IndexOf(this); }
+		}
+
+		public CellsCollection Cells
+		{
+			get
+			{
+				if (null == this.cells)
+					this.cells = new CellsCollection(this);
+
+				return this.cells;
+			}
+		}
+
+		/// <summary>The child rows of this row, one collection for each child band.</summary>
+		public ChildBandsCollection ChildBands
+		{
+			get
+			{
+				if (null == this.childBands)
+					this.childBands = new ChildBandsCollection(this);
+
+				return this.childBands;
+			}
+		}
+
+		internal bool HasChildBandsAllocated
+		{
+			get { return null != this.childBands; }
+		}
+
+		public bool HasChild()
+		{
+			foreach (UltraGridChildBand childBand in this.ChildBands)
+			{
+				if (childBand.Rows.Count > 0)
+					return true;
+			}
+
+			return false;
+		}
+
+		public bool Expanded
+		{
+			get { return this.expanded; }
+			set { this.expanded = value; }
+		}
+
+		public bool Hidden
+		{
+			get { return this.hidden; }
+			set
+			{
+				if (this.hidden == value)
+					return;
+
+				this.hidden = value;
+				this.NotifyPropChange(PropertyIds.Hidden);
+			}
+		}
+
+		/// <summary>True when the row is hidden, or its band is.</summary>
+		public virtual bool HiddenResolved
+		{
+			get { return this.hidden || this.band.Hidden || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
+		}
+
+		/// <summary>The row's height, the band's default while none is set.</summary>
+		public int Height
+		{
+			get { return this.height > 0 ? this.height : this.BaseHeight; }
+			set
+			{
+				if (value < 0)
+					throw new ArgumentOutOfRangeException("value");
+
+				this.height = value;
+				this.NotifyPropChange(PropertyIds.Height);
+			}
+		}
+
+		internal virtual int BaseHeight
+		{
+			get { return 20; }
+		}
+
+		public virtual int AutoPreviewHeight
+		{
+			get { return 0; }
+		}
+
+		/// <summary>True for a row that shows an item of the data list.</summary>
+		public virtual bool IsDataRow
+		{
+			get { return true; }
+		}
+
+		internal virtual bool IsSpecialRow
+		{
+			get { return false; }
+		}
+
+		public virtual bool IsGroupByRow
+		{
+			get { return false; }
+		}
+
+		internal virtual string RowScrollTip
+		{
+			get { return null; }
+		}
+
+		internal virtual Activation ActivationResolvedInternal
+		{
+			get { return Activation.AllowEdit; }
+		}
+
+		internal virtual int RowSpacingBeforeResolvedBase
+		{
+			get { return 0; }
+		}
+
+		internal virtual int RowSpacingAfterResolvedBase
+		{
+			get { return 0; }
+		}
+
+		internal virtual bool HasSpecialRowSeparatorBefore
+		{
+			get { return false; }
+		}
+
+		internal virtual bool HasSpecialRowSeparatorAfter
+		{
+			get { return false; }
+		}
+
+		#endregion // Properties
+
+		#region Cell values
+
+		/// <summary>The value of the column's property on the row's list object.</summary>
+		public virtual object GetCellValue(UltraGridColumn column)
+		{
+			PropertyDescriptor pd = column.PropertyDescriptor;
+
+			if (null == pd || null == this.listObject)
+				return null;
+
+			return pd.GetValue(this.listObject);
+		}
+
+		/// <summary>Writes the value to the column's property on the row's list object, converted to the column's type; false when refused.</summary>
+		internal virtual bool SetCellValue(UltraGridColumn column, object val, bool suppressErrorMessagePrompt, bool throwExceptionOnError)
+		{
+			PropertyDescriptor pd = column.PropertyDescriptor;
+
+			if (null == pd || pd.IsReadOnly || null == this.listObject)
+				return false;
+
+			UltraGridBase grid = this.Layout.Grid;
+
+			try
+			{
+				pd.SetValue(this.listObject, ConvertToType(val, pd.PropertyType));
+			}
+			catch (Exception e)
+			{
+				if (throwExceptionOnError)
+					throw;
+
+				if (null != grid)
+					grid.InternalHandleDataError(Shared.SR.GetString("DataErrorCellUpdateUnableToConvert"), e, suppressErrorMessagePrompt);
+
+				return false;
+			}
+
+			this.NotifyPropChange(PropertyIds.Cell);
+			return true;
+		}
+
+		private static object ConvertToType(object val, Type type)
+		{
+			Type target = Nullable.GetUnderlyingType(type) ?? type;
+
+			if (null == val || val is DBNull)
+				return type.IsValueType && target == type ? (object)DBNull.Value : null;
+
+			if (target.IsInstanceOfType(val) || typeof(object) == target)
+				return val;
+
+			if (target.IsEnum)
+				return val is string ? Enum.Parse(target, (string)val) : Enum.ToObject(target, val);
+
+			return Convert.ChangeType(val, target, System.Globalization.CultureInfo.CurrentCulture);
+		}
+
+		/// <summary>Commits the pending changes of the row to its data source.</summary>
+		public virtual bool Update()
+		{
+			IEditableObject editable = this.listObject as IEditableObject;
+
+			if (null != editable)
+				editable.EndEdit();
+
+			return true;
+		}
+
+		internal virtual void FireInitializeRow()
+		{
+		}
+
+		/// <summary>Makes the row's item the current one of its currency manager, and its parents' theirs.</summary>
+		internal virtual void InternalPositionToRow(Stack oldPositions)
+		{
+			UltraGridRow parentRow = this.ParentRow;
+
+			if (null != parentRow)
+				parentRow.InternalPositionToRow(oldPositions);
+
+			CurrencyManager cm = this.band.BindingManager as CurrencyManager;
+			int listIndex = this.ListIndex;
+
+			if (null != cm && cm.List == this.parentCollection.List && listIndex >= 0)
+			{
+				if (null != oldPositions)
+					oldPositions.Push(cm.Position);
+
+				cm.Position = listIndex;
+			}
+		}
+
+		#endregion // Cell values
+
+		#region Navigation and state
+
+		/// <summary>The child band island this row is in, or null for a top row.</summary>
+		internal UltraGridChildBand ParentChildBand
+		{
+			get { return null == this.ParentRow ? null : this.ParentRow.ChildBands[this.band]; }
+		}
+
+		internal bool HasChildRowsInternal(IncludeRowTypes includeRowTypes)
+		{
+			return this.HasChild();
+		}
+
+		/// <summary>True when the row's band has child bands, so the row can be expanded.</summary>
+		internal bool HasExpansionIndicator
+		{
+			get { return this.ChildBands.Count > 0; }
+		}
+
+		/// <summary>The next row of the same collection that is not hidden, or null.</summary>
+		internal UltraGridRow GetNextVisibleRelative(bool spanBands, bool includeSpecialRows, bool includeFixedRows)
+		{
+			for (int i = this.Index + 1; i < this.parentCollection.Count; i++)
+			{
+				if (!this.parentCollection[i].HiddenResolved)
+					return this.parentCollection[i];
+			}
+
+			return null;
+		}
+
+		/// <summary>The previous row of the same collection that is not hidden, or null.</summary>
+		internal UltraGridRow GetPrevVisibleRelative(bool spanBands, bool includeSpecialRows, bool includeFixedRows)
+		{
+			for (int i = this.Index - 1; i >= 0; i--)
+			{
+				if (!this.parentCollection[i].HiddenResolved)
+					return this.parentCollection[i];
+			}
+
+			return null;
+		}
+
+		public bool IsActiveRow
+		{
+			get { return null != this.Layout.Grid && this.Layout.Grid.ActiveRow == this; }
+		}
+
+		/// <summary>Makes this the grid's active row; false when it can't be.</summary>
+		public bool Activate()
+		{
+			UltraGridBase grid = this.Layout.Grid;
+
+			if (null == grid || this.IsDisabled)
+				return false;
+
+			grid.ActiveRow = this;
+			return grid.ActiveRow == this;
+		}
+
+		internal bool IsDisabled
+		{
+			get { return Activation.Disabled == this.ActivationResolvedInternal; }
+		}
+
+		internal bool Selectable
+		{
+			get { return !this.IsDisabled && !this.HiddenResolved; }
+		}
+
+		public bool Selected
+		{
+			get
+			{
+				UltraGrid grid = this.Layout.Grid as UltraGrid;
+				return null != grid && grid.HasSelectedBeenAllocated && grid.Selected.Rows.Contains(this);
+			}
+			set
+			{
+				UltraGrid grid = this.Layout.Grid as UltraGrid;
+
+				if (null != grid && value != this.Selected)
+					grid.InternalSelectItem(this, false, value);
+			}
+		}
+
+		/// <summary>Text the row shows as its description (auto preview, accessible value).</summary>
+		public string Description { get; set; }
+
+		public virtual bool IsAddRow
+		{
+			get { return false; }
+		}
+
+		public virtual bool IsTemplateAddRow
+		{
+			get { return false; }
+		}
+
+		public virtual bool IsFilterRow
+		{
+			get { return false; }
+		}
+
+		public bool IsCard
+		{
+			get { return this.band.CardView; }
+		}
+
+		internal bool IsCardStyleCompressed
+		{
+			get { return false; }
+		}
+
+		/// <summary>True when the row's card shows only its caption.</summary>
+		internal bool IsCardCompressed { get; set; }
+
+		/// <summary>The layout manager that places the cells of a row-layout band; none yet.</summary>
+		internal object LayoutManager
+		{
+			get { return null; }
+		}
+
+		public AccessibleObject AccessibilityObject
+		{
+			get
+			{
+				if (null == this.accessibilityObject)
+					this.accessibilityObject = new RowAccessibleObject(this);
+
+				return this.accessibilityObject;
+			}
+		}
+
+		#endregion // Navigation and state
+
+		#region Cells as shown
+
+		public virtual bool IsSummaryRow
+		{
+			get { return false; }
+		}
+
+		internal virtual bool IsAddRowFromTemplate
+		{
+			get { return false; }
+		}
+
+		/// <summary>True when the cell of the column has been made.</summary>
+		internal bool HasCell(UltraGridColumn column)
+		{
+			return null != this.cells && this.cells.HasCell(column);
+		}
+
+		/// <summary>The cell's activation: the row's, the column's and the cell's own, whichever allows least.</summary>
+		internal Activation GetCellActivationResolved(UltraGridColumn column)
+		{
+			return this.Cells[column].Activation;
+		}
+
+		internal GridEmbeddableEditorOwnerInfoBase GetEditorOwnerInfo(UltraGridColumn column)
+		{
+			return column.EditorOwnerInfo;
+		}
+
+		internal EmbeddableEditorBase GetEditorResolved(UltraGridColumn column)
+		{
+			return column.GetEditor(this);
+		}
+
+		/// <summary>True when the row's data error info, or its list object's, has an error for the column.</summary>
+		internal bool HasDataError(UltraGridColumn column)
+		{
+			return !string.IsNullOrEmpty(this.DataErrorInfoResolved.GetColumnError(column));
+		}
+
+		/// <summary>The image shown in a cell in error; data error images are not written yet.</summary>
+		internal System.Drawing.Image GetDataErrorImage(UltraGridColumn column, out string errorText)
+		{
+			errorText = this.HasDataError(column) ? this.DataErrorInfoResolved.GetColumnError(column) : null;
+			return null;
+		}
+
+		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData)
+		{
+		}
+
+		internal int HeightInsideRowBorders
+		{
+			get { return Math.Max(0, this.Height - 2 * this.Layout.GetBorderThickness(this.band.BorderStyleRowResolved)); }
+		}
+
+		internal int GetLevelHeight(int level)
+		{
+			return this.Height;
+		}
+
+		internal int GetLevelOffset(int level, bool includeRowBorders)
+		{
+			return 0;
+		}
+
+		/// <summary>The cell's rectangle within the row; cells are placed by the grid's elements, which are not written yet.</summary>
+		internal void GetCellRect(UltraGridColumn column, ref System.Drawing.Rectangle rect, ref AppearanceData appData)
+		{
+		}
+
+		/// <summary>The template the row is edited in; row edit templates are not written yet.</summary>
+		internal UltraGridRowEditTemplate RowEditTemplateResolved
+		{
+			get { return null; }
+		}
+
+		#endregion // Cells as shown
+
+		#region UI elements
+
+		internal virtual bool IsUIElementCompatible(UIElement parent, UIElement elem)
+		{
+			return false;
+		}
+
+		internal virtual bool HasSameContext(UIElement parent, UIElement elem)
+		{
+			return false;
+		}
+
+		internal virtual UIElement CreateRowUIElement(UIElement parent)
+		{
+			return null;
+		}
+
+		internal virtual void InitializeUIElement(UIElement elem)
+		{
+		}
+
+		/// <summary>The row's element in the active scroll regions; the grid's elements come with issue 16.</summary>
+		internal UIElement GetUIElement()
+		{
+			return this.GetUIElement(null, null, true);
+		}
+
+		internal UIElement GetUIElement(RowScrollRegion rsr, ColScrollRegion csr, bool verify)
+		{
+			return null;
+		}
+
+		#endregion // UI elements
 	}
 }
