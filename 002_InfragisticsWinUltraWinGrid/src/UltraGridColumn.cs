@@ -30,6 +30,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>
 	/// An object used to store data or represent a layout and/or data source.
 	/// </summary>
+	[Serializable]
 	public partial class UltraGridColumn : Infragistics.Shared.KeyedSubObjectBase, ISerializable, Infragistics.Win.IValueListsCollectionProvider, Infragistics.Win.Layout.ILayoutChildItem, Infragistics.Win.Layout.ILayoutItem, Infragistics.Win.Layout.IGridBagConstraint, Infragistics.Win.IEditType, Infragistics.Win.CalcEngine.IFormulaProviderEx, Infragistics.Win.CalcEngine.IFormulaProvider, IProvideRowLayoutColumnInfo
 	{
 		#region Hidden
