@@ -125,10 +125,10 @@ namespace Infragistics.Win.UltraWinGrid
                         break;
 
                     case "ComparisionOperator":
-                        this.comparisionOperator = (FilterComparisionOperator)Utils.DeserializeProperty(entry, typeof(FilterComparisionOperator), this.comparisionOperator);
+                        this.comparisionOperator = (FilterComparisionOperator)Shared.Serialization.Utils.DeserializeProperty(entry, typeof(FilterComparisionOperator), this.comparisionOperator);
                         break;
                     case "CompareValue":
-                        this.compareValue = Utils.DeserializeObjectProperty(entry);
+                        this.compareValue = Shared.Serialization.Utils.DeserializeObjectProperty(entry);
                         if (this.compareValue != null && this.compareValue is string)
                         {
                             SpecialFilterOperand operand = SpecialFilterOperands.GetRegisteredOperand((string)this.compareValue);
@@ -679,7 +679,7 @@ namespace Infragistics.Win.UltraWinGrid
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			this.SerializeTag(info);
-            Utils.SerializeProperty( info, "ComparisionOperator", this.ComparisionOperator );
+            Shared.Serialization.Utils.SerializeProperty( info, "ComparisionOperator", this.ComparisionOperator );
 
 			object compareValue = this.CompareValue;
 
@@ -696,7 +696,7 @@ namespace Infragistics.Win.UltraWinGrid
 			else if (compareValue is DateOperand)
 				compareValue = ((DateOperand)compareValue).Name;
 
-			Utils.SerializeObjectProperty( info, "CompareValue", compareValue );
+			Shared.Serialization.Utils.SerializeObjectProperty( info, "CompareValue", compareValue );
 		}
 
 		#endregion

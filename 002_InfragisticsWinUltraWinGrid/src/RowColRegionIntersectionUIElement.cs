@@ -414,7 +414,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         #region AddAttachedHeaders
 
-        private static int CalcVisibleRowLevel(VisibleRow vr)
+        private int CalcVisibleRowLevel(VisibleRow vr)
         {
             int level = 0;
             // Counts ancestors only: a root visible row is level 0, a row under one parent is
@@ -504,7 +504,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        private static void SetRowConnectorCeilings(int[] rowConnectorCeilings, int ceiling, int rowLevel)
+        private void SetRowConnectorCeilings(int[] rowConnectorCeilings, int ceiling, int rowLevel)
         {
             if (null != rowConnectorCeilings)
             {
@@ -520,7 +520,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         #region Misc
 
-        private static bool IsPrevSiblingRowFromGroupByRowsCollection(UltraGridRow row)
+        private bool IsPrevSiblingRowFromGroupByRowsCollection(UltraGridRow row)
         {
             // Looks at the previous visible sibling, special rows included; a row with no such
             // sibling yields false.
@@ -530,7 +530,7 @@ namespace Infragistics.Win.UltraWinGrid
                 && prevSibling.IsFromGroupByRowsParentCollection;
         }
 
-        private static bool IsNextSiblingRowFromGroupByRowsCollection(UltraGridRow row)
+        private bool IsNextSiblingRowFromGroupByRowsCollection(UltraGridRow row)
         {
             // Same check toward the next visible sibling; no sibling yields false.
             UltraGridRow nextSibling = row.GetVisibleSiblingRow(true, true, IncludeRowTypes.SpecialRows);

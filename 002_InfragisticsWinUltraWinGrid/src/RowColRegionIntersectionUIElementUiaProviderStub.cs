@@ -32,7 +32,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if (fragment != null)
 				{
-					FragmentUIAProviderStub stub = Utilities.GetStub(fragment) as FragmentUIAProviderStub;
+					FragmentUIAProviderStub stub = UIAutomation.Utilities.GetStub(fragment) as FragmentUIAProviderStub;
 
 					RowUiaProviderStub rowStub = stub as RowUiaProviderStub;
 
@@ -465,7 +465,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			public override IRawElementProviderFragmentRoot GetFragmentRoot()
 			{
-				return Utilities.GetFragmentRootFromUIElement(this.RowColRegionIntersectionUIElement);
+				return UIAutomation.Utilities.GetFragmentRootFromUIElement(this.RowColRegionIntersectionUIElement);
 			}
 
 			#endregion Public Methods
