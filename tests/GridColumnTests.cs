@@ -61,6 +61,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DropDownServesAsValueList()
+		{
+			UltraGrid grid = BoundGrid();
+			DataTable kinds = new DataTable();
+			kinds.Columns.Add("Id", typeof(int));
+			kinds.Columns.Add("Label", typeof(string));
+			kinds.Rows.Add(1, "Basic");
+			kinds.Rows.Add(2, "Premium");
+			UltraDropDown dropDown = new UltraDropDown();
+			grid.Parent.Controls.Add(dropDown);
+			dropDown.DataSource = kinds;
+			dropDown.ValueMember = "Id";
+			dropDown.DisplayMember = "Label";
+			UltraGridColumn kind = Column(grid, "Kind");
+			string error;
+
+			kind.ValueList = dropDown;
+
+			Assert.Equal("Premium", kind.GetCellText(grid.Rows[1]));
+			Assert.Equal(1, kind.ConvertDisplayTextToDataValue(grid.Rows[1], "basic", out error));
+		}
+
+		[Fact]
 		public void HiddenWidthAndCaptionTakeEffect()
 		{
 			UltraGrid grid = BoundGrid();

@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinGrid
 				int index = this.IndexOf( key );
 
 				if ( index < 0 )
-					throw new ArgumentException( Shared.SR.GetString( "LE_ArgumentException_104", key ), "key" );
+					throw new ArgumentException( Shared.SR.GetString( "LE_ColumnsCollection_NoColumnWithKey", key ), "key" );
 
 				return this[index];
 			}
