@@ -1407,20 +1407,10 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Creates an unbound column of the band with the key.
 		/// </summary>
-		public UltraGridColumn( string key ) : this( key, null )
-		{
-		}
-
 		internal UltraGridColumn( string key, UltraGridBand band )
 		{
 			base.Key = key ?? string.Empty;
 			this.band = band;
-		}
-
-		internal UltraGridColumn( UltraGridBand band, PropertyDescriptor propertyDescriptor, UltraGridBand[] oldBands )
-		{
-			this.band = band;
-			this.InitPropertyDescriptor( propertyDescriptor, oldBands );
 		}
 
 		/// <summary>
@@ -1781,11 +1771,6 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		internal void InitBand( UltraGridBand band )
-		{
-			this.band = band;
-		}
-
 		/// <summary>The type of the column's values.</summary>
 		public Type DataType
 		{
@@ -1825,7 +1810,6 @@ namespace Infragistics.Win.UltraWinGrid
 		internal int UnboundRelativePosition
 		{
 			get { return this.unboundRelativePosition; }
-			set { this.unboundRelativePosition = value; }
 		}
 
 		internal void SetGroup( UltraGridGroup group, int visiblePosition, int level )
