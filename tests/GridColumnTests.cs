@@ -160,6 +160,23 @@ namespace Tests
 			Assert.Equal(1, grid.DisplayLayout.Bands[0].SortedColumns.Count);
 		}
 
+		[Fact]
+		public void BandOverrideWinsOverLayoutOverride()
+		{
+			UltraGrid grid = BoundGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			UltraGridColumn qty = Column(grid, "Qty");
+
+			grid.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.Select;
+			grid.DisplayLayout.Override.InitialSortDirection = SortDirection.Descending;
+			Assert.False(qty.ClickSortIndicator());
+			Assert.Equal(SortIndicator.None, qty.SortIndicator);
+
+			band.Override.HeaderClickAction = HeaderClickAction.SortSingle;
+			Assert.True(qty.ClickSortIndicator());
+			Assert.Equal(new[] { 10, 3, 1 }, Quantities(grid));
+		}
+
 		private static int[] Quantities(UltraGrid grid)
 		{
 			UltraGridColumn qty = Column(grid, "Qty");
