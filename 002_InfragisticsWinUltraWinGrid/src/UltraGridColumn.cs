@@ -1778,7 +1778,7 @@ namespace Infragistics.Win.UltraWinGrid
 			set
 			{
 				if ( this.IsBound )
-					throw new NotSupportedException( Shared.SR.GetString( "LE_NotSupportedException_71" ) );
+					throw new NotSupportedException( Shared.SR.GetString( "LE_UltraGridColumn_BoundDataType" ) );
 
 				if ( this.dataType != value )
 				{
