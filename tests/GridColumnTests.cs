@@ -53,6 +53,10 @@ namespace Tests
 			Assert.Equal("2.50", price.GetCellText(grid.Rows[0]));
 			Assert.Equal("Premium", kind.GetCellText(grid.Rows[1]));
 
+			price.NullText = "n/a";
+			grid.Rows[2].Cells["Price"].Value = DBNull.Value;
+			Assert.Equal("n/a", price.GetCellText(grid.Rows[2]));
+
 			// Plain text skips the editor: the value as it is, format and list aside.
 			price.CellDisplayStyle = CellDisplayStyle.PlainText;
 			kind.CellDisplayStyle = CellDisplayStyle.PlainText;

@@ -58,6 +58,11 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.column.GetValueList( ownerContext as UltraGridRow );
 		}
 
+		public override string GetNullText( object ownerContext )
+		{
+			return this.column.NullTextResolved;
+		}
+
 		public override bool IsReadOnly( object ownerContext )
 		{
 			UltraGridRow row = ownerContext as UltraGridRow;

@@ -148,12 +148,12 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The text shown for a value: the value list's text where it has one, else the value formatted as the owner says; null for no value.
+		/// The text shown for a value: the value list's text where it has one, else the value formatted as the owner says; the owner's null text for no value.
 		/// </summary>
 		public virtual string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			if (value == null || value is DBNull)
-				return null;
+				return owner == null ? null : owner.GetNullText(ownerContext);
 
 			int index;
 			IValueList valueList = owner == null ? null : owner.GetValueList(ownerContext);

@@ -53,6 +53,12 @@ namespace Infragistics.Win
 			return null;
 		}
 
+		/// <summary>The text shown for no value (null or DBNull), or null where the owner has none.</summary>
+		public virtual string GetNullText(object ownerContext)
+		{
+			return null;
+		}
+
 		public virtual bool IsReadOnly(object ownerContext)
 		{
 			return false;
