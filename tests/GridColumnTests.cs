@@ -158,6 +158,10 @@ namespace Tests
 			Assert.Equal(SortIndicator.Descending, qty.SortIndicator);
 			Assert.Equal(new[] { 10, 3, 1 }, Quantities(grid));
 
+			// Outside the designer the cycle goes back to ascending, not to unsorted.
+			qty.ClickSortIndicator();
+			Assert.Equal(SortIndicator.Ascending, qty.SortIndicator);
+
 			// A click on another column sorts by it alone.
 			Column(grid, "Name").ClickSortIndicator();
 			Assert.Equal(SortIndicator.None, qty.SortIndicator);
