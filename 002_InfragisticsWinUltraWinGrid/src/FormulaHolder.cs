@@ -2,10 +2,7 @@ using Infragistics.Win.CalcEngine;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>
-	/// A column's place in the calc network. The grid joins no calc manager and makes no calc references yet
-	/// (a later issue brings them), so no formula is active and nothing is added to a network.
-	/// </summary>
+	/// <summary>A column's place in the calc network; no formula is active until a later issue gives the grid a calc manager and references.</summary>
 	internal class FormulaHolder
 	{
 		private UltraGridColumn column;

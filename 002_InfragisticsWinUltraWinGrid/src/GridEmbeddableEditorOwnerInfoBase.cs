@@ -3,9 +3,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>
-	/// The grid's editor owner for a column: the owner context is the row, and each answer comes from the row's cell and the column's settings.
-	/// </summary>
+	/// <summary>The grid's editor owner for a column: the owner context is the row; answers come from its cell and the column's settings.</summary>
 	public class GridEmbeddableEditorOwnerInfoBase : EmbeddableEditorOwnerBase
 	{
 		private UltraGridColumn column;

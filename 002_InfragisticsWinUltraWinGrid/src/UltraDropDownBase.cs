@@ -2,9 +2,7 @@ using System;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>
-	/// A grid whose rows serve as a value list: each row's ValueMember cell is a data value, shown as its DisplayMember cell's text.
-	/// </summary>
+	/// <summary>A grid whose rows serve as a value list: each row's ValueMember cell is a value, shown as its DisplayMember cell's text.</summary>
 	public abstract class UltraDropDownBase : UltraGridBase, IValueList
 	{
 		private string valueMember;

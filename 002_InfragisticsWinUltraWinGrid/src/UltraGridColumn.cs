@@ -1404,18 +1404,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Constructors
 
-		/// <summary>
-		/// Creates an unbound column of the band with the key.
-		/// </summary>
+		/// <summary>Creates an unbound column of the band with the key.</summary>
 		internal UltraGridColumn( string key, UltraGridBand band )
 		{
 			base.Key = key ?? string.Empty;
 			this.band = band;
 		}
 
-		/// <summary>
-		/// Reads a column saved by GetObjectData.
-		/// </summary>
+		/// <summary>Reads a column saved by GetObjectData.</summary>
 		protected UltraGridColumn( SerializationInfo info, StreamingContext context )
 		{
 			foreach ( SerializationEntry entry in info )
@@ -2195,9 +2191,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return DefaultableBoolean.True == this.cellMultiLine; }
 		}
 
-		/// <summary>
-		/// Converts a value to the column's data type; null where it does not convert.
-		/// </summary>
+		/// <summary>Converts a value to the column's data type; null where it does not convert.</summary>
 		internal object ConvertValueToDataType( object value )
 		{
 			if ( null == value || DBNull.Value == value || this.dataType.IsInstanceOfType( value ) )
@@ -2336,10 +2330,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region TraverseRowsCallback
 
-		/// <summary>
-		/// Measures the column's cells row by row during a traversal: width is the widest text found, and the traversal
-		/// stops after nRows rows (where positive), maxRowsCollections rows collections (where positive), or at maxWidth.
-		/// </summary>
+		/// <summary>Measures the column's cells during a traversal into width; stops after nRows rows or maxRowsCollections collections (where positive), or at maxWidth.</summary>
 		internal class TraverseRowsCallback : IRowCallback, IRowsCollectionCallback
 		{
 			internal int width;

@@ -5,10 +5,7 @@ using Infragistics.Shared.Serialization;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>
-	/// Behaviour settings of a band (band.Override) or of all bands (layout.Override). A setting left at Default
-	/// resolves to the band's, then the layout's, then the grid's default (the XResolved methods).
-	/// </summary>
+	/// <summary>Behaviour settings of a band or of the layout; XResolved(band) takes the band's, else the layout's, else the default.</summary>
 	[Serializable]
 	public class UltraGridOverride : SubObjectBase, ISerializable
 	{
