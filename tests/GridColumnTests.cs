@@ -54,7 +54,7 @@ namespace Tests
 			Assert.Equal("Premium", kind.GetCellText(grid.Rows[1]));
 
 			price.NullText = "n/a";
-			grid.Rows[2].Cells["Price"].Value = DBNull.Value;
+			((DataTable)grid.DataSource).Rows[2]["Price"] = DBNull.Value;
 			Assert.Equal("n/a", price.GetCellText(grid.Rows[2]));
 
 			// Plain text skips the editor: the value as it is, format and list aside.
