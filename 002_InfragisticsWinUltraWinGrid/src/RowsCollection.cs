@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -246,31 +247,12 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == this.rows)
 				return;
 
-			List<UltraGridRow> byListOrder = new List<UltraGridRow>(this.rows);
-			byListOrder.Sort((x, y) => x.ListIndex.CompareTo(y.ListIndex));
-
 			RowsSortComparer comparer = new RowsSortComparer(this.band);
-			this.rows = byListOrder;
 
-			if (this.band.HasSortedColumns)
-			{
-				UltraGridRow[] sorted = byListOrder.ToArray();
-				int[] order = new int[sorted.Length];
-
-				for (int i = 0; i < order.Length; i++)
-					order[i] = i;
-
-				Array.Sort(order, (a, b) =>
-				{
-					int result = comparer.Compare(sorted[a], sorted[b]);
-					return 0 != result ? result : a.CompareTo(b);
-				});
-
-				this.rows = new List<UltraGridRow>();
-
-				foreach (int i in order)
-					this.rows.Add(sorted[i]);
-			}
+			// OrderBy is stable, so rows first put in list order stay so where the sorted columns don't tell them apart.
+			this.rows = this.rows.OrderBy(row => row.ListIndex)
+				.OrderBy(row => row, Comparer<UltraGridRow>.Create((x, y) => this.band.HasSortedColumns ? comparer.Compare(x, y) : 0))
+				.ToList();
 		}
 
 		/// <summary>Sorts the rows collections of the band, here or under these rows.</summary>

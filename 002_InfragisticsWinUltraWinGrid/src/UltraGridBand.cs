@@ -459,7 +459,10 @@ namespace Infragistics.Win.UltraWinGrid
 				props = bindingManager.GetItemProperties();
 
 				if (null == this.parentBand && this.Key.Length == 0)
-					this.Key = ListBindingHelper.GetListName(((CurrencyManager)bindingManager).List, null);
+				{
+					IList list = ((CurrencyManager)bindingManager).List;
+					this.Key = list is ITypedList ? ((ITypedList)list).GetListName(null) : ListBindingHelper.GetListName(list, null);
+				}
 			}
 			else if (null != this.parentColumn)
 			{

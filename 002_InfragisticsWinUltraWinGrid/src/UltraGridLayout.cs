@@ -1127,6 +1127,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		private bool initializingAllSubItems;
 		private int scrollableRowCountVersion;
 		private int grandVerifyVersion;
+		private bool inListManagerUpdated;
 		private int cachedCaptionHeight;
 		private int calcNotificationsSuspended;
 		private Image asyncExportCompleteImage;
@@ -1219,12 +1220,18 @@ namespace Infragistics.Win.UltraWinGrid {
 		/// <summary>Rebuilds the bands and rows from the grid's data source (bands of the same keys are kept).</summary>
 		internal void ListManagerUpdated()
 		{
+			// Fetching the currency manager can give the grid its binding context, which binds again: that one is enough.
+			if (this.inListManagerUpdated)
+				return;
+
+			this.inListManagerUpdated = true;
+			BindingManagerBase bindingManager = null == this.grid ? null : this.grid.GetCurrencyManager(this.grid.DataMember);
+			this.inListManagerUpdated = false;
+
 			UltraGridBand[] oldBands = this.bands.ToArray();
 
 			this.bands.InternalClear();
 			this.rows = null;
-
-			BindingManagerBase bindingManager = null == this.grid ? null : this.grid.GetCurrencyManager(this.grid.DataMember);
 
 			if (bindingManager is CurrencyManager)
 			{

@@ -270,7 +270,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private static object ConvertToType(object val, Type type)
 		{
-			Type target = Nullable.GetUnderlyingType(type) ?? type;
+			Type target = System.Nullable.GetUnderlyingType(type) ?? type;
 
 			if (null == val || val is DBNull)
 				return type.IsValueType && target == type ? (object)DBNull.Value : null;

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Tests
+{
+	public class GridModelTests
+	{
+		public class Line
+		{
+			public string Name { get; set; }
+		}
+
+		public class Order : IDataErrorInfo
+		{
+			public string Name { get; set; }
+			public int Qty { get; set; }
+			public List<Line> Items { get; } = new List<Line>();
+
+			public string Error
+			{
+				get { return this.Qty < 0 ? "bad order" : string.Empty; }
+			}
+
+			public string this[string columnName]
+			{
+				get { return columnName == "Qty" && this.Qty < 0 ? "negative" : string.Empty; }
+			}
+		}
+
+		private static UltraGrid Bind(Form form, object dataSource)
+		{
+			UltraGrid grid = new UltraGrid();
+			form.Controls.Add(grid);
+			grid.DataSource = dataSource;
+			return grid;
+		}
+
+		private static DataTable Products()
+		{
+			DataTable table = new DataTable("Products");
+			table.Columns.Add("Name", typeof(string)).Caption = "Product name";
+			table.Columns.Add("Price", typeof(decimal));
+			table.Rows.Add("tea", 2m);
+			table.Rows.Add("coffee", 5m);
+			return table;
+		}
+
+		[Fact]
+		public void DataTableGivesABandWithItsColumnsAndARowPerRecord()
+		{
+			using (Form form = new Form())
+			{
+				UltraGrid grid = Bind(form, Products());
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+
+				Assert.Equal(1, grid.DisplayLayout.Bands.Count);
+				Assert.Equal("Products", band.Key);
+				Assert.Equal(new[] { "Name", "Price" }, new[] { band.Columns[0].Key, band.Columns[1].Key });
+				Assert.Equal("Product name", band.Columns["Name"].Header.Caption);
+				Assert.Equal(typeof(decimal), band.Columns["Price"].DataType);
+				Assert.Equal(2, grid.Rows.Count);
+				Assert.Equal("coffee", grid.Rows[1].Cells["Name"].Value);
+			}
+		}
+
+		[Fact]
+		public void ChildListGivesASecondBandAndEachRowItsChildRows()
+		{
+			Order first = new Order { Name = "a" };
+			first.Items.Add(new Line { Name = "a1" });
+			first.Items.Add(new Line { Name = "a2" });
+
+			using (Form form = new Form())
+			{
+				UltraGrid grid = Bind(form, new List<Order> { first, new Order { Name = "b" } });
+
+				Assert.Equal(2, grid.DisplayLayout.Bands.Count);
+				UltraGridBand child = grid.DisplayLayout.Bands[1];
+				Assert.Same(grid.DisplayLayout.Bands[0], child.ParentBand);
+				Assert.Equal("Items", child.Key);
+
+				RowsCollection childRows = grid.Rows[0].ChildBands["Items"].Rows;
+				Assert.Equal(2, childRows.Count);
+				Assert.Equal("a2", childRows[1].Cells["Name"].Value);
+				Assert.Same(grid.Rows[0], childRows[0].ParentRow);
+				Assert.Equal(0, grid.Rows[1].ChildBands[0].Rows.Count);
+			}
+		}
+
+		[Fact]
+		public void CellValueWritesTheSourceAndShowsItsChanges()
+		{
+			DataTable table = Products();
+
+			using (Form form = new Form())
+			{
+				UltraGrid grid = Bind(form, table);
+				UltraGridRow row = grid.Rows[0];
+
+				row.Cells["Price"].Value = 3;
+				Assert.Equal(3m, table.Rows[0]["Price"]);
+
+				table.Rows[0]["Price"] = 7m;
+				Assert.Equal(7m, row.Cells["Price"].Value);
+			}
+		}
+
+		[Fact]
+		public void CellValueThatDoesNotConvertIsRefusedWithAnError()
+		{
+			DataTable table = Products();
+
+			using (Form form = new Form())
+			{
+				UltraGrid grid = Bind(form, table);
+
+				Assert.ThrowsAny<Exception>(() => grid.Rows[0].Cells["Price"].Value = "much");
+				Assert.Equal(2m, table.Rows[0]["Price"]);
+			}
+		}
+
+		[Fact]
+		public void RowsFollowRowsAddedToAndRemovedFromTheSource()
+		{
+			DataTable table = Products();
+
+			using (Form form = new Form())
+			{
+				UltraGrid grid = Bind(form, table);
+				UltraGridRow coffee = grid.Rows[1];
+
+				table.Rows.Add("milk", 1m);
+				Assert.Equal(3, grid.Rows.Count);
+				Assert.Equal("milk", grid.Rows[2].Cells["Name"].Value);
+
+				table.Rows.RemoveAt(0);
+				Assert.Equal(2, grid.Rows.Count);
+				Assert.Same(coffee, grid.Rows[0]);
+			}
+		}
+
+		[Fact]
+		public void SortedColumnReordersTheRowsAndKeepsNewRowsInOrder()
+		{
+			DataTable table = Products();
+
+			using (Form form = new Form())
+			{
+				UltraGrid grid = Bind(form, table);
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+
+				band.SetSortedColumn(band.Columns["Price"], SortIndicator.Descending, true);
+				Assert.Equal("coffee", grid.Rows[0].Cells["Name"].Value);
+
+				table.Rows.Add("cocoa", 9m);
+				Assert.Equal("cocoa", grid.Rows[0].Cells["Name"].Value);
+
+				band.SetSortedColumn(band.Columns["Price"], SortIndicator.None, true);
+				Assert.Equal("tea", grid.Rows[0].Cells["Name"].Value);
+			}
+		}
+
+		[Fact]
+		public void RowReportsTheErrorsOfItsListObjectAndItsOwn()
+		{
+			using (Form form = new Form())
+			{
+				UltraGrid grid = Bind(form, new List<Order> { new Order { Name = "a", Qty = -1 }, new Order { Name = "b", Qty = 1 } });
+				UltraGridRow bad = grid.Rows[0];
+				UltraGridRow good = grid.Rows[1];
+
+				Assert.Equal("bad order", bad.DataErrorInfoResolved.RowError);
+				Assert.Equal("negative", bad.DataErrorInfoResolved.GetColumnError("Qty"));
+				Assert.Equal(new[] { bad.Band.Columns["Qty"] }, bad.DataErrorInfoResolved.GetColumnsInError());
+				Assert.False(good.DataErrorInfoResolved.HasErrors);
+
+				// The grid's own error for a row comes before the list object's.
+				good.DataErrorInfo.SetColumnError("Name", "taken");
+				Assert.Equal("taken", good.DataErrorInfoResolved.GetColumnError("Name"));
+				Assert.True(good.DataErrorInfoResolved.HasErrors);
+				Assert.Throws<ArgumentException>(() => good.DataErrorInfo.SetColumnError(grid.DisplayLayout.Bands[1].Columns[0], "x"));
+			}
+		}
+	}
+}
