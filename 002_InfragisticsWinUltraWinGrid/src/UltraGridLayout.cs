@@ -1655,8 +1655,37 @@ namespace Infragistics.Win.UltraWinGrid {
 			return this.Clone();
 		}
 
+		/// <summary>Saves the layout's key, override and tag.</summary>
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
+			if (this.Key.Length > 0)
+				Shared.Serialization.Utils.SerializeProperty(info, "Key", this.Key);
+
+			if (this.HasOverride)
+				Shared.Serialization.Utils.SerializeObjectProperty(info, "Override", this.overrideObj);
+
+			this.SerializeTag(info);
+		}
+
+		/// <summary>Reads a layout saved by GetObjectData.</summary>
+		protected UltraGridLayout(SerializationInfo info, StreamingContext context) : this()
+		{
+			foreach (SerializationEntry entry in info)
+			{
+				switch (entry.Name)
+				{
+					case "Key":
+						this.Key = (string)Shared.Serialization.Utils.DeserializeProperty(entry, typeof(string), string.Empty);
+						break;
+					case "Override":
+						this.overrideObj = (UltraGridOverride)Shared.Serialization.Utils.DeserializeObjectProperty(entry);
+						this.overrideObj.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+						break;
+					case "Tag":
+						this.DeserializeTag(entry);
+						break;
+				}
+			}
 		}
 
 		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyRow
