@@ -169,7 +169,8 @@ namespace Infragistics.UltraChart.Core.Layers
 
             IAdvanceAxis chartAxisX = (IAdvanceAxis)Grid["X"];
             IAdvanceAxis chartAxisY = (IAdvanceAxis)Grid["Y"];
-            IAdvanceAxis lineAxisX = (IAdvanceAxis)Grid["X2"];
+            // A composite chart's layer has one X axis, which the curve then shares.
+            IAdvanceAxis lineAxisX = (IAdvanceAxis)(Grid["X2"] ?? Grid["X"]);
             IAdvanceAxis lineAxisY = (IAdvanceAxis)Grid["Y2"];
 
             // All four axes are needed: X/Y carry the columns, X2/Y2 carry the curve on its own
@@ -272,11 +273,12 @@ namespace Infragistics.UltraChart.Core.Layers
                     ChartCore.Environment["DATA_VALUE"] = value;
                     ChartCore.Environment["ITEM_LABEL"] = kvp.Key;									
 					
+                    box.DataPoint = ndp;
+                    box.Series = clusterSeries;
+
                     // Pull the PE
                     PaintElement pe = GetPE(box, box.DataPoint, box.Series);
                     box.PE = pe;
-                    box.DataPoint = ndp;
-                    box.Series = clusterSeries;
                     
                     pc.Add(box);
 

@@ -17,6 +17,11 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			get { return (ChartTextAppearance)this.List[index]; }
 		}
 
+		public int Add(ChartTextAppearance chartText)
+		{
+			return this.List.Add(chartText);
+		}
+
 		protected override void OnInsertComplete(int index, object value)
 		{
 			((ChartTextAppearance)value).SetParentAppearance(this.cApp);

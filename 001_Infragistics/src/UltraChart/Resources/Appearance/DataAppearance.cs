@@ -17,6 +17,9 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		private bool dirty;
 		private bool dataBindCalled;
 		private IChartData chartData;
+		private bool useMinMax;
+		private double minValue = double.MinValue;
+		private double maxValue = double.MaxValue;
 
 		public DataAppearance(IChartComponent chartComponent) : base(chartComponent)
 		{
@@ -47,6 +50,40 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			{
 				this.dataMember = value;
 				this.SetDirty(true);
+			}
+		}
+
+		/// <summary>With UseMinMax on, values outside MinValue..MaxValue are not plotted.</summary>
+		[DefaultValue(false)]
+		public bool UseMinMax
+		{
+			get { return this.useMinMax; }
+			set
+			{
+				this.useMinMax = value;
+				this.UpdateAll(false, true);
+			}
+		}
+
+		[DefaultValue(double.MinValue)]
+		public double MinValue
+		{
+			get { return this.minValue; }
+			set
+			{
+				this.minValue = value;
+				this.UpdateAll(false, true);
+			}
+		}
+
+		[DefaultValue(double.MaxValue)]
+		public double MaxValue
+		{
+			get { return this.maxValue; }
+			set
+			{
+				this.maxValue = value;
+				this.UpdateAll(false, true);
 			}
 		}
 

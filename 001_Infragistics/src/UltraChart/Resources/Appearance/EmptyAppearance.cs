@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Shared.Styles;
 
 namespace Infragistics.UltraChart.Resources.Appearance
@@ -75,6 +76,14 @@ namespace Infragistics.UltraChart.Resources.Appearance
 				this.lineStyle.SetParentAppearance(this);
 				this.UpdateParentProperty();
 			}
+		}
+
+		/// <summary>Circles at the given points, painted with PE.</summary>
+		public PointSet GetPointSet(DataPoint[] points)
+		{
+			PointSet set = new PointSet(points, SymbolIcon.Circle, SymbolIconSize.Medium);
+			set.PE = this.pe;
+			return set;
 		}
 	}
 }

@@ -38,6 +38,8 @@ namespace Infragistics.UltraChart.Shared.Styles
 		ConeChart3D = 48,
 		SplineChart3D = 49,
 		SplineAreaChart3D = 50,
+		/// <summary>Chart areas of the CompositeChart appearance, each with its own axes and layers.</summary>
+		Composite = 51,
 		TreeMapChart = 52
 	}
 }

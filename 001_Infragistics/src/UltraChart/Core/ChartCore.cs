@@ -1,0 +1,400 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using Infragistics.UltraChart.Core.Annotations;
+using Infragistics.UltraChart.Core.Layers;
+using Infragistics.UltraChart.Core.Primitives;
+using Infragistics.UltraChart.Data;
+using Infragistics.UltraChart.Data.Series;
+using Infragistics.UltraChart.Resources;
+using Infragistics.UltraChart.Resources.Appearance;
+using Infragistics.UltraChart.Shared.Events;
+using Infragistics.UltraChart.Shared.Styles;
+
+namespace Infragistics.UltraChart.Core
+{
+	/// <summary>
+	/// The chart engine: lays out the border, titles, legend, axes, the data layer of the chart type and the
+	/// annotations into its SceneGraph.
+	/// </summary>
+	public class ChartCore
+	{
+		public static Random RANDOM = new Random();
+		/// <summary>The colours of the rows (or points) when no colour model is set.</summary>
+		internal static readonly Color[] DefaultPalette =
+		{
+			Color.SteelBlue, Color.OrangeRed, Color.ForestGreen, Color.Goldenrod, Color.MediumPurple,
+			Color.Teal, Color.Crimson, Color.SaddleBrown, Color.DarkKhaki, Color.SlateGray
+		};
+
+		private readonly IChartComponent component;
+		private readonly SceneGraph sceneGraph = new SceneGraph();
+		private readonly BorderLayer borderLayer;
+		private readonly AnnotationCollection annotations;
+		private ChartType chartType = ChartType.ColumnChart;
+		private ChartLayer chartLayer;
+		private int width;
+		private int height;
+		private bool dirty = true;
+		private Hashtable environment = new Hashtable();
+		private Hashtable labelHash = new Hashtable();
+		private string dataBindNotCalledMessage = SR.GetString("Win_SR_31");
+		private object chartColorModel;
+		private readonly AxisAppearance[] defaultAxes = { new AxisAppearance(), new AxisAppearance(), new AxisAppearance(), new AxisAppearance() };
+
+		/// <summary>Raised while a line's missing values are interpolated; handlers may change the values.</summary>
+		public event InterpolateValuesEventHandler InterpolateValues;
+
+		public ChartCore(IChartComponent component)
+		{
+			this.component = component;
+			this.borderLayer = new BorderLayer(component, this);
+			this.annotations = new AnnotationCollection(component);
+		}
+
+		#region Properties
+
+		public ChartType ChartType
+		{
+			get { return this.chartType; }
+			set
+			{
+				if (this.chartType != value)
+					this.chartLayer = null;
+				this.chartType = value;
+				this.dirty = true;
+			}
+		}
+
+		public SceneGraph SceneGraph
+		{
+			get { return this.sceneGraph; }
+		}
+
+		/// <summary>True until DrawChart has laid out the scene for the current settings.</summary>
+		public bool Dirty
+		{
+			get { return this.dirty; }
+			set { this.dirty = value; }
+		}
+
+		public int Width
+		{
+			get { return this.width; }
+		}
+
+		public int Height
+		{
+			get { return this.height; }
+		}
+
+		/// <summary>The values label formats read (DATA_VALUE, DATA_ROW, ITEM_LABEL ...).</summary>
+		public Hashtable Environment
+		{
+			get { return this.environment; }
+			set { this.environment = value; }
+		}
+
+		public Hashtable LabelHash
+		{
+			get { return this.labelHash; }
+			set { this.labelHash = value; }
+		}
+
+		/// <summary>Shown in place of the chart while it has no data.</summary>
+		public string DataBindNotCalledMessage
+		{
+			get { return this.dataBindNotCalledMessage; }
+			set
+			{
+				this.dataBindNotCalledMessage = value;
+				this.dirty = true;
+			}
+		}
+
+		/// <summary>The palette (Color[]) the layers paint rows and points from; null takes the default palette.</summary>
+		public object ChartColorModel
+		{
+			get { return this.chartColorModel; }
+			set
+			{
+				this.chartColorModel = value;
+				this.dirty = true;
+			}
+		}
+
+		public bool Is3D
+		{
+			get { return this.chartType.ToString().IndexOf("3D") >= 0; }
+		}
+
+		/// <summary>The annotations drawn over the chart.</summary>
+		public AnnotationCollection Annotations
+		{
+			get { return this.annotations; }
+		}
+
+		#endregion
+
+		public void SetSize(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+			this.dirty = true;
+		}
+
+		public BorderLayer GetBorderLayer()
+		{
+			return this.borderLayer;
+		}
+
+		/// <summary>The layer of the chart type: a line layer for the line family, a histogram layer, a polar layer (no data); null for the other types, which draw no data.</summary>
+		public ChartLayer GetChartLayer()
+		{
+			if (this.chartLayer == null)
+			{
+				switch (this.chartType)
+				{
+					case ChartType.LineChart:
+					case ChartType.StackLineChart:
+					case ChartType.ColumnLineChart:
+					case ChartType.ScatterLineChart:
+						this.chartLayer = new LineLayer(this.component, this);
+						break;
+					case ChartType.HistogramChart:
+						this.chartLayer = new HistogramLayer(this.component, this);
+						break;
+					case ChartType.PolarChart:
+						this.chartLayer = new PolarLayer(this.component, this);
+						break;
+				}
+			}
+			return this.chartLayer;
+		}
+
+		/// <summary>The bounds a layer is clipped to: the plot area, one pixel wider each side so marks on the axis lines are whole.</summary>
+		public static Rectangle CorrectChartLayerBounds(Rectangle bounds, AxisAppearance axisX, AxisAppearance axisY, AxisAppearance axisX2, AxisAppearance axisY2)
+		{
+			bounds.Inflate(1, 1);
+			return bounds;
+		}
+
+		internal void OnInterpolateValues(InterpolateValuesEventArgs e)
+		{
+			if (this.InterpolateValues != null)
+				this.InterpolateValues(this, e);
+		}
+
+		#region DrawChart
+
+		/// <summary>Lays the chart out into SceneGraph, anew.</summary>
+		public void DrawChart()
+		{
+			this.dirty = false;
+			this.sceneGraph.Clear();
+			this.environment.Clear();
+
+			this.borderLayer.SetAppearance(this.component.GetChartAppearance(ChartAppearanceTypes.Border));
+			this.borderLayer.OuterBound = new Rectangle(0, 0, this.width, this.height);
+			this.borderLayer.FillSceneGraph(this.sceneGraph);
+			Rectangle bounds = this.borderLayer.GetInnerBounds();
+
+			for (ChartAppearanceTypes type = ChartAppearanceTypes.TitleTop; type <= ChartAppearanceTypes.TitleBottom; type++)
+				bounds = TitleLayer.Add(this.component, this, this.component.GetChartAppearance(type) as TitleAppearance, bounds, this.sceneGraph);
+
+			ChartLayer layer = this.GetChartLayer();
+			IChartData data = this.GetData();
+			LegendAppearance legend = this.component.GetChartAppearance(ChartAppearanceTypes.Legend) as LegendAppearance;
+			if (legend != null && legend.Visible)
+				bounds = LegendLayer.Add(this.component, this, legend, layer, data, bounds, this.sceneGraph);
+
+			CompositeChartAppearance composite = this.component.GetChartAppearance(ChartAppearanceTypes.Composite) as CompositeChartAppearance;
+			if (this.chartType == ChartType.Composite && composite != null)
+			{
+				this.borderLayer.OuterBound = bounds;
+				foreach (ChartArea area in composite.ChartAreas)
+				{
+					if (area.Visible)
+						area.FillSceneGraph(this.sceneGraph, this.component, this);
+				}
+			}
+			else if (layer != null)
+			{
+				layer.OuterBound = bounds;
+				if (!(layer is PolarLayer))
+					this.DrawDataLayer(layer, data, bounds);
+			}
+			new AnnotationLayer(this.component, this).FillSceneGraph(this.sceneGraph);
+		}
+
+		/// <summary>The data the component's Data appearance was bound to, else its series.</summary>
+		private IChartData GetData()
+		{
+			DataAppearance dataApp = this.component.GetChartAppearance(ChartAppearanceTypes.Data) as DataAppearance;
+			if (dataApp != null && dataApp.ChartData != null)
+				return dataApp.ChartData;
+			SeriesCollection series = this.component.GetChartAppearance(ChartAppearanceTypes.Series) as SeriesCollection;
+			return series != null && series.Count > 0 ? series : null;
+		}
+
+		private void DrawDataLayer(ChartLayer layer, IChartData data, Rectangle bounds)
+		{
+			if (data == null)
+			{
+				this.AddMessage(this.dataBindNotCalledMessage, bounds);
+				return;
+			}
+			layer.Stacked = this.chartType.ToString().IndexOf("Stack") >= 0;
+			layer.SetData(data);
+			if (!layer.IsDataValid())
+			{
+				this.AddMessage(layer.GetDataInvalidMessage(), bounds);
+				return;
+			}
+
+			HistogramLayer histogram = layer as HistogramLayer;
+			AxisNumber[] numbers = histogram != null
+				? new AxisNumber[] { AxisNumber.X_Axis, AxisNumber.Y_Axis, AxisNumber.X2_Axis, AxisNumber.Y2_Axis }
+				: new AxisNumber[] { AxisNumber.X_Axis, AxisNumber.Y_Axis };
+			Rectangle plot = bounds;
+			foreach (AxisNumber number in numbers)
+			{
+				int extent = this.GetAxisAppearance(number).Extent;
+				if (number == AxisNumber.X_Axis)
+					plot.Height -= extent;
+				else if (number == AxisNumber.Y_Axis)
+					plot = Rectangle.FromLTRB(plot.Left + extent, plot.Top, plot.Right, plot.Bottom);
+				else if (number == AxisNumber.X2_Axis)
+					plot = Rectangle.FromLTRB(plot.Left, plot.Top + extent, plot.Right, plot.Bottom);
+				else
+					plot.Width -= extent;
+			}
+
+			bool stringAxis = histogram == null || ((HistogramChartAppearance)histogram.GetAppearance()).ColumnAppearance.StringAxis;
+			Axis[] axes = new Axis[numbers.Length];
+			for (int i = 0; i < numbers.Length; i++)
+			{
+				AxisNumber number = numbers[i];
+				axes[i] = number == AxisNumber.X_Axis && stringAxis
+					? (Axis)new SetLabelAxis(this.component, this, number, SetLabelAxisType.ContinuousData)
+					: new NumericAxis(this.component, this, number, LinearAxisType.NumericData);
+				this.PlaceAxis(axes[i], number, bounds, plot);
+				layer.Grid[number == AxisNumber.X_Axis ? "X" : number == AxisNumber.Y_Axis ? "Y" : number == AxisNumber.X2_Axis ? "X2" : "Y2"] = axes[i];
+			}
+			if (this.chartType == ChartType.ColumnLineChart || this.chartType == ChartType.ScatterLineChart)
+			{
+				layer.Grid["X2"] = axes[0];
+				layer.Grid["Y2"] = axes[1];
+			}
+
+			if (histogram != null)
+			{
+				histogram.InitializeChartData();
+				axes[0].SetData(histogram.HistogramData);
+				if (stringAxis)
+					this.SetRange(axes[0], 0d, Math.Max(0, histogram.Bins.Count - 1));
+				else
+					this.SetRange(axes[0], histogram.LineMin, histogram.LineMax);
+				int most = 0;
+				foreach (int count in histogram.Bins.Values)
+					most = Math.Max(most, count);
+				this.SetRange(axes[1], 0d, most);
+				this.SetRange(axes[2], histogram.LineMin, histogram.LineMax);
+				this.SetRange(axes[3], 0d, histogram.LinePeak);
+			}
+			else
+			{
+				axes[0].SetData(data);
+				this.SetRange(axes[0], 0d, Math.Max(0, data.GetColumnCount() - 1));
+				double min, max;
+				GetValueRange(data, layer.Stacked, out min, out max);
+				this.SetRange(axes[1], min, max);
+			}
+
+			foreach (Axis axis in axes)
+				axis.FillSceneGraph(this.sceneGraph);
+
+			GraphicsContext clip = new GraphicsContext();
+			clip.SetClipBounds(CorrectChartLayerBounds(plot, null, null, null, null), true);
+			this.sceneGraph.Add(clip);
+			layer.OuterBound = plot;
+			layer.FillSceneGraph(this.sceneGraph);
+			GraphicsContext unclip = new GraphicsContext();
+			unclip.ResetClip();
+			this.sceneGraph.Add(unclip);
+		}
+
+		/// <summary>The least and greatest value, of the running sums of the rows when stacked; a range of one value is widened by one.</summary>
+		private void GetValueRange(IChartData data, bool stacked, out double min, out double max)
+		{
+			min = data.GetDataMin();
+			max = data.GetDataMax();
+			if (stacked)
+			{
+				StackAppearance stack = this.component.GetChartAppearance(ChartAppearanceTypes.Stack) as StackAppearance;
+				min = max = 0;
+				for (int j = 0; j < data.GetColumnCount(); j++)
+				{
+					double sum = 0;
+					for (int i = 0; i < data.GetRowCount(); i++)
+						sum += data.GetObjectValue(i, j) == null ? 0 : data.GetValue(i, j);
+					min = Math.Min(min, sum);
+					max = Math.Max(max, sum);
+				}
+				if (stack != null && stack.StackStyle == StackStyle.Complete)
+				{
+					min = min < 0 ? -100 : 0;
+					max = max > 0 ? 100 : 0;
+				}
+			}
+			if (min == max)
+			{
+				min -= 1;
+				max += 1;
+			}
+		}
+
+		/// <summary>The component's appearance of an axis, else the core's own default one.</summary>
+		private AxisAppearance GetAxisAppearance(AxisNumber number)
+		{
+			AxisAppearance appearance = this.component.GetChartAppearance(ChartAppearanceTypes.AxisX + (int)number) as AxisAppearance;
+			return appearance ?? this.defaultAxes[(int)number];
+		}
+
+		private void PlaceAxis(Axis axis, AxisNumber number, Rectangle bounds, Rectangle plot)
+		{
+			AxisAppearance appearance = this.GetAxisAppearance(number);
+			axis.SetAppearance(appearance);
+			axis.OuterBound = bounds;
+			bool horizontal = number == AxisNumber.X_Axis || number == AxisNumber.X2_Axis;
+			axis.MapMinimum = horizontal ? plot.Left : plot.Bottom;
+			axis.MapMaximum = horizontal ? plot.Right : plot.Top;
+			axis.span_1 = horizontal ? plot.Top : plot.Left;
+			axis.span_2 = horizontal ? plot.Bottom : plot.Right;
+			axis.setStyle(Axis.MajorLabelsStyle, appearance.Labels.Visible);
+			axis.itemLabelFormat = appearance.Labels.ItemFormatString;
+			int edge = number == AxisNumber.X_Axis ? plot.Bottom : number == AxisNumber.X2_Axis ? plot.Top : number == AxisNumber.Y_Axis ? plot.Left : plot.Right;
+			axis.axisLineStart = horizontal ? new Point(plot.Left, edge) : new Point(edge, plot.Bottom);
+			axis.axisLineEnd = horizontal ? new Point(plot.Right, edge) : new Point(edge, plot.Top);
+		}
+
+		/// <summary>The axis range: the appearance's own when Custom, else the one given.</summary>
+		private void SetRange(Axis axis, double min, double max)
+		{
+			AxisAppearance appearance = (AxisAppearance)axis.GetAppearance();
+			bool custom = appearance.RangeType == AxisRangeType.Custom;
+			axis.Minimum = custom ? appearance.RangeMin : min;
+			axis.Maximum = custom ? appearance.RangeMax : max;
+		}
+
+		private void AddMessage(string message, Rectangle bounds)
+		{
+			LabelStyle style = new LabelStyle();
+			style.HorizontalAlign = StringAlignment.Center;
+			style.VerticalAlign = StringAlignment.Center;
+			this.sceneGraph.Add(new Text(bounds, message, style));
+		}
+
+		#endregion
+	}
+}
