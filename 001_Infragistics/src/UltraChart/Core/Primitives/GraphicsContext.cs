@@ -24,8 +24,14 @@ namespace Infragistics.UltraChart.Core.Primitives
 
 		public void SetClipBounds(Rectangle bounds)
 		{
+			this.SetClipBounds(bounds, true);
+		}
+
+		/// <summary>Records the bounds; the context clips to them when clip is true.</summary>
+		public void SetClipBounds(Rectangle bounds, bool clip)
+		{
 			this.clipBounds = bounds;
-			this.clip = true;
+			this.clip = clip;
 		}
 
 		public Rectangle GetClipBounds()

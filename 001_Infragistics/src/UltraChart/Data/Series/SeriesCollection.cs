@@ -9,7 +9,7 @@ namespace Infragistics.UltraChart.Data.Series
 	/// <summary>
 	/// The chart's series; as chart data, one row a series and one column a point index.
 	/// </summary>
-	public class SeriesCollection : ChartAppearance, IEnumerable, IChartData, IProvideGroupedLabels
+	public class SeriesCollection : ChartAppearance, IEnumerable, IChartData, IProvideGroupedLabels, IGroupSpacing
 	{
 		private ArrayList list = new ArrayList();
 
@@ -151,6 +151,42 @@ namespace Infragistics.UltraChart.Data.Series
 				}
 			}
 			return result ?? DateTime.MinValue;
+		}
+
+		/// <summary>The least or greatest X or Y value of the four-value points, 0 when there are none.</summary>
+		public double GetMinimum(DataDimension dimension)
+		{
+			return this.GetDimensionLimit(dimension, true);
+		}
+
+		public double GetMaximum(DataDimension dimension)
+		{
+			return this.GetDimensionLimit(dimension, false);
+		}
+
+		private double GetDimensionLimit(DataDimension dimension, bool min)
+		{
+			double? result = null;
+			foreach (ISeries series in this.list)
+			{
+				IProvideDataPoints points = series.GetPoints();
+				for (int i = 0; points != null && i < points.Count; i++)
+				{
+					FourDimensionalNumericDataPoint point = points[i] as FourDimensionalNumericDataPoint;
+					if (point == null || point.Empty)
+						continue;
+					double value = dimension == DataDimension.XValues ? point.ValueX : point.ValueY;
+					if (result == null || (min ? value < result : value > result))
+						result = value;
+				}
+			}
+			return result ?? 0;
+		}
+
+		/// <summary>One group a column.</summary>
+		public int GroupCount
+		{
+			get { return this.GetColumnCount(); }
 		}
 
 		public int ItemCountTotal

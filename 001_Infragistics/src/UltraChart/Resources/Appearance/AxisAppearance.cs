@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using Infragistics.UltraChart.Core.Layers;
 using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.Win.UltraWinChart;
 
@@ -110,6 +112,17 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		public AxisLabelAppearance Labels
 		{
 			get { return this.labels; }
+		}
+
+		/// <summary>With Smart tick marks on an automatic numeric range, widens the axis's range to whole tick steps.</summary>
+		public void SmartAxisTickmarks(Axis axis)
+		{
+			if (this.TickmarkStyle != AxisTickStyle.Smart || this.RangeType != AxisRangeType.Automatic || !(axis is NumericAxis)
+				|| axis.RulerType != NumericAxisType.Linear || !(axis.Minimum is double) || !(axis.Maximum is double))
+				return;
+			double step = axis.GetTickInterval();
+			axis.Minimum = Math.Floor((double)axis.Minimum / step) * step;
+			axis.Maximum = Math.Ceiling((double)axis.Maximum / step) * step;
 		}
 	}
 }

@@ -1,0 +1,122 @@
+using System.Drawing;
+using System.Linq;
+using Infragistics.UltraChart.Core.Layers;
+using Infragistics.UltraChart.Core.Primitives;
+using Infragistics.UltraChart.Data.Series;
+using Infragistics.UltraChart.Resources.Appearance;
+using Infragistics.UltraChart.Shared.Styles;
+using Infragistics.Win.UltraWinChart;
+using Xunit;
+
+namespace Tests
+{
+	public class ChartCompositeTests
+	{
+		private static string Axis(ChartArea area, string key, AxisNumber side, AxisDataType type, double min, double max)
+		{
+			AxisItem axis = new AxisItem();
+			axis.Key = key;
+			axis.OrientationType = side;
+			axis.DataType = type;
+			if (max > min)
+			{
+				axis.RangeType = AxisRangeType.Custom;
+				axis.RangeMin = min;
+				axis.RangeMax = max;
+			}
+			area.Axes.Add(axis);
+			return key;
+		}
+
+		private static ChartLayerAppearance Layer(UltraChart chart, ChartArea area, ChartType type, string x, string y, params double[] values)
+		{
+			ChartLayerAppearance layer = new ChartLayerAppearance();
+			layer.ChartType = type;
+			layer.ChartArea = area;
+			layer.AxisXKey = x;
+			layer.AxisYKey = y;
+			NumericSeries series = new NumericSeries();
+			for (int i = 0; i < values.Length; i++)
+				series.Points.Add(new NumericDataPoint(values[i], "p" + i, false));
+			layer.Series.Add(series);
+			chart.CompositeChart.ChartLayers.Add(layer);
+			return layer;
+		}
+
+		private static void Near(int expected, int actual)
+		{
+			Assert.InRange(actual, expected - 1, expected + 1);
+		}
+
+		[Fact]
+		public void AreaDrawsLineAndHistogramLayersEachOnItsOwnAxes()
+		{
+			using (UltraChart chart = new UltraChart())
+			{
+				chart.Size = new Size(500, 400);
+				chart.ChartType = ChartType.Composite;
+				ChartArea area = new ChartArea();
+				chart.CompositeChart.ChartAreas.Add(area);
+				ChartLayerAppearance line = Layer(chart, area, ChartType.LineChart,
+					Axis(area, "lineX", AxisNumber.X_Axis, AxisDataType.String, 0, 0), Axis(area, "lineY", AxisNumber.Y_Axis, AxisDataType.Numeric, 0, 100), 10, 50, 90);
+				ChartLayerAppearance histogram = Layer(chart, area, ChartType.HistogramChart,
+					Axis(area, "histogramX", AxisNumber.X2_Axis, AxisDataType.String, 0, 0), Axis(area, "histogramY", AxisNumber.Y2_Axis, AxisDataType.Numeric, 0, 4), 1, 2, 2, 3, 3, 3);
+				histogram.AxisY2Key = Axis(area, "curveY", AxisNumber.Y2_Axis, AxisDataType.Numeric, 0, 1);
+
+				chart.ChartCore.DrawChart();
+
+				Rectangle inner = area.InnerBounds;
+				Assert.True(area.Bounds.IsEmpty && inner.Width > 0 && inner.Height > 0);
+				Polyline polyline = chart.ChartCore.SceneGraph.OfType<Polyline>().Single(p => p.Layer == line.ChartLayer);
+				for (int i = 0; i < 3; i++)
+				{
+					Near(inner.Left + inner.Width * i / 2, polyline.points[i].point.X);
+					Near(inner.Bottom - inner.Height * (10 + 40 * i) / 100, polyline.points[i].point.Y);
+				}
+
+				Box[] boxes = chart.ChartCore.SceneGraph.OfType<Box>().Where(b => b.Layer == histogram.ChartLayer).ToArray();
+				Assert.Equal(new[] { 1, 2, 3 }, boxes.Select(b => (int)(double)b.Value));
+				for (int i = 0; i < boxes.Length; i++)
+				{
+					// six points put the bins of the label axis at 0, 1/5 and 2/5 of the width; counts on the 0..4 Y2 axis
+					Near(inner.Left + inner.Width * i / 5, boxes[i].rect.X);
+					Near(inner.Bottom - inner.Height * (i + 1) / 4, boxes[i].rect.Y);
+					Assert.True(inner.Contains(boxes[i].rect.Location) && boxes[i].rect.Bottom <= inner.Bottom + 1);
+				}
+				Assert.Contains(chart.ChartCore.SceneGraph.OfType<Text>(), t => t.text == "p1");
+			}
+		}
+
+		[Fact]
+		public void LogarithmicAxisPlacesPowersOfItsBaseEvenlyAndLabelsThemInItsFormat()
+		{
+			using (UltraChart chart = new UltraChart())
+			{
+				chart.Size = new Size(500, 400);
+				chart.ChartType = ChartType.Composite;
+				ChartArea area = new ChartArea();
+				chart.CompositeChart.ChartAreas.Add(area);
+				ChartLayerAppearance line = Layer(chart, area, ChartType.LineChart,
+					Axis(area, "x", AxisNumber.X_Axis, AxisDataType.String, 0, 0), Axis(area, "y", AxisNumber.Y_Axis, AxisDataType.Numeric, 1, 1000), 10, 100, 1000);
+				foreach (AxisItem axis in area.Axes)
+				{
+					if (axis.Key == "y")
+					{
+						axis.NumericAxisType = NumericAxisType.Logarithmic;
+						axis.Labels.ItemFormat = AxisItemLabelFormat.Custom;
+						axis.Labels.ItemFormatString = "<DATA_VALUE:0.0>";
+					}
+				}
+
+				chart.ChartCore.DrawChart();
+
+				Rectangle inner = area.InnerBounds;
+				Polyline polyline = chart.ChartCore.SceneGraph.OfType<Polyline>().Single(p => p.Layer == line.ChartLayer);
+				for (int i = 0; i < 3; i++)
+					Near(inner.Bottom - inner.Height * (i + 1) / 3, polyline.points[i].point.Y);
+				string[] labels = chart.ChartCore.SceneGraph.OfType<Text>().Select(t => t.text).ToArray();
+				Assert.Equal(new[] { "1.0", "10.0", "100.0", "1000.0" }, labels.Where(t => t.EndsWith(".0")));
+			}
+		}
+	}
+}
