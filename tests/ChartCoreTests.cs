@@ -52,10 +52,11 @@ namespace Tests
 		private static DataTable Table(params double?[] cells)
 		{
 			DataTable table = new DataTable();
+			table.Columns.Add("Region", typeof(string));
 			foreach (string name in new[] { "Q1", "Q2", "Q3", "Q4" })
 				table.Columns.Add(name, typeof(double));
 			for (int row = 0; row < cells.Length / 4; row++)
-				table.Rows.Add(cells.Skip(row * 4).Take(4).Select(c => c.HasValue ? (object)c.Value : DBNull.Value).ToArray());
+				table.Rows.Add(new object[] { "R" + row }.Concat(cells.Skip(row * 4).Take(4).Select(c => c.HasValue ? (object)c.Value : DBNull.Value)).ToArray());
 			return table;
 		}
 

@@ -232,7 +232,7 @@ namespace Infragistics.UltraChart.Core
 		{
 			DataAppearance dataApp = this.component.GetChartAppearance(ChartAppearanceTypes.Data) as DataAppearance;
 			if (dataApp != null && dataApp.ChartData != null)
-				return dataApp.ChartData;
+				return NumericColumnsData.Of(dataApp.ChartData);
 			SeriesCollection series = this.component.GetChartAppearance(ChartAppearanceTypes.Series) as SeriesCollection;
 			return series != null && series.Count > 0 ? series : null;
 		}
@@ -392,7 +392,9 @@ namespace Infragistics.UltraChart.Core
 			LabelStyle style = new LabelStyle();
 			style.HorizontalAlign = StringAlignment.Center;
 			style.VerticalAlign = StringAlignment.Center;
-			this.sceneGraph.Add(new Text(bounds, message, style));
+			Text text = new Text(bounds, message, style);
+			text.FitsInBox = false;
+			this.sceneGraph.Add(text);
 		}
 
 		#endregion

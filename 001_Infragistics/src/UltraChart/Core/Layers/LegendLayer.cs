@@ -77,6 +77,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				label.Row = row;
 				label.Layer = this;
 				label.Path = "Legend";
+				label.FitsInBox = false;
 				scene.Add(label);
 			}
 		}

@@ -61,6 +61,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			Text text = new Text(this.outerBounds, title.Text, style);
 			text.Layer = this;
 			text.Path = "Title";
+			text.FitsInBox = false;
 			scene.Add(text);
 		}
 	}
