@@ -140,6 +140,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ColumnLineChartDrawsItsLineDataOnTheSecondAxes()
+		{
+			Component component = new Component();
+			ColumnLineChartAppearance hybrid = new ColumnLineChartAppearance(component);
+			component.Appearances[ChartAppearanceTypes.ColumnLine] = hybrid;
+			hybrid.LineData.DataSource = Table(1, 2, 3, 4, 4, 3, 2, 1);
+			hybrid.LineData.DataBind();
+			ChartCore core = Draw(component, ChartType.ColumnLineChart, null);
+
+			Assert.Equal(2, core.SceneGraph.OfType<Polyline>().Count(l => l.Layer is LineLayer));
+			Assert.Equal("03", core.GetChartLayer().LayerID);
+		}
+
+		[Fact]
 		public void HistogramCountsBinsAndDrawsABellCurve()
 		{
 			Component component = new Component();

@@ -227,10 +227,12 @@ namespace Infragistics.UltraChart.Core
 			new AnnotationLayer(this.component, this).FillSceneGraph(this.sceneGraph);
 		}
 
-		/// <summary>The data the component's Data appearance was bound to, else its series.</summary>
+		/// <summary>The data the component's Data appearance (a hybrid's LineData) was bound to, else its series.</summary>
 		private IChartData GetData()
 		{
-			DataAppearance dataApp = this.component.GetChartAppearance(ChartAppearanceTypes.Data) as DataAppearance;
+			DataAppearance dataApp = this.chartType == ChartType.ColumnLineChart ? ((ColumnLineChartAppearance)this.component.GetChartAppearance(ChartAppearanceTypes.ColumnLine)).LineData
+				: this.chartType == ChartType.ScatterLineChart ? ((ScatterLineAppearance)this.component.GetChartAppearance(ChartAppearanceTypes.ScatterLine)).LineData
+				: this.component.GetChartAppearance(ChartAppearanceTypes.Data) as DataAppearance;
 			if (dataApp != null && dataApp.ChartData != null)
 				return NumericColumnsData.Of(dataApp.ChartData);
 			SeriesCollection series = this.component.GetChartAppearance(ChartAppearanceTypes.Series) as SeriesCollection;
