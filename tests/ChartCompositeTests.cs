@@ -88,7 +88,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LogarithmicAxisPlacesPowersOfItsBaseEvenlyAndLabelsThemInItsFormat()
+		public void AxesTickAtTheirPercentageOrAtPowersOfTheLogBaseAndLabelInTheirFormat()
 		{
 			using (UltraChart chart = new UltraChart())
 			{
@@ -97,9 +97,11 @@ namespace Tests
 				ChartArea area = new ChartArea();
 				chart.CompositeChart.ChartAreas.Add(area);
 				ChartLayerAppearance line = Layer(chart, area, ChartType.LineChart,
-					Axis(area, "x", AxisNumber.X_Axis, AxisDataType.String, 0, 0), Axis(area, "y", AxisNumber.Y_Axis, AxisDataType.Numeric, 1, 1000), 10, 100, 1000);
+					Axis(area, "x", AxisNumber.X_Axis, AxisDataType.Numeric, 0, 2), Axis(area, "y", AxisNumber.Y_Axis, AxisDataType.Numeric, 1, 1000), 10, 100, 1000);
 				foreach (AxisItem axis in area.Axes)
 				{
+					axis.TickmarkStyle = AxisTickStyle.Percentage;
+					axis.TickmarkPercentage = 50;
 					if (axis.Key == "y")
 					{
 						axis.NumericAxisType = NumericAxisType.Logarithmic;
@@ -115,7 +117,7 @@ namespace Tests
 				for (int i = 0; i < 3; i++)
 					Near(inner.Bottom - inner.Height * (i + 1) / 3, polyline.points[i].point.Y);
 				string[] labels = chart.ChartCore.SceneGraph.OfType<Text>().Select(t => t.text).ToArray();
-				Assert.Equal(new[] { "1.0", "10.0", "100.0", "1000.0" }, labels.Where(t => t.EndsWith(".0")));
+				Assert.Equal(new[] { "0", "1", "2", "1.0", "10.0", "100.0", "1000.0" }, labels);
 			}
 		}
 	}

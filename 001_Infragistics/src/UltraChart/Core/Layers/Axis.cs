@@ -21,7 +21,6 @@ namespace Infragistics.UltraChart.Core.Layers
 		public const int XAxisStyle = 32768;
 		public const int YAxisStyle = 65536;
 		public const int MajorLabelsStyle = 262144;
-		public const int MinorLabelsStyle = 524288;
 		public const int StripLinesStyle = 2097152;
 		#endregion Style flags
 
