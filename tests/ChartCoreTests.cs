@@ -121,6 +121,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void InterpolateValuesHandlersSetTheFilledValue()
+		{
+			Component component = new Component();
+			component.Line.NullHandling = NullHandling.InterpolateCustom;
+			DataAppearance data = (DataAppearance)component.GetChartAppearance(ChartAppearanceTypes.Data);
+			data.DataSource = Table(2, null, 6, 8, 1, 2, 3, 4);
+			data.DataBind();
+			ChartCore core = new ChartCore(component);
+			core.ChartType = ChartType.LineChart;
+			core.SetSize(400, 300);
+			core.InterpolateValues += (sender, e) => { foreach (int i in e.NullIndices) e.Values[i] = 7; };
+			core.DrawChart();
+
+			IAdvanceAxis y = (IAdvanceAxis)core.GetChartLayer().Grid["Y"];
+			DataPoint filled = Lines(core, 0).SelectMany(l => l.points).First(p => p.Column == 1);
+			Assert.InRange(filled.point.Y, (int)y.Map(7d) - 1, (int)y.Map(7d) + 1);
+		}
+
+		[Fact]
 		public void StackedLineOfMixedSignsShowsTheMessageInsteadOfLines()
 		{
 			ChartCore core = Draw(new Component(), ChartType.StackLineChart, Table(1, -2, 3, 4, 1, 2, 3, 4, 1, 2, 3, 4));

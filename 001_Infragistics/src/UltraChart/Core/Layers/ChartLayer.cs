@@ -230,7 +230,7 @@ namespace Infragistics.UltraChart.Core.Layers
 				int before = i - 1, after = i + 1;
 				while (before >= 0 && double.IsNaN(values[before]))
 					before--;
-				while (after < count && (double.IsNaN(values[after]) || nulls.Contains(after)))
+				while (after < count && double.IsNaN(values[after]))
 					after++;
 				if (before >= 0 && after < count)
 					values[i] = values[before] + (values[after] - values[before]) * (positions[i] - positions[before]) / (positions[after] - positions[before]);
