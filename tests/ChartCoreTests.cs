@@ -191,6 +191,12 @@ namespace Tests
 			Assert.Equal(21, curve.points.Length);
 			int peak = curve.points.Select(p => p.point.Y).Min();
 			Assert.True(curve.points[0].point.Y > peak && curve.points[20].point.Y > peak);
+
+			axisX.RangeType = AxisRangeType.Custom;
+			axisX.RangeMin = 2;
+			axisX.RangeMax = 10;
+			core.DrawChart();
+			Assert.Equal(new double[] { 5, 5, 3, 4 }, core.SceneGraph.OfType<Box>().Where(b => b.Layer is HistogramLayer).Select(b => (double)b.Value));
 		}
 
 		[Fact]

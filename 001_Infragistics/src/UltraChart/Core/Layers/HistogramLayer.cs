@@ -629,6 +629,8 @@ namespace Infragistics.UltraChart.Core.Layers
                       for (int i = 0; i < this.Data.Count; i++)
                       {
                             double d = Convert.ToDouble(this.Data[i]);
+                            if (d < min)
+                                continue;
                             // Floor the value rather than round since we don't want to return
                             // Bins.Count value.
                             int index = (int)Math.Min(Bins.Count - 1, Math.Floor(Math.Round(System.Math.Abs(d - min) / BinSize, 5)));
