@@ -178,6 +178,8 @@ namespace Infragistics.Win.UltraWinChart {
 				adornmentLayer.InitializeClipBounds();
 
 			_HasPainted = true;
+			WatermarkUtils.WatermarkControlSize = this.ClientSize;
+			WatermarkUtils.DrawWatermark(e.Graphics, this.DesignMode, this);
 		}
 
 		#endregion

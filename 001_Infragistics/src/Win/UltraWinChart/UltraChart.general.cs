@@ -569,9 +569,10 @@ namespace Infragistics.Win.UltraWinChart {
                     }
                 }
             }
-            // Redraws the scene for the on-screen size and DPI, so the displayed chart does not
-            // keep the export's layout.
+            // Lays the scene out again for the on-screen size and DPI and renders it, so the
+            // displayed chart does not keep the export's layout.
             chartCore.SetSize(this.Width, this.Height);
+            chartCore.DrawChart();
             renderCS.RenderChart(chartCore.SceneGraph, this.Size, normalDPI);
 
             this.ResumeLayout();
