@@ -1,7 +1,10 @@
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.UltraGauge.Resources;
 using Infragistics.Win.UltraWinCalcManager;
+using Infragistics.Win.UltraWinChart;
 using Infragistics.Win.UltraWinGauge;
 
 namespace Example
@@ -23,6 +26,7 @@ namespace Example
 			this.Controls.Add(this.tabs);
 			this.tabs.TabPages.Add(this.CreateCalcTab());
 			this.tabs.TabPages.Add(this.CreateGaugeTab());
+			this.tabs.TabPages.Add(this.CreateChartTab());
 		}
 
 		/// <summary>
@@ -97,6 +101,36 @@ namespace Example
 			digital.BrushElement = new SolidFillBrushElement(Color.Black);
 			digital.FontBrushElement = new SolidFillBrushElement(Color.Lime);
 			digital.Text = "1234";
+			return page;
+		}
+
+		/// <summary>
+		/// A line chart of a small table of monthly sales, and beside it a histogram of a table of test scores.
+		/// </summary>
+		private TabPage CreateChartTab()
+		{
+			TabPage page = new TabPage("Chart");
+			DataTable sales = new DataTable();
+			sales.Columns.Add("Region", typeof(string));
+			foreach (string month in new[] { "Jan", "Feb", "Mar", "Apr", "May", "Jun" })
+				sales.Columns.Add(month, typeof(double));
+			sales.Rows.Add("North", 12, 18, 15, 24, 30, 27);
+			sales.Rows.Add("South", 20, 14, 22, 19, 16, 25);
+			UltraChart lines = new UltraChart { Bounds = new Rectangle(10, 10, 370, 420), ChartType = ChartType.LineChart, EnableCrossHair = true };
+			lines.TitleTop.Text = "Sales by month";
+			lines.DataSource = sales;
+			lines.DataBind();
+
+			DataTable scores = new DataTable();
+			scores.Columns.Add("Score", typeof(double));
+			foreach (double score in new double[] { 52, 61, 64, 68, 70, 71, 73, 75, 75, 78, 80, 81, 84, 88, 93 })
+				scores.Rows.Add(score);
+			UltraChart histogram = new UltraChart { Bounds = new Rectangle(390, 10, 370, 420), ChartType = ChartType.HistogramChart };
+			histogram.TitleTop.Text = "Test scores";
+			histogram.DataSource = scores;
+			histogram.DataBind();
+
+			page.Controls.AddRange(new Control[] { lines, histogram });
 			return page;
 		}
 	}
