@@ -14,6 +14,7 @@ using System.Xml.Linq;
 using Infragistics.UltraChart.Core;
 using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Data.Series;
+using Infragistics.UltraChart.Render;
 using Infragistics.UltraChart.Shared.Events;
 using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.Win.UltraWinChart;
@@ -170,6 +171,12 @@ namespace Tests
 				chart.MoveMouse(new Point(1, 1));
 				Assert.False(chart.Tooltip.Visible);
 				Assert.Equal(new[] { "over 0,2=20", "click 2", "out 2" }, events);
+
+				chart.EnableCrossHair = true;
+				chart.MoveMouse(new Point(200, 150));
+				Bitmap crossed = Paint(chart);
+				Assert.True(CountColor(crossed.Clone(new Rectangle(199, 0, 3, 300), crossed.PixelFormat), Color.Gray) > 200);
+				Assert.True(CountColor(crossed.Clone(new Rectangle(0, 149, 400, 3), crossed.PixelFormat), Color.Gray) > 300);
 			}
 		}
 
@@ -232,6 +239,8 @@ namespace Tests
 				large.Position = 0;
 				Bitmap image = new Bitmap(large);
 				Assert.Equal(new Size(800, 500), image.Size);
+				GdiRenderer screen = (GdiRenderer)typeof(UltraChart).GetField("renderCS", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart);
+				Assert.True(SamePixels(before, screen.chartImage));
 				Assert.True(SamePixels(before, Paint(chart)));
 			}
 		}
