@@ -1134,14 +1134,14 @@ namespace Infragistics.Win.UltraWinGrid {
 		private bool allowCancelAsyncExport = true;
 
 		// Sub-objects of later issues (add-new box, group-by box, value lists, appearances, scroll bar look,
-		// filter operators, empty rows, row selector images): none is made yet, so their changes never arrive.
+		// filter operators, row selector images): none is made yet, so their changes never arrive.
 		private object addNewBox;
 		private object groupByBox;
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
 		private object appearances;
 		private object scrollbarLook;
 		private object filterOperatorValueListAll;
-		private object emptyRowSettings;
+		private EmptyRowSettings emptyRowSettings;
 		private object rowSelectorImages;
 		private AppearanceHolder[] appearanceHolders;
 		private static readonly PropertyIds[] AppearancePropIds = { PropertyIds.Appearance };
@@ -1190,6 +1190,26 @@ namespace Infragistics.Win.UltraWinGrid {
 
 				return this.rows;
 			}
+		}
+
+		/// <summary>Whether and how empty rows fill the space below the last row.</summary>
+		public EmptyRowSettings EmptyRowSettings
+		{
+			get
+			{
+				if (null == this.emptyRowSettings)
+				{
+					this.emptyRowSettings = new EmptyRowSettings(this);
+					this.emptyRowSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.emptyRowSettings;
+			}
+		}
+
+		internal bool HasEmptyRowSettings
+		{
+			get { return null != this.emptyRowSettings; }
 		}
 
 		internal bool HasRows
