@@ -14,6 +14,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private string dataMember = string.Empty;
 		private UltraGridRow activeRow;
 		private UltraGridCell activeCell;
+		private UltraGridCell cellInEditMode;
 		private ImageList imageList;
 		private int updateCount;
 		private bool firstDraw = true;
@@ -85,6 +86,13 @@ namespace Infragistics.Win.UltraWinGrid
 				if (null != value)
 					this.ActiveRow = value.Row;
 			}
+		}
+
+		/// <summary>The cell whose editor was last started; its IsInEditMode tells whether it still edits.</summary>
+		internal UltraGridCell CellInEditMode
+		{
+			get { return this.cellInEditMode; }
+			set { this.cellInEditMode = value; }
 		}
 
 		public ImageList ImageList
@@ -187,6 +195,33 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Data binding
+
+		#region Input
+
+		/// <summary>Typing a character on the active cell starts its edit with that character.</summary>
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			base.OnKeyPress(e);
+
+			UltraGridCell cell = this.activeCell;
+
+			if (e.Handled || char.IsControl(e.KeyChar) || null == cell || cell.IsInEditMode || !cell.EnterEditMode())
+				return;
+
+			foreach (Control control in this.Controls)
+			{
+				TextBoxBase textBox = control as TextBoxBase;
+
+				if (null != textBox)
+				{
+					textBox.SelectedText = e.KeyChar.ToString();
+					e.Handled = true;
+					break;
+				}
+			}
+		}
+
+		#endregion // Input
 
 		#region Updating
 

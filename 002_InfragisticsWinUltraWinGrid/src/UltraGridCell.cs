@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -90,6 +91,72 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.InvalidateItem();
 		}
+
+		#region Activation and edit mode
+
+		/// <summary>Makes this the grid's active cell, ending the edit of another cell first; false when it can't be.</summary>
+		public bool Activate()
+		{
+			UltraGridBase grid = this.row.Layout.Grid;
+
+			if (null == grid || Activation.Disabled == this.Activation || this.row.IsDisabled)
+				return false;
+
+			if (grid.ActiveCell != this && !this.row.Layout.ExitEditModeHelper(true, false))
+				return false;
+
+			grid.ActiveCell = this;
+			this.InvalidateItem();
+			return grid.ActiveCell == this;
+		}
+
+		/// <summary>True while the cell's editor edits it in place.</summary>
+		public bool IsInEditMode
+		{
+			get
+			{
+				UltraGridBase grid = this.row.Layout.Grid;
+				return null != grid && grid.CellInEditMode == this && this.row.GetEditorResolved(this.column).IsInEditMode;
+			}
+		}
+
+		/// <summary>Activates the cell and starts its editor over the cell's element; false when the cell can't be edited.</summary>
+		public bool EnterEditMode()
+		{
+			if (this.IsInEditMode)
+				return true;
+
+			UltraGridBase grid = this.row.Layout.Grid;
+			EmbeddableEditorBase editor = this.row.GetEditorResolved(this.column);
+
+			if (null == grid || null == editor || !this.column.CanCellEnterEditMode(this.row) || !this.Activate())
+				return false;
+
+			UIElement rowElement = this.row.GetUIElement();
+			UIElement element = null == rowElement ? null : rowElement.GetDescendant(typeof(CellUIElementBase), this.column);
+
+			if (null == element || !editor.EnterEditMode(this.row.GetEditorOwnerInfo(this.column), this.row, element.RectInsideBorders))
+				return false;
+
+			grid.CellInEditMode = this;
+			return true;
+		}
+
+		/// <summary>Ends the edit: the typed value is written unless cancelEdit; false, still editing, when the value is refused.</summary>
+		public bool ExitEditMode(bool cancelEdit)
+		{
+			if (!this.IsInEditMode)
+				return true;
+
+			if (!this.row.GetEditorResolved(this.column).ExitEditMode(!cancelEdit))
+				return false;
+
+			this.row.Layout.Grid.CellInEditMode = null;
+			this.InvalidateItem();
+			return true;
+		}
+
+		#endregion // Activation and edit mode
 
 		/// <summary>How far the user may change the cell: the column's and row's activation.</summary>
 		public Activation Activation

@@ -1212,6 +1212,17 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return null != this.emptyRowSettings; }
 		}
 
+		/// <summary>Ends the edit of the cell in edit mode, writing its value where applyChanges; a refused value is dropped where forceExit. True when no cell is left in edit mode.</summary>
+		internal bool ExitEditModeHelper(bool applyChanges, bool forceExit)
+		{
+			UltraGridCell cell = null == this.grid ? null : this.grid.CellInEditMode;
+
+			if (null == cell || cell.ExitEditMode(!applyChanges))
+				return true;
+
+			return forceExit && cell.ExitEditMode(true);
+		}
+
 		internal bool HasRows
 		{
 			get { return null != this.rows; }
