@@ -1,8 +1,10 @@
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.UltraGauge.Resources;
 using Infragistics.Win.UltraWinCalcManager;
 using Infragistics.Win.UltraWinGauge;
+using Infragistics.Win.UltraWinGrid;
 
 namespace Example
 {
@@ -23,6 +25,7 @@ namespace Example
 			this.Controls.Add(this.tabs);
 			this.tabs.TabPages.Add(this.CreateCalcTab());
 			this.tabs.TabPages.Add(this.CreateGaugeTab());
+			this.tabs.TabPages.Add(this.CreateGridTab());
 		}
 
 		/// <summary>
@@ -50,6 +53,39 @@ namespace Example
 			this.calcManager.GetCalcSettings(total).Formula = "[price]*[quantity]";
 			this.calcManager.EndInit();
 			this.calcManager.GetColumnCalcSettings(grid.Columns["Total"]).Formula = "[Price]*[Qty]";
+			return page;
+		}
+
+		/// <summary>
+		/// A grid bound to orders and their order lines (a relation), so it shows two bands; empty rows fill the space below.
+		/// </summary>
+		private TabPage CreateGridTab()
+		{
+			TabPage page = new TabPage("Grid");
+			DataSet data = new DataSet();
+			DataTable orders = data.Tables.Add("Orders");
+			orders.Columns.Add("OrderID", typeof(int));
+			orders.Columns.Add("Customer", typeof(string));
+			orders.Columns.Add("Date", typeof(System.DateTime));
+			DataTable lines = data.Tables.Add("Lines");
+			lines.Columns.Add("OrderID", typeof(int));
+			lines.Columns.Add("Product", typeof(string));
+			lines.Columns.Add("Price", typeof(decimal));
+			lines.Columns.Add("Qty", typeof(int));
+			data.Relations.Add("OrderLines", orders.Columns["OrderID"], lines.Columns["OrderID"]);
+			orders.Rows.Add(1, "Alder & Sons", new System.DateTime(2024, 3, 1));
+			orders.Rows.Add(2, "Birch Ltd", new System.DateTime(2024, 3, 4));
+			orders.Rows.Add(3, "Cedar Co", new System.DateTime(2024, 3, 9));
+			lines.Rows.Add(1, "Hinges", 2.5m, 40);
+			lines.Rows.Add(1, "Screws", 0.1m, 500);
+			lines.Rows.Add(2, "Panels", 18m, 6);
+			lines.Rows.Add(3, "Handles", 4.75m, 12);
+
+			UltraGrid grid = new UltraGrid { Name = "ordersGrid", Dock = DockStyle.Fill };
+			page.Controls.Add(grid);
+			grid.SetDataBinding(data, "Orders");
+			grid.DisplayLayout.EmptyRowSettings.ShowEmptyRows = true;
+			grid.Rows[0].Expanded = true;
 			return page;
 		}
 

@@ -129,10 +129,21 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
+		/// <summary>Whether the row's child rows show below it; a change rebuilds the rows the grid scrolls through.</summary>
 		public bool Expanded
 		{
 			get { return this.expanded; }
-			set { this.expanded = value; }
+			set
+			{
+				if (this.expanded == value)
+					return;
+
+				if (value && null == this.childBands)
+					this.childBands = new ChildBandsCollection(this);
+
+				this.expanded = value;
+				this.Layout.BumpScrollableRowCountVersion();
+			}
 		}
 
 		public bool Hidden
@@ -151,7 +162,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>True when the row is hidden, or its band is.</summary>
 		public virtual bool HiddenResolved
 		{
-			get { return this.hidden || this.band.Hidden || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
+			get { return this.hidden || this.band.Hidden || !this.band.MeetsFilters(this) || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
 		}
 
 		/// <summary>The row's height, the band's default while none is set.</summary>
@@ -489,6 +500,16 @@ namespace Infragistics.Win.UltraWinGrid
 		internal EmbeddableEditorBase GetEditorResolved(UltraGridColumn column)
 		{
 			return column.GetEditor(this);
+		}
+
+		internal IDataErrorInfo GetDataErrorInfo()
+		{
+			return this.DataErrorInfoResolved;
+		}
+
+		internal string GetDataError(UltraGridColumn column)
+		{
+			return this.DataErrorInfoResolved.GetColumnError(column);
 		}
 
 		/// <summary>True when the row's data error info, or its list object's, has an error for the column.</summary>
