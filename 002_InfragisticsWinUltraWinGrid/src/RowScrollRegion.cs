@@ -1,11 +1,21 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A row scroll region (declaration; scrolling comes with the grid's elements).</summary>
+	/// <summary>A row scroll region: shows the rows from its scroll position down, and scrolls by whole rows.</summary>
 	public class RowScrollRegion : ScrollRegionBase
 	{
 		private readonly VisibleRowsCollection visibleRows = new VisibleRowsCollection();
+		private ScrollBarInfo scrollBarInfo;
+		private int scrollPosition;
+		private bool visibleRowsDirty = true;
+		private bool scrollbarShown;
+		private bool regenerating;
 
 		internal RowScrollRegion(UltraGridLayout layout) : base(layout)
 		{
@@ -14,7 +24,254 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The rows the region shows.</summary>
 		public VisibleRowsCollection VisibleRows
 		{
-			get { return this.visibleRows; }
+			get
+			{
+				if (this.visibleRowsDirty)
+					this.RegenerateVisibleRows();
+
+				return this.visibleRows;
+			}
+		}
+
+		/// <summary>The top of the region in the grid's client area.</summary>
+		internal int Origin
+		{
+			get { return this.Position; }
+		}
+
+		/// <summary>The height the rows are shown in: the extent, or down to the bottom of the grid while none is set.</summary>
+		internal int ClippedExtent
+		{
+			get
+			{
+				UltraGridBase grid = this.Layout.Grid;
+				int height = null == grid ? 0 : grid.ControlForGridDisplay.ClientSize.Height - this.Position;
+				return this.Extent > 0 ? Math.Min(this.Extent, height) : height;
+			}
+		}
+
+		/// <summary>The vertical scroll bar: one unit a row, a page the rows that fit.</summary>
+		public ScrollBarInfo ScrollBarInfo
+		{
+			get
+			{
+				if (null == this.scrollBarInfo)
+				{
+					this.scrollBarInfo = new ScrollBarInfo(Orientation.Vertical);
+					this.scrollBarInfo.ValueChanged += this.OnScrollBarValueChanged;
+				}
+
+				return this.scrollBarInfo;
+			}
+		}
+
+		/// <summary>The index of the first row shown among the scrollable rows.</summary>
+		public int ScrollPosition
+		{
+			get { return this.scrollPosition; }
+			set
+			{
+				this.VisibleRows.GetEnumerator();
+				this.ScrollBarInfo.Value = value;
+			}
+		}
+
+		private void OnScrollBarValueChanged(object sender, EventArgs e)
+		{
+			if (this.regenerating)
+				return;
+
+			this.scrollPosition = this.scrollBarInfo.Value;
+			this.RegenerateVisibleRows();
+
+			if (null != this.Layout.Grid)
+				this.Layout.Grid.Invalidate();
+		}
+
+		/// <summary>The rows that scroll, top to bottom: each shown row, then the rows of its expanded child bands.</summary>
+		internal List<UltraGridRow> GetScrollableRows()
+		{
+			List<UltraGridRow> rows = new List<UltraGridRow>();
+			AddScrollableRows(this.Layout.Rows, rows);
+			return rows;
+		}
+
+		private static void AddScrollableRows(RowsCollection source, List<UltraGridRow> rows)
+		{
+			if (null == source)
+				return;
+
+			foreach (UltraGridRow row in source)
+			{
+				if (row.HiddenResolved)
+					continue;
+
+				rows.Add(row);
+
+				if (row.Expanded && row.HasChildBandsAllocated)
+				{
+					foreach (UltraGridChildBand childBand in row.ChildBands)
+						AddScrollableRows(childBand.Rows, rows);
+				}
+			}
+		}
+
+		/// <summary>Lays out the rows from the scroll position down until the region is full, and sets the scroll bar to match.</summary>
+		internal void RegenerateVisibleRows()
+		{
+			this.visibleRowsDirty = false;
+			this.visibleRows.list.Clear();
+
+			List<UltraGridRow> rows = this.GetScrollableRows();
+			int height = this.ClippedExtent;
+			int position = Math.Max(0, Math.Min(this.scrollPosition, rows.Count - 1));
+			int top = 0;
+			int fullyVisible = 0;
+
+			for (int i = position; i < rows.Count && top < height; i++)
+			{
+				VisibleRow vr = new VisibleRow(this);
+				vr.Initialize(this.FindParentVisibleRow(rows[i].ParentRow), rows[i]);
+				vr.HasHeader = 0 == this.visibleRows.Count || null == rows[i].GetPrevVisibleRelative(false, false, false) || rows[i - 1].Band != rows[i].Band;
+				vr.SetTop(top);
+				this.visibleRows.list.Add(vr);
+				top += vr.GetTotalHeight();
+
+				if (top <= height)
+					fullyVisible++;
+			}
+
+			this.scrollbarShown = position > 0 || position + fullyVisible < rows.Count;
+			this.regenerating = true;
+
+			try
+			{
+				ScrollBarInfo info = this.ScrollBarInfo;
+				info.Minimum = 0;
+				info.LargeChange = Math.Max(1, fullyVisible);
+				info.Maximum = Math.Max(0, rows.Count - 1);
+				info.Value = position;
+				this.scrollPosition = info.Value;
+			}
+			finally
+			{
+				this.regenerating = false;
+			}
+		}
+
+		private VisibleRow FindParentVisibleRow(UltraGridRow parentRow)
+		{
+			foreach (VisibleRow vr in this.visibleRows.list)
+			{
+				if (vr.Row == parentRow)
+					return vr;
+			}
+
+			return null;
+		}
+
+		internal void DirtyVisibleRows()
+		{
+			this.visibleRowsDirty = true;
+		}
+
+		/// <summary>True when there are more rows than fit, or the region is scrolled down.</summary>
+		internal bool WillScrollbarBeShown()
+		{
+			this.VisibleRows.GetEnumerator();
+			return this.scrollbarShown;
+		}
+
+		/// <summary>Adds the region's scroll bar to the parent when there are more rows than fit, taking it from the old elements if it is there.</summary>
+		internal void AddScrollbarElement(UIElement parent, ArrayList oldElements)
+		{
+			if (!this.WillScrollbarBeShown())
+				return;
+
+			RowScrollbarUIElement element = null;
+
+			foreach (UIElement old in oldElements)
+			{
+				if (old is RowScrollbarUIElement && ((RowScrollbarUIElement)old).RowScrollRegion == this)
+					element = (RowScrollbarUIElement)old;
+			}
+
+			if (null == element)
+				element = new RowScrollbarUIElement(parent, this.ScrollBarInfo);
+
+			element.initialize(this, this.ScrollBarInfo);
+			int width = SystemInformation.VerticalScrollBarWidth;
+			element.Rect = new Rectangle(parent.Rect.Right - width, parent.Rect.Y + this.Origin, width, Math.Min(this.ClippedExtent, parent.Rect.Height - this.Origin));
+			parent.ChildElements.Add(element);
+		}
+
+		/// <summary>Scrolls by a line, a page, or to the top or bottom.</summary>
+		public void Scroll(RowScrollAction action)
+		{
+			ScrollBarInfo info = this.ScrollBarInfo;
+			this.RegenerateVisibleRows();
+
+			switch (action)
+			{
+				case RowScrollAction.LineUp:
+					info.PerformAction(ScrollBarAction.LineFirst);
+					break;
+				case RowScrollAction.LineDown:
+					info.PerformAction(ScrollBarAction.LineLast);
+					break;
+				case RowScrollAction.PageUp:
+					info.PerformAction(ScrollBarAction.PageFirst);
+					break;
+				case RowScrollAction.PageDown:
+					info.PerformAction(ScrollBarAction.PageLast);
+					break;
+				case RowScrollAction.Top:
+					info.PerformAction(ScrollBarAction.Top);
+					break;
+				case RowScrollAction.Bottom:
+					info.PerformAction(ScrollBarAction.Bottom);
+					break;
+			}
+		}
+
+		/// <summary>Scrolls the least that shows the whole row.</summary>
+		public void ScrollRowIntoView(UltraGridRow row)
+		{
+			int index = this.GetScrollableRows().IndexOf(row);
+
+			if (index < 0)
+				return;
+
+			this.RegenerateVisibleRows();
+
+			if (index < this.scrollPosition)
+				this.ScrollPosition = index;
+
+			while (index > this.scrollPosition && !this.IsFullyVisible(row))
+			{
+				int old = this.scrollPosition;
+				this.ScrollPosition = old + 1;
+
+				if (old == this.scrollPosition)
+					break;
+			}
+		}
+
+		private bool IsFullyVisible(UltraGridRow row)
+		{
+			foreach (VisibleRow vr in this.VisibleRows)
+			{
+				if (vr.Row == row)
+					return vr.GetTop() + vr.GetTotalHeight() <= this.ClippedExtent;
+			}
+
+			return false;
+		}
+
+		/// <summary>Scrolls the cell's row into view.</summary>
+		public void ScrollCellIntoView(UltraGridCell cell, ColScrollRegion csr)
+		{
+			this.ScrollRowIntoView(cell.Row);
 		}
 	}
 }

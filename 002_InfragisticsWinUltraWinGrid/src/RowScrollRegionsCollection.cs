@@ -20,6 +20,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void DirtyAllVisibleRows()
 		{
+			foreach (RowScrollRegion rsr in this.list)
+				rsr.DirtyVisibleRows();
 		}
 
 		public IEnumerator GetEnumerator()

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Windows.Forms;
 using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -129,5 +131,118 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // ISelectionManager
+
+		#region Navigation
+
+		protected override bool IsInputKey(Keys keyData)
+		{
+			switch (keyData & Keys.KeyCode)
+			{
+				case Keys.Up:
+				case Keys.Down:
+				case Keys.Left:
+				case Keys.Right:
+				case Keys.Tab:
+				case Keys.PageUp:
+				case Keys.PageDown:
+					return true;
+			}
+
+			return base.IsInputKey(keyData);
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+
+			if (!e.Handled)
+				e.Handled = this.PerformNavigationKey(e.KeyCode, e.Shift);
+		}
+
+		/// <summary>Moves the active cell as an arrow key, Tab or Page Up/Down says, and scrolls its row into view.</summary>
+		private bool PerformNavigationKey(Keys key, bool shift)
+		{
+			RowScrollRegion rsr = this.DisplayLayout.ActiveRowScrollRegion;
+			List<UltraGridRow> rows = rsr.GetScrollableRows();
+			int index = null == this.ActiveRow ? -1 : rows.IndexOf(this.ActiveRow);
+			UltraGridColumn column = null == this.ActiveCell ? null : this.ActiveCell.Column;
+
+			if (0 == rows.Count)
+				return false;
+
+			switch (key)
+			{
+				case Keys.Up:
+					index--;
+					break;
+				case Keys.Down:
+					index++;
+					break;
+				case Keys.PageUp:
+					index -= rsr.ScrollBarInfo.LargeChange;
+					break;
+				case Keys.PageDown:
+					index += rsr.ScrollBarInfo.LargeChange;
+					break;
+				case Keys.Left:
+				case Keys.Right:
+				case Keys.Tab:
+					if (index < 0)
+						break;
+
+					HeadersCollection headers = rows[index].Band.OrderedColumnHeaders;
+					int step = Keys.Left == key || (Keys.Tab == key && shift) ? -1 : 1;
+					int col = null == column ? (step > 0 ? -1 : headers.Count) : IndexOfHeader(headers, column);
+
+					if (col + step >= 0 && col + step < headers.Count)
+						column = headers[col + step].Column;
+					else if (Keys.Tab == key && index + step >= 0 && index + step < rows.Count)
+					{
+						index += step;
+						headers = rows[index].Band.OrderedColumnHeaders;
+						column = 0 == headers.Count ? null : headers[step > 0 ? 0 : headers.Count - 1].Column;
+					}
+
+					break;
+				default:
+					return false;
+			}
+
+			UltraGridRow row = rows[Math.Max(0, Math.Min(rows.Count - 1, index))];
+
+			if (null == column || column.Band != row.Band)
+				column = row.Band.GetFirstVisibleCol(this.DisplayLayout.ActiveColScrollRegion, false);
+
+			if (null == column)
+				this.ActiveRow = row;
+			else
+				this.ActiveCell = row.Cells[column];
+
+			rsr.ScrollRowIntoView(row);
+			this.Invalidate();
+			return true;
+		}
+
+		private static int IndexOfHeader(HeadersCollection headers, UltraGridColumn column)
+		{
+			for (int i = 0; i < headers.Count; i++)
+			{
+				if (headers[i].Column == column)
+					return i;
+			}
+
+			return -1;
+		}
+
+		/// <summary>The wheel scrolls the rows by the system's lines per notch.</summary>
+		protected override void OnMouseWheel(MouseEventArgs e)
+		{
+			base.OnMouseWheel(e);
+			RowScrollRegion rsr = this.DisplayLayout.ActiveRowScrollRegion;
+			rsr.RegenerateVisibleRows();
+			rsr.ScrollPosition -= e.Delta * SystemInformation.MouseWheelScrollLines / 120;
+		}
+
+		#endregion // Navigation
 	}
 }

@@ -1,18 +1,94 @@
+using System;
+
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A row as a row scroll region shows it (declaration; scrolling comes with the grid's elements).</summary>
+	/// <summary>A row as a row scroll region shows it: where it starts and whether the band's headers are drawn above it.</summary>
 	public class VisibleRow
 	{
-		private readonly UltraGridRow row;
+		private readonly RowScrollRegion rsr;
+		private VisibleRow parentVisibleRow;
+		private UltraGridRow row;
+		private int top;
+		private bool hasHeader;
 
-		internal VisibleRow(UltraGridRow row)
+		internal VisibleRow(RowScrollRegion rsr)
 		{
+			this.rsr = rsr;
+		}
+
+		internal void Initialize(VisibleRow parentVisibleRow, UltraGridRow row)
+		{
+			this.parentVisibleRow = parentVisibleRow;
 			this.row = row;
 		}
 
 		public UltraGridRow Row
 		{
 			get { return this.row; }
+		}
+
+		public UltraGridBand Band
+		{
+			get { return this.row.Band; }
+		}
+
+		/// <summary>The visible row of the parent row, or null for a top row.</summary>
+		public VisibleRow ParentVisibleRow
+		{
+			get { return this.parentVisibleRow; }
+		}
+
+		/// <summary>True when the band's column headers are drawn above the row.</summary>
+		public bool HasHeader
+		{
+			get { return this.hasHeader; }
+			set { this.hasHeader = value; }
+		}
+
+		/// <summary>The height of the column headers drawn above the row, or 0.</summary>
+		internal int HeaderHeight
+		{
+			get
+			{
+				int height = 0;
+
+				if (this.hasHeader)
+				{
+					foreach (HeaderBase header in this.Band.OrderedColumnHeaders)
+						height = Math.Max(height, header.Height);
+				}
+
+				return height;
+			}
+		}
+
+		/// <summary>The top of the row's headers (or of the row, without headers), from the region's origin.</summary>
+		internal int GetTop()
+		{
+			return this.top;
+		}
+
+		internal void SetTop(int top)
+		{
+			this.top = top;
+		}
+
+		/// <summary>The top in the grid's client area.</summary>
+		internal int GetTopInClient()
+		{
+			return this.top + this.rsr.Origin;
+		}
+
+		/// <summary>The headers' height and the row's.</summary>
+		internal int GetTotalHeight()
+		{
+			return this.HeaderHeight + this.row.Height;
+		}
+
+		/// <summary>The bottom of the row in the grid's client area.</summary>
+		internal int BottomInClientOverall
+		{
+			get { return this.GetTopInClient() + this.GetTotalHeight(); }
 		}
 	}
 }

@@ -2,7 +2,7 @@ using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The rows a row scroll region shows, top to bottom (empty until the grid's elements place rows).</summary>
+	/// <summary>The rows a row scroll region shows, top to bottom.</summary>
 	public class VisibleRowsCollection : IEnumerable
 	{
 		internal readonly ArrayList list = new ArrayList();
@@ -15,6 +15,24 @@ namespace Infragistics.Win.UltraWinGrid
 		public VisibleRow this[int index]
 		{
 			get { return (VisibleRow)this.list[index]; }
+		}
+
+		/// <summary>The first (or, with first false, the last) visible row; the last one may be cut off by the region's bottom.</summary>
+		internal VisibleRow GetFirstLastScrollableRow(bool first, bool fullyVisibleOnly)
+		{
+			return 0 == this.list.Count ? null : this[first ? 0 : this.list.Count - 1];
+		}
+
+		/// <summary>True when the row is one of the visible rows.</summary>
+		internal bool HasAssociatedVisibleRow(UltraGridRow row)
+		{
+			foreach (VisibleRow vr in this.list)
+			{
+				if (vr.Row == row)
+					return true;
+			}
+
+			return false;
 		}
 
 		public IEnumerator GetEnumerator()
