@@ -87,10 +87,9 @@ namespace Infragistics.Win.UltraWinGrid
 			get{ return this.newSize; }
 			set
 			{
-				// Only Width is tested, twice; a negative Height passes through to the stored
-				// size.
+				// A negative Width or Height is refused.
 				if ( value.Width   < 0 ||
-					 value.Width   < 0 )
+					 value.Height  < 0 )
 				{
 					// The parameter name and the rejected value are carried in the exception for
 					// the handler that set them.

@@ -4,8 +4,10 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum GridEventIds
 	{
 		AfterCellUpdate,
+		AfterRowFilterChanged,
 		AfterSelectChange,
 		BeforeCellUpdate,
+		BeforeRowFilterChanged,
 		BeforeSelectChange,
 		BeforeSortChange,
 		GestureCompleted,

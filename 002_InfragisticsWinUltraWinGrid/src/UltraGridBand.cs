@@ -489,6 +489,64 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Binding
 
+		#region Filtering
+
+		/// <summary>The filters on the band's columns; a row that fails one is hidden.</summary>
+		public ColumnFiltersCollection ColumnFilters
+		{
+			get
+			{
+				if (null == this.columnFilters)
+					this.columnFilters = new ColumnFiltersCollection(this);
+
+				return this.columnFilters;
+			}
+		}
+
+		private ColumnFiltersCollection columnFilters;
+
+		/// <summary>True if the row passes every column filter of the band.</summary>
+		internal bool MeetsFilters(UltraGridRow row)
+		{
+			return null == this.columnFilters || this.columnFilters.MeetsCriteria(row);
+		}
+
+		/// <summary>The row's cell value; asked for text (converted true), its display text.</summary>
+		internal static object GetValueForFilterComparision(UltraGridRow row, UltraGridColumn column, ref bool converted)
+		{
+			return GetValueForFilterComparisionHelper(row.GetCellValue(column), row, column, ref converted);
+		}
+
+		/// <summary>The value as it is, or asked for text, the row's cell text, else the value formatted by the column; converted is cleared when no text is had.</summary>
+		internal static object GetValueForFilterComparisionHelper(object value, UltraGridRow row, UltraGridColumn column, ref bool converted)
+		{
+			if (!converted || value is string)
+				return value;
+
+			if (null != row)
+				return column.GetCellText(row);
+
+			IFormattable formattable = value as IFormattable;
+			if (null != formattable && null != column.Format)
+				return formattable.ToString(column.Format, column.FormatInfo);
+
+			converted = false;
+			return value;
+		}
+
+		internal SerializedColumnID GetSerializedColumnId(UltraGridColumn column)
+		{
+			return new SerializedColumnID(column.Key);
+		}
+
+		/// <summary>The band's column with the saved column's key, or null.</summary>
+		internal UltraGridColumn GetMatchingColumn(SerializedColumnID id)
+		{
+			return this.columns.Exists(id.Key) ? this.columns[id.Key] : null;
+		}
+
+		#endregion // Filtering
+
 		#region Sorting
 
 		/// <summary>Sorts by the column in the indicator's direction (None takes it out), then re-orders the band's rows.</summary>

@@ -242,32 +242,47 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public event EventHandler<BeforeSelectChangeEventArgs> BeforeSelectChange
 		{
-			add { this.Events.AddHandler(GridEventIds.BeforeSelectChange, value); }
-			remove { this.Events.RemoveHandler(GridEventIds.BeforeSelectChange, value); }
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeSelectChange], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeSelectChange], value); }
 		}
 
 		public event EventHandler<AfterSelectChangeEventArgs> AfterSelectChange
 		{
-			add { this.Events.AddHandler(GridEventIds.AfterSelectChange, value); }
-			remove { this.Events.RemoveHandler(GridEventIds.AfterSelectChange, value); }
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterSelectChange], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterSelectChange], value); }
 		}
 
 		public event EventHandler<BeforeSortChangeEventArgs> BeforeSortChange
 		{
-			add { this.Events.AddHandler(GridEventIds.BeforeSortChange, value); }
-			remove { this.Events.RemoveHandler(GridEventIds.BeforeSortChange, value); }
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeSortChange], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeSortChange], value); }
 		}
 
 		public event EventHandler<BeforeCellUpdateEventArgs> BeforeCellUpdate
 		{
-			add { this.Events.AddHandler(GridEventIds.BeforeCellUpdate, value); }
-			remove { this.Events.RemoveHandler(GridEventIds.BeforeCellUpdate, value); }
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
 		}
+
+		public event EventHandler<BeforeRowFilterChangedEventArgs> BeforeRowFilterChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowFilterChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowFilterChanged], value); }
+		}
+
+		public event EventHandler<AfterRowFilterChangedEventArgs> AfterRowFilterChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterRowFilterChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowFilterChanged], value); }
+		}
+
+		/// <summary>One boxed key per event id: the handler list tells keys apart by reference.</summary>
+		private static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
 
 		/// <summary>Raises the grid event the id names, with its arguments.</summary>
 		internal virtual void FireEvent(GridEventIds id, EventArgs e)
 		{
-			Delegate handler = this.Events[id];
+			Delegate handler = this.Events[EventKeys[(int)id]];
 
 			if (null != handler)
 				handler.DynamicInvoke(this, e);

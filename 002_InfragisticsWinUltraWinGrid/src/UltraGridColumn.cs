@@ -2852,6 +2852,18 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The column's comparison style; Default compares the display text, then the value.</summary>
+		internal FilterComparisonStyle FilterComparisonStyleResolved
+		{
+			get { return FilterComparisonStyle.Default == this.filterComparisonStyle ? FilterComparisonStyle.ValueOrDisplayText : this.filterComparisonStyle; }
+		}
+
+		/// <summary>The column's comparison type; Default is case-insensitive.</summary>
+		internal FilterComparisonType FilterComparisonTypeResolved
+		{
+			get { return FilterComparisonType.Default == this.filterComparisonType ? FilterComparisonType.CaseInsensitive : this.filterComparisonType; }
+		}
+
 		protected bool ShouldSerializeFilterComparisonType()
 		{
 			return FilterComparisonType.Default != this.filterComparisonType;

@@ -1465,6 +1465,12 @@ namespace Infragistics.Win.UltraWinGrid {
 			this.rowFiltersVersion++;
 		}
 
+		/// <summary>The name of an operator that has no fixed name key.</summary>
+		internal string GetFilterComparisonOperatorName(FilterComparisionOperator filterOperator)
+		{
+			return Infragistics.Shared.SR.GetString("RowFilterDropDown_Operator_" + filterOperator);
+		}
+
 		internal void BumpRowLayoutVersion()
 		{
 			this.rowLayoutVersion++;
