@@ -1,6 +1,8 @@
+using System.Drawing;
+
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The element that shows a cell (drawn in a later issue).</summary>
+	/// <summary>The element that shows a cell: its border and, in a text element, the cell's text.</summary>
 	public class CellUIElementBase : UIElement
 	{
 		public CellUIElementBase( UIElement parent ) : base( parent )
@@ -10,5 +12,49 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridColumn Column { get; internal set; }
 
 		public UltraGridRow Row { get; internal set; }
+
+		internal void InitializeCell( UltraGridColumn column, UltraGridRow row )
+		{
+			this.Column = column;
+			this.Row = row;
+			this.PrimaryContext = column;
+		}
+
+		public override UIElementBorderStyle BorderStyle
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			if ( null != this.Row )
+				this.Row.ResolveCellAppearance( this.Column, ref appearance );
+
+			if ( 0 != ( requestedProps & AppearancePropFlags.BackColor ) && !appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
+				appearance.BackColor = this.Row.Selected ? SystemColors.Highlight : SystemColors.Window;
+
+			if ( 0 != ( requestedProps & AppearancePropFlags.ForeColor ) && !appearance.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) )
+				appearance.ForeColor = this.Row.Selected ? SystemColors.HighlightText : SystemColors.WindowText;
+
+			requestedProps &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
+			base.InitAppearance( ref appearance, ref requestedProps );
+		}
+
+		protected override void PositionChildElements( )
+		{
+			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( TextUIElement ), true );
+
+			if ( null == text )
+				text = new TextUIElement( this, null );
+
+			this.ChildElements.Clear( );
+
+			if ( null == this.Row || null == this.Column )
+				return;
+
+			text.Text = this.Column.GetCellText( this.Row );
+			text.Rect = Rectangle.Inflate( this.RectInsideBorders, -1, 0 );
+			this.ChildElements.Add( text );
+		}
 	}
 }

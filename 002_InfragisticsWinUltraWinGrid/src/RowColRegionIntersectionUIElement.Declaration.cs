@@ -1,8 +1,17 @@
+using System.Collections;
+using System.Drawing;
+
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>Declaration of the rows area, until the first-commit pieces of this class come into the build and this piece goes.</summary>
+	/// <summary>The rows area of a row and a column scroll region: band headers and rows, top to bottom (this piece stands until the first-commit pieces come into the build).</summary>
 	public partial class RowColRegionIntersectionUIElement : UIElement
 	{
+		/// <summary>The width a band is indented by for each level below band 0.</summary>
+		internal const int BAND_INDENT = 20;
+
+		/// <summary>The width of the area before a row that holds its expansion indicator.</summary>
+		internal const int PREROW_WIDTH = 16;
+
 		public RowColRegionIntersectionUIElement( UIElement parent ) : base( parent )
 		{
 		}
@@ -10,5 +19,72 @@ namespace Infragistics.Win.UltraWinGrid
 		public RowScrollRegion RowScrollRegion { get; internal set; }
 
 		public ColScrollRegion ColScrollRegion { get; internal set; }
+
+
+		internal static bool HasPreRowArea( UltraGridBand band )
+		{
+			foreach ( UltraGridBand other in band.Layout.Bands )
+			{
+				if ( other.ParentBand == band )
+					return true;
+			}
+
+			return false;
+		}
+
+		/// <summary>The width of the row selector and the visible columns of a band.</summary>
+		internal static int GetBandExtent( UltraGridBand band )
+		{
+			int extent = band.RowSelectorExtent;
+
+			foreach ( ColumnHeader header in band.OrderedColumnHeaders )
+				extent += header.Column.Width;
+
+			return extent;
+		}
+
+		/// <summary>Places each visible row, with its band's headers above it where the region says so.</summary>
+		protected override void PositionChildElements( )
+		{
+			ArrayList oldElements = new ArrayList( this.ChildElements );
+			Rectangle rect = this.Rect;
+
+			this.ChildElements.Clear( );
+
+			foreach ( VisibleRow visibleRow in this.RowScrollRegion.VisibleRows )
+			{
+				UltraGridRow row = visibleRow.Row;
+				UltraGridBand band = row.Band;
+				int left = rect.Left + band.HierarchicalLevel * BAND_INDENT;
+				int preRow = HasPreRowArea( band ) ? PREROW_WIDTH : 0;
+				int top = rect.Top + visibleRow.GetTop( );
+
+				if ( visibleRow.HasHeader )
+				{
+					UIElement headers = UIElement.ExtractExistingElement( oldElements, typeof( BandHeadersUIElement ), true, band );
+
+					if ( null == headers )
+						headers = new BandHeadersUIElement( this, band );
+
+					headers.Rect = new Rectangle( left + preRow, top, GetBandExtent( band ), visibleRow.HeaderHeight );
+					headers.DirtyChildElements( );
+					this.ChildElements.Add( headers );
+					top += visibleRow.HeaderHeight;
+				}
+
+				UIElement rowElement = UIElement.ExtractExistingElement( oldElements, typeof( RowUIElementBase ), true, row );
+
+				if ( null == rowElement )
+					rowElement = row.CreateRowUIElement( this );
+
+				row.InitializeUIElement( rowElement );
+				rowElement.Rect = new Rectangle( left, top, preRow + GetBandExtent( band ), row.Height );
+				rowElement.DirtyChildElements( );
+				this.ChildElements.Add( rowElement );
+			}
+
+			foreach ( UIElement old in oldElements )
+				old.Dispose( );
+		}
 	}
 }

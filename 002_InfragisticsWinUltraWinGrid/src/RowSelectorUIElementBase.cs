@@ -1,10 +1,15 @@
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>Base of the row selector elements (declaration only: the grid's elements are not written yet).</summary>
-	public class RowSelectorUIElementBase : UIElement
+	/// <summary>Base of the row selector elements (this file goes when EmptyRowUIElement.cs, which holds the full class, comes into the build).</summary>
+	public class RowSelectorUIElementBase : HeaderUIElementBase
 	{
-		internal RowSelectorUIElementBase(UIElement parent) : base(parent)
+		internal RowSelectorUIElementBase( UIElement parent ) : base( parent )
 		{
+		}
+
+		public UltraGridRow Row
+		{
+			get { return ( (RowUIElementBase)this.Parent ).Row; }
 		}
 	}
 }

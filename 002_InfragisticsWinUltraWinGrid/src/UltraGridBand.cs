@@ -337,9 +337,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 0; }
 		}
 
+		/// <summary>The width of the band's row selectors.</summary>
 		internal int RowSelectorExtent
 		{
-			get { return 0; }
+			get { return 15; }
 		}
 
 		internal int SwapDropDownButtonWidth

@@ -15,6 +15,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRow activeRow;
 		private UltraGridCell activeCell;
 		private UltraGridCell cellInEditMode;
+		private UltraGridUIElement controlUIElement;
 		private ImageList imageList;
 		private int updateCount;
 		private bool firstDraw = true;
@@ -195,6 +196,67 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Data binding
+
+		#region Elements
+
+		/// <summary>The grid's root element, which its OnPaint draws and its mouse handlers reach.</summary>
+		internal UltraGridUIElement ControlUIElement
+		{
+			get
+			{
+				if (null == this.controlUIElement)
+					this.controlUIElement = new UltraGridUIElement(this);
+
+				return this.controlUIElement;
+			}
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			this.layout.EnsureUIElementRectInitialized();
+			this.ControlUIElement.Draw(e.Graphics, e.ClipRectangle);
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			this.layout.GetColScrollRegions(true);
+			this.layout.RowScrollRegions.DirtyAllVisibleRows();
+			this.layout.DirtyGridElement(true);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			this.ControlUIElement.ProcessMouseDown(e);
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			this.ControlUIElement.ProcessMouseMove(e);
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			this.ControlUIElement.ProcessMouseUp(e);
+		}
+
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
+		{
+			base.OnMouseDoubleClick(e);
+			this.ControlUIElement.ProcessDoubleClick(e);
+		}
+
+		protected override void OnMouseLeave(EventArgs e)
+		{
+			base.OnMouseLeave(e);
+			this.ControlUIElement.ProcessMouseLeave();
+		}
+
+		#endregion // Elements
 
 		#region Input
 

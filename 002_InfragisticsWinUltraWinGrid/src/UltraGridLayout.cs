@@ -1079,6 +1079,7 @@ namespace Infragistics.Win.UltraWinGrid {
             // count is picked up on the next verification.
             this.scrollableRowCountVersion++;
             this.BumpGrandVerifyVersion();
+            this.RowScrollRegions.DirtyAllVisibleRows();
             this.DirtyGridElement(true);
         }
 
@@ -1378,10 +1379,10 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		#region Dirtying
 
-		/// <summary>The grid's main element; the grid's elements are not written yet.</summary>
+		/// <summary>The grid's main element.</summary>
 		internal UIElement UIElementInternal
 		{
-			get { return null; }
+			get { return null == this.grid ? null : this.grid.ControlUIElement; }
 		}
 
 		internal void InternalInitializeUltraGridUIElementRect(bool force)

@@ -571,14 +571,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal virtual UIElement CreateRowUIElement(UIElement parent)
 		{
-			return null;
+			return new RowUIElement(parent);
 		}
 
 		internal virtual void InitializeUIElement(UIElement elem)
 		{
+			elem.PrimaryContext = this;
 		}
 
-		/// <summary>The row's element in the active scroll regions; the grid's elements come with issue 16.</summary>
+		/// <summary>The row's element in the active scroll regions.</summary>
 		internal UIElement GetUIElement()
 		{
 			return this.GetUIElement(null, null, true);
@@ -586,7 +587,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UIElement GetUIElement(RowScrollRegion rsr, ColScrollRegion csr, bool verify)
 		{
-			return null;
+			UIElement element = this.Layout.GetUIElement(verify);
+			return null == element ? null : element.GetDescendant(typeof(RowUIElementBase), this);
 		}
 
 		#endregion // UI elements

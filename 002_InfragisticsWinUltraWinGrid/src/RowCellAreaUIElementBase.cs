@@ -1,0 +1,41 @@
+using System.Drawing;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>Base of a row's cell area: one cell element for each visible column, left to right.</summary>
+	public abstract class RowCellAreaUIElementBase : UIElement
+	{
+		protected RowCellAreaUIElementBase( UIElement parent ) : base( parent )
+		{
+		}
+
+		public UltraGridRow Row
+		{
+			get { return ( (RowUIElementBase)this.Parent ).Row; }
+		}
+
+		protected abstract CellUIElementBase CreateCellUIElement( UIElementsCollection oldElems );
+
+		protected override void PositionChildElements( )
+		{
+			UltraGridRow row = this.Row;
+			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
+			int left = this.Rect.Left;
+
+			oldElems.AddRange( this.ChildElements );
+			this.ChildElements.Clear( );
+
+			foreach ( ColumnHeader header in row.Band.OrderedColumnHeaders )
+			{
+				CellUIElementBase cell = this.CreateCellUIElement( oldElems );
+				cell.InitializeCell( header.Column, row );
+				cell.Rect = new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height );
+				cell.DirtyChildElements( );
+				this.ChildElements.Add( cell );
+				left += header.Column.Width;
+			}
+
+			oldElems.DisposeElements( );
+		}
+	}
+}

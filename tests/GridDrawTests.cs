@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Tests
+{
+	public class GridDrawTests
+	{
+		/// <summary>A shown grid bound to two orders, the first with two lines, through a relation.</summary>
+		private static UltraGrid ShownGrid()
+		{
+			DataSet data = new DataSet();
+			DataTable orders = data.Tables.Add("Orders");
+			orders.Columns.Add("Id", typeof(int));
+			orders.Columns.Add("Customer", typeof(string));
+			orders.Rows.Add(1, "Cedar");
+			orders.Rows.Add(2, "Alder");
+			DataTable lines = data.Tables.Add("Lines");
+			lines.Columns.Add("OrderId", typeof(int));
+			lines.Columns.Add("Item", typeof(string));
+			lines.Rows.Add(1, "Nails");
+			lines.Rows.Add(1, "Glue");
+			data.Relations.Add("OrderLines", orders.Columns["Id"], lines.Columns["OrderId"]);
+
+			Form form = new Form { ClientSize = new Size(400, 300) };
+			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
+			form.Controls.Add(grid);
+			grid.SetDataBinding(data, "Orders");
+			form.Show();
+			return grid;
+		}
+
+		private static List<T> All<T>(UIElement element, List<T> found) where T : UIElement
+		{
+			if (element is T)
+				found.Add((T)element);
+
+			foreach (UIElement child in element.ChildElements)
+				All(child, found);
+
+			return found;
+		}
+
+		private static List<T> All<T>(UltraGrid grid) where T : UIElement
+		{
+			return All(grid.DisplayLayout.GetUIElement(true), new List<T>());
+		}
+
+		private static string Text(UIElement element)
+		{
+			TextUIElement text = All(element, new List<TextUIElement>()).Find(t => true);
+			return null == text ? null : text.Text;
+		}
+
+		private static Bitmap Draw(UltraGrid grid)
+		{
+			Bitmap bitmap = new Bitmap(grid.Width, grid.Height);
+			grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+			return bitmap;
+		}
+
+		/// <summary>How many pixels of the rectangle are darker than the control colour.</summary>
+		private static int DarkPixels(Bitmap bitmap, Rectangle rect)
+		{
+			int count = 0;
+
+			for (int x = rect.Left + 2; x < rect.Right - 2; x++)
+			{
+				for (int y = rect.Top + 2; y < rect.Bottom - 2; y++)
+				{
+					if (bitmap.GetPixel(x, y).GetBrightness() < 0.4f)
+						count++;
+				}
+			}
+
+			return count;
+		}
+
+		[Fact]
+		public void GridDrawsHeadersCellTextsAndTheActiveRowsSelector()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.ActiveRow = grid.Rows[1];
+
+			List<HeaderUIElement> headers = All<HeaderUIElement>(grid);
+			Assert.Equal(new[] { "Id", "Customer" }, headers.ConvertAll(h => Text(h)));
+
+			List<RowUIElement> rows = All<RowUIElement>(grid);
+			Assert.Equal(2, rows.Count);
+			Assert.True(headers[0].Rect.Bottom <= rows[0].Rect.Top && rows[0].Rect.Bottom <= rows[1].Rect.Top);
+
+			List<CellUIElement> cells = All<CellUIElement>(grid);
+			Assert.Equal(new[] { "1", "Cedar", "2", "Alder" }, cells.ConvertAll(c => Text(c)));
+
+			using (Bitmap bitmap = Draw(grid))
+			{
+				Assert.True(DarkPixels(bitmap, cells[1].Rect) > 5, "the cell's text is drawn");
+				Assert.True(DarkPixels(bitmap, headers[1].Rect) > 5, "the header's caption is drawn");
+
+				List<RowSelectorUIElement> selectors = All<RowSelectorUIElement>(grid);
+				Assert.Equal(0, DarkPixels(bitmap, selectors[0].Rect));
+				Assert.True(DarkPixels(bitmap, selectors[1].Rect) > 5, "the active row's selector shows its arrow");
+			}
+		}
+
+		[Fact]
+		public void RowsWithChildRowsShowAnIndicatorThatExpandsThemUnderTheirOwnHeaders()
+		{
+			UltraGrid grid = ShownGrid();
+
+			List<ExpansionIndicatorUIElement> indicators = All<ExpansionIndicatorUIElement>(grid);
+			Assert.Single(indicators);
+			Assert.Same(grid.Rows[0], indicators[0].Row);
+
+			using (Bitmap bitmap = Draw(grid))
+				Assert.True(DarkPixels(bitmap, Rectangle.Inflate(indicators[0].Rect, 2, 2)) > 3, "the plus is drawn");
+
+			grid.Rows[0].Expanded = true;
+
+			List<RowUIElement> rows = All<RowUIElement>(grid);
+			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, rows.ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])));
+			Assert.Equal(new[] { "Id", "Customer", "OrderId", "Item", "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
+			Assert.True(rows[1].Rect.Left > rows[0].Rect.Left, "child rows are indented");
+		}
+	}
+}
