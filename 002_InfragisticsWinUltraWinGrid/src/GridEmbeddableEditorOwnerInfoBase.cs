@@ -32,7 +32,13 @@ namespace Infragistics.Win.UltraWinGrid
 		public override bool SetValue( object ownerContext, object value )
 		{
 			UltraGridRow row = ownerContext as UltraGridRow;
-			return null != row && row.SetCellValue( this.column, value, false, false );
+
+			if ( null == row || ! row.SetCellValue( this.column, value, false, false ) )
+				return false;
+
+			// The cell's element shows the committed value.
+			row.Layout.DirtyGridElement( true );
+			return true;
 		}
 
 		public override Control GetControl( object ownerContext )
