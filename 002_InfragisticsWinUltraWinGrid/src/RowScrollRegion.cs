@@ -14,6 +14,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private ScrollBarInfo scrollBarInfo;
 		private int scrollPosition;
 		private bool visibleRowsDirty = true;
+		private int verifiedScrollableRowCountVersion;
 		private bool scrollbarShown;
 		private bool regenerating;
 
@@ -26,7 +27,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				if (this.visibleRowsDirty)
+				if (this.visibleRowsDirty || this.verifiedScrollableRowCountVersion != this.Layout.ScrollableRowCountVersion)
 					this.RegenerateVisibleRows();
 
 				return this.visibleRows;
@@ -120,6 +121,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void RegenerateVisibleRows()
 		{
 			this.visibleRowsDirty = false;
+			this.verifiedScrollableRowCountVersion = this.Layout.ScrollableRowCountVersion;
 			this.visibleRows.list.Clear();
 
 			List<UltraGridRow> rows = this.GetScrollableRows();
