@@ -81,7 +81,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if (null == this.summaryValues)
-					this.summaryValues = new SummaryValuesCollection();
+					this.summaryValues = new SummaryValuesCollection(this);
 
 				return this.summaryValues;
 			}

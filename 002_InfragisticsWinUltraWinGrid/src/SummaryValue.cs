@@ -1,21 +1,89 @@
+using System;
 using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The value of a summary over a rows collection (declaration; summaries are not written yet).</summary>
+	/// <summary>The value of a summary over a rows collection, worked out from the cells each time it is asked for.</summary>
 	public class SummaryValue : KeyedSubObjectBase
 	{
 		private readonly RowsCollection rows;
+		private readonly SummarySettings summarySettings;
 
-		internal SummaryValue(RowsCollection rows)
+		internal SummaryValue(RowsCollection rows, SummarySettings summarySettings)
 		{
 			this.rows = rows;
+			this.summarySettings = summarySettings;
+			this.Key = summarySettings.Key;
 		}
 
-		/// <summary>The summary's text as shown.</summary>
+		public SummarySettings SummarySettings
+		{
+			get { return this.summarySettings; }
+		}
+
+		public RowsCollection ParentRows
+		{
+			get { return this.rows; }
+		}
+
+		/// <summary>The summary over the cells of the rows not hidden (filtered-out rows left out); empty cells are skipped; null when no cell counts (Count: 0).</summary>
+		public object Value
+		{
+			get
+			{
+				UltraGridColumn column = this.summarySettings.SourceColumn;
+				bool inDouble = typeof(double) == column.DataType || typeof(float) == column.DataType;
+				SummaryType type = this.summarySettings.SummaryType;
+				object extreme = null;
+				decimal sum = 0m;
+				double doubleSum = 0d;
+				int count = 0;
+
+				for (int i = 0; i < this.rows.Count; i++)
+				{
+					UltraGridRow row = this.rows[i];
+					object value = row.HiddenResolved ? null : row.GetCellValue(column);
+					if (null == value || DBNull.Value == value)
+						continue;
+
+					count++;
+					if (SummaryType.Minimum == type || SummaryType.Maximum == type)
+					{
+						int c = null == extreme ? 0 : RowsCollection.RowsSortComparer.DefaultCompare(value, extreme, false, false);
+						if (null == extreme || (SummaryType.Minimum == type ? c < 0 : c > 0))
+							extreme = value;
+					}
+					else if (SummaryType.Sum == type || SummaryType.Average == type)
+					{
+						if (inDouble)
+							doubleSum += Convert.ToDouble(value);
+						else
+							sum += Convert.ToDecimal(value);
+					}
+				}
+
+				switch (type)
+				{
+					case SummaryType.Count:
+						return count;
+					case SummaryType.Minimum:
+					case SummaryType.Maximum:
+						return extreme;
+					case SummaryType.Sum:
+						return inDouble ? (object)doubleSum : sum;
+					default:
+						if (0 == count)
+							return null;
+
+						return inDouble ? (object)(doubleSum / count) : sum / count;
+				}
+			}
+		}
+
+		/// <summary>The summary's text as shown: the value in the settings' display format.</summary>
 		public string SummaryText
 		{
-			get { return string.Empty; }
+			get { return string.Format(this.summarySettings.DisplayFormat, this.Value); }
 		}
 
 		public UltraGridBase Grid

@@ -2,25 +2,72 @@ using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The summary values of a rows collection (declaration; summaries are not written yet, so it holds none).</summary>
+	/// <summary>The summary values of a rows collection, one for each summary of its band.</summary>
 	public class SummaryValuesCollection : IEnumerable
 	{
-		private readonly ArrayList list = new ArrayList();
+		private readonly RowsCollection rows;
+		private readonly Hashtable values = new Hashtable();
+
+		internal SummaryValuesCollection(RowsCollection rows)
+		{
+			this.rows = rows;
+		}
 
 		public int Count
 		{
-			get { return this.list.Count; }
+			get { return this.rows.Band.Summaries.Count; }
 		}
 
-		/// <summary>The index-th summary value of the column shown in the areas, or null.</summary>
+		public SummaryValue this[int index]
+		{
+			get { return this.GetValue(this.rows.Band.Summaries[index]); }
+		}
+
+		public SummaryValue this[string key]
+		{
+			get
+			{
+				foreach (SummaryValue value in this)
+				{
+					if (value.Key == key)
+						return value;
+				}
+
+				return null;
+			}
+		}
+
+		private SummaryValue GetValue(SummarySettings summary)
+		{
+			SummaryValue value = (SummaryValue)this.values[summary];
+			if (null == value)
+				this.values[summary] = value = new SummaryValue(this.rows, summary);
+
+			return value;
+		}
+
+		/// <summary>The index-th summary value shown at the position (under the column for UseSummaryPositionColumn) in one of the areas, or null.</summary>
 		internal SummaryValue GetSummaryValueFromPosition(SummaryPosition position, UltraGridColumn column, int index, SummaryDisplayAreas areas)
 		{
-			return index < this.list.Count ? (SummaryValue)this.list[index] : null;
+			foreach (SummaryValue value in this)
+			{
+				SummarySettings summary = value.SummarySettings;
+				if (position == summary.SummaryPosition && 0 != (areas & summary.SummaryDisplayArea)
+					&& (SummaryPosition.UseSummaryPositionColumn != position || column == summary.SummaryPositionColumnResolved)
+					&& 0 == index--)
+					return value;
+			}
+
+			return null;
 		}
 
 		public IEnumerator GetEnumerator()
 		{
-			return this.list.GetEnumerator();
+			ArrayList list = new ArrayList();
+			foreach (SummarySettings summary in this.rows.Band.Summaries)
+				list.Add(this.GetValue(summary));
+
+			return list.GetEnumerator();
 		}
 	}
 }

@@ -490,6 +490,20 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Binding
 
+		/// <summary>The band's summaries; each of its rows collections shows a value for each.</summary>
+		public SummarySettingsCollection Summaries
+		{
+			get
+			{
+				if (null == this.summaries)
+					this.summaries = new SummarySettingsCollection(this);
+
+				return this.summaries;
+			}
+		}
+
+		private SummarySettingsCollection summaries;
+
 		#region Filtering
 
 		/// <summary>The filters on the band's columns; a row that fails one is hidden.</summary>
