@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Drawing;
 
@@ -20,14 +21,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach (RowScrollRegion rsr in layout.RowScrollRegions)
 			{
+				rsr.RegenerateVisibleRows();
+				int scrollbarWidth = rsr.WillScrollbarBeShown() ? System.Windows.Forms.SystemInformation.VerticalScrollBarWidth : 0;
+
 				foreach (ColScrollRegion csr in layout.ColScrollRegions)
 				{
 					RowColRegionIntersectionUIElement element = null;
 
-					foreach (RowColRegionIntersectionUIElement old in oldElements)
+					foreach (UIElement old in oldElements)
 					{
-						if (old.RowScrollRegion == rsr && old.ColScrollRegion == csr)
-							element = old;
+						RowColRegionIntersectionUIElement intersection = old as RowColRegionIntersectionUIElement;
+
+						if (null != intersection && intersection.RowScrollRegion == rsr && intersection.ColScrollRegion == csr)
+							element = intersection;
 					}
 
 					if (null == element)
@@ -36,10 +42,18 @@ namespace Infragistics.Win.UltraWinGrid
 					element.RowScrollRegion = rsr;
 					element.ColScrollRegion = csr;
 					element.Rect = new Rectangle(rect.X + csr.Position, rect.Y + rsr.Position,
-						csr.Extent > 0 ? csr.Extent : rect.Width - csr.Position, rsr.Extent > 0 ? rsr.Extent : rect.Height - rsr.Position);
+						Math.Min(csr.Extent > 0 ? csr.Extent : rect.Width, rect.Width - scrollbarWidth) - csr.Position, rsr.Extent > 0 ? rsr.Extent : rect.Height - rsr.Position);
 					element.DirtyChildElements();
 					this.ChildElements.Add(element);
 				}
+
+				rsr.AddScrollbarElement(this, oldElements);
+			}
+
+			foreach (UIElement old in oldElements)
+			{
+				if (!this.ChildElements.Contains(old))
+					old.Dispose();
 			}
 		}
 

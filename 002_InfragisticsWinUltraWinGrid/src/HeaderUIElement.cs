@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -19,6 +20,37 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.Header.ResolveAppearance( ref appearance, requestedProps );
 			base.InitAppearance( ref appearance, ref requestedProps );
+		}
+
+		/// <summary>A click on a column header sorts by its column, as the band's HeaderClickAction says.</summary>
+		protected override bool OnMouseUp( MouseEventArgs e )
+		{
+			ColumnHeader header = this.Header as ColumnHeader;
+
+			if ( MouseButtons.Left != e.Button || null == header )
+				return false;
+
+			return header.Column.ClickSortIndicator( );
+		}
+
+		/// <summary>A column header's right edge drags to size its column.</summary>
+		public override bool Adjustable
+		{
+			get { return this.Header is ColumnHeader; }
+		}
+
+		public override void GetAdjustmentRange( Point point, out UIElementAdjustmentRangeParams range )
+		{
+			base.GetAdjustmentRange( point, out range );
+			range.maxDeltaLeft = 1 - ( (ColumnHeader)this.Header ).Column.Width;
+			range.maxDeltaRight = this.Control.Width;
+		}
+
+		public override void ApplyAdjustment( Point delta )
+		{
+			UltraGridColumn column = ( (ColumnHeader)this.Header ).Column;
+			column.Width += delta.X;
+			column.Layout.DirtyGridElement( true );
 		}
 
 		protected override void PositionChildElements( )
