@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -15,9 +17,11 @@ namespace Tests
 			DataTable table = new DataTable("Products");
 			table.Columns.Add("Name", typeof(string));
 			table.Columns.Add("Price", typeof(decimal));
-			table.Rows.Add("Pen", 2m);
-			table.Rows.Add("A rather long product name", 7m);
-			table.Rows.Add("Cap", 1m);
+			table.Columns.Add("Note", typeof(string));
+			table.Columns.Add("Qty", typeof(int));
+			table.Rows.Add("Pen", 2m, "blue", 1);
+			table.Rows.Add("A rather long product name", 7m, null, 2);
+			table.Rows.Add("Cap", 1m, null, 3);
 
 			Form form = new Form();
 			form.Size = new Size(600, 400);
@@ -26,6 +30,46 @@ namespace Tests
 			form.Controls.Add(grid);
 			grid.DataSource = table;
 			return grid;
+		}
+
+		[Fact]
+		public void RowLayoutPlacesCellsByOriginAndSpan()
+		{
+			UltraGrid grid = BoundGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			Place(band.Columns["Name"], 0, 0, 1);
+			Place(band.Columns["Price"], 1, 0, 1);
+			Place(band.Columns["Note"], 2, 0, 2);
+			Place(band.Columns["Qty"], 0, 1, 1);
+			band.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
+			grid.FindForm().Show();
+
+			List<CellUIElement> cells = new List<CellUIElement>();
+			Cells(grid.DisplayLayout.GetUIElement(true), cells);
+			Rectangle name = cells.Find(c => c.Column.Key == "Name").Rect;
+			Rectangle price = cells.Find(c => c.Column.Key == "Price").Rect;
+			Rectangle note = cells.Find(c => c.Column.Key == "Note").Rect;
+
+			Assert.Equal(name.Right, price.Left);
+			Assert.Equal(name.Top, price.Top);
+			Assert.Equal(2 * name.Height, note.Height);
+		}
+
+		private static void Place(UltraGridColumn column, int x, int y, int spanY)
+		{
+			column.RowLayoutColumnInfo.OriginX = x;
+			column.RowLayoutColumnInfo.OriginY = y;
+			column.RowLayoutColumnInfo.SpanX = 1;
+			column.RowLayoutColumnInfo.SpanY = spanY;
+		}
+
+		private static void Cells(UIElement element, List<CellUIElement> found)
+		{
+			if (element is CellUIElement && ((CellUIElement)element).Row.Index == 0)
+				found.Add((CellUIElement)element);
+
+			foreach (UIElement child in element.ChildElements)
+				Cells(child, found);
 		}
 
 		[Fact]

@@ -30,7 +30,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		#region GetLayoutItemDimensions
 
-		private GridBagLayoutItemDimensionsCollection GetLayoutItemDimensions()
+		internal GridBagLayoutItemDimensionsCollection GetLayoutItemDimensions()
 		{
 			UltraGridBand band = this.Band;
 			int width = band.GetExtent(BandOrigin.RowCellArea);

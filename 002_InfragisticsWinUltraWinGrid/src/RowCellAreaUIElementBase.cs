@@ -24,12 +24,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
+			Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection dims = row.Band.UseRowLayoutResolved ? row.GetLayoutItemDimensions( ) : null;
 
 			foreach ( ColumnHeader header in row.Band.OrderedColumnHeaders )
 			{
 				CellUIElementBase cell = this.CreateCellUIElement( oldElems );
 				cell.InitializeCell( header.Column, row );
-				cell.Rect = new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height );
+				Rectangle itemRect;
+				if ( null == dims )
+					cell.Rect = new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height );
+				else if ( dims.TryGetValue( header.Column, out itemRect ) )
+					cell.Rect = new Rectangle( this.Rect.Left + itemRect.X, this.Rect.Top + itemRect.Y, itemRect.Width, itemRect.Height );
+				else
+					continue;
 				cell.DirtyChildElements( );
 				this.ChildElements.Add( cell );
 				left += header.Column.Width;

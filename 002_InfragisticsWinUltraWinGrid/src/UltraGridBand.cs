@@ -165,10 +165,26 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return false; }
 		}
 
-		/// <summary>True when cells are placed by row layout; row layout is not written yet.</summary>
+		/// <summary>True when cells are placed by row layout.</summary>
 		internal bool UseRowLayoutResolved
 		{
-			get { return false; }
+			get { return RowLayoutStyle.None != this.rowLayoutStyle; }
+		}
+
+		/// <summary>Places each row's cells by their columns' row-layout origins and spans: the visible columns whose origin is set.</summary>
+		internal Infragistics.Win.Layout.GridBagLayoutManager LayoutManager
+		{
+			get
+			{
+				Infragistics.Win.Layout.GridBagLayoutManager manager = new Infragistics.Win.Layout.GridBagLayoutManager();
+				foreach (UltraGridColumn column in this.columns)
+				{
+					if (!column.HiddenResolved && column.RowLayoutColumnInfo.OriginX >= 0 && column.RowLayoutColumnInfo.OriginY >= 0)
+						manager.LayoutItems.Add(column);
+				}
+
+				return manager;
+			}
 		}
 
 		/// <summary>The headers of the visible columns, in column order.</summary>
@@ -247,10 +263,18 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 1; }
 		}
 
+		/// <summary>Whether the band places its cells by row layout.</summary>
 		public RowLayoutStyle RowLayoutStyle
 		{
-			get { return RowLayoutStyle.None; }
+			get { return this.rowLayoutStyle; }
+			set
+			{
+				this.rowLayoutStyle = value;
+				this.layout.DirtyGridElement(true);
+			}
 		}
+
+		private RowLayoutStyle rowLayoutStyle;
 
 		internal AutoResizeColumnWidthOptions AutoResizeColumnWidthOptionsResolved
 		{
@@ -503,6 +527,18 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		private SummarySettingsCollection summaries;
+
+		/// <summary>True if the band is an ancestor of this one.</summary>
+		internal bool IsDescendantOfBand(UltraGridBand band)
+		{
+			for (UltraGridBand parent = this.parentBand; null != parent; parent = parent.ParentBand)
+			{
+				if (parent == band)
+					return true;
+			}
+
+			return false;
+		}
 
 		#region Filtering
 

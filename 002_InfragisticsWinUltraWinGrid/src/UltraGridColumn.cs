@@ -1894,6 +1894,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null == this.band || ! this.band.Columns.Contains( this ); }
 		}
 
+		/// <summary>True while the column is in its band.</summary>
+		internal bool IsStillValid
+		{
+			get { return ! this.Disposed; }
+		}
+
 		internal bool FirstItem
 		{
 			get { return this.Header.FirstItem; }

@@ -449,10 +449,10 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>True when the row's card shows only its caption.</summary>
 		internal bool IsCardCompressed { get; set; }
 
-		/// <summary>The layout manager that places the cells of a row-layout band; none yet.</summary>
+		/// <summary>The layout manager that places the cells of a row-layout band.</summary>
 		internal object LayoutManager
 		{
-			get { return null; }
+			get { return this.band.LayoutManager; }
 		}
 
 		public AccessibleObject AccessibilityObject
