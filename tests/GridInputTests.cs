@@ -1,0 +1,183 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Tests
+{
+	public class GridInputTests
+	{
+		/// <summary>A grid whose mouse and key handlers a test drives as a user's input would.</summary>
+		private sealed class UserGrid : UltraGrid
+		{
+			public void Press(Point point)
+			{
+				this.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
+			}
+
+			public void Move(Point point)
+			{
+				this.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, point.X, point.Y, 0));
+			}
+
+			public void Release(Point point)
+			{
+				this.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
+			}
+
+			public void Click(Point point)
+			{
+				this.Press(point);
+				this.Release(point);
+			}
+
+			public void Type(char c)
+			{
+				this.OnKeyPress(new KeyPressEventArgs(c));
+			}
+		}
+
+		/// <summary>A shown form holding a grid bound to three orders.</summary>
+		private static UserGrid ShownGrid(out DataTable table)
+		{
+			table = new DataTable("Orders");
+			table.Columns.Add("Customer", typeof(string));
+			table.Columns.Add("Qty", typeof(int));
+			table.Rows.Add("Cedar", 3);
+			table.Rows.Add("Alder", 1);
+			table.Rows.Add("Birch", 2);
+
+			Form form = new Form { ClientSize = new Size(400, 300) };
+			UserGrid grid = new UserGrid { Dock = DockStyle.Fill };
+			form.Controls.Add(grid);
+			grid.DataSource = table;
+			form.Show();
+			Drawn(grid).Dispose();
+			return grid;
+		}
+
+		/// <summary>The grid as it draws itself.</summary>
+		private static Bitmap Drawn(UltraGrid grid)
+		{
+			Bitmap bitmap = new Bitmap(grid.Width, grid.Height);
+			grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+			return bitmap;
+		}
+
+		private static T Find<T>(UltraGrid grid, Predicate<T> match) where T : UIElement
+		{
+			return Find(grid.DisplayLayout.GetUIElement(true), match);
+		}
+
+		private static T Find<T>(UIElement element, Predicate<T> match) where T : UIElement
+		{
+			T found = element as T;
+
+			if (null != found && match(found))
+				return found;
+
+			foreach (UIElement child in element.ChildElements)
+			{
+				found = Find(child, match);
+
+				if (null != found)
+					return found;
+			}
+
+			return null;
+		}
+
+		private static CellUIElement CellElement(UltraGrid grid, int row, string key)
+		{
+			UltraGridRow gridRow = grid.Rows[row];
+			return Find<CellUIElement>(grid, e => e.Row == gridRow && e.Column.Key == key);
+		}
+
+		private static Point Center(UIElement element)
+		{
+			Rectangle rect = element.Rect;
+			return new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
+		}
+
+		/// <summary>Presses a key in the control with the focus, the in-place text box.</summary>
+		private static void KeyDown(Control control, Keys key)
+		{
+			typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(key) });
+		}
+
+		private static TextBox EditBox(UltraGrid grid)
+		{
+			foreach (Control control in grid.Controls)
+			{
+				if (control is TextBox)
+					return (TextBox)control;
+			}
+
+			return null;
+		}
+
+		[Fact]
+		public void HeaderClickSortsAndEdgeDragSizesTheColumn()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridColumn customer = grid.DisplayLayout.Bands[0].Columns["Customer"];
+			HeaderUIElement header = Find<HeaderUIElement>(grid, e => e.Header == customer.Header);
+
+			grid.Click(Center(header));
+			Assert.Equal(SortIndicator.Ascending, customer.SortIndicator);
+			Assert.Equal("Alder", CellElement(grid, 0, "Customer").Row.Cells[customer].Text);
+			Assert.Equal("Alder", ((TextUIElement)CellElement(grid, 0, "Customer").GetDescendant(typeof(TextUIElement))).Text);
+
+			int width = customer.Width;
+			Point edge = new Point(header.Rect.Right - 2, header.Rect.Y + header.Rect.Height / 2);
+			grid.Press(edge);
+			grid.Move(new Point(edge.X + 40, edge.Y));
+			grid.Release(new Point(edge.X + 40, edge.Y));
+
+			Assert.Equal(width + 40, customer.Width);
+			Assert.Equal(SortIndicator.Ascending, customer.SortIndicator);
+			header = Find<HeaderUIElement>(grid, e => e.Header == customer.Header);
+			Assert.Equal(edge.X + 40, header.Rect.Right - 2);
+		}
+
+		[Fact]
+		public void TypedValueIsWrittenOnEnterAndARefusedOneLeavesTheOldValue()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+
+			// A click edits the cell (the default click action): the text box over the cell holds its text.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			TextBox box = EditBox(grid);
+			Assert.Equal("3", box.Text);
+			box.SelectedText = "75";
+			KeyDown(box, Keys.Enter);
+
+			Assert.Equal(75, table.Rows[0]["Qty"]);
+			Assert.Null(EditBox(grid));
+			Assert.Equal("75", ((TextUIElement)CellElement(grid, 0, "Qty").GetDescendant(typeof(TextUIElement))).Text);
+
+			// Where a click only selects, typing on the active cell starts the edit with the typed character.
+			grid.DisplayLayout.Override.CellClickAction = CellClickAction.CellSelect;
+			grid.Click(Center(CellElement(grid, 1, "Qty")));
+			Assert.Null(EditBox(grid));
+			Assert.Equal(1, grid.ActiveCell.Row.Index);
+			grid.Type('x');
+			Assert.Equal("x", EditBox(grid).Text);
+
+			// Text that isn't a number is refused: the editor stays open and the table keeps its value; Escape drops the text.
+			KeyDown(EditBox(grid), Keys.Enter);
+			Assert.True(grid.ActiveCell.IsInEditMode);
+			Assert.Equal(1, table.Rows[1]["Qty"]);
+
+			KeyDown(EditBox(grid), Keys.Escape);
+			Assert.False(grid.ActiveCell.IsInEditMode);
+			Assert.Equal(1, table.Rows[1]["Qty"]);
+		}
+	}
+}
