@@ -1,0 +1,158 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Tests
+{
+	public class GridScrollTests
+	{
+		/// <summary>A shown form with a 300 x 200 grid bound to a table of rows (No, Name, Qty).</summary>
+		private static Form Shown(int rowCount, out UltraGrid grid)
+		{
+			DataTable table = new DataTable("Items");
+			table.Columns.Add("No", typeof(int));
+			table.Columns.Add("Name", typeof(string));
+			table.Columns.Add("Qty", typeof(int));
+
+			for (int i = 0; i < rowCount; i++)
+				table.Rows.Add(i, "Item " + i, i * 2);
+
+			Form form = new Form();
+			form.ClientSize = new Size(320, 220);
+			grid = new UltraGrid();
+			grid.Bounds = new Rectangle(0, 0, 300, 200);
+			form.Controls.Add(grid);
+			grid.DataSource = table;
+			form.Show();
+			grid.Focus();
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>Hands the grid a window message as the message loop would: PreProcessMessage first, then WndProc.</summary>
+		private static void Send(Control control, int msg, int wParam, int lParam)
+		{
+			Message m = Message.Create(control.Handle, msg, (IntPtr)wParam, (IntPtr)lParam);
+
+			if (!control.PreProcessMessage(ref m))
+				typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { m });
+
+			Application.DoEvents();
+		}
+
+		private static void Key(Control control, Keys key)
+		{
+			Send(control, 0x100, (int)key, 0);
+			Send(control, 0x101, (int)key, 0);
+		}
+
+		private static void Click(Control control, Point point)
+		{
+			Send(control, 0x201, 1, point.Y << 16 | point.X);
+			Send(control, 0x202, 0, point.Y << 16 | point.X);
+		}
+
+		private static UltraGridRow FirstVisibleRow(UltraGrid grid)
+		{
+			return grid.DisplayLayout.RowScrollRegions[0].VisibleRows[0].Row;
+		}
+
+		private static UIElement ScrollBar(UltraGrid grid)
+		{
+			grid.Refresh();
+			return grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowScrollbarUIElement));
+		}
+
+		[Fact]
+		public void MoreRowsThanFitGiveAScrollBarThatMovesTheFirstVisibleRow()
+		{
+			UltraGrid grid;
+
+			using (Shown(3, out grid))
+				Assert.Null(ScrollBar(grid));
+
+			using (Shown(40, out grid))
+			{
+				UIElement bar = ScrollBar(grid);
+				Assert.NotNull(bar);
+				Assert.Same(grid.Rows[0], FirstVisibleRow(grid));
+
+				// The lower arrow scrolls a row, the track below the thumb a page.
+				Click(grid, new Point(bar.Rect.X + bar.Rect.Width / 2, bar.Rect.Bottom - 3));
+				Assert.Same(grid.Rows[1], FirstVisibleRow(grid));
+
+				int page = grid.DisplayLayout.RowScrollRegions[0].VisibleRows.Count - 1;
+				Click(grid, new Point(bar.Rect.X + bar.Rect.Width / 2, bar.Rect.Bottom - bar.Rect.Width - 3));
+				Assert.Same(grid.Rows[1 + page], FirstVisibleRow(grid));
+			}
+		}
+
+		[Fact]
+		public void KeysMoveTheActiveCellAndScrollItIntoView()
+		{
+			UltraGrid grid;
+
+			using (Shown(40, out grid))
+			{
+				RowScrollRegion rsr = grid.DisplayLayout.RowScrollRegions[0];
+				Key(grid, Keys.Down);
+				Assert.Same(grid.Rows[0].Cells["No"], grid.ActiveCell);
+
+				Key(grid, Keys.Right);
+				Key(grid, Keys.Tab);
+				Assert.Same(grid.Rows[0].Cells["Qty"], grid.ActiveCell);
+
+				// Tab on the last cell goes on to the next row's first; Left stays in the row.
+				Key(grid, Keys.Tab);
+				Assert.Same(grid.Rows[1].Cells["No"], grid.ActiveCell);
+				Key(grid, Keys.Left);
+				Assert.Same(grid.Rows[1].Cells["No"], grid.ActiveCell);
+
+				// Moving down past the bottom row scrolls just enough to show the active row whole.
+				int shown = rsr.VisibleRows.Count;
+
+				for (int i = 0; i < shown; i++)
+					Key(grid, Keys.Down);
+
+				UltraGridRow active = grid.ActiveRow;
+				Assert.Same(grid.Rows[1 + shown], active);
+				Assert.True(rsr.ScrollPosition > 0);
+				Assert.True(rsr.VisibleRows.HasAssociatedVisibleRow(active));
+
+				// A page down and back up moves the active cell by a page and keeps it shown.
+				int page = rsr.ScrollBarInfo.LargeChange;
+				Key(grid, Keys.PageDown);
+				Assert.Same(grid.Rows[1 + shown + page].Cells["No"], grid.ActiveCell);
+				Assert.True(rsr.VisibleRows.HasAssociatedVisibleRow(grid.ActiveRow));
+
+				for (int i = 0; i < 3; i++)
+					Key(grid, Keys.PageUp);
+
+				Assert.Same(grid.Rows[0], grid.ActiveRow);
+				Assert.Same(grid.Rows[0], FirstVisibleRow(grid));
+			}
+		}
+
+		[Fact]
+		public void TheMouseWheelScrollsTheRows()
+		{
+			UltraGrid grid;
+
+			using (Shown(40, out grid))
+			{
+				int lines = SystemInformation.MouseWheelScrollLines;
+				Point screen = grid.PointToScreen(new Point(50, 50));
+				Send(grid, 0x20A, -120 << 16, screen.Y << 16 | screen.X);
+				Assert.Same(grid.Rows[lines], FirstVisibleRow(grid));
+
+				Send(grid, 0x20A, 120 << 16, screen.Y << 16 | screen.X);
+				Assert.Same(grid.Rows[0], FirstVisibleRow(grid));
+			}
+		}
+	}
+}
