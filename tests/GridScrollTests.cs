@@ -57,9 +57,11 @@ namespace Tests
 			Send(control, 0x202, 0, point.Y << 16 | point.X);
 		}
 
+		/// <summary>The row of the topmost row element the grid draws.</summary>
 		private static UltraGridRow FirstVisibleRow(UltraGrid grid)
 		{
-			return grid.DisplayLayout.RowScrollRegions[0].VisibleRows[0].Row;
+			grid.Refresh();
+			return ((RowUIElementBase)grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElementBase))).Row;
 		}
 
 		private static UIElement ScrollBar(UltraGrid grid)

@@ -85,8 +85,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.scrollPosition = this.scrollBarInfo.Value;
 			this.RegenerateVisibleRows();
 
-			if (null != this.Layout.Grid)
-				this.Layout.Grid.Invalidate();
+			this.Layout.DirtyGridElement(true);
 		}
 
 		/// <summary>The rows that scroll, top to bottom: each shown row, then the rows of its expanded child bands.</summary>

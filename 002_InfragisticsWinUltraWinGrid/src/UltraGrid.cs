@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.ActiveCell = row.Cells[column];
 
 			rsr.ScrollRowIntoView(row);
-			this.Invalidate();
+			this.DisplayLayout.DirtyGridElement(true);
 			return true;
 		}
 
