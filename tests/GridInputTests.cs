@@ -179,5 +179,26 @@ namespace Tests
 			Assert.False(grid.ActiveCell.IsInEditMode);
 			Assert.Equal(1, table.Rows[1]["Qty"]);
 		}
+
+		[Fact]
+		public void RowSelectorClickSelectsTheRow()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridRow row = grid.Rows[1];
+
+			grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == row)));
+
+			Assert.Equal(new[] { row }, new System.Collections.Generic.List<UltraGridRow>(System.Linq.Enumerable.Cast<UltraGridRow>(grid.Selected.Rows)));
+			Assert.Same(row, grid.ActiveRow);
+
+			using (Bitmap bitmap = Drawn(grid))
+			{
+				Rectangle selected = CellElement(grid, 1, "Customer").Rect;
+				Rectangle other = CellElement(grid, 0, "Customer").Rect;
+				Assert.Equal(SystemColors.Highlight.ToArgb(), bitmap.GetPixel(selected.Right - 4, selected.Y + selected.Height / 2).ToArgb());
+				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(other.Right - 4, other.Y + other.Height / 2).ToArgb());
+			}
+		}
 	}
 }

@@ -11,5 +11,14 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return ( (RowUIElementBase)this.Parent ).Row; }
 		}
+
+		/// <summary>A click activates the row and selects it alone.</summary>
+		protected override void OnClick( )
+		{
+			UltraGrid grid = this.Row.Layout.Grid as UltraGrid;
+
+			if ( this.Row.Activate( ) && null != grid )
+				grid.InternalSelectItem( this.Row, true, true );
+		}
 	}
 }
