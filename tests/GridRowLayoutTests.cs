@@ -88,6 +88,12 @@ namespace Tests
 			grid.Rows[1].Cells["Name"].Value = "Pen";
 			name.PerformAutoResize();
 			Assert.True(name.Width < widest / 2, name.Width.ToString());
+
+			// Over all rows, a summary's text counts too.
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Summaries.Add("Count", SummaryType.Count, name).DisplayFormat = "A rather long product name {0}";
+			name.PerformAutoResize(PerformAutoSizeType.AllRowsInBand, AutoResizeColumnWidthOptions.IncludeCells | AutoResizeColumnWidthOptions.IncludeSummaryRows);
+			Assert.InRange(name.Width, widest, widest + 40);
 		}
 	}
 }

@@ -75,6 +75,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		private SummaryValuesCollection summaryValues;
+		private UltraGridSummaryRow summaryRow;
 
 		public SummaryValuesCollection SummaryValues
 		{
@@ -113,6 +114,15 @@ namespace Infragistics.Win.UltraWinGrid
 						if (!rowCallback.ProcessRow(row))
 							return false;
 					}
+				}
+
+				if (includeSpecialRows && null != rowCallback && this.band.Summaries.Count > 0)
+				{
+					if (null == this.summaryRow)
+						this.summaryRow = new UltraGridSummaryRow(this);
+
+					if (!rowCallback.ProcessRow(this.summaryRow))
+						return false;
 				}
 
 				return true;
