@@ -60,7 +60,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LikeMatchAndBlanksSelectTheirRows()
+		public void LikeMatchBlanksAndErrorsSelectTheirRows()
 		{
 			UltraGrid grid = BoundGrid();
 			FilterConditionsCollection name = grid.DisplayLayout.Bands[0].ColumnFilters["Name"].FilterConditions;
@@ -79,6 +79,12 @@ namespace Tests
 			name.Clear();
 			name.Add(FilterComparisionOperator.Equals, DBNullClass.Value);
 			Assert.Equal("7", Shown(grid));
+
+			// The errors operand keeps the rows whose cell has a data error.
+			((DataTable)grid.DataSource).Rows[2].SetColumnError("Name", "unknown fruit");
+			name.Clear();
+			name.Add(new DataErrorFilterCondition(true));
+			Assert.Equal("5", Shown(grid));
 		}
 
 		[Fact]
