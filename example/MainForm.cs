@@ -57,7 +57,7 @@ namespace Example
 		}
 
 		/// <summary>
-		/// A grid bound to orders and their order lines (a relation), so it shows two bands; empty rows fill the space below.
+		/// A grid bound to orders and their order lines (a relation), so it shows two bands; the first order is expanded.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -84,7 +84,6 @@ namespace Example
 			UltraGrid grid = new UltraGrid { Name = "ordersGrid", Dock = DockStyle.Fill };
 			page.Controls.Add(grid);
 			grid.SetDataBinding(data, "Orders");
-			grid.DisplayLayout.EmptyRowSettings.ShowEmptyRows = true;
 			grid.Rows[0].Expanded = true;
 			return page;
 		}
