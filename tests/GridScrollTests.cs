@@ -84,13 +84,21 @@ namespace Tests
 				Assert.NotNull(bar);
 				Assert.Same(grid.Rows[0], FirstVisibleRow(grid));
 
-				// The lower arrow scrolls a row, the track below the thumb a page.
-				Click(grid, new Point(bar.Rect.X + bar.Rect.Width / 2, bar.Rect.Bottom - 3));
-				Assert.Same(grid.Rows[1], FirstVisibleRow(grid));
+				// Dragging the thumb to the bottom shows the last rows; the upper arrow scrolls back a row, the track above the thumb a page.
+				RowScrollRegion rsr = grid.DisplayLayout.RowScrollRegions[0];
+				int x = bar.Rect.X + bar.Rect.Width / 2;
+				int last = grid.Rows.Count - rsr.ScrollBarInfo.LargeChange;
+				Send(grid, 0x201, 1, (bar.Rect.Y + bar.Rect.Width + 2) << 16 | x);
+				Send(grid, 0x200, 1, (bar.Rect.Y + bar.Rect.Width + 12) << 16 | x);
+				Send(grid, 0x200, 1, (bar.Rect.Bottom - 20) << 16 | x);
+				Send(grid, 0x202, 0, (bar.Rect.Bottom - 20) << 16 | x);
+				Assert.Same(grid.Rows[last], FirstVisibleRow(grid));
 
-				int page = grid.DisplayLayout.RowScrollRegions[0].VisibleRows.Count - 1;
-				Click(grid, new Point(bar.Rect.X + bar.Rect.Width / 2, bar.Rect.Bottom - bar.Rect.Width - 3));
-				Assert.Same(grid.Rows[1 + page], FirstVisibleRow(grid));
+				Click(grid, new Point(x, bar.Rect.Y + 3));
+				Assert.Same(grid.Rows[last - 1], FirstVisibleRow(grid));
+
+				Click(grid, new Point(x, bar.Rect.Y + bar.Rect.Width + 3));
+				Assert.Same(grid.Rows[last - 1 - rsr.ScrollBarInfo.LargeChange], FirstVisibleRow(grid));
 			}
 		}
 

@@ -198,9 +198,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			if (null == element)
+			{
 				element = new RowScrollbarUIElement(parent, this.ScrollBarInfo);
-
-			element.initialize(this, this.ScrollBarInfo);
+				element.initialize(this, this.ScrollBarInfo);
+			}
 			int width = SystemInformation.VerticalScrollBarWidth;
 			element.Rect = new Rectangle(parent.Rect.Right - width, parent.Rect.Y + this.Origin, width, Math.Min(this.ClippedExtent, parent.Rect.Height - this.Origin));
 			parent.ChildElements.Add(element);
