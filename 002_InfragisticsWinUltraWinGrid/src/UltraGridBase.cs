@@ -205,7 +205,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if (null == this.controlUIElement)
+				{
 					this.controlUIElement = new UltraGridUIElement(this);
+					this.controlUIElement.Rect = new System.Drawing.Rectangle(System.Drawing.Point.Empty, this.ControlForGridDisplay.Size);
+				}
 
 				return this.controlUIElement;
 			}
@@ -223,6 +226,7 @@ namespace Infragistics.Win.UltraWinGrid
 			base.OnResize(e);
 			this.layout.GetColScrollRegions(true);
 			this.layout.RowScrollRegions.DirtyAllVisibleRows();
+			this.layout.GetUIElement(false, true);
 			this.layout.DirtyGridElement(true);
 		}
 
