@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -22,7 +23,8 @@ namespace Tests
 			table.Rows.Add(DBNull.Value, 7m);
 
 			Form form = new Form();
-			UltraGrid grid = new UltraGrid();
+			form.ClientSize = new System.Drawing.Size(400, 300);
+			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
 			form.Controls.Add(grid);
 			grid.DataSource = table;
 			return grid;
@@ -34,6 +36,16 @@ namespace Tests
 				.Where(r => !r.HiddenResolved).Select(r => r.Cells["Price"].Value.ToString()));
 		}
 
+		/// <summary>The number of row elements the grid shows.</summary>
+		private static int Drawn(UIElement element)
+		{
+			int count = element is RowUIElement ? 1 : 0;
+			foreach (UIElement child in element.ChildElements)
+				count += Drawn(child);
+
+			return count;
+		}
+
 		[Fact]
 		public void PriceConditionsHideRowsAndOrShowsThemAgain()
 		{
@@ -43,8 +55,10 @@ namespace Tests
 			grid.AfterRowFilterChanged += (s, e) => after++;
 			ColumnFilter price = grid.DisplayLayout.Bands[0].ColumnFilters["Price"];
 
+			grid.FindForm().Show();
 			price.FilterConditions.Add(FilterComparisionOperator.GreaterThan, 10);
 			Assert.Equal("12,30", Shown(grid));
+			Assert.Equal(2, Drawn(grid.DisplayLayout.GetUIElement(true)));
 
 			price.LogicalOperator = FilterLogicalOperator.Or;
 			price.FilterConditions.Add(FilterComparisionOperator.Equals, 2);

@@ -69,9 +69,10 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UltraGridLayout layout = this.column.Layout;
 			layout.BumpRowFiltersVersion();
+			layout.RowScrollRegions.DirtyAllVisibleRows();
+			layout.DirtyGridElement(true);
 			if (null != layout.Grid)
 			{
-				layout.Grid.Invalidate();
 				layout.Grid.FireEvent(GridEventIds.AfterRowFilterChanged, new AfterRowFilterChangedEventArgs(this.column, this));
 			}
 		}
