@@ -53,6 +53,8 @@ namespace Tests
 			Assert.Equal(name.Right, price.Left);
 			Assert.Equal(name.Top, price.Top);
 			Assert.Equal(2 * name.Height, note.Height);
+			Assert.Equal(grid.Rows[0].Height, note.Height);
+			Assert.Equal(band.Columns["Name"].CellSizeDefault.Height, name.Height);
 		}
 
 		private static void Place(UltraGridColumn column, int x, int y, int spanY)

@@ -263,6 +263,19 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 1; }
 		}
 
+		/// <summary>The height of the row layout at its cells' preferred sizes (laid out in ample room; rows weighted in height take the room).</summary>
+		internal int RowLayoutPreferredHeight
+		{
+			get
+			{
+				int height = 0;
+				foreach (Rectangle rect in this.LayoutManager.GetLayoutItemDimensions(new LayoutContainerCalcSize(new Size(short.MaxValue, short.MaxValue)), null).Values)
+					height = Math.Max(height, rect.Bottom);
+
+				return height;
+			}
+		}
+
 		/// <summary>Whether the band places its cells by row layout.</summary>
 		public RowLayoutStyle RowLayoutStyle
 		{

@@ -179,9 +179,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The row's default height; in row layout, the height its cells prefer.</summary>
 		internal virtual int BaseHeight
 		{
-			get { return 20; }
+			get { return this.band.UseRowLayoutResolved ? this.band.RowLayoutPreferredHeight : 20; }
 		}
 
 		public virtual int AutoPreviewHeight
