@@ -165,10 +165,26 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return false; }
 		}
 
-		/// <summary>True when cells are placed by row layout; row layout is not written yet.</summary>
+		/// <summary>True when cells are placed by row layout.</summary>
 		internal bool UseRowLayoutResolved
 		{
-			get { return false; }
+			get { return RowLayoutStyle.None != this.rowLayoutStyle; }
+		}
+
+		/// <summary>Places each row's cells by their columns' row-layout origins and spans: the visible columns whose origin is set.</summary>
+		internal Infragistics.Win.Layout.GridBagLayoutManager LayoutManager
+		{
+			get
+			{
+				Infragistics.Win.Layout.GridBagLayoutManager manager = new Infragistics.Win.Layout.GridBagLayoutManager();
+				foreach (UltraGridColumn column in this.columns)
+				{
+					if (!column.HiddenResolved && column.RowLayoutColumnInfo.OriginX >= 0 && column.RowLayoutColumnInfo.OriginY >= 0)
+						manager.LayoutItems.Add(column);
+				}
+
+				return manager;
+			}
 		}
 
 		/// <summary>The headers of the visible columns, in column order.</summary>
@@ -247,10 +263,31 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 1; }
 		}
 
+		/// <summary>The height of the row layout at its cells' preferred sizes (laid out in ample room; rows weighted in height take the room).</summary>
+		internal int RowLayoutPreferredHeight
+		{
+			get
+			{
+				int height = 0;
+				foreach (Rectangle rect in this.LayoutManager.GetLayoutItemDimensions(new LayoutContainerCalcSize(new Size(short.MaxValue, short.MaxValue)), null).Values)
+					height = Math.Max(height, rect.Bottom);
+
+				return height;
+			}
+		}
+
+		/// <summary>Whether the band places its cells by row layout.</summary>
 		public RowLayoutStyle RowLayoutStyle
 		{
-			get { return RowLayoutStyle.None; }
+			get { return this.rowLayoutStyle; }
+			set
+			{
+				this.rowLayoutStyle = value;
+				this.layout.DirtyGridElement(true);
+			}
 		}
+
+		private RowLayoutStyle rowLayoutStyle;
 
 		internal AutoResizeColumnWidthOptions AutoResizeColumnWidthOptionsResolved
 		{
@@ -337,9 +374,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 0; }
 		}
 
+		/// <summary>The width of the band's row selectors.</summary>
 		internal int RowSelectorExtent
 		{
-			get { return 0; }
+			get { return 15; }
 		}
 
 		internal int SwapDropDownButtonWidth
@@ -488,6 +526,90 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Binding
+
+		/// <summary>The band's summaries; each of its rows collections shows a value for each.</summary>
+		public SummarySettingsCollection Summaries
+		{
+			get
+			{
+				if (null == this.summaries)
+					this.summaries = new SummarySettingsCollection(this);
+
+				return this.summaries;
+			}
+		}
+
+		private SummarySettingsCollection summaries;
+
+		/// <summary>True if the band is an ancestor of this one.</summary>
+		internal bool IsDescendantOfBand(UltraGridBand band)
+		{
+			for (UltraGridBand parent = this.parentBand; null != parent; parent = parent.ParentBand)
+			{
+				if (parent == band)
+					return true;
+			}
+
+			return false;
+		}
+
+		#region Filtering
+
+		/// <summary>The filters on the band's columns; a row that fails one is hidden.</summary>
+		public ColumnFiltersCollection ColumnFilters
+		{
+			get
+			{
+				if (null == this.columnFilters)
+					this.columnFilters = new ColumnFiltersCollection(this);
+
+				return this.columnFilters;
+			}
+		}
+
+		private ColumnFiltersCollection columnFilters;
+
+		/// <summary>True if the row passes every column filter of the band.</summary>
+		internal bool MeetsFilters(UltraGridRow row)
+		{
+			return null == this.columnFilters || this.columnFilters.MeetsCriteria(row);
+		}
+
+		/// <summary>The row's cell value; asked for text (converted true), its display text.</summary>
+		internal static object GetValueForFilterComparision(UltraGridRow row, UltraGridColumn column, ref bool converted)
+		{
+			return GetValueForFilterComparisionHelper(row.GetCellValue(column), row, column, ref converted);
+		}
+
+		/// <summary>The value as it is, or asked for text, the row's cell text, else the value formatted by the column; converted is cleared when no text is had.</summary>
+		internal static object GetValueForFilterComparisionHelper(object value, UltraGridRow row, UltraGridColumn column, ref bool converted)
+		{
+			if (!converted || value is string)
+				return value;
+
+			if (null != row)
+				return column.GetCellText(row);
+
+			IFormattable formattable = value as IFormattable;
+			if (null != formattable && null != column.Format)
+				return formattable.ToString(column.Format, column.FormatInfo);
+
+			converted = false;
+			return value;
+		}
+
+		internal SerializedColumnID GetSerializedColumnId(UltraGridColumn column)
+		{
+			return new SerializedColumnID(column.Key);
+		}
+
+		/// <summary>The band's column with the saved column's key, or null.</summary>
+		internal UltraGridColumn GetMatchingColumn(SerializedColumnID id)
+		{
+			return this.columns.Exists(id.Key) ? this.columns[id.Key] : null;
+		}
+
+		#endregion // Filtering
 
 		#region Sorting
 

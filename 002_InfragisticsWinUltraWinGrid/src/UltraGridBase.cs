@@ -14,6 +14,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private string dataMember = string.Empty;
 		private UltraGridRow activeRow;
 		private UltraGridCell activeCell;
+		private UltraGridCell cellInEditMode;
+		private UltraGridUIElement controlUIElement;
 		private ImageList imageList;
 		private int updateCount;
 		private bool firstDraw = true;
@@ -85,6 +87,13 @@ namespace Infragistics.Win.UltraWinGrid
 				if (null != value)
 					this.ActiveRow = value.Row;
 			}
+		}
+
+		/// <summary>The cell whose editor was last started; its IsInEditMode tells whether it still edits.</summary>
+		internal UltraGridCell CellInEditMode
+		{
+			get { return this.cellInEditMode; }
+			set { this.cellInEditMode = value; }
 		}
 
 		public ImageList ImageList
@@ -188,6 +197,98 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Data binding
 
+		#region Elements
+
+		/// <summary>The grid's root element, which its OnPaint draws and its mouse handlers reach.</summary>
+		internal UltraGridUIElement ControlUIElement
+		{
+			get
+			{
+				if (null == this.controlUIElement)
+				{
+					this.controlUIElement = new UltraGridUIElement(this);
+					this.controlUIElement.Rect = new System.Drawing.Rectangle(System.Drawing.Point.Empty, this.ControlForGridDisplay.Size);
+				}
+
+				return this.controlUIElement;
+			}
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			this.layout.EnsureUIElementRectInitialized();
+			this.ControlUIElement.Draw(e.Graphics, e.ClipRectangle);
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			this.layout.GetColScrollRegions(true);
+			this.layout.RowScrollRegions.DirtyAllVisibleRows();
+			this.layout.GetUIElement(false, true);
+			this.layout.DirtyGridElement(true);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			this.ControlUIElement.ProcessMouseDown(e);
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			this.ControlUIElement.ProcessMouseMove(e);
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			this.ControlUIElement.ProcessMouseUp(e);
+		}
+
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
+		{
+			base.OnMouseDoubleClick(e);
+			this.ControlUIElement.ProcessDoubleClick(e);
+		}
+
+		protected override void OnMouseLeave(EventArgs e)
+		{
+			base.OnMouseLeave(e);
+			this.ControlUIElement.ProcessMouseLeave();
+		}
+
+		#endregion // Elements
+
+		#region Input
+
+		/// <summary>Typing a character on the active cell starts its edit with that character.</summary>
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			base.OnKeyPress(e);
+
+			UltraGridCell cell = this.activeCell;
+
+			if (e.Handled || char.IsControl(e.KeyChar) || null == cell || cell.IsInEditMode || !cell.EnterEditMode())
+				return;
+
+			foreach (Control control in this.Controls)
+			{
+				TextBoxBase textBox = control as TextBoxBase;
+
+				if (null != textBox)
+				{
+					textBox.SelectedText = e.KeyChar.ToString();
+					e.Handled = true;
+					break;
+				}
+			}
+		}
+
+		#endregion // Input
+
 		#region Updating
 
 		public void BeginUpdate()
@@ -207,32 +308,47 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public event EventHandler<BeforeSelectChangeEventArgs> BeforeSelectChange
 		{
-			add { this.Events.AddHandler(GridEventIds.BeforeSelectChange, value); }
-			remove { this.Events.RemoveHandler(GridEventIds.BeforeSelectChange, value); }
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeSelectChange], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeSelectChange], value); }
 		}
 
 		public event EventHandler<AfterSelectChangeEventArgs> AfterSelectChange
 		{
-			add { this.Events.AddHandler(GridEventIds.AfterSelectChange, value); }
-			remove { this.Events.RemoveHandler(GridEventIds.AfterSelectChange, value); }
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterSelectChange], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterSelectChange], value); }
 		}
 
 		public event EventHandler<BeforeSortChangeEventArgs> BeforeSortChange
 		{
-			add { this.Events.AddHandler(GridEventIds.BeforeSortChange, value); }
-			remove { this.Events.RemoveHandler(GridEventIds.BeforeSortChange, value); }
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeSortChange], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeSortChange], value); }
 		}
 
 		public event EventHandler<BeforeCellUpdateEventArgs> BeforeCellUpdate
 		{
-			add { this.Events.AddHandler(GridEventIds.BeforeCellUpdate, value); }
-			remove { this.Events.RemoveHandler(GridEventIds.BeforeCellUpdate, value); }
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
 		}
+
+		public event EventHandler<BeforeRowFilterChangedEventArgs> BeforeRowFilterChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowFilterChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowFilterChanged], value); }
+		}
+
+		public event EventHandler<AfterRowFilterChangedEventArgs> AfterRowFilterChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterRowFilterChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowFilterChanged], value); }
+		}
+
+		/// <summary>One boxed key per event id: the handler list tells keys apart by reference.</summary>
+		private static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
 
 		/// <summary>Raises the grid event the id names, with its arguments.</summary>
 		internal virtual void FireEvent(GridEventIds id, EventArgs e)
 		{
-			Delegate handler = this.Events[id];
+			Delegate handler = this.Events[EventKeys[(int)id]];
 
 			if (null != handler)
 				handler.DynamicInvoke(this, e);

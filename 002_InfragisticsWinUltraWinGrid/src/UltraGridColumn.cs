@@ -1894,6 +1894,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null == this.band || ! this.band.Columns.Contains( this ); }
 		}
 
+		/// <summary>True while the column is in its band.</summary>
+		internal bool IsStillValid
+		{
+			get { return ! this.Disposed; }
+		}
+
 		internal bool FirstItem
 		{
 			get { return this.Header.FirstItem; }
@@ -2850,6 +2856,18 @@ namespace Infragistics.Win.UltraWinGrid
 					this.NotifyPropChange( PropertyIds.FilterComparisonType );
 				}
 			}
+		}
+
+		/// <summary>The column's comparison style; Default compares the display text, then the value.</summary>
+		internal FilterComparisonStyle FilterComparisonStyleResolved
+		{
+			get { return FilterComparisonStyle.Default == this.filterComparisonStyle ? FilterComparisonStyle.ValueOrDisplayText : this.filterComparisonStyle; }
+		}
+
+		/// <summary>The column's comparison type; Default is case-insensitive.</summary>
+		internal FilterComparisonType FilterComparisonTypeResolved
+		{
+			get { return FilterComparisonType.Default == this.filterComparisonType ? FilterComparisonType.CaseInsensitive : this.filterComparisonType; }
 		}
 
 		protected bool ShouldSerializeFilterComparisonType()

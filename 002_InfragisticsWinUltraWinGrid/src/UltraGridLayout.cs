@@ -1079,6 +1079,7 @@ namespace Infragistics.Win.UltraWinGrid {
             // count is picked up on the next verification.
             this.scrollableRowCountVersion++;
             this.BumpGrandVerifyVersion();
+            this.RowScrollRegions.DirtyAllVisibleRows();
             this.DirtyGridElement(true);
         }
 
@@ -1134,14 +1135,14 @@ namespace Infragistics.Win.UltraWinGrid {
 		private bool allowCancelAsyncExport = true;
 
 		// Sub-objects of later issues (add-new box, group-by box, value lists, appearances, scroll bar look,
-		// filter operators, empty rows, row selector images): none is made yet, so their changes never arrive.
+		// filter operators, row selector images): none is made yet, so their changes never arrive.
 		private object addNewBox;
 		private object groupByBox;
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
 		private object appearances;
 		private object scrollbarLook;
 		private object filterOperatorValueListAll;
-		private object emptyRowSettings;
+		private EmptyRowSettings emptyRowSettings;
 		private object rowSelectorImages;
 		private AppearanceHolder[] appearanceHolders;
 		private static readonly PropertyIds[] AppearancePropIds = { PropertyIds.Appearance };
@@ -1190,6 +1191,37 @@ namespace Infragistics.Win.UltraWinGrid {
 
 				return this.rows;
 			}
+		}
+
+		/// <summary>Whether and how empty rows fill the space below the last row.</summary>
+		public EmptyRowSettings EmptyRowSettings
+		{
+			get
+			{
+				if (null == this.emptyRowSettings)
+				{
+					this.emptyRowSettings = new EmptyRowSettings(this);
+					this.emptyRowSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.emptyRowSettings;
+			}
+		}
+
+		internal bool HasEmptyRowSettings
+		{
+			get { return null != this.emptyRowSettings; }
+		}
+
+		/// <summary>Ends the edit of the cell in edit mode, writing its value where applyChanges; a refused value is dropped where forceExit. True when no cell is left in edit mode.</summary>
+		internal bool ExitEditModeHelper(bool applyChanges, bool forceExit)
+		{
+			UltraGridCell cell = null == this.grid ? null : this.grid.CellInEditMode;
+
+			if (null == cell || cell.ExitEditMode(!applyChanges))
+				return true;
+
+			return forceExit && cell.ExitEditMode(true);
 		}
 
 		internal bool HasRows
@@ -1347,10 +1379,10 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		#region Dirtying
 
-		/// <summary>The grid's main element; the grid's elements are not written yet.</summary>
+		/// <summary>The grid's main element.</summary>
 		internal UIElement UIElementInternal
 		{
-			get { return null; }
+			get { return null == this.grid ? null : this.grid.ControlUIElement; }
 		}
 
 		internal void InternalInitializeUltraGridUIElementRect(bool force)
@@ -1432,6 +1464,12 @@ namespace Infragistics.Win.UltraWinGrid {
 		internal void BumpRowFiltersVersion()
 		{
 			this.rowFiltersVersion++;
+		}
+
+		/// <summary>The name of an operator that has no fixed name key.</summary>
+		internal string GetFilterComparisonOperatorName(FilterComparisionOperator filterOperator)
+		{
+			return Infragistics.Shared.SR.GetString("RowFilterDropDown_Operator_" + filterOperator);
 		}
 
 		internal void BumpRowLayoutVersion()

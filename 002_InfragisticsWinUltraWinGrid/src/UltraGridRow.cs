@@ -129,10 +129,21 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
+		/// <summary>Whether the row's child rows show below it; a change rebuilds the rows the grid scrolls through.</summary>
 		public bool Expanded
 		{
 			get { return this.expanded; }
-			set { this.expanded = value; }
+			set
+			{
+				if (this.expanded == value)
+					return;
+
+				if (value && null == this.childBands)
+					this.childBands = new ChildBandsCollection(this);
+
+				this.expanded = value;
+				this.Layout.BumpScrollableRowCountVersion();
+			}
 		}
 
 		public bool Hidden
@@ -151,7 +162,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>True when the row is hidden, or its band is.</summary>
 		public virtual bool HiddenResolved
 		{
-			get { return this.hidden || this.band.Hidden || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
+			get { return this.hidden || this.band.Hidden || !this.band.MeetsFilters(this) || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
 		}
 
 		/// <summary>The row's height, the band's default while none is set.</summary>
@@ -168,9 +179,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The row's default height; in row layout, the height its cells prefer.</summary>
 		internal virtual int BaseHeight
 		{
-			get { return 20; }
+			get { return this.band.UseRowLayoutResolved ? this.band.RowLayoutPreferredHeight : 20; }
 		}
 
 		public virtual int AutoPreviewHeight
@@ -438,10 +450,10 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>True when the row's card shows only its caption.</summary>
 		internal bool IsCardCompressed { get; set; }
 
-		/// <summary>The layout manager that places the cells of a row-layout band; none yet.</summary>
+		/// <summary>The layout manager that places the cells of a row-layout band.</summary>
 		internal object LayoutManager
 		{
-			get { return null; }
+			get { return this.band.LayoutManager; }
 		}
 
 		public AccessibleObject AccessibilityObject
@@ -489,6 +501,16 @@ namespace Infragistics.Win.UltraWinGrid
 		internal EmbeddableEditorBase GetEditorResolved(UltraGridColumn column)
 		{
 			return column.GetEditor(this);
+		}
+
+		internal IDataErrorInfo GetDataErrorInfo()
+		{
+			return this.DataErrorInfoResolved;
+		}
+
+		internal string GetDataError(UltraGridColumn column)
+		{
+			return this.DataErrorInfoResolved.GetColumnError(column);
 		}
 
 		/// <summary>True when the row's data error info, or its list object's, has an error for the column.</summary>
@@ -550,14 +572,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal virtual UIElement CreateRowUIElement(UIElement parent)
 		{
-			return null;
+			return new RowUIElement(parent);
 		}
 
 		internal virtual void InitializeUIElement(UIElement elem)
 		{
+			elem.PrimaryContext = this;
 		}
 
-		/// <summary>The row's element in the active scroll regions; the grid's elements come with issue 16.</summary>
+		/// <summary>The row's element in the active scroll regions.</summary>
 		internal UIElement GetUIElement()
 		{
 			return this.GetUIElement(null, null, true);
@@ -565,7 +588,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UIElement GetUIElement(RowScrollRegion rsr, ColScrollRegion csr, bool verify)
 		{
-			return null;
+			UIElement element = this.Layout.GetUIElement(verify);
+			return null == element ? null : element.GetDescendant(typeof(RowUIElementBase), this);
 		}
 
 		#endregion // UI elements

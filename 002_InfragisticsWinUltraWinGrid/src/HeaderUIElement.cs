@@ -1,0 +1,88 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>A column header: its caption, and the sort indicator when the column is sorted.</summary>
+	public class HeaderUIElement : HeaderUIElementBase
+	{
+		public HeaderUIElement( UIElement parent, HeaderBase header ) : base( parent )
+		{
+			this.PrimaryContext = header;
+		}
+
+		public HeaderBase Header
+		{
+			get { return (HeaderBase)this.PrimaryContext; }
+		}
+
+		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			this.Header.ResolveAppearance( ref appearance, requestedProps );
+			base.InitAppearance( ref appearance, ref requestedProps );
+		}
+
+		/// <summary>A click on a column header sorts by its column, as the band's HeaderClickAction says.</summary>
+		protected override bool OnMouseUp( MouseEventArgs e )
+		{
+			ColumnHeader header = this.Header as ColumnHeader;
+
+			if ( MouseButtons.Left != e.Button || null == header )
+				return false;
+
+			return header.Column.ClickSortIndicator( );
+		}
+
+		/// <summary>A column header's right edge drags to size its column.</summary>
+		public override bool Adjustable
+		{
+			get { return this.Header is ColumnHeader; }
+		}
+
+		public override void GetAdjustmentRange( Point point, out UIElementAdjustmentRangeParams range )
+		{
+			base.GetAdjustmentRange( point, out range );
+			range.maxDeltaLeft = 1 - ( (ColumnHeader)this.Header ).Column.Width;
+			range.maxDeltaRight = this.Control.Width;
+		}
+
+		public override void ApplyAdjustment( Point delta )
+		{
+			UltraGridColumn column = ( (ColumnHeader)this.Header ).Column;
+			column.Width += delta.X;
+			column.Layout.DirtyGridElement( true );
+		}
+
+		protected override void PositionChildElements( )
+		{
+			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( TextUIElement ), true );
+			SortIndicatorUIElement sortIndicator = (SortIndicatorUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( SortIndicatorUIElement ), true );
+			Rectangle rect = this.RectInsideBorders;
+
+			this.ChildElements.Clear( );
+
+			// The first header also spans the row selectors.
+			rect.X += this.Header.RowSelectorExtent;
+			rect.Width -= this.Header.RowSelectorExtent;
+
+			SortIndicator sort = this.Header.SortIndicator;
+
+			if ( SortIndicator.Ascending == sort || SortIndicator.Descending == sort )
+			{
+				if ( null == sortIndicator )
+					sortIndicator = new SortIndicatorUIElement( this );
+
+				rect.Width -= SortIndicatorUIElement.SORTIND_WIDTH;
+				sortIndicator.Rect = new Rectangle( rect.Right, rect.Y, SortIndicatorUIElement.SORTIND_WIDTH, rect.Height );
+				this.ChildElements.Add( sortIndicator );
+			}
+
+			if ( null == text )
+				text = new TextUIElement( this, null );
+
+			text.Text = this.Header.Caption;
+			text.Rect = Rectangle.Inflate( rect, -1, 0 );
+			this.ChildElements.Add( text );
+		}
+	}
+}
