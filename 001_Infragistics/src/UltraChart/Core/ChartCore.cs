@@ -187,6 +187,9 @@ namespace Infragistics.UltraChart.Core
 
 		#region DrawChart
 
+		/// <summary>Room a line chart keeps above its top value and right of its last label.</summary>
+		private const int LineMargin = 10;
+
 		/// <summary>Lays the chart out into SceneGraph, anew.</summary>
 		public void DrawChart()
 		{
@@ -271,6 +274,8 @@ namespace Infragistics.UltraChart.Core
 				else
 					plot.Width -= extent;
 			}
+			if (histogram == null)
+				plot = Rectangle.FromLTRB(plot.Left, plot.Top + LineMargin, plot.Right - 2 * LineMargin, plot.Bottom);
 
 			bool stringAxis = histogram == null || ((HistogramChartAppearance)histogram.GetAppearance()).ColumnAppearance.StringAxis;
 			Axis[] axes = new Axis[numbers.Length];
