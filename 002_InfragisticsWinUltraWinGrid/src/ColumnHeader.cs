@@ -46,6 +46,32 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The column's place among its band's columns; setting it moves the column after a BeforeColPosChanged that may cancel.</summary>
+		public int VisiblePosition
+		{
+			get { return this.Band.Columns.IndexOf( this.column ); }
+			set
+			{
+				UltraGridLayout layout = this.Band.Layout;
+				ColumnHeader[] headers = new ColumnHeader[] { this };
+				BeforeColPosChangedEventArgs e = new BeforeColPosChangedEventArgs( PosChangedType.Moved, headers );
+
+				if ( null != layout.Grid )
+					layout.Grid.FireEvent( GridEventIds.BeforeColPosChanged, e );
+
+				if ( e.Cancel )
+					return;
+
+				System.Collections.ArrayList list = this.Band.Columns.listInternal;
+				list.Remove( this.column );
+				list.Insert( Math.Max( 0, Math.Min( value, list.Count ) ), this.column );
+				layout.DirtyGridElement( true );
+
+				if ( null != layout.Grid )
+					layout.Grid.FireEvent( GridEventIds.AfterColPosChanged, new AfterColPosChangedEventArgs( PosChangedType.Moved, headers ) );
+			}
+		}
+
 		public override bool FirstItem
 		{
 			get

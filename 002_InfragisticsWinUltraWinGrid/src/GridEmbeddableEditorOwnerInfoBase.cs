@@ -33,7 +33,17 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UltraGridRow row = ownerContext as UltraGridRow;
 
-			if ( null == row || ! row.SetCellValue( this.column, value, false, false ) )
+			if ( null == row )
+				return false;
+
+			// The grid's BeforeCellUpdate sees the new value first; canceling keeps the old one.
+			BeforeCellUpdateEventArgs e = new BeforeCellUpdateEventArgs( row, this.column, value );
+			UltraGridBase grid = row.Layout.Grid;
+
+			if ( null != grid )
+				grid.FireEvent( GridEventIds.BeforeCellUpdate, e );
+
+			if ( e.Cancel || ! row.SetCellValue( this.column, value, false, false ) )
 				return false;
 
 			// The cell's element shows the committed value.

@@ -4,9 +4,11 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum GridEventIds
 	{
 		AfterCellUpdate,
+		AfterColPosChanged,
 		AfterRowFilterChanged,
 		AfterSelectChange,
 		BeforeCellUpdate,
+		BeforeColPosChanged,
 		BeforeRowFilterChanged,
 		BeforeSelectChange,
 		BeforeSortChange,

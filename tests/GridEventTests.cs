@@ -1,0 +1,85 @@
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Tests
+{
+	public class GridEventTests
+	{
+		/// <summary>A shown form holding a grid bound to three orders.</summary>
+		private static UltraGrid ShownGrid(out DataTable table)
+		{
+			table = new DataTable("Orders");
+			table.Columns.Add("Customer", typeof(string));
+			table.Columns.Add("Qty", typeof(int));
+			table.Rows.Add("Cedar", 3);
+			table.Rows.Add("Alder", 1);
+			table.Rows.Add("Birch", 2);
+
+			Form form = new Form { ClientSize = new Size(400, 300) };
+			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
+			form.Controls.Add(grid);
+			grid.DataSource = table;
+			form.Show();
+			grid.Refresh();
+			return grid;
+		}
+
+		[Fact]
+		public void MovingAColumnRaisesBeforeAndAfterColPosChanged()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			Infragistics.Win.UltraWinGrid.ColumnHeader qty = band.Columns["Qty"].Header;
+			bool cancel = true;
+			int after = 0;
+			grid.BeforeColPosChanged += (s, e) => { Assert.Same(qty, e.ColumnHeaders[0]); e.Cancel = cancel; };
+			grid.AfterColPosChanged += (s, e) => { Assert.Equal(PosChangedType.Moved, e.ColumnPosChangedType); after++; };
+
+			qty.VisiblePosition = 0;
+			Assert.Equal(1, qty.VisiblePosition);
+			Assert.Equal(0, after);
+
+			cancel = false;
+			qty.VisiblePosition = 0;
+			Assert.Same(band.Columns["Qty"], band.Columns[0]);
+			Assert.Equal(1, after);
+		}
+
+		[Fact]
+		public void EditingACellRaisesBeforeCellUpdateWithTheNewValue()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			UltraGridCell cell = grid.Rows[0].Cells["Qty"];
+			object newValue = null;
+			bool cancel = true;
+			grid.BeforeCellUpdate += (s, e) => { newValue = e.NewValue; e.Cancel = cancel; };
+
+			cell.Activate();
+			cell.EnterEditMode();
+			EditBox(grid).Text = "75";
+			cell.ExitEditMode(false);
+			Assert.Equal("75", newValue.ToString());
+			Assert.Equal(3, table.Rows[0]["Qty"]);
+
+			cancel = false;
+			cell.ExitEditMode(false);
+			Assert.Equal(75, table.Rows[0]["Qty"]);
+		}
+
+		private static TextBox EditBox(UltraGrid grid)
+		{
+			foreach (Control control in grid.Controls)
+			{
+				if (control is TextBox)
+					return (TextBox)control;
+			}
+
+			return null;
+		}
+	}
+}
