@@ -2,10 +2,11 @@ using Infragistics.Win.CalcEngine;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A calc reference whose value a formula computes, such as a cell of a formula column (a later issue makes them).</summary>
-	internal abstract class FormulaTargetRefBase
+	/// <summary>A calc reference whose value a formula may compute, such as a cell of a formula column.</summary>
+	internal abstract class FormulaTargetRefBase : UltraGridRefBase
 	{
-		/// <summary>The value the formula computed.</summary>
-		internal abstract UltraCalcValue Value { get; }
+		protected FormulaTargetRefBase( UltraGridBase grid ) : base( grid )
+		{
+		}
 	}
 }

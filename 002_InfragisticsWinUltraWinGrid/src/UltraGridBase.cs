@@ -161,6 +161,38 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this; }
 		}
 
+		private Infragistics.Win.CalcEngine.IUltraCalcManager calcManager;
+		private UltraGridReference calcReference;
+
+		/// <summary>The calc manager that computes the columns' formulas; formulas elsewhere name the grid //Name.</summary>
+		public Infragistics.Win.CalcEngine.IUltraCalcManager CalcManager
+		{
+			get { return this.calcManager; }
+			set
+			{
+				if ( null != this.calcManager && null != this.calcReference )
+					this.calcManager.RemoveReference( this.calcReference );
+
+				this.calcManager = value;
+				this.calcReference = null == value ? null : new UltraGridReference( this );
+
+				if ( null != value )
+					value.AddReference( this.calcReference );
+
+				foreach ( UltraGridBand band in this.DisplayLayout.Bands )
+				{
+					foreach ( UltraGridColumn column in band.Columns )
+						column.FormulaHolder.CompileFormula( );
+				}
+			}
+		}
+
+		internal UltraGridReference CalcReference
+		{
+			get { return this.calcReference; }
+		}
+
+
 		#endregion // Properties
 
 		#region Data binding
@@ -328,18 +360,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
-		}
-
-		public event EventHandler<BeforeColPosChangedEventArgs> BeforeColPosChanged
-		{
-			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColPosChanged], value); }
-			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColPosChanged], value); }
-		}
-
-		public event EventHandler<AfterColPosChangedEventArgs> AfterColPosChanged
-		{
-			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterColPosChanged], value); }
-			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterColPosChanged], value); }
 		}
 
 		public event EventHandler<BeforeRowFilterChangedEventArgs> BeforeRowFilterChanged

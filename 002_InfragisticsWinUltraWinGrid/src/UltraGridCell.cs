@@ -75,10 +75,12 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The cell's calc reference; grid formulas are not written yet.</summary>
+		private UltraGridCellReference calcReference;
+
+		/// <summary>The cell's calc reference, made on first use.</summary>
 		internal object CalcReference
 		{
-			get { return null; }
+			get { return this.calcReference ?? ( this.calcReference = new UltraGridCellReference( this ) ); }
 		}
 
 		/// <summary>Repaints the cell.</summary>

@@ -2991,6 +2991,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.formula != value )
 				{
 					this.formula = value;
+					this.FormulaHolder.CompileFormula( );
 					this.NotifyPropChange( PropertyIds.Formula );
 				}
 			}

@@ -277,6 +277,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			this.NotifyPropChange(PropertyIds.Cell);
+
+			if (null != grid && null != grid.CalcManager)
+				grid.CalcManager.NotifyValueChanged((Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[column].CalcReference);
+
 			return true;
 		}
 

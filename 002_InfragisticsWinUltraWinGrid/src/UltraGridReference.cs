@@ -1,0 +1,66 @@
+using Infragistics.Win.CalcEngine;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>The grid's root calc reference, //name: a name below it is a column of the first band with it, else a summary's key.</summary>
+	internal class UltraGridReference : UltraGridRefBase
+	{
+		private System.Collections.Generic.Dictionary<SummarySettings, SummaryReference> summaries = new System.Collections.Generic.Dictionary<SummarySettings, SummaryReference>( );
+
+		internal UltraGridReference( UltraGridBase grid ) : base( grid )
+		{
+		}
+
+		public override RefBase BaseParent
+		{
+			get { return null; }
+		}
+
+		public override string ElementName
+		{
+			get { return RefParser.EscapeString( this.Grid.Name, false ); }
+		}
+
+		public override IUltraCalcReference FindItem( string name )
+		{
+			foreach ( UltraGridBand band in this.Grid.DisplayLayout.Bands )
+			{
+				if ( band.Columns.Exists( name ) )
+					return band.Columns[name].FormulaHolder.Reference;
+
+				foreach ( SummarySettings summary in band.Summaries )
+				{
+					if ( 0 == string.Compare( summary.Key, name, true ) )
+					{
+						SummaryReference reference;
+						if ( ! this.summaries.TryGetValue( summary, out reference ) )
+							this.summaries[summary] = reference = new SummaryReference( this.Grid, summary );
+
+						return reference;
+					}
+				}
+			}
+
+			return new UltraCalcReferenceError( name, Shared.SR.GetString( "LER_Calc_ColumnNotFound", this.ElementName, name ) );
+		}
+
+		/// <summary>The column's cell on the top row at the index.</summary>
+		public override IUltraCalcReference FindItem( string name, int index, bool isRelative )
+		{
+			UltraGridColumnReference column = this.FindItem( name ) as UltraGridColumnReference;
+
+			if ( isRelative || null == column )
+				return this.FindItem( name );
+
+			if ( index < 0 || index >= this.Grid.Rows.Count )
+				return new UltraCalcReferenceError( name, Shared.SR.GetString( "LER_Calc_InvalidReference", name ) );
+
+			return (IUltraCalcReference)this.Grid.Rows[index].Cells[column.Column].CalcReference;
+		}
+
+		protected override RefBase FindRoot( )
+		{
+			return this;
+		}
+	}
+}

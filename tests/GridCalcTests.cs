@@ -1,0 +1,68 @@
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinCalcManager;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Tests
+{
+	public class GridCalcTests
+	{
+		private static UltraGrid MakeGrid(Form form, UltraCalcManager manager)
+		{
+			DataTable table = new DataTable("Lines");
+			table.Columns.Add("Price", typeof(decimal));
+			table.Columns.Add("Qty", typeof(int));
+			table.Rows.Add(2m, 3);
+			table.Rows.Add(5m, 1);
+			table.Rows.Add(4m, 2);
+			UltraGrid grid = new UltraGrid { Name = "grid" };
+			form.Controls.Add(grid);
+			grid.DataSource = table;
+			grid.CalcManager = manager;
+			return grid;
+		}
+
+		[Fact]
+		public void FormulaColumnShowsEachRowsProductAndFollowsACellChange()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				UltraGridColumn total = grid.DisplayLayout.Bands[0].Columns.Add("Total");
+				total.Formula = "[Price]*[Qty]";
+
+				Assert.Equal(new[] { "6", "5", "8" }, grid.Rows.Cast<UltraGridRow>().Select(r => r.Cells["Total"].Text).ToArray());
+
+				grid.Rows[1].Cells["Qty"].Value = 4;
+				Assert.Equal("20", grid.Rows[1].Cells["Total"].Text);
+
+				// A formula naming no column shows the error, not a value.
+				total.Formula = "[Nope]*2";
+				Assert.StartsWith("#", grid.Rows[0].Cells["Total"].Text);
+			}
+		}
+
+		[Fact]
+		public void LabelFormulaReadsTheGridsSumSummary()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
+				Label label = new Label { Name = "sum" };
+				form.Controls.Add(label);
+				manager.GetCalcSettings(label).Formula = "[//grid/PriceSum]";
+
+				Assert.Equal("11", label.Text);
+
+				grid.Rows[0].Cells["Price"].Value = 10m;
+				Assert.Equal("19", label.Text);
+			}
+		}
+	}
+}
