@@ -362,6 +362,18 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
 		}
 
+		public event EventHandler<BeforeColPosChangedEventArgs> BeforeColPosChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColPosChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColPosChanged], value); }
+		}
+
+		public event EventHandler<AfterColPosChangedEventArgs> AfterColPosChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterColPosChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterColPosChanged], value); }
+		}
+
 		public event EventHandler<BeforeRowFilterChangedEventArgs> BeforeRowFilterChanged
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowFilterChanged], value); }
