@@ -61,6 +61,7 @@ namespace Example
 
 		/// <summary>
 		/// A grid bound to orders and their order lines (a relation), so it shows two bands; the first order is expanded.
+		/// The lines show a Total computed by the calc manager and only those with a Price over 1.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -87,6 +88,10 @@ namespace Example
 			UltraGrid grid = new UltraGrid { Name = "ordersGrid", Dock = DockStyle.Fill };
 			page.Controls.Add(grid);
 			grid.SetDataBinding(data, "Orders");
+			grid.CalcManager = this.calcManager;
+			UltraGridBand linesBand = grid.DisplayLayout.Bands[1];
+			linesBand.Columns.Add("Total").Formula = "[Price]*[Qty]";
+			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			grid.Rows[0].Expanded = true;
 			return page;
 		}
