@@ -93,6 +93,10 @@ namespace Example
 			linesBand.Columns.Add("Total").Formula = "[Price]*[Qty]";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			grid.Rows[0].Expanded = true;
+			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
+			page.Controls.Add(chooser);
+			chooser.SourceGrid = grid;
+			chooser.CurrentBand = linesBand;
 			return page;
 		}
 

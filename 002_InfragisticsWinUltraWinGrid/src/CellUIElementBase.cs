@@ -40,6 +40,12 @@ namespace Infragistics.Win.UltraWinGrid
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 
+		/// <summary>The editor's element in the cell, else null.</summary>
+		internal UIElement FindEmbeddableUIElement( )
+		{
+			return this.GetDescendant( typeof( EmbeddableCheckUIElement ) );
+		}
+
 		protected override void PositionChildElements( )
 		{
 			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( TextUIElement ), true );
@@ -51,6 +57,16 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( null == this.Row || null == this.Column )
 				return;
+
+			// A boolean cell shows a check box that sets the cell's value when clicked.
+			if ( typeof( bool ) == this.Column.DataType )
+			{
+				UIElement check = UIElement.ExtractExistingElement( this.childElementsCollection, typeof( EmbeddableCheckUIElement ), true )
+					?? new EmbeddableCheckUIElement( this, this.Column.EditorOwnerInfo, this.Row );
+				check.Rect = this.RectInsideBorders;
+				this.ChildElements.Add( check );
+				return;
+			}
 
 			text.Text = this.Column.GetCellText( this.Row );
 			text.Rect = Rectangle.Inflate( this.RectInsideBorders, -1, 0 );

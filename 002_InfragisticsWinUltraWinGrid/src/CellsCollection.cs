@@ -49,6 +49,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this[this.row.Band.Columns[index]]; }
 		}
 
+		/// <summary>True when the row's band has a column with the key.</summary>
+		public bool Exists(string key)
+		{
+			return this.row.Band.Columns.Exists(key);
+		}
+
 		internal bool HasCell(UltraGridColumn column)
 		{
 			return this.cells.ContainsKey(column);

@@ -33,6 +33,39 @@ namespace Infragistics.Win.UltraWinGrid
 			return header.Column.ClickSortIndicator( );
 		}
 
+		/// <summary>Set by a press that may sort on release; cleared when the release is handled.</summary>
+		internal bool sortClickPending;
+
+		/// <summary>Set when a drag of the header has been started from elsewhere.</summary>
+		internal bool startDragging;
+
+		internal void InternalInitAppearance( ref AppearanceData appData, ref AppearancePropFlags flags )
+		{
+			this.InitAppearance( ref appData, ref flags );
+		}
+
+		/// <summary>True for the header-like elements a column chooser draws in its rows.</summary>
+		internal virtual bool IsColumnChooserHeader
+		{
+			get { return false; }
+		}
+
+		internal virtual bool IsMultiSelectColumnChooserHeader
+		{
+			get { return false; }
+		}
+
+		/// <summary>Ends a header drag; returns whether a drag was ended.</summary>
+		internal virtual bool EndDragHelper( bool canceled )
+		{
+			return false;
+		}
+
+		protected virtual bool CanEnterEditMode
+		{
+			get { return this.Header.CanEnterEditMode; }
+		}
+
 		/// <summary>A column header's right edge drags to size its column.</summary>
 		public override bool Adjustable
 		{

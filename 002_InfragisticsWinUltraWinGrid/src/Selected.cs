@@ -9,6 +9,11 @@ namespace Infragistics.Win.UltraWinGrid
 		private SelectedColsCollection columns;
 		private SelectedCellsCollection cells;
 
+		internal bool HasRows
+		{
+			get { return null != this.rows && this.rows.Count > 0; }
+		}
+
 		public SelectedRowsCollection Rows
 		{
 			get

@@ -39,6 +39,17 @@ namespace Infragistics.Win.UltraWinGrid
 			this.list.Clear();
 		}
 
+		internal void InternalClear()
+		{
+			this.list.Clear();
+		}
+
+		public void AddRange(UltraGridRow[] rows)
+		{
+			foreach (UltraGridRow row in rows)
+				this.Add(row);
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return this.list.GetEnumerator();

@@ -104,6 +104,36 @@ namespace Infragistics.Win.UltraWinGrid
 				this.InternalSelectItem(row.ParentCollection[i], clearExisting && i == from, select);
 		}
 
+		#region Column chooser
+
+		private DragEffect dragEffect;
+
+		/// <summary>The header drag in progress on this grid.</summary>
+		internal DragEffect DragEffect
+		{
+			get
+			{
+				if (null == this.dragEffect)
+					this.dragEffect = new DragEffect();
+
+				return this.dragEffect;
+			}
+		}
+
+		/// <summary>A column chooser started dragging headers into this grid: the grid takes the mouse.</summary>
+		internal void ColumnChooser_OnDragStart()
+		{
+			this.Capture = true;
+		}
+
+		internal void ClearSelectedColumns()
+		{
+			if (this.HasSelectedBeenAllocated)
+				this.Selected.Columns.Clear();
+		}
+
+		#endregion // Column chooser
+
 		#region ISelectionManager
 
 		bool ISelectionManager.OnDragStart(ISelectableItem item, Point location)

@@ -657,5 +657,26 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.NotifyPropChange(PropertyIds.Band, propChange);
 		}
+		/// <summary>The band's rows throughout the grid.</summary>
+		internal IEnumerable GetRowEnumerator(GridRowType rowTypes)
+		{
+			ArrayList rows = new ArrayList();
+			this.AddRows(this.Layout.Grid.Rows, rows);
+			return rows;
+		}
+
+		private void AddRows(RowsCollection from, ArrayList rows)
+		{
+			foreach (UltraGridRow row in from)
+			{
+				if (this == row.Band)
+					rows.Add(row);
+				else
+				{
+					foreach (UltraGridChildBand childBand in row.ChildBands)
+						this.AddRows(childBand.Rows, rows);
+				}
+			}
+		}
 	}
 }

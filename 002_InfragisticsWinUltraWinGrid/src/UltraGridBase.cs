@@ -156,6 +156,22 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>The control the grid's elements are drawn on.</summary>
+		/// <summary>The item a click on the element selects in place of its own; null keeps the element's.</summary>
+		internal virtual Infragistics.Shared.ISelectableItem OverrideSelectableItem( UIElement element )
+		{
+			return null;
+		}
+
+		/// <summary>Hides or shows a column or band, as a column chooser's check box asks.</summary>
+		internal void ColumnChooser_SetHidden(object columnOrBand, bool hidden)
+		{
+			UltraGridColumn column = columnOrBand as UltraGridColumn;
+			if (null != column)
+				column.Hidden = hidden;
+			else
+				((UltraGridBand)columnOrBand).Hidden = hidden;
+		}
+
 		internal virtual Control ControlForGridDisplay
 		{
 			get { return this; }
@@ -326,6 +342,13 @@ namespace Infragistics.Win.UltraWinGrid
 		public void BeginUpdate()
 		{
 			this.updateCount++;
+		}
+
+		/// <summary>Ends an update; invalidates the grid only when asked to.</summary>
+		public void EndUpdate(bool invalidate)
+		{
+			if (this.updateCount > 0 && --this.updateCount == 0 && invalidate)
+				this.Invalidate();
 		}
 
 		public void EndUpdate()

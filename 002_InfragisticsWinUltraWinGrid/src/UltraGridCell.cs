@@ -77,6 +77,17 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private UltraGridCellReference calcReference;
 
+		internal Activation ActivationResolvedInternal
+		{
+			get { return this.Activation; }
+		}
+
+		/// <summary>True when the cell's column is hidden.</summary>
+		internal bool InternalHidden
+		{
+			get { return this.column.Hidden; }
+		}
+
 		/// <summary>The cell's calc reference, made on first use.</summary>
 		internal object CalcReference
 		{

@@ -2749,6 +2749,12 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 		}
+		/// <summary>The caption the column chooser shows: ColumnChooserCaption, else the header's caption.</summary>
+		internal string ColumnChooserCaptionResolved
+		{
+			get { return null != this.columnChooserCaption ? this.columnChooserCaption : this.Header.Caption; }
+		}
+
 
 		protected bool ShouldSerializeColumnChooserCaption()
 		{

@@ -1385,6 +1385,11 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return null == this.grid ? null : this.grid.ControlUIElement; }
 		}
 
+		internal UIElement UIElement
+		{
+			get { return this.UIElementInternal; }
+		}
+
 		internal void InternalInitializeUltraGridUIElementRect(bool force)
 		{
 			UIElement element = this.UIElementInternal;

@@ -534,6 +534,11 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags flags, bool cellActive, bool rowActive, ForceActive forceActive, bool selected, bool hotTracked, bool cardCaption, bool dataError)
+		{
+			this.ResolveCellAppearance(column, ref appData);
+		}
+
 		internal int HeightInsideRowBorders
 		{
 			get { return Math.Max(0, this.Height - 2 * this.Layout.GetBorderThickness(this.band.BorderStyleRowResolved)); }

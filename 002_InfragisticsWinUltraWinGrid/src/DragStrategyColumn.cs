@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>A drag of column headers within a band of a grid.</summary>
+	internal class DragStrategyColumn
+	{
+		private UltraGridBand band;
+		private UltraGrid grid;
+		private List<ColumnHeader> dragItems = new List<ColumnHeader>( );
+
+		internal DragStrategyColumn( UltraGridBand band, UltraGrid grid )
+		{
+			this.band = band;
+			this.grid = grid;
+		}
+
+		/// <summary>The headers being dragged.</summary>
+		internal List<ColumnHeader> DragItems
+		{
+			get { return this.dragItems; }
+		}
+
+		internal UltraGrid Grid
+		{
+			get { return this.grid; }
+		}
+	}
+}
