@@ -1,6 +1,7 @@
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -69,6 +70,27 @@ namespace Tests
 			cancel = false;
 			cell.ExitEditMode(false);
 			Assert.Equal(75, table.Rows[0]["Qty"]);
+		}
+
+		[Fact]
+		public void AVerticalPanOfThreeRowsHeightScrollsThreeRows()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			for (int i = 0; i < 40; i++)
+				table.Rows.Add("Oak", i);
+			grid.Refresh();
+			RowScrollRegion rsr = grid.DisplayLayout.RowScrollRegions[0];
+			UIElement rows = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowColRegionIntersectionUIElement));
+			Point point = new Point(rows.Rect.X + 50, rows.Rect.Y + 100);
+
+			// The finger moves up by three rows' height: the rows follow it, so the grid shows from the fourth row on.
+			grid.Pan(point, -3 * grid.Rows[0].Height);
+			Assert.Equal(3, rsr.ScrollPosition);
+			Assert.Same(grid.Rows[3], rsr.VisibleRows[0].Row);
+
+			grid.Pan(point, 2 * grid.Rows[0].Height + 5);
+			Assert.Equal(1, rsr.ScrollPosition);
 		}
 
 		private static TextBox EditBox(UltraGrid grid)

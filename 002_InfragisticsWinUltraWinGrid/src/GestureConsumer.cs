@@ -65,9 +65,9 @@ namespace Infragistics.Win.UltraWinGrid
                         return pixels / pixelsPerRow;
 
                     case Orientation.Vertical:
-                        // Vertical panning over a card area doubles the pixel count instead of
-                        // dividing it, so 15 pixels give 30 units.
-                        return pixels * 2;
+                        // Vertical panning over a card area divides the pixel count by 2, so 15
+                        // pixels give 7 units.
+                        return pixels / 2;
                 }
             }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Drawing;
 
@@ -19,6 +20,18 @@ namespace Infragistics.Win.UltraWinGrid
 		public RowScrollRegion RowScrollRegion { get; internal set; }
 
 		public ColScrollRegion ColScrollRegion { get; internal set; }
+
+		/// <summary>The element's row and column scroll regions answer for their types.</summary>
+		public override object GetContext( Type type, bool checkParentElementContexts )
+		{
+			if ( type == typeof( RowScrollRegion ) )
+				return this.RowScrollRegion;
+
+			if ( type == typeof( ColScrollRegion ) )
+				return this.ColScrollRegion;
+
+			return base.GetContext( type, checkParentElementContexts );
+		}
 
 
 		internal static bool HasPreRowArea( UltraGridBand band )

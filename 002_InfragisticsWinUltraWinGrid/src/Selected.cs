@@ -14,6 +14,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null != this.rows && this.rows.Count > 0; }
 		}
 
+		/// <summary>Empties the selected rows, columns and cells.</summary>
+		internal void ClearAllSelected()
+		{
+			this.Rows.Clear();
+			this.Columns.Clear();
+			this.Cells.Clear();
+		}
+
 		public SelectedRowsCollection Rows
 		{
 			get

@@ -442,6 +442,26 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0;
 		}
 
+		/// <summary>A card's width: its labels, then its widest cell.</summary>
+		internal int CardWidthResolved
+		{
+			get
+			{
+				int width = 0;
+
+				foreach (HeaderBase header in this.OrderedColumnHeaders)
+					width = Math.Max(width, header.Column.Width);
+
+				return this.CardLabelWidthResolvedHelper(false) + width;
+			}
+		}
+
+		/// <summary>The default height of the band's rows; in row layout, the height its cells prefer.</summary>
+		internal int RowHeightResolved
+		{
+			get { return this.UseRowLayoutResolved ? this.RowLayoutPreferredHeight : 20; }
+		}
+
 		internal Size AdjustForTouchMode(Size size)
 		{
 			return size;

@@ -336,6 +336,23 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Input
+		#region Touch
+
+		/// <summary>A touch pan at a point: the rows under it follow the finger, a row for each row's height it moves.</summary>
+		internal void Pan(System.Drawing.Point clientPos, int deltaY)
+		{
+			Infragistics.Win.Touch.GestureInfo info = GestureConsumer.GetGestureInfo(this.DisplayLayout, clientPos);
+
+			if (null == info.VerticalScrollBarInfo || 0 == (info.AllowedGestures & Infragistics.Win.Touch.GestureModes.Pan))
+				return;
+
+			GestureConsumer.StartGesture(this, null, this.ActiveCell, null);
+			RowScrollRegion rsr = (RowScrollRegion)info.ContainerElement.GetContext(typeof(RowScrollRegion));
+			rsr.ScrollPosition -= GestureConsumer.ConvertPixelsToScrollUnits(this.DisplayLayout, info.ContainerElement, Orientation.Vertical, deltaY);
+		}
+
+		#endregion // Touch
+
 
 		#region Updating
 

@@ -1181,6 +1181,11 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return this.bands; }
 		}
 
+		internal UltraGridBand BandZero
+		{
+			get { return this.bands[0]; }
+		}
+
 		/// <summary>The rows of band 0.</summary>
 		public RowsCollection Rows
 		{

@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The row's default height; in row layout, the height its cells prefer.</summary>
 		internal virtual int BaseHeight
 		{
-			get { return this.band.UseRowLayoutResolved ? this.band.RowLayoutPreferredHeight : 20; }
+			get { return this.band.RowHeightResolved; }
 		}
 
 		public virtual int AutoPreviewHeight
