@@ -64,5 +64,41 @@ namespace Tests
 				Assert.Equal("19", label.Text);
 			}
 		}
+
+		[Fact]
+		public void FormulaReadsAChildBandSummaryOverEachParentsRows()
+		{
+			DataSet data = new DataSet();
+			DataTable orders = data.Tables.Add("Orders");
+			orders.Columns.Add("OrderID", typeof(int));
+			DataTable lines = data.Tables.Add("Lines");
+			lines.Columns.Add("OrderID", typeof(int));
+			lines.Columns.Add("Price", typeof(decimal));
+			data.Relations.Add("OrderLines", orders.Columns["OrderID"], lines.Columns["OrderID"]);
+			orders.Rows.Add(1);
+			orders.Rows.Add(2);
+			lines.Rows.Add(1, 2m);
+			lines.Rows.Add(1, 3m);
+			lines.Rows.Add(2, 7m);
+
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = new UltraGrid { Name = "grid" };
+				form.Controls.Add(grid);
+				grid.SetDataBinding(data, "Orders");
+				grid.CalcManager = manager;
+				UltraGridBand linesBand = grid.DisplayLayout.Bands[1];
+				linesBand.Summaries.Add("LineSum", SummaryType.Sum, linesBand.Columns["Price"]);
+				Label label = new Label { Name = "all" };
+				form.Controls.Add(label);
+				manager.GetCalcSettings(label).Formula = "median([//grid/LineSum])";
+
+				Assert.Equal("6", label.Text);
+
+				grid.Rows[1].ChildBands[0].Rows[0].Cells["Price"].Value = 1m;
+				Assert.Equal("3", label.Text);
+			}
+		}
 	}
 }

@@ -16,6 +16,14 @@ namespace Infragistics.Win.UltraWinGrid
 			this.Key = summarySettings.Key;
 		}
 
+		private SummaryValueReference calcReference;
+
+		/// <summary>The value's calc reference, made on first use.</summary>
+		internal SummaryValueReference CalcReference
+		{
+			get { return this.calcReference ?? ( this.calcReference = new SummaryValueReference( this ) ); }
+		}
+
 		public SummarySettings SummarySettings
 		{
 			get { return this.summarySettings; }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Infragistics.Win.CalcEngine;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -38,15 +37,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return true; }
 		}
 
-		/// <summary>The column's cells on the rows of its band under the grid.</summary>
+		internal override UltraGridBand Band
+		{
+			get { return this.column.Band; }
+		}
+
 		public override IUltraCalcReferenceCollection References
 		{
-			get
-			{
-				RefRowIterator cells = new RefRowIterator( );
-				cells.AddCells( this.Grid.Rows, this.column );
-				return cells;
-			}
+			get { return new RefCellCollection( this ); }
 		}
 
 		public override bool IsSiblingReference( IUltraCalcReference reference )

@@ -18,6 +18,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.grid; }
 		}
 
+		/// <summary>The band whose rows the reference spans; the grid's reference spans the top band.</summary>
+		internal virtual UltraGridBand Band
+		{
+			get { return this.grid.DisplayLayout.Bands[0]; }
+		}
+
 		/// <summary>A name of another root goes to the calc manager; else it is walked from the grid, a bare name being a column or summary.</summary>
 		public override IUltraCalcReference CreateReference( string referenceString )
 		{

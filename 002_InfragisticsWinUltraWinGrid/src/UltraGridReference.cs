@@ -5,7 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>The grid's root calc reference, //name: a name below it is a column of the first band with it, else a summary's key.</summary>
 	internal class UltraGridReference : UltraGridRefBase
 	{
-		private System.Collections.Generic.Dictionary<SummarySettings, SummaryReference> summaries = new System.Collections.Generic.Dictionary<SummarySettings, SummaryReference>( );
+		private System.Collections.Generic.Dictionary<SummarySettings, SummarySettingsReference> summaries = new System.Collections.Generic.Dictionary<SummarySettings, SummarySettingsReference>( );
 
 		internal UltraGridReference( UltraGridBase grid ) : base( grid )
 		{
@@ -32,9 +32,9 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					if ( 0 == string.Compare( summary.Key, name, true ) )
 					{
-						SummaryReference reference;
+						SummarySettingsReference reference;
 						if ( ! this.summaries.TryGetValue( summary, out reference ) )
-							this.summaries[summary] = reference = new SummaryReference( this.Grid, summary );
+							this.summaries[summary] = reference = new SummarySettingsReference( this.Grid, summary );
 
 						return reference;
 					}
