@@ -38,7 +38,7 @@ namespace Tests
 			bool cancel = true;
 			int after = 0;
 			grid.BeforeColPosChanged += (s, e) => { Assert.Same(qty, e.ColumnHeaders[0]); e.Cancel = cancel; };
-			grid.AfterColPosChanged += (s, e) => { Assert.Equal(PosChangedType.Moved, e.ColumnPosChangedType); after++; };
+			grid.AfterColPosChanged += (s, e) => after++;
 
 			qty.VisiblePosition = 0;
 			Assert.Equal(1, qty.VisiblePosition);
@@ -47,6 +47,38 @@ namespace Tests
 			cancel = false;
 			qty.VisiblePosition = 0;
 			Assert.Same(band.Columns["Qty"], band.Columns[0]);
+			Assert.Equal(1, after);
+
+			// Dragging the header's edge sizes the column through the same events; a cancel keeps the width.
+			HeaderUIElement element = (HeaderUIElement)grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(HeaderUIElement), qty);
+			int width = qty.Column.Width;
+			cancel = true;
+			element.ApplyAdjustment(new Point(30, 0));
+			Assert.Equal(width, qty.Column.Width);
+
+			cancel = false;
+			element.ApplyAdjustment(new Point(30, 0));
+			Assert.Equal(width + 30, qty.Column.Width);
+			Assert.Equal(2, after);
+		}
+
+		[Fact]
+		public void HidingABandRaisesBeforeAndAfterBandHiddenChanged()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			bool cancel = true;
+			int after = 0;
+			grid.BeforeBandHiddenChanged += (s, e) => e.Cancel = cancel;
+			grid.AfterBandHiddenChanged += (s, e) => { Assert.Same(band, e.Band); after++; };
+
+			band.Hidden = true;
+			Assert.False(band.Hidden);
+
+			cancel = false;
+			band.Hidden = true;
+			Assert.True(band.Hidden);
 			Assert.Equal(1, after);
 		}
 

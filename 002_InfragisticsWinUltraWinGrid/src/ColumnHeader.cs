@@ -52,24 +52,35 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.Band.Columns.IndexOf( this.column ); }
 			set
 			{
-				UltraGridLayout layout = this.Band.Layout;
-				ColumnHeader[] headers = new ColumnHeader[] { this };
-				BeforeColPosChangedEventArgs e = new BeforeColPosChangedEventArgs( PosChangedType.Moved, headers );
-
-				if ( null != layout.Grid )
-					layout.Grid.FireEvent( GridEventIds.BeforeColPosChanged, e );
-
-				if ( e.Cancel )
+				if ( ! this.FireBeforePosChanged( PosChangedType.Moved ) )
 					return;
 
 				System.Collections.ArrayList list = this.Band.Columns.listInternal;
 				list.Remove( this.column );
 				list.Insert( Math.Max( 0, Math.Min( value, list.Count ) ), this.column );
-				layout.DirtyGridElement( true );
-
-				if ( null != layout.Grid )
-					layout.Grid.FireEvent( GridEventIds.AfterColPosChanged, new AfterColPosChangedEventArgs( PosChangedType.Moved, headers ) );
+				this.Band.Layout.DirtyGridElement( true );
+				this.FireAfterPosChanged( PosChangedType.Moved );
 			}
+		}
+
+		/// <summary>Raises BeforeColPosChanged for a move or size of this column; false when a handler cancels it.</summary>
+		internal bool FireBeforePosChanged( PosChangedType type )
+		{
+			UltraGridBase grid = this.Band.Layout.Grid;
+			BeforeColPosChangedEventArgs e = new BeforeColPosChangedEventArgs( type, new ColumnHeader[] { this } );
+
+			if ( null != grid )
+				grid.FireEvent( GridEventIds.BeforeColPosChanged, e );
+
+			return ! e.Cancel;
+		}
+
+		internal void FireAfterPosChanged( PosChangedType type )
+		{
+			UltraGridBase grid = this.Band.Layout.Grid;
+
+			if ( null != grid )
+				grid.FireEvent( GridEventIds.AfterColPosChanged, new AfterColPosChangedEventArgs( type, new ColumnHeader[] { this } ) );
 		}
 
 		public override bool FirstItem

@@ -3,10 +3,12 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>Identifies an event of the grid.</summary>
 	public enum GridEventIds
 	{
+		AfterBandHiddenChanged,
 		AfterCellUpdate,
 		AfterColPosChanged,
 		AfterRowFilterChanged,
 		AfterSelectChange,
+		BeforeBandHiddenChanged,
 		BeforeCellUpdate,
 		BeforeColPosChanged,
 		BeforeRowFilterChanged,

@@ -81,9 +81,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public override void ApplyAdjustment( Point delta )
 		{
-			UltraGridColumn column = ( (ColumnHeader)this.Header ).Column;
-			column.Width += delta.X;
-			column.Layout.DirtyGridElement( true );
+			ColumnHeader header = (ColumnHeader)this.Header;
+
+			if ( ! header.FireBeforePosChanged( PosChangedType.Sized ) )
+				return;
+
+			header.Column.Width += delta.X;
+			header.Column.Layout.DirtyGridElement( true );
+			header.FireAfterPosChanged( PosChangedType.Sized );
 		}
 
 		protected override void PositionChildElements( )

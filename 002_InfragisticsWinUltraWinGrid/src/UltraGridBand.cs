@@ -81,8 +81,20 @@ namespace Infragistics.Win.UltraWinGrid
 				if (this.hidden == value)
 					return;
 
+				UltraGridBase grid = this.layout.Grid;
+				BeforeBandHiddenChangedEventArgs e = new BeforeBandHiddenChangedEventArgs(this);
+
+				if (null != grid)
+					grid.FireEvent(GridEventIds.BeforeBandHiddenChanged, e);
+
+				if (e.Cancel)
+					return;
+
 				this.hidden = value;
 				this.NotifyPropChange(PropertyIds.Hidden);
+
+				if (null != grid)
+					grid.FireEvent(GridEventIds.AfterBandHiddenChanged, new AfterBandHiddenChangedEventArgs(this));
 			}
 		}
 

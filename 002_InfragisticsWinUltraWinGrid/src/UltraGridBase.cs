@@ -401,6 +401,18 @@ namespace Infragistics.Win.UltraWinGrid
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
 		}
+		public event EventHandler<BeforeBandHiddenChangedEventArgs> BeforeBandHiddenChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeBandHiddenChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeBandHiddenChanged], value); }
+		}
+
+		public event EventHandler<AfterBandHiddenChangedEventArgs> AfterBandHiddenChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterBandHiddenChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterBandHiddenChanged], value); }
+		}
+
 
 		public event EventHandler<BeforeColPosChangedEventArgs> BeforeColPosChanged
 		{
