@@ -11,15 +11,23 @@ namespace Tests
 {
 	public class GridColumnChooserTests
 	{
-		/// <summary>Clicks the check box on the chooser row of the column with the key.</summary>
-		private static void ClickCheckBox(ColumnChooserGrid list, string key)
+		/// <summary>The element of the chooser row of the column with the key: its check box or its header.</summary>
+		private static UIElement RowElement(ColumnChooserGrid list, string key, Type type)
 		{
 			UltraGridRow row = Enumerable.Range(0, list.Rows.Count).Select(i => list.Rows[i])
 				.First(r => ((UltraGridColumnChooser.ColumnBandHolder)r.Cells["Value"].Value).Value is UltraGridColumn c && c.Key == key);
-			UIElement cell = list.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), row)
-				.GetDescendant(typeof(CellUIElement), row.Cells["Visible"].Column);
-			Rectangle rect = cell.GetDescendant(typeof(CheckBoxUIElement)).Rect;
-			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, rect.X + rect.Width / 2, rect.Y + rect.Height / 2, 0);
+			return list.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), row).GetDescendant(type);
+		}
+
+		private static MouseEventArgs At(UIElement element)
+		{
+			Rectangle rect = element.Rect;
+			return new MouseEventArgs(MouseButtons.Left, 1, rect.X + rect.Width / 2, rect.Y + rect.Height / 2, 0);
+		}
+
+		private static void ClickCheckBox(ColumnChooserGrid list, string key)
+		{
+			MouseEventArgs e = At(RowElement(list, key, typeof(CheckBoxUIElement)));
 			list.ControlUIElement.ProcessMouseDown(e);
 			list.ControlUIElement.ProcessMouseUp(e);
 		}
@@ -41,7 +49,7 @@ namespace Tests
 			chooser.SourceGrid = grid;
 			form.Show();
 
-			ColumnChooserGrid list = chooser.Grid;
+			ColumnChooserGrid list = (ColumnChooserGrid)chooser.Controls[0];
 			Assert.Equal("Name,Price", string.Join(",", Enumerable.Range(0, list.Rows.Count).Select(i => list.Rows[i].Cells["Value"].Value.ToString())));
 
 			UltraGridColumn price = grid.DisplayLayout.Bands[0].Columns["Price"];
@@ -51,6 +59,13 @@ namespace Tests
 
 			ClickCheckBox(list, "Price");
 			Assert.False(price.Hidden);
+
+			// A double click on a row's header hides its column too, and the row's check box follows.
+			UIElement header = list.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), list.Rows[1]).ChildElements
+				.Cast<UIElement>().SelectMany(c => c.ChildElements.Cast<UIElement>().Prepend(c)).First(c => c.GetType().Name == "GridHeaderElement");
+			list.ControlUIElement.ProcessDoubleClick(At(header));
+			Assert.True(price.Hidden);
+			Assert.Equal(CheckState.Unchecked, ((CheckBoxUIElement)RowElement(list, "Price", typeof(CheckBoxUIElement))).CheckState);
 			form.Dispose();
 		}
 	}

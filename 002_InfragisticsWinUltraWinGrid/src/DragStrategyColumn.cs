@@ -2,16 +2,14 @@ using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A drag of column headers within a band of a grid.</summary>
+	/// <summary>A drag of column headers of a band into a grid.</summary>
 	internal class DragStrategyColumn
 	{
-		private UltraGridBand band;
 		private UltraGrid grid;
 		private List<ColumnHeader> dragItems = new List<ColumnHeader>( );
 
 		internal DragStrategyColumn( UltraGridBand band, UltraGrid grid )
 		{
-			this.band = band;
 			this.grid = grid;
 		}
 

@@ -1,5 +1,5 @@
 using System;
-using System.Data;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -65,12 +65,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.multiSelectEnabled = value; }
 		}
 
-		/// <summary>The hosted grid listing the columns.</summary>
-		public ColumnChooserGrid Grid
-		{
-			get { return this.grid; }
-		}
-
 		#endregion // Properties
 
 		#region VerifyInitialized
@@ -86,27 +80,17 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == band && null != this.sourceGrid && this.sourceGrid.DisplayLayout.Bands.Count > 0 )
 				band = this.sourceGrid.DisplayLayout.Bands[0];
 
-			DataTable table = new DataTable( "Columns" );
-			table.Columns.Add( "Visible", typeof( bool ) );
-			table.Columns.Add( "Value", typeof( object ) );
+			List<ChooserRow> rows = new List<ChooserRow>( );
 			if ( null != band )
 			{
 				foreach ( UltraGridColumn column in band.Columns )
 				{
 					if ( ExcludeFromColumnChooser.True != column.ExcludeFromColumnChooser )
-						table.Rows.Add( ! column.Hidden, new ColumnBandHolder( column ) );
+						rows.Add( new ChooserRow( new ColumnBandHolder( column ) ) );
 				}
 			}
 
-			table.ColumnChanged += new DataColumnChangeEventHandler( this.OnVisibleChanged );
-			this.grid.DataSource = table;
-		}
-
-		private void OnVisibleChanged( object sender, DataColumnChangeEventArgs e )
-		{
-			ColumnBandHolder holder = e.Row[ "Value" ] as ColumnBandHolder;
-			if ( "Visible" == e.Column.ColumnName && null != holder && e.ProposedValue is bool )
-				holder.Layout.Grid.ColumnChooser_SetHidden( holder.Value, ! (bool)e.ProposedValue );
+			this.grid.DataSource = rows;
 		}
 
 		#endregion // VerifyInitialized
@@ -140,15 +124,6 @@ namespace Infragistics.Win.UltraWinGrid
 				get { return this.value; }
 			}
 
-			internal UltraGridLayout Layout
-			{
-				get
-				{
-					UltraGridColumn column = this.value as UltraGridColumn;
-					return null != column ? column.Band.Layout : ( (UltraGridBand)this.value ).Layout;
-				}
-			}
-
 			/// <summary>Returns the column or band a cell's holder wraps, else the cell's value.</summary>
 			internal static object GetWrappedValue( UltraGridCell cell )
 			{
@@ -166,5 +141,40 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // ColumnBandHolder
+
+		#region ChooserRow
+
+		/// <summary>A row of the chooser grid: its check box shows and sets whether the wrapped column or band shows.</summary>
+		internal class ChooserRow
+		{
+			private ColumnBandHolder holder;
+
+			internal ChooserRow( ColumnBandHolder holder )
+			{
+				this.holder = holder;
+			}
+
+			public bool Visible
+			{
+				get
+				{
+					UltraGridColumn column = this.holder.Value as UltraGridColumn;
+					return ! ( null != column ? column.Hidden : ( (UltraGridBand)this.holder.Value ).Hidden );
+				}
+				set
+				{
+					UltraGridColumn column = this.holder.Value as UltraGridColumn;
+					UltraGridLayout layout = null != column ? column.Band.Layout : ( (UltraGridBand)this.holder.Value ).Layout;
+					layout.Grid.ColumnChooser_SetHidden( this.holder.Value, ! value );
+				}
+			}
+
+			public ColumnBandHolder Value
+			{
+				get { return this.holder; }
+			}
+		}
+
+		#endregion // ChooserRow
 	}
 }
