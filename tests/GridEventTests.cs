@@ -125,6 +125,31 @@ namespace Tests
 			Assert.Equal(1, rsr.ScrollPosition);
 		}
 
+		[Fact]
+		public void ScrollingARowRegionRaisesBeforeAndAfterRowRegionScroll()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			for (int i = 0; i < 40; i++)
+				table.Rows.Add("Oak", i);
+			grid.Refresh();
+			RowScrollRegion rsr = grid.DisplayLayout.RowScrollRegions[0];
+			bool cancel = true;
+			int newPosition = -1, after = 0;
+			grid.BeforeRowRegionScroll += (s, e) => { newPosition = e.NewState.ScrollPosition; e.Cancel = cancel; };
+			grid.AfterRowRegionScroll += (s, e) => { Assert.Same(rsr, e.RowScrollRegion); after++; };
+
+			rsr.ScrollPosition = 2;
+			Assert.Equal(2, newPosition);
+			Assert.Equal(0, rsr.ScrollPosition);
+			Assert.Same(grid.Rows[0], rsr.VisibleRows[0].Row);
+
+			cancel = false;
+			rsr.ScrollPosition = 2;
+			Assert.Equal(2, rsr.ScrollPosition);
+			Assert.Equal(1, after);
+		}
+
 		private static TextBox EditBox(UltraGrid grid)
 		{
 			foreach (Control control in grid.Controls)

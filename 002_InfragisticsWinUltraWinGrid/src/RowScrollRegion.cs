@@ -82,10 +82,32 @@ namespace Infragistics.Win.UltraWinGrid
 			if (this.regenerating)
 				return;
 
+			UltraGridBase grid = this.Layout.Grid;
+
+			if (null != grid)
+			{
+				// The new state is a region at the new position; a cancel puts the bar back.
+				RowScrollRegion newState = new RowScrollRegion(this.Layout);
+				newState.scrollPosition = this.scrollBarInfo.Value;
+				BeforeRowRegionScrollEventArgs args = new BeforeRowRegionScrollEventArgs(newState, this);
+				grid.FireEvent(GridEventIds.BeforeRowRegionScroll, args);
+
+				if (args.Cancel)
+				{
+					this.regenerating = true;
+					this.scrollBarInfo.Value = this.scrollPosition;
+					this.regenerating = false;
+					return;
+				}
+			}
+
 			this.scrollPosition = this.scrollBarInfo.Value;
 			this.RegenerateVisibleRows();
 
 			this.Layout.DirtyGridElement(true);
+
+			if (null != grid)
+				grid.FireEvent(GridEventIds.AfterRowRegionScroll, new RowScrollRegionEventArgs(this));
 		}
 
 		/// <summary>The rows that scroll, top to bottom: each shown row, then the rows of its expanded child bands.</summary>

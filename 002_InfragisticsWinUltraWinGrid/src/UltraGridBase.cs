@@ -413,6 +413,17 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterBandHiddenChanged], value); }
 		}
 
+		public event EventHandler<BeforeRowRegionScrollEventArgs> BeforeRowRegionScroll
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowRegionScroll], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowRegionScroll], value); }
+		}
+
+		public event EventHandler<RowScrollRegionEventArgs> AfterRowRegionScroll
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterRowRegionScroll], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowRegionScroll], value); }
+		}
 
 		public event EventHandler<BeforeColPosChangedEventArgs> BeforeColPosChanged
 		{
