@@ -689,6 +689,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.NotifyPropChange(PropertyIds.Band, propChange);
 		}
+
 		/// <summary>The band's rows throughout the grid.</summary>
 		internal IEnumerable GetRowEnumerator(GridRowType rowTypes)
 		{

@@ -208,7 +208,6 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.calcReference; }
 		}
 
-
 		#endregion // Properties
 
 		#region Data binding
@@ -336,6 +335,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Input
+
 		#region Touch
 
 		/// <summary>A touch pan at a point: the rows under it follow the finger, a row for each row's height it moves.</summary>
@@ -352,7 +352,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Touch
-
 
 		#region Updating
 
@@ -401,6 +400,7 @@ namespace Infragistics.Win.UltraWinGrid
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
 		}
+
 		public event EventHandler<BeforeBandHiddenChangedEventArgs> BeforeBandHiddenChanged
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeBandHiddenChanged], value); }
