@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
@@ -32,8 +33,8 @@ namespace Tests
 			list.ControlUIElement.ProcessMouseUp(e);
 		}
 
-		[Fact]
-		public void ChooserListsTheColumnsAndItsCheckBoxHidesAndShowsPrice()
+		/// <summary>A shown form with a grid of products and a chooser of its columns.</summary>
+		private static UltraGrid ShownGrid(bool multiSelect, out ColumnChooserGrid list)
 		{
 			DataTable table = new DataTable("Products");
 			table.Columns.Add("Name", typeof(string));
@@ -42,14 +43,27 @@ namespace Tests
 
 			Form form = new Form { ClientSize = new Size(500, 300) };
 			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
-			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 150 };
+			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 150, MultiSelectEnabled = multiSelect };
 			form.Controls.Add(grid);
 			form.Controls.Add(chooser);
 			grid.DataSource = table;
 			chooser.SourceGrid = grid;
 			form.Show();
 
-			ColumnChooserGrid list = (ColumnChooserGrid)chooser.Controls[0];
+			list = (ColumnChooserGrid)chooser.Controls[0];
+			return grid;
+		}
+
+		/// <summary>Sends the chooser grid a user's input, as the control's own handlers get it.</summary>
+		private static void Send(Control control, string handler, EventArgs e)
+		{
+			typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+		}
+
+		[Fact]
+		public void ChooserListsTheColumnsAndItsCheckBoxHidesAndShowsPrice()
+		{
+			UltraGrid grid = ShownGrid(false, out ColumnChooserGrid list);
 			Assert.Equal("Name,Price", string.Join(",", Enumerable.Range(0, list.Rows.Count).Select(i => list.Rows[i].Cells["Value"].Value.ToString())));
 
 			UltraGridColumn price = grid.DisplayLayout.Bands[0].Columns["Price"];
@@ -66,7 +80,31 @@ namespace Tests
 			list.ControlUIElement.ProcessDoubleClick(At(header));
 			Assert.True(price.Hidden);
 			Assert.Equal(CheckState.Unchecked, ((CheckBoxUIElement)RowElement(list, "Price", typeof(CheckBoxUIElement))).CheckState);
-			form.Dispose();
+			grid.FindForm().Dispose();
+		}
+
+		private static void SendClick(ColumnChooserGrid list, string key)
+		{
+			MouseEventArgs e = At(RowElement(list, key, typeof(CheckBoxUIElement)));
+			Send(list, "OnMouseDown", e);
+			Send(list, "OnMouseUp", e);
+			Send(list, "OnMouseClick", e);
+		}
+
+		[Fact]
+		public void WithMultiSelectABoxTogglesOnceAndAfterCtrlAEachSelectedColumnFollowsTheFirst()
+		{
+			UltraGrid grid = ShownGrid(true, out ColumnChooserGrid list);
+			SendClick(list, "Price");
+			Assert.True(grid.DisplayLayout.Bands[0].Columns["Price"].Hidden);
+
+			list.Rows[0].Activate();
+			Send(list, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
+			Assert.Equal(2, list.Selected.Rows.Count);
+			SendClick(list, "Name");
+			Assert.True(grid.DisplayLayout.Bands[0].Columns["Name"].Hidden);
+			Assert.True(grid.DisplayLayout.Bands[0].Columns["Price"].Hidden);
+			grid.FindForm().Dispose();
 		}
 	}
 }

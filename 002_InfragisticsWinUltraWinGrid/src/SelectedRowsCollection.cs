@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.list.Clear();
 		}
 
-		public void AddRange(UltraGridRow[] rows)
+		internal void AddRange(UltraGridRow[] rows)
 		{
 			foreach (UltraGridRow row in rows)
 				this.Add(row);

@@ -62,7 +62,12 @@ namespace Infragistics.Win.UltraWinGrid
 		public bool MultiSelectEnabled
 		{
 			get { return this.multiSelectEnabled; }
-			set { this.multiSelectEnabled = value; }
+			set
+			{
+				this.multiSelectEnabled = value;
+				this.initialized = false;
+				this.VerifyInitialized( );
+			}
 		}
 
 		#endregion // Properties
@@ -91,6 +96,9 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			this.grid.DataSource = rows;
+
+			// With multi-select the chooser grid's click toggles the selected rows' boxes, so a box does not toggle itself.
+			this.grid.DisplayLayout.Bands[ 0 ].Columns[ "Visible" ].CellActivation = this.multiSelectEnabled ? Activation.NoEdit : Activation.AllowEdit;
 		}
 
 		#endregion // VerifyInitialized
