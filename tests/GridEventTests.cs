@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -123,6 +125,17 @@ namespace Tests
 
 			grid.Pan(point, 2 * grid.Rows[0].Height + 5);
 			Assert.Equal(1, rsr.ScrollPosition);
+
+			// A middle-button pan, the pointer held below where it was pressed, scrolls down while it is held.
+			Control control = grid;
+			MethodInfo mouse = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+			mouse.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Middle, 1, point.X, point.Y, 0) });
+			typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Middle, 0, point.X, point.Y + 50, 0) });
+			DateTime end = DateTime.Now.AddMilliseconds(400);
+			while (DateTime.Now < end)
+				Application.DoEvents();
+			mouse.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Middle, 1, point.X, point.Y + 50, 0) });
+			Assert.True(rsr.ScrollPosition > 1);
 		}
 
 		[Fact]

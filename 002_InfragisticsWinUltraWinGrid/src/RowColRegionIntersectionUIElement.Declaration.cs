@@ -33,6 +33,21 @@ namespace Infragistics.Win.UltraWinGrid
 			return base.GetContext( type, checkParentElementContexts );
 		}
 
+		/// <summary>A middle-button pan scrolls the rows while they don't all fit.</summary>
+		protected override bool SupportsVerticalMousePanning
+		{
+			get { return this.RowScrollRegion.WillScrollbarBeShown( ); }
+		}
+
+		/// <summary>Pans below 200 pixels scroll one row a tick; larger ones a row for each 100 pixels, as .3.cs does.</summary>
+		protected override void OnMousePanVertical( int delta )
+		{
+			int steps = Math.Abs( delta ) >= 200 ? Math.Abs( delta ) / 100 : 1;
+
+			for ( int i = 0; i < steps; i++ )
+				this.RowScrollRegion.Scroll( delta < 0 ? RowScrollAction.LineUp : RowScrollAction.LineDown );
+		}
+
 
 		internal static bool HasPreRowArea( UltraGridBand band )
 		{
