@@ -9,6 +9,19 @@ namespace Infragistics.Win.UltraWinGrid
 		private SelectedColsCollection columns;
 		private SelectedCellsCollection cells;
 
+		internal bool HasRows
+		{
+			get { return null != this.rows && this.rows.Count > 0; }
+		}
+
+		/// <summary>Empties the selected rows, columns and cells.</summary>
+		internal void ClearAllSelected()
+		{
+			this.Rows.Clear();
+			this.Columns.Clear();
+			this.Cells.Clear();
+		}
+
 		public SelectedRowsCollection Rows
 		{
 			get

@@ -81,8 +81,20 @@ namespace Infragistics.Win.UltraWinGrid
 				if (this.hidden == value)
 					return;
 
+				UltraGridBase grid = this.layout.Grid;
+				BeforeBandHiddenChangedEventArgs e = new BeforeBandHiddenChangedEventArgs(this);
+
+				if (null != grid)
+					grid.FireEvent(GridEventIds.BeforeBandHiddenChanged, e);
+
+				if (e.Cancel)
+					return;
+
 				this.hidden = value;
 				this.NotifyPropChange(PropertyIds.Hidden);
+
+				if (null != grid)
+					grid.FireEvent(GridEventIds.AfterBandHiddenChanged, new AfterBandHiddenChangedEventArgs(this));
 			}
 		}
 
@@ -442,6 +454,26 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0;
 		}
 
+		/// <summary>A card's width: its labels, then its widest cell.</summary>
+		internal int CardWidthResolved
+		{
+			get
+			{
+				int width = 0;
+
+				foreach (HeaderBase header in this.OrderedColumnHeaders)
+					width = Math.Max(width, header.Column.Width);
+
+				return this.CardLabelWidthResolvedHelper(false) + width;
+			}
+		}
+
+		/// <summary>The default height of the band's rows; in row layout, the height its cells prefer.</summary>
+		internal int RowHeightResolved
+		{
+			get { return this.UseRowLayoutResolved ? this.RowLayoutPreferredHeight : 20; }
+		}
+
 		internal Size AdjustForTouchMode(Size size)
 		{
 			return size;
@@ -656,6 +688,28 @@ namespace Infragistics.Win.UltraWinGrid
 				this.layout.OnOverrideChanged(propChange, this);
 
 			this.NotifyPropChange(PropertyIds.Band, propChange);
+		}
+
+		/// <summary>The band's rows throughout the grid.</summary>
+		internal IEnumerable GetRowEnumerator(GridRowType rowTypes)
+		{
+			ArrayList rows = new ArrayList();
+			this.AddRows(this.Layout.Grid.Rows, rows);
+			return rows;
+		}
+
+		private void AddRows(RowsCollection from, ArrayList rows)
+		{
+			foreach (UltraGridRow row in from)
+			{
+				if (this == row.Band)
+					rows.Add(row);
+				else
+				{
+					foreach (UltraGridChildBand childBand in row.ChildBands)
+						this.AddRows(childBand.Rows, rows);
+				}
+			}
 		}
 	}
 }

@@ -156,9 +156,56 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>The control the grid's elements are drawn on.</summary>
+		/// <summary>The item a click on the element selects in place of its own; null keeps the element's.</summary>
+		internal virtual Infragistics.Shared.ISelectableItem OverrideSelectableItem( UIElement element )
+		{
+			return null;
+		}
+
+		/// <summary>Hides or shows a column or band, as a column chooser's check box asks.</summary>
+		internal void ColumnChooser_SetHidden(object columnOrBand, bool hidden)
+		{
+			UltraGridColumn column = columnOrBand as UltraGridColumn;
+			if (null != column)
+				column.Hidden = hidden;
+			else
+				((UltraGridBand)columnOrBand).Hidden = hidden;
+		}
+
 		internal virtual Control ControlForGridDisplay
 		{
 			get { return this; }
+		}
+
+		private Infragistics.Win.CalcEngine.IUltraCalcManager calcManager;
+		private UltraGridReference calcReference;
+
+		/// <summary>The calc manager that computes the columns' formulas; formulas elsewhere name the grid //Name.</summary>
+		public Infragistics.Win.CalcEngine.IUltraCalcManager CalcManager
+		{
+			get { return this.calcManager; }
+			set
+			{
+				if ( null != this.calcManager && null != this.calcReference )
+					this.calcManager.RemoveReference( this.calcReference );
+
+				this.calcManager = value;
+				this.calcReference = null == value ? null : new UltraGridReference( this );
+
+				if ( null != value )
+					value.AddReference( this.calcReference );
+
+				foreach ( UltraGridBand band in this.DisplayLayout.Bands )
+				{
+					foreach ( UltraGridColumn column in band.Columns )
+						column.FormulaHolder.CompileFormula( );
+				}
+			}
+		}
+
+		internal UltraGridReference CalcReference
+		{
+			get { return this.calcReference; }
 		}
 
 		#endregion // Properties
@@ -289,11 +336,35 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Input
 
+		#region Touch
+
+		/// <summary>A touch pan at a point: the rows under it follow the finger, a row for each row's height it moves.</summary>
+		internal void Pan(System.Drawing.Point clientPos, int deltaY)
+		{
+			Infragistics.Win.Touch.GestureInfo info = GestureConsumer.GetGestureInfo(this.DisplayLayout, clientPos);
+
+			if (null == info.VerticalScrollBarInfo || 0 == (info.AllowedGestures & Infragistics.Win.Touch.GestureModes.Pan))
+				return;
+
+			GestureConsumer.StartGesture(this, null, this.ActiveCell, null);
+			RowScrollRegion rsr = (RowScrollRegion)info.ContainerElement.GetContext(typeof(RowScrollRegion));
+			rsr.ScrollPosition -= GestureConsumer.ConvertPixelsToScrollUnits(this.DisplayLayout, info.ContainerElement, Orientation.Vertical, deltaY);
+		}
+
+		#endregion // Touch
+
 		#region Updating
 
 		public void BeginUpdate()
 		{
 			this.updateCount++;
+		}
+
+		/// <summary>Ends an update; invalidates the grid only when asked to.</summary>
+		public void EndUpdate(bool invalidate)
+		{
+			if (this.updateCount > 0 && --this.updateCount == 0 && invalidate)
+				this.Invalidate();
 		}
 
 		public void EndUpdate()
@@ -328,6 +399,42 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeCellUpdate], value); }
+		}
+
+		public event EventHandler<BeforeBandHiddenChangedEventArgs> BeforeBandHiddenChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeBandHiddenChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeBandHiddenChanged], value); }
+		}
+
+		public event EventHandler<AfterBandHiddenChangedEventArgs> AfterBandHiddenChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterBandHiddenChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterBandHiddenChanged], value); }
+		}
+
+		public event EventHandler<BeforeRowRegionScrollEventArgs> BeforeRowRegionScroll
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowRegionScroll], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowRegionScroll], value); }
+		}
+
+		public event EventHandler<RowScrollRegionEventArgs> AfterRowRegionScroll
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterRowRegionScroll], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowRegionScroll], value); }
+		}
+
+		public event EventHandler<BeforeColPosChangedEventArgs> BeforeColPosChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColPosChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColPosChanged], value); }
+		}
+
+		public event EventHandler<AfterColPosChangedEventArgs> AfterColPosChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterColPosChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterColPosChanged], value); }
 		}
 
 		public event EventHandler<BeforeRowFilterChangedEventArgs> BeforeRowFilterChanged

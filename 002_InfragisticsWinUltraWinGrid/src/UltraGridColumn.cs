@@ -2749,6 +2749,12 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 		}
+		/// <summary>The caption the column chooser shows: ColumnChooserCaption, else the header's caption.</summary>
+		internal string ColumnChooserCaptionResolved
+		{
+			get { return null != this.columnChooserCaption ? this.columnChooserCaption : this.Header.Caption; }
+		}
+
 
 		protected bool ShouldSerializeColumnChooserCaption()
 		{
@@ -2991,6 +2997,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.formula != value )
 				{
 					this.formula = value;
+					this.FormulaHolder.CompileFormula( );
 					this.NotifyPropChange( PropertyIds.Formula );
 				}
 			}

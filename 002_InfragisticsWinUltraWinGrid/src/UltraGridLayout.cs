@@ -1181,6 +1181,11 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return this.bands; }
 		}
 
+		internal UltraGridBand BandZero
+		{
+			get { return this.bands[0]; }
+		}
+
 		/// <summary>The rows of band 0.</summary>
 		public RowsCollection Rows
 		{
@@ -1383,6 +1388,11 @@ namespace Infragistics.Win.UltraWinGrid {
 		internal UIElement UIElementInternal
 		{
 			get { return null == this.grid ? null : this.grid.ControlUIElement; }
+		}
+
+		internal UIElement UIElement
+		{
+			get { return this.UIElementInternal; }
 		}
 
 		internal void InternalInitializeUltraGridUIElementRect(bool force)

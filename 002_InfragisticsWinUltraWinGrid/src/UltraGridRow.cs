@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The row's default height; in row layout, the height its cells prefer.</summary>
 		internal virtual int BaseHeight
 		{
-			get { return this.band.UseRowLayoutResolved ? this.band.RowLayoutPreferredHeight : 20; }
+			get { return this.band.RowHeightResolved; }
 		}
 
 		public virtual int AutoPreviewHeight
@@ -277,6 +277,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			this.NotifyPropChange(PropertyIds.Cell);
+
+			if (null != grid && null != grid.CalcManager)
+				grid.CalcManager.NotifyValueChanged((Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[column].CalcReference);
+
 			return true;
 		}
 
@@ -528,6 +532,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData)
 		{
+		}
+
+		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags flags, bool cellActive, bool rowActive, ForceActive forceActive, bool selected, bool hotTracked, bool cardCaption, bool dataError)
+		{
+			this.ResolveCellAppearance(column, ref appData);
 		}
 
 		internal int HeightInsideRowBorders
