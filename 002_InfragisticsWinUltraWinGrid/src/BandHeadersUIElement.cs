@@ -10,6 +10,20 @@ namespace Infragistics.Win.UltraWinGrid
 			this.PrimaryContext = band;
 		}
 
+		private System.Windows.Forms.AccessibleObject accessibilityObject;
+
+		/// <summary>The headers' accessible object, named after the band's caption.</summary>
+		public override System.Windows.Forms.AccessibleObject AccessibilityInstance
+		{
+			get
+			{
+				if ( null == this.accessibilityObject )
+					this.accessibilityObject = new UIElementAccessibleObject( this, System.Windows.Forms.AccessibleRole.Row, this.Band.Header.Caption );
+
+				return this.accessibilityObject;
+			}
+		}
+
 		public UltraGridBand Band
 		{
 			get { return (UltraGridBand)this.PrimaryContext; }

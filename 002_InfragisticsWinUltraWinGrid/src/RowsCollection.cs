@@ -18,6 +18,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Member Variables
 
+		private System.Windows.Forms.AccessibleObject rowsAccessibleObject;
+
 		internal RowsCollection(UltraGridBand band, UltraGridRow parentRow, IList list)
 		{
 			this.band = band;
@@ -143,8 +145,26 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
-		/// <summary>The rows' accessible object; rows accessibility is not written yet.</summary>
+		/// <summary>The rows' accessible object, made on first use.</summary>
 		internal System.Windows.Forms.AccessibleObject RowsAccessibleObject
+		{
+			get
+			{
+				if (null == this.rowsAccessibleObject)
+					this.rowsAccessibleObject = new RowsCollectionAccessibleObject(this);
+
+				return this.rowsAccessibleObject;
+			}
+		}
+
+		/// <summary>Where the template add-row shows; the grid has no template add-row, so it is hidden.</summary>
+		internal TemplateAddRowLocation TemplateRowLocationDefault
+		{
+			get { return TemplateAddRowLocation.Hidden; }
+		}
+
+		/// <summary>The template add-row; the grid has none.</summary>
+		internal UltraGridRow TemplateAddRow
 		{
 			get { return null; }
 		}

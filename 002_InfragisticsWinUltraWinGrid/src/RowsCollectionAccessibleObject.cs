@@ -343,7 +343,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // If the row is expanded, check each of its child bands for a hit test
                 if (child != null &&
                     row != null &&
-                    row.Row.IsExpanded)
+                    row.Row.Expanded)
                 {
                     // The rows of an expanded child band lie outside the parent row's own bounds,
                     // so each child band is tested as a separate table. If a child band's table is

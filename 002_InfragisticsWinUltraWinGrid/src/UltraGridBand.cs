@@ -216,6 +216,29 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>True when the band shows column headers above its rows.</summary>
+		internal bool HeadersAreaVisible
+		{
+			get { return this.OrderedColumnHeaders.Count > 0; }
+		}
+
+		/// <summary>The accessible object of the band's column headers shown in the grid, or null when none are shown.</summary>
+		internal System.Windows.Forms.AccessibleObject ColHeadersAccessibilityObject
+		{
+			get
+			{
+				UIElement element = this.Layout.UIElementInternal.GetDescendant(typeof(BandHeadersUIElement), this);
+
+				return null == element ? null : element.AccessibilityInstance;
+			}
+		}
+
+		/// <summary>The accessible object of the band's card scrollbar; card view is not written yet, so there is none.</summary>
+		internal System.Windows.Forms.AccessibleObject CardScrollbarAccessibilityObject
+		{
+			get { return null; }
+		}
+
 		internal HeadersCollection LayoutOrderedVisibleColumnHeaders
 		{
 			get { return this.OrderedColumnHeaders; }

@@ -52,6 +52,16 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetDataBinding(this.dataSource, value); }
 		}
 
+		internal ColScrollRegion ActiveColScrollRegion
+		{
+			get { return this.layout.ActiveColScrollRegion; }
+		}
+
+		internal RowScrollRegion ActiveRowScrollRegion
+		{
+			get { return this.layout.ActiveRowScrollRegion; }
+		}
+
 		/// <summary>The rows of band 0.</summary>
 		public RowsCollection Rows
 		{
@@ -243,6 +253,37 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Data binding
+
+		#region Accessibility
+
+		/// <summary>The grid's accessible object, whose one child is the accessible object of its rows.</summary>
+		protected override AccessibleObject CreateAccessibilityInstance()
+		{
+			return new UltraGridBaseAccessibleObject(this);
+		}
+
+		/// <summary>The grid as accessibility clients see it: a table of its rows.</summary>
+		public class UltraGridBaseAccessibleObject : Control.ControlAccessibleObject
+		{
+			private UltraGridBase grid;
+
+			public UltraGridBaseAccessibleObject(UltraGridBase grid) : base(grid)
+			{
+				this.grid = grid;
+			}
+
+			public override int GetChildCount()
+			{
+				return 1;
+			}
+
+			public override AccessibleObject GetChild(int index)
+			{
+				return index == 0 ? this.grid.Rows.RowsAccessibleObject : null;
+			}
+		}
+
+		#endregion // Accessibility
 
 		#region Elements
 

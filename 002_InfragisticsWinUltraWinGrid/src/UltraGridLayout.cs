@@ -1181,6 +1181,12 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return this.bands; }
 		}
 
+		/// <summary>The bands, parents before their children.</summary>
+		internal BandsCollection SortedBands
+		{
+			get { return this.bands; }
+		}
+
 		internal UltraGridBand BandZero
 		{
 			get { return this.bands[0]; }
