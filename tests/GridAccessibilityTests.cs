@@ -8,22 +8,32 @@ namespace Tests
 {
 	public class GridAccessibilityTests
 	{
-		[Fact]
-		public void GridReachesRowsWhoseRowsNameThemselvesAndNavigateToTheNext()
+		/// <summary>A shown form with a 300 x 200 grid bound to rowCount rows of one column.</summary>
+		private static Form Shown(int rowCount, out UltraGrid grid)
 		{
 			DataTable table = new DataTable("Items");
 			table.Columns.Add("Name", typeof(string));
-			table.Rows.Add("a");
-			table.Rows.Add("b");
 
-			using (Form form = new Form())
+			for (int i = 0; i < rowCount; i++)
+				table.Rows.Add("Item " + i);
+
+			Form form = new Form();
+			grid = new UltraGrid();
+			grid.Bounds = new Rectangle(0, 0, 300, 200);
+			form.Controls.Add(grid);
+			grid.DataSource = table;
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		[Fact]
+		public void GridReachesRowsWhoseRowsNameThemselvesAndNavigateToTheNext()
+		{
+			UltraGrid grid;
+
+			using (Shown(2, out grid))
 			{
-				UltraGrid grid = new UltraGrid();
-				grid.Bounds = new Rectangle(0, 0, 300, 200);
-				form.Controls.Add(grid);
-				grid.DataSource = table;
-				form.Show();
-				Application.DoEvents();
 				grid.Rows[0].Description = "first";
 
 				AccessibleObject rows = grid.AccessibilityObject.GetChild(0);
@@ -37,6 +47,19 @@ namespace Tests
 				Assert.Equal("first", row.Value);
 				Assert.Same(rows, row.Parent);
 				Assert.Same(rows.GetChild(2), row.Navigate(AccessibleNavigation.Next));
+			}
+		}
+
+		[Fact]
+		public void TheShownRowScrollbarIsTheLastChildOfTheRows()
+		{
+			UltraGrid grid;
+
+			using (Shown(50, out grid))
+			{
+				AccessibleObject rows = grid.AccessibilityObject.GetChild(0);
+
+				Assert.Equal(AccessibleRole.ScrollBar, rows.GetChild(rows.GetChildCount() - 1).Role);
 			}
 		}
 	}

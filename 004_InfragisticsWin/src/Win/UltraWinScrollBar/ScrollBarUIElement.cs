@@ -16,6 +16,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		private ScrollBarInfo scrollInfo;
 		private Part pressedPart = Part.None;
 		private int thumbGrabOffset;
+		private AccessibleObject accessibilityObject;
 
 		private enum Part
 		{
@@ -44,6 +45,18 @@ namespace Infragistics.Win.UltraWinScrollBar
 		private bool Vertical
 		{
 			get { return this.scrollInfo.Orientation == Orientation.Vertical; }
+		}
+
+		/// <summary>The scroll bar as accessibility clients see it.</summary>
+		public override AccessibleObject AccessibilityInstance
+		{
+			get
+			{
+				if (this.accessibilityObject == null)
+					this.accessibilityObject = new UIElementAccessibleObject(this, AccessibleRole.ScrollBar, null);
+
+				return this.accessibilityObject;
+			}
 		}
 
 		#endregion //Properties
