@@ -97,5 +97,17 @@ namespace Infragistics.Win.UltraWinGrid
 
 			return false;
 		}
+
+		/// <summary>The first column that holds no child rows, or null.</summary>
+		internal UltraGridColumn GetFirstNonChapteredColumn()
+		{
+			foreach (UltraGridColumn column in this.listInternal)
+			{
+				if (!column.IsChaptered)
+					return column;
+			}
+
+			return null;
+		}
 	}
 }

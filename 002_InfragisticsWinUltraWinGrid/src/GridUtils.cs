@@ -20,5 +20,11 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			return null == value || 0 == value.Length;
 		}
+
+		/// <summary>True when the element's row is drawn hot-tracked; rows are not hot-tracked until an override's hot tracking comes in.</summary>
+		internal static bool IsRowHotTracking( UIElement element )
+		{
+			return false;
+		}
 	}
 }

@@ -44,6 +44,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return false; }
 		}
 
+		/// <summary>True when the point is on the element's bottom edge, where it is sized up and down.</summary>
+		protected bool SupportsUpDownAdjustmentsFromPoint( Point point )
+		{
+			return System.Math.Abs( point.Y - ( this.Rect.Bottom - 1 ) ) <= 2;
+		}
+
 		/// <summary>Called on a left press on the header outside its adjustable edge.</summary>
 		protected virtual void OnClick( )
 		{

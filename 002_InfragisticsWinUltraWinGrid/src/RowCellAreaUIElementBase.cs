@@ -44,5 +44,20 @@ namespace Infragistics.Win.UltraWinGrid
 
 			oldElems.DisposeElements( );
 		}
+
+		/// <summary>The size the row layout places the cells in.</summary>
+		internal Size GetLayoutContainerSize( )
+		{
+			return this.RectInsideBorders.Size;
+		}
+
+		/// <summary>Redraws the row the mouse enters or leaves, so its hot-tracked look follows the mouse.</summary>
+		internal static void OnMouseEnterLeaveHelper( UIElement element, bool enter )
+		{
+			UIElement row = element.GetAncestor( typeof( RowUIElementBase ) );
+
+			if ( null != row && GridUtils.IsRowHotTracking( element ) )
+				row.Invalidate( );
+		}
 	}
 }

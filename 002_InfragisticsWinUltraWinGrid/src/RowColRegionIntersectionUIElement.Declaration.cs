@@ -111,8 +111,45 @@ namespace Infragistics.Win.UltraWinGrid
 				this.ChildElements.Add( rowElement );
 			}
 
+			UltraGridLayout layout = this.RowScrollRegion.Layout;
+
+			if ( layout.HasEmptyRowSettings && layout.EmptyRowSettings.ShowEmptyRowsResolved )
+			{
+				VisibleRow last = this.RowScrollRegion.VisibleRows.GetFirstLastScrollableRow( false, false );
+				int top = null == last ? rect.Top : rect.Top + last.GetTop( ) + last.GetTotalHeight( );
+
+				if ( top < rect.Bottom )
+				{
+					UIElement area = UIElement.ExtractExistingElement( oldElements, typeof( EmptyRowsAreaUIElement ), true ) ?? new EmptyRowsAreaUIElement( this );
+
+					area.Rect = new Rectangle( rect.Left, top, rect.Width, rect.Bottom - top );
+					area.DirtyChildElements( );
+					this.ChildElements.Add( area );
+				}
+			}
+
 			foreach ( UIElement old in oldElements )
 				old.Dispose( );
+		}
+
+		/// <summary>Adds the visible row's element to the parent element at the rectangle, reusing an old element of the row where there is one; false for the last argument (or this stand-in) builds its children again.</summary>
+		internal UIElement AddRowHelper( UIElement parentElement, UIElementsCollection oldElements, ref Rectangle rcElement, VisibleRow visibleRow, bool overlapTopBorder, bool offsetElementIfPossible )
+		{
+			UltraGridRow row = visibleRow.Row;
+
+			if ( !rcElement.IntersectsWith( parentElement.Rect ) )
+				return null;
+
+			UIElement element = null == oldElements ? null : UIElement.ExtractExistingElement( oldElements, typeof( RowUIElementBase ), true, row );
+
+			if ( null == element )
+				element = row.CreateRowUIElement( parentElement );
+
+			row.InitializeUIElement( element );
+			element.Rect = rcElement;
+			element.DirtyChildElements( );
+			parentElement.ChildElements.Add( element );
+			return element;
 		}
 	}
 }

@@ -101,5 +101,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.cachedItemRectHeader; }
 			set { this.cachedItemRectHeader = value; }
 		}
+
+		/// <summary>The column the info places.</summary>
+		public UltraGridColumn Column { get; internal set; }
+
+		/// <summary>Cells may be sized in both directions until an allow cell sizing setting comes in.</summary>
+		internal RowLayoutSizing AllowCellSizingResolved
+		{
+			get { return RowLayoutSizing.Both; }
+		}
 	}
 }

@@ -7,5 +7,24 @@ namespace Infragistics.Win.UltraWinGrid
 		internal static void DirtyCachedPropertyVals( UltraGridLayout layout )
 		{
 		}
+
+		/// <summary>The parts of the grid that application styles give a look to.</summary>
+		internal enum Role
+		{
+			EmptyRowsArea,
+			RowSelector
+		}
+
+		/// <summary>The style role of a part of the layout's grid.</summary>
+		internal static AppStyling.UIRole GetRole( UltraGridLayout layout, Role role )
+		{
+			return new AppStyling.UIRole( role.ToString( ) );
+		}
+
+		/// <summary>The style role of a part of a band's rows.</summary>
+		internal static AppStyling.UIRole GetRole( UltraGridBand band, Role role )
+		{
+			return GetRole( band.Layout, role );
+		}
 	}
 }

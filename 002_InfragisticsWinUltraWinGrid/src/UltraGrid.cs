@@ -274,5 +274,11 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Navigation
+
+		/// <summary>True when the grid or one of its child controls, such as an editor, has the focus.</summary>
+		internal bool HasFocus
+		{
+			get { return this.ContainsFocus; }
+		}
 	}
 }

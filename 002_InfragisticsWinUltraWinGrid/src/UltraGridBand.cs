@@ -711,5 +711,68 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 		}
+
+		#region Row selectors and row sizing
+
+		/// <summary>Row selectors show no row numbers until a row selector number style comes in.</summary>
+		internal int GetRowSelectorNumberWidth()
+		{
+			return 0;
+		}
+
+		/// <summary>Row edit templates are not offered until they come in.</summary>
+		internal RowEditTemplateUIType RowEditTemplateUITypeResolved
+		{
+			get { return RowEditTemplateUIType.None; }
+		}
+
+		internal UIElementBorderStyle BorderStyleRowSelectorResolved
+		{
+			get { return UIElementBorderStyle.Raised; }
+		}
+
+		internal HeaderStyle RowSelectorStyleResolved
+		{
+			get { return this.HeaderStyleResolved; }
+		}
+
+		internal RowSizingArea RowSizingAreaResolved
+		{
+			get { return RowSizingArea.RowSelectorsOnly; }
+		}
+
+		/// <summary>Rows keep their height until an override's row sizing comes in.</summary>
+		internal RowSizing RowSizingResolved
+		{
+			get { return RowSizing.Fixed; }
+		}
+
+		internal bool IsRowSizingFixed
+		{
+			get { return RowSizing.Fixed == this.RowSizingResolved; }
+		}
+
+		internal void ResizeRow(UltraGridRow row, int height, bool userAction)
+		{
+			row.Height = Math.Max(row.MinRowHeight, height);
+		}
+
+		/// <summary>Sizes a row layout item by the drag's vertical delta.</summary>
+		internal void ResizeLayoutItem(RowCellAreaUIElementBase element, Infragistics.Win.Layout.ILayoutItem item, Size origin, Point delta)
+		{
+			RowLayoutColumnInfo info = ((UltraGridColumn)item).RowLayoutColumnInfo;
+
+			info.PreferredCellSize = new Size(item.PreferredSize.Width, Math.Max(item.MinimumSize.Height, item.PreferredSize.Height + delta.Y));
+		}
+
+		/// <summary>A row layout item may shrink to its minimum height and grow without end.</summary>
+		internal void GetLayoutItemResizeRange(RowCellAreaUIElementBase element, Infragistics.Win.Layout.ILayoutItem item, Size origin, ref int yOriginLower, ref int yOriginUpper, ref int heightLower, ref int heightUpper, out Size maxMinSize)
+		{
+			maxMinSize = item.PreferredSize;
+			heightLower = item.MinimumSize.Height;
+			heightUpper = 0;
+		}
+
+		#endregion // Row selectors and row sizing
 	}
 }

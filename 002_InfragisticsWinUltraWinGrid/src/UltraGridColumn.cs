@@ -2294,7 +2294,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if ( null == this.rowLayoutColumnInfo )
-					this.rowLayoutColumnInfo = new RowLayoutColumnInfo( );
+					this.rowLayoutColumnInfo = new RowLayoutColumnInfo( ) { Column = this };
 
 				return this.rowLayoutColumnInfo;
 			}
@@ -3747,5 +3747,11 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Settings
+
+		/// <summary>True when the column takes a place in its band's row layout.</summary>
+		internal bool IsVisibleInLayout
+		{
+			get { return !this.HiddenResolved; }
+		}
 	}
 }

@@ -30,5 +30,10 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.BandInternal.BorderStyleCellResolved; }
 		}
+
+		internal override UIElement CreateRowUIElement(UIElement parent)
+		{
+			return new EmptyRowUIElement(parent);
+		}
 	}
 }

@@ -1742,6 +1742,37 @@ namespace Infragistics.Win.UltraWinGrid {
 		}
 
 		#endregion // Data side
+
+		#region Rows area
+
+		private ViewStyleBase viewStyleImpl;
+
+		internal int FixedRowIndicatorWidth
+		{
+			get { return 11; }
+		}
+
+		internal int RowEditTemplateIndicatorWidth
+		{
+			get { return 10; }
+		}
+
+		/// <summary>The cursor over a row's auto-sizing edge; null gives the plain sizing cursor.</summary>
+		internal System.Windows.Forms.Cursor RowAutoSizeCursor
+		{
+			get { return null; }
+		}
+
+		/// <summary>Goes up whenever the row elements' children must be built again instead of moved.</summary>
+		internal int RowChildElementsCacheVersion { get; set; }
+
+		/// <summary>Lays the visible rows out for the view style.</summary>
+		internal ViewStyleBase ViewStyleImpl
+		{
+			get { return this.viewStyleImpl ?? (this.viewStyleImpl = new ViewStyleBase()); }
+		}
+
+		#endregion // Rows area
     }
     #endregion // UltraGridLayout
 }

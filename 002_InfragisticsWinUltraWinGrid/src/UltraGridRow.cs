@@ -523,10 +523,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return !string.IsNullOrEmpty(this.DataErrorInfoResolved.GetColumnError(column));
 		}
 
-		/// <summary>The image shown in a cell in error; data error images are not written yet.</summary>
-		internal System.Drawing.Image GetDataErrorImage(UltraGridColumn column, out string errorText)
+		/// <summary>The image shown in a cell or row selector in error, with its appearance; data error images are not written yet.</summary>
+		internal System.Drawing.Image GetDataErrorImage(UltraGridColumn column, out AppearanceData appData)
 		{
-			errorText = this.HasDataError(column) ? this.DataErrorInfoResolved.GetColumnError(column) : null;
+			appData = new AppearanceData();
 			return null;
 		}
 
@@ -602,5 +602,82 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // UI elements
+
+		#region Row selector
+
+		/// <summary>Rows show no fixed row button until fixed rows come in.</summary>
+		internal FixedRowIndicator FixedRowIndicatorResolved
+		{
+			get { return FixedRowIndicator.None; }
+		}
+
+		/// <summary>The number the row selector shows: the row's position in its collection, from 1.</summary>
+		internal int RowSelectorNumer
+		{
+			get { return this.Index + 1; }
+		}
+
+		/// <summary>Activates the row and selects it alone, as a click on its selector does.</summary>
+		internal void SetFocusAndActivate()
+		{
+			UltraGrid grid = this.Layout.Grid as UltraGrid;
+
+			if (this.Activate() && null != grid)
+				grid.InternalSelectItem(this, true, true);
+		}
+
+		/// <summary>The row selector's look: selected selectors are drawn in the highlight colours.</summary>
+		internal void ResolveRowSelectorAppearance(ref AppearanceData appData, ref AppearancePropFlags flags, bool defaults, bool hotTracking)
+		{
+			if (defaults || !this.Selected)
+				return;
+
+			if (0 != (flags & AppearancePropFlags.BackColor))
+			{
+				appData.BackColor = System.Drawing.SystemColors.Highlight;
+				flags &= ~AppearancePropFlags.BackColor;
+			}
+
+			if (0 != (flags & AppearancePropFlags.ForeColor))
+			{
+				appData.ForeColor = System.Drawing.SystemColors.HighlightText;
+				flags &= ~AppearancePropFlags.ForeColor;
+			}
+		}
+
+		#endregion // Row selector
+
+		#region Sizing
+
+		internal bool IsFixedHeight
+		{
+			get { return this.band.IsRowSizingFixed; }
+		}
+
+		/// <summary>A row is sized no smaller than its borders and one line of text.</summary>
+		internal int MinRowHeight
+		{
+			get { return 2 * this.Layout.GetBorderThickness(this.band.BorderStyleRowResolved) + System.Windows.Forms.Control.DefaultFont.Height; }
+		}
+
+		/// <summary>Gives the row back its natural height.</summary>
+		internal void PerformAutoSize()
+		{
+			this.Height = this.BaseHeight;
+		}
+
+		#endregion // Sizing
+
+		/// <summary>True when the row's data error info has an error for the row or any of its columns.</summary>
+		internal bool HasDataError()
+		{
+			return this.DataErrorInfoResolved.HasErrors;
+		}
+
+		/// <summary>Every second row is an alternate row.</summary>
+		internal bool IsAlternate
+		{
+			get { return 1 == this.Index % 2; }
+		}
 	}
 }

@@ -90,5 +90,30 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetTopInClient() + this.GetTotalHeight(); }
 		}
+
+		/// <summary>The row's rectangle on the grid, below its headers: from its band's indent in the column region over the pre-row area, row selector and cells.</summary>
+		internal System.Drawing.Rectangle GetDimensions(ColScrollRegion csr, VisibleRowDimensions dimensions, DimOriginBase origin)
+		{
+			UltraGridBand band = this.Band;
+			UIElement main = this.rsr.Layout.UIElementInternal;
+			System.Drawing.Point dataArea = null == main ? System.Drawing.Point.Empty : main.RectInsideBorders.Location;
+			int preRow = RowColRegionIntersectionUIElement.HasPreRowArea(band) ? RowColRegionIntersectionUIElement.PREROW_WIDTH : 0;
+
+			return new System.Drawing.Rectangle(dataArea.X + csr.Position + band.HierarchicalLevel * RowColRegionIntersectionUIElement.BAND_INDENT,
+				dataArea.Y + this.GetTopInClient() + this.HeaderHeight, preRow + RowColRegionIntersectionUIElement.GetBandExtent(band), this.row.Height);
+		}
+
+		/// <summary>Rows are placed edge to edge here, so none skips its top border.</summary>
+		internal bool SkipDblTopBorderDisplay()
+		{
+			return false;
+		}
+
+		/// <summary>Lets go of the row once the visible row is no longer used.</summary>
+		internal void Dispose()
+		{
+			this.row = null;
+			this.parentVisibleRow = null;
+		}
 	}
 }

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Tests
+{
+	public class GridEmptyRowsTests
+	{
+		private static void Collect(UIElement element, List<UIElement> found)
+		{
+			if (element is EmptyRowUIElement)
+				found.Add(element);
+
+			foreach (UIElement child in element.ChildElements)
+				Collect(child, found);
+		}
+
+		private static List<UIElement> EmptyRows(UltraGrid grid)
+		{
+			List<UIElement> found = new List<UIElement>();
+			grid.Refresh();
+			Collect(grid.DisplayLayout.GetUIElement(true), found);
+			return found;
+		}
+
+		[Fact]
+		public void ShowEmptyRowsFillsTheSpaceBelowTheLastRow()
+		{
+			DataTable table = new DataTable("Orders");
+			table.Columns.Add("Customer", typeof(string));
+			table.Rows.Add("Cedar");
+			table.Rows.Add("Alder");
+
+			Form form = new Form { ClientSize = new Size(400, 300) };
+			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
+			form.Controls.Add(grid);
+			grid.DataSource = table;
+			form.Show();
+
+			Assert.Empty(EmptyRows(grid));
+
+			grid.DisplayLayout.EmptyRowSettings.ShowEmptyRows = true;
+			List<UIElement> empty = EmptyRows(grid);
+			Rectangle last = grid.Rows[1].GetUIElement().Rect;
+
+			Assert.True(empty.Count > 2);
+			Assert.All(empty, e => Assert.True(e.Rect.Top >= last.Bottom));
+			Assert.Equal(last.Bottom, empty[0].Rect.Top);
+			form.Dispose();
+		}
+	}
+}
