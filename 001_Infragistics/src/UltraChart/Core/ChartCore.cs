@@ -14,8 +14,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Core
 {
 	/// <summary>
-	/// The chart engine: lays out the border, titles, legend, axes, the data layer of the chart type and the
-	/// annotations into its SceneGraph.
+	/// The chart engine: lays out border, titles, legend, axes, data layer and annotations into its SceneGraph.
 	/// </summary>
 	public class ChartCore
 	{

@@ -6,8 +6,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Core
 {
 	/// <summary>
-	/// Two lines across the chart through a point (the mouse's); on a polar chart a circle about Center through
-	/// the point and a radius to it.
+	/// Two lines across the chart through a point; on a polar chart a circle about Center and a radius to the point.
 	/// </summary>
 	public class CrossHair
 	{

@@ -4,8 +4,7 @@ using Infragistics.UltraChart.Data;
 namespace Infragistics.UltraChart.Core
 {
 	/// <summary>
-	/// The numeric columns of chart data, as a single chart's layer and axes read it; the others, such as the
-	/// column the row labels come from, are left out.
+	/// The numeric columns of chart data, as a single chart's layer and axes read it.
 	/// </summary>
 	internal class NumericColumnsData : IChartData
 	{

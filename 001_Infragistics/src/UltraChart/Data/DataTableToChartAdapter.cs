@@ -4,8 +4,7 @@ using System.Data;
 namespace Infragistics.UltraChart.Data
 {
 	/// <summary>
-	/// Shows a DataTable as chart data: one row a table row, one column a table column, the row
-	/// labels taken from the first string column.
+	/// Shows a DataTable as chart data, the row labels taken from the first string column.
 	/// </summary>
 	public class DataTableToChartAdapter : ChartDataAdapter
 	{

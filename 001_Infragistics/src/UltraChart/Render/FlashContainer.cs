@@ -12,9 +12,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Render
 {
 	/// <summary>
-	/// Writes the shapes a renderer hands it as a one-frame SWF movie: one solid-filled or
-	/// stroked shape per primitive, placed in drawing order. Texts, gradients, textures, images
-	/// and clipping are left out.
+	/// Writes the shapes a renderer hands it as a one-frame SWF movie of solid-filled or stroked shapes.
 	/// </summary>
 	public class FlashContainer
 	{
@@ -104,8 +102,7 @@ namespace Infragistics.UltraChart.Render
 		}
 
 		/// <summary>
-		/// The style bits and one move and straight edges per figure, the fill on the figure's
-		/// inner side, then the end record.
+		/// The style bits, one move and straight edges per figure, then the end record.
 		/// </summary>
 		private List<bool> ShapeRecords(GraphicsPath path, bool fill, bool line)
 		{

@@ -10,8 +10,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Render
 {
 	/// <summary>
-	/// Draws a chart's scene with GDI+, into its cached chart image or onto a given Graphics, and
-	/// hands each primitive to the SVG or Flash container while one is set.
+	/// Draws a chart's scene with GDI+, handing each primitive to the SVG or Flash container while one is set.
 	/// </summary>
 	public class GdiRenderer
 	{
@@ -93,8 +92,7 @@ namespace Infragistics.UltraChart.Render
 		}
 
 		/// <summary>
-		/// Draws each visible primitive in order, raising ChartDrawItem before it; the Graphics'
-		/// clip and transform are restored afterwards.
+		/// Draws each visible primitive in order, raising ChartDrawItem before it.
 		/// </summary>
 		public void RenderSceneGraph(SceneGraph scene, Graphics g)
 		{

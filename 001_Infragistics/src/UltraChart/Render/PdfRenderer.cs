@@ -4,8 +4,7 @@ using Infragistics.UltraChart.Resources.Appearance;
 namespace Infragistics.UltraChart.Render
 {
 	/// <summary>
-	/// Draws a chart's scene onto a Graphics with what a PDF page takes: opaque solid fills and
-	/// strokes, no gradients, textures, images or transparency.
+	/// Draws a chart's scene for a PDF page: opaque solid fills and strokes only.
 	/// </summary>
 	public class PdfRenderer : GdiRenderer
 	{

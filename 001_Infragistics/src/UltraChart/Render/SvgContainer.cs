@@ -13,8 +13,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Render
 {
 	/// <summary>
-	/// Writes the primitives a renderer hands it as an SVG document: shapes as paths with solid
-	/// fill and stroke colours, texts as text elements, clip contexts as clipped groups.
+	/// Writes the primitives a renderer hands it as an SVG document.
 	/// </summary>
 	public class SvgContainer
 	{

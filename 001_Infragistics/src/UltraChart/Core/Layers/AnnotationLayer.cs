@@ -6,8 +6,7 @@ using Infragistics.UltraChart.Resources.Appearance;
 namespace Infragistics.UltraChart.Core.Layers
 {
 	/// <summary>
-	/// Draws the core's visible annotations at their Location: a pixel point, a percentage of the chart, or the
-	/// data point (or column box) at a row and column of the data layer.
+	/// Draws the core's visible annotations at their Location: a pixel point, a percentage, or a data point.
 	/// </summary>
 	public class AnnotationLayer : ChartLayer
 	{

@@ -8,8 +8,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Core.Layers
 {
 	/// <summary>
-	/// The area chart's layer; it draws no areas (only the line family and the histogram draw data), and stacks
-	/// the lines of a stacked line chart.
+	/// The area chart's layer; it draws no areas, and stacks the lines of a stacked line chart.
 	/// </summary>
 	public class AreaLayer : ChartLayer
 	{
@@ -18,8 +17,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		}
 
 		/// <summary>
-		/// Draws each row of the layer's data as a line at the running sum of the rows up to it (as percents of the
-		/// column's total for a Complete stack). A missing value adds nothing; DontPlot breaks the line at it.
+		/// Draws each row as a line at the running sum of the rows up to it (percents for a Complete stack).
 		/// </summary>
 		public static void FillSceneGraphStacked(ChartLayer layer, StackStyle stackStyle, NullHandling nullHandling, IAdvanceAxis axisY, IAdvanceAxis axisX, float splineTension, SceneGraph scene, int thickness, LineStyle lineStyle)
 		{

@@ -163,8 +163,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		}
 
 		/// <summary>
-		/// The series' own paint elements, else the point's own, else a palette colour: a row's colour for lines
-		/// (put on the stroke when forLine), a point's for the points of a series.
+		/// The series' paint elements, else the point's, else a palette colour (a row's for lines, a point's for series points).
 		/// </summary>
 		public PaintElement GetPE(Primitive primitive, IDataPoint point, ISeries series, bool forLine)
 		{
@@ -210,8 +209,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		}
 
 		/// <summary>
-		/// Fills each missing value linearly from its plotted neighbours by position, then lets the core's
-		/// InterpolateValues handlers change the values.
+		/// Fills each missing value linearly from its neighbours by position, then raises the core's InterpolateValues.
 		/// </summary>
 		private static InterpolateValuesEventArgs Interpolate(PrimitiveCollection primitives, Type type, double[] positions, ChartLayer layer)
 		{
@@ -247,9 +245,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		}
 
 		/// <summary>
-		/// Places the missing points at their interpolated values, between their plotted neighbours; a missing point
-		/// that has a neighbour on one side only is dropped. Placed points stay Empty, so they are drawn in the
-		/// empty style.
+		/// Places missing points at their interpolated values, dropping those with a neighbour on one side only; they stay Empty.
 		/// </summary>
 		public PrimitiveCollection InterpolatePrimitives(PrimitiveCollection primitives, Type type, int arrayWidth)
 		{

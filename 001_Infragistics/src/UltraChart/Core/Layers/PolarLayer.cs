@@ -5,8 +5,7 @@ using Infragistics.UltraChart.Resources;
 namespace Infragistics.UltraChart.Core.Layers
 {
 	/// <summary>
-	/// The polar chart's layer; it draws no data (only the line family and the histogram do), and gives the
-	/// cross hair the circle of its plot area.
+	/// The polar chart's layer; it draws no data, and gives the cross hair the circle of its plot area.
 	/// </summary>
 	public class PolarLayer : ChartLayer
 	{

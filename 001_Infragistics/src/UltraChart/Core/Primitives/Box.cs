@@ -5,8 +5,7 @@ using Infragistics.UltraChart.Core.Util;
 namespace Infragistics.UltraChart.Core.Primitives
 {
 	/// <summary>
-	/// A rectangle, its corners rounded by Roundness, turned by RotationAngle degrees about its
-	/// centre.
+	/// A rectangle, its corners rounded by Roundness, turned by RotationAngle degrees about its centre.
 	/// </summary>
 	public class Box : Primitive
 	{

@@ -5,8 +5,7 @@ using System.Drawing.Drawing2D;
 namespace Infragistics.UltraChart.Core.Primitives
 {
 	/// <summary>
-	/// A closed shape through data points, as a spline when splineTension is above 0; with
-	/// flatBottom the last two points join the curve by straight lines.
+	/// A closed shape through data points, a spline when splineTension is above 0; flatBottom joins the last two straight.
 	/// </summary>
 	public class Polygon : Primitive
 	{

@@ -21,8 +21,7 @@ namespace Infragistics.UltraChart.Core.Util
 		}
 
 		/// <summary>
-		/// A rectangle with corners rounded by the radius and, for a tip outside it, a tail from
-		/// the middle of the side that faces the tip.
+		/// A rectangle with rounded corners and, for a tip outside it, a tail from the side that faces the tip.
 		/// </summary>
 		internal static GraphicsPath RoundRectangle(Rectangle r, int radius, Point? tip)
 		{

@@ -5,8 +5,7 @@ using System.Text.RegularExpressions;
 namespace Infragistics.UltraChart.Core.Util
 {
 	/// <summary>
-	/// Fills label formats: each &lt;KEY&gt; or &lt;KEY:format&gt; whose key the environment holds
-	/// (DATA_VALUE, ITEM_LABEL, DATA_ROW, DATA_COLUMN …) becomes that value.
+	/// Fills label formats: each &lt;KEY&gt; or &lt;KEY:format&gt; whose key the environment holds becomes that value.
 	/// </summary>
 	public static class LabelFormatter
 	{

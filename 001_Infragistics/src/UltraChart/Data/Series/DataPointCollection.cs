@@ -8,8 +8,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Data.Series
 {
 	/// <summary>
-	/// The points of a series as a binding list: a change is announced by ListChanged and redraws
-	/// the chart.
+	/// The points of a series as a binding list: a change is announced by ListChanged and redraws the chart.
 	/// </summary>
 	public abstract class DataPointCollection : CollectionBase, IProvideDataPoints, IBindingList, ICloneable
 	{

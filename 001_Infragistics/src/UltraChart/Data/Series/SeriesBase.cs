@@ -7,8 +7,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Data.Series
 {
 	/// <summary>
-	/// Base of the series: key, label, visibility, paint elements, and binding its points to a
-	/// data source.
+	/// Base of the series: key, label, visibility, paint elements, and binding its points to a data source.
 	/// </summary>
 	public abstract class SeriesBase : ISeries, ICloneable
 	{

@@ -7,8 +7,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Resources.Appearance
 {
 	/// <summary>
-	/// Where a chart, or one half of a hybrid chart, takes its data from; marked dirty when it
-	/// must be bound again. DataBind turns it into the chart data the layers read.
+	/// Where a chart, or one half of a hybrid chart, takes its data from; DataBind turns it into chart data.
 	/// </summary>
 	public class DataAppearance : ChartAppearance
 	{
@@ -26,8 +25,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		}
 
 		/// <summary>
-		/// A DataTable, DataView, DataSet (with DataMember naming the table), a list of numbers, a
-		/// list of objects, or chart data.
+		/// A DataTable, DataView, DataSet (DataMember naming the table), a list of numbers or objects, or chart data.
 		/// </summary>
 		[DefaultValue(null)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -4,8 +4,7 @@ using Infragistics.UltraChart.Data.Series;
 namespace Infragistics.UltraChart.Resources.Appearance
 {
 	/// <summary>
-	/// Base of the series points: a label, an empty flag, whether data binding added it, and its
-	/// own paint element.
+	/// Base of the series points: a label, an empty flag, whether data binding added it, and its paint element.
 	/// </summary>
 	public abstract class DataPointBase : IDataPoint, ICloneable
 	{
