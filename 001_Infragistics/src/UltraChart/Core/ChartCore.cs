@@ -147,7 +147,7 @@ namespace Infragistics.UltraChart.Core
 			return this.borderLayer;
 		}
 
-		/// <summary>The layer of the chart type: a line layer for the line family, a histogram layer, a polar layer (no data); null for the other types, which draw no data.</summary>
+		/// <summary>The layer of the chart type: a line, histogram or polar layer; null for the types that draw no data.</summary>
 		public ChartLayer GetChartLayer()
 		{
 			if (this.chartLayer == null)

@@ -183,7 +183,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		#endregion Mapping
 
 		#region Tick marks
-		/// <summary>The step between tick marks: a percentage of the range, the appearance's interval, or a round step about every 50 pixels.</summary>
+		/// <summary>The tick step: a percentage of the range, the appearance's interval, or a round step about every 50 pixels.</summary>
 		public virtual double GetTickInterval()
 		{
 			double range = Math.Abs(this.ToDouble(this.Maximum) - this.ToDouble(this.Minimum));

@@ -56,7 +56,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			this.appearanceProperty = propertyName;
 		}
 
-		/// <summary>Tells the parent appearance that the property this object fills has changed; without a parent the own component redraws.</summary>
+		/// <summary>Tells the parent appearance its property has changed; without a parent the own component redraws.</summary>
 		protected internal void UpdateParentProperty()
 		{
 			if (this.noUpdate)
@@ -67,7 +67,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 				this.UpdateAll(false, true);
 		}
 
-		/// <summary>Redraws the component's layers (invalidate) and passes the change up to the parent appearance (parentToo), unless updates are held.</summary>
+		/// <summary>Redraws the component (invalidate) and tells the parent appearance (parentToo), unless updates are held.</summary>
 		protected internal void UpdateAll(bool parentToo, bool invalidate)
 		{
 			if (this.noUpdate)

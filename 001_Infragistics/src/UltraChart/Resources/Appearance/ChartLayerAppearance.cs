@@ -81,7 +81,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			this.series.SetComponent(component);
 		}
 
-		/// <summary>Makes the layer that draws ChartType: a line layer for the line types, a histogram layer, the Pareto columns, else none.</summary>
+		/// <summary>Makes the layer that draws ChartType: a line, histogram or Pareto layer, else none.</summary>
 		public void CreateChartLayer(IChartComponent component, ChartCore core)
 		{
 			switch (this.ChartType)

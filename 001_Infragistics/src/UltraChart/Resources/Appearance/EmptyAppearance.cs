@@ -5,7 +5,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Resources.Appearance
 {
 	/// <summary>
-	/// How the line segments next to an empty (null) point are drawn: their own paint, their own line style and point symbols, each when enabled.
+	/// How the line next to an empty point is drawn: its own paint, line style and point symbols, each when enabled.
 	/// </summary>
 	public class EmptyAppearance : ChartAppearance
 	{

@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace Infragistics.UltraChart.Resources.Appearance
 {
 	/// <summary>
-	/// The styles a line chart cycles through, row by row, for its empty points; a change to an item, or to the list, redraws the owner's component.
+	/// The styles a line chart cycles through, row by row, for its empty points; a change redraws the component.
 	/// </summary>
 	[ListBindable(false)]
 	public class EmptyAppearanceCollection : CollectionBase
