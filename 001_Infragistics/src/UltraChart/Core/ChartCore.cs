@@ -14,8 +14,7 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace Infragistics.UltraChart.Core
 {
 	/// <summary>
-	/// The chart engine: lays out the border, titles, legend, axes, the data layer of the chart type and the
-	/// annotations into its SceneGraph.
+	/// The chart engine: lays out border, titles, legend, axes, data layer and annotations into its SceneGraph.
 	/// </summary>
 	public class ChartCore
 	{
@@ -148,7 +147,7 @@ namespace Infragistics.UltraChart.Core
 			return this.borderLayer;
 		}
 
-		/// <summary>The layer of the chart type: a line layer for the line family, a histogram layer, a polar layer (no data); null for the other types, which draw no data.</summary>
+		/// <summary>The layer of the chart type: a line, histogram or polar layer; null for the types that draw no data.</summary>
 		public ChartLayer GetChartLayer()
 		{
 			if (this.chartLayer == null)
