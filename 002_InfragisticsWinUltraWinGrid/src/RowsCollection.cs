@@ -188,23 +188,6 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.Rows.IndexOf(row);
 		}
 
-		/// <summary>The row that shows the list object, or null.</summary>
-		public UltraGridRow GetRowWithListIndex(int listIndex)
-		{
-			if (null == this.list || listIndex < 0 || listIndex >= this.list.Count)
-				return null;
-
-			object listObject = this.list[listIndex];
-
-			foreach (UltraGridRow row in this.Rows)
-			{
-				if (row.ListObject == listObject)
-					return row;
-			}
-
-			return null;
-		}
-
 		/// <summary>Makes the rows match the list: rows of items still there are kept, new items get rows, rows of removed items go.</summary>
 		private void SyncRows()
 		{

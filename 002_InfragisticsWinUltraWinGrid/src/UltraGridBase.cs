@@ -129,12 +129,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.firstDraw = value; }
 		}
 
-		/// <summary>True between BeginUpdate and the matching EndUpdate.</summary>
-		public bool IsUpdating
-		{
-			get { return this.updateCount > 0; }
-		}
-
 		private ValueList filterDropDown;
 
 		/// <summary>The value list the filter drop-down shows its items in.</summary>

@@ -1294,11 +1294,6 @@ namespace Infragistics.Win.UltraWinGrid {
 			this.grandVerifyVersion++;
 		}
 
-		internal int GrandVerifyVersion
-		{
-			get { return this.grandVerifyVersion; }
-		}
-
 		#region Grid, active items, scroll regions
 
 		/// <summary>True when this is the layout a grid displays.</summary>

@@ -107,11 +107,6 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		internal DefaultableBoolean AllowUpdateResolved( UltraGridBand band )
-		{
-			return Resolve( band, o => o.allowUpdate, DefaultableBoolean.True );
-		}
-
 		public CellClickAction CellClickAction
 		{
 			get { return this.cellClickAction; }
@@ -195,11 +190,6 @@ namespace Infragistics.Win.UltraWinGrid
 					this.NotifyPropChange( PropertyIds.InitialSortDirection );
 				}
 			}
-		}
-
-		internal SortDirection InitialSortDirectionResolved( UltraGridBand band )
-		{
-			return Resolve( band, o => o.initialSortDirection, SortDirection.Ascending );
 		}
 
 		/// <summary>Takes every setting of the source.</summary>
