@@ -29,14 +29,6 @@ namespace Infragistics.Shared
 		}
 
 		/// <summary>
-		/// The change of a sub-object that caused this one, or null.
-		/// </summary>
-		public PropChangeInfo Trigger
-		{
-			get { return this.trigger; }
-		}
-
-		/// <summary>
 		/// Returns the first change with the given property id in this change and its chain of triggers, or null.
 		/// </summary>
 		public PropChangeInfo FindPropId(Enum propId)

@@ -7,22 +7,15 @@ namespace Infragistics.Win.Touch
 	/// </summary>
 	public class GestureInfo
 	{
-		private ScrollBarInfo horizontalScrollBarInfo;
 		private ScrollBarInfo verticalScrollBarInfo;
 		private GestureModes allowedGestures;
 		private UIElement containerElement;
 
 		public GestureInfo(ScrollBarInfo horizontalScrollBarInfo, ScrollBarInfo verticalScrollBarInfo, GestureModes allowedGestures, UIElement containerElement)
 		{
-			this.horizontalScrollBarInfo = horizontalScrollBarInfo;
 			this.verticalScrollBarInfo = verticalScrollBarInfo;
 			this.allowedGestures = allowedGestures;
 			this.containerElement = containerElement;
-		}
-
-		public ScrollBarInfo HorizontalScrollBarInfo
-		{
-			get { return this.horizontalScrollBarInfo; }
 		}
 
 		public ScrollBarInfo VerticalScrollBarInfo

@@ -56,12 +56,6 @@ namespace Infragistics.Win.UltraWinScrollBar
 			set { this.maximum = value; this.Value = this.value; }
 		}
 
-		public int SmallChange
-		{
-			get { return this.smallChange; }
-			set { this.smallChange = Math.Max(1, value); }
-		}
-
 		/// <summary>
 		/// The step of a page, and the size of the part in view.
 		/// </summary>
