@@ -163,6 +163,132 @@ namespace Tests
 			Assert.Equal(1, after);
 		}
 
+		[Fact]
+		public void ClickingAHeaderRaisesBeforeSortChangeWithTheNewSort()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			UltraGridColumn qty = band.Columns["Qty"];
+			SortedColumnsCollection newSort = null;
+			bool cancel = true;
+			grid.BeforeSortChange += (s, e) => { Assert.Same(band, e.Band); newSort = e.SortedColumns; e.Cancel = cancel; };
+
+			Click(grid, grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(HeaderUIElement), qty.Header));
+			Assert.Same(qty, newSort[0]);
+			Assert.Equal(0, band.SortedColumns.Count);
+			Assert.Equal("Cedar", grid.Rows[0].Cells["Customer"].Value);
+
+			cancel = false;
+			Click(grid, grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(HeaderUIElement), qty.Header));
+			Assert.Same(qty, band.SortedColumns[0]);
+			Assert.Equal("Alder", grid.Rows[0].Cells["Customer"].Value);
+		}
+
+		[Fact]
+		public void RowsRaiseInitializeRowAndAClickOnTheIndicatorExpandsAndCollapses()
+		{
+			DataSet set = new DataSet();
+			DataTable orders = set.Tables.Add("Orders");
+			orders.Columns.Add("Id", typeof(int));
+			orders.Rows.Add(1);
+			DataTable lines = set.Tables.Add("Lines");
+			lines.Columns.Add("OrderId", typeof(int));
+			lines.Rows.Add(1);
+			set.Relations.Add("Lines", orders.Columns["Id"], lines.Columns["OrderId"]);
+			Form form = new Form { ClientSize = new Size(400, 300) };
+			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
+			form.Controls.Add(grid);
+			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+			bool cancel = true;
+			grid.InitializeRow += (s, e) => seen.Add("Init " + e.Row.Band.Key);
+			grid.BeforeRowExpanded += (s, e) => { seen.Add("BeforeExpanded"); e.Cancel = cancel; };
+			grid.AfterRowExpanded += (s, e) => seen.Add("AfterExpanded");
+			grid.BeforeRowCollapsed += (s, e) => seen.Add("BeforeCollapsed");
+			grid.AfterRowCollapsed += (s, e) => { Assert.Same(grid.Rows[0], e.Row); seen.Add("AfterCollapsed"); };
+			grid.SetDataBinding(set, "Orders");
+			form.Show();
+			grid.Refresh();
+
+			Click(grid, grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(ExpansionIndicatorUIElement)));
+			Assert.False(grid.Rows[0].Expanded);
+			cancel = false;
+			Click(grid, grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(ExpansionIndicatorUIElement)));
+			grid.Refresh();
+			Click(grid, grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(ExpansionIndicatorUIElement)));
+			Assert.Equal(new[] { "Init Orders", "Init Lines", "BeforeExpanded", "BeforeExpanded", "AfterExpanded", "BeforeCollapsed", "AfterCollapsed" }, seen);
+		}
+
+		[Fact]
+		public void FilterRowDecidesWhetherEachRowIsFilteredOut()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			grid.FilterRow += (s, e) =>
+			{
+				string customer = (string)e.Row.Cells["Customer"].Value;
+				Assert.Equal("Alder" == customer, e.RowFilteredOut);
+				e.RowFilteredOut = "Birch" == customer;
+			};
+
+			grid.DisplayLayout.Bands[0].ColumnFilters["Qty"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
+			Assert.False(grid.Rows[1].HiddenResolved);
+			Assert.True(grid.Rows[2].HiddenResolved);
+		}
+
+		[Fact]
+		public void EditingASummedCellRaisesSummaryValueChanged()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			grid.DisplayLayout.Bands[0].Summaries.Add("Total", SummaryType.Sum, grid.DisplayLayout.Bands[0].Columns["Qty"]);
+			SummaryValue changed = null;
+			object value = null;
+			grid.SummaryValueChanged += (s, e) => { changed = e.SummaryValue; value = e.SummaryValue.Value; };
+
+			UltraGridCell cell = grid.Rows[0].Cells["Customer"];
+			cell.Activate();
+			cell.EnterEditMode();
+			EditBox(grid).Text = "Elm";
+			cell.ExitEditMode(false);
+			Assert.Null(changed);
+
+			cell = grid.Rows[0].Cells["Qty"];
+			cell.Activate();
+			cell.EnterEditMode();
+			EditBox(grid).Text = "10";
+			cell.ExitEditMode(false);
+			Assert.Same(grid.Rows.SummaryValues["Total"], changed);
+			Assert.Equal(13m, value);
+		}
+
+		[Fact]
+		public void ChoosingADropDownRowRaisesRowSelected()
+		{
+			DataTable table = new DataTable();
+			table.Columns.Add("Label", typeof(string));
+			table.Rows.Add("Basic");
+			table.Rows.Add("Premium");
+			Form form = new Form();
+			UltraDropDown dropDown = new UltraDropDown();
+			form.Controls.Add(dropDown);
+			dropDown.DataSource = table;
+			RowSelectedEventArgs args = null;
+			dropDown.RowSelected += (s, e) => args = e;
+
+			dropDown.SelectedRow = dropDown.Rows[1];
+			Assert.Same(dropDown, args.Owner);
+			Assert.Same(dropDown.Rows[1], args.Row);
+		}
+
+		/// <summary>Presses and releases the left button at the middle of the element.</summary>
+		private static void Click(Control control, UIElement element)
+		{
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, element.Rect.X + element.Rect.Width / 2, element.Rect.Y + element.Rect.Height / 2, 0);
+			typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+			typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+		}
+
 		private static TextBox EditBox(UltraGrid grid)
 		{
 			foreach (Control control in grid.Controls)

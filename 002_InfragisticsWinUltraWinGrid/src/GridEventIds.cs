@@ -26,5 +26,13 @@ namespace Infragistics.Win.UltraWinGrid
 		RotateGesture,
 		TwoFingerTapGesture,
 		ZoomGesture,
+		InitializeRow,
+		BeforeRowExpanded,
+		AfterRowExpanded,
+		BeforeRowCollapsed,
+		AfterRowCollapsed,
+		FilterRow,
+		SummaryValueChanged,
+		RowSelected,
 	}
 }

@@ -193,6 +193,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			List<UltraGridRow> oldRows = this.rows;
 			List<UltraGridRow> newRows = new List<UltraGridRow>();
+			List<UltraGridRow> madeRows = new List<UltraGridRow>();
 			int count = null == this.list ? 0 : this.list.Count;
 
 			for (int i = 0; i < count; i++)
@@ -211,7 +212,10 @@ namespace Infragistics.Win.UltraWinGrid
 					}
 				}
 
-				newRows.Add(null != row ? row : new UltraGridRow(this.band, this, listObject));
+				if (null == row)
+					madeRows.Add(row = new UltraGridRow(this.band, this, listObject));
+
+				newRows.Add(row);
 			}
 
 			if (null != oldRows)
@@ -229,10 +233,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if (this.band.HasSortedColumns)
 				this.Sort();
+
+			foreach (UltraGridRow row in madeRows)
+				row.FireInitializeRow();
 		}
 
 		private void OnListChanged(object sender, ListChangedEventArgs e)
 		{
+			this.Layout.BumpRowFiltersVersion();
+
 			switch (e.ListChangedType)
 			{
 				case ListChangedType.ItemAdded:

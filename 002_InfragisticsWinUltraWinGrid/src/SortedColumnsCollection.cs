@@ -100,6 +100,32 @@ namespace Infragistics.Win.UltraWinGrid
 			this.band.SortRows( );
 		}
 
+		/// <summary>A copy holding the columns a sort by the column would leave (the others dropped when asked; None takes the column out); nothing is re-sorted.</summary>
+		internal SortedColumnsCollection GetNewSort( UltraGridColumn column, SortIndicator sortIndicator, bool clearOthers )
+		{
+			SortedColumnsCollection copy = new SortedColumnsCollection( this.band );
+
+			if ( ! clearOthers )
+			{
+				copy.list.AddRange( this.list );
+				copy.groupByCount = this.groupByCount;
+
+				int index = copy.list.IndexOf( column );
+				if ( index >= 0 )
+				{
+					if ( index < copy.groupByCount )
+						copy.groupByCount--;
+
+					copy.list.RemoveAt( index );
+				}
+			}
+
+			if ( SortIndicator.Ascending == sortIndicator || SortIndicator.Descending == sortIndicator )
+				copy.list.Add( column );
+
+			return copy;
+		}
+
 		public void Clear( )
 		{
 			foreach ( UltraGridColumn column in this.list )

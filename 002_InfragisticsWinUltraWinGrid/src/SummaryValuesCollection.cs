@@ -61,6 +61,32 @@ namespace Infragistics.Win.UltraWinGrid
 			return null;
 		}
 
+		/// <summary>The summaries' values now, for FireValuesChanged to compare with after a change.</summary>
+		internal object[] GetValues()
+		{
+			ArrayList list = new ArrayList();
+			foreach (SummaryValue value in this)
+				list.Add(value.Value);
+
+			return list.ToArray();
+		}
+
+		/// <summary>Raises SummaryValueChanged for each summary whose value is no longer the one GetValues gave.</summary>
+		internal void FireValuesChanged(object[] oldValues)
+		{
+			UltraGridBase grid = this.rows.Layout.Grid;
+			int i = 0;
+
+			if (null == grid)
+				return;
+
+			foreach (SummaryValue value in this)
+			{
+				if (i < oldValues.Length && !object.Equals(oldValues[i++], value.Value))
+					grid.FireEvent(GridEventIds.SummaryValueChanged, new SummaryValueChangedEventArgs(value));
+			}
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			ArrayList list = new ArrayList();

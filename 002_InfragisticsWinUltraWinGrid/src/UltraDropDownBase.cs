@@ -22,8 +22,27 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.displayMember = value; }
 		}
 
-		/// <summary>The row last chosen in the list.</summary>
-		public UltraGridRow SelectedRow { get; set; }
+		private UltraGridRow selectedRow;
+
+		/// <summary>The row last chosen in the list; choosing another raises RowSelected.</summary>
+		public UltraGridRow SelectedRow
+		{
+			get { return this.selectedRow; }
+			set
+			{
+				if (this.selectedRow == value)
+					return;
+
+				this.selectedRow = value;
+				this.FireEvent(GridEventIds.RowSelected, new RowSelectedEventArgs(this, value));
+			}
+		}
+
+		public event EventHandler<RowSelectedEventArgs> RowSelected
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.RowSelected], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.RowSelected], value); }
+		}
 
 		private UltraGridColumn GetColumn( string key )
 		{

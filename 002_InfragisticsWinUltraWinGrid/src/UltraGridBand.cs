@@ -672,6 +672,16 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void SetSortedColumn(UltraGridColumn column, SortIndicator sortIndicator, bool clearOtherSortedColumns)
 		{
 			SortedColumnsCollection sorted = this.SortedColumns;
+			UltraGridBase grid = null == this.layout ? null : this.layout.Grid;
+
+			if (null != grid)
+			{
+				BeforeSortChangeEventArgs e = new BeforeSortChangeEventArgs(this, sorted.GetNewSort(column, sortIndicator, clearOtherSortedColumns));
+				grid.FireEvent(GridEventIds.BeforeSortChange, e);
+
+				if (e.Cancel)
+					return;
+			}
 
 			if (clearOtherSortedColumns)
 			{

@@ -485,7 +485,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>One boxed key per event id: the handler list tells keys apart by reference.</summary>
-		private static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
+		internal static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
 
 		/// <summary>Raises the grid event the id names, with its arguments.</summary>
 		internal virtual void FireEvent(GridEventIds id, EventArgs e)
@@ -501,6 +501,48 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if (!suppressErrorMessagePrompt)
 				MessageBox.Show(this, message + Environment.NewLine + exception.Message);
+		}
+
+		public event EventHandler<RowEventArgs> InitializeRow
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.InitializeRow], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.InitializeRow], value); }
+		}
+
+		public event EventHandler<CancelableRowEventArgs> BeforeRowExpanded
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowExpanded], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowExpanded], value); }
+		}
+
+		public event EventHandler<RowEventArgs> AfterRowExpanded
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterRowExpanded], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowExpanded], value); }
+		}
+
+		public event EventHandler<CancelableRowEventArgs> BeforeRowCollapsed
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowCollapsed], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowCollapsed], value); }
+		}
+
+		public event EventHandler<RowEventArgs> AfterRowCollapsed
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterRowCollapsed], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowCollapsed], value); }
+		}
+
+		public event EventHandler<FilterRowEventArgs> FilterRow
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.FilterRow], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.FilterRow], value); }
+		}
+
+		public event EventHandler<SummaryValueChangedEventArgs> SummaryValueChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.SummaryValueChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.SummaryValueChanged], value); }
 		}
 
 		#endregion // Events

@@ -1774,6 +1774,12 @@ namespace Infragistics.Win.UltraWinGrid {
 		}
 
 		#endregion // Rows area
+
+		/// <summary>Goes up when the rows must be filtered again.</summary>
+		internal int RowFiltersVersion
+		{
+			get { return this.rowFiltersVersion; }
+		}
     }
     #endregion // UltraGridLayout
 }

@@ -138,11 +138,23 @@ namespace Infragistics.Win.UltraWinGrid
 				if (this.expanded == value)
 					return;
 
+				UltraGridBase grid = this.Layout.Grid;
+				CancelableRowEventArgs e = new CancelableRowEventArgs(this);
+
+				if (null != grid)
+					grid.FireEvent(value ? GridEventIds.BeforeRowExpanded : GridEventIds.BeforeRowCollapsed, e);
+
+				if (e.Cancel)
+					return;
+
 				if (value && null == this.childBands)
 					this.childBands = new ChildBandsCollection(this);
 
 				this.expanded = value;
 				this.Layout.BumpScrollableRowCountVersion();
+
+				if (null != grid)
+					grid.FireEvent(value ? GridEventIds.AfterRowExpanded : GridEventIds.AfterRowCollapsed, new RowEventArgs(this));
 			}
 		}
 
@@ -162,7 +174,32 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>True when the row is hidden, or its band is.</summary>
 		public virtual bool HiddenResolved
 		{
-			get { return this.hidden || this.band.Hidden || !this.band.MeetsFilters(this) || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
+			get { return this.hidden || this.band.Hidden || this.IsFilteredOut || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
+		}
+
+		private int filtersVersion = -1;
+		private bool filteredOut;
+
+		/// <summary>Whether the band's filters hide the row: worked out again, and FilterRow raised, once the filters or the data changed.</summary>
+		internal bool IsFilteredOut
+		{
+			get
+			{
+				UltraGridLayout layout = this.Layout;
+
+				if (this.filtersVersion != layout.RowFiltersVersion)
+				{
+					this.filtersVersion = layout.RowFiltersVersion;
+					FilterRowEventArgs e = new FilterRowEventArgs(this, !this.band.MeetsFilters(this));
+
+					if (null != layout.Grid)
+						layout.Grid.FireEvent(GridEventIds.FilterRow, e);
+
+					this.filteredOut = e.RowFilteredOut;
+				}
+
+				return this.filteredOut;
+			}
 		}
 
 		/// <summary>The row's height, the band's default while none is set.</summary>
@@ -260,6 +297,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return false;
 
 			UltraGridBase grid = this.Layout.Grid;
+			object[] summaries = this.parentCollection.SummaryValues.GetValues();
 
 			try
 			{
@@ -277,10 +315,12 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			this.NotifyPropChange(PropertyIds.Cell);
+			this.Layout.BumpRowFiltersVersion();
 
 			if (null != grid && null != grid.CalcManager)
 				grid.CalcManager.NotifyValueChanged((Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[column].CalcReference);
 
+			this.parentCollection.SummaryValues.FireValuesChanged(summaries);
 			return true;
 		}
 
@@ -311,8 +351,13 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
+		/// <summary>Raises InitializeRow for the row just made.</summary>
 		internal virtual void FireInitializeRow()
 		{
+			UltraGridBase grid = this.Layout.Grid;
+
+			if (null != grid)
+				grid.FireEvent(GridEventIds.InitializeRow, new RowEventArgs(this));
 		}
 
 		/// <summary>Makes the row's item the current one of its currency manager, and its parents' theirs.</summary>
