@@ -227,13 +227,23 @@ namespace Tests
 			grid.FilterRow += (s, e) =>
 			{
 				string customer = (string)e.Row.Cells["Customer"].Value;
-				Assert.Equal("Alder" == customer, e.RowFilteredOut);
-				e.RowFilteredOut = "Birch" == customer;
+				if ("Alder" == customer)
+				{
+					Assert.True(e.RowFilteredOut);
+					e.RowFilteredOut = false;
+				}
+				else if ("Birch" == customer)
+					e.RowFilteredOut = true;
 			};
 
-			grid.DisplayLayout.Bands[0].ColumnFilters["Qty"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
+			FilterCondition condition = grid.DisplayLayout.Bands[0].ColumnFilters["Qty"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
+			Assert.False(grid.Rows[0].HiddenResolved);
 			Assert.False(grid.Rows[1].HiddenResolved);
 			Assert.True(grid.Rows[2].HiddenResolved);
+
+			// A changed condition filters the rows again.
+			condition.CompareValue = 3;
+			Assert.True(grid.Rows[0].HiddenResolved);
 		}
 
 		[Fact]

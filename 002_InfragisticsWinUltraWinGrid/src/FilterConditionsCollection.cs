@@ -39,6 +39,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (this.columnFilter.OnChanging())
 			{
 				condition.Initialize(this);
+				condition.SubObjectPropChanged += (sender, e) => this.Column.Layout.BumpRowFiltersVersion();
 				this.list.Add(condition);
 				this.columnFilter.OnChanged();
 			}
