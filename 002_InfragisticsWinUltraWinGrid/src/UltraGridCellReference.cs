@@ -38,6 +38,7 @@ namespace Infragistics.Win.UltraWinGrid
 			set
 			{
 				base.Value = value;
+				this.cell.Row.Layout.BumpRowFiltersVersion( );
 				this.cell.InvalidateItem( );
 			}
 		}
