@@ -166,6 +166,11 @@ namespace Tests
 			Column(grid, "Name").ClickSortIndicator();
 			Assert.Equal(SortIndicator.None, qty.SortIndicator);
 			Assert.Equal(1, grid.DisplayLayout.Bands[0].SortedColumns.Count);
+
+			// A column's own comparer decides the order.
+			qty.SortComparer = System.Collections.Generic.Comparer<object>.Create((a, b) => Convert.ToInt32(b).CompareTo(Convert.ToInt32(a)));
+			qty.ClickSortIndicator();
+			Assert.Equal(new[] { 10, 3, 1 }, Quantities(grid));
 		}
 
 		[Fact]

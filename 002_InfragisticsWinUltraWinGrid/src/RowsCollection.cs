@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region RowsSortComparer
 
-		/// <summary>Compares rows by the cell values of their band's sorted columns, in each column's direction.</summary>
+		/// <summary>Compares rows by the cell values of their band's sorted columns (through a column's SortComparer where set), in each column's direction.</summary>
 		public class RowsSortComparer : IComparer
 		{
 			private readonly UltraGridBand band;
@@ -324,7 +324,8 @@ namespace Infragistics.Win.UltraWinGrid
 				foreach (UltraGridColumn column in this.band.SortedColumns)
 				{
 					bool descending = SortIndicator.Descending == column.SortIndicator;
-					int result = DefaultCompare(row1.GetCellValue(column), row2.GetCellValue(column), descending, false);
+					object value1 = row1.GetCellValue(column), value2 = row2.GetCellValue(column);
+					int result = null == column.SortComparer ? DefaultCompare(value1, value2, descending, false) : (descending ? -1 : 1) * column.SortComparer.Compare(value1, value2);
 
 					if (0 != result)
 						return result;
