@@ -127,5 +127,39 @@ namespace Tests
 			Assert.Equal(new[] { "Id", "Customer", "OrderId", "Item", "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
 			Assert.True(rows[1].Rect.Left > rows[0].Rect.Left, "child rows are indented");
 		}
+
+		[Fact]
+		public void RowSelectorsShowRowNumbersAndTheErrorIconOfARowInError()
+		{
+			UltraGrid grid = ShownGrid();
+			DataTable orders = ((DataSet)grid.DataSource).Tables["Orders"];
+			orders.Rows[1].RowError = "No such customer";
+			Assert.Empty(All<DataErrorIconUIElement>(grid));
+			Assert.Empty(All<TextUIElement>(All<RowSelectorUIElement>(grid)[0], new List<TextUIElement>()));
+
+			grid.DisplayLayout.Override.RowSelectorNumberStyle = RowSelectorNumberStyle.RowIndex;
+			grid.DisplayLayout.Override.SupportDataErrorInfo = SupportDataErrorInfo.RowsOnly;
+			grid.ActiveRow = grid.Rows[0];
+
+			List<RowSelectorUIElement> selectors = All<RowSelectorUIElement>(grid);
+			Assert.Equal(new[] { "1", "2" }, selectors.ConvertAll(s => Text(s)));
+			DataErrorIconUIElement icon = All<DataErrorIconUIElement>(grid).Find(e => true);
+			Assert.Same(selectors[1], icon.Parent);
+			Assert.Single(All<DataErrorIconUIElement>(grid));
+
+			using (Bitmap bitmap = Draw(grid))
+			{
+				Rectangle number = All(selectors[0], new List<TextUIElement>())[0].Rect;
+				Assert.True(DarkPixels(bitmap, Rectangle.Inflate(number, 2, 2)) > 3, "the row number is drawn");
+				Assert.True(number.Right < All<CellUIElement>(grid)[0].Rect.Left - 10, "the active row's arrow has room beside the number");
+
+				int red = 0;
+				for (int x = icon.Rect.Left; x < icon.Rect.Right; x++)
+					for (int y = icon.Rect.Top; y < icon.Rect.Bottom; y++)
+						if (bitmap.GetPixel(x, y).R > 150 && bitmap.GetPixel(x, y).G < 100)
+							red++;
+				Assert.True(red > 10, "the error icon is drawn");
+			}
+		}
 	}
 }

@@ -181,6 +181,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DraggingARowSelectorsBottomEdgeSizesTheRowWhereRowSizingAllows()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridRow row = grid.Rows[0];
+			int height = row.Height;
+			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
+			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
+
+			grid.Press(edge);
+			grid.Move(new Point(edge.X, edge.Y + 15));
+			grid.Release(new Point(edge.X, edge.Y + 15));
+			Assert.Equal(height, row.Height);
+
+			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
+			Drawn(grid).Dispose();
+			grid.Press(edge);
+			grid.Move(new Point(edge.X, edge.Y + 15));
+			grid.Release(new Point(edge.X, edge.Y + 15));
+
+			Assert.Equal(height + 15, row.Height);
+			Assert.Equal(selector.Height + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
+			Assert.Equal(selector.Bottom + 15, CellElement(grid, 1, "Qty").Rect.Top);
+		}
+
+		[Fact]
 		public void RowSelectorClickSelectsTheRow()
 		{
 			DataTable table;

@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A data row's row selector: it shows an arrow while its row is the active row.</summary>
+	/// <summary>A data row's row selector: it shows an arrow while its row is the active row, in the room its number and icons leave.</summary>
 	public class RowSelectorUIElement : RowSelectorUIElementBase
 	{
 		internal RowSelectorUIElement( UIElement parent ) : base( parent )
@@ -11,10 +11,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected override void DrawForeground( ref UIElementDrawParams drawParams )
 		{
-			if ( !this.Row.IsActiveRow )
+			if ( !this.Row.IsActiveRow || this.rowIndicatorIconRect.Width < 5 )
 				return;
 
-			Rectangle rect = this.Rect;
+			Rectangle rect = this.rowIndicatorIconRect;
 			drawParams.AdjustForDrawing( ref rect );
 
 			int x = rect.X + rect.Width / 2 - 2;

@@ -409,10 +409,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 0; }
 		}
 
-		/// <summary>The width of the band's row selectors.</summary>
+		/// <summary>The width of the band's row selectors, widened for the row numbers and the data error icon they show.</summary>
 		internal int RowSelectorExtent
 		{
-			get { return 15; }
+			get { return 15 + this.GetRowSelectorNumberWidth() + (this.SupportsRowDataErrors ? 16 : 0); }
 		}
 
 		internal int SwapDropDownButtonWidth
@@ -737,10 +737,34 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Row selectors and row sizing
 
-		/// <summary>Row selectors show no row numbers until a row selector number style comes in.</summary>
+		internal RowSelectorNumberStyle RowSelectorNumberStyleResolved
+		{
+			get { return this.Override.RowSelectorNumberStyleResolved(this); }
+		}
+
+		/// <summary>The width of the widest row number the band's row selectors show, 0 when they show none.</summary>
 		internal int GetRowSelectorNumberWidth()
 		{
-			return 0;
+			if (RowSelectorNumberStyle.None == this.RowSelectorNumberStyleResolved || null == this.Layout.Grid.Rows)
+				return 0;
+
+			int count = 0;
+
+			foreach (object row in this.GetRowEnumerator(GridRowType.DataRow))
+				count++;
+
+			AppearanceData appData = new AppearanceData();
+			return this.Layout.CalculateFontSize(ref appData, Math.Max(1, count).ToString()).Width;
+		}
+
+		/// <summary>True when the band's row selectors show the errors that rows' items report.</summary>
+		internal bool SupportsRowDataErrors
+		{
+			get
+			{
+				SupportDataErrorInfo support = this.Override.SupportDataErrorInfoResolved(this);
+				return SupportDataErrorInfo.RowsOnly == support || SupportDataErrorInfo.RowsAndCells == support;
+			}
 		}
 
 		/// <summary>Row edit templates are not offered until they come in.</summary>
@@ -764,10 +788,9 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return RowSizingArea.RowSelectorsOnly; }
 		}
 
-		/// <summary>Rows keep their height until an override's row sizing comes in.</summary>
 		internal RowSizing RowSizingResolved
 		{
-			get { return RowSizing.Fixed; }
+			get { return this.Override.RowSizingResolved(this); }
 		}
 
 		internal bool IsRowSizingFixed

@@ -16,6 +16,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private HeaderClickAction headerClickAction;
 		private DefaultableBoolean hiddenWhenGroupBy;
 		private SortDirection initialSortDirection;
+		private RowSelectorNumberStyle rowSelectorNumberStyle;
+		private RowSizing rowSizing;
+		private SupportDataErrorInfo supportDataErrorInfo;
 
 		public UltraGridOverride( )
 		{
@@ -48,6 +51,15 @@ namespace Infragistics.Win.UltraWinGrid
 					case "InitialSortDirection":
 						this.initialSortDirection = (SortDirection)Utils.DeserializeProperty( entry, typeof( SortDirection ), this.initialSortDirection );
 						break;
+					case "RowSelectorNumberStyle":
+						this.rowSelectorNumberStyle = (RowSelectorNumberStyle)Utils.DeserializeProperty( entry, typeof( RowSelectorNumberStyle ), this.rowSelectorNumberStyle );
+						break;
+					case "RowSizing":
+						this.rowSizing = (RowSizing)Utils.DeserializeProperty( entry, typeof( RowSizing ), this.rowSizing );
+						break;
+					case "SupportDataErrorInfo":
+						this.supportDataErrorInfo = (SupportDataErrorInfo)Utils.DeserializeProperty( entry, typeof( SupportDataErrorInfo ), this.supportDataErrorInfo );
+						break;
 				}
 			}
 		}
@@ -74,6 +86,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.initialSortDirection )
 				Utils.SerializeProperty( info, "InitialSortDirection", this.initialSortDirection );
+
+			if ( 0 != (int)this.rowSelectorNumberStyle )
+				Utils.SerializeProperty( info, "RowSelectorNumberStyle", this.rowSelectorNumberStyle );
+
+			if ( 0 != (int)this.rowSizing )
+				Utils.SerializeProperty( info, "RowSizing", this.rowSizing );
+
+			if ( 0 != (int)this.supportDataErrorInfo )
+				Utils.SerializeProperty( info, "SupportDataErrorInfo", this.supportDataErrorInfo );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -192,6 +213,63 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The number the row selectors show.</summary>
+		public RowSelectorNumberStyle RowSelectorNumberStyle
+		{
+			get { return this.rowSelectorNumberStyle; }
+			set
+			{
+				if ( this.rowSelectorNumberStyle != value )
+				{
+					this.rowSelectorNumberStyle = value;
+					this.NotifyPropChange( PropertyIds.RowSelectorNumberStyle );
+				}
+			}
+		}
+
+		internal RowSelectorNumberStyle RowSelectorNumberStyleResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.rowSelectorNumberStyle, RowSelectorNumberStyle.None );
+		}
+
+		/// <summary>Whether the user may size rows by dragging a row selector's bottom edge.</summary>
+		public RowSizing RowSizing
+		{
+			get { return this.rowSizing; }
+			set
+			{
+				if ( this.rowSizing != value )
+				{
+					this.rowSizing = value;
+					this.NotifyPropChange( PropertyIds.RowSizing );
+				}
+			}
+		}
+
+		internal RowSizing RowSizingResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.rowSizing, RowSizing.Fixed );
+		}
+
+		/// <summary>Whether the errors that rows' items report through IDataErrorInfo are shown.</summary>
+		public SupportDataErrorInfo SupportDataErrorInfo
+		{
+			get { return this.supportDataErrorInfo; }
+			set
+			{
+				if ( this.supportDataErrorInfo != value )
+				{
+					this.supportDataErrorInfo = value;
+					this.NotifyPropChange( PropertyIds.SupportDataErrorInfo );
+				}
+			}
+		}
+
+		internal SupportDataErrorInfo SupportDataErrorInfoResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.supportDataErrorInfo, SupportDataErrorInfo.None );
+		}
+
 		/// <summary>Takes every setting of the source.</summary>
 		internal void InitializeFrom( UltraGridOverride source, PropertyCategories propertyCategories )
 		{
@@ -202,6 +280,9 @@ namespace Infragistics.Win.UltraWinGrid
 			this.headerClickAction = source.headerClickAction;
 			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;
 			this.initialSortDirection = source.initialSortDirection;
+			this.rowSelectorNumberStyle = source.rowSelectorNumberStyle;
+			this.rowSizing = source.rowSizing;
+			this.supportDataErrorInfo = source.supportDataErrorInfo;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 

@@ -165,7 +165,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.hidden || this.band.Hidden || !this.band.MeetsFilters(this) || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
 		}
 
-		/// <summary>The row's height, the band's default while none is set.</summary>
+		/// <summary>The row's height, the band's default while none is set; a change moves the rows shown.</summary>
 		public int Height
 		{
 			get { return this.height > 0 ? this.height : this.BaseHeight; }
@@ -176,6 +176,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 				this.height = value;
 				this.NotifyPropChange(PropertyIds.Height);
+				this.Layout.RowScrollRegions.DirtyAllVisibleRows();
+				this.Layout.DirtyGridElement(true);
 			}
 		}
 
@@ -523,11 +525,17 @@ namespace Infragistics.Win.UltraWinGrid
 			return !string.IsNullOrEmpty(this.DataErrorInfoResolved.GetColumnError(column));
 		}
 
-		/// <summary>The image shown in a cell or row selector in error, with its appearance; data error images are not written yet.</summary>
+		private static System.Drawing.Image dataErrorImage;
+
+		/// <summary>The image shown in a cell or row selector in error, the system's error icon, with the appearance that holds it.</summary>
 		internal System.Drawing.Image GetDataErrorImage(UltraGridColumn column, out AppearanceData appData)
 		{
+			if (null == dataErrorImage)
+				dataErrorImage = new System.Drawing.Bitmap(System.Drawing.SystemIcons.Error.ToBitmap(), 16, 16);
+
 			appData = new AppearanceData();
-			return null;
+			appData.Image = dataErrorImage;
+			return dataErrorImage;
 		}
 
 		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData)
@@ -611,10 +619,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return FixedRowIndicator.None; }
 		}
 
-		/// <summary>The number the row selector shows: the row's position in its collection, from 1.</summary>
+		/// <summary>The number the row selector shows, from 1: the row's position in its collection or its item's in the list; -1 for none.</summary>
 		internal int RowSelectorNumer
 		{
-			get { return this.Index + 1; }
+			get
+			{
+				int index = RowSelectorNumberStyle.ListIndex == this.band.RowSelectorNumberStyleResolved ? this.ListIndex : this.Index;
+				return index < 0 ? -1 : index + 1;
+			}
 		}
 
 		/// <summary>Activates the row and selects it alone, as a click on its selector does.</summary>
@@ -668,10 +680,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Sizing
 
-		/// <summary>True when the row's data error info has an error for the row or any of its columns.</summary>
+		/// <summary>True when the band shows row errors and the row's data error info has an error for the row or any of its columns.</summary>
 		internal bool HasDataError()
 		{
-			return this.DataErrorInfoResolved.HasErrors;
+			return this.band.SupportsRowDataErrors && this.DataErrorInfoResolved.HasErrors;
 		}
 
 		/// <summary>Every second row is an alternate row.</summary>
