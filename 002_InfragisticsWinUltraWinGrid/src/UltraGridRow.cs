@@ -519,10 +519,14 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.DataErrorInfoResolved.GetColumnError(column);
 		}
 
-		/// <summary>True when the row's data error info, or its list object's, has an error for the column.</summary>
+		/// <summary>True when the band and column show cell errors and the row's data error info, or its list object's, has an error for the column.</summary>
 		internal bool HasDataError(UltraGridColumn column)
 		{
-			return !string.IsNullOrEmpty(this.DataErrorInfoResolved.GetColumnError(column));
+			SupportDataErrorInfo support = this.band.Override.SupportDataErrorInfoResolved(this.band);
+
+			return (SupportDataErrorInfo.CellsOnly == support || SupportDataErrorInfo.RowsAndCells == support)
+				&& DefaultableBoolean.False != column.SupportDataErrorInfo
+				&& !string.IsNullOrEmpty(this.DataErrorInfoResolved.GetColumnError(column));
 		}
 
 		private static System.Drawing.Image dataErrorImage;
