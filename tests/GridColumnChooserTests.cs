@@ -106,5 +106,31 @@ namespace Tests
 			Assert.True(grid.DisplayLayout.Bands[0].Columns["Price"].Hidden);
 			grid.FindForm().Dispose();
 		}
+
+		[Fact]
+		public void DraggingAHiddenColumnFromTheChooserOntoAHeaderShowsItThere()
+		{
+			UltraGrid grid = ShownGrid(false, out ColumnChooserGrid list);
+			UltraGridColumn price = grid.DisplayLayout.Bands[0].Columns["Price"];
+			ClickCheckBox(list, "Price");
+			Assert.True(price.Hidden);
+			int sorts = 0;
+			grid.BeforeSortChange += (s, e) => sorts++;
+
+			// Press on the chooser's Price header, move onto the left half of the grid's Name header and release there.
+			UIElement name = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(HeaderUIElement), grid.DisplayLayout.Bands[0].Columns["Name"].Header);
+			Point drop = list.PointToClient(grid.PointToScreen(new Point(name.Rect.Right - name.Rect.Width / 4 * 3, name.Rect.Y + 5)));
+			MouseEventArgs over = new MouseEventArgs(MouseButtons.Left, 0, drop.X, drop.Y, 0);
+			UIElement header = list.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), list.Rows[1]).ChildElements
+				.Cast<UIElement>().SelectMany(c => c.ChildElements.Cast<UIElement>().Prepend(c)).First(c => c.GetType().Name == "GridHeaderElement");
+			Send(list, "OnMouseDown", At(header));
+			Send(list, "OnMouseMove", over);
+			Send(list, "OnMouseUp", over);
+
+			Assert.False(price.Hidden);
+			Assert.Equal(0, price.Header.VisiblePosition);
+			Assert.Equal(0, sorts);
+			grid.FindForm().Dispose();
+		}
 	}
 }

@@ -65,6 +65,39 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DraggingAHeaderEdgeInRowLayoutRaisesBeforeAndAfterRowLayoutItemResized()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			for (int i = 0; i < 2; i++)
+			{
+				RowLayoutColumnInfo info = band.Columns[i].RowLayoutColumnInfo;
+				info.OriginX = i;
+				info.OriginY = 0;
+				info.SpanX = info.SpanY = 1;
+			}
+			band.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
+			UltraGridColumn qty = band.Columns["Qty"];
+			int width = qty.Width, after = 0;
+			bool cancel = true;
+			grid.BeforeRowLayoutItemResized += (s, e) => { Assert.Same(qty, e.RowLayoutItem); Assert.Equal(width + 30, e.NewSize.Width); e.Cancel = cancel; };
+			grid.AfterRowLayoutItemResized += (s, e) => after++;
+			grid.BeforeColPosChanged += (s, e) => Assert.Fail("a row-layout item resize is not a column size");
+
+			HeaderUIElement element = (HeaderUIElement)grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(HeaderUIElement), qty.Header);
+			element.ApplyAdjustment(new Point(30, 0));
+			Assert.Equal(width, qty.Width);
+			Assert.Equal(0, after);
+
+			cancel = false;
+			element.ApplyAdjustment(new Point(30, 0));
+			Assert.Equal(width + 30, qty.Width);
+			Assert.Equal(width + 30, grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), grid.Rows[0]).GetDescendant(typeof(CellUIElement), qty).Rect.Width);
+			Assert.Equal(1, after);
+		}
+
+		[Fact]
 		public void HidingABandRaisesBeforeAndAfterBandHiddenChanged()
 		{
 			DataTable table;

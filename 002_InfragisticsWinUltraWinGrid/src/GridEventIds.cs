@@ -26,5 +26,7 @@ namespace Infragistics.Win.UltraWinGrid
 		RotateGesture,
 		TwoFingerTapGesture,
 		ZoomGesture,
+		AfterRowLayoutItemResized,
+		BeforeRowLayoutItemResized,
 	}
 }

@@ -27,9 +27,13 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			ColumnHeader header = this.Header as ColumnHeader;
 
-			if ( MouseButtons.Left != e.Button || null == header )
+			if ( this.startDragging )
+				return this.EndDragHelper( false );
+
+			if ( MouseButtons.Left != e.Button || null == header || ! this.sortClickPending )
 				return false;
 
+			this.sortClickPending = false;
 			return header.Column.ClickSortIndicator( );
 		}
 
@@ -55,10 +59,15 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return false; }
 		}
 
-		/// <summary>Ends a header drag; returns whether a drag was ended.</summary>
+		/// <summary>Ends a header drag, dropping its headers unless canceled; returns whether a drag was ended.</summary>
 		internal virtual bool EndDragHelper( bool canceled )
 		{
-			return false;
+			if ( ! this.startDragging )
+				return false;
+
+			this.startDragging = false;
+			( (UltraGrid)this.Header.Band.Layout.Grid ).DragEffect.EndDrag( canceled );
+			return true;
 		}
 
 		protected virtual bool CanEnterEditMode
@@ -82,6 +91,12 @@ namespace Infragistics.Win.UltraWinGrid
 		public override void ApplyAdjustment( Point delta )
 		{
 			ColumnHeader header = (ColumnHeader)this.Header;
+
+			if ( header.Band.UseRowLayoutResolved )
+			{
+				header.ResizeRowLayoutItem( delta.X );
+				return;
+			}
 
 			if ( ! header.FireBeforePosChanged( PosChangedType.Sized ) )
 				return;
@@ -121,6 +136,39 @@ namespace Infragistics.Win.UltraWinGrid
 			text.Text = this.Header.Caption;
 			text.Rect = Rectangle.Inflate( rect, -1, 0 );
 			this.ChildElements.Add( text );
+		}
+
+		protected override void OnClick( )
+		{
+			this.sortClickPending = true;
+		}
+
+		/// <summary>A left press on a column chooser's header keeps the mouse, so that a drag can carry its column to the source grid.</summary>
+		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			if ( this.IsColumnChooserHeader && MouseButtons.Left == e.Button )
+				captureMouseForElement = this;
+
+			return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
+		}
+
+		/// <summary>Dragging a column chooser's header carries its column (with multi-select, the selected rows' columns) to the source grid's header under the mouse.</summary>
+		protected override void OnMouseMove( MouseEventArgs e )
+		{
+			ColumnChooserGrid chooser = this.Control as ColumnChooserGrid;
+
+			if ( null == chooser || ! this.IsColumnChooserHeader || MouseButtons.Left != e.Button )
+				return;
+
+			if ( ! this.startDragging && chooser.MultiSelect )
+				( (ISelectionManager)chooser ).OnDragStart( this.SelectableItem, e.Location );
+			else if ( ! this.startDragging && this.HasCapture && this.Header is ColumnHeader )
+				this.startDragging = chooser.StartDrag( new ColumnHeader[] { (ColumnHeader)this.Header } );
+
+			UltraGrid grid = (UltraGrid)this.Header.Band.Layout.Grid;
+
+			if ( this.startDragging )
+				grid.DragEffect.DragMove( grid.PointToClient( chooser.PointToScreen( e.Location ) ) );
 		}
 	}
 }

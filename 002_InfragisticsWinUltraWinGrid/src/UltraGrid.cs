@@ -120,10 +120,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>A column chooser started dragging headers into this grid: the grid takes the mouse.</summary>
+		/// <summary>A column chooser started dragging headers into this grid: they, not the grid's selected columns, are dropped.</summary>
 		internal void ColumnChooser_OnDragStart()
 		{
-			this.Capture = true;
+			this.ClearSelectedColumns();
 		}
 
 		internal void ClearSelectedColumns()

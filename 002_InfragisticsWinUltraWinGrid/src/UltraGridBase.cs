@@ -503,6 +503,18 @@ namespace Infragistics.Win.UltraWinGrid
 				MessageBox.Show(this, message + Environment.NewLine + exception.Message);
 		}
 
+		public event EventHandler<BeforeRowLayoutItemResizedEventArgs> BeforeRowLayoutItemResized
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowLayoutItemResized], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowLayoutItemResized], value); }
+		}
+
+		public event EventHandler<AfterRowLayoutItemResizedEventArgs> AfterRowLayoutItemResized
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterRowLayoutItemResized], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowLayoutItemResized], value); }
+		}
+
 		#endregion // Events
 	}
 }
