@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
@@ -95,6 +96,35 @@ namespace Tests
 			Assert.Equal(width + 30, qty.Width);
 			Assert.Equal(width + 30, grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), grid.Rows[0]).GetDescendant(typeof(CellUIElement), qty).Rect.Width);
 			Assert.Equal(1, after);
+		}
+
+		[Fact]
+		public void PressingAFilterButtonRaisesTheFilterDropDownEvents()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			UltraGridColumn customer = grid.DisplayLayout.Bands[0].Columns["Customer"];
+			customer.AllowRowFiltering = DefaultableBoolean.True;
+			string items = null;
+			bool cancel = true;
+			grid.BeforeRowFilterDropDownPopulate += (s, e) => Assert.Same(grid.Rows, e.Rows);
+			grid.BeforeRowFilterDropDown += (s, e) => { items = string.Join(",", e.ValueList.ValueListItems.Select(i => i.DisplayText)); e.Cancel = cancel; };
+
+			UIElement button = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(FilterDropDownButtonUIElement));
+			MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, button.Rect.X + button.Rect.Width / 2, button.Rect.Y + button.Rect.Height / 2, 0);
+			grid.ControlUIElement.ProcessMouseDown(press);
+			grid.ControlUIElement.ProcessMouseUp(press);
+			Assert.Equal("RowFilterDropDownAllItem,Alder,Birch,Cedar", items);
+			Assert.Null(DropDownManager.GetCurrentDropDownControl(grid));
+			Assert.Equal(SortIndicator.None, customer.SortIndicator);
+
+			// A handler that fills the list itself keeps the grid from adding its items; uncanceled, the list drops down.
+			cancel = false;
+			grid.BeforeRowFilterDropDownPopulate += (s, e) => { e.ValueList.ValueListItems.Add("Birch", "Birch only"); e.Handled = true; };
+			grid.ControlUIElement.ProcessMouseDown(press);
+			Assert.Equal("Birch only", items);
+			Assert.Same(grid, DropDownManager.GetCurrentDropDownControl(grid));
+			DropDownManager.CloseDropDown(grid);
 		}
 
 		[Fact]

@@ -28,5 +28,8 @@ namespace Infragistics.Win.UltraWinGrid
 		ZoomGesture,
 		AfterRowLayoutItemResized,
 		BeforeRowLayoutItemResized,
+		AfterRowFilterDropDownPopulate,
+		BeforeRowFilterDropDown,
+		BeforeRowFilterDropDownPopulate,
 	}
 }

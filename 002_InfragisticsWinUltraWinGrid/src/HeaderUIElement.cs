@@ -110,6 +110,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( TextUIElement ), true );
 			SortIndicatorUIElement sortIndicator = (SortIndicatorUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( SortIndicatorUIElement ), true );
+			UIElement filterButton = UIElement.ExtractExistingElement( this.childElementsCollection, typeof( FilterDropDownButtonUIElement ), true );
 			Rectangle rect = this.RectInsideBorders;
 
 			this.ChildElements.Clear( );
@@ -128,6 +129,15 @@ namespace Infragistics.Win.UltraWinGrid
 				rect.Width -= SortIndicatorUIElement.SORTIND_WIDTH;
 				sortIndicator.Rect = new Rectangle( rect.Right, rect.Y, SortIndicatorUIElement.SORTIND_WIDTH, rect.Height );
 				this.ChildElements.Add( sortIndicator );
+			}
+
+			if ( this.Header.HasFilterIcons )
+			{
+				int width = this.Header.Band.FilterDropdownButtonWidth;
+				rect.Width -= width;
+				filterButton = filterButton ?? new FilterDropDownButtonUIElement( this );
+				filterButton.Rect = new Rectangle( rect.Right, rect.Y, width, rect.Height );
+				this.ChildElements.Add( filterButton );
 			}
 
 			if ( null == text )

@@ -422,7 +422,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int FilterDropdownButtonWidth
 		{
-			get { return 0; }
+			get { return SystemInformation.VerticalScrollBarWidth; }
 		}
 
 		internal int RowSummariesButtonWidth

@@ -515,6 +515,24 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowLayoutItemResized], value); }
 		}
 
+		public event EventHandler<BeforeRowFilterDropDownPopulateEventArgs> BeforeRowFilterDropDownPopulate
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowFilterDropDownPopulate], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowFilterDropDownPopulate], value); }
+		}
+
+		public event EventHandler<AfterRowFilterDropDownPopulateEventArgs> AfterRowFilterDropDownPopulate
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterRowFilterDropDownPopulate], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowFilterDropDownPopulate], value); }
+		}
+
+		public event EventHandler<BeforeRowFilterDropDownEventArgs> BeforeRowFilterDropDown
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowFilterDropDown], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowFilterDropDown], value); }
+		}
+
 		#endregion // Events
 	}
 }

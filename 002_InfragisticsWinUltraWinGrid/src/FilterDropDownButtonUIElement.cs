@@ -1,0 +1,119 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>The filter button of a column header: a press drops down the column's values, and picking one filters the band's rows by it.</summary>
+	public class FilterDropDownButtonUIElement : UIElement
+	{
+		public FilterDropDownButtonUIElement( UIElement parent ) : base( parent )
+		{
+		}
+
+		private UltraGridColumn Column
+		{
+			get { return ( (HeaderBase)this.Parent.PrimaryContext ).Column; }
+		}
+
+		/// <summary>A down arrow, dark while the column holds filter conditions.</summary>
+		protected override void DrawForeground( ref UIElementDrawParams drawParams )
+		{
+			Rectangle rect = this.Rect;
+			drawParams.AdjustForDrawing( ref rect );
+
+			int x = rect.X + rect.Width / 2;
+			int y = rect.Y + rect.Height / 2;
+			bool filtered = this.Column.Band.ColumnFilters[this.Column].FilterConditions.Count > 0;
+
+			using ( Brush brush = new SolidBrush( filtered ? SystemColors.ControlText : SystemColors.ControlDark ) )
+				drawParams.Graphics.FillPolygon( brush, new Point[] { new Point( x - 4, y - 2 ), new Point( x + 4, y - 2 ), new Point( x, y + 2 ) } );
+		}
+
+		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			if ( MouseButtons.Left != e.Button || null != this.Parent.GetAdjustableCursor( e.Location ) )
+				return false;
+
+			this.DropDown( );
+			return true;
+		}
+
+		/// <summary>Fills the grid's filter drop-down (unless a BeforeRowFilterDropDownPopulate handler did) and drops it down under the header unless BeforeRowFilterDropDown cancels.</summary>
+		private void DropDown( )
+		{
+			UltraGridColumn column = this.Column;
+			UltraGridBase grid = column.Layout.Grid;
+			ValueList valueList = grid.FilterDropDown;
+			IEnumerable bandRows = column.Band.GetRowEnumerator( GridRowType.DataRow );
+			RowsCollection rows = null;
+
+			valueList.ValueListItems.Clear( );
+			foreach ( UltraGridRow row in bandRows )
+			{
+				rows = row.ParentCollection;
+				break;
+			}
+
+			BeforeRowFilterDropDownPopulateEventArgs populate = new BeforeRowFilterDropDownPopulateEventArgs( column, rows, valueList );
+			grid.FireEvent( GridEventIds.BeforeRowFilterDropDownPopulate, populate );
+
+			if ( ! populate.Handled )
+			{
+				SortedList values = new SortedList( );
+
+				foreach ( UltraGridRow row in bandRows )
+				{
+					UltraGridCell cell = row.Cells[column];
+
+					if ( null != cell.Value && DBNull.Value != cell.Value && ! values.ContainsKey( cell.Text ) )
+						values.Add( cell.Text, cell.Value );
+				}
+
+				valueList.ValueListItems.Add( null, Infragistics.Shared.SR.GetString( "RowFilterDropDownAllItem" ) );
+				foreach ( DictionaryEntry entry in values )
+					valueList.ValueListItems.Add( entry.Value, (string)entry.Key );
+			}
+
+			grid.FireEvent( GridEventIds.AfterRowFilterDropDownPopulate, new AfterRowFilterDropDownPopulateEventArgs( column, rows, valueList ) );
+
+			BeforeRowFilterDropDownEventArgs e = new BeforeRowFilterDropDownEventArgs( column, rows, valueList );
+			grid.FireEvent( GridEventIds.BeforeRowFilterDropDown, e );
+
+			if ( e.Cancel )
+				return;
+
+			ListBox list = new ListBox( );
+			list.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			foreach ( ValueListItem item in valueList.ValueListItems )
+				list.Items.Add( item );
+
+			list.Size = new Size( Math.Max( this.Parent.Rect.Width, 100 ), list.ItemHeight * Math.Min( 8, list.Items.Count ) + 4 );
+			list.MouseClick += delegate { this.Pick( list ); };
+			list.KeyDown += delegate( object sender, KeyEventArgs args )
+			{
+				if ( Keys.Enter == args.KeyCode )
+					this.Pick( list );
+			};
+
+			DropDownManager.DropDown( grid, list, grid.RectangleToScreen( this.Parent.Rect ) );
+		}
+
+		/// <summary>Filters the band's rows by the picked value: equal to it, or all rows for the first item.</summary>
+		private void Pick( ListBox list )
+		{
+			ValueListItem item = list.SelectedItem as ValueListItem;
+			DropDownManager.CloseDropDown( list );
+
+			if ( null == item )
+				return;
+
+			FilterConditionsCollection conditions = this.Column.Band.ColumnFilters[this.Column].FilterConditions;
+			conditions.Clear( );
+
+			if ( null != item.DataValue )
+				conditions.Add( FilterComparisionOperator.Equals, item.DataValue );
+		}
+	}
+}
