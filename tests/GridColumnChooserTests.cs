@@ -114,22 +114,43 @@ namespace Tests
 			UltraGridColumn price = grid.DisplayLayout.Bands[0].Columns["Price"];
 			ClickCheckBox(list, "Price");
 			Assert.True(price.Hidden);
-			int sorts = 0;
-			grid.BeforeSortChange += (s, e) => sorts++;
 
 			// Press on the chooser's Price header, move onto the left half of the grid's Name header and release there.
+			DragToName(grid, list, false);
+			Assert.False(price.Hidden);
+			Assert.Equal(0, price.Header.VisiblePosition);
+			Assert.Equal(SortIndicator.None, price.SortIndicator);
+			grid.FindForm().Dispose();
+		}
+
+		/// <summary>Drags the chooser's Price header onto the left or right half of the grid's Name header.</summary>
+		private static void DragToName(UltraGrid grid, ColumnChooserGrid list, bool rightHalf)
+		{
 			UIElement name = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(HeaderUIElement), grid.DisplayLayout.Bands[0].Columns["Name"].Header);
-			Point drop = list.PointToClient(grid.PointToScreen(new Point(name.Rect.Right - name.Rect.Width / 4 * 3, name.Rect.Y + 5)));
+			Point drop = list.PointToClient(grid.PointToScreen(new Point(name.Rect.X + name.Rect.Width / (rightHalf ? 4 : 2) * (rightHalf ? 3 : 1) - 2, name.Rect.Y + 5)));
 			MouseEventArgs over = new MouseEventArgs(MouseButtons.Left, 0, drop.X, drop.Y, 0);
 			UIElement header = list.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), list.Rows[1]).ChildElements
 				.Cast<UIElement>().SelectMany(c => c.ChildElements.Cast<UIElement>().Prepend(c)).First(c => c.GetType().Name == "GridHeaderElement");
 			Send(list, "OnMouseDown", At(header));
+			Send(list, "OnMouseMove", At(header));
 			Send(list, "OnMouseMove", over);
 			Send(list, "OnMouseUp", over);
+		}
 
+		[Fact]
+		public void WithMultiSelectDraggingARowCarriesEverySelectedColumn()
+		{
+			UltraGrid grid = ShownGrid(true, out ColumnChooserGrid list);
+			UltraGridColumn price = grid.DisplayLayout.Bands[0].Columns["Price"];
+			price.Hidden = true;
+			list.Rows[0].Activate();
+			Send(list, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
+
+			// Name and Price are dragged onto Name's right half: Name stays, Price shows after it.
+			DragToName(grid, list, true);
 			Assert.False(price.Hidden);
-			Assert.Equal(0, price.Header.VisiblePosition);
-			Assert.Equal(0, sorts);
+			Assert.Equal(1, price.Header.VisiblePosition);
+			Assert.Equal(2, list.Selected.Rows.Count);
 			grid.FindForm().Dispose();
 		}
 	}

@@ -162,7 +162,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
 		}
 
-		/// <summary>Dragging a column chooser's header carries its column (with multi-select, the selected rows' columns) to the source grid's header under the mouse.</summary>
+		/// <summary>Dragging a column chooser's header carries its column (or the drag the chooser started) to the source grid's header under the mouse.</summary>
 		protected override void OnMouseMove( MouseEventArgs e )
 		{
 			ColumnChooserGrid chooser = this.Control as ColumnChooserGrid;
@@ -170,9 +170,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == chooser || ! this.IsColumnChooserHeader || MouseButtons.Left != e.Button )
 				return;
 
-			if ( ! this.startDragging && chooser.MultiSelect )
-				( (ISelectionManager)chooser ).OnDragStart( this.SelectableItem, e.Location );
-			else if ( ! this.startDragging && this.HasCapture && this.Header is ColumnHeader )
+			if ( ! this.startDragging && this.HasCapture && this.Header is ColumnHeader )
 				this.startDragging = chooser.StartDrag( new ColumnHeader[] { (ColumnHeader)this.Header } );
 
 			UltraGrid grid = (UltraGrid)this.Header.Band.Layout.Grid;

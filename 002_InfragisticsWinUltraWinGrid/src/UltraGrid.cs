@@ -280,5 +280,23 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.ContainsFocus; }
 		}
+
+		/// <summary>A move with the left button held over an element of a selectable item starts the selection manager's drag of it.</summary>
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+
+			if (MouseButtons.Left != e.Button || null != this.ControlUIElement.CaptureElement)
+				return;
+
+			for (UIElement element = this.ControlUIElement.ElementFromPoint(e.Location); null != element; element = element.Parent)
+			{
+				if (null != element.SelectableItem)
+				{
+					((ISelectionManager)this).OnDragStart(element.SelectableItem, e.Location);
+					return;
+				}
+			}
+		}
 	}
 }
