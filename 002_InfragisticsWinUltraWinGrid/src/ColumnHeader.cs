@@ -111,27 +111,5 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return null == this.column ? SortIndicator.None : this.column.SortIndicator; }
 		}
-
-		/// <summary>Sizes the column's row-layout item by a width after BeforeRowLayoutItemResized (which may cancel or change the size), then raises AfterRowLayoutItemResized.</summary>
-		internal void ResizeRowLayoutItem( int deltaWidth )
-		{
-			UltraGridBase grid = this.Band.Layout.Grid;
-			Infragistics.Win.Layout.ILayoutItem item = this.column;
-			int span = this.column.RowLayoutColumnInfo.SpanX;
-			System.Drawing.Size size = item.PreferredSize;
-			BeforeRowLayoutItemResizedEventArgs e = new BeforeRowLayoutItemResizedEventArgs( item, size, new System.Drawing.Size( Math.Max( 0, size.Width + deltaWidth ), size.Height ), RowLayoutItemResizeType.SizeChange, span, span );
-
-			if ( null != grid )
-				grid.FireEvent( GridEventIds.BeforeRowLayoutItemResized, e );
-
-			if ( e.Cancel )
-				return;
-
-			this.column.Width = e.NewSize.Width;
-			this.Band.Layout.DirtyGridElement( true );
-
-			if ( null != grid )
-				grid.FireEvent( GridEventIds.AfterRowLayoutItemResized, new AfterRowLayoutItemResizedEventArgs( item, RowLayoutItemResizeType.SizeChange, e.NewSize ) );
-		}
 	}
 }

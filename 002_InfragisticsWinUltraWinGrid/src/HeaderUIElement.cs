@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( header.Band.UseRowLayoutResolved )
 			{
-				header.ResizeRowLayoutItem( delta.X );
+				header.Band.ResizeLayoutItem( null, header.Column, Size.Empty, new Point( delta.X, 0 ) );
 				return;
 			}
 

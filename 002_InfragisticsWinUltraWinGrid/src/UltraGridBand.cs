@@ -780,12 +780,27 @@ namespace Infragistics.Win.UltraWinGrid
 			row.Height = Math.Max(row.MinRowHeight, height);
 		}
 
-		/// <summary>Sizes a row layout item by the drag's vertical delta.</summary>
+		/// <summary>Sizes a row layout item by the drag's delta after BeforeRowLayoutItemResized (which may cancel or change the size), then raises AfterRowLayoutItemResized.</summary>
 		internal void ResizeLayoutItem(RowCellAreaUIElementBase element, Infragistics.Win.Layout.ILayoutItem item, Size origin, Point delta)
 		{
-			RowLayoutColumnInfo info = ((UltraGridColumn)item).RowLayoutColumnInfo;
+			UltraGridColumn column = (UltraGridColumn)item;
+			UltraGridBase grid = this.Layout.Grid;
+			int span = column.RowLayoutColumnInfo.SpanX;
+			Size size = new Size(Math.Max(item.MinimumSize.Width, item.PreferredSize.Width + delta.X), Math.Max(item.MinimumSize.Height, item.PreferredSize.Height + delta.Y));
+			BeforeRowLayoutItemResizedEventArgs e = new BeforeRowLayoutItemResizedEventArgs(item, item.PreferredSize, size, RowLayoutItemResizeType.SizeChange, span, span);
 
-			info.PreferredCellSize = new Size(item.PreferredSize.Width, Math.Max(item.MinimumSize.Height, item.PreferredSize.Height + delta.Y));
+			if (null != grid)
+				grid.FireEvent(GridEventIds.BeforeRowLayoutItemResized, e);
+
+			if (e.Cancel)
+				return;
+
+			column.Width = e.NewSize.Width;
+			column.RowLayoutColumnInfo.PreferredCellSize = e.NewSize;
+			this.Layout.DirtyGridElement(true);
+
+			if (null != grid)
+				grid.FireEvent(GridEventIds.AfterRowLayoutItemResized, new AfterRowLayoutItemResizedEventArgs(item, RowLayoutItemResizeType.SizeChange));
 		}
 
 		/// <summary>A row layout item may shrink to its minimum height and grow without end.</summary>
