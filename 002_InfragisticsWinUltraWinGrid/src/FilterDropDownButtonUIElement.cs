@@ -86,6 +86,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			ListBox list = new ListBox( );
 			list.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			list.IntegralHeight = false;
 			foreach ( ValueListItem item in valueList.ValueListItems )
 				list.Items.Add( item );
 
