@@ -34,5 +34,10 @@ namespace Infragistics.Win.UltraWinGrid
 		FilterRow,
 		SummaryValueChanged,
 		RowSelected,
+		AfterRowLayoutItemResized,
+		BeforeRowLayoutItemResized,
+		AfterRowFilterDropDownPopulate,
+		BeforeRowFilterDropDown,
+		BeforeRowFilterDropDownPopulate,
 	}
 }

@@ -27,9 +27,13 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			ColumnHeader header = this.Header as ColumnHeader;
 
-			if ( MouseButtons.Left != e.Button || null == header )
+			if ( this.startDragging )
+				return this.EndDragHelper( false );
+
+			if ( MouseButtons.Left != e.Button || null == header || ! this.sortClickPending )
 				return false;
 
+			this.sortClickPending = false;
 			return header.Column.ClickSortIndicator( );
 		}
 
@@ -55,10 +59,15 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return false; }
 		}
 
-		/// <summary>Ends a header drag; returns whether a drag was ended.</summary>
+		/// <summary>Ends a header drag, dropping its headers unless canceled; returns whether a drag was ended.</summary>
 		internal virtual bool EndDragHelper( bool canceled )
 		{
-			return false;
+			if ( ! this.startDragging )
+				return false;
+
+			this.startDragging = false;
+			( (UltraGrid)this.Header.Band.Layout.Grid ).DragEffect.EndDrag( canceled );
+			return true;
 		}
 
 		protected virtual bool CanEnterEditMode
@@ -83,6 +92,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			ColumnHeader header = (ColumnHeader)this.Header;
 
+			if ( header.Band.UseRowLayoutResolved )
+			{
+				header.Band.ResizeLayoutItem( null, header.Column, Size.Empty, new Point( delta.X, 0 ) );
+				return;
+			}
+
 			if ( ! header.FireBeforePosChanged( PosChangedType.Sized ) )
 				return;
 
@@ -95,6 +110,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( TextUIElement ), true );
 			SortIndicatorUIElement sortIndicator = (SortIndicatorUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( SortIndicatorUIElement ), true );
+			UIElement filterButton = UIElement.ExtractExistingElement( this.childElementsCollection, typeof( FilterDropDownButtonUIElement ), true );
 			Rectangle rect = this.RectInsideBorders;
 
 			this.ChildElements.Clear( );
@@ -115,12 +131,52 @@ namespace Infragistics.Win.UltraWinGrid
 				this.ChildElements.Add( sortIndicator );
 			}
 
+			if ( this.Header.HasFilterIcons )
+			{
+				int width = this.Header.Band.FilterDropdownButtonWidth;
+				rect.Width -= width;
+				filterButton = filterButton ?? new FilterDropDownButtonUIElement( this );
+				filterButton.Rect = new Rectangle( rect.Right, rect.Y, width, rect.Height );
+				this.ChildElements.Add( filterButton );
+			}
+
 			if ( null == text )
 				text = new TextUIElement( this, null );
 
 			text.Text = this.Header.Caption;
 			text.Rect = Rectangle.Inflate( rect, -1, 0 );
 			this.ChildElements.Add( text );
+		}
+
+		protected override void OnClick( )
+		{
+			this.sortClickPending = true;
+		}
+
+		/// <summary>A left press on a column chooser's header keeps the mouse, so that a drag can carry its column to the source grid.</summary>
+		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			if ( this.IsColumnChooserHeader && MouseButtons.Left == e.Button )
+				captureMouseForElement = this;
+
+			return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
+		}
+
+		/// <summary>Dragging a column chooser's header carries its column (or the drag the chooser started) to the source grid's header under the mouse.</summary>
+		protected override void OnMouseMove( MouseEventArgs e )
+		{
+			ColumnChooserGrid chooser = this.Control as ColumnChooserGrid;
+
+			if ( null == chooser || ! this.IsColumnChooserHeader || MouseButtons.Left != e.Button )
+				return;
+
+			if ( ! this.startDragging && this.HasCapture && this.Header is ColumnHeader )
+				this.startDragging = chooser.StartDrag( new ColumnHeader[] { (ColumnHeader)this.Header } );
+
+			UltraGrid grid = (UltraGrid)this.Header.Band.Layout.Grid;
+
+			if ( this.startDragging )
+				grid.DragEffect.DragMove( grid.PointToClient( chooser.PointToScreen( e.Location ) ) );
 		}
 	}
 }

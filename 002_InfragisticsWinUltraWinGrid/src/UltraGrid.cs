@@ -120,10 +120,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>A column chooser started dragging headers into this grid: the grid takes the mouse.</summary>
+		/// <summary>A column chooser started dragging headers into this grid: they, not the grid's selected columns, are dropped.</summary>
 		internal void ColumnChooser_OnDragStart()
 		{
-			this.Capture = true;
+			this.ClearSelectedColumns();
 		}
 
 		internal void ClearSelectedColumns()
@@ -279,6 +279,24 @@ namespace Infragistics.Win.UltraWinGrid
 		internal bool HasFocus
 		{
 			get { return this.ContainsFocus; }
+		}
+
+		/// <summary>A move with the left button held over an element of a selectable item starts the selection manager's drag of it.</summary>
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+
+			if (MouseButtons.Left != e.Button || null != this.ControlUIElement.CaptureElement)
+				return;
+
+			for (UIElement element = this.ControlUIElement.ElementFromPoint(e.Location); null != element; element = element.Parent)
+			{
+				if (null != element.SelectableItem)
+				{
+					((ISelectionManager)this).OnDragStart(element.SelectableItem, e.Location);
+					return;
+				}
+			}
 		}
 	}
 }
