@@ -6,5 +6,6 @@ namespace Infragistics.Win.UltraWinGrid
 		None,
 		ColumnLayout,
 		GroupLayout,
+		CardView,
 	}
 }

@@ -1,0 +1,15 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>Where a band's column headers are shown.</summary>
+	public enum HeaderPlacement
+	{
+		Default,
+		RepeatOnBreak,
+		OncePerRowIsland,
+		OncePerGroupedRowIsland,
+		FixedOnTop,
+		FixedOnBottom,
+		OutsideBorder,
+		OutsideBorderSynced,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>When a row shows its expansion indicator.</summary>
+	public enum ShowExpansionIndicator
+	{
+		Default,
+		Always,
+		Never,
+	}
+}
