@@ -7,7 +7,6 @@ using System.Security.Permissions;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 using Infragistics.Win.Layout;
-using Infragistics.Win.Design;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Shared.Serialization;

@@ -7,13 +7,10 @@ using Infragistics.Shared.Serialization;
 using System;
 
 using Infragistics.Win.Layout;
-using Infragistics.Win.Services;
-using Infragistics.Win.Versioning;
 using Infragistics.Win.UIAutomation;
 using System.Runtime.CompilerServices;
 using Infragistics.Win.UIAutomation.Stubs;
 using System.Windows.Automation;
-using Infragistics.Win.UIAutomation.Peers;
 
 namespace Infragistics.Win.UltraWinGrid
 {
