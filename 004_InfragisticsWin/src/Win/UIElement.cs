@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Automation.Provider;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 
 namespace Infragistics.Win
@@ -633,6 +634,24 @@ namespace Infragistics.Win
 		protected virtual IRawElementProviderFragment CreateUIAutomationProvider()
 		{
 			return new UIElementUIAProviderStub(this).Provider;
+		}
+
+		/// <summary>
+		/// Tells the UI Automation clients of an event on this element; only an element whose provider was handed out can have any.
+		/// </summary>
+		protected void RaiseUIAutomationEvent(AutomationEventIds eventId)
+		{
+			if (this.uiaProvider != null)
+				AutomationInteropProvider.RaiseAutomationEvent((int)eventId, this.uiaProvider);
+		}
+
+		/// <summary>
+		/// Tells the UI Automation clients that a property of this element changed.
+		/// </summary>
+		protected void RaiseUIAutomationPropertyChangedEvent(AutomationPropertyIds propertyId, object oldValue, object newValue)
+		{
+			if (this.uiaProvider != null)
+				AutomationInteropProvider.RaiseAutomationPropertyChangedEvent(this.uiaProvider, (int)propertyId, oldValue, newValue);
 		}
 
 		#endregion //Accessibility
