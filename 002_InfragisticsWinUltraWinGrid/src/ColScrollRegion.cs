@@ -1,37 +1,245 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A column scroll region (declaration; scrolling comes with the grid's elements).</summary>
+	/// <summary>A column scroll region: shows the bands' columns from its scroll position on, and scrolls them left and right in pixels.</summary>
 	public class ColScrollRegion : ScrollRegionBase
 	{
+		private readonly VisibleHeadersCollection visibleHeaders = new VisibleHeadersCollection();
 		private ScrollBarInfo scrollBarInfo;
+		private int position;
 
 		internal ColScrollRegion(UltraGridLayout layout) : base(layout)
 		{
 		}
 
-		/// <summary>The horizontal scroll bar (columns don't scroll yet, so it stays disabled).</summary>
+		/// <summary>The horizontal scroll bar: a unit a pixel, a page the width the columns show in.</summary>
 		public ScrollBarInfo ScrollBarInfo
 		{
 			get
 			{
 				if (null == this.scrollBarInfo)
+				{
 					this.scrollBarInfo = new ScrollBarInfo(Orientation.Horizontal);
+					this.scrollBarInfo.Scroll += this.OnScrollBarScroll;
+				}
 
 				return this.scrollBarInfo;
 			}
 		}
 
-		/// <summary>The region's extent inside the grid's client area.</summary>
+		/// <summary>How far the columns are scrolled to the left, in pixels.</summary>
+		public int Position
+		{
+			get { return this.position; }
+			set
+			{
+				int newPosition = Math.Max(0, Math.Min(this.GetTotalExtent() - this.ClippedExtent, value));
+
+				if (newPosition == this.position)
+					return;
+
+				UltraGridBase grid = this.Layout.Grid;
+
+				if (null != grid)
+				{
+					// The new state is a region at the new position; a cancel keeps this one where it is.
+					ColScrollRegion newState = new ColScrollRegion(this.Layout);
+					newState.Origin = this.Origin;
+					newState.Extent = this.Extent;
+					newState.position = newPosition;
+					BeforeColRegionScrollEventArgs args = new BeforeColRegionScrollEventArgs(newState, this);
+					grid.FireEvent(GridEventIds.BeforeColRegionScroll, args);
+
+					if (args.Cancel)
+						return;
+				}
+
+				this.position = newPosition;
+				this.InitializeScrollBar();
+				this.Layout.DirtyGridElement(true);
+
+				if (null != grid)
+					grid.FireEvent(GridEventIds.AfterColRegionScroll, new ColScrollRegionEventArgs(this));
+			}
+		}
+
+		/// <summary>The width the columns show in: the extent, less the vertical scroll bar where the rows show one.</summary>
 		internal int ClippedExtent
 		{
 			get
 			{
-				UltraGridBase grid = this.Layout.Grid;
-				return null == grid ? this.Extent : Math.Min(this.Extent, grid.ControlForGridDisplay.ClientSize.Width - this.Position);
+				RowScrollRegionsCollection rowRegions = this.Layout.RowScrollRegions;
+				bool verticalBar = rowRegions.Count > 0 && rowRegions[0].WillScrollbarBeShown();
+				return Math.Max(0, this.Extent - (verticalBar ? this.Layout.VerticalScrollBarWidthResolved : 0));
+			}
+		}
+
+		/// <summary>The headers that show in the region, left to right, band by band.</summary>
+		public VisibleHeadersCollection VisibleHeaders
+		{
+			get
+			{
+				this.RegenerateVisibleHeaders();
+				return this.visibleHeaders;
+			}
+		}
+
+		/// <summary>Where the band's rows begin, from the left of the scrolled area.</summary>
+		internal int GetBandOrigin(UltraGridBand band)
+		{
+			return band.GetOrigin(BandOrigin.PreRowArea);
+		}
+
+		/// <summary>The width of the band's rows: pre-row area, row selector and cells.</summary>
+		internal int GetBandExtent(UltraGridBand band)
+		{
+			return band.GetExtent(BandOrigin.PreRowArea);
+		}
+
+		/// <summary>The width of the widest band, indent included: what the region scrolls over.</summary>
+		internal int GetTotalExtent()
+		{
+			int extent = 0;
+
+			foreach (UltraGridBand band in this.Layout.Bands)
+			{
+				if (!band.Hidden)
+					extent = Math.Max(extent, this.GetBandOrigin(band) + this.GetBandExtent(band));
+			}
+
+			return extent;
+		}
+
+		/// <summary>Where each visible column's cells begin in the scrolled area, by header.</summary>
+		private List<KeyValuePair<HeaderBase, int>> GetHeaderOrigins()
+		{
+			List<KeyValuePair<HeaderBase, int>> origins = new List<KeyValuePair<HeaderBase, int>>();
+
+			foreach (UltraGridBand band in this.Layout.Bands)
+			{
+				if (band.Hidden)
+					continue;
+
+				int left = band.GetOrigin(BandOrigin.RowCellArea);
+
+				foreach (HeaderBase header in band.OrderedColumnHeaders)
+				{
+					origins.Add(new KeyValuePair<HeaderBase, int>(header, left));
+					left += header.Column.Width;
+				}
+			}
+
+			return origins;
+		}
+
+		/// <summary>True when the widest band is wider than the region; where it fits only beside no vertical bar, when the rows need one above this bar.</summary>
+		internal bool WillScrollbarBeShown()
+		{
+			int total = this.GetTotalExtent();
+			RowScrollRegionsCollection rowRegions = this.Layout.RowScrollRegions;
+
+			if (total > this.Extent)
+				return true;
+
+			if (0 == rowRegions.Count || total <= this.Extent - this.Layout.VerticalScrollBarWidthResolved)
+				return false;
+
+			RowScrollRegion last = rowRegions[rowRegions.Count - 1];
+			return last.NeedsScrollbar(last.GetAvailableHeight() - this.Layout.HorizontalScrollBarHeightResolved);
+		}
+
+		/// <summary>Collects the headers whose columns show between the position and the right of the region.</summary>
+		internal void RegenerateVisibleHeaders()
+		{
+			this.visibleHeaders.list.Clear();
+			int right = this.position + this.ClippedExtent;
+
+			foreach (KeyValuePair<HeaderBase, int> origin in this.GetHeaderOrigins())
+			{
+				if (origin.Value < right && origin.Value + origin.Key.Column.Width > this.position)
+					this.visibleHeaders.list.Add(new VisibleHeader(origin.Key));
+			}
+		}
+
+		/// <summary>Sets the scroll bar to the widest band, the region's width and the position, which it keeps within them.</summary>
+		internal void InitializeScrollBar()
+		{
+			ScrollBarInfo info = this.ScrollBarInfo;
+			this.position = Math.Max(0, Math.Min(this.position, this.GetTotalExtent() - this.ClippedExtent));
+			info.Minimum = 0;
+			info.LargeChange = Math.Max(1, this.ClippedExtent);
+			info.Maximum = Math.Max(0, this.GetTotalExtent() - 1);
+			info.Value = this.position;
+		}
+
+		/// <summary>The bar scrolls the region: a line to the next column's edge, a page by the width; the bar then shows where the region went.</summary>
+		private void OnScrollBarScroll(object sender, ScrollEventArgs e)
+		{
+			if (ScrollEventType.SmallIncrement == e.Type)
+				this.Scroll(ColScrollAction.LineRight);
+			else if (ScrollEventType.SmallDecrement == e.Type)
+				this.Scroll(ColScrollAction.LineLeft);
+			else
+				this.Position = e.NewValue;
+
+			e.NewValue = this.position;
+		}
+
+		/// <summary>Scrolls a column, a page, or to the far left or right.</summary>
+		public void Scroll(ColScrollAction action)
+		{
+			switch (action)
+			{
+				case ColScrollAction.LineLeft:
+				case ColScrollAction.LineRight:
+					// A line goes to the edge of the next column to the left or right.
+					int target = ColScrollAction.LineLeft == action ? 0 : this.GetTotalExtent();
+
+					foreach (KeyValuePair<HeaderBase, int> origin in this.GetHeaderOrigins())
+					{
+						if (ColScrollAction.LineLeft == action && origin.Value < this.position)
+							target = Math.Max(target, origin.Value);
+						else if (ColScrollAction.LineRight == action && origin.Value > this.position)
+							target = Math.Min(target, origin.Value);
+					}
+
+					this.Position = target;
+					break;
+				case ColScrollAction.PageLeft:
+					this.Position = this.position - this.ClippedExtent;
+					break;
+				case ColScrollAction.PageRight:
+					this.Position = this.position + this.ClippedExtent;
+					break;
+				case ColScrollAction.Left:
+					this.Position = 0;
+					break;
+				case ColScrollAction.Right:
+					this.Position = int.MaxValue;
+					break;
+			}
+		}
+
+		/// <summary>Scrolls the least that shows the header's column whole, or puts it at the left.</summary>
+		public void ScrollHeaderIntoView(HeaderBase header, bool alignLeft)
+		{
+			foreach (KeyValuePair<HeaderBase, int> origin in this.GetHeaderOrigins())
+			{
+				if (origin.Key != header)
+					continue;
+
+				int width = header.Column.Width;
+
+				if (alignLeft || origin.Value < this.position)
+					this.Position = origin.Value;
+				else if (origin.Value + width > this.position + this.ClippedExtent)
+					this.Position = Math.Min(origin.Value, origin.Value + width - this.ClippedExtent);
+
+				return;
 			}
 		}
 	}

@@ -37,6 +37,15 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		private ColScrollRegion active;
+
+		/// <summary>The region the keyboard and the grid's commands act on: the one last made active, else the first.</summary>
+		internal ColScrollRegion Active
+		{
+			get { return this.list.Contains(this.active) ? this.active : this[0]; }
+			set { this.active = value; }
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return this.list.GetEnumerator();

@@ -1,10 +1,18 @@
+using Infragistics.Win.UltraWinScrollBar;
+
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The scrollbar of a column scroll region in the data area; the data area does not show one yet.</summary>
-	public class ColScrollbarUIElement : UIElement
+	/// <summary>The horizontal scroll bar of a column scroll region, below the data area's rows.</summary>
+	public class ColScrollbarUIElement : ScrollBarUIElement
 	{
-		public ColScrollbarUIElement( UIElement parent ) : base( parent )
+		public ColScrollbarUIElement(UIElement parent, ColScrollRegion colScrollRegion) : base(parent, colScrollRegion.ScrollBarInfo)
 		{
+			this.PrimaryContext = colScrollRegion;
+		}
+
+		public ColScrollRegion ColScrollRegion
+		{
+			get { return (ColScrollRegion)this.PrimaryContext; }
 		}
 	}
 }

@@ -11,18 +11,33 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		public UltraGridLayout Layout
+		{
+			get { return ((UltraGridUIElement)this.Parent).Grid.DisplayLayout; }
+		}
+
+		/// <summary>Places a rows area for each pair of regions, the rows' vertical scroll bars at the right and the columns' horizontal ones at the bottom.</summary>
 		protected override void PositionChildElements()
 		{
-			UltraGridLayout layout = ((UltraGridUIElement)this.Parent).Grid.DisplayLayout;
+			UltraGridLayout layout = this.Layout;
 			ArrayList oldElements = new ArrayList(this.ChildElements);
 			Rectangle rect = this.Rect;
 
 			this.ChildElements.Clear();
 
+			if (1 == layout.ColScrollRegions.Count && 1 == layout.RowScrollRegions.Count)
+			{
+				layout.ColScrollRegions[0].Origin = rect.X;
+				layout.ColScrollRegions[0].Extent = rect.Width;
+				layout.RowScrollRegions[0].Origin = rect.Y;
+			}
+
+			foreach (ColScrollRegion csr in layout.ColScrollRegions)
+				csr.InitializeScrollBar();
+
 			foreach (RowScrollRegion rsr in layout.RowScrollRegions)
 			{
 				rsr.RegenerateVisibleRows();
-				int scrollbarWidth = rsr.WillScrollbarBeShown() ? System.Windows.Forms.SystemInformation.VerticalScrollBarWidth : 0;
 
 				foreach (ColScrollRegion csr in layout.ColScrollRegions)
 				{
@@ -39,15 +54,32 @@ namespace Infragistics.Win.UltraWinGrid
 					if (null == element)
 						element = new RowColRegionIntersectionUIElement(this);
 
-					element.RowScrollRegion = rsr;
-					element.ColScrollRegion = csr;
-					element.Rect = new Rectangle(rect.X + csr.Position, rect.Y + rsr.Position,
-						Math.Min(csr.Extent > 0 ? csr.Extent : rect.Width, rect.Width - scrollbarWidth) - csr.Position, rsr.Extent > 0 ? rsr.Extent : rect.Height - rsr.Position);
+					element.Initialize(rsr, csr);
+					element.Rect = new Rectangle(csr.Origin, rsr.Origin, csr.ClippedExtent, rsr.ClippedExtent);
 					element.DirtyChildElements();
 					this.ChildElements.Add(element);
 				}
 
 				rsr.AddScrollbarElement(this, oldElements);
+			}
+
+			foreach (ColScrollRegion csr in layout.ColScrollRegions)
+			{
+				if (!csr.WillScrollbarBeShown())
+					continue;
+
+				ColScrollbarUIElement bar = null;
+
+				foreach (UIElement old in oldElements)
+				{
+					if (old is ColScrollbarUIElement && ((ColScrollbarUIElement)old).ColScrollRegion == csr)
+						bar = (ColScrollbarUIElement)old;
+				}
+
+				int height = layout.HorizontalScrollBarHeightResolved;
+				bar = bar ?? new ColScrollbarUIElement(this, csr);
+				bar.Rect = new Rectangle(csr.Origin, rect.Bottom - height, csr.ClippedExtent, height);
+				this.ChildElements.Add(bar);
 			}
 
 			foreach (UIElement old in oldElements)

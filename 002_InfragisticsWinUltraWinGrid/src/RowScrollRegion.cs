@@ -34,20 +34,22 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The top of the region in the grid's client area.</summary>
-		internal int Origin
+		/// <summary>The height the region has: the extent, or down to the bottom of the grid while none is set.</summary>
+		internal int GetAvailableHeight()
 		{
-			get { return this.Position; }
+			UltraGridBase grid = this.Layout.Grid;
+			int height = null == grid ? 0 : grid.ControlForGridDisplay.ClientSize.Height - this.Origin;
+			return this.Extent > 0 ? Math.Min(this.Extent, height) : height;
 		}
 
-		/// <summary>The height the rows are shown in: the extent, or down to the bottom of the grid while none is set.</summary>
+		/// <summary>The height the rows are shown in: the available height, less the horizontal scroll bar below the last region.</summary>
 		internal int ClippedExtent
 		{
 			get
 			{
-				UltraGridBase grid = this.Layout.Grid;
-				int height = null == grid ? 0 : grid.ControlForGridDisplay.ClientSize.Height - this.Position;
-				return this.Extent > 0 ? Math.Min(this.Extent, height) : height;
+				RowScrollRegionsCollection regions = this.Layout.RowScrollRegions;
+				bool horizontalBar = regions[regions.Count - 1] == this && this.Layout.ActiveColScrollRegion.WillScrollbarBeShown();
+				return this.GetAvailableHeight() - (horizontalBar ? this.Layout.HorizontalScrollBarHeightResolved : 0);
 			}
 		}
 
@@ -143,28 +145,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.visibleRowsDirty = false;
 			this.verifiedScrollableRowCountVersion = this.Layout.ScrollableRowCountVersion;
-			this.visibleRows.list.Clear();
 
-			List<UltraGridRow> rows = this.GetScrollableRows();
-			int height = this.ClippedExtent;
-			int position = Math.Max(0, Math.Min(this.scrollPosition, rows.Count - 1));
-			int top = 0;
-			int fullyVisible = 0;
+			int rowCount;
+			int position;
+			int fullyVisible = this.Fill(this.ClippedExtent, this.visibleRows.list, out rowCount, out position);
 
-			for (int i = position; i < rows.Count && top < height; i++)
-			{
-				VisibleRow vr = new VisibleRow(this);
-				vr.Initialize(this.FindParentVisibleRow(rows[i].ParentRow), rows[i]);
-				vr.HasHeader = 0 == this.visibleRows.Count || null == rows[i].GetPrevVisibleRelative(false, false, false) || rows[i - 1].Band != rows[i].Band;
-				vr.SetTop(top);
-				this.visibleRows.list.Add(vr);
-				top += vr.GetTotalHeight();
-
-				if (top <= height)
-					fullyVisible++;
-			}
-
-			this.scrollbarShown = position > 0 || position + fullyVisible < rows.Count;
+			this.scrollbarShown = position > 0 || position + fullyVisible < rowCount;
 			this.regenerating = true;
 
 			try
@@ -172,7 +158,7 @@ namespace Infragistics.Win.UltraWinGrid
 				ScrollBarInfo info = this.ScrollBarInfo;
 				info.Minimum = 0;
 				info.LargeChange = Math.Max(1, fullyVisible);
-				info.Maximum = Math.Max(0, rows.Count - 1);
+				info.Maximum = Math.Max(0, rowCount - 1);
 				info.Value = position;
 				this.scrollPosition = info.Value;
 			}
@@ -182,9 +168,45 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		private VisibleRow FindParentVisibleRow(UltraGridRow parentRow)
+		/// <summary>True when the rows would not all show in a region of this height.</summary>
+		internal bool NeedsScrollbar(int height)
 		{
-			foreach (VisibleRow vr in this.visibleRows.list)
+			int rowCount;
+			int position;
+			int fullyVisible = this.Fill(height, new ArrayList(), out rowCount, out position);
+			return position > 0 || position + fullyVisible < rowCount;
+		}
+
+		/// <summary>Puts the visible rows that fit the height into the list; returns how many show whole.</summary>
+		private int Fill(int height, ArrayList list, out int rowCount, out int position)
+		{
+			list.Clear();
+
+			List<UltraGridRow> rows = this.GetScrollableRows();
+			int top = 0;
+			int fullyVisible = 0;
+			rowCount = rows.Count;
+			position = Math.Max(0, Math.Min(this.scrollPosition, rows.Count - 1));
+
+			for (int i = position; i < rows.Count && top < height; i++)
+			{
+				VisibleRow vr = new VisibleRow(this);
+				vr.Initialize(FindParentVisibleRow(list, rows[i].ParentRow), rows[i]);
+				vr.HasHeader = 0 == list.Count || null == rows[i].GetPrevVisibleRelative(false, false, false) || rows[i - 1].Band != rows[i].Band;
+				vr.SetTop(top);
+				list.Add(vr);
+				top += vr.GetTotalHeight();
+
+				if (top <= height)
+					fullyVisible++;
+			}
+
+			return fullyVisible;
+		}
+
+		private static VisibleRow FindParentVisibleRow(ArrayList list, UltraGridRow parentRow)
+		{
+			foreach (VisibleRow vr in list)
 			{
 				if (vr.Row == parentRow)
 					return vr;
@@ -224,8 +246,8 @@ namespace Infragistics.Win.UltraWinGrid
 				element = new RowScrollbarUIElement(parent, this.ScrollBarInfo);
 				element.initialize(this, this.ScrollBarInfo);
 			}
-			int width = SystemInformation.VerticalScrollBarWidth;
-			element.Rect = new Rectangle(parent.Rect.Right - width, parent.Rect.Y + this.Origin, width, Math.Min(this.ClippedExtent, parent.Rect.Height - this.Origin));
+			int width = this.Layout.VerticalScrollBarWidthResolved;
+			element.Rect = new Rectangle(parent.Rect.Right - width, this.Origin, width, this.ClippedExtent);
 			parent.ChildElements.Add(element);
 		}
 
@@ -292,10 +314,13 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
-		/// <summary>Scrolls the cell's row into view.</summary>
+		/// <summary>Scrolls the cell's row into view, and its column in the column region.</summary>
 		public void ScrollCellIntoView(UltraGridCell cell, ColScrollRegion csr)
 		{
 			this.ScrollRowIntoView(cell.Row);
+
+			if (null != csr)
+				csr.ScrollHeaderIntoView(cell.Column.Header, false);
 		}
 	}
 }

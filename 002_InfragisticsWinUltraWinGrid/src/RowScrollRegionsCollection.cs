@@ -24,6 +24,15 @@ namespace Infragistics.Win.UltraWinGrid
 				rsr.DirtyVisibleRows();
 		}
 
+		private RowScrollRegion active;
+
+		/// <summary>The region the keyboard and the grid's commands act on: the one last made active, else the first.</summary>
+		internal RowScrollRegion Active
+		{
+			get { return this.list.Contains(this.active) ? this.active : this[0]; }
+			set { this.active = value; }
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return this.list.GetEnumerator();

@@ -7,7 +7,7 @@ namespace Infragistics.Win.UltraWinGrid
 	public class ScrollRegionBase : KeyedSubObjectBase
 	{
 		private readonly UltraGridLayout layout;
-		private int position;
+		private int origin;
 		private int extent;
 
 		internal ScrollRegionBase(UltraGridLayout layout)
@@ -20,18 +20,24 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.layout; }
 		}
 
-		/// <summary>Where the region begins on the grid, in pixels.</summary>
-		public int Position
+		/// <summary>Where the region begins in the grid's client area, in pixels.</summary>
+		public int Origin
 		{
-			get { return this.position; }
-			set { this.position = value; }
+			get { return this.origin; }
+			internal set { this.origin = value; }
 		}
 
 		/// <summary>How long the region is, in pixels.</summary>
 		public int Extent
 		{
 			get { return this.extent; }
-			set { this.extent = value; }
+			internal set { this.extent = value; }
+		}
+
+		/// <summary>The region's place among the layout's regions of its kind.</summary>
+		public int Index
+		{
+			get { return this is ColScrollRegion ? this.layout.ColScrollRegions.list.IndexOf(this) : this.layout.RowScrollRegions.list.IndexOf(this); }
 		}
 	}
 }

@@ -189,7 +189,7 @@ namespace Infragistics.Win.UltraWinGrid
 				e.Handled = this.PerformNavigationKey(e.KeyCode, e.Shift);
 		}
 
-		/// <summary>Moves the active cell as an arrow key, Tab or Page Up/Down says, and scrolls its row into view.</summary>
+		/// <summary>Moves the active cell as an arrow key, Tab or Page Up/Down says, and scrolls it into view.</summary>
 		private bool PerformNavigationKey(Keys key, bool shift)
 		{
 			RowScrollRegion rsr = this.DisplayLayout.ActiveRowScrollRegion;
@@ -249,6 +249,10 @@ namespace Infragistics.Win.UltraWinGrid
 				this.ActiveCell = row.Cells[column];
 
 			rsr.ScrollRowIntoView(row);
+
+			if (null != column)
+				this.DisplayLayout.ActiveColScrollRegion.ScrollHeaderIntoView(column.Header, false);
+
 			this.DisplayLayout.DirtyGridElement(true);
 			return true;
 		}

@@ -55,11 +55,13 @@ namespace Infragistics.Win.UltraWinGrid
 		internal ColScrollRegion ActiveColScrollRegion
 		{
 			get { return this.layout.ActiveColScrollRegion; }
+			set { this.layout.ColScrollRegions.Active = value; }
 		}
 
 		internal RowScrollRegion ActiveRowScrollRegion
 		{
 			get { return this.layout.ActiveRowScrollRegion; }
+			set { this.layout.RowScrollRegions.Active = value; }
 		}
 
 		/// <summary>The rows of band 0.</summary>
@@ -256,6 +258,12 @@ namespace Infragistics.Win.UltraWinGrid
 			return new UltraGridBaseAccessibleObject(this);
 		}
 
+		/// <summary>The accessible object of a rows area (a row and column scroll region's intersection).</summary>
+		internal AccessibleObject CreateAccessibilityInstance(RowColRegionIntersectionUIElement rowColElement)
+		{
+			return new RowColRegionIntersectionUIElement.RowColRegionAccessibleObject(rowColElement);
+		}
+
 		/// <summary>The grid as accessibility clients see it: a table of its rows.</summary>
 		public class UltraGridBaseAccessibleObject : Control.ControlAccessibleObject
 		{
@@ -386,6 +394,18 @@ namespace Infragistics.Win.UltraWinGrid
 			rsr.ScrollPosition -= GestureConsumer.ConvertPixelsToScrollUnits(this.DisplayLayout, info.ContainerElement, Orientation.Vertical, deltaY);
 		}
 
+		/// <summary>A grid that decides vertical mouse panning itself answers here; null leaves it to the rows' scroll bar.</summary>
+		internal virtual bool? GetExternalSupportsVerticalMousePanning(ColScrollRegion csr)
+		{
+			return null;
+		}
+
+		/// <summary>A grid that pans its rows itself does so here and returns true; false lets the rows area scroll.</summary>
+		internal virtual bool ExternalOnMousePanVertical(int delta)
+		{
+			return false;
+		}
+
 		#endregion // Touch
 
 		#region Updating
@@ -458,6 +478,18 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterRowRegionScroll], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowRegionScroll], value); }
+		}
+
+		public event EventHandler<BeforeColRegionScrollEventArgs> BeforeColRegionScroll
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColRegionScroll], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColRegionScroll], value); }
+		}
+
+		public event EventHandler<ColScrollRegionEventArgs> AfterColRegionScroll
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterColRegionScroll], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterColRegionScroll], value); }
 		}
 
 		public event EventHandler<BeforeColPosChangedEventArgs> BeforeColPosChanged
