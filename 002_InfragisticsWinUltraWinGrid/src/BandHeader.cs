@@ -20,6 +20,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band.Key; }
 		}
 
+		/// <summary>The width of the band's row selectors and cells.</summary>
+		public override int Extent
+		{
+			get { return this.band.GetExtent( BandOrigin.RowSelector ); }
+		}
+
 		public override bool FirstItem
 		{
 			get { return true; }

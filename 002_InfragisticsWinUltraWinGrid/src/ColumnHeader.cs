@@ -107,6 +107,32 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return UltraWinGrid.AllowRowSummaries.True == this.column.AllowRowSummaries || UltraWinGrid.AllowRowSummaries.BasedOnDataType == this.column.AllowRowSummaries; }
 		}
 
+		public override int Extent
+		{
+			get { return this.column.Width; }
+		}
+
+		/// <summary>Columns scroll with the region: none is fixed.</summary>
+		internal FixedState FixedState
+		{
+			get { return FixedState.None; }
+		}
+
+		/// <summary>True when the column is among the grid's selected columns.</summary>
+		public bool Selected
+		{
+			get
+			{
+				UltraGrid grid = this.Band.Layout.Grid as UltraGrid;
+				return null != grid && grid.HasSelectedBeenAllocated && grid.Selected.Columns.Contains( this );
+			}
+		}
+
+		internal override Activation ActivationResolvedInternal
+		{
+			get { return this.column.CellActivation; }
+		}
+
 		public override SortIndicator SortIndicator
 		{
 			get { return null == this.column ? SortIndicator.None : this.column.SortIndicator; }

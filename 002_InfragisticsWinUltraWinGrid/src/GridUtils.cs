@@ -21,6 +21,68 @@ namespace Infragistics.Win.UltraWinGrid
 			return null == value || 0 == value.Length;
 		}
 
+		/// <summary>The row and its ancestors, the root on top.</summary>
+		internal static System.Collections.Generic.Stack<UltraGridRow> BuildParentChainStack( UltraGridRow row )
+		{
+			System.Collections.Generic.Stack<UltraGridRow> chain = new System.Collections.Generic.Stack<UltraGridRow>( );
+
+			for ( ; null != row; row = row.ParentRow )
+				chain.Push( row );
+
+			return chain;
+		}
+
+		internal static void InitializeArray( int[] array, int value )
+		{
+			for ( int i = 0; i < array.Length; i++ )
+				array[i] = value;
+		}
+
+		/// <summary>The grid whose element tree holds the element, or null.</summary>
+		internal static UltraGridBase GetGridFromUIElement( UIElement element )
+		{
+			UltraGridUIElement gridElement = null == element ? null : element.ControlElement as UltraGridUIElement;
+
+			return null == gridElement ? null : gridElement.Grid;
+		}
+
+		/// <summary>The header a row layout item stands for, or null.</summary>
+		internal static HeaderBase GetHeaderFromLayoutItem( Infragistics.Win.Layout.ILayoutItem item )
+		{
+			return item as HeaderBase;
+		}
+
+		private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UIElement, string> toolTipTexts = new System.Runtime.CompilerServices.ConditionalWeakTable<UIElement, string>( );
+		private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<System.Windows.Forms.Control, System.Windows.Forms.ToolTip> toolTips = new System.Runtime.CompilerServices.ConditionalWeakTable<System.Windows.Forms.Control, System.Windows.Forms.ToolTip>( );
+
+		/// <summary>Gives the element a tool tip with the text (none for an empty text), shown while the mouse is over it.</summary>
+		internal static void SetupElementToolTip( UIElement element, string text, bool showOnlyIfTextClipped )
+		{
+			toolTipTexts.Remove( element );
+
+			System.Windows.Forms.Control control = element.Control;
+
+			if ( IsEmpty( text ) || null == control )
+				return;
+
+			toolTipTexts.Add( element, text );
+			toolTips.GetValue( control, c =>
+			{
+				System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip( );
+				c.MouseMove += ( sender, e ) =>
+				{
+					UIElement under = null == element.ControlElement ? null : element.ControlElement.ElementFromPoint( e.Location );
+					string tip = null;
+
+					for ( ; null != under && !toolTipTexts.TryGetValue( under, out tip ); under = under.Parent ) ;
+
+					if ( toolTip.GetToolTip( c ) != ( tip ?? string.Empty ) )
+						toolTip.SetToolTip( c, tip );
+				};
+				return toolTip;
+			} );
+		}
+
 		/// <summary>True when the element's row is drawn hot-tracked; rows are not hot-tracked until an override's hot tracking comes in.</summary>
 		internal static bool IsRowHotTracking( UIElement element )
 		{

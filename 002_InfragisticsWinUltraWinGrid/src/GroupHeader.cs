@@ -10,7 +10,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.group = group;
 		}
 
-		public UltraGridGroup Group
+		public override UltraGridGroup Group
 		{
 			get { return this.group; }
 		}
@@ -23,6 +23,23 @@ namespace Infragistics.Win.UltraWinGrid
 		protected override string DefaultCaption
 		{
 			get { return this.group.Key; }
+		}
+
+		/// <summary>The width of the group's visible columns.</summary>
+		public override int Extent
+		{
+			get
+			{
+				int extent = 0;
+
+				foreach ( UltraGridColumn column in this.group.ColumnsResolved )
+				{
+					if ( !column.Hidden )
+						extent += column.Width;
+				}
+
+				return extent;
+			}
 		}
 
 		public override bool FirstItem

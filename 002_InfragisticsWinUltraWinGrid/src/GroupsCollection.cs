@@ -28,6 +28,23 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return (UltraGridGroup)this.list[index]; }
 		}
 
+		internal int IndexOf( UltraGridGroup group )
+		{
+			return this.list.IndexOf( group );
+		}
+
+		/// <summary>True when a group has the key.</summary>
+		public bool Exists( string key )
+		{
+			foreach ( UltraGridGroup group in this.list )
+			{
+				if ( group.Key == key )
+					return true;
+			}
+
+			return false;
+		}
+
 		public IEnumerator GetEnumerator( )
 		{
 			return this.list.GetEnumerator( );

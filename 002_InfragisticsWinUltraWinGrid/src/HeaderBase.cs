@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Runtime.Serialization;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
@@ -7,7 +8,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>Base of column, group and band headers: caption, visibility, sort indicator.</summary>
 	[Serializable]
-	public abstract class HeaderBase : SubObjectBase, ISerializable
+	public abstract class HeaderBase : SubObjectBase, ISerializable, Infragistics.Win.Layout.ILayoutItem
 	{
 		private string caption;
 		private bool hidden;
@@ -207,6 +208,58 @@ namespace Infragistics.Win.UltraWinGrid
 			this.hidden = false;
 			this.fixedHeaderIndicator = FixedHeaderIndicator.Default;
 			this.NotifyPropChange( PropertyIds.Caption );
+		}
+
+		/// <summary>The group of a group header; null for other headers.</summary>
+		public virtual UltraGridGroup Group
+		{
+			get { return null; }
+		}
+
+		/// <summary>The header's width.</summary>
+		public abstract int Extent { get; }
+
+		/// <summary>Headers are not fixed, so none is fixed on the right.</summary>
+		internal bool FixOnRightResolved
+		{
+			get { return false; }
+		}
+
+		/// <summary>How the header may be used; a column header follows its column's cell activation.</summary>
+		internal virtual Activation ActivationResolvedInternal
+		{
+			get { return Activation.AllowEdit; }
+		}
+
+		/// <summary>The header's left in the grid's client area, less its row selector where it has one and that is asked for.</summary>
+		internal int GetOnScreenOrigin( ColScrollRegion csr, bool includeRowSelector )
+		{
+			int x = csr.Origin - csr.Position + this.Band.GetOrigin( BandOrigin.RowCellArea );
+
+			foreach ( HeaderBase header in this.Band.OrderedHeaders )
+			{
+				if ( header == this )
+					break;
+
+				x += header.Extent;
+			}
+
+			return includeRowSelector ? x - this.RowSelectorExtent : x;
+		}
+
+		Size Infragistics.Win.Layout.ILayoutItem.PreferredSize
+		{
+			get { return new Size( this.Extent, this.Height ); }
+		}
+
+		Size Infragistics.Win.Layout.ILayoutItem.MinimumSize
+		{
+			get { return new Size( 0, this.Height ); }
+		}
+
+		bool Infragistics.Win.Layout.ILayoutItem.IsVisible
+		{
+			get { return !this.HiddenResolved; }
 		}
 
 		public override string ToString( )

@@ -17,6 +17,21 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return (HeaderBase)this.list[index]; }
 		}
 
+		/// <summary>The last header that shows, or null.</summary>
+		internal HeaderBase LastVisibleHeader
+		{
+			get
+			{
+				for ( int i = this.list.Count - 1; i >= 0; i-- )
+				{
+					if ( !this[i].HiddenResolved )
+						return this[i];
+				}
+
+				return null;
+			}
+		}
+
 		public IEnumerator GetEnumerator( )
 		{
 			return this.list.GetEnumerator( );

@@ -30,9 +30,9 @@ namespace Infragistics.Win.UltraWinGrid
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
 
-			if ( RowColRegionIntersectionUIElement.HasPreRowArea( band ) )
+			if ( band.PreRowAreaExtent > 0 )
 			{
-				left = this.AddChild( this.CreatePreRowAreaUIElement( oldElems ), left, RowColRegionIntersectionUIElement.PREROW_WIDTH );
+				left = this.AddChild( this.CreatePreRowAreaUIElement( oldElems ), left, band.PreRowAreaExtent );
 			}
 
 			if ( band.RowSelectorExtent > 0 )

@@ -171,16 +171,16 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>True when rows show as cards; card view is not written yet.</summary>
+		/// <summary>True when the band's rows show as cards (RowLayoutStyle.CardView).</summary>
 		public bool CardView
 		{
-			get { return false; }
+			get { return RowLayoutStyle.CardView == this.rowLayoutStyle; }
 		}
 
 		/// <summary>True when cells are placed by row layout.</summary>
 		internal bool UseRowLayoutResolved
 		{
-			get { return RowLayoutStyle.None != this.rowLayoutStyle; }
+			get { return RowLayoutStyle.ColumnLayout == this.rowLayoutStyle || RowLayoutStyle.GroupLayout == this.rowLayoutStyle; }
 		}
 
 		/// <summary>Places each row's cells by their columns' row-layout origins and spans: the visible columns whose origin is set.</summary>
@@ -256,10 +256,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0 == headers.Count ? null : headers[headers.Count - 1].Column;
 		}
 
-		/// <summary>The width of a part of the band's rows: the cell area is the sum of the visible columns' widths.</summary>
+		/// <summary>The width of the band's rows from the part on: the cell area is the sum of the visible columns' widths.</summary>
 		internal int GetExtent(BandOrigin origin)
 		{
-			int extent = 0;
+			int extent = BandOrigin.PreRowArea == origin ? this.PreRowAreaExtent + this.RowSelectorExtent : BandOrigin.RowSelector == origin ? this.RowSelectorExtent : 0;
 
 			foreach (UltraGridColumn column in this.columns)
 			{
@@ -797,5 +797,234 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Row selectors and row sizing
+
+		#region Rows area
+
+		/// <summary>How many bands have this one as parent (the hidden ones left out where asked).</summary>
+		internal int GetChildBandCount(bool excludeHidden)
+		{
+			int count = 0;
+
+			foreach (UltraGridBand other in this.layout.Bands)
+			{
+				if (this == other.ParentBand && !(excludeHidden && other.HiddenResolved))
+					count++;
+			}
+
+			return count;
+		}
+
+		internal bool HasChildBands()
+		{
+			return this.GetChildBandCount(false) > 0;
+		}
+
+		internal ShowExpansionIndicator ExpansionIndicatorResolved
+		{
+			get { return this.Override.ExpansionIndicatorResolved(this); }
+		}
+
+		/// <summary>The size of a row's expansion indicator.</summary>
+		internal int ExpansionIndicatorWidth
+		{
+			get { return 9; }
+		}
+
+		/// <summary>The width of the area before each row that holds its expansion indicator: there when the band has child bands or always shows indicators.</summary>
+		internal int PreRowAreaExtent
+		{
+			get { return this.HasChildBands() || ShowExpansionIndicator.Always == this.ExpansionIndicatorResolved ? 16 : 0; }
+		}
+
+		/// <summary>Where the line joining the band's sibling rows runs, from the band's origin: through the rows' expansion indicators, else below the parent rows' ones.</summary>
+		internal int RowConnectorLineOffset
+		{
+			get
+			{
+				if (this.PreRowAreaExtent > 0 || null == this.parentBand)
+					return this.PreRowAreaExtent / 2 - 1;
+
+				return -this.parentBand.PreRowAreaExtent / 2 - 1;
+			}
+		}
+
+		/// <summary>The left of the band's rows from the left of band 0's: a child band starts where its parent's row selectors do.</summary>
+		internal int GetOrigin()
+		{
+			return this.GetOrigin(BandOrigin.PreRowArea);
+		}
+
+		/// <summary>The left of a part of the band's rows from the left of band 0's.</summary>
+		internal int GetOrigin(BandOrigin origin)
+		{
+			int x = null == this.parentBand ? 0 : this.parentBand.GetOrigin(BandOrigin.RowSelector);
+
+			if (BandOrigin.PreRowArea != origin)
+				x += this.PreRowAreaExtent;
+
+			if (BandOrigin.RowCellArea == origin)
+				x += this.RowSelectorExtent;
+
+			return x;
+		}
+
+		internal bool HasRowSelectors
+		{
+			get { return this.RowSelectorExtent > 0; }
+		}
+
+		/// <summary>True when the band shows column headers: it has visible columns.</summary>
+		internal bool ColHeadersVisible
+		{
+			get { return this.HeadersAreaVisible; }
+		}
+
+		/// <summary>The band's caption header does not show: nothing turns it on.</summary>
+		internal bool HeaderVisible
+		{
+			get { return false; }
+		}
+
+		public GroupsCollection Groups
+		{
+			get
+			{
+				if (null == this.groups)
+					this.groups = new GroupsCollection(this);
+
+				return this.groups;
+			}
+		}
+
+		private GroupsCollection groups;
+
+		/// <summary>True when the band has groups and lays its columns out by level (not in a row layout or cards).</summary>
+		internal bool GroupsDisplayed
+		{
+			get { return null != this.groups && this.groups.Count > 0 && RowLayoutStyle.None == this.rowLayoutStyle; }
+		}
+
+		internal bool GroupHeadersVisible
+		{
+			get { return this.GroupsDisplayed; }
+		}
+
+		/// <summary>The headers of the band's visible groups where groups show, else of its visible columns.</summary>
+		internal HeadersCollection OrderedHeaders
+		{
+			get
+			{
+				if (!this.GroupsDisplayed)
+					return this.OrderedColumnHeaders;
+
+				HeadersCollection headers = new HeadersCollection();
+
+				foreach (UltraGridGroup group in this.groups)
+				{
+					if (!group.HiddenResolved)
+						headers.Add(group.Header);
+				}
+
+				return headers;
+			}
+		}
+
+		/// <summary>The height of the headers above the band's rows: the caption header, the group headers and the column headers that show.</summary>
+		internal int GetTotalHeaderHeight()
+		{
+			int height = this.HeaderVisible ? this.Header.Height : 0;
+
+			if (this.GroupHeadersVisible)
+				height += MaxHeight(this.OrderedHeaders);
+
+			if (this.ColHeadersVisible)
+				height += MaxHeight(this.OrderedColumnHeaders);
+
+			return height;
+		}
+
+		private static int MaxHeight(HeadersCollection headers)
+		{
+			int height = 0;
+
+			foreach (HeaderBase header in headers)
+				height = Math.Max(height, header.Height);
+
+			return height;
+		}
+
+		/// <summary>Headers repeat above the band's rows wherever the rows of another band come between, as the row scroll region places them.</summary>
+		internal HeaderPlacement HeaderPlacementResolved
+		{
+			get { return HeaderPlacement.RepeatOnBreak; }
+		}
+
+		/// <summary>How far each level of group-by rows is indented.</summary>
+		internal int IndentationGroupByRowResolved
+		{
+			get { return 16; }
+		}
+
+		/// <summary>The indent of a group-by row: one step for each group-by row above it.</summary>
+		internal int CalcGroupByRowIndent(UltraGridGroupByRow groupByRow)
+		{
+			int level = 0;
+
+			for (UltraGridRow parent = groupByRow.ParentRow; parent is UltraGridGroupByRow; parent = parent.ParentRow)
+				level++;
+
+			return level * this.IndentationGroupByRowResolved;
+		}
+
+		/// <summary>Fixed headers are not offered (nothing fixes a header), so no band uses them.</summary>
+		internal bool UseFixedHeadersResolved(ColScrollRegion csr)
+		{
+			return this.UseFixedHeaders;
+		}
+
+		/// <summary>How far fixed headers move the band's headers right: not at all, as none are fixed.</summary>
+		internal int GetFixedHeaders_OriginDelta(ColScrollRegion csr)
+		{
+			return 0;
+		}
+
+		internal int GetFixedHeaders_ExtentDelta(ColScrollRegion csr)
+		{
+			return 0;
+		}
+
+		internal int GetFixedHeaders_BandHeader_SummaryFooter_RightDelta(ColScrollRegion csr)
+		{
+			return 0;
+		}
+
+		/// <summary>The active cell's border is one pixel thick.</summary>
+		internal int ActiveCellBorderThicknessResolved
+		{
+			get { return 1; }
+		}
+
+		internal bool HasSummaries
+		{
+			get { return null != this.summaries && this.summaries.Count > 0; }
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved
+		{
+			get { return this.BorderStyleHeaderResolved; }
+		}
+
+		internal UIElementBorderStyle GetBorderStyleSummaryFooterResolved(SummaryDisplayAreaContext context)
+		{
+			return this.BorderStyleRowResolved;
+		}
+
+		/// <summary>The caption of the band's summary footer.</summary>
+		internal string SummaryFooterCaption
+		{
+			get { return SR.GetString("SummaryFooterCaption", this.Header.Caption); }
+		}
+
+		#endregion // Rows area
 	}
 }

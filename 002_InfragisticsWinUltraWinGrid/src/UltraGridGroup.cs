@@ -34,6 +34,34 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The group's place among its band's groups.</summary>
+		public int Index
+		{
+			get { return this.groups.IndexOf( this ); }
+		}
+
+		internal bool HiddenResolved
+		{
+			get { return this.Header.HiddenResolved; }
+		}
+
+		/// <summary>The band's columns that show in this group.</summary>
+		internal System.Collections.Generic.List<UltraGridColumn> ColumnsResolved
+		{
+			get
+			{
+				System.Collections.Generic.List<UltraGridColumn> columns = new System.Collections.Generic.List<UltraGridColumn>( );
+
+				foreach ( UltraGridColumn column in this.Band.Columns )
+				{
+					if ( this == column.GroupResolved )
+						columns.Add( column );
+				}
+
+				return columns;
+			}
+		}
+
 		/// <summary>True for the band's first group that shows.</summary>
 		public bool FirstItem
 		{

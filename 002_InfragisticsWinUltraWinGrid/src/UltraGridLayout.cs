@@ -1608,6 +1608,12 @@ namespace Infragistics.Win.UltraWinGrid {
 			return UIElementBorderStyle.Solid == borderStyle || UIElementBorderStyle.Dotted == borderStyle || UIElementBorderStyle.Dashed == borderStyle;
 		}
 
+		/// <summary>True when two borders of these styles can be drawn as one.</summary>
+		internal bool CanMergeAdjacentBorders(UIElementBorderStyle borderStyle1, UIElementBorderStyle borderStyle2)
+		{
+			return borderStyle1 == borderStyle2 && this.CanMergeAdjacentBorders(borderStyle1);
+		}
+
 		public UIElementBorderStyle BorderStyle
 		{
 			get { return UIElementBorderStyle.Solid; }
@@ -1770,7 +1776,44 @@ namespace Infragistics.Win.UltraWinGrid {
 		/// <summary>Lays the visible rows out for the view style.</summary>
 		internal ViewStyleBase ViewStyleImpl
 		{
-			get { return this.viewStyleImpl ?? (this.viewStyleImpl = new ViewStyleBase()); }
+			get { return this.viewStyleImpl ?? (this.viewStyleImpl = new ViewStyleBase(this)); }
+		}
+
+		/// <summary>How the lines that join sibling rows are drawn; Default draws them dotted.</summary>
+		public RowConnectorStyle RowConnectorStyle
+		{
+			get { return this.rowConnectorStyle; }
+			set
+			{
+				if (this.rowConnectorStyle != value)
+				{
+					this.rowConnectorStyle = value;
+					this.NotifyPropChange(PropertyIds.RowConnectorStyle);
+				}
+			}
+		}
+
+		private RowConnectorStyle rowConnectorStyle;
+
+		internal RowConnectorStyle RowConnectorStyleResolved
+		{
+			get { return RowConnectorStyle.Default == this.rowConnectorStyle ? RowConnectorStyle.Dotted : this.rowConnectorStyle; }
+		}
+
+		/// <summary>Selected rows and cells show in their selected colours, with no overlay drawn over them.</summary>
+		internal Color SelectionOverlayColorResolved
+		{
+			get { return Color.Empty; }
+		}
+
+		internal Color SelectionOverlayBorderColorResolved
+		{
+			get { return Color.Empty; }
+		}
+
+		internal int SelectionOverlayBorderThicknessResolved
+		{
+			get { return 1; }
 		}
 
 		#endregion // Rows area

@@ -16,6 +16,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private HeaderClickAction headerClickAction;
 		private DefaultableBoolean hiddenWhenGroupBy;
 		private SortDirection initialSortDirection;
+		private ShowExpansionIndicator expansionIndicator;
 
 		public UltraGridOverride( )
 		{
@@ -192,6 +193,25 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>When rows show an expansion indicator; by default, where they have child rows.</summary>
+		public ShowExpansionIndicator ExpansionIndicator
+		{
+			get { return this.expansionIndicator; }
+			set
+			{
+				if ( this.expansionIndicator != value )
+				{
+					this.expansionIndicator = value;
+					this.NotifyPropChange( PropertyIds.ExpansionIndicator );
+				}
+			}
+		}
+
+		internal ShowExpansionIndicator ExpansionIndicatorResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.expansionIndicator, ShowExpansionIndicator.Default );
+		}
+
 		/// <summary>Takes every setting of the source.</summary>
 		internal void InitializeFrom( UltraGridOverride source, PropertyCategories propertyCategories )
 		{
@@ -202,6 +222,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.headerClickAction = source.headerClickAction;
 			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;
 			this.initialSortDirection = source.initialSortDirection;
+			this.expansionIndicator = source.expansionIndicator;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -217,6 +238,27 @@ namespace Infragistics.Win.UltraWinGrid
 				return setting( layout.Override );
 
 			return defaultValue;
+		}
+
+		private MergedCellStyle mergedCellStyle;
+
+		/// <summary>When adjacent cells of equal value in a column merge into one.</summary>
+		public MergedCellStyle MergedCellStyle
+		{
+			get { return this.mergedCellStyle; }
+			set
+			{
+				if ( this.mergedCellStyle != value )
+				{
+					this.mergedCellStyle = value;
+					this.NotifyPropChange( PropertyIds.MergedCellStyle );
+				}
+			}
+		}
+
+		internal MergedCellStyle MergedCellStyleResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.mergedCellStyle, MergedCellStyle.Never );
 		}
 	}
 }

@@ -45,21 +45,28 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.hasHeader = value; }
 		}
 
-		/// <summary>The height of the column headers drawn above the row, or 0.</summary>
+		/// <summary>The height of the band's headers drawn above the row, or 0.</summary>
 		internal int HeaderHeight
 		{
-			get
-			{
-				int height = 0;
+			get { return this.hasHeader ? this.Band.GetTotalHeaderHeight() : 0; }
+		}
 
-				if (this.hasHeader)
-				{
-					foreach (HeaderBase header in this.Band.OrderedColumnHeaders)
-						height = Math.Max(height, header.Height);
-				}
+		/// <summary>The row whose headers are drawn with this one's though it isn't shown; none as the headers scroll with their rows.</summary>
+		internal VisibleRow AttachedHeadersRow
+		{
+			get { return null; }
+		}
 
-				return height;
-			}
+		/// <summary>Where the row is cut off, from its top; -1 as rows are shown whole.</summary>
+		internal int ClipBottomTo
+		{
+			get { return -1; }
+		}
+
+		/// <summary>True when the row stands for the card area of a band in card view.</summary>
+		internal bool IsCardArea
+		{
+			get { return this.Band.CardView; }
 		}
 
 		/// <summary>The top of the row's headers (or of the row, without headers), from the region's origin.</summary>
@@ -91,16 +98,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.GetTopInClient() + this.GetTotalHeight(); }
 		}
 
-		/// <summary>The row's rectangle on the grid, below its headers: from its band's indent in the column region over the pre-row area, row selector and cells.</summary>
+		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region over the pre-row area, row selector and cells.</summary>
 		internal System.Drawing.Rectangle GetDimensions(ColScrollRegion csr, VisibleRowDimensions dimensions, DimOriginBase origin)
 		{
-			UltraGridBand band = this.Band;
-			UIElement main = this.rsr.Layout.UIElementInternal;
-			System.Drawing.Point dataArea = null == main ? System.Drawing.Point.Empty : main.RectInsideBorders.Location;
-			int preRow = RowColRegionIntersectionUIElement.HasPreRowArea(band) ? RowColRegionIntersectionUIElement.PREROW_WIDTH : 0;
-
-			return new System.Drawing.Rectangle(dataArea.X + csr.Position + band.HierarchicalLevel * RowColRegionIntersectionUIElement.BAND_INDENT,
-				dataArea.Y + this.GetTopInClient() + this.HeaderHeight, preRow + RowColRegionIntersectionUIElement.GetBandExtent(band), this.row.Height);
+			return new System.Drawing.Rectangle(csr.Origin - csr.Position + csr.GetBandOrigin(this.Band),
+				this.GetTopInClient() + this.HeaderHeight, csr.GetBandExtent(this.Band), this.row.Height);
 		}
 
 		/// <summary>Rows are placed edge to edge here, so none skips its top border.</summary>

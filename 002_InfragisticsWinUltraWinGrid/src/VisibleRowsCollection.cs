@@ -35,9 +35,49 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
-		public IEnumerator GetEnumerator()
+		public VisibleRowEnumerator GetEnumerator()
 		{
-			return this.list.GetEnumerator();
+			return new VisibleRowEnumerator(this.list.GetEnumerator());
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return this.GetEnumerator();
+		}
+
+		/// <summary>Goes through the visible rows, typed.</summary>
+		public class VisibleRowEnumerator : IEnumerator, System.IDisposable
+		{
+			private readonly IEnumerator inner;
+
+			internal VisibleRowEnumerator(IEnumerator inner)
+			{
+				this.inner = inner;
+			}
+
+			public VisibleRow Current
+			{
+				get { return (VisibleRow)this.inner.Current; }
+			}
+
+			object IEnumerator.Current
+			{
+				get { return this.inner.Current; }
+			}
+
+			public bool MoveNext()
+			{
+				return this.inner.MoveNext();
+			}
+
+			public void Reset()
+			{
+				this.inner.Reset();
+			}
+
+			public void Dispose()
+			{
+			}
 		}
 	}
 }
