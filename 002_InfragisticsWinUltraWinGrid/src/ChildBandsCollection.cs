@@ -41,6 +41,39 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.list.Find(c => c.Band == band); }
 		}
 
+		public int IndexOf(UltraGridChildBand childBand)
+		{
+			return this.list.IndexOf(childBand);
+		}
+
+		/// <summary>The first row not hidden in the child bands, in band order.</summary>
+		internal UltraGridRow GetFirstVisibleRow()
+		{
+			foreach (UltraGridChildBand childBand in this.list)
+			{
+				UltraGridRow row = childBand.Rows.GetFirstVisibleRow();
+
+				if (null != row)
+					return row;
+			}
+
+			return null;
+		}
+
+		/// <summary>The last row not hidden in the child bands, in band order.</summary>
+		internal UltraGridRow GetLastVisibleRow()
+		{
+			for (int i = this.list.Count - 1; i >= 0; i--)
+			{
+				UltraGridRow row = this.list[i].Rows.GetLastVisibleRow();
+
+				if (null != row)
+					return row;
+			}
+
+			return null;
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return this.list.GetEnumerator();

@@ -120,10 +120,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if (includeSpecialRows && null != rowCallback && this.band.Summaries.Count > 0)
 				{
-					if (null == this.summaryRow)
-						this.summaryRow = new UltraGridSummaryRow(this);
-
-					if (!rowCallback.ProcessRow(this.summaryRow))
+					if (!rowCallback.ProcessRow(this.SummaryRow))
 						return false;
 				}
 
@@ -169,9 +166,84 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null; }
 		}
 
+		/// <summary>The special row that stands for the rows' summaries, made on first use.</summary>
+		internal UltraGridSummaryRow SummaryRow
+		{
+			get { return this.summaryRow ?? (this.summaryRow = new UltraGridSummaryRow(this)); }
+		}
+
+		/// <summary>True when the band has summaries, so these rows have summary values to show.</summary>
+		internal bool HasSummaryValues
+		{
+			get { return this.band.HasSummaries; }
+		}
+
+		/// <summary>True when the rows are group-by rows.</summary>
+		internal bool IsGroupByRows
+		{
+			get { return this.Count > 0 && this[0].IsGroupByRow; }
+		}
+
+		/// <summary>True for the grid's top rows.</summary>
+		internal bool IsTopLevel
+		{
+			get { return null == this.parentRow; }
+		}
+
+		/// <summary>The child band island these rows are, or null for the top rows.</summary>
+		internal UltraGridChildBand ParentChildBand
+		{
+			get { return null == this.parentRow ? null : this.parentRow.ChildBands[this.band]; }
+		}
+
 		#endregion // Properties
 
 		#region Methods
+
+		/// <summary>The special rows shown above the data rows: the filter row and a template add-row placed on top, where there are.</summary>
+		internal UltraGridRow[] GetTopSpecialRows()
+		{
+			List<UltraGridRow> rows = new List<UltraGridRow>();
+
+			if (this.IsFilterRowVisibleHelper)
+				rows.Add(this.FilterRow);
+
+			if (null != this.TemplateAddRow && TemplateAddRowLocation.Top == this.TemplateRowLocationDefault)
+				rows.Add(this.TemplateAddRow);
+
+			return rows.ToArray();
+		}
+
+		/// <summary>The special rows shown below the data rows: the summary row when the band has summaries.</summary>
+		internal UltraGridRow[] GetBottomSpecialRows()
+		{
+			return this.HasSummaryValues ? new UltraGridRow[] { this.SummaryRow } : new UltraGridRow[0];
+		}
+
+		/// <summary>The rows in the order shown, with the special rows before and after the data rows when asked for.</summary>
+		internal UltraGridRow[] GetRows(IncludeRowTypes includeRowTypes)
+		{
+			if (0 == (includeRowTypes & IncludeRowTypes.SpecialRows))
+				return this.Rows.ToArray();
+
+			return this.GetTopSpecialRows().Concat(this.Rows).Concat(this.GetBottomSpecialRows()).ToArray();
+		}
+
+		internal UltraGridRow GetFirstVisibleRow(IncludeRowTypes includeRowTypes = IncludeRowTypes.SpecialRows)
+		{
+			return this.GetRows(includeRowTypes).FirstOrDefault(row => !row.HiddenResolved);
+		}
+
+		internal UltraGridRow GetLastVisibleRow(IncludeRowTypes includeRowTypes = IncludeRowTypes.SpecialRows)
+		{
+			return this.GetRows(includeRowTypes).LastOrDefault(row => !row.HiddenResolved);
+		}
+
+		/// <summary>How many of the rows are not hidden.</summary>
+		internal int GetVisibleRowCount(bool includeSpecialRows)
+		{
+			return this.GetRows(includeSpecialRows ? IncludeRowTypes.SpecialRows : IncludeRowTypes.DataRowsOnly).Count(row => !row.HiddenResolved);
+		}
 
 		public IEnumerator GetEnumerator()
 		{

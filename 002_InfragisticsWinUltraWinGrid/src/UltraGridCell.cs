@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.ComponentModel;
 using Infragistics.Win;
 
@@ -103,6 +104,40 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void InvalidateItemAllRegions()
 		{
 			this.InvalidateItem();
+		}
+
+		/// <summary>True when the cell is among the grid's selected cells.</summary>
+		public bool Selected
+		{
+			get
+			{
+				UltraGrid grid = this.row.Layout.Grid as UltraGrid;
+				return null != grid && grid.HasSelectedBeenAllocated && grid.Selected.Cells.Contains(this);
+			}
+		}
+
+		internal EmbeddableEditorBase EditorResolved
+		{
+			get { return this.row.GetEditorResolved(this.column); }
+		}
+
+		/// <summary>The cell's element within the row's element in the scroll regions given.</summary>
+		internal UIElement GetUIElement(RowScrollRegion rsr, ColScrollRegion csr)
+		{
+			UIElement rowElement = this.row.GetUIElement(rsr, csr, true);
+			return null == rowElement ? null : rowElement.GetDescendant(typeof(CellUIElementBase), this.column);
+		}
+
+		/// <summary>The rectangle of the active cell's border: the stroke's centre line when forDestination is false, else the area the stroke covers.</summary>
+		internal static Rectangle CalculateCellOverlayRect(UIElement cellElement, int borderThickness, bool forDestination)
+		{
+			Rectangle rect = cellElement.Rect;
+
+			if (forDestination)
+				return rect;
+
+			int half = borderThickness / 2;
+			return new Rectangle(rect.X + half, rect.Y + half, rect.Width - borderThickness, rect.Height - borderThickness);
 		}
 
 		#region Activation and edit mode

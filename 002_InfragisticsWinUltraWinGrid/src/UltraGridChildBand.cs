@@ -28,6 +28,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band; }
 		}
 
+		/// <summary>The position of the island among the parent row's child bands.</summary>
+		public int Index
+		{
+			get { return this.parentRow.ChildBands.IndexOf(this); }
+		}
+
 		public override string Key
 		{
 			get { return this.band.Key; }

@@ -3748,6 +3748,86 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Settings
 
+		#region Merged cells
+
+		private System.Collections.Generic.Dictionary<UltraGridRow, MergedCell> mergedCells;
+
+		/// <summary>True when the column's cells merge: its MergedCellStyle, else the override's, is Always, or OnlyWhenSorted while the column is sorted.</summary>
+		internal bool MergedCellEnabledResolved
+		{
+			get
+			{
+				if ( null == this.band )
+					return false;
+
+				MergedCellStyle style = MergedCellStyle.Default != this.mergedCellStyle ? this.mergedCellStyle : this.band.Override.MergedCellStyleResolved( this.band );
+
+				return MergedCellStyle.Always == style
+					|| ( MergedCellStyle.OnlyWhenSorted == style && ( SortIndicator.Ascending == this.SortIndicator || SortIndicator.Descending == this.SortIndicator ) );
+			}
+		}
+
+		/// <summary>The merged cell the row's cell of this column is part of, or null when no adjacent sibling holds an equal value.</summary>
+		internal MergedCell GetMergedCell( UltraGridRow row )
+		{
+			if ( !this.MergedCellEnabledResolved || !row.IsDataRow || row.HiddenResolved )
+				return null;
+
+			System.Collections.Generic.List<UltraGridRow> rows = new System.Collections.Generic.List<UltraGridRow>( );
+			rows.Add( row );
+
+			for ( UltraGridRow prev = row.GetVisibleSiblingRow( false, false, IncludeRowTypes.DataRowsOnly ); null != prev && this.CanMergeCells( prev, rows[0] ); prev = prev.GetVisibleSiblingRow( false, false, IncludeRowTypes.DataRowsOnly ) )
+				rows.Insert( 0, prev );
+
+			for ( UltraGridRow next = row.GetVisibleSiblingRow( true, false, IncludeRowTypes.DataRowsOnly ); null != next && this.CanMergeCells( rows[rows.Count - 1], next ); next = next.GetVisibleSiblingRow( true, false, IncludeRowTypes.DataRowsOnly ) )
+				rows.Add( next );
+
+			if ( rows.Count < 2 )
+				return null;
+
+			// The same run gives back the same object, so its element is found again on the next pass.
+			if ( null == this.mergedCells )
+				this.mergedCells = new System.Collections.Generic.Dictionary<UltraGridRow, MergedCell>( );
+
+			MergedCell cell;
+
+			if ( !this.mergedCells.TryGetValue( rows[0], out cell ) || !cell.Spans( rows ) )
+				this.mergedCells[rows[0]] = cell = new MergedCell( this, rows );
+
+			return cell;
+		}
+
+		/// <summary>True when the lower row's cell joins the upper's: equal values (texts with MergeSameText), and no child rows shown between them.</summary>
+		private bool CanMergeCells( UltraGridRow upper, UltraGridRow lower )
+		{
+			if ( upper.Expanded && upper.HasChildBandsAllocated && null != upper.ChildBands.GetFirstVisibleRow( ) )
+				return false;
+
+			if ( MergedCellEvaluationType.MergeSameText == this.mergedCellEvaluationType )
+				return this.GetCellText( upper ) == this.GetCellText( lower );
+
+			return object.Equals( upper.GetCellValue( this ), lower.GetCellValue( this ) );
+		}
+
+		#endregion // Merged cells
+
+		/// <summary>The next or prior column shown in the band, or null at the edge.</summary>
+		internal UltraGridColumn GetRelatedVisibleColumn( VisibleRelation relation )
+		{
+			HeadersCollection headers = this.band.OrderedColumnHeaders;
+
+			for ( int i = 0; i < headers.Count; i++ )
+			{
+				if ( headers[i].Column == this )
+				{
+					int index = VisibleRelation.Next == relation ? i + 1 : i - 1;
+					return index >= 0 && index < headers.Count ? headers[index].Column : null;
+				}
+			}
+
+			return null;
+		}
+
 		/// <summary>True when the column takes a place in its band's row layout.</summary>
 		internal bool IsVisibleInLayout
 		{

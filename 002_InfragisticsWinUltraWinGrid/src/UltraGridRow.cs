@@ -595,9 +595,23 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.GetUIElement(null, null, true);
 		}
 
+		/// <summary>The row's element in the intersection of the scroll regions given (in the first one showing the row when they are null).</summary>
 		internal UIElement GetUIElement(RowScrollRegion rsr, ColScrollRegion csr, bool verify)
 		{
 			UIElement element = this.Layout.GetUIElement(verify);
+			UIElement dataArea = null == element || null == rsr || null == csr ? null : element.GetDescendant(typeof(DataAreaUIElement));
+
+			if (null != dataArea)
+			{
+				foreach (UIElement child in dataArea.ChildElements)
+				{
+					RowColRegionIntersectionUIElement intersection = child as RowColRegionIntersectionUIElement;
+
+					if (null != intersection && intersection.RowScrollRegion == rsr && intersection.ColScrollRegion == csr)
+						return intersection.GetDescendant(typeof(RowUIElementBase), this);
+				}
+			}
+
 			return null == element ? null : element.GetDescendant(typeof(RowUIElementBase), this);
 		}
 
@@ -679,5 +693,218 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return 1 == this.Index % 2; }
 		}
+
+		internal UIElement GetUIElement(RowScrollRegion rsr, ColScrollRegion csr)
+		{
+			return this.GetUIElement(rsr, csr, true);
+		}
+
+		/// <summary>The accessible object of the band headers shown with this row, or null where none are.</summary>
+		internal AccessibleObject ColHeadersAccessibilityObject
+		{
+			get
+			{
+				UIElement element = this.Layout.UIElementInternal.GetDescendant(typeof(BandHeadersUIElement), this);
+
+				return null == element ? null : element.AccessibilityInstance;
+			}
+		}
+
+		#region Rows area
+
+		private Hashtable elementClipRects;
+
+		/// <summary>Where the row stays while others scroll; nothing in the grid can fix a row, so every row scrolls.</summary>
+		internal FixedRowStyle FixedResolvedLocation
+		{
+			get { return FixedRowStyle.Default; }
+		}
+
+		internal int RowSpacingAfterResolved
+		{
+			get { return this.RowSpacingAfterResolvedBase; }
+		}
+
+		/// <summary>True when the row's siblings are group-by rows.</summary>
+		internal bool IsFromGroupByRowsParentCollection
+		{
+			get { return null != this.parentCollection && this.parentCollection.IsGroupByRows; }
+		}
+
+		internal bool IsUnModifiedAddRowFromTemplate
+		{
+			get { return this.IsAddRowFromTemplate; }
+		}
+
+		internal bool IsUnmodifiedTemplateAddRow
+		{
+			get { return this.IsTemplateAddRow; }
+		}
+
+		internal string GetCellText(UltraGridColumn column)
+		{
+			return column.GetCellText(this);
+		}
+
+		/// <summary>The rows beside this one in its collection, special rows before and after the data rows when asked for.</summary>
+		private UltraGridRow[] GetSiblings(IncludeRowTypes includeRowTypes)
+		{
+			if (null == this.parentCollection)
+				return new UltraGridRow[] { this };
+
+			return this.parentCollection.GetRows(includeRowTypes);
+		}
+
+		/// <summary>The next (or previous) sibling that is not hidden; with spanBands, the search goes on into the parent's other child bands.</summary>
+		internal UltraGridRow GetVisibleSiblingRow(bool next, bool spanBands, IncludeRowTypes includeRowTypes)
+		{
+			UltraGridRow[] siblings = this.GetSiblings(includeRowTypes);
+			int step = next ? 1 : -1;
+
+			for (int i = Array.IndexOf(siblings, this) + step; i >= 0 && i < siblings.Length; i += step)
+			{
+				if (!siblings[i].HiddenResolved)
+					return siblings[i];
+			}
+
+			return spanBands ? this.GetRowInSiblingBand(next, includeRowTypes) : null;
+		}
+
+		/// <summary>The first visible row of the next child band of the parent row that has one (the last of the previous one when going back).</summary>
+		private UltraGridRow GetRowInSiblingBand(bool next, IncludeRowTypes includeRowTypes)
+		{
+			UltraGridChildBand childBand = this.ParentChildBand;
+
+			if (null == childBand)
+				return null;
+
+			ChildBandsCollection childBands = this.ParentRow.ChildBands;
+
+			for (int i = childBands.IndexOf(childBand) + (next ? 1 : -1); i >= 0 && i < childBands.Count; i += next ? 1 : -1)
+			{
+				RowsCollection rows = childBands[i].Rows;
+				UltraGridRow row = next ? rows.GetFirstVisibleRow(includeRowTypes) : rows.GetLastVisibleRow(includeRowTypes);
+
+				if (null != row)
+					return row;
+			}
+
+			return null;
+		}
+
+		internal bool HasPrevSibling(bool spanBands, bool excludeHidden, IncludeRowTypes includeRowTypes)
+		{
+			return null != this.GetVisibleSiblingRow(false, spanBands, includeRowTypes);
+		}
+
+		internal bool HasNextSibling(bool spanBands, bool excludeHidden, IncludeRowTypes includeRowTypes)
+		{
+			return null != this.GetVisibleSiblingRow(true, spanBands, includeRowTypes);
+		}
+
+		/// <summary>True when an earlier child band of the parent row shows a row.</summary>
+		internal bool HasSiblingInPrevSiblingBand(bool excludeHidden, bool includeSpecialRows)
+		{
+			return null != this.GetRowInSiblingBand(false, includeSpecialRows ? IncludeRowTypes.SpecialRows : IncludeRowTypes.DataRowsOnly);
+		}
+
+		/// <summary>True when a later child band of the parent row shows a row.</summary>
+		internal bool HasSiblingInNextSiblingBand(bool excludeHidden, bool includeSpecialRows)
+		{
+			return null != this.GetRowInSiblingBand(true, includeSpecialRows ? IncludeRowTypes.SpecialRows : IncludeRowTypes.DataRowsOnly);
+		}
+
+		/// <summary>The row shown just above this one: the previous sibling's last shown descendant, the sibling itself, or the parent row.</summary>
+		internal UltraGridRow GetPrevVisibleRow()
+		{
+			UltraGridRow prev = this.GetVisibleSiblingRow(false, true, IncludeRowTypes.DataRowsOnly);
+
+			if (null == prev)
+				return this.ParentRow;
+
+			while (prev.Expanded && prev.HasChildBandsAllocated)
+			{
+				UltraGridRow last = prev.ChildBands.GetLastVisibleRow();
+
+				if (null == last)
+					break;
+
+				prev = last;
+			}
+
+			return prev;
+		}
+
+		/// <summary>The row's position among the rows the grid scrolls through, or -1 when it isn't one of them.</summary>
+		internal int VisibleIndex
+		{
+			get
+			{
+				UltraGridBase grid = this.Layout.Grid;
+				return null == grid ? -1 : grid.ActiveRowScrollRegion.GetScrollableRows().IndexOf(this);
+			}
+		}
+
+		/// <summary>The row's element leaves out the spacing before and after the row.</summary>
+		internal void AdjustUIElementRect(ref System.Drawing.Rectangle rect)
+		{
+			int before = this.RowSpacingBeforeResolvedBase;
+			rect.Y += before;
+			rect.Height -= before + this.RowSpacingAfterResolvedBase;
+		}
+
+		/// <summary>Forgets the clip rectangles kept for the row's old elements that were not reused.</summary>
+		internal void AfterElementAdded(UIElement element, UIElementsCollection oldElements, ref System.Drawing.Rectangle rcElement)
+		{
+			if (null == this.elementClipRects || null == oldElements)
+				return;
+
+			foreach (object old in oldElements)
+				this.elementClipRects.Remove(old);
+		}
+
+		private System.Drawing.Rectangle[] GetElementClipRects(UIElement element, bool create)
+		{
+			if (null == this.elementClipRects)
+			{
+				if (!create)
+					return null;
+
+				this.elementClipRects = new Hashtable();
+			}
+
+			System.Drawing.Rectangle[] rects = (System.Drawing.Rectangle[])this.elementClipRects[element];
+
+			if (null == rects && create)
+				this.elementClipRects[element] = rects = new System.Drawing.Rectangle[2];
+
+			return rects;
+		}
+
+		/// <summary>The part of the element visible when it was last placed.</summary>
+		internal System.Drawing.Rectangle GetElementLastClipRect(UIElement element)
+		{
+			System.Drawing.Rectangle[] rects = this.GetElementClipRects(element, false);
+			return null == rects ? System.Drawing.Rectangle.Empty : rects[0];
+		}
+
+		internal void SetElementLastClipRect(UIElement element, System.Drawing.Rectangle rect)
+		{
+			this.GetElementClipRects(element, true)[0] = rect;
+		}
+
+		/// <summary>The part of the element it draws in when cut off partway, else empty.</summary>
+		internal System.Drawing.Rectangle GetElementClipSelfRect(UIElement element)
+		{
+			System.Drawing.Rectangle[] rects = this.GetElementClipRects(element, false);
+			return null == rects ? System.Drawing.Rectangle.Empty : rects[1];
+		}
+
+		internal void SetElementClipSelfRect(UIElement element, System.Drawing.Rectangle rect)
+		{
+			this.GetElementClipRects(element, true)[1] = rect;
+		}
+
+		#endregion // Rows area
 	}
 }
