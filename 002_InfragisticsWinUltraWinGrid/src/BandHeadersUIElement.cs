@@ -5,9 +5,52 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>A band's column headers, side by side above the band's rows.</summary>
 	public class BandHeadersUIElement : UIElement
 	{
-		public BandHeadersUIElement( UIElement parent, UltraGridBand band ) : base( parent )
+		private RowsCollection rows;
+		private UltraGridRow row;
+		private Rectangle clipSelfRect = Rectangle.Empty;
+
+		public BandHeadersUIElement( UIElement parent ) : base( parent )
+		{
+		}
+
+		/// <summary>Shows the band's headers, above the rows given (null where the headers stand alone) and the row given (null for a card area or fixed headers).</summary>
+		internal void InitializeBand( UltraGridBand band, bool forceAlignLeft, RowsCollection rows, UltraGridRow row )
 		{
 			this.PrimaryContext = band;
+			this.rows = rows;
+			this.row = row;
+			this.clipSelfRect = Rectangle.Empty;
+		}
+
+		/// <summary>The band, its header, the rows and the row the headers stand for; no parent's rows or row.</summary>
+		public override object GetContext( System.Type type, bool checkParentElementContexts )
+		{
+			if ( typeof( BandHeader ) == type )
+				return this.Band.Header;
+
+			if ( typeof( RowsCollection ) == type )
+				return this.rows;
+
+			if ( typeof( UltraGridRow ) == type )
+				return this.row;
+
+			return base.GetContext( type, checkParentElementContexts );
+		}
+
+		/// <summary>Cuts the headers' drawing to the rectangle (headers of a row cut off partway); empty draws them whole.</summary>
+		internal void InternalSetClipSelfRegion( Rectangle clipSelfRect )
+		{
+			this.clipSelfRect = clipSelfRect;
+		}
+
+		protected override bool ClipSelf
+		{
+			get { return !this.clipSelfRect.IsEmpty; }
+		}
+
+		public override Region Region
+		{
+			get { return this.clipSelfRect.IsEmpty ? base.Region : new Region( this.clipSelfRect ); }
 		}
 
 		private System.Windows.Forms.AccessibleObject accessibilityObject;

@@ -9,6 +9,30 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		public UltraGridCell Cell
+		{
+			get { return this.Row.Cells[ this.Column ]; }
+		}
+
+		/// <summary>The part of the cell its row draws: the cell cut by the row's clip.</summary>
+		internal System.Drawing.Rectangle GetResolvedClipSelfRect( )
+		{
+			RowUIElementBase rowElement = (RowUIElementBase)this.GetAncestor( typeof( RowUIElementBase ) );
+			return null == rowElement ? this.Rect : System.Drawing.Rectangle.Intersect( this.Rect, rowElement.GetResolvedClipSelfRect( ) );
+		}
+
+		/// <summary>True when the cell's border on the side lies on its neighbour's: solid borders and no cell spacing.</summary>
+		internal bool CanMergeBorderSide( Border3DSide side )
+		{
+			return 0 == this.Row.Band.CellSpacingResolved && this.Row.Layout.CanMergeAdjacentBorders( this.BorderStyle );
+		}
+
+		/// <summary>The cells the element's position shows, left to right: its own cell.</summary>
+		internal UltraGridCell[] GetAllCellsFromPosition( bool rightToLeft )
+		{
+			return new UltraGridCell[] { this.Cell };
+		}
+
 		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			if ( MouseButtons.Left != e.Button || adjustableArea )

@@ -40,6 +40,12 @@ namespace Infragistics.Win.UltraWinGrid
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 
+		/// <summary>The cell's resolved look, for drawing over it.</summary>
+		internal void InternalInitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			this.InitAppearance( ref appearance, ref requestedProps );
+		}
+
 		/// <summary>The editor's element in the cell, else null.</summary>
 		internal UIElement FindEmbeddableUIElement( )
 		{

@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>Base of a row's cell area: one cell element for each visible column, left to right.</summary>
+	/// <summary>Base of a row's cell area: one cell element for each visible column, left to right (in a card, one below the other).</summary>
 	public abstract class RowCellAreaUIElementBase : UIElement
 	{
 		protected RowCellAreaUIElementBase( UIElement parent ) : base( parent )
@@ -21,6 +21,7 @@ namespace Infragistics.Win.UltraWinGrid
 			UltraGridRow row = this.Row;
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
 			int left = this.Rect.Left;
+			int top = 0;
 
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
@@ -31,7 +32,9 @@ namespace Infragistics.Win.UltraWinGrid
 				CellUIElementBase cell = this.CreateCellUIElement( oldElems );
 				cell.InitializeCell( header.Column, row );
 				Rectangle itemRect;
-				if ( null == dims )
+				if ( row.Band.CardView )
+					cell.Rect = new Rectangle( this.Rect.Left, this.Rect.Top + top, this.Rect.Width, row.Band.RowHeightResolved );
+				else if ( null == dims )
 					cell.Rect = new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height );
 				else if ( dims.TryGetValue( header.Column, out itemRect ) )
 					cell.Rect = new Rectangle( this.Rect.Left + itemRect.X, this.Rect.Top + itemRect.Y, itemRect.Width, itemRect.Height );
@@ -40,9 +43,32 @@ namespace Infragistics.Win.UltraWinGrid
 				cell.DirtyChildElements( );
 				this.ChildElements.Add( cell );
 				left += header.Column.Width;
+				top += row.Band.RowHeightResolved;
 			}
 
 			oldElems.DisposeElements( );
+		}
+
+		/// <summary>How far right of the cell area the column's cell starts.</summary>
+		internal static int GetCellOffset( UltraGridColumn column )
+		{
+			int offset = 0;
+
+			foreach ( ColumnHeader header in column.Band.OrderedColumnHeaders )
+			{
+				if ( header.Column == column )
+					break;
+
+				offset += header.Column.Width;
+			}
+
+			return offset;
+		}
+
+		/// <summary>The part of the cell area its row draws.</summary>
+		internal Rectangle DrawingRect
+		{
+			get { return Rectangle.Intersect( this.Rect, ( (RowUIElementBase)this.Parent ).GetResolvedClipSelfRect( ) ); }
 		}
 
 		/// <summary>The size the row layout places the cells in.</summary>

@@ -12,7 +12,9 @@ namespace Infragistics.Win.UltraWinGrid
 		internal enum Role
 		{
 			EmptyRowsArea,
-			RowSelector
+			RowSelector,
+			SummaryFooter,
+			SummaryValue
 		}
 
 		/// <summary>The style role of a part of the layout's grid.</summary>

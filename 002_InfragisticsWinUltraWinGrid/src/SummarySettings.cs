@@ -1,4 +1,6 @@
+using System;
 using Infragistics.Shared;
+using Infragistics.Win.CalcEngine;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -12,6 +14,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridColumn summaryPositionColumn;
 		private SummaryDisplayAreas summaryDisplayArea = SummaryDisplayAreas.Bottom;
 		private string displayFormat = "{0}";
+		private int lines = 1;
+		private string formula;
+		private IUltraCalcFormula compiledFormula;
 
 		internal SummarySettings(UltraGridBand band, string key, SummaryType summaryType, UltraGridColumn sourceColumn)
 		{
@@ -66,11 +71,85 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.summaryDisplayArea = value; }
 		}
 
+		/// <summary>How many lines of text the summary's value shows in.</summary>
+		public int Lines
+		{
+			get { return this.lines; }
+			set
+			{
+				if (value < 1)
+					throw new ArgumentOutOfRangeException("value");
+
+				this.lines = value;
+				this.Changed();
+			}
+		}
+
+		/// <summary>The height of the summary's value in a footer: its lines of the grid's font, with padding and borders.</summary>
+		internal int LineHeight
+		{
+			get
+			{
+				UltraGridBase grid = this.band.Layout.Grid;
+				System.Drawing.Font font = null == grid ? System.Windows.Forms.Control.DefaultFont : grid.Font;
+				return this.lines * font.Height + 2 * (this.band.CellPaddingResolved + this.band.Layout.GetBorderThickness(this.band.BorderStyleSummaryValueResolved)) + 2;
+			}
+		}
+
+		/// <summary>The formula a Formula summary computes through the grid's calc manager, such as sum([Price])*2.</summary>
+		public string Formula
+		{
+			get { return this.formula; }
+			set
+			{
+				this.formula = value;
+				this.CompileFormula();
+				this.Changed();
+			}
+		}
+
+		internal IUltraCalcFormula CompiledFormula
+		{
+			get { return this.compiledFormula; }
+		}
+
+		/// <summary>Compiles a Formula summary's formula into the grid's calc manager, in place of the one before.</summary>
+		internal void CompileFormula()
+		{
+			UltraGridBase grid = this.band.Layout.Grid;
+			IUltraCalcManager calcManager = null == grid ? null : grid.CalcManager;
+
+			if (null != this.compiledFormula && null != calcManager)
+				calcManager.RemoveFormula(this.compiledFormula);
+
+			this.compiledFormula = null;
+
+			if (null == calcManager || SummaryType.Formula != this.summaryType || GridUtils.IsEmpty(this.formula))
+				return;
+
+			IUltraCalcFormula compiled = calcManager.CompileFormula(grid.CalcReference.FindItem(this.Key), this.formula);
+
+			if (!compiled.HasSyntaxError)
+			{
+				this.compiledFormula = compiled;
+				calcManager.AddFormula(compiled);
+			}
+		}
+
+		private void Changed()
+		{
+			this.band.Layout.DirtyGridElement(true);
+		}
+
 		/// <summary>The format of the summary's text; {0} is the value.</summary>
 		public string DisplayFormat
 		{
 			get { return this.displayFormat; }
-			set { this.displayFormat = value; }
+			set
+			{
+				this.displayFormat = value;
+				this.Changed();
+			}
 		}
 	}
 }

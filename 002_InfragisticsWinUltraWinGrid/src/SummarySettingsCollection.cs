@@ -38,6 +38,29 @@ namespace Infragistics.Win.UltraWinGrid
 			this.Changed();
 		}
 
+		/// <summary>True when a summary of the footer shows under a column.</summary>
+		internal bool HasFixedSummaries(SummaryDisplayAreaContext context)
+		{
+			return this.HasSummaries(context, true);
+		}
+
+		/// <summary>True when a summary of the footer shows left, centre or right.</summary>
+		internal bool HasFreeFormSummaries(SummaryDisplayAreaContext context)
+		{
+			return this.HasSummaries(context, false);
+		}
+
+		private bool HasSummaries(SummaryDisplayAreaContext context, bool fixedArea)
+		{
+			foreach (SummarySettings summary in this.list)
+			{
+				if (context.Contains(summary) && fixedArea == (SummaryPosition.UseSummaryPositionColumn == summary.SummaryPosition))
+					return true;
+			}
+
+			return false;
+		}
+
 		private void Changed()
 		{
 			if (null != this.band.Layout.Grid)

@@ -1,6 +1,6 @@
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>What a summary computes over its column's cells.</summary>
+	/// <summary>What a summary computes over its column's cells; Formula computes the summary's formula through the grid's calc manager.</summary>
 	public enum SummaryType
 	{
 		Average,
@@ -8,5 +8,6 @@ namespace Infragistics.Win.UltraWinGrid
 		Maximum,
 		Minimum,
 		Sum,
+		Formula,
 	}
 }

@@ -39,6 +39,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
+				if (SummaryType.Formula == this.summarySettings.SummaryType)
+				{
+					bool isError;
+					return RefUtils.GetFormulaCalcValue(this.CalcReference, out isError, null);
+				}
+
 				UltraGridColumn column = this.summarySettings.SourceColumn;
 				bool inDouble = typeof(double) == column.DataType || typeof(float) == column.DataType;
 				SummaryType type = this.summarySettings.SummaryType;
@@ -99,13 +105,42 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.rows.Layout.Grid; }
 		}
 
-		internal UIElementBorderStyle BorderStyleResolved
+		/// <summary>The collection the value is one of.</summary>
+		internal SummaryValuesCollection ParentCollection
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.rows.SummaryValues; }
 		}
 
+		/// <summary>The value's tooltip: its text, so a value cut off by its column can be read.</summary>
+		internal string ToolTipTextResolved
+		{
+			get { return this.SummaryText; }
+		}
+
+		internal UIElementBorderStyle BorderStyleResolved
+		{
+			get { return this.rows.Band.BorderStyleSummaryValueResolved; }
+		}
+
+		/// <summary>Values are right-aligned, text values left-aligned; centred vertically.</summary>
 		internal void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags requestedProps)
 		{
+			if (0 != (requestedProps & AppearancePropFlags.TextHAlign))
+			{
+				appData.TextHAlign = this.Value is string ? HAlign.Left : HAlign.Right;
+				requestedProps &= ~AppearancePropFlags.TextHAlign;
+			}
+
+			if (0 != (requestedProps & AppearancePropFlags.TextVAlign))
+			{
+				appData.TextVAlign = VAlign.Middle;
+				requestedProps &= ~AppearancePropFlags.TextVAlign;
+			}
+		}
+
+		internal void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags requestedProps, SummaryDisplayAreaContext context)
+		{
+			this.ResolveAppearance(ref appData, ref requestedProps);
 		}
 	}
 }

@@ -2,8 +2,8 @@ using Infragistics.Win.CalcEngine;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The calc reference of a summary's value over one rows collection; it changes with the summary's source column.</summary>
-	internal class SummaryValueReference : UltraGridRefBase
+	/// <summary>The calc reference of a summary's value over one rows collection; it changes with the summary's source column, or holds what a Formula summary computed.</summary>
+	internal class SummaryValueReference : FormulaTargetRefBase
 	{
 		private SummaryValue summaryValue;
 
@@ -22,9 +22,15 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return RefParser.EscapeString( this.summaryValue.Key, false ); }
 		}
 
+		/// <summary>A Formula summary's value is what its formula computed; another summary's is worked out from its cells.</summary>
 		public override UltraCalcValue Value
 		{
-			get { return new UltraCalcValue( this.summaryValue.Value ); }
+			get { return SummaryType.Formula == this.summaryValue.SummarySettings.SummaryType ? base.Value : new UltraCalcValue( this.summaryValue.Value ); }
+			set
+			{
+				base.Value = value;
+				this.summaryValue.ParentRows.Layout.DirtyGridElement( true );
+			}
 		}
 
 		protected override bool ContainsReferenceHelper( IUltraCalcReference inReference, bool isProperSubset )

@@ -49,16 +49,101 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The index-th summary value shown at the position (under the column for UseSummaryPositionColumn) in one of the areas, or null.</summary>
 		internal SummaryValue GetSummaryValueFromPosition(SummaryPosition position, UltraGridColumn column, int index, SummaryDisplayAreas areas)
 		{
+			return this.GetSummaryValueFromPosition(position, column, index, new SummaryDisplayAreaContext(areas));
+		}
+
+		/// <summary>The index-th summary value shown at the position (under the column for UseSummaryPositionColumn) in the footer, or null.</summary>
+		internal SummaryValue GetSummaryValueFromPosition(SummaryPosition position, UltraGridColumn column, int index, SummaryDisplayAreaContext context)
+		{
 			foreach (SummaryValue value in this)
 			{
 				SummarySettings summary = value.SummarySettings;
-				if (position == summary.SummaryPosition && 0 != (areas & summary.SummaryDisplayArea)
+				if (position == summary.SummaryPosition && context.Contains(summary)
 					&& (SummaryPosition.UseSummaryPositionColumn != position || column == summary.SummaryPositionColumnResolved)
 					&& 0 == index--)
 					return value;
 			}
 
 			return null;
+		}
+
+		public int IndexOf(SummaryValue value)
+		{
+			for (int i = 0; i < this.Count; i++)
+			{
+				if (this[i] == value)
+					return i;
+			}
+
+			return -1;
+		}
+
+		/// <summary>The height of the footer's caption, or 0 without one.</summary>
+		internal int GetCaptionAreaHeight(SummaryDisplayAreaContext context)
+		{
+			UltraGridBand band = this.rows.Band;
+
+			if (context.IsGroupByRowSummaries || GridUtils.IsEmpty(band.SummaryFooterCaption))
+				return 0;
+
+			UltraGridBase grid = band.Layout.Grid;
+			return (null == grid ? System.Windows.Forms.Control.DefaultFont : grid.Font).Height + 2 * band.Layout.GetBorderThickness(band.BorderStyleSummaryFooterCaptionResolved) + 2;
+		}
+
+		/// <summary>The height of the footer's area under the columns: its column with the most summaries.</summary>
+		internal int GetFixedFooterAreaHeight(SummaryDisplayAreaContext context)
+		{
+			int height = 0;
+
+			foreach (UltraGridColumn column in this.rows.Band.Columns)
+				height = System.Math.Max(height, this.GetStackHeight(SummaryPosition.UseSummaryPositionColumn, column, context));
+
+			return height;
+		}
+
+		/// <summary>The height of the footer: caption, the area under the columns, the left/centre/right area and the borders; 0 when no summary shows in it.</summary>
+		internal int GetSummaryFooterHeight(SummaryDisplayAreaContext context)
+		{
+			UltraGridBand band = this.rows.Band;
+			SummarySettingsCollection summaries = band.Summaries;
+			bool hasFixed = summaries.HasFixedSummaries(context);
+			int freeForm = 0;
+
+			for (int p = 0; p < 3; p++)
+				freeForm = System.Math.Max(freeForm, this.GetStackHeight((SummaryPosition)p, null, context));
+
+			if (!hasFixed && 0 == freeForm)
+				return 0;
+
+			int fixedHeight = hasFixed ? this.GetFixedFooterAreaHeight(context) : 0;
+			return this.GetCaptionAreaHeight(context) + fixedHeight + freeForm + 2 * band.Layout.GetBorderThickness(band.GetBorderStyleSummaryFooterResolved(context));
+		}
+
+		private int GetStackHeight(SummaryPosition position, UltraGridColumn column, SummaryDisplayAreaContext context)
+		{
+			int height = 0;
+			SummaryValue value;
+
+			for (int i = 0; null != (value = this.GetSummaryValueFromPosition(position, column, i, context)); i++)
+				height += value.SummarySettings.LineHeight;
+
+			return height;
+		}
+
+		/// <summary>The footer's look: the control colours, as the grid's other non-cell areas.</summary>
+		internal void ResolveSummaryFooterAppearance(SummaryDisplayAreaContext context, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
+		{
+			if (0 != (requestedProps & AppearancePropFlags.BackColor))
+			{
+				appData.BackColor = System.Drawing.SystemColors.Control;
+				requestedProps &= ~AppearancePropFlags.BackColor;
+			}
+
+			if (0 != (requestedProps & AppearancePropFlags.ForeColor))
+			{
+				appData.ForeColor = System.Drawing.SystemColors.ControlText;
+				requestedProps &= ~AppearancePropFlags.ForeColor;
+			}
 		}
 
 		public IEnumerator GetEnumerator()

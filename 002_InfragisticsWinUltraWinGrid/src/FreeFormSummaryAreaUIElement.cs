@@ -1,0 +1,38 @@
+using System.Drawing;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>The part of a summary footer that shows the summaries placed left, centre or right, each third stacking its summaries.</summary>
+	public class FreeFormSummaryAreaUIElement : UIElement
+	{
+		public FreeFormSummaryAreaUIElement( UIElement parent ) : base( parent )
+		{
+		}
+
+		protected override void PositionChildElements( )
+		{
+			SummaryFooterUIElement footer = (SummaryFooterUIElement)this.Parent;
+			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
+			Rectangle rect = this.RectInsideBorders;
+			int width = rect.Width / 3;
+
+			oldElems.AddRange( this.ChildElements );
+			this.ChildElements.Clear( );
+
+			for ( int p = 0; p < 3; p++ )
+			{
+				int top = rect.Top;
+				SummaryValue value;
+
+				for ( int i = 0; null != ( value = footer.SummaryValues.GetSummaryValueFromPosition( (SummaryPosition)p, null, i, footer.SummaryDisplayAreaContext ) ); i++ )
+				{
+					int height = value.SummarySettings.LineHeight;
+					FixedSummaryAreaUIElement.AddSummaryValueElement( this, oldElems, value, new Rectangle( rect.Left + p * width, top, width, height ) );
+					top += height;
+				}
+			}
+
+			oldElems.DisposeElements( );
+		}
+	}
+}
