@@ -114,36 +114,38 @@ namespace Infragistics.Win.UltraWinGrid
 			return extent;
 		}
 
-		/// <summary>Where each visible column's cells begin in the scrolled area, by header.</summary>
-		private List<KeyValuePair<HeaderBase, int>> GetHeaderOrigins()
+		/// <summary>The left and right of each visible column header in the scrolled area; a band's first takes in its pre-row area and row selector.</summary>
+		private List<Tuple<HeaderBase, int, int>> GetHeaderSpans()
 		{
-			List<KeyValuePair<HeaderBase, int>> origins = new List<KeyValuePair<HeaderBase, int>>();
+			List<Tuple<HeaderBase, int, int>> spans = new List<Tuple<HeaderBase, int, int>>();
 
 			foreach (UltraGridBand band in this.Layout.Bands)
 			{
 				if (band.Hidden)
 					continue;
 
-				int left = band.GetOrigin(BandOrigin.RowCellArea);
+				int left = this.GetBandOrigin(band);
+				int right = band.GetOrigin(BandOrigin.RowCellArea);
 
 				foreach (HeaderBase header in band.OrderedColumnHeaders)
 				{
-					origins.Add(new KeyValuePair<HeaderBase, int>(header, left));
-					left += header.Column.Width;
+					right += header.Column.Width;
+					spans.Add(Tuple.Create(header, left, right));
+					left = right;
 				}
 			}
 
-			return origins;
+			return spans;
 		}
 
-		/// <summary>True when the widest band is wider than the region; where it fits only beside no vertical bar, when the rows need one above this bar.</summary>
+		/// <summary>True when the widest band is wider than the region (once it has a width); where it fits only beside no vertical bar, when the rows need one above this bar.</summary>
 		internal bool WillScrollbarBeShown()
 		{
 			int total = this.GetTotalExtent();
 			RowScrollRegionsCollection rowRegions = this.Layout.RowScrollRegions;
 
 			if (total > this.Extent)
-				return true;
+				return this.Extent > 0;
 
 			if (0 == rowRegions.Count || total <= this.Extent - this.Layout.VerticalScrollBarWidthResolved)
 				return false;
@@ -158,10 +160,10 @@ namespace Infragistics.Win.UltraWinGrid
 			this.visibleHeaders.list.Clear();
 			int right = this.position + this.ClippedExtent;
 
-			foreach (KeyValuePair<HeaderBase, int> origin in this.GetHeaderOrigins())
+			foreach (Tuple<HeaderBase, int, int> span in this.GetHeaderSpans())
 			{
-				if (origin.Value < right && origin.Value + origin.Key.Column.Width > this.position)
-					this.visibleHeaders.list.Add(new VisibleHeader(origin.Key));
+				if (span.Item2 < right && span.Item3 > this.position)
+					this.visibleHeaders.list.Add(new VisibleHeader(span.Item1));
 			}
 		}
 
@@ -199,12 +201,12 @@ namespace Infragistics.Win.UltraWinGrid
 					// A line goes to the edge of the next column to the left or right.
 					int target = ColScrollAction.LineLeft == action ? 0 : this.GetTotalExtent();
 
-					foreach (KeyValuePair<HeaderBase, int> origin in this.GetHeaderOrigins())
+					foreach (Tuple<HeaderBase, int, int> span in this.GetHeaderSpans())
 					{
-						if (ColScrollAction.LineLeft == action && origin.Value < this.position)
-							target = Math.Max(target, origin.Value);
-						else if (ColScrollAction.LineRight == action && origin.Value > this.position)
-							target = Math.Min(target, origin.Value);
+						if (ColScrollAction.LineLeft == action && span.Item2 < this.position)
+							target = Math.Max(target, span.Item2);
+						else if (ColScrollAction.LineRight == action && span.Item2 > this.position)
+							target = Math.Min(target, span.Item2);
 					}
 
 					this.Position = target;
@@ -227,17 +229,15 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Scrolls the least that shows the header's column whole, or puts it at the left.</summary>
 		public void ScrollHeaderIntoView(HeaderBase header, bool alignLeft)
 		{
-			foreach (KeyValuePair<HeaderBase, int> origin in this.GetHeaderOrigins())
+			foreach (Tuple<HeaderBase, int, int> span in this.GetHeaderSpans())
 			{
-				if (origin.Key != header)
+				if (span.Item1 != header)
 					continue;
 
-				int width = header.Column.Width;
-
-				if (alignLeft || origin.Value < this.position)
-					this.Position = origin.Value;
-				else if (origin.Value + width > this.position + this.ClippedExtent)
-					this.Position = Math.Min(origin.Value, origin.Value + width - this.ClippedExtent);
+				if (alignLeft || span.Item2 < this.position)
+					this.Position = span.Item2;
+				else if (span.Item3 > this.position + this.ClippedExtent)
+					this.Position = Math.Min(span.Item2, span.Item3 - this.ClippedExtent);
 
 				return;
 			}

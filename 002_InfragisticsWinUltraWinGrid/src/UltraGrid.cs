@@ -28,6 +28,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null != this.selected; }
 		}
 
+		/// <summary>The selection, or null while nothing has asked for it.</summary>
+		internal Selected SelectedIfAllocated
+		{
+			get { return this.selected; }
+		}
+
 		internal UltraGridCell ActiveCellInternal
 		{
 			get { return this.ActiveCell; }
