@@ -14,6 +14,16 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null != this.rows && this.rows.Count > 0; }
 		}
 
+		internal bool HasCells
+		{
+			get { return null != this.cells && this.cells.Count > 0; }
+		}
+
+		internal bool HasColumns
+		{
+			get { return null != this.columns && this.columns.Count > 0; }
+		}
+
 		/// <summary>Empties the selected rows, columns and cells.</summary>
 		internal void ClearAllSelected()
 		{
