@@ -81,5 +81,16 @@ namespace Infragistics.Win.UltraWinGrid
 
 			return items;
 		}
+
+		/// <summary>The accessible object of the card labels shown for these rows, or null where none are.</summary>
+		internal System.Windows.Forms.AccessibleObject CardLabelsAccessibilityObject
+		{
+			get
+			{
+				UIElement element = this.Band.Layout.UIElementInternal.GetDescendant(typeof(CardLabelAreaUIElement), this.Rows);
+
+				return null == element ? null : element.AccessibilityInstance;
+			}
+		}
 	}
 }
