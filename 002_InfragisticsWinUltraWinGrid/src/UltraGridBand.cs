@@ -959,6 +959,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return HeaderPlacement.RepeatOnBreak; }
 		}
 
+		internal bool HasGroupBySortColumns
+		{
+			get { return this.HasSortedColumns && this.SortedColumns.GroupBySortColumnsCount > 0; }
+		}
+
 		/// <summary>How far each level of group-by rows is indented.</summary>
 		internal int IndentationGroupByRowResolved
 		{
