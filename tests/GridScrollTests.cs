@@ -164,5 +164,68 @@ namespace Tests
 				Assert.Same(grid.Rows[0], FirstVisibleRow(grid));
 			}
 		}
+
+		[Fact]
+		public void ColumnsWiderThanTheGridScrollByTheBarTheKeysAndAMiddlePanWithTheRegionScrollEvents()
+		{
+			DataTable table = new DataTable("Wide");
+			for (int c = 0; c < 8; c++)
+				table.Columns.Add("C" + c, typeof(int));
+			table.Rows.Add(0, 1, 2, 3, 4, 5, 6, 7);
+
+			using (Form form = new Form())
+			{
+				UltraGrid grid = new UltraGrid();
+				grid.Bounds = new Rectangle(0, 0, 300, 200);
+				form.Controls.Add(grid);
+				grid.DataSource = table;
+				form.Show();
+				grid.Focus();
+				ColScrollRegion csr = grid.DisplayLayout.ColScrollRegions[0];
+				bool cancel = true;
+				int before = 0, after = 0;
+				grid.BeforeColRegionScroll += (s, e) => { before++; e.Cancel = cancel; };
+				grid.AfterColRegionScroll += (s, e) => after++;
+				grid.Refresh();
+				UIElement main = grid.DisplayLayout.GetUIElement(true);
+				UIElement bar = main.GetDescendant(typeof(ColScrollbarUIElement));
+				Func<int> rowLeft = () => { grid.Refresh(); return main.GetDescendant(typeof(RowUIElementBase)).Rect.X; };
+				Assert.NotNull(bar);
+				Assert.Equal(0, rowLeft());
+
+				// The bar's right arrow: cancelled, the columns stay; let through, they move left to the next column's edge.
+				Point arrow = new Point(bar.Rect.Right - 3, bar.Rect.Y + bar.Rect.Height / 2);
+				Click(grid, arrow);
+				Assert.Equal(1, before);
+				Assert.Equal(0, after);
+				Assert.Equal(0, csr.Position);
+				cancel = false;
+				Click(grid, arrow);
+				Assert.Equal(1, after);
+				Assert.Equal(grid.DisplayLayout.Bands[0].Columns["C0"].Width + grid.DisplayLayout.Bands[0].RowSelectorExtent, csr.Position);
+				Assert.Equal(-csr.Position, rowLeft());
+
+				// Keys: moving the active cell to the last column scrolls it whole into view, Left keys back to the first (row selectors shown again).
+				Key(grid, Keys.Down);
+				for (int c = 0; c < 7; c++)
+					Key(grid, Keys.Right);
+				Assert.Equal(csr.ScrollBarInfo.MaximumValue, csr.Position);
+				for (int c = 0; c < 7; c++)
+					Key(grid, Keys.Left);
+				Assert.Equal(0, csr.Position);
+
+				// A middle-button pan, the pointer held right of where it was pressed, scrolls right while it is held.
+				int start = csr.Position;
+				Point point = new Point(100, 60);
+				Send(grid, 0x207, 0x10, point.Y << 16 | point.X);
+				Send(grid, 0x200, 0x10, point.Y << 16 | point.X + 60);
+				DateTime end = DateTime.Now.AddMilliseconds(400);
+				while (DateTime.Now < end)
+					Application.DoEvents();
+				Send(grid, 0x208, 0, point.Y << 16 | point.X + 60);
+				Assert.True(csr.Position > start);
+				Assert.Equal(-csr.Position, rowLeft());
+			}
+		}
 	}
 }
