@@ -1,6 +1,9 @@
 using System.Data;
 using System.Drawing;
+using System.Windows.Automation.Provider;
 using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -25,6 +28,16 @@ namespace Tests
 			form.Show();
 			Application.DoEvents();
 			return form;
+		}
+
+		private static T Find<T>(UltraGrid grid) where T : UIElement
+		{
+			return (T)grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(T));
+		}
+
+		private static object Property(IRawElementProviderSimple provider, AutomationPropertyIds id)
+		{
+			return provider.GetPropertyValue((int)id);
 		}
 
 		[Fact]
@@ -60,6 +73,53 @@ namespace Tests
 				AccessibleObject rows = grid.AccessibilityObject.GetChild(0);
 
 				Assert.Equal(AccessibleRole.ScrollBar, rows.GetChild(rows.GetChildCount() - 1).Role);
+			}
+		}
+	
+		[Fact]
+		public void TheRowsAreaLeadsToItsFirstAndLastRowsAndHitTestsARow()
+		{
+			UltraGrid grid;
+
+			using (Shown(3, out grid))
+			{
+				AccessibleObject area = Find<RowColRegionIntersectionUIElement>(grid).AccessibilityInstance;
+
+				Assert.Same(grid.Rows[0].AccessibilityObject, area.Navigate(AccessibleNavigation.FirstChild));
+				Assert.Same(grid.Rows[2].AccessibilityObject, area.Navigate(AccessibleNavigation.LastChild));
+				Assert.Null(area.GetChild(0));
+				Assert.Equal(AccessibleStates.Selectable, area.State);
+
+				Rectangle row = grid.RectangleToScreen(grid.Rows[1].GetUIElement().Rect);
+				Assert.Same(grid.Rows[1].AccessibilityObject, area.HitTest(row.X + row.Width / 2, row.Y + row.Height / 2));
+				Assert.Null(area.HitTest(row.X, grid.RectangleToScreen(grid.ClientRectangle).Bottom + 5));
+			}
+		}
+
+		[Fact]
+		public void TheRowsAreaProviderLeadsPastTheHeadersToTheFirstRowAndFindsARowByItsCellValue()
+		{
+			UltraGrid grid;
+
+			using (Shown(3, out grid))
+			{
+				IRawElementProviderFragment area = Find<RowColRegionIntersectionUIElement>(grid).UIAutomationProvider;
+				IRawElementProviderFragment headers = area.Navigate(NavigateDirection.FirstChild);
+				IRawElementProviderFragment first = headers.Navigate(NavigateDirection.NextSibling);
+
+				Assert.Equal(System.Windows.Automation.ControlType.Header.Id, Property(headers, AutomationPropertyIds.ControlType));
+				Assert.Equal("Item 0", Property(first, AutomationPropertyIds.Name));
+				Assert.Same(area, first.Navigate(NavigateDirection.Parent));
+
+				IItemContainerProvider container = (IItemContainerProvider)area.GetPatternProvider((int)AutomationPatternIds.ItemContainerPatternId);
+				IRawElementProviderFragment found = (IRawElementProviderFragment)container.FindItemByProperty(first, (int)AutomationPropertyIds.Name, "Item 2");
+
+				Assert.Equal("2", Property(found, AutomationPropertyIds.AutomationId));
+				Assert.Null(container.FindItemByProperty(found, (int)AutomationPropertyIds.Name, "Item 1"));
+
+				IRawElementProviderFragment cell = found.Navigate(NavigateDirection.FirstChild);
+				Assert.Equal("Name", Property(cell, AutomationPropertyIds.Name));
+				Assert.Equal("Item 2", ((System.Windows.Automation.Provider.IValueProvider)cell.GetPatternProvider((int)AutomationPatternIds.ValuePatternId)).Value);
 			}
 		}
 	}

@@ -43,6 +43,30 @@ namespace Infragistics.Win
 			return null;
 		}
 
+		/// <summary>
+		/// This object where the screen point is within its bounds, else null (the base asks an owner control, which a wrapper has none of).
+		/// </summary>
+		public override AccessibleObject HitTest(int x, int y)
+		{
+			return this.Bounds.Contains(x, y) ? this : null;
+		}
+
+		/// <summary>
+		/// The first or last child; the siblings are the parent's to give.
+		/// </summary>
+		public override AccessibleObject Navigate(AccessibleNavigation navdir)
+		{
+			int count = this.GetChildCount();
+
+			if (count <= 0)
+				return null;
+
+			if (navdir == AccessibleNavigation.FirstChild)
+				return this.GetChild(0);
+
+			return navdir == AccessibleNavigation.LastChild ? this.GetChild(count - 1) : null;
+		}
+
 		private T Invoke<T>(Func<T> func)
 		{
 			Control control = this.GetMarshallingControl();

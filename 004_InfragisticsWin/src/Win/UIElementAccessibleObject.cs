@@ -82,14 +82,6 @@ namespace Infragistics.Win
 			}
 		}
 
-		/// <summary>
-		/// This object where the screen point is on the element, else null.
-		/// </summary>
-		public override AccessibleObject HitTest(int x, int y)
-		{
-			return this.Bounds.Contains(x, y) ? this : null;
-		}
-
 		protected override Control GetMarshallingControl()
 		{
 			return this.element.Control;
