@@ -1,5 +1,10 @@
+using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinCalcManager;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -7,8 +12,7 @@ namespace Tests
 {
 	public class GridSummaryTests
 	{
-		[Fact]
-		public void SumAndAverageFollowCellChangesAndFilters()
+		private static UltraGrid MakeGrid(Form form)
 		{
 			DataTable table = new DataTable("Products");
 			table.Columns.Add("Name", typeof(string));
@@ -16,11 +20,48 @@ namespace Tests
 			table.Rows.Add("Pen", 2m);
 			table.Rows.Add("Ink", 7m);
 			table.Rows.Add("Cap", 3m);
-			Form form = new Form();
-			UltraGrid grid = new UltraGrid();
+			UltraGrid grid = new UltraGrid { Name = "grid", Dock = DockStyle.Fill };
 			form.Controls.Add(grid);
 			grid.DataSource = table;
+			return grid;
+		}
 
+		private static void Collect<T>(UIElement element, List<T> found) where T : UIElement
+		{
+			if (element is T)
+				found.Add((T)element);
+
+			foreach (UIElement child in element.ChildElements)
+				Collect(child, found);
+		}
+
+		private static List<T> Find<T>(UltraGrid grid) where T : UIElement
+		{
+			List<T> found = new List<T>();
+			grid.Refresh();
+			Collect(grid.DisplayLayout.GetUIElement(true), found);
+			return found;
+		}
+
+		/// <summary>The texts the footer's value elements show, left to right, then top to bottom.</summary>
+		private static string[] FooterTexts(UltraGrid grid)
+		{
+			SummaryFooterUIElement footer = Find<SummaryFooterUIElement>(grid).Single();
+			List<TextUIElement> texts = new List<TextUIElement>();
+			foreach (SummaryValueUIElement value in Find<SummaryValueUIElement>(grid).OrderBy(e => e.Rect.X).ThenBy(e => e.Rect.Y))
+			{
+				Assert.True(footer.Rect.Contains(value.Rect));
+				Collect(value, texts);
+			}
+
+			return texts.Select(t => t.Text).ToArray();
+		}
+
+		[Fact]
+		public void SumAndAverageFollowCellChangesAndFilters()
+		{
+			Form form = new Form();
+			UltraGrid grid = MakeGrid(form);
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
 			SummarySettings total = band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]);
 			total.DisplayFormat = "Sum = {0}";
@@ -37,6 +78,53 @@ namespace Tests
 			band.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.LessThan, 10);
 			Assert.Equal(5m, grid.Rows.SummaryValues["Total"].Value);
 			Assert.Equal(2.5m, grid.Rows.SummaryValues["Mean"].Value);
+			form.Dispose();
+		}
+
+		[Fact]
+		public void FooterBelowTheRowsShowsTheValuesUnderTheirColumnAndFollowsACellChange()
+		{
+			Form form = new Form { ClientSize = new Size(400, 300) };
+			UltraGrid grid = MakeGrid(form);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]).DisplayFormat = "Sum = {0}";
+			band.Summaries.Add("Mean", SummaryType.Average, band.Columns["Price"]).DisplayFormat = "Avg = {0}";
+			form.Show();
+
+			Assert.Equal(new[] { "Sum = 12", "Avg = 4" }, FooterTexts(grid));
+			SummaryFooterUIElement footer = Find<SummaryFooterUIElement>(grid).Single();
+			Assert.Equal(grid.Rows[2].GetUIElement().Rect.Bottom, footer.Rect.Top);
+
+			// The values sit under the Price cells.
+			Rectangle price = grid.Rows[0].GetUIElement().GetDescendant(typeof(CellUIElement), band.Columns["Price"]).Rect;
+			Assert.All(Find<SummaryValueUIElement>(grid), v => Assert.Equal(price.Left, v.Rect.Left));
+
+			grid.Rows[1].Cells["Price"].Value = 10m;
+			Assert.Equal(new[] { "Sum = 15", "Avg = 5" }, FooterTexts(grid));
+			form.Dispose();
+		}
+
+		[Fact]
+		public void FormulaSummaryComputesThroughTheCalcManager()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form);
+				grid.CalcManager = manager;
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]);
+				band.Summaries.Add("Twice", SummaryType.Formula, band.Columns["Price"]).Formula = "[Total]*2 + median([Price])";
+
+				Assert.Equal(27m, System.Convert.ToDecimal(grid.Rows.SummaryValues["Twice"].Value));
+
+				grid.Rows[0].Cells["Price"].Value = 12m;
+				Assert.Equal(51m, System.Convert.ToDecimal(grid.Rows.SummaryValues["Twice"].Value));
+
+				// A formula naming no column gives the calc error, not a value.
+				band.Summaries[1].Formula = "[Nope]*2";
+				Assert.StartsWith("#", grid.Rows.SummaryValues["Twice"].SummaryText);
+			}
 		}
 	}
 }

@@ -41,6 +41,30 @@ namespace Infragistics.Win.UltraWinGrid
 			oldElems.DisposeElements( );
 		}
 
+		/// <summary>Places the values again once one's text has changed, so the footer follows its cells.</summary>
+		protected override void VerifyChildElements( ControlUIElementBase controlElement, bool recursive )
+		{
+			if ( SummaryTextsChanged( this ) )
+				this.DirtyChildElements( );
+
+			base.VerifyChildElements( controlElement, recursive );
+		}
+
+		/// <summary>True when a value element of the area shows another text than its value's.</summary>
+		internal static bool SummaryTextsChanged( UIElement area )
+		{
+			foreach ( UIElement child in area.ChildElements )
+			{
+				SummaryValueUIElement value = child as SummaryValueUIElement;
+				TextUIElement text = null == value ? null : (TextUIElement)value.GetDescendant( typeof( TextUIElement ) );
+
+				if ( null != text && text.Text != value.SummaryValue.SummaryText )
+					return true;
+			}
+
+			return false;
+		}
+
 		/// <summary>Adds the value's element to the area, reusing the one that showed it before.</summary>
 		internal static void AddSummaryValueElement( UIElement area, UIElementsCollection oldElems, SummaryValue value, Rectangle rect )
 		{

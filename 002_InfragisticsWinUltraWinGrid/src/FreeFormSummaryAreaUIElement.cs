@@ -34,5 +34,13 @@ namespace Infragistics.Win.UltraWinGrid
 
 			oldElems.DisposeElements( );
 		}
+
+		protected override void VerifyChildElements( ControlUIElementBase controlElement, bool recursive )
+		{
+			if ( FixedSummaryAreaUIElement.SummaryTextsChanged( this ) )
+				this.DirtyChildElements( );
+
+			base.VerifyChildElements( controlElement, recursive );
+		}
 	}
 }

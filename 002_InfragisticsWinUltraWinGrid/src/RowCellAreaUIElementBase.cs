@@ -29,6 +29,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach ( ColumnHeader header in row.Band.OrderedColumnHeaders )
 			{
+				// A merged cell's element shows alone over the cells of its rows.
+				if ( null != header.Column.GetMergedCell( row ) )
+				{
+					left += header.Column.Width;
+					top += row.Band.RowHeightResolved;
+					continue;
+				}
+
 				CellUIElementBase cell = this.CreateCellUIElement( oldElems );
 				cell.InitializeCell( header.Column, row );
 				Rectangle itemRect;

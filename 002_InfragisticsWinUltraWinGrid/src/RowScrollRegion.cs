@@ -138,6 +138,8 @@ namespace Infragistics.Win.UltraWinGrid
 						AddScrollableRows(childBand.Rows, rows);
 				}
 			}
+
+			rows.AddRange(source.GetBottomSpecialRows());
 		}
 
 		/// <summary>Lays out the rows from the scroll position down until the region is full, and sets the scroll bar to match.</summary>
@@ -192,7 +194,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				VisibleRow vr = new VisibleRow(this);
 				vr.Initialize(FindParentVisibleRow(list, rows[i].ParentRow), rows[i]);
-				vr.HasHeader = 0 == list.Count || null == rows[i].GetPrevVisibleRelative(false, false, false) || rows[i - 1].Band != rows[i].Band;
+				vr.HasHeader = !rows[i].IsSpecialRow && (0 == list.Count || null == rows[i].GetPrevVisibleRelative(false, false, false) || rows[i - 1].Band != rows[i].Band);
 				vr.SetTop(top);
 				list.Add(vr);
 				top += vr.GetTotalHeight();

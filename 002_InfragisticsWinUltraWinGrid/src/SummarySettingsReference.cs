@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected override bool ContainsReferenceHelper( IUltraCalcReference inReference, bool isProperSubset )
 		{
-			return inReference == this || ( (RefBase)this.summary.SourceColumn.FormulaHolder.Reference ).ContainsReference( inReference );
+			return inReference == this || ( SummaryType.Formula != this.summary.SummaryType && ( (RefBase)this.summary.SourceColumn.FormulaHolder.Reference ).ContainsReference( inReference ) );
 		}
 	}
 }

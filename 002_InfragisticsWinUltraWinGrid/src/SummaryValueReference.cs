@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected override bool ContainsReferenceHelper( IUltraCalcReference inReference, bool isProperSubset )
 		{
-			return inReference == this || ( (RefBase)this.summaryValue.SummarySettings.SourceColumn.FormulaHolder.Reference ).ContainsReference( inReference );
+			return inReference == this || ( SummaryType.Formula != this.summaryValue.SummarySettings.SummaryType && ( (RefBase)this.summaryValue.SummarySettings.SourceColumn.FormulaHolder.Reference ).ContainsReference( inReference ) );
 		}
 	}
 }

@@ -205,6 +205,9 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					foreach ( UltraGridColumn column in band.Columns )
 						column.FormulaHolder.CompileFormula( );
+
+					foreach ( SummarySettings summary in band.Summaries )
+						summary.CompileFormula( );
 				}
 			}
 		}
