@@ -569,6 +569,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region UI elements
 
+		/// <summary>A data row's element is made anew on each pass, so its cells show the values as they are now.</summary>
 		internal virtual bool IsUIElementCompatible(UIElement parent, UIElement elem)
 		{
 			return false;
@@ -581,7 +582,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal virtual UIElement CreateRowUIElement(UIElement parent)
 		{
-			return new RowUIElement(parent);
+			return this.band.CardView ? (UIElement)new CardAreaUIElement(parent) : new RowUIElement(parent);
 		}
 
 		internal virtual void InitializeUIElement(UIElement elem)
@@ -860,7 +861,10 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 
 			foreach (object old in oldElements)
-				this.elementClipRects.Remove(old);
+			{
+				if (null != old)
+					this.elementClipRects.Remove(old);
+			}
 		}
 
 		private System.Drawing.Rectangle[] GetElementClipRects(UIElement element, bool create)
