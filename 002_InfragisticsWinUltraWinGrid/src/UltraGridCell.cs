@@ -95,9 +95,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.calcReference ?? ( this.calcReference = new UltraGridCellReference( this ) ); }
 		}
 
-		/// <summary>Repaints the cell.</summary>
+		/// <summary>Repaints the cell, its element showing the cell as it is now.</summary>
 		internal void InvalidateItem()
 		{
+			UIElement element = this.GetUIElement(null, null);
+
+			if (null != element)
+				element.DirtyChildElements();
+
 			this.row.Layout.DirtyGridElement(false, true);
 		}
 
