@@ -127,5 +127,44 @@ namespace Tests
 			Assert.Equal(new[] { "Id", "Customer", "OrderId", "Item", "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
 			Assert.True(rows[1].Rect.Left > rows[0].Rect.Left, "child rows are indented");
 		}
+
+		[Fact]
+		public void DottedLinesJoinSiblingRowsThroughTheirIndicatorsUnlessTheConnectorStyleIsNone()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Expanded = true;
+
+			List<ExpansionIndicatorUIElement> indicators = All<ExpansionIndicatorUIElement>(grid);
+			List<SiblingRowConnectorUIElement> connectors = All<SiblingRowConnectorUIElement>(grid);
+			Assert.NotEmpty(connectors);
+
+			int x = indicators[0].Rect.Left + indicators[0].Rect.Width / 2;
+			Rectangle line = connectors.Find(c => c.ParentRow == grid.Rows[0]).Rect;
+			Assert.InRange(x, line.Left, line.Right);
+			Assert.True(line.Top >= indicators[0].Rect.Bottom - 1 && line.Bottom <= All<RowUIElement>(grid)[3].Rect.Bottom, "the line runs from the first order down to the second");
+
+			using (Bitmap bitmap = Draw(grid))
+			{
+				int dots = 0;
+				for (int y = line.Top; y < line.Bottom; y++)
+					dots += bitmap.GetPixel(x, y) != bitmap.GetPixel(line.Right + 1, y) ? 1 : 0;
+				Assert.True(dots > line.Height / 3, "the dotted line is drawn");
+			}
+
+			grid.DisplayLayout.RowConnectorStyle = RowConnectorStyle.None;
+			Assert.Empty(All<SiblingRowConnectorUIElement>(grid));
+		}
+
+		[Fact]
+		public void AGridWithoutRowsStillShowsItsHeaders()
+		{
+			UltraGrid grid = ShownGrid();
+			DataSet data = (DataSet)grid.DataSource;
+			data.Tables["Lines"].Rows.Clear();
+			data.Tables["Orders"].Rows.Clear();
+
+			Assert.Empty(All<RowUIElement>(grid));
+			Assert.Equal(new[] { "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
+		}
 	}
 }

@@ -320,10 +320,7 @@ namespace Infragistics.Win.UltraWinGrid
 					break;
 			}
 
-			UltraGridBase grid = this.band.Layout.Grid;
-
-			if (null != grid)
-				grid.Invalidate();
+			this.band.Layout.DirtyGridElement(true);
 		}
 
 		/// <summary>Re-orders the rows by the band's sorted columns; rows that compare equal keep their list order.</summary>

@@ -3,9 +3,10 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>Application style helpers of the grid.</summary>
 	internal static class StyleUtils
 	{
-		/// <summary>Drops the style values the layout has resolved; none are cached until application styles come in.</summary>
+		/// <summary>Drops the style values the layout has resolved (none are cached until application styles come in) and lays the grid out again with the new ones.</summary>
 		internal static void DirtyCachedPropertyVals( UltraGridLayout layout )
 		{
+			layout.DirtyGridElement( true );
 		}
 
 		/// <summary>The parts of the grid that application styles give a look to.</summary>

@@ -1420,7 +1420,10 @@ namespace Infragistics.Win.UltraWinGrid {
 			UIElement element = this.UIElementInternal;
 
 			if (null != element && dirtyChildElements && !invalidateOnly)
+			{
 				element.DirtyChildElements();
+				this.RowChildElementsCacheVersion++;
+			}
 
 			if (null != this.grid && this.IsDisplayLayout)
 				this.grid.Invalidate();

@@ -29,7 +29,10 @@ namespace Infragistics.Win
 			this.Clear();
 
 			foreach (UIElement element in elements)
-				element.Dispose();
+			{
+				if (element != null)
+					element.Dispose();
+			}
 		}
 
 		IEnumerator<UIElement> IEnumerable<UIElement>.GetEnumerator()
