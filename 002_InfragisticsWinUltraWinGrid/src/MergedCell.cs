@@ -8,11 +8,13 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		private readonly UltraGridColumn column;
 		private readonly List<UltraGridRow> rows;
+		private readonly string text;
 
 		internal MergedCell(UltraGridColumn column, List<UltraGridRow> rows)
 		{
 			this.column = column;
 			this.rows = rows;
+			this.text = column.GetCellText(rows[0]);
 		}
 
 		public UltraGridColumn Column
@@ -55,10 +57,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return offset;
 		}
 
-		/// <summary>True when the cell spans the same rows as the list given.</summary>
+		/// <summary>True when the cell spans the same rows as the list given and still shows their text.</summary>
 		internal bool Spans(List<UltraGridRow> rows)
 		{
-			if (rows.Count != this.rows.Count)
+			if (rows.Count != this.rows.Count || this.text != this.column.GetCellText(rows[0]))
 				return false;
 
 			for (int i = 0; i < rows.Count; i++)
