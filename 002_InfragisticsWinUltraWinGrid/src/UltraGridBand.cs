@@ -873,10 +873,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.RowSelectorExtent > 0; }
 		}
 
-		/// <summary>True when the band shows column headers: it has visible columns.</summary>
+		/// <summary>True when the band shows column headers above its rows: it has visible columns and its rows aren't cards (cards show labels instead).</summary>
 		internal bool ColHeadersVisible
 		{
-			get { return this.HeadersAreaVisible; }
+			get { return this.HeadersAreaVisible && !this.CardView; }
 		}
 
 		/// <summary>The band's caption header does not show: nothing turns it on.</summary>

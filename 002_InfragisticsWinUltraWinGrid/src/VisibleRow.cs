@@ -86,10 +86,22 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.top + this.rsr.Origin;
 		}
 
+		/// <summary>The row's height; for a card area, the height of its cards (a label or cell a column) with the spacing around them.</summary>
+		private int RowHeight
+		{
+			get
+			{
+				if (!this.IsCardArea)
+					return this.row.Height;
+
+				return this.Band.OrderedColumnHeaders.Count * this.Band.RowHeightResolved + 2 * CardAreaUIElement.CardSpacing;
+			}
+		}
+
 		/// <summary>The headers' height and the row's.</summary>
 		internal int GetTotalHeight()
 		{
-			return this.HeaderHeight + this.row.Height;
+			return this.HeaderHeight + this.RowHeight;
 		}
 
 		/// <summary>The bottom of the row in the grid's client area.</summary>
@@ -102,7 +114,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal System.Drawing.Rectangle GetDimensions(ColScrollRegion csr, VisibleRowDimensions dimensions, DimOriginBase origin)
 		{
 			return new System.Drawing.Rectangle(csr.Origin - csr.Position + csr.GetBandOrigin(this.Band),
-				this.GetTopInClient() + this.HeaderHeight, csr.GetBandExtent(this.Band), this.row.Height);
+				this.GetTopInClient() + this.HeaderHeight, csr.GetBandExtent(this.Band), this.RowHeight);
 		}
 
 		/// <summary>Rows are placed edge to edge here, so none skips its top border.</summary>
