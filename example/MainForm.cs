@@ -61,7 +61,7 @@ namespace Example
 
 		/// <summary>
 		/// A grid bound to orders and their order lines (a relation), so it shows two bands; the first order is expanded.
-		/// The lines show a Total computed by the calc manager and only those with a Price over 1.
+		/// The lines show a Total computed by the calc manager, summed in a footer below each order's lines, and only those with a Price over 1.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -91,6 +91,7 @@ namespace Example
 			grid.CalcManager = this.calcManager;
 			UltraGridBand linesBand = grid.DisplayLayout.Bands[1];
 			linesBand.Columns.Add("Total").Formula = "[Price]*[Qty]";
+			linesBand.Summaries.Add("TotalSum", SummaryType.Sum, linesBand.Columns["Total"]).DisplayFormat = "Sum = {0}";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			grid.Rows[0].Expanded = true;
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };

@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinGrid
 				for (int i = 0; i < this.rows.Count; i++)
 				{
 					UltraGridRow row = this.rows[i];
-					object value = row.HiddenResolved ? null : row.GetCellValue(column);
+					object value = row.HiddenResolved ? null : GetCellValue(row, column);
 					if (null == value || DBNull.Value == value)
 						continue;
 
@@ -92,6 +92,17 @@ namespace Infragistics.Win.UltraWinGrid
 						return inDouble ? (object)(doubleSum / count) : sum / count;
 				}
 			}
+		}
+
+		/// <summary>The cell's value; a formula column's, what its formula computed (null for an error).</summary>
+		private static object GetCellValue(UltraGridRow row, UltraGridColumn column)
+		{
+			if (!column.HasActiveFormula)
+				return row.GetCellValue(column);
+
+			bool isError;
+			object value = RefUtils.GetFormulaCalcValue((FormulaTargetRefBase)row.Cells[column].CalcReference, out isError, null);
+			return isError ? null : value;
 		}
 
 		/// <summary>The summary's text as shown: the value in the settings' display format.</summary>
