@@ -3340,6 +3340,10 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.mergedCellEvaluationType != value )
 				{
 					this.mergedCellEvaluationType = value;
+
+					if ( null != this.band )
+						this.band.Layout.BumpMergedCellVersion( );
+
 					this.NotifyPropChange( PropertyIds.MergedCellEvaluationType );
 				}
 			}
@@ -3358,6 +3362,10 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.mergedCellStyle != value )
 				{
 					this.mergedCellStyle = value;
+
+					if ( null != this.band )
+						this.band.Layout.BumpMergedCellVersion( );
+
 					this.NotifyPropChange( PropertyIds.MergedCellStyle );
 				}
 			}
