@@ -11,8 +11,8 @@ namespace Tests
 {
 	public class GridAccessibilityTests
 	{
-		/// <summary>A shown form with a 300 x 200 grid bound to rowCount rows of one column.</summary>
-		private static Form Shown(int rowCount, out UltraGrid grid)
+		/// <summary>A shown form with a 300 x 200 grid bound to rowCount rows of one column, with the summaries given over it.</summary>
+		private static Form Shown(int rowCount, out UltraGrid grid, params SummaryType[] summaries)
 		{
 			DataTable table = new DataTable("Items");
 			table.Columns.Add("Name", typeof(string));
@@ -25,6 +25,10 @@ namespace Tests
 			grid.Bounds = new Rectangle(0, 0, 300, 200);
 			form.Controls.Add(grid);
 			grid.DataSource = table;
+
+			foreach (SummaryType summary in summaries)
+				grid.DisplayLayout.Bands[0].Summaries.Add(summary.ToString(), summary, grid.DisplayLayout.Bands[0].Columns["Name"]);
+
 			form.Show();
 			Application.DoEvents();
 			return form;
@@ -120,6 +124,25 @@ namespace Tests
 				IRawElementProviderFragment cell = found.Navigate(NavigateDirection.FirstChild);
 				Assert.Equal("Name", Property(cell, AutomationPropertyIds.Name));
 				Assert.Equal("Item 2", ((System.Windows.Automation.Provider.IValueProvider)cell.GetPatternProvider((int)AutomationPatternIds.ValuePatternId)).Value);
+			}
+		}
+	
+		[Fact]
+		public void TheSummaryFooterProviderGivesEachValueWithItsText()
+		{
+			UltraGrid grid;
+
+			using (Shown(3, out grid, SummaryType.Count, SummaryType.Maximum))
+			{
+
+				IRawElementProviderFragment footer = Find<SummaryFooterUIElement>(grid).UIAutomationProvider;
+				IRawElementProviderFragment count = footer.Navigate(NavigateDirection.FirstChild);
+				IRawElementProviderFragment last = count.Navigate(NavigateDirection.NextSibling);
+
+				Assert.Same(footer, last.Navigate(NavigateDirection.Parent));
+				Assert.Same(last, Find<SummaryValueUIElement>(grid).Parent.ChildElements[1].UIAutomationProvider);
+				Assert.Equal(grid.Rows.SummaryValues["Maximum"].SummaryText, ((System.Windows.Automation.Provider.IValueProvider)last.GetPatternProvider((int)AutomationPatternIds.ValuePatternId)).Value);
+				Assert.Null(last.Navigate(NavigateDirection.NextSibling));
 			}
 		}
 	}
