@@ -1353,12 +1353,12 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		internal RowScrollRegion ActiveRowScrollRegion
 		{
-			get { return this.RowScrollRegions[0]; }
+			get { return this.RowScrollRegions.Active; }
 		}
 
 		internal ColScrollRegion ActiveColScrollRegion
 		{
-			get { return this.ColScrollRegions[0]; }
+			get { return this.ColScrollRegions.Active; }
 		}
 
 		public Image AsyncExportCompleteImage
@@ -1470,9 +1470,11 @@ namespace Infragistics.Win.UltraWinGrid {
 			this.DirtyGridElement(true);
 		}
 
+		/// <summary>Merged cells are worked out again: the rows area is laid out anew.</summary>
 		internal void BumpMergedCellVersion()
 		{
 			this.mergedCellVersion++;
+			this.DirtyGridElement(true);
 		}
 
 		internal void BumpRowFiltersVersion()
