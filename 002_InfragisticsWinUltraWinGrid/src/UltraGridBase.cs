@@ -54,13 +54,13 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal ColScrollRegion ActiveColScrollRegion
 		{
-			get { return this.layout.ActiveColScrollRegion; }
+			get { return this.layout.ColScrollRegions.Active; }
 			set { this.layout.ColScrollRegions.Active = value; }
 		}
 
 		internal RowScrollRegion ActiveRowScrollRegion
 		{
-			get { return this.layout.ActiveRowScrollRegion; }
+			get { return this.layout.RowScrollRegions.Active; }
 			set { this.layout.RowScrollRegions.Active = value; }
 		}
 

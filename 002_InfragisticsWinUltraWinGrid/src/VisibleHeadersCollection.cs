@@ -7,16 +7,6 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		internal readonly ArrayList list = new ArrayList();
 
-		public int Count
-		{
-			get { return this.list.Count; }
-		}
-
-		public VisibleHeader this[int index]
-		{
-			get { return (VisibleHeader)this.list[index]; }
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return this.list.GetEnumerator();
