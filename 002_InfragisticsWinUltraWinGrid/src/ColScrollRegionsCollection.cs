@@ -18,6 +18,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return (ColScrollRegion)this.list[index]; }
 		}
 
+		/// <summary>InitializeMetrics runs through at once, so the regions are never caught midway.</summary>
 		internal bool InitializingMetrics
 		{
 			get { return false; }
@@ -33,6 +34,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The regions keep no widths of their own to drop: the bands' widths are read each time the data area places them.</summary>
 		internal void DirtyMetrics()
 		{
 		}
