@@ -145,5 +145,24 @@ namespace Tests
 				Assert.Null(last.Navigate(NavigateDirection.NextSibling));
 			}
 		}
+	
+		[Fact]
+		public void TheRowsAreaProviderScrollsTheRowsALineDownAndBackToTheTop()
+		{
+			UltraGrid grid;
+
+			using (Shown(50, out grid))
+			{
+				IScrollProvider scroll = (IScrollProvider)Find<RowColRegionIntersectionUIElement>(grid).UIAutomationProvider.GetPatternProvider((int)AutomationPatternIds.ScrollPatternId);
+				RowScrollRegion rsr = grid.DisplayLayout.RowScrollRegions[0];
+
+				Assert.True(scroll.VerticallyScrollable);
+				scroll.Scroll(System.Windows.Automation.ScrollAmount.NoAmount, System.Windows.Automation.ScrollAmount.SmallIncrement);
+				Assert.Equal(1, rsr.ScrollPosition);
+
+				scroll.SetScrollPercent(-1, 0);
+				Assert.Equal(0, rsr.ScrollPosition);
+			}
+		}
 	}
 }

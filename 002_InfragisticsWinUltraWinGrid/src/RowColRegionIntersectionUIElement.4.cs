@@ -969,6 +969,11 @@ namespace Infragistics.Win.UltraWinGrid
 				return true;
 			}
 
+			public override object GetPatternProvider( AutomationPatternIds patternId )
+			{
+				return patternId == AutomationPatternIds.ScrollPatternId ? this.ScrollProvider : base.GetPatternProvider( patternId );
+			}
+
 			public override IRawElementProviderFragment NavigateChildren( Infragistics.Win.UIAutomation.Stubs.FragmentUIAProviderStub childStub, bool forward )
 			{
 				RowUiaProviderStubBase rowStub = childStub as RowUiaProviderStubBase;

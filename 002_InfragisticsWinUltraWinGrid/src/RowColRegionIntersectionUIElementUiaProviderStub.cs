@@ -278,16 +278,16 @@ namespace Infragistics.Win.UltraWinGrid
 							return RowScrollAction.Bottom;
 
 						case (ScrollBarAction.LineFirst):
-							return RowScrollAction.LineDown;
-
-						case (ScrollBarAction.LineLast):
 							return RowScrollAction.LineUp;
 
+						case (ScrollBarAction.LineLast):
+							return RowScrollAction.LineDown;
+
 						case (ScrollBarAction.PageFirst):
-							return RowScrollAction.PageDown;
+							return RowScrollAction.PageUp;
 
 						case (ScrollBarAction.PageLast):
-							return RowScrollAction.PageUp;
+							return RowScrollAction.PageDown;
 					}
 
 					return null;
@@ -307,16 +307,16 @@ namespace Infragistics.Win.UltraWinGrid
 							return ColScrollAction.Right;
 
 						case (ScrollBarAction.LineFirst):
-							return ColScrollAction.LineRight;
-
-						case (ScrollBarAction.LineLast):
 							return ColScrollAction.LineLeft;
 
+						case (ScrollBarAction.LineLast):
+							return ColScrollAction.LineRight;
+
 						case (ScrollBarAction.PageFirst):
-							return ColScrollAction.PageRight;
+							return ColScrollAction.PageLeft;
 
 						case (ScrollBarAction.PageLast):
-							return ColScrollAction.PageLeft;
+							return ColScrollAction.PageRight;
 					}
 
 					return null;
@@ -340,12 +340,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 				protected override void Scroll(ScrollBarAction? horizontalScrollBarAction, ScrollBarAction? verticalScrollBarAction)
 				{
-					RowScrollAction? rowScrollAction = GetRowScrollAction(horizontalScrollBarAction);
+					RowScrollAction? rowScrollAction = GetRowScrollAction(verticalScrollBarAction);
 
 					if (rowScrollAction.HasValue)
 						this.RowScrollRegion.Scroll(rowScrollAction.Value);
 
-					ColScrollAction? colScrollAction = GetColScrollAction(verticalScrollBarAction);
+					ColScrollAction? colScrollAction = GetColScrollAction(horizontalScrollBarAction);
 
 					if (colScrollAction.HasValue)
 						this.ColScrollRegion.Scroll(colScrollAction.Value);

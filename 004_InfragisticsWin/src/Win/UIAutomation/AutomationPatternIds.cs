@@ -6,6 +6,7 @@ namespace Infragistics.Win.UIAutomation
 	public enum AutomationPatternIds
 	{
 		ValuePatternId = 10002,
+		ScrollPatternId = 10004,
 		ExpandCollapsePatternId = 10005,
 		ScrollItemPatternId = 10017,
 		ItemContainerPatternId = 10019,
