@@ -166,5 +166,20 @@ namespace Tests
 			Assert.Empty(All<RowUIElement>(grid));
 			Assert.Equal(new[] { "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
 		}
+
+		[Fact]
+		public void ACardViewBandShowsItsRowsAsLabelledCardsSideBySide()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.DisplayLayout.Bands[1].RowLayoutStyle = RowLayoutStyle.CardView;
+			grid.Rows[0].Expanded = true;
+
+			CardAreaUIElement area = Assert.Single(All<CardAreaUIElement>(grid));
+			List<RowUIElement> cards = All(area, new List<RowUIElement>());
+			Assert.Equal(new[] { "Nails", "Glue" }, cards.ConvertAll(c => Text(All(c, new List<CellUIElement>())[1])));
+			Assert.True(cards[0].Rect.Right < cards[1].Rect.Left && cards[0].Rect.Top == cards[1].Rect.Top, "cards stand side by side");
+			Assert.Equal(new[] { "OrderId", "Item" }, All(area, new List<HeaderUIElement>()).GetRange(0, 2).ConvertAll(h => Text(h)));
+			Assert.Equal(new[] { "Id", "Customer", "Id", "Customer" }, All<HeaderUIElement>(grid).FindAll(h => h.Rect.Height > 0 && !(h.Parent is CardLabelAreaUIElement)).ConvertAll(h => Text(h)));
+		}
 	}
 }

@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int RowSelectorExtent
 		{
-			get { return this.FirstItem ? this.Band.RowSelectorExtent : 0; }
+			get { return this.FirstItem && !this.Band.CardView ? this.Band.RowSelectorExtent : 0; }
 		}
 
 		/// <summary>Headers have no appearance of their own until appearances come in, so the grid's font applies.</summary>

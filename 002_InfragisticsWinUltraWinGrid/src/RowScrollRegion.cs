@@ -132,6 +132,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 				rows.Add(row);
 
+				// A band in card view shows its rows as one card area: the first shown row stands for it, and cards don't expand.
+				if (source.Band.CardView)
+					break;
+
 				if (row.Expanded && row.HasChildBandsAllocated)
 				{
 					foreach (UltraGridChildBand childBand in row.ChildBands)

@@ -472,9 +472,19 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The width of a card's labels: the widest column caption with the header's borders and padding (cards show no row selectors to add).</summary>
 		internal int CardLabelWidthResolvedHelper(bool includeRowSelector)
 		{
-			return 0;
+			int width = 0;
+
+			foreach (HeaderBase header in this.OrderedColumnHeaders)
+			{
+				AppearanceData appData = new AppearanceData();
+				header.ResolveAppearance(ref appData);
+				width = Math.Max(width, this.layout.CalculateFontSize(ref appData, header.Caption).Width);
+			}
+
+			return 0 == width ? 0 : width + 2 * this.HeaderBorderThickness + 4;
 		}
 
 		/// <summary>A card's width: its labels, then its widest cell.</summary>
