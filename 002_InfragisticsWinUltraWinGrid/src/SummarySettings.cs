@@ -96,7 +96,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The formula a Formula summary computes through the grid's calc manager, such as sum([Price])*2.</summary>
+		/// <summary>The formula a Formula summary computes through the grid's calc manager, such as [Total]*2 + median([Price]).</summary>
 		public string Formula
 		{
 			get { return this.formula; }
@@ -106,11 +106,6 @@ namespace Infragistics.Win.UltraWinGrid
 				this.CompileFormula();
 				this.Changed();
 			}
-		}
-
-		internal IUltraCalcFormula CompiledFormula
-		{
-			get { return this.compiledFormula; }
 		}
 
 		/// <summary>Compiles a Formula summary's formula into the grid's calc manager, in place of the one before.</summary>

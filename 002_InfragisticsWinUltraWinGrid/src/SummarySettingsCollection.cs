@@ -32,8 +32,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return summary;
 		}
 
+		/// <summary>Removes the summary, and its formula from the calc manager.</summary>
 		public void Remove(SummarySettings summary)
 		{
+			summary.Formula = null;
 			this.list.Remove(summary);
 			this.Changed();
 		}
