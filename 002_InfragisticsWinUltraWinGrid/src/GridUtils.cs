@@ -56,11 +56,12 @@ namespace Infragistics.Win.UltraWinGrid
 		private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<System.Windows.Forms.Control, System.Windows.Forms.ToolTip> toolTips = new System.Runtime.CompilerServices.ConditionalWeakTable<System.Windows.Forms.Control, System.Windows.Forms.ToolTip>( );
 
 		/// <summary>Gives the element a tool tip with the text (none for an empty text), shown while the mouse is over it.</summary>
-		internal static void SetupElementToolTip( UIElement element, string text, bool showOnlyIfTextClipped )
+		internal static void SetupElementToolTip( UIElement element, string text, bool alwaysShow )
 		{
 			toolTipTexts.Remove( element );
 
 			System.Windows.Forms.Control control = element.Control;
+			ControlUIElementBase root = element.ControlElement;
 
 			if ( IsEmpty( text ) || null == control )
 				return;
@@ -71,7 +72,7 @@ namespace Infragistics.Win.UltraWinGrid
 				System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip( );
 				c.MouseMove += ( sender, e ) =>
 				{
-					UIElement under = null == element.ControlElement ? null : element.ControlElement.ElementFromPoint( e.Location );
+					UIElement under = root.ElementFromPoint( e.Location );
 					string tip = null;
 
 					for ( ; null != under && !toolTipTexts.TryGetValue( under, out tip ); under = under.Parent ) ;
