@@ -198,7 +198,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				VisibleRow vr = new VisibleRow(this);
 				vr.Initialize(FindParentVisibleRow(list, rows[i].ParentRow), rows[i]);
-				vr.HasHeader = !rows[i].IsSpecialRow && (0 == list.Count || null == rows[i].GetPrevVisibleRelative(false, false, false) || rows[i - 1].Band != rows[i].Band);
+				vr.HasHeader = 0 == list.Count || !rows[i].IsSpecialRow && (null == rows[i].GetPrevVisibleRelative(false, false, false) || rows[i - 1].Band != rows[i].Band);
 				vr.SetTop(top);
 				list.Add(vr);
 				top += vr.GetTotalHeight();
