@@ -123,7 +123,7 @@ namespace Tests
 
 				IRawElementProviderFragment cell = found.Navigate(NavigateDirection.FirstChild);
 				Assert.Equal("Name", Property(cell, AutomationPropertyIds.Name));
-				Assert.Equal("Item 2", ((System.Windows.Automation.Provider.IValueProvider)cell.GetPatternProvider((int)AutomationPatternIds.ValuePatternId)).Value);
+				Assert.Equal("Item 2", ((IValueProvider)cell.GetPatternProvider((int)AutomationPatternIds.ValuePatternId)).Value);
 			}
 		}
 	
@@ -141,7 +141,7 @@ namespace Tests
 
 				Assert.Same(footer, last.Navigate(NavigateDirection.Parent));
 				Assert.Same(last, Find<SummaryValueUIElement>(grid).Parent.ChildElements[1].UIAutomationProvider);
-				Assert.Equal(grid.Rows.SummaryValues["Maximum"].SummaryText, ((System.Windows.Automation.Provider.IValueProvider)last.GetPatternProvider((int)AutomationPatternIds.ValuePatternId)).Value);
+				Assert.Equal(grid.Rows.SummaryValues["Maximum"].SummaryText, ((IValueProvider)last.GetPatternProvider((int)AutomationPatternIds.ValuePatternId)).Value);
 				Assert.Null(last.Navigate(NavigateDirection.NextSibling));
 			}
 		}
