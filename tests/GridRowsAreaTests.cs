@@ -50,6 +50,9 @@ namespace Tests
 			Assert.Equal("Norway", All(merged[0], new List<TextUIElement>())[0].Text);
 			Assert.Equal(rows[0].Rect.Top, merged[0].Rect.Top);
 			Assert.Equal(rows[1].Rect.Bottom, merged[0].Rect.Bottom);
+
+			grid.DisplayLayout.Override.MergedCellStyle = MergedCellStyle.Never;
+			Assert.Empty(All<MergedCellUIElement>(grid));
 			form.Close();
 		}
 	}
