@@ -126,6 +126,12 @@ namespace Tests
 			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, rows.ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])));
 			Assert.Equal(new[] { "Id", "Customer", "OrderId", "Item", "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
 			Assert.True(rows[1].Rect.Left > rows[0].Rect.Left, "child rows are indented");
+
+			// The override's ExpansionIndicator: Never hides them, Always (a band's own setting wins) gives each row one.
+			grid.DisplayLayout.Override.ExpansionIndicator = ShowExpansionIndicator.Never;
+			Assert.Empty(All<ExpansionIndicatorUIElement>(grid));
+			grid.DisplayLayout.Bands[1].Override.ExpansionIndicator = ShowExpansionIndicator.Always;
+			Assert.Equal(new[] { "Nails", "Glue" }, All<ExpansionIndicatorUIElement>(grid).ConvertAll(i => i.Row.Cells["Item"].Text));
 		}
 
 		[Fact]

@@ -16,7 +16,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.ChildElements.Clear( );
 
-			if ( !row.HasChild( ) )
+			if ( !row.HasExpansionIndicator )
 				return;
 
 			if ( null == indicator )

@@ -351,9 +351,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>True when the row's band has child bands, so the row can be expanded.</summary>
+		/// <summary>True when the row shows an expansion indicator: always or never as the band's override says, by default when it has child rows.</summary>
 		internal bool HasExpansionIndicator
 		{
-			get { return this.ChildBands.Count > 0; }
+			get
+			{
+				ShowExpansionIndicator show = this.band.ExpansionIndicatorResolved;
+				return ShowExpansionIndicator.Always == show || (ShowExpansionIndicator.Never != show && this.HasChild());
+			}
 		}
 
 		/// <summary>The next row of the same collection that is not hidden, or null.</summary>
