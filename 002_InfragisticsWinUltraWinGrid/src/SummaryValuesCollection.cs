@@ -90,13 +90,13 @@ namespace Infragistics.Win.UltraWinGrid
 			return (null == grid ? System.Windows.Forms.Control.DefaultFont : grid.Font).Height + 2 * band.Layout.GetBorderThickness(band.BorderStyleSummaryFooterCaptionResolved) + 2;
 		}
 
-		/// <summary>The height of the footer's area under the columns: its column with the most summaries.</summary>
+		/// <summary>The height of the footer's area under the columns: its shown column with the most summaries.</summary>
 		internal int GetFixedFooterAreaHeight(SummaryDisplayAreaContext context)
 		{
 			int height = 0;
 
-			foreach (UltraGridColumn column in this.rows.Band.Columns)
-				height = System.Math.Max(height, this.GetStackHeight(SummaryPosition.UseSummaryPositionColumn, column, context));
+			foreach (ColumnHeader header in this.rows.Band.OrderedColumnHeaders)
+				height = System.Math.Max(height, this.GetStackHeight(SummaryPosition.UseSummaryPositionColumn, header.Column, context));
 
 			return height;
 		}
