@@ -87,9 +87,10 @@ namespace Tests
 			Form form = new Form { ClientSize = new Size(400, 300) };
 			UltraGrid grid = MakeGrid(form);
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			form.Show();
+			grid.Refresh();
 			band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]).DisplayFormat = "Sum = {0}";
 			band.Summaries.Add("Mean", SummaryType.Average, band.Columns["Price"]).DisplayFormat = "Avg = {0}";
-			form.Show();
 
 			Assert.Equal(new[] { "Sum = 12", "Avg = 4" }, FooterTexts(grid));
 			SummaryFooterUIElement footer = Find<SummaryFooterUIElement>(grid).Single();

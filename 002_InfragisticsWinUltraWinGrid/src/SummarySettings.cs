@@ -49,14 +49,22 @@ namespace Infragistics.Win.UltraWinGrid
 		public SummaryPosition SummaryPosition
 		{
 			get { return this.summaryPosition; }
-			set { this.summaryPosition = value; }
+			set
+			{
+				this.summaryPosition = value;
+				this.Changed();
+			}
 		}
 
 		/// <summary>The column under which the summary shows when the position is UseSummaryPositionColumn.</summary>
 		public UltraGridColumn SummaryPositionColumn
 		{
 			get { return this.summaryPositionColumn; }
-			set { this.summaryPositionColumn = value; }
+			set
+			{
+				this.summaryPositionColumn = value;
+				this.Changed();
+			}
 		}
 
 		/// <summary>The position column, else the source column.</summary>
@@ -68,7 +76,11 @@ namespace Infragistics.Win.UltraWinGrid
 		public SummaryDisplayAreas SummaryDisplayArea
 		{
 			get { return this.summaryDisplayArea; }
-			set { this.summaryDisplayArea = value; }
+			set
+			{
+				this.summaryDisplayArea = value;
+				this.Changed();
+			}
 		}
 
 		/// <summary>How many lines of text the summary's value shows in.</summary>
@@ -131,9 +143,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The rows area lays the footers out again.</summary>
 		private void Changed()
 		{
-			this.band.Layout.DirtyGridElement(true);
+			this.band.Layout.BumpScrollableRowCountVersion();
 		}
 
 		/// <summary>The format of the summary's text; {0} is the value.</summary>

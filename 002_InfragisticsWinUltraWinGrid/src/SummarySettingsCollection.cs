@@ -63,10 +63,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
+		/// <summary>The rows area takes in the footers again.</summary>
 		private void Changed()
 		{
-			if (null != this.band.Layout.Grid)
-				this.band.Layout.Grid.Invalidate();
+			this.band.Layout.BumpScrollableRowCountVersion();
 		}
 
 		public IEnumerator GetEnumerator()
