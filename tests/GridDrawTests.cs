@@ -187,5 +187,21 @@ namespace Tests
 			Assert.Equal(new[] { "OrderId", "Item" }, All(area, new List<HeaderUIElement>()).GetRange(0, 2).ConvertAll(h => Text(h)));
 			Assert.Equal(new[] { "Id", "Customer", "Id", "Customer" }, All<HeaderUIElement>(grid).FindAll(h => h.Rect.Height > 0 && !(h.Parent is CardLabelAreaUIElement)).ConvertAll(h => Text(h)));
 		}
+
+		[Fact]
+		public void AGroupHeaderSpansItsColumnsAboveTheirHeaders()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			UltraGridGroup group = band.Groups.Add("Order");
+			band.Columns["Customer"].Group = group;
+			band.Columns["Id"].Group = group;
+
+			List<HeaderUIElement> headers = All<HeaderUIElement>(grid).GetRange(0, 3);
+			Assert.Equal(new[] { "Order", "Id", "Customer" }, headers.ConvertAll(h => Text(h)));
+			Assert.Equal(headers[0].Rect.Left, headers[1].Rect.Left);
+			Assert.Equal(headers[0].Rect.Right, headers[2].Rect.Right);
+			Assert.True(headers[0].Rect.Bottom <= headers[1].Rect.Top && headers[2].Rect.Bottom <= All<RowUIElement>(grid)[0].Rect.Top);
+		}
 	}
 }

@@ -80,6 +80,24 @@ namespace Infragistics.Win.UltraWinGrid
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
 
+			// Group headers, where groups show, span their columns above the column headers.
+			int top = this.Rect.Top + this.Band.GroupHeadersHeight;
+
+			if ( top > this.Rect.Top )
+			{
+				foreach ( HeaderBase header in this.Band.OrderedHeaders )
+				{
+					UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( HeaderUIElement ), true, header ) ?? new HeaderUIElement( this, header );
+					int width = header.RowSelectorExtent + header.Extent;
+					element.Rect = new Rectangle( left, this.Rect.Top, width, top - this.Rect.Top );
+					element.DirtyChildElements( );
+					this.ChildElements.Add( element );
+					left += width;
+				}
+
+				left = this.Rect.Left;
+			}
+
 			foreach ( ColumnHeader header in this.Band.OrderedColumnHeaders )
 			{
 				UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( HeaderUIElement ), true, header );
@@ -88,7 +106,7 @@ namespace Infragistics.Win.UltraWinGrid
 					element = new HeaderUIElement( this, header );
 
 				int width = header.RowSelectorExtent + header.Column.Width;
-				element.Rect = new Rectangle( left, this.Rect.Top, width, this.Rect.Height );
+				element.Rect = new Rectangle( left, top, width, this.Rect.Bottom - top );
 				element.DirtyChildElements( );
 				this.ChildElements.Add( element );
 				left += width;

@@ -87,13 +87,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				foreach ( UltraGridColumn other in this.Band.Columns )
-				{
-					if ( ! other.HiddenResolved )
-						return other == this.column;
-				}
-
-				return false;
+				HeadersCollection headers = this.Band.OrderedColumnHeaders;
+				return headers.Count > 0 && headers[0] == this;
 			}
 		}
 

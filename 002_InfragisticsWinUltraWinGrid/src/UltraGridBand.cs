@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The headers of the visible columns, in column order.</summary>
+		/// <summary>The headers of the visible columns, in column order; where groups show, group by group (a column in no group doesn't show).</summary>
 		internal HeadersCollection OrderedColumnHeaders
 		{
 			get
@@ -208,8 +208,17 @@ namespace Infragistics.Win.UltraWinGrid
 
 				foreach (UltraGridColumn column in this.columns)
 				{
-					if (!column.Hidden)
+					if (!column.Hidden && !this.GroupsDisplayed)
 						headers.Add(column.Header);
+				}
+
+				foreach (HeaderBase groupHeader in this.GroupsDisplayed ? this.OrderedHeaders : new HeadersCollection())
+				{
+					foreach (UltraGridColumn column in groupHeader.Group.ColumnsResolved)
+					{
+						if (!column.Hidden)
+							headers.Add(column.Header);
+					}
 				}
 
 				return headers;
@@ -944,13 +953,18 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			int height = this.HeaderVisible ? this.Header.Height : 0;
 
-			if (this.GroupHeadersVisible)
-				height += MaxHeight(this.OrderedHeaders);
+			height += this.GroupHeadersHeight;
 
 			if (this.ColHeadersVisible)
 				height += MaxHeight(this.OrderedColumnHeaders);
 
 			return height;
+		}
+
+		/// <summary>The height of the group headers above the column headers, or 0.</summary>
+		internal int GroupHeadersHeight
+		{
+			get { return this.GroupHeadersVisible ? MaxHeight(this.OrderedHeaders) : 0; }
 		}
 
 		private static int MaxHeight(HeadersCollection headers)
