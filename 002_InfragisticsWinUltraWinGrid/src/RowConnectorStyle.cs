@@ -6,6 +6,5 @@ namespace Infragistics.Win.UltraWinGrid
 		Default,
 		None,
 		Dotted,
-		Solid,
 	}
 }
