@@ -350,7 +350,6 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.HasChild();
 		}
 
-		/// <summary>True when the row's band has child bands, so the row can be expanded.</summary>
 		/// <summary>True when the row shows an expansion indicator: always or never as the band's override says, by default when it has child rows.</summary>
 		internal bool HasExpansionIndicator
 		{
