@@ -157,6 +157,14 @@ namespace Tests
 				Assert.True(dots > line.Height / 3, "the dotted line is drawn");
 			}
 
+			// With the first order scrolled out of view, its line still runs from the top down to the second order.
+			grid.FindForm().ClientSize = new Size(400, 100);
+			grid.DisplayLayout.RowScrollRegions[0].ScrollPosition = 1;
+			List<RowUIElement> shown = All<RowUIElement>(grid);
+			Rectangle continued = All<SiblingRowConnectorUIElement>(grid).Find(c => c.ParentRow == grid.Rows[0]).Rect;
+			Assert.InRange(x, continued.Left, continued.Right);
+			Assert.True(continued.Top <= shown[0].Rect.Top && continued.Bottom >= shown[2].Rect.Top, "the line continues from above");
+
 			grid.DisplayLayout.RowConnectorStyle = RowConnectorStyle.None;
 			Assert.Empty(All<SiblingRowConnectorUIElement>(grid));
 		}

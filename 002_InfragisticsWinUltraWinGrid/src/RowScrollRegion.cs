@@ -210,15 +210,21 @@ namespace Infragistics.Win.UltraWinGrid
 			return fullyVisible;
 		}
 
-		private static VisibleRow FindParentVisibleRow(ArrayList list, UltraGridRow parentRow)
+		/// <summary>The visible row of the parent row; a parent scrolled out of view still gets one (not shown), so the rows below know their ancestors.</summary>
+		private VisibleRow FindParentVisibleRow(ArrayList list, UltraGridRow parentRow)
 		{
+			if (null == parentRow)
+				return null;
+
 			foreach (VisibleRow vr in list)
 			{
 				if (vr.Row == parentRow)
 					return vr;
 			}
 
-			return null;
+			VisibleRow parent = new VisibleRow(this);
+			parent.Initialize(this.FindParentVisibleRow(list, parentRow.ParentRow), parentRow);
+			return parent;
 		}
 
 		internal void DirtyVisibleRows()

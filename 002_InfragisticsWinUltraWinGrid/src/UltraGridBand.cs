@@ -849,22 +849,16 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 9; }
 		}
 
-		/// <summary>The width of the area before each row that holds its expansion indicator: there when the band has child bands or always shows indicators.</summary>
+		/// <summary>The width of the area before each row that holds its expansion indicator and the lines joining its siblings: there for every band where the grid shows several bands, or where indicators always show.</summary>
 		internal int PreRowAreaExtent
 		{
-			get { return this.HasChildBands() || ShowExpansionIndicator.Always == this.ExpansionIndicatorResolved ? 16 : 0; }
+			get { return this.layout.ViewStyleImpl.IsMultiBandDisplay || ShowExpansionIndicator.Always == this.ExpansionIndicatorResolved ? 16 : 0; }
 		}
 
-		/// <summary>Where the line joining the band's sibling rows runs, from the band's origin: through the rows' expansion indicators, else below the parent rows' ones.</summary>
+		/// <summary>Where the line joining the band's sibling rows runs, from the band's origin: through the middle of the rows' expansion indicators.</summary>
 		internal int RowConnectorLineOffset
 		{
-			get
-			{
-				if (this.PreRowAreaExtent > 0 || null == this.parentBand)
-					return this.PreRowAreaExtent / 2 - 1;
-
-				return -this.parentBand.PreRowAreaExtent / 2 - 1;
-			}
+			get { return this.PreRowAreaExtent / 2 - 1; }
 		}
 
 		/// <summary>The left of the band's rows from the left of band 0's: a child band starts where its parent's row selectors do.</summary>
