@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinGrid
 			SummaryFooterUIElement footer = (SummaryFooterUIElement)this.Parent;
 			UltraGridBand band = footer.Rows.Band;
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
-			int left = footer.Rect.Left + band.PreRowAreaExtent + band.RowSelectorExtent;
+			int left = footer.Rect.Left + band.RowSelectorExtent;
 
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );

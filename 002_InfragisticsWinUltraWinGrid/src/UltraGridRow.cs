@@ -856,6 +856,13 @@ namespace Infragistics.Win.UltraWinGrid
 			int before = this.RowSpacingBeforeResolvedBase;
 			rect.Y += before;
 			rect.Height -= before + this.RowSpacingAfterResolvedBase;
+
+			// A summary footer has no expansion indicator: it starts after the pre-row area.
+			if (this.IsSummaryRow)
+			{
+				rect.X += this.band.PreRowAreaExtent;
+				rect.Width -= this.band.PreRowAreaExtent;
+			}
 		}
 
 		/// <summary>Forgets the clip rectangles kept for the row's old elements that were not reused.</summary>
