@@ -242,7 +242,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The accessible object of the band's card scrollbar; card view is not written yet, so there is none.</summary>
+		/// <summary>The accessible object of the band's card scrollbar; a card area shows no scroll bar, so there is none.</summary>
 		internal System.Windows.Forms.AccessibleObject CardScrollbarAccessibilityObject
 		{
 			get { return null; }
@@ -469,7 +469,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return new Size(13, 13);
 		}
 
-		/// <summary>The card settings; card view is not written yet.</summary>
+		/// <summary>The settings of the band's cards.</summary>
 		public UltraGridCardSettings CardSettings
 		{
 			get

@@ -1317,10 +1317,10 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return this.ActiveCell; }
 		}
 
-		/// <summary>The cell being edited; in-place editing is not written yet.</summary>
+		/// <summary>The cell the grid is editing, or null.</summary>
 		internal UltraGridCell CellInEditMode
 		{
-			get { return null; }
+			get { return null == this.grid ? null : this.grid.CellInEditMode; }
 		}
 
 		public RowScrollRegionsCollection RowScrollRegions
