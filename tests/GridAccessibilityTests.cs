@@ -1,6 +1,9 @@
 using System.Data;
 using System.Drawing;
+using System.Windows.Automation.Provider;
 using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -8,8 +11,8 @@ namespace Tests
 {
 	public class GridAccessibilityTests
 	{
-		/// <summary>A shown form with a 300 x 200 grid bound to rowCount rows of one column.</summary>
-		private static Form Shown(int rowCount, out UltraGrid grid)
+		/// <summary>A shown form with a 300 x 200 grid bound to rowCount rows of one column, with the summaries given over it.</summary>
+		private static Form Shown(int rowCount, out UltraGrid grid, params SummaryType[] summaries)
 		{
 			DataTable table = new DataTable("Items");
 			table.Columns.Add("Name", typeof(string));
@@ -22,9 +25,23 @@ namespace Tests
 			grid.Bounds = new Rectangle(0, 0, 300, 200);
 			form.Controls.Add(grid);
 			grid.DataSource = table;
+
+			foreach (SummaryType summary in summaries)
+				grid.DisplayLayout.Bands[0].Summaries.Add(summary.ToString(), summary, grid.DisplayLayout.Bands[0].Columns["Name"]);
+
 			form.Show();
 			Application.DoEvents();
 			return form;
+		}
+
+		private static T Find<T>(UltraGrid grid) where T : UIElement
+		{
+			return (T)grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(T));
+		}
+
+		private static object Property(IRawElementProviderSimple provider, AutomationPropertyIds id)
+		{
+			return provider.GetPropertyValue((int)id);
 		}
 
 		[Fact]
@@ -60,6 +77,91 @@ namespace Tests
 				AccessibleObject rows = grid.AccessibilityObject.GetChild(0);
 
 				Assert.Equal(AccessibleRole.ScrollBar, rows.GetChild(rows.GetChildCount() - 1).Role);
+			}
+		}
+	
+		[Fact]
+		public void TheRowsAreaLeadsToItsFirstAndLastRowsAndHitTestsARow()
+		{
+			UltraGrid grid;
+
+			using (Shown(3, out grid))
+			{
+				AccessibleObject area = Find<RowColRegionIntersectionUIElement>(grid).AccessibilityInstance;
+
+				Assert.Same(grid.Rows[0].AccessibilityObject, area.Navigate(AccessibleNavigation.FirstChild));
+				Assert.Same(grid.Rows[2].AccessibilityObject, area.Navigate(AccessibleNavigation.LastChild));
+				Assert.Null(area.GetChild(0));
+				Assert.Equal(AccessibleStates.Selectable, area.State);
+
+				Rectangle row = grid.RectangleToScreen(grid.Rows[1].GetUIElement().Rect);
+				Assert.Same(grid.Rows[1].AccessibilityObject, area.HitTest(row.X + row.Width / 2, row.Y + row.Height / 2));
+				Assert.Null(area.HitTest(row.X, grid.RectangleToScreen(grid.ClientRectangle).Bottom + 5));
+			}
+		}
+
+		[Fact]
+		public void TheRowsAreaProviderLeadsPastTheHeadersToTheFirstRowAndFindsARowByItsCellValue()
+		{
+			UltraGrid grid;
+
+			using (Shown(3, out grid))
+			{
+				IRawElementProviderFragment area = Find<RowColRegionIntersectionUIElement>(grid).UIAutomationProvider;
+				IRawElementProviderFragment headers = area.Navigate(NavigateDirection.FirstChild);
+				IRawElementProviderFragment first = headers.Navigate(NavigateDirection.NextSibling);
+
+				Assert.Equal(System.Windows.Automation.ControlType.Header.Id, Property(headers, AutomationPropertyIds.ControlType));
+				Assert.Equal("Item 0", Property(first, AutomationPropertyIds.Name));
+				Assert.Same(area, first.Navigate(NavigateDirection.Parent));
+
+				IItemContainerProvider container = (IItemContainerProvider)area.GetPatternProvider((int)AutomationPatternIds.ItemContainerPatternId);
+				IRawElementProviderFragment found = (IRawElementProviderFragment)container.FindItemByProperty(first, (int)AutomationPropertyIds.Name, "Item 2");
+
+				Assert.Equal("2", Property(found, AutomationPropertyIds.AutomationId));
+				Assert.Null(container.FindItemByProperty(found, (int)AutomationPropertyIds.Name, "Item 1"));
+
+				IRawElementProviderFragment cell = found.Navigate(NavigateDirection.FirstChild);
+				Assert.Equal("Name", Property(cell, AutomationPropertyIds.Name));
+				Assert.Equal("Item 2", ((IValueProvider)cell.GetPatternProvider((int)AutomationPatternIds.ValuePatternId)).Value);
+			}
+		}
+	
+		[Fact]
+		public void TheSummaryFooterProviderGivesEachValueWithItsText()
+		{
+			UltraGrid grid;
+
+			using (Shown(3, out grid, SummaryType.Count, SummaryType.Maximum))
+			{
+
+				IRawElementProviderFragment footer = Find<SummaryFooterUIElement>(grid).UIAutomationProvider;
+				IRawElementProviderFragment count = footer.Navigate(NavigateDirection.FirstChild);
+				IRawElementProviderFragment last = count.Navigate(NavigateDirection.NextSibling);
+
+				Assert.Same(footer, last.Navigate(NavigateDirection.Parent));
+				Assert.Same(last, Find<SummaryValueUIElement>(grid).Parent.ChildElements[1].UIAutomationProvider);
+				Assert.Equal(grid.Rows.SummaryValues["Maximum"].SummaryText, ((IValueProvider)last.GetPatternProvider((int)AutomationPatternIds.ValuePatternId)).Value);
+				Assert.Null(last.Navigate(NavigateDirection.NextSibling));
+			}
+		}
+	
+		[Fact]
+		public void TheRowsAreaProviderScrollsTheRowsALineDownAndBackToTheTop()
+		{
+			UltraGrid grid;
+
+			using (Shown(50, out grid))
+			{
+				IScrollProvider scroll = (IScrollProvider)Find<RowColRegionIntersectionUIElement>(grid).UIAutomationProvider.GetPatternProvider((int)AutomationPatternIds.ScrollPatternId);
+				RowScrollRegion rsr = grid.DisplayLayout.RowScrollRegions[0];
+
+				Assert.True(scroll.VerticallyScrollable);
+				scroll.Scroll(System.Windows.Automation.ScrollAmount.NoAmount, System.Windows.Automation.ScrollAmount.SmallIncrement);
+				Assert.Equal(1, rsr.ScrollPosition);
+
+				scroll.SetScrollPercent(-1, 0);
+				Assert.Equal(0, rsr.ScrollPosition);
 			}
 		}
 	}

@@ -126,6 +126,90 @@ namespace Tests
 			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, rows.ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])));
 			Assert.Equal(new[] { "Id", "Customer", "OrderId", "Item", "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
 			Assert.True(rows[1].Rect.Left > rows[0].Rect.Left, "child rows are indented");
+
+			// The override's ExpansionIndicator: Never hides them, Always (a band's own setting wins) gives each row one.
+			grid.DisplayLayout.Override.ExpansionIndicator = ShowExpansionIndicator.Never;
+			Assert.Empty(All<ExpansionIndicatorUIElement>(grid));
+			grid.DisplayLayout.Bands[1].Override.ExpansionIndicator = ShowExpansionIndicator.Always;
+			Assert.Equal(new[] { "Nails", "Glue" }, All<ExpansionIndicatorUIElement>(grid).ConvertAll(i => i.Row.Cells["Item"].Text));
+		}
+
+		[Fact]
+		public void DottedLinesJoinSiblingRowsThroughTheirIndicatorsUnlessTheConnectorStyleIsNone()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Expanded = true;
+
+			List<ExpansionIndicatorUIElement> indicators = All<ExpansionIndicatorUIElement>(grid);
+			List<SiblingRowConnectorUIElement> connectors = All<SiblingRowConnectorUIElement>(grid);
+			Assert.NotEmpty(connectors);
+
+			int x = indicators[0].Rect.Left + indicators[0].Rect.Width / 2;
+			Rectangle line = connectors.Find(c => c.ParentRow == grid.Rows[0]).Rect;
+			Assert.InRange(x, line.Left, line.Right);
+			Assert.True(line.Top >= indicators[0].Rect.Bottom - 1 && line.Bottom <= All<RowUIElement>(grid)[3].Rect.Bottom, "the line runs from the first order down to the second");
+
+			using (Bitmap bitmap = Draw(grid))
+			{
+				int dots = 0;
+				for (int y = line.Top; y < line.Bottom; y++)
+					dots += bitmap.GetPixel(x, y) != bitmap.GetPixel(line.Right + 1, y) ? 1 : 0;
+				Assert.True(dots > line.Height / 3, "the dotted line is drawn");
+			}
+
+			// With the first order scrolled out of view, its line still runs from the top down to the second order.
+			grid.FindForm().ClientSize = new Size(400, 100);
+			grid.DisplayLayout.RowScrollRegions[0].ScrollPosition = 1;
+			List<RowUIElement> shown = All<RowUIElement>(grid);
+			Rectangle continued = All<SiblingRowConnectorUIElement>(grid).Find(c => c.ParentRow == grid.Rows[0]).Rect;
+			Assert.InRange(x, continued.Left, continued.Right);
+			Assert.True(continued.Top <= shown[0].Rect.Top && continued.Bottom >= shown[2].Rect.Top, "the line continues from above");
+
+			grid.DisplayLayout.RowConnectorStyle = RowConnectorStyle.None;
+			Assert.Empty(All<SiblingRowConnectorUIElement>(grid));
+		}
+
+		[Fact]
+		public void AGridWithoutRowsStillShowsItsHeaders()
+		{
+			UltraGrid grid = ShownGrid();
+			DataSet data = (DataSet)grid.DataSource;
+			data.Tables["Lines"].Rows.Clear();
+			data.Tables["Orders"].Rows.Clear();
+
+			Assert.Empty(All<RowUIElement>(grid));
+			Assert.Equal(new[] { "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
+		}
+
+		[Fact]
+		public void ACardViewBandShowsItsRowsAsLabelledCardsSideBySide()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.DisplayLayout.Bands[1].RowLayoutStyle = RowLayoutStyle.CardView;
+			grid.Rows[0].Expanded = true;
+
+			CardAreaUIElement area = Assert.Single(All<CardAreaUIElement>(grid));
+			List<RowUIElement> cards = All(area, new List<RowUIElement>());
+			Assert.Equal(new[] { "Nails", "Glue" }, cards.ConvertAll(c => Text(All(c, new List<CellUIElement>())[1])));
+			Assert.True(cards[0].Rect.Right < cards[1].Rect.Left && cards[0].Rect.Top == cards[1].Rect.Top, "cards stand side by side");
+			Assert.Equal(new[] { "OrderId", "Item" }, All(area, new List<HeaderUIElement>()).GetRange(0, 2).ConvertAll(h => Text(h)));
+			Assert.Equal(new[] { "Id", "Customer", "Id", "Customer" }, All<HeaderUIElement>(grid).FindAll(h => h.Rect.Height > 0 && !(h.Parent is CardLabelAreaUIElement)).ConvertAll(h => Text(h)));
+		}
+
+		[Fact]
+		public void AGroupHeaderSpansItsColumnsAboveTheirHeaders()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			UltraGridGroup group = band.Groups.Add("Order");
+			band.Columns["Customer"].Group = group;
+			band.Columns["Id"].Group = group;
+
+			List<HeaderUIElement> headers = All<HeaderUIElement>(grid).GetRange(0, 3);
+			Assert.Equal(new[] { "Order", "Id", "Customer" }, headers.ConvertAll(h => Text(h)));
+			Assert.Equal(headers[0].Rect.Left, headers[1].Rect.Left);
+			Assert.Equal(headers[0].Rect.Right, headers[2].Rect.Right);
+			Assert.True(headers[0].Rect.Bottom <= headers[1].Rect.Top && headers[2].Rect.Bottom <= All<RowUIElement>(grid)[0].Rect.Top);
 		}
 
 		[Fact]

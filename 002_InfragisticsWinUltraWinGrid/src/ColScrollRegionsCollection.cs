@@ -18,6 +18,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return (ColScrollRegion)this.list[index]; }
 		}
 
+		/// <summary>InitializeMetrics runs through at once, so the regions are never caught midway.</summary>
 		internal bool InitializingMetrics
 		{
 			get { return false; }
@@ -33,8 +34,18 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The regions keep no widths of their own to drop: the bands' widths are read each time the data area places them.</summary>
 		internal void DirtyMetrics()
 		{
+		}
+
+		private ColScrollRegion active;
+
+		/// <summary>The region the keyboard and the grid's commands act on: the one last made active, else the first.</summary>
+		internal ColScrollRegion Active
+		{
+			get { return this.list.Contains(this.active) ? this.active : this[0]; }
+			set { this.active = value; }
 		}
 
 		public IEnumerator GetEnumerator()

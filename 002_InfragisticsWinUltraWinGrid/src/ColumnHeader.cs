@@ -87,13 +87,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				foreach ( UltraGridColumn other in this.Band.Columns )
-				{
-					if ( ! other.HiddenResolved )
-						return other == this.column;
-				}
-
-				return false;
+				HeadersCollection headers = this.Band.OrderedColumnHeaders;
+				return headers.Count > 0 && headers[0] == this;
 			}
 		}
 
@@ -105,6 +100,32 @@ namespace Infragistics.Win.UltraWinGrid
 		internal override bool AllowRowSummaries
 		{
 			get { return UltraWinGrid.AllowRowSummaries.True == this.column.AllowRowSummaries || UltraWinGrid.AllowRowSummaries.BasedOnDataType == this.column.AllowRowSummaries; }
+		}
+
+		public override int Extent
+		{
+			get { return this.column.Width; }
+		}
+
+		/// <summary>Columns scroll with the region: none is fixed.</summary>
+		internal FixedState FixedState
+		{
+			get { return FixedState.None; }
+		}
+
+		/// <summary>True when the column is among the grid's selected columns.</summary>
+		public bool Selected
+		{
+			get
+			{
+				UltraGrid grid = this.Band.Layout.Grid as UltraGrid;
+				return null != grid && grid.HasSelectedBeenAllocated && grid.Selected.Columns.Contains( this );
+			}
+		}
+
+		internal override Activation ActivationResolvedInternal
+		{
+			get { return this.column.CellActivation; }
 		}
 
 		public override SortIndicator SortIndicator

@@ -32,16 +32,41 @@ namespace Infragistics.Win.UltraWinGrid
 			return summary;
 		}
 
+		/// <summary>Removes the summary, and its formula from the calc manager.</summary>
 		public void Remove(SummarySettings summary)
 		{
+			summary.Formula = null;
 			this.list.Remove(summary);
 			this.Changed();
 		}
 
+		/// <summary>True when a summary of the footer shows under a column.</summary>
+		internal bool HasFixedSummaries(SummaryDisplayAreaContext context)
+		{
+			return this.HasSummaries(context, true);
+		}
+
+		/// <summary>True when a summary of the footer shows left, centre or right.</summary>
+		internal bool HasFreeFormSummaries(SummaryDisplayAreaContext context)
+		{
+			return this.HasSummaries(context, false);
+		}
+
+		private bool HasSummaries(SummaryDisplayAreaContext context, bool fixedArea)
+		{
+			foreach (SummarySettings summary in this.list)
+			{
+				if (context.Contains(summary) && fixedArea == (SummaryPosition.UseSummaryPositionColumn == summary.SummaryPosition))
+					return true;
+			}
+
+			return false;
+		}
+
+		/// <summary>The rows area takes in the footers again.</summary>
 		private void Changed()
 		{
-			if (null != this.band.Layout.Grid)
-				this.band.Layout.Grid.Invalidate();
+			this.band.Layout.BumpScrollableRowCountVersion();
 		}
 
 		public IEnumerator GetEnumerator()

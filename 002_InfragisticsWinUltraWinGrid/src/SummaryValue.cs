@@ -39,6 +39,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
+				if (SummaryType.Formula == this.summarySettings.SummaryType)
+				{
+					bool isError;
+					return RefUtils.GetFormulaCalcValue(this.CalcReference, out isError, null);
+				}
+
 				UltraGridColumn column = this.summarySettings.SourceColumn;
 				bool inDouble = typeof(double) == column.DataType || typeof(float) == column.DataType;
 				SummaryType type = this.summarySettings.SummaryType;
@@ -50,7 +56,7 @@ namespace Infragistics.Win.UltraWinGrid
 				for (int i = 0; i < this.rows.Count; i++)
 				{
 					UltraGridRow row = this.rows[i];
-					object value = row.HiddenResolved ? null : row.GetCellValue(column);
+					object value = row.HiddenResolved ? null : GetCellValue(row, column);
 					if (null == value || DBNull.Value == value)
 						continue;
 
@@ -88,6 +94,17 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The cell's value; a formula column's, what its formula computed (null for an error).</summary>
+		private static object GetCellValue(UltraGridRow row, UltraGridColumn column)
+		{
+			if (!column.HasActiveFormula)
+				return row.GetCellValue(column);
+
+			bool isError;
+			object value = RefUtils.GetFormulaCalcValue((FormulaTargetRefBase)row.Cells[column].CalcReference, out isError, null);
+			return isError ? null : value;
+		}
+
 		/// <summary>The summary's text as shown: the value in the settings' display format.</summary>
 		public string SummaryText
 		{
@@ -99,13 +116,42 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.rows.Layout.Grid; }
 		}
 
-		internal UIElementBorderStyle BorderStyleResolved
+		/// <summary>The collection the value is one of.</summary>
+		internal SummaryValuesCollection ParentCollection
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.rows.SummaryValues; }
 		}
 
+		/// <summary>The value's tooltip: its text, so a value cut off by its column can be read.</summary>
+		internal string ToolTipTextResolved
+		{
+			get { return this.SummaryText; }
+		}
+
+		internal UIElementBorderStyle BorderStyleResolved
+		{
+			get { return this.rows.Band.BorderStyleSummaryValueResolved; }
+		}
+
+		/// <summary>Values are right-aligned, text values left-aligned; centred vertically.</summary>
 		internal void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags requestedProps)
 		{
+			if (0 != (requestedProps & AppearancePropFlags.TextHAlign))
+			{
+				appData.TextHAlign = this.Value is string ? HAlign.Left : HAlign.Right;
+				requestedProps &= ~AppearancePropFlags.TextHAlign;
+			}
+
+			if (0 != (requestedProps & AppearancePropFlags.TextVAlign))
+			{
+				appData.TextVAlign = VAlign.Middle;
+				requestedProps &= ~AppearancePropFlags.TextVAlign;
+			}
+		}
+
+		internal void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags requestedProps, SummaryDisplayAreaContext context)
+		{
+			this.ResolveAppearance(ref appData, ref requestedProps);
 		}
 	}
 }

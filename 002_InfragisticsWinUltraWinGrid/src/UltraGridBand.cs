@@ -171,16 +171,16 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>True when rows show as cards; card view is not written yet.</summary>
+		/// <summary>True when the band's rows show as cards (RowLayoutStyle.CardView).</summary>
 		public bool CardView
 		{
-			get { return false; }
+			get { return RowLayoutStyle.CardView == this.rowLayoutStyle; }
 		}
 
 		/// <summary>True when cells are placed by row layout.</summary>
 		internal bool UseRowLayoutResolved
 		{
-			get { return RowLayoutStyle.None != this.rowLayoutStyle; }
+			get { return RowLayoutStyle.ColumnLayout == this.rowLayoutStyle || RowLayoutStyle.GroupLayout == this.rowLayoutStyle; }
 		}
 
 		/// <summary>Places each row's cells by their columns' row-layout origins and spans: the visible columns whose origin is set.</summary>
@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The headers of the visible columns, in column order.</summary>
+		/// <summary>The headers of the visible columns, in column order; where groups show, group by group (a column in no group doesn't show).</summary>
 		internal HeadersCollection OrderedColumnHeaders
 		{
 			get
@@ -208,8 +208,17 @@ namespace Infragistics.Win.UltraWinGrid
 
 				foreach (UltraGridColumn column in this.columns)
 				{
-					if (!column.Hidden)
+					if (!column.Hidden && !this.GroupsDisplayed)
 						headers.Add(column.Header);
+				}
+
+				foreach (HeaderBase groupHeader in this.GroupsDisplayed ? this.OrderedHeaders : new HeadersCollection())
+				{
+					foreach (UltraGridColumn column in groupHeader.Group.ColumnsResolved)
+					{
+						if (!column.Hidden)
+							headers.Add(column.Header);
+					}
 				}
 
 				return headers;
@@ -233,7 +242,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The accessible object of the band's card scrollbar; card view is not written yet, so there is none.</summary>
+		/// <summary>The accessible object of the band's card scrollbar; a card area shows no scroll bar, so there is none.</summary>
 		internal System.Windows.Forms.AccessibleObject CardScrollbarAccessibilityObject
 		{
 			get { return null; }
@@ -256,10 +265,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0 == headers.Count ? null : headers[headers.Count - 1].Column;
 		}
 
-		/// <summary>The width of a part of the band's rows: the cell area is the sum of the visible columns' widths.</summary>
+		/// <summary>The width of the band's rows from the part on: the cell area is the sum of the visible columns' widths.</summary>
 		internal int GetExtent(BandOrigin origin)
 		{
-			int extent = 0;
+			int extent = BandOrigin.PreRowArea == origin ? this.PreRowAreaExtent + this.RowSelectorExtent : BandOrigin.RowSelector == origin ? this.RowSelectorExtent : 0;
 
 			foreach (UltraGridColumn column in this.columns)
 			{
@@ -460,7 +469,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return new Size(13, 13);
 		}
 
-		/// <summary>The card settings; card view is not written yet.</summary>
+		/// <summary>The settings of the band's cards.</summary>
 		public UltraGridCardSettings CardSettings
 		{
 			get
@@ -472,9 +481,19 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The width of a card's labels: the widest column caption with the header's borders and padding (cards show no row selectors to add).</summary>
 		internal int CardLabelWidthResolvedHelper(bool includeRowSelector)
 		{
-			return 0;
+			int width = 0;
+
+			foreach (HeaderBase header in this.OrderedColumnHeaders)
+			{
+				AppearanceData appData = new AppearanceData();
+				header.ResolveAppearance(ref appData);
+				width = Math.Max(width, this.layout.CalculateFontSize(ref appData, header.Caption).Width);
+			}
+
+			return 0 == width ? 0 : width + 2 * this.HeaderBorderThickness + 4;
 		}
 
 		/// <summary>A card's width: its labels, then its widest cell.</summary>
@@ -845,5 +864,238 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Row selectors and row sizing
+
+		#region Rows area
+
+		/// <summary>How many bands have this one as parent (the hidden ones left out where asked).</summary>
+		internal int GetChildBandCount(bool excludeHidden)
+		{
+			int count = 0;
+
+			foreach (UltraGridBand other in this.layout.Bands)
+			{
+				if (this == other.ParentBand && !(excludeHidden && other.HiddenResolved))
+					count++;
+			}
+
+			return count;
+		}
+
+		internal bool HasChildBands()
+		{
+			return this.GetChildBandCount(false) > 0;
+		}
+
+		internal ShowExpansionIndicator ExpansionIndicatorResolved
+		{
+			get { return this.Override.ExpansionIndicatorResolved(this); }
+		}
+
+		/// <summary>The size of a row's expansion indicator.</summary>
+		internal int ExpansionIndicatorWidth
+		{
+			get { return 9; }
+		}
+
+		/// <summary>The width of the area before each row that holds its expansion indicator and the lines joining its siblings: there for every band where the grid shows several bands, or where indicators always show.</summary>
+		internal int PreRowAreaExtent
+		{
+			get { return this.layout.ViewStyleImpl.IsMultiBandDisplay || ShowExpansionIndicator.Always == this.ExpansionIndicatorResolved ? 16 : 0; }
+		}
+
+		/// <summary>Where the line joining the band's sibling rows runs, from the band's origin: through the middle of the rows' expansion indicators.</summary>
+		internal int RowConnectorLineOffset
+		{
+			get { return this.PreRowAreaExtent / 2 - 1; }
+		}
+
+		/// <summary>The left of the band's rows from the left of band 0's: a child band starts where its parent's row selectors do.</summary>
+		internal int GetOrigin()
+		{
+			return this.GetOrigin(BandOrigin.PreRowArea);
+		}
+
+		/// <summary>The left of a part of the band's rows from the left of band 0's.</summary>
+		internal int GetOrigin(BandOrigin origin)
+		{
+			int x = null == this.parentBand ? 0 : this.parentBand.GetOrigin(BandOrigin.RowSelector);
+
+			if (BandOrigin.PreRowArea != origin)
+				x += this.PreRowAreaExtent;
+
+			if (BandOrigin.RowCellArea == origin)
+				x += this.RowSelectorExtent;
+
+			return x;
+		}
+
+		internal bool HasRowSelectors
+		{
+			get { return this.RowSelectorExtent > 0; }
+		}
+
+		/// <summary>True when the band shows column headers above its rows: it has visible columns and its rows aren't cards (cards show labels instead).</summary>
+		internal bool ColHeadersVisible
+		{
+			get { return this.HeadersAreaVisible && !this.CardView; }
+		}
+
+		/// <summary>The band's caption header does not show: nothing turns it on.</summary>
+		internal bool HeaderVisible
+		{
+			get { return false; }
+		}
+
+		public GroupsCollection Groups
+		{
+			get
+			{
+				if (null == this.groups)
+					this.groups = new GroupsCollection(this);
+
+				return this.groups;
+			}
+		}
+
+		private GroupsCollection groups;
+
+		/// <summary>True when the band has groups and lays its columns out by level (not in a row layout or cards).</summary>
+		internal bool GroupsDisplayed
+		{
+			get { return null != this.groups && this.groups.Count > 0 && RowLayoutStyle.None == this.rowLayoutStyle; }
+		}
+
+		internal bool GroupHeadersVisible
+		{
+			get { return this.GroupsDisplayed; }
+		}
+
+		/// <summary>The headers of the band's visible groups where groups show, else of its visible columns.</summary>
+		internal HeadersCollection OrderedHeaders
+		{
+			get
+			{
+				if (!this.GroupsDisplayed)
+					return this.OrderedColumnHeaders;
+
+				HeadersCollection headers = new HeadersCollection();
+
+				foreach (UltraGridGroup group in this.groups)
+				{
+					if (!group.HiddenResolved)
+						headers.Add(group.Header);
+				}
+
+				return headers;
+			}
+		}
+
+		/// <summary>The height of the headers above the band's rows: the caption header, the group headers and the column headers that show.</summary>
+		internal int GetTotalHeaderHeight()
+		{
+			int height = this.HeaderVisible ? this.Header.Height : 0;
+
+			height += this.GroupHeadersHeight;
+
+			if (this.ColHeadersVisible)
+				height += MaxHeight(this.OrderedColumnHeaders);
+
+			return height;
+		}
+
+		/// <summary>The height of the group headers above the column headers, or 0.</summary>
+		internal int GroupHeadersHeight
+		{
+			get { return this.GroupHeadersVisible ? MaxHeight(this.OrderedHeaders) : 0; }
+		}
+
+		private static int MaxHeight(HeadersCollection headers)
+		{
+			int height = 0;
+
+			foreach (HeaderBase header in headers)
+				height = Math.Max(height, header.Height);
+
+			return height;
+		}
+
+		/// <summary>Headers repeat above the band's rows wherever the rows of another band come between, as the row scroll region places them.</summary>
+		internal HeaderPlacement HeaderPlacementResolved
+		{
+			get { return HeaderPlacement.RepeatOnBreak; }
+		}
+
+		internal bool HasGroupBySortColumns
+		{
+			get { return this.HasSortedColumns && this.SortedColumns.GroupBySortColumnsCount > 0; }
+		}
+
+		/// <summary>How far each level of group-by rows is indented.</summary>
+		internal int IndentationGroupByRowResolved
+		{
+			get { return 16; }
+		}
+
+		/// <summary>The indent of a group-by row: one step for each group-by row above it.</summary>
+		internal int CalcGroupByRowIndent(UltraGridGroupByRow groupByRow)
+		{
+			int level = 0;
+
+			for (UltraGridRow parent = groupByRow.ParentRow; parent is UltraGridGroupByRow; parent = parent.ParentRow)
+				level++;
+
+			return level * this.IndentationGroupByRowResolved;
+		}
+
+		/// <summary>Fixed headers are not offered (nothing fixes a header), so no band uses them.</summary>
+		internal bool UseFixedHeadersResolved(ColScrollRegion csr)
+		{
+			return this.UseFixedHeaders;
+		}
+
+		/// <summary>How far fixed headers move the band's headers right: not at all, as none are fixed.</summary>
+		internal int GetFixedHeaders_OriginDelta(ColScrollRegion csr)
+		{
+			return 0;
+		}
+
+		internal int GetFixedHeaders_ExtentDelta(ColScrollRegion csr)
+		{
+			return 0;
+		}
+
+		internal int GetFixedHeaders_BandHeader_SummaryFooter_RightDelta(ColScrollRegion csr)
+		{
+			return 0;
+		}
+
+		/// <summary>The active cell's border is one pixel thick.</summary>
+		internal int ActiveCellBorderThicknessResolved
+		{
+			get { return 1; }
+		}
+
+		internal bool HasSummaries
+		{
+			get { return null != this.summaries && this.summaries.Count > 0; }
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved
+		{
+			get { return this.BorderStyleHeaderResolved; }
+		}
+
+		internal UIElementBorderStyle GetBorderStyleSummaryFooterResolved(SummaryDisplayAreaContext context)
+		{
+			return this.BorderStyleRowResolved;
+		}
+
+		/// <summary>The caption of the band's summary footer.</summary>
+		internal string SummaryFooterCaption
+		{
+			get { return SR.GetString("SummaryFooterCaption", this.Header.Caption); }
+		}
+
+		#endregion // Rows area
 	}
 }

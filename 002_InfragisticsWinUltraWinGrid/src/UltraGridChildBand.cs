@@ -28,6 +28,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band; }
 		}
 
+		/// <summary>The position of the island among the parent row's child bands.</summary>
+		public int Index
+		{
+			get { return this.parentRow.ChildBands.IndexOf(this); }
+		}
+
 		public override string Key
 		{
 			get { return this.band.Key; }
@@ -74,6 +80,17 @@ namespace Infragistics.Win.UltraWinGrid
 				items.Add(item);
 
 			return items;
+		}
+
+		/// <summary>The accessible object of the card labels shown for these rows, or null where none are.</summary>
+		internal System.Windows.Forms.AccessibleObject CardLabelsAccessibilityObject
+		{
+			get
+			{
+				UIElement element = this.Band.Layout.UIElementInternal.GetDescendant(typeof(CardLabelAreaUIElement), this.Rows);
+
+				return null == element ? null : element.AccessibilityInstance;
+			}
 		}
 	}
 }

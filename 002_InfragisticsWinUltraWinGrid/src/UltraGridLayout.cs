@@ -1317,10 +1317,10 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return this.ActiveCell; }
 		}
 
-		/// <summary>The cell being edited; in-place editing is not written yet.</summary>
+		/// <summary>The cell the grid is editing, or null.</summary>
 		internal UltraGridCell CellInEditMode
 		{
-			get { return null; }
+			get { return null == this.grid ? null : this.grid.CellInEditMode; }
 		}
 
 		public RowScrollRegionsCollection RowScrollRegions
@@ -1353,12 +1353,12 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		internal RowScrollRegion ActiveRowScrollRegion
 		{
-			get { return this.RowScrollRegions[0]; }
+			get { return this.RowScrollRegions.Active; }
 		}
 
 		internal ColScrollRegion ActiveColScrollRegion
 		{
-			get { return this.ColScrollRegions[0]; }
+			get { return this.ColScrollRegions.Active; }
 		}
 
 		public Image AsyncExportCompleteImage
@@ -1420,7 +1420,10 @@ namespace Infragistics.Win.UltraWinGrid {
 			UIElement element = this.UIElementInternal;
 
 			if (null != element && dirtyChildElements && !invalidateOnly)
+			{
 				element.DirtyChildElements();
+				this.RowChildElementsCacheVersion++;
+			}
 
 			if (null != this.grid && this.IsDisplayLayout)
 				this.grid.Invalidate();
@@ -1467,9 +1470,11 @@ namespace Infragistics.Win.UltraWinGrid {
 			this.DirtyGridElement(true);
 		}
 
+		/// <summary>Merged cells are worked out again: the rows area is laid out anew.</summary>
 		internal void BumpMergedCellVersion()
 		{
 			this.mergedCellVersion++;
+			this.DirtyGridElement(true);
 		}
 
 		internal void BumpRowFiltersVersion()
@@ -1606,6 +1611,12 @@ namespace Infragistics.Win.UltraWinGrid {
 		internal bool CanMergeAdjacentBorders(UIElementBorderStyle borderStyle)
 		{
 			return UIElementBorderStyle.Solid == borderStyle || UIElementBorderStyle.Dotted == borderStyle || UIElementBorderStyle.Dashed == borderStyle;
+		}
+
+		/// <summary>True when two borders of these styles can be drawn as one.</summary>
+		internal bool CanMergeAdjacentBorders(UIElementBorderStyle borderStyle1, UIElementBorderStyle borderStyle2)
+		{
+			return borderStyle1 == borderStyle2 && this.CanMergeAdjacentBorders(borderStyle1);
 		}
 
 		public UIElementBorderStyle BorderStyle
@@ -1770,7 +1781,44 @@ namespace Infragistics.Win.UltraWinGrid {
 		/// <summary>Lays the visible rows out for the view style.</summary>
 		internal ViewStyleBase ViewStyleImpl
 		{
-			get { return this.viewStyleImpl ?? (this.viewStyleImpl = new ViewStyleBase()); }
+			get { return this.viewStyleImpl ?? (this.viewStyleImpl = new ViewStyleBase(this)); }
+		}
+
+		/// <summary>How the lines that join sibling rows are drawn; Default draws them dotted.</summary>
+		public RowConnectorStyle RowConnectorStyle
+		{
+			get { return this.rowConnectorStyle; }
+			set
+			{
+				if (this.rowConnectorStyle != value)
+				{
+					this.rowConnectorStyle = value;
+					this.NotifyPropChange(PropertyIds.RowConnectorStyle);
+				}
+			}
+		}
+
+		private RowConnectorStyle rowConnectorStyle;
+
+		internal RowConnectorStyle RowConnectorStyleResolved
+		{
+			get { return RowConnectorStyle.Default == this.rowConnectorStyle ? RowConnectorStyle.Dotted : this.rowConnectorStyle; }
+		}
+
+		/// <summary>Selected rows and cells show in their selected colours, with no overlay drawn over them.</summary>
+		internal Color SelectionOverlayColorResolved
+		{
+			get { return Color.Empty; }
+		}
+
+		internal Color SelectionOverlayBorderColorResolved
+		{
+			get { return Color.Empty; }
+		}
+
+		internal int SelectionOverlayBorderThicknessResolved
+		{
+			get { return 1; }
 		}
 
 		#endregion // Rows area

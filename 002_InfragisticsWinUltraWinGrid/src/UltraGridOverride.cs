@@ -19,6 +19,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private RowSelectorNumberStyle rowSelectorNumberStyle;
 		private RowSizing rowSizing;
 		private SupportDataErrorInfo supportDataErrorInfo;
+		private ShowExpansionIndicator expansionIndicator;
 
 		public UltraGridOverride( )
 		{
@@ -227,6 +228,20 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>When rows show an expansion indicator; by default, where they have child rows.</summary>
+		public ShowExpansionIndicator ExpansionIndicator
+		{
+			get { return this.expansionIndicator; }
+			set
+			{
+				if ( this.expansionIndicator != value )
+				{
+					this.expansionIndicator = value;
+					this.NotifyPropChange( PropertyIds.ExpansionIndicator );
+				}
+			}
+		}
+
 		internal RowSelectorNumberStyle RowSelectorNumberStyleResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.rowSelectorNumberStyle, RowSelectorNumberStyle.None );
@@ -270,6 +285,11 @@ namespace Infragistics.Win.UltraWinGrid
 			return Resolve( band, o => o.supportDataErrorInfo, SupportDataErrorInfo.None );
 		}
 
+		internal ShowExpansionIndicator ExpansionIndicatorResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.expansionIndicator, ShowExpansionIndicator.Default );
+		}
+
 		/// <summary>Takes every setting of the source.</summary>
 		internal void InitializeFrom( UltraGridOverride source, PropertyCategories propertyCategories )
 		{
@@ -283,6 +303,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.rowSelectorNumberStyle = source.rowSelectorNumberStyle;
 			this.rowSizing = source.rowSizing;
 			this.supportDataErrorInfo = source.supportDataErrorInfo;
+			this.expansionIndicator = source.expansionIndicator;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -298,6 +319,27 @@ namespace Infragistics.Win.UltraWinGrid
 				return setting( layout.Override );
 
 			return defaultValue;
+		}
+
+		private MergedCellStyle mergedCellStyle;
+
+		/// <summary>When adjacent cells of equal value in a column merge into one.</summary>
+		public MergedCellStyle MergedCellStyle
+		{
+			get { return this.mergedCellStyle; }
+			set
+			{
+				if ( this.mergedCellStyle != value )
+				{
+					this.mergedCellStyle = value;
+					this.NotifyPropChange( PropertyIds.MergedCellStyle );
+				}
+			}
+		}
+
+		internal MergedCellStyle MergedCellStyleResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.mergedCellStyle, MergedCellStyle.Never );
 		}
 	}
 }
