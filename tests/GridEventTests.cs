@@ -66,6 +66,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void MovingAGroupRaisesBeforeAndAfterGroupPosChangedAndItsColumnsFollow()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Columns["Customer"].Group = band.Groups.Add("Who");
+			band.Columns["Qty"].Group = band.Groups.Add("HowMany");
+			GroupHeader howMany = band.Groups[1].Header;
+			bool cancel = true;
+			int after = 0;
+			grid.BeforeGroupPosChanged += (s, e) => { Assert.Same(howMany, e.GroupHeaders[0]); e.Cancel = cancel; };
+			grid.AfterGroupPosChanged += (s, e) => { Assert.Equal(PosChangedType.Moved, e.GroupPosChangedType); after++; };
+
+			howMany.VisiblePosition = 0;
+			Assert.Equal(1, howMany.VisiblePosition);
+			Assert.Equal(0, after);
+
+			cancel = false;
+			howMany.VisiblePosition = 0;
+			Assert.Same(howMany.Group, band.Groups[0]);
+			Assert.Equal(1, after);
+			UIElement main = grid.DisplayLayout.GetUIElement(true), row = main.GetDescendant(typeof(RowUIElement), grid.Rows[0]);
+			Assert.True(main.GetDescendant(typeof(HeaderUIElement), howMany).Rect.Right <= main.GetDescendant(typeof(HeaderUIElement), band.Groups[1].Header).Rect.Left);
+			Assert.True(row.GetDescendant(typeof(CellUIElement), band.Columns["Qty"]).Rect.Right <= row.GetDescendant(typeof(CellUIElement), band.Columns["Customer"]).Rect.Left);
+		}
+
+		[Fact]
 		public void DraggingAHeaderEdgeInRowLayoutRaisesBeforeAndAfterRowLayoutItemResized()
 		{
 			DataTable table;

@@ -41,5 +41,7 @@ namespace Infragistics.Win.UltraWinGrid
 		AfterRowFilterDropDownPopulate,
 		BeforeRowFilterDropDown,
 		BeforeRowFilterDropDownPopulate,
+		BeforeGroupPosChanged,
+		AfterGroupPosChanged,
 	}
 }

@@ -46,5 +46,29 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.group.FirstItem; }
 		}
+
+		/// <summary>The group's place among its band's groups; setting it moves the group, its columns with it, after a BeforeGroupPosChanged that may cancel.</summary>
+		public int VisiblePosition
+		{
+			get { return this.group.Index; }
+			set
+			{
+				UltraGridBase grid = this.Band.Layout.Grid;
+				GroupHeader[] headers = new GroupHeader[] { this };
+				BeforeGroupPosChangedEventArgs e = new BeforeGroupPosChangedEventArgs( PosChangedType.Moved, headers );
+
+				if ( null != grid )
+					grid.FireEvent( GridEventIds.BeforeGroupPosChanged, e );
+
+				if ( e.Cancel )
+					return;
+
+				this.Band.Groups.Move( this.group, value );
+				this.Band.Layout.DirtyGridElement( true );
+
+				if ( null != grid )
+					grid.FireEvent( GridEventIds.AfterGroupPosChanged, new AfterGroupPosChangedEventArgs( PosChangedType.Moved, headers ) );
+			}
+		}
 	}
 }

@@ -56,5 +56,12 @@ namespace Infragistics.Win.UltraWinGrid
 			this.list.Add( group );
 			return group;
 		}
+
+		/// <summary>Puts the group at the index, kept within the collection.</summary>
+		internal void Move( UltraGridGroup group, int index )
+		{
+			this.list.Remove( group );
+			this.list.Insert( System.Math.Max( 0, System.Math.Min( index, this.list.Count ) ), group );
+		}
 	}
 }

@@ -610,6 +610,18 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowFilterDropDown], value); }
 		}
 
+		public event EventHandler<BeforeGroupPosChangedEventArgs> BeforeGroupPosChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeGroupPosChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeGroupPosChanged], value); }
+		}
+
+		public event EventHandler<AfterGroupPosChangedEventArgs> AfterGroupPosChanged
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterGroupPosChanged], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterGroupPosChanged], value); }
+		}
+
 		#endregion // Events
 	}
 }
