@@ -106,6 +106,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TopFooterShowsAboveTheRowsAndABottomFixedOneStaysAtTheBottomWhileTheRowsScroll()
+		{
+			Form form = new Form { ClientSize = new Size(400, 200) };
+			UltraGrid grid = MakeGrid(form);
+			for (int i = 0; i < 20; i++)
+				((DataTable)grid.DataSource).Rows.Add("Row" + i, 1m);
+
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			form.Show();
+			band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]).SummaryDisplayArea = SummaryDisplayAreas.Top;
+			band.Summaries.Add("Count", SummaryType.Count, band.Columns["Name"]).SummaryDisplayArea = SummaryDisplayAreas.BottomFixed;
+
+			int rowsBottom = Find<RowColRegionIntersectionUIElement>(grid).Single().Rect.Bottom;
+			SummaryFooterUIElement[] footers = Find<SummaryFooterUIElement>(grid).OrderBy(f => f.Rect.Y).ToArray();
+			Assert.Equal(2, footers.Length);
+			Assert.Equal(grid.Rows[0].GetUIElement().Rect.Top, footers[0].Rect.Bottom);
+			Assert.Equal(rowsBottom, footers[1].Rect.Bottom);
+
+			grid.ActiveRowScrollRegion.Scroll(RowScrollAction.PageDown);
+			Assert.Null(grid.Rows[0].GetUIElement());
+			SummaryFooterUIElement footer = Find<SummaryFooterUIElement>(grid).Single();
+			Assert.Equal(rowsBottom, footer.Rect.Bottom);
+			Assert.Equal("23", Find<SummaryValueUIElement>(grid).Single().SummaryValue.SummaryText);
+			form.Dispose();
+		}
+
+		[Fact]
 		public void FormulaSummaryComputesThroughTheCalcManager()
 		{
 			using (Form form = new Form())

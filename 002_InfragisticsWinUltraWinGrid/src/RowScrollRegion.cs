@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinScrollBar;
 
@@ -112,7 +113,7 @@ namespace Infragistics.Win.UltraWinGrid
 				grid.FireEvent(GridEventIds.AfterRowRegionScroll, new RowScrollRegionEventArgs(this));
 		}
 
-		/// <summary>The rows that scroll, top to bottom: each shown row, then the rows of its expanded child bands.</summary>
+		/// <summary>The rows that scroll, top to bottom: each shown row, then the rows of its expanded child bands, between the rows collection's top and bottom special rows.</summary>
 		internal List<UltraGridRow> GetScrollableRows()
 		{
 			List<UltraGridRow> rows = new List<UltraGridRow>();
@@ -120,10 +121,19 @@ namespace Infragistics.Win.UltraWinGrid
 			return rows;
 		}
 
+		/// <summary>The top rows' special rows fixed at the top or bottom of the region.</summary>
+		private List<UltraGridRow> GetFixedRows(FixedRowStyle location)
+		{
+			RowsCollection source = this.Layout.Rows;
+			return null == source ? new List<UltraGridRow>() : source.GetRows(IncludeRowTypes.SpecialRows).Where(row => location == row.FixedResolvedLocation && !row.HiddenResolved).ToList();
+		}
+
 		private static void AddScrollableRows(RowsCollection source, List<UltraGridRow> rows)
 		{
 			if (null == source)
 				return;
+
+			rows.AddRange(source.GetTopSpecialRows().Where(row => FixedRowStyle.Default == row.FixedResolvedLocation));
 
 			foreach (UltraGridRow row in source)
 			{
@@ -143,7 +153,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 
-			rows.AddRange(source.GetBottomSpecialRows());
+			rows.AddRange(source.GetBottomSpecialRows().Where(row => FixedRowStyle.Default == row.FixedResolvedLocation));
 		}
 
 		/// <summary>Lays out the rows from the scroll position down until the region is full, and sets the scroll bar to match.</summary>
@@ -183,31 +193,54 @@ namespace Infragistics.Win.UltraWinGrid
 			return position > 0 || position + fullyVisible < rowCount;
 		}
 
-		/// <summary>Puts the visible rows that fit the height into the list; returns how many show whole.</summary>
+		/// <summary>Puts the visible rows that fit the height into the list: the rows fixed at the top, the scrolling rows, those fixed at the bottom; returns how many scrolling rows show whole.</summary>
 		private int Fill(int height, ArrayList list, out int rowCount, out int position)
 		{
 			list.Clear();
 
-			List<UltraGridRow> rows = this.GetScrollableRows();
+			List<UltraGridRow> rows = this.GetFixedRows(FixedRowStyle.Top);
+			int fixedTopCount = rows.Count;
+			rows.AddRange(this.GetScrollableRows());
+			List<UltraGridRow> fixedBottom = this.GetFixedRows(FixedRowStyle.Bottom);
 			int top = 0;
 			int fullyVisible = 0;
-			rowCount = rows.Count;
-			position = Math.Max(0, Math.Min(this.scrollPosition, rows.Count - 1));
+			int scrollBottom = height - fixedBottom.Sum(row => row.Height);
+			rowCount = rows.Count - fixedTopCount;
+			position = Math.Max(0, Math.Min(this.scrollPosition, rowCount - 1));
 
-			for (int i = position; i < rows.Count && top < height; i++)
+			foreach (UltraGridRow row in rows.Take(fixedTopCount).Concat(rows.Skip(fixedTopCount + position)))
 			{
-				VisibleRow vr = new VisibleRow(this);
-				vr.Initialize(FindParentVisibleRow(list, rows[i].ParentRow), rows[i]);
-				vr.HasHeader = 0 == list.Count || !rows[i].IsSpecialRow && (null == rows[i].GetPrevVisibleRelative(false, false, false) || rows[i - 1].Band != rows[i].Band);
-				vr.SetTop(top);
-				list.Add(vr);
+				if (top >= scrollBottom)
+					break;
+
+				// A row gets its band's headers when it shows first, or below a row of another band; a bottom special row only when first.
+				VisibleRow vr = this.AddVisibleRow(list, row, top);
+				UltraGridRow above = 1 == list.Count ? null : ((VisibleRow)list[list.Count - 2]).Row;
+				vr.HasHeader = null == above || (!row.IsSpecialRow || row.ParentCollection.GetTopSpecialRows().Contains(row)) && above.Band != row.Band;
 				top += vr.GetTotalHeight();
 
-				if (top <= height)
+				// A row that runs into the rows fixed at the bottom is cut off there.
+				if (top > scrollBottom)
+					vr.ClipBottomTo = scrollBottom - vr.GetTop();
+				else if (FixedRowStyle.Default == row.FixedResolvedLocation)
 					fullyVisible++;
 			}
 
+			top = scrollBottom;
+
+			foreach (UltraGridRow row in fixedBottom)
+				top += this.AddVisibleRow(list, row, top).GetTotalHeight();
+
 			return fullyVisible;
+		}
+
+		private VisibleRow AddVisibleRow(ArrayList list, UltraGridRow row, int top)
+		{
+			VisibleRow vr = new VisibleRow(this);
+			vr.Initialize(FindParentVisibleRow(list, row.ParentRow), row);
+			vr.SetTop(top);
+			list.Add(vr);
+			return vr;
 		}
 
 		/// <summary>The visible row of the parent row; a parent scrolled out of view still gets one (not shown), so the rows below know their ancestors.</summary>
@@ -320,7 +353,7 @@ namespace Infragistics.Win.UltraWinGrid
 			foreach (VisibleRow vr in this.VisibleRows)
 			{
 				if (vr.Row == row)
-					return vr.GetTop() + vr.GetTotalHeight() <= this.ClippedExtent;
+					return vr.ClipBottomTo < 0;
 			}
 
 			return false;

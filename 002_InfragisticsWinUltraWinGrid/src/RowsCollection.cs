@@ -78,6 +78,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private SummaryValuesCollection summaryValues;
 		private UltraGridSummaryRow summaryRow;
+		private readonly Dictionary<SummaryDisplayAreas, UltraGridSummaryRow> summaryRows = new Dictionary<SummaryDisplayAreas, UltraGridSummaryRow>();
 
 		public SummaryValuesCollection SummaryValues
 		{
@@ -211,13 +212,34 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null != this.TemplateAddRow && TemplateAddRowLocation.Top == this.TemplateRowLocationDefault)
 				rows.Add(this.TemplateAddRow);
 
+			this.AddSummaryRows(rows, SummaryDisplayAreas.TopFixed, SummaryDisplayAreas.Top);
 			return rows.ToArray();
 		}
 
-		/// <summary>The special rows shown below the data rows: the summary row when the band has summaries.</summary>
+		/// <summary>The special rows shown below the data rows: the summary rows of the bottom footers.</summary>
 		internal UltraGridRow[] GetBottomSpecialRows()
 		{
-			return this.HasSummaryValues ? new UltraGridRow[] { this.SummaryRow } : new UltraGridRow[0];
+			List<UltraGridRow> rows = new List<UltraGridRow>();
+			this.AddSummaryRows(rows, SummaryDisplayAreas.Bottom, SummaryDisplayAreas.BottomFixed);
+			return rows.ToArray();
+		}
+
+		/// <summary>Adds the summary rows of the footers some summary shows in: on the top rows a footer per area, elsewhere one for both (fixed footers scroll there).</summary>
+		private void AddSummaryRows(List<UltraGridRow> rows, SummaryDisplayAreas first, SummaryDisplayAreas second)
+		{
+			if (!this.HasSummaryValues)
+				return;
+
+			foreach (SummaryDisplayAreas areas in this.IsTopLevel ? new[] { first, second } : new[] { first | second })
+			{
+				UltraGridSummaryRow row = SummaryDisplayAreas.Bottom == areas ? this.SummaryRow : null;
+
+				if (null == row && !this.summaryRows.TryGetValue(areas, out row))
+					this.summaryRows[areas] = row = new UltraGridSummaryRow(this, new SummaryDisplayAreaContext(areas));
+
+				if (row.BaseHeight > 0)
+					rows.Add(row);
+			}
 		}
 
 		/// <summary>The rows in the order shown, with the special rows before and after the data rows when asked for.</summary>

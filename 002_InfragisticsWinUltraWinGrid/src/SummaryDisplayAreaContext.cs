@@ -36,6 +36,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 0 == ( this.displayAreas & ( SummaryDisplayAreas.Bottom | SummaryDisplayAreas.BottomFixed ) ) && 0 != ( this.displayAreas & ( SummaryDisplayAreas.Top | SummaryDisplayAreas.TopFixed ) ); }
 		}
 
+		/// <summary>True for a footer that stays at the top or bottom of the rows area while the rows scroll.</summary>
+		internal bool IsFixed
+		{
+			get { return SummaryDisplayAreas.TopFixed == this.displayAreas || SummaryDisplayAreas.BottomFixed == this.displayAreas; }
+		}
+
 		/// <summary>True when the summary shows in this footer.</summary>
 		internal bool Contains( SummarySettings summary )
 		{

@@ -780,8 +780,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private Hashtable elementClipRects;
 
-		/// <summary>Where the row stays while others scroll; nothing in the grid can fix a row, so every row scrolls.</summary>
-		internal FixedRowStyle FixedResolvedLocation
+		/// <summary>Where the row stays while others scroll; data rows can't be fixed, so they scroll.</summary>
+		internal virtual FixedRowStyle FixedResolvedLocation
 		{
 			get { return FixedRowStyle.Default; }
 		}

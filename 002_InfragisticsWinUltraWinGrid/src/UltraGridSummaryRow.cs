@@ -1,6 +1,6 @@
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The special row that stands for a rows collection's summary footer: it shows as the footer below the rows, and a column's auto-size measures its text.</summary>
+	/// <summary>The special row that stands for a rows collection's summary footer: it shows as the footer above or below the rows, and a column's auto-size measures its text.</summary>
 	public class UltraGridSummaryRow : UltraGridSpecialRowBase
 	{
 		private readonly SummaryDisplayAreaContext summaryDisplayAreaContext;
@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
-		private UltraGridSummaryRow(RowsCollection parentCollection, SummaryDisplayAreaContext summaryDisplayAreaContext) : base(parentCollection)
+		internal UltraGridSummaryRow(RowsCollection parentCollection, SummaryDisplayAreaContext summaryDisplayAreaContext) : base(parentCollection)
 		{
 			this.summaryDisplayAreaContext = summaryDisplayAreaContext;
 		}
@@ -46,6 +46,12 @@ namespace Infragistics.Win.UltraWinGrid
 		internal override int BaseHeight
 		{
 			get { return this.ParentCollection.SummaryValues.GetSummaryFooterHeight(this.summaryDisplayAreaContext); }
+		}
+
+		/// <summary>A fixed footer stays at the top or bottom of the rows area.</summary>
+		internal override FixedRowStyle FixedResolvedLocation
+		{
+			get { return !this.summaryDisplayAreaContext.IsFixed ? FixedRowStyle.Default : this.summaryDisplayAreaContext.IsDisplayAreaTop ? FixedRowStyle.Top : FixedRowStyle.Bottom; }
 		}
 
 		/// <summary>The footer shows while its band and parent row do; filters leave it alone.</summary>

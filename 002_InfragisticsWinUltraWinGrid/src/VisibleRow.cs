@@ -10,6 +10,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRow row;
 		private int top;
 		private bool hasHeader;
+		private int clipBottomTo = -1;
 
 		internal VisibleRow(RowScrollRegion rsr)
 		{
@@ -57,10 +58,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null; }
 		}
 
-		/// <summary>Where the row is cut off, from its top; -1 as rows are shown whole.</summary>
+		/// <summary>Where the row is cut off, from its top; -1 for a row shown whole.</summary>
 		internal int ClipBottomTo
 		{
-			get { return -1; }
+			get { return this.clipBottomTo; }
+			set { this.clipBottomTo = value; }
 		}
 
 		/// <summary>True when the row stands for the card area of a band in card view.</summary>
