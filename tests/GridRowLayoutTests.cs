@@ -38,7 +38,9 @@ namespace Tests
 			UltraGrid grid = BoundGrid();
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
 			Place(band.Columns["Name"], 0, 0, 1);
-			Place(band.Columns["Price"], 1, 0, 1);
+			// Price keeps its default (relative) origin, so it follows Name in Name's row.
+			band.Columns["Price"].RowLayoutColumnInfo.SpanX = 1;
+			band.Columns["Price"].RowLayoutColumnInfo.SpanY = 1;
 			Place(band.Columns["Note"], 2, 0, 2);
 			Place(band.Columns["Qty"], 0, 1, 1);
 			band.RowLayoutStyle = RowLayoutStyle.ColumnLayout;

@@ -183,7 +183,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return RowLayoutStyle.ColumnLayout == this.rowLayoutStyle || RowLayoutStyle.GroupLayout == this.rowLayoutStyle; }
 		}
 
-		/// <summary>Places each row's cells by their columns' row-layout origins and spans: the visible columns whose origin is set.</summary>
+		/// <summary>Places each row's cells by their visible columns' row-layout origins and spans.</summary>
 		internal Infragistics.Win.Layout.GridBagLayoutManager LayoutManager
 		{
 			get
@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinGrid
 				Infragistics.Win.Layout.GridBagLayoutManager manager = new Infragistics.Win.Layout.GridBagLayoutManager();
 				foreach (UltraGridColumn column in this.columns)
 				{
-					if (!column.HiddenResolved && column.RowLayoutColumnInfo.OriginX >= 0 && column.RowLayoutColumnInfo.OriginY >= 0)
+					if (!column.HiddenResolved)
 						manager.LayoutItems.Add(column);
 				}
 

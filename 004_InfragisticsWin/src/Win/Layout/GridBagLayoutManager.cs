@@ -23,18 +23,46 @@ namespace Infragistics.Win.Layout
 		public GridBagLayoutItemDimensionsCollection GetLayoutItemDimensions(ILayoutContainer container, object containerContext)
 		{
 			Rectangle bounds = container.GetBounds(containerContext);
-			List<ILayoutItem> items = this.layoutItems.FindAll(item => item.IsVisible && item is IGridBagConstraint);
-			int[] x = Offsets(CalcSizes(items, true, bounds.Width), bounds.X);
-			int[] y = Offsets(CalcSizes(items, false, bounds.Height), bounds.Y);
+			List<KeyValuePair<ILayoutItem, Rectangle>> cells = PlaceItems(this.layoutItems.FindAll(item => item.IsVisible && item is IGridBagConstraint));
+			int[] x = Offsets(CalcSizes(cells, true, bounds.Width), bounds.X);
+			int[] y = Offsets(CalcSizes(cells, false, bounds.Height), bounds.Y);
 			GridBagLayoutItemDimensionsCollection dimensions = new GridBagLayoutItemDimensionsCollection();
+
+			foreach (KeyValuePair<ILayoutItem, Rectangle> cell in cells)
+				dimensions[cell.Key] = Rectangle.FromLTRB(x[cell.Value.Left], y[cell.Value.Top], x[cell.Value.Right], y[cell.Value.Bottom]);
+
+			return dimensions;
+		}
+
+		/// <summary>
+		/// The cells each item covers. A negative (relative) origin follows the item before: both relative, right of it in its row;
+		/// only X, after the last item in that row; only Y, below the last item in that column.
+		/// </summary>
+		private static List<KeyValuePair<ILayoutItem, Rectangle>> PlaceItems(List<ILayoutItem> items)
+		{
+			List<KeyValuePair<ILayoutItem, Rectangle>> cells = new List<KeyValuePair<ILayoutItem, Rectangle>>();
+			Rectangle last = Rectangle.Empty;
 
 			foreach (ILayoutItem item in items)
 			{
 				IGridBagConstraint c = (IGridBagConstraint)item;
-				dimensions[item] = Rectangle.FromLTRB(x[c.OriginX], y[c.OriginY], x[c.OriginX + c.SpanX], y[c.OriginY + c.SpanY]);
+				int originX = c.OriginX, originY = c.OriginY;
+
+				if (originX < 0 && originY < 0)
+				{
+					originX = last.Right;
+					originY = last.Top;
+				}
+				else if (originX < 0)
+					originX = cells.Where(cell => cell.Value.Top <= originY && originY < cell.Value.Bottom).Select(cell => cell.Value.Right).DefaultIfEmpty(0).Max();
+				else if (originY < 0)
+					originY = cells.Where(cell => cell.Value.Left <= originX && originX < cell.Value.Right).Select(cell => cell.Value.Bottom).DefaultIfEmpty(0).Max();
+
+				last = new Rectangle(originX, originY, c.SpanX, c.SpanY);
+				cells.Add(new KeyValuePair<ILayoutItem, Rectangle>(item, last));
 			}
 
-			return dimensions;
+			return cells;
 		}
 
 		private static int[] Offsets(int[] sizes, int start)
@@ -51,23 +79,24 @@ namespace Infragistics.Win.Layout
 		/// <summary>
 		/// Sizes of the columns (horizontal) or rows of cells for the available room.
 		/// </summary>
-		private static int[] CalcSizes(List<ILayoutItem> items, bool horizontal, int available)
+		private static int[] CalcSizes(List<KeyValuePair<ILayoutItem, Rectangle>> cells, bool horizontal, int available)
 		{
 			int count = 0;
 
-			foreach (IGridBagConstraint c in items)
-				count = Math.Max(count, horizontal ? c.OriginX + c.SpanX : c.OriginY + c.SpanY);
+			foreach (KeyValuePair<ILayoutItem, Rectangle> cell in cells)
+				count = Math.Max(count, horizontal ? cell.Value.Right : cell.Value.Bottom);
 
 			int[] preferred = new int[count];
 			int[] minimum = new int[count];
 			double[] weights = new double[count];
 
 			// Items spanning several cells come after the single-cell ones, so they only add what their cells still lack.
-			foreach (ILayoutItem item in items.OrderBy(item => horizontal ? ((IGridBagConstraint)item).SpanX : ((IGridBagConstraint)item).SpanY))
+			foreach (KeyValuePair<ILayoutItem, Rectangle> cell in cells.OrderBy(cell => horizontal ? cell.Value.Width : cell.Value.Height))
 			{
+				ILayoutItem item = cell.Key;
 				IGridBagConstraint c = (IGridBagConstraint)item;
-				int origin = horizontal ? c.OriginX : c.OriginY;
-				int span = horizontal ? c.SpanX : c.SpanY;
+				int origin = horizontal ? cell.Value.X : cell.Value.Y;
+				int span = horizontal ? cell.Value.Width : cell.Value.Height;
 				double weight = horizontal ? c.WeightX : c.WeightY;
 
 				// An item's weight goes to its last cell unless its cells already carry weight.
