@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -20,12 +19,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridColumn Column
 		{
 			get { return this.column; }
-		}
-
-		/// <summary>The rows the cell spans, top to bottom.</summary>
-		public ReadOnlyCollection<UltraGridRow> Rows
-		{
-			get { return this.rows.AsReadOnly(); }
 		}
 
 		/// <summary>The height of the rows spanned, with the spacing between them.</summary>
