@@ -43,17 +43,13 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		/// <summary>
-		/// This object where the screen point is within its bounds, else null (the base asks an owner control, which a wrapper has none of).
-		/// </summary>
+		/// <summary>This object where the screen point is within its bounds, else null (the base asks an owner control, which a wrapper has none of).</summary>
 		public override AccessibleObject HitTest(int x, int y)
 		{
 			return this.Bounds.Contains(x, y) ? this : null;
 		}
 
-		/// <summary>
-		/// The first or last child; the siblings are the parent's to give.
-		/// </summary>
+		/// <summary>The first or last child; the siblings are the parent's to give.</summary>
 		public override AccessibleObject Navigate(AccessibleNavigation navdir)
 		{
 			int count = this.GetChildCount();

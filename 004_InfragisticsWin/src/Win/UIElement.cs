@@ -636,18 +636,14 @@ namespace Infragistics.Win
 			return new UIElementUIAProviderStub(this).Provider;
 		}
 
-		/// <summary>
-		/// Tells the UI Automation clients of an event on this element; only an element whose provider was handed out can have any.
-		/// </summary>
+		/// <summary>Tells the UI Automation clients of an event on this element; only an element whose provider was handed out can have any.</summary>
 		protected void RaiseUIAutomationEvent(AutomationEventIds eventId)
 		{
 			if (this.uiaProvider != null)
 				AutomationInteropProvider.RaiseAutomationEvent((int)eventId, this.uiaProvider);
 		}
 
-		/// <summary>
-		/// Tells the UI Automation clients that a property of this element changed.
-		/// </summary>
+		/// <summary>Tells the UI Automation clients that a property of this element changed.</summary>
 		protected void RaiseUIAutomationPropertyChangedEvent(AutomationPropertyIds propertyId, object oldValue, object newValue)
 		{
 			if (this.uiaProvider != null)

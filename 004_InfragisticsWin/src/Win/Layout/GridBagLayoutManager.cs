@@ -34,10 +34,7 @@ namespace Infragistics.Win.Layout
 			return dimensions;
 		}
 
-		/// <summary>
-		/// The cells each item covers. A negative (relative) origin follows the item before: both relative, right of it in its row;
-		/// only X, after the last item in that row; only Y, below the last item in that column.
-		/// </summary>
+		/// <summary>The cells each item covers. A negative (relative) origin follows the item before: both relative, right of it in its row; only X, after the last item in that row; only Y, below the last item in that column.</summary>
 		private static List<KeyValuePair<ILayoutItem, Rectangle>> PlaceItems(List<ILayoutItem> items)
 		{
 			List<KeyValuePair<ILayoutItem, Rectangle>> cells = new List<KeyValuePair<ILayoutItem, Rectangle>>();
