@@ -92,6 +92,7 @@ namespace Example
 			UltraGridBand linesBand = grid.DisplayLayout.Bands[1];
 			linesBand.Columns.Add("Total").Formula = "[Price]*[Qty]";
 			linesBand.Summaries.Add("TotalSum", SummaryType.Sum, linesBand.Columns["Total"]).DisplayFormat = "Sum = {0}";
+			linesBand.SummaryFooterCaption = "Order total";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			grid.Rows[0].Expanded = true;
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };

@@ -102,6 +102,12 @@ namespace Tests
 
 			grid.Rows[1].Cells["Price"].Value = 10m;
 			Assert.Equal(new[] { "Sum = 15", "Avg = 5" }, FooterTexts(grid));
+
+			// The band's footer caption shows above the values.
+			band.SummaryFooterCaption = "Totals";
+			List<TextUIElement> caption = new List<TextUIElement>();
+			Collect(Find<SummaryFooterCaptionUIElement>(grid).Single(), caption);
+			Assert.Equal("Totals", caption.Single().Text);
 			form.Dispose();
 		}
 

@@ -1090,10 +1090,23 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.BorderStyleRowResolved;
 		}
 
-		/// <summary>The caption of the band's summary footer.</summary>
-		internal string SummaryFooterCaption
+		private string summaryFooterCaption;
+
+		/// <summary>The caption of the band's summary footer; unset, the footer caption resource with the band's caption; empty, none.</summary>
+		public string SummaryFooterCaption
 		{
-			get { return SR.GetString("SummaryFooterCaption", this.Header.Caption); }
+			get { return null == this.summaryFooterCaption ? SR.GetString("SummaryFooterCaption", this.Header.Caption) : this.summaryFooterCaption; }
+			set
+			{
+				if (this.summaryFooterCaption == value)
+					return;
+
+				this.summaryFooterCaption = value;
+				this.NotifyPropChange(PropertyIds.SummaryFooterCaption);
+
+				if (null != this.layout)
+					this.layout.BumpScrollableRowCountVersion();
+			}
 		}
 
 		#endregion // Rows area
