@@ -38,7 +38,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( MouseButtons.Left != e.Button || adjustableArea )
 				return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
 
-			UltraGridCell cell = this.Row.Cells[ this.Column ];
+			UltraGridCell cell = this.Cell;
 			CellClickAction action = this.Row.Band.Override.CellClickActionResolved( this.Row.Band );
 
 			if ( cell.Activate( ) && ( CellClickAction.Edit == action || CellClickAction.EditAndSelectText == action ) )
@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected override void OnDoubleClick( bool adjustableArea )
 		{
-			this.Row.Cells[ this.Column ].EnterEditMode( );
+			this.Cell.EnterEditMode( );
 		}
 	}
 }
