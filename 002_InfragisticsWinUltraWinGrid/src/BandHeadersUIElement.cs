@@ -83,7 +83,6 @@ namespace Infragistics.Win.UltraWinGrid
 		protected override void PositionChildElements( )
 		{
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
-			int left = this.Rect.Left;
 
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
@@ -92,35 +91,26 @@ namespace Infragistics.Win.UltraWinGrid
 			int top = this.Rect.Top + this.Band.GroupHeadersHeight;
 
 			if ( top > this.Rect.Top )
+				this.AddHeaders( oldElems, this.Band.OrderedHeaders, this.Rect.Top, top );
+
+			this.AddHeaders( oldElems, this.Band.OrderedColumnHeaders, top, this.Rect.Bottom );
+			oldElems.DisposeElements( );
+		}
+
+		/// <summary>Places the headers side by side from the left, between the top and bottom given.</summary>
+		private void AddHeaders( UIElementsCollection oldElems, HeadersCollection headers, int top, int bottom )
+		{
+			int left = this.Rect.Left;
+
+			foreach ( HeaderBase header in headers )
 			{
-				foreach ( HeaderBase header in this.Band.OrderedHeaders )
-				{
-					UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( HeaderUIElement ), true, header ) ?? new HeaderUIElement( this, header );
-					int width = header.RowSelectorExtent + header.Extent;
-					element.Rect = new Rectangle( left, this.Rect.Top, width, top - this.Rect.Top );
-					element.DirtyChildElements( );
-					this.ChildElements.Add( element );
-					left += width;
-				}
-
-				left = this.Rect.Left;
-			}
-
-			foreach ( ColumnHeader header in this.Band.OrderedColumnHeaders )
-			{
-				UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( HeaderUIElement ), true, header );
-
-				if ( null == element )
-					element = new HeaderUIElement( this, header );
-
-				int width = header.RowSelectorExtent + header.Column.Width;
-				element.Rect = new Rectangle( left, top, width, this.Rect.Bottom - top );
+				UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( HeaderUIElement ), true, header ) ?? new HeaderUIElement( this, header );
+				int width = header.RowSelectorExtent + header.Extent;
+				element.Rect = new Rectangle( left, top, width, bottom - top );
 				element.DirtyChildElements( );
 				this.ChildElements.Add( element );
 				left += width;
 			}
-
-			oldElems.DisposeElements( );
 		}
 	}
 }
