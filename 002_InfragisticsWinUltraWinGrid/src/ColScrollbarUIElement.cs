@@ -9,10 +9,5 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.PrimaryContext = colScrollRegion;
 		}
-
-		public ColScrollRegion ColScrollRegion
-		{
-			get { return (ColScrollRegion)this.PrimaryContext; }
-		}
 	}
 }

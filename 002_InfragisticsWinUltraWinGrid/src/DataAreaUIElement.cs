@@ -68,16 +68,8 @@ namespace Infragistics.Win.UltraWinGrid
 				if (!csr.WillScrollbarBeShown())
 					continue;
 
-				ColScrollbarUIElement bar = null;
-
-				foreach (UIElement old in oldElements)
-				{
-					if (old is ColScrollbarUIElement && ((ColScrollbarUIElement)old).ColScrollRegion == csr)
-						bar = (ColScrollbarUIElement)old;
-				}
-
 				int height = layout.HorizontalScrollBarHeightResolved;
-				bar = bar ?? new ColScrollbarUIElement(this, csr);
+				UIElement bar = UIElement.ExtractExistingElement(oldElements, typeof(ColScrollbarUIElement), true, csr) ?? new ColScrollbarUIElement(this, csr);
 				bar.Rect = new Rectangle(csr.Origin, rect.Bottom - height, csr.ClippedExtent, height);
 				this.ChildElements.Add(bar);
 			}
