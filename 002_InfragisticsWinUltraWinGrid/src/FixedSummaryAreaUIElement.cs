@@ -21,20 +21,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach ( ColumnHeader header in band.OrderedColumnHeaders )
 			{
-				int top = this.Rect.Top;
-
-				for ( int i = 0; ; i++ )
-				{
-					SummaryValue value = footer.SummaryValues.GetSummaryValueFromPosition( SummaryPosition.UseSummaryPositionColumn, header.Column, i, footer.SummaryDisplayAreaContext );
-
-					if ( null == value )
-						break;
-
-					int height = value.SummarySettings.LineHeight;
-					AddSummaryValueElement( this, oldElems, value, new Rectangle( left, top, header.Column.Width, height ) );
-					top += height;
-				}
-
+				AddSummaryValueElements( this, oldElems, footer, SummaryPosition.UseSummaryPositionColumn, header.Column, left, this.Rect.Top, header.Column.Width );
 				left += header.Column.Width;
 			}
 
@@ -65,18 +52,22 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
-		/// <summary>Adds the value's element to the area, reusing the one that showed it before.</summary>
-		internal static void AddSummaryValueElement( UIElement area, UIElementsCollection oldElems, SummaryValue value, Rectangle rect )
+		/// <summary>Stacks the footer's values at the position (and column) given from the top down, reusing the elements that showed them before.</summary>
+		internal static void AddSummaryValueElements( UIElement area, UIElementsCollection oldElems, SummaryFooterUIElement footer, SummaryPosition position, UltraGridColumn column, int left, int top, int width )
 		{
-			SummaryValueUIElement element = (SummaryValueUIElement)UIElement.ExtractExistingElement( oldElems, typeof( SummaryValueUIElement ), true, value );
+			SummaryValue value;
 
-			if ( null == element )
-				element = new SummaryValueUIElement( area, value );
+			for ( int i = 0; null != ( value = footer.SummaryValues.GetSummaryValueFromPosition( position, column, i, footer.SummaryDisplayAreaContext ) ); i++ )
+			{
+				SummaryValueUIElement element = (SummaryValueUIElement)UIElement.ExtractExistingElement( oldElems, typeof( SummaryValueUIElement ), true, value ) ?? new SummaryValueUIElement( area, value );
+				int height = value.SummarySettings.LineHeight;
 
-			element.Initialize( value );
-			element.Rect = rect;
-			element.DirtyChildElements( );
-			area.ChildElements.Add( element );
+				element.Initialize( value );
+				element.Rect = new Rectangle( left, top, width, height );
+				element.DirtyChildElements( );
+				area.ChildElements.Add( element );
+				top += height;
+			}
 		}
 	}
 }

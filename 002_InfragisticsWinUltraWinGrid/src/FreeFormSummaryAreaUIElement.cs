@@ -20,17 +20,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ChildElements.Clear( );
 
 			for ( int p = 0; p < 3; p++ )
-			{
-				int top = rect.Top;
-				SummaryValue value;
-
-				for ( int i = 0; null != ( value = footer.SummaryValues.GetSummaryValueFromPosition( (SummaryPosition)p, null, i, footer.SummaryDisplayAreaContext ) ); i++ )
-				{
-					int height = value.SummarySettings.LineHeight;
-					FixedSummaryAreaUIElement.AddSummaryValueElement( this, oldElems, value, new Rectangle( rect.Left + p * width, top, width, height ) );
-					top += height;
-				}
-			}
+				FixedSummaryAreaUIElement.AddSummaryValueElements( this, oldElems, footer, (SummaryPosition)p, null, rect.Left + p * width, rect.Top, width );
 
 			oldElems.DisposeElements( );
 		}
