@@ -24,31 +24,6 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return (UltraGridBand)this.list[index]; }
 		}
 
-		public UltraGridBand this[string key]
-		{
-			get
-			{
-				foreach (UltraGridBand band in this.list)
-				{
-					if (band.KeyMatches(key))
-						return band;
-				}
-
-				throw new ArgumentException(key);
-			}
-		}
-
-		public bool Exists(string key)
-		{
-			foreach (UltraGridBand band in this.list)
-			{
-				if (band.KeyMatches(key))
-					return true;
-			}
-
-			return false;
-		}
-
 		public int IndexOf(UltraGridBand band)
 		{
 			return this.list.IndexOf(band);
