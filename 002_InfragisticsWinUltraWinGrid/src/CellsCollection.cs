@@ -15,11 +15,6 @@ namespace Infragistics.Win.UltraWinGrid
 			this.row = row;
 		}
 
-		public int Count
-		{
-			get { return this.row.Band.Columns.Count; }
-		}
-
 		public UltraGridCell this[UltraGridColumn column]
 		{
 			get

@@ -14,11 +14,6 @@ namespace Infragistics.Win.UltraWinGrid
 			this.band = band;
 		}
 
-		public UltraGridBand Band
-		{
-			get { return this.band; }
-		}
-
 		public int Count
 		{
 			get { return this.listInternal.Count; }

@@ -13,11 +13,6 @@ namespace Infragistics.Win.UltraWinGrid
 			this.column = column;
 		}
 
-		public UltraGridColumn Column
-		{
-			get { return this.column; }
-		}
-
 		public override object GetValue( object ownerContext )
 		{
 			UltraGridRow row = ownerContext as UltraGridRow;
