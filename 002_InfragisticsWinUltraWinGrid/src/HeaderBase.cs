@@ -98,19 +98,6 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.hidden || ( null != this.Band && this.Band.HiddenResolved ); }
 		}
 
-		public FixedHeaderIndicator FixedHeaderIndicator
-		{
-			get { return this.fixedHeaderIndicator; }
-			set
-			{
-				if ( this.fixedHeaderIndicator != value )
-				{
-					this.fixedHeaderIndicator = value;
-					this.NotifyPropChange( PropertyIds.FixedHeaderIndicator );
-				}
-			}
-		}
-
 		internal FixedHeaderIndicator FixedHeaderIndicatorResolved
 		{
 			get
