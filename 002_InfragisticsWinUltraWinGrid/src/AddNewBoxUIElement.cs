@@ -1,6 +1,6 @@
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The add-new box element (declaration only: the grid's elements are not written yet).</summary>
+	/// <summary>The add-new box element (the grid shows none yet: the layout only looks for one).</summary>
 	public class AddNewBoxUIElement : UIElement
 	{
 		internal AddNewBoxUIElement(UIElement parent) : base(parent)
