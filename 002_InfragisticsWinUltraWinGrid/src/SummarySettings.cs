@@ -11,7 +11,6 @@ namespace Infragistics.Win.UltraWinGrid
 		private readonly SummaryType summaryType;
 		private readonly UltraGridColumn sourceColumn;
 		private SummaryPosition summaryPosition = SummaryPosition.UseSummaryPositionColumn;
-		private UltraGridColumn summaryPositionColumn;
 		private SummaryDisplayAreas summaryDisplayArea = SummaryDisplayAreas.Bottom;
 		private string displayFormat = "{0}";
 		private int lines = 1;
@@ -56,21 +55,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The column under which the summary shows when the position is UseSummaryPositionColumn.</summary>
-		public UltraGridColumn SummaryPositionColumn
-		{
-			get { return this.summaryPositionColumn; }
-			set
-			{
-				this.summaryPositionColumn = value;
-				this.Changed();
-			}
-		}
-
-		/// <summary>The position column, else the source column.</summary>
+		/// <summary>The column under which the summary shows when the position is UseSummaryPositionColumn: its source column.</summary>
 		internal UltraGridColumn SummaryPositionColumnResolved
 		{
-			get { return this.summaryPositionColumn ?? this.sourceColumn; }
+			get { return this.sourceColumn; }
 		}
 
 		public SummaryDisplayAreas SummaryDisplayArea
