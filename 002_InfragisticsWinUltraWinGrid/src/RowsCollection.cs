@@ -201,34 +201,25 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Methods
 
-		/// <summary>The special rows shown above the data rows: the filter row and a template add-row placed on top, where there are.</summary>
+		/// <summary>The special rows shown above the data rows: the summary rows of the top footers.</summary>
 		internal UltraGridRow[] GetTopSpecialRows()
 		{
-			List<UltraGridRow> rows = new List<UltraGridRow>();
-
-			if (this.IsFilterRowVisibleHelper)
-				rows.Add(this.FilterRow);
-
-			if (null != this.TemplateAddRow && TemplateAddRowLocation.Top == this.TemplateRowLocationDefault)
-				rows.Add(this.TemplateAddRow);
-
-			this.AddSummaryRows(rows, SummaryDisplayAreas.TopFixed, SummaryDisplayAreas.Top);
-			return rows.ToArray();
+			return this.GetSummaryRows(SummaryDisplayAreas.TopFixed, SummaryDisplayAreas.Top);
 		}
 
 		/// <summary>The special rows shown below the data rows: the summary rows of the bottom footers.</summary>
 		internal UltraGridRow[] GetBottomSpecialRows()
 		{
-			List<UltraGridRow> rows = new List<UltraGridRow>();
-			this.AddSummaryRows(rows, SummaryDisplayAreas.Bottom, SummaryDisplayAreas.BottomFixed);
-			return rows.ToArray();
+			return this.GetSummaryRows(SummaryDisplayAreas.Bottom, SummaryDisplayAreas.BottomFixed);
 		}
 
-		/// <summary>Adds the summary rows of the footers some summary shows in: on the top rows a footer per area, elsewhere one for both (fixed footers scroll there).</summary>
-		private void AddSummaryRows(List<UltraGridRow> rows, SummaryDisplayAreas first, SummaryDisplayAreas second)
+		/// <summary>The summary rows of the footers some summary shows in: on the top rows a footer per area, elsewhere one for both (fixed footers scroll there).</summary>
+		private UltraGridRow[] GetSummaryRows(SummaryDisplayAreas first, SummaryDisplayAreas second)
 		{
+			List<UltraGridRow> rows = new List<UltraGridRow>();
+
 			if (!this.HasSummaryValues)
-				return;
+				return rows.ToArray();
 
 			foreach (SummaryDisplayAreas areas in this.IsTopLevel ? new[] { first, second } : new[] { first | second })
 			{
@@ -240,6 +231,8 @@ namespace Infragistics.Win.UltraWinGrid
 				if (row.BaseHeight > 0)
 					rows.Add(row);
 			}
+
+			return rows.ToArray();
 		}
 
 		/// <summary>The rows in the order shown, with the special rows before and after the data rows when asked for.</summary>
