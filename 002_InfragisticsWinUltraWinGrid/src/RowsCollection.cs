@@ -357,7 +357,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// OrderBy is stable, so rows first put in list order stay so where the sorted columns don't tell them apart.
 			this.rows = this.rows.OrderBy(row => row.ListIndex)
-				.OrderBy(row => row, Comparer<UltraGridRow>.Create((x, y) => this.band.HasSortedColumns ? comparer.Compare(x, y) : 0))
+				.OrderBy(row => row, Comparer<UltraGridRow>.Create(comparer.Compare))
 				.ToList();
 		}
 
