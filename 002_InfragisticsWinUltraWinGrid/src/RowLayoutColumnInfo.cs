@@ -18,7 +18,6 @@ namespace Infragistics.Win.UltraWinGrid
 		private float weightY;
 		private Size preferredCellSize = Size.Empty;
 		private Size preferredLabelSize = Size.Empty;
-		private Rectangle cachedItemRectHeader = Rectangle.Empty;
 
 		internal RowLayoutColumnInfo( )
 		{
@@ -95,11 +94,10 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The group the column sits in under the group layout.</summary>
 		public UltraGridGroup ParentGroup { get; set; }
 
-		/// <summary>The header's rectangle the row layout last worked out.</summary>
+		/// <summary>The header's rectangle the row layout last worked out: none is kept, so a header wraps in its column's width.</summary>
 		internal Rectangle CachedItemRectHeader
 		{
-			get { return this.cachedItemRectHeader; }
-			set { this.cachedItemRectHeader = value; }
+			get { return Rectangle.Empty; }
 		}
 
 		/// <summary>The column the info places.</summary>
