@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			return isError ? value.ToErrorValue( ) : value.GetResolvedValue( );
 		}
-	
+
 		/// <summary>The calc reference of the summary's value over the rows.</summary>
 		internal static SummaryValueReference GetSummaryValueReference( RowsCollection rows, SummarySettings summary )
 		{

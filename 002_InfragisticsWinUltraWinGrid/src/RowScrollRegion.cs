@@ -291,6 +291,7 @@ namespace Infragistics.Win.UltraWinGrid
 				element = new RowScrollbarUIElement(parent, this.ScrollBarInfo);
 				element.initialize(this, this.ScrollBarInfo);
 			}
+
 			int width = this.Layout.VerticalScrollBarWidthResolved;
 			element.Rect = new Rectangle(parent.Rect.Right - width, this.Origin, width, this.ClippedExtent);
 			parent.ChildElements.Add(element);

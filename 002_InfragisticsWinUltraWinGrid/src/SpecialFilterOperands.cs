@@ -5,7 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>The registered special operands, found by name.</summary>
 	public static class SpecialFilterOperands
 	{
-		private static readonly SpecialFilterOperand[] operands = 
+		private static readonly SpecialFilterOperand[] operands =
 		{
 			DBNullClass.Value, EmptyStringClass.Value,
 			new DateOperand("Today", 0), new DateOperand("Yesterday", -1), new DateOperand("Tomorrow", 1),
