@@ -32,14 +32,6 @@ namespace Infragistics.Win.UltraWinGrid
 			return summary;
 		}
 
-		/// <summary>Removes the summary, and its formula from the calc manager.</summary>
-		public void Remove(SummarySettings summary)
-		{
-			summary.Formula = null;
-			this.list.Remove(summary);
-			this.Changed();
-		}
-
 		/// <summary>True when a summary of the footer shows under a column.</summary>
 		internal bool HasFixedSummaries(SummaryDisplayAreaContext context)
 		{
