@@ -105,7 +105,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
 		public bool ShouldSerialize()
 		{
-			return false;
+			return this.useMinMax || this.minValue != double.MinValue || this.maxValue != double.MaxValue;
 		}
 
 		public bool GetDataBindCalled()
