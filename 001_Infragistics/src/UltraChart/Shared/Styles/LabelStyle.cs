@@ -8,9 +8,7 @@ namespace Infragistics.UltraChart.Shared.Styles
 	/// </summary>
 	public class LabelStyle : AppearanceHelper
 	{
-		private static readonly Font DefaultFont = new Font("Microsoft Sans Serif", 7.8f);
-
-		private Font font = DefaultFont;
+		private Font font = DefaultConstants.D_TextFont;
 		private Color fontColor = Color.Black;
 		private bool fontSizeBestFit;
 		private bool clipText = true;
