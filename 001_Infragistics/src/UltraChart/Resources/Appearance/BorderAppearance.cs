@@ -87,12 +87,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
 		public BorderAppearance Clone()
 		{
-			BorderAppearance clone = new BorderAppearance(this.component);
-			clone.color = this.color;
-			clone.thickness = this.thickness;
-			clone.cornerRadius = this.cornerRadius;
-			clone.drawStyle = this.drawStyle;
-			clone.raised = this.raised;
+			BorderAppearance clone = (BorderAppearance)this.MemberwiseClone();
+			clone.parentAppearance = null;
 			return clone;
 		}
 	}
