@@ -5,8 +5,8 @@ namespace Infragistics.UltraChart.Shared
 	/// </summary>
 	public static class AssemblyVersion
 	{
-		public const string Current = "17.1";
-		public const string Full = "17.1.20171.2108";
+		public const string Current = Infragistics.Win.UltraWinChart.WinChartHelper.Shared.AssemblyVersion.MajorMinor;
+		public const string Full = Infragistics.Win.UltraWinChart.WinChartHelper.Shared.AssemblyVersion.Version;
 		public const string InfragisticsPublicKey = "7dd5c3163f2cd0cb";
 	}
 }
