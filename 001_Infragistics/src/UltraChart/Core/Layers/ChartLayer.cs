@@ -20,7 +20,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		protected internal IChartData data;
 		protected Rectangle outerBounds;
 		protected bool dataIsValid = true;
-		private ChartCore core;
+		private readonly ChartCore core;
 		private readonly Hashtable grid = new Hashtable();
 		private ChartAppearance appearance;
 		private string layerID = "";
@@ -41,19 +41,16 @@ namespace Infragistics.UltraChart.Core.Layers
 		public IChartComponent ChartComponent
 		{
 			get { return this.component; }
-			set { this.component = value; }
 		}
 
 		public ChartCore ChartCore
 		{
 			get { return this.core; }
-			set { this.core = value; }
 		}
 
 		public ChartCore Core
 		{
 			get { return this.core; }
-			set { this.core = value; }
 		}
 
 		public IChartData ChartData
