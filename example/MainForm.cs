@@ -60,8 +60,7 @@ namespace Example
 		}
 
 		/// <summary>
-		/// A grid bound to orders and their order lines (a relation), so it shows two bands; the first order is expanded.
-		/// The lines show a Total computed by the calc manager, summed in a footer below each order's lines, and only those with a Price over 1.
+		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
