@@ -35,7 +35,7 @@ namespace Infragistics.UltraChart.Core
 		private int width;
 		private int height;
 		private bool dirty = true;
-		private Hashtable environment = new Hashtable();
+		private readonly Hashtable environment = new Hashtable();
 		private Hashtable labelHash = new Hashtable();
 		private string dataBindNotCalledMessage = SR.GetString("Win_SR_31");
 		private object chartColorModel;
@@ -91,7 +91,6 @@ namespace Infragistics.UltraChart.Core
 		public Hashtable Environment
 		{
 			get { return this.environment; }
-			set { this.environment = value; }
 		}
 
 		public Hashtable LabelHash
