@@ -161,7 +161,6 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.ControlForGridDisplay.ClientRectangle; }
 		}
 
-		/// <summary>The control the grid's elements are drawn on.</summary>
 		/// <summary>The item a click on the element selects in place of its own; null keeps the element's.</summary>
 		internal virtual Infragistics.Shared.ISelectableItem OverrideSelectableItem( UIElement element )
 		{
@@ -178,6 +177,7 @@ namespace Infragistics.Win.UltraWinGrid
 				((UltraGridBand)columnOrBand).Hidden = hidden;
 		}
 
+		/// <summary>The control the grid's elements are drawn on.</summary>
 		internal virtual Control ControlForGridDisplay
 		{
 			get { return this; }
@@ -422,12 +422,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public void EndUpdate(bool invalidate)
 		{
 			if (this.updateCount > 0 && --this.updateCount == 0 && invalidate)
-				this.Invalidate();
-		}
-
-		public void EndUpdate()
-		{
-			if (this.updateCount > 0 && --this.updateCount == 0)
 				this.Invalidate();
 		}
 
