@@ -1130,7 +1130,6 @@ namespace Infragistics.Win.UltraWinGrid {
 		private int grandVerifyVersion;
 		private bool inListManagerUpdated;
 		private int cachedCaptionHeight;
-		private int calcNotificationsSuspended;
 		private Image asyncExportCompleteImage;
 		private bool allowCancelAsyncExport = true;
 
@@ -1148,16 +1147,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		private static readonly PropertyIds[] AppearancePropIds = { PropertyIds.Appearance };
 
 		// Versions that the grid's elements compare with the ones they were built at.
-		private int cellChildElementsCacheVersion;
-		private int fixedHeadersVerifyVersion;
-		private int fixedRowsCollectionsVersion;
-		private int headerCheckBoxSynchronizationVersion;
-		private int mergedCellVersion;
 		private int rowFiltersVersion;
-		private int rowLayoutVersion;
-		private int sortVersion;
-		private int verifyEditorVersion;
-		private int columnsDisallowFilteringVersion;
 
 		public UltraGridLayout()
 		{
@@ -1447,22 +1437,18 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		internal void BumpCellChildElementsCacheVersion()
 		{
-			this.cellChildElementsCacheVersion++;
 		}
 
 		internal void BumpFixedHeadersVerifyVersion()
 		{
-			this.fixedHeadersVerifyVersion++;
 		}
 
 		internal void BumpFixedRowsCollectionsVersion()
 		{
-			this.fixedRowsCollectionsVersion++;
 		}
 
 		internal void BumpHeaderCheckBoxSynchronizationVersion(UltraGridBand band)
 		{
-			this.headerCheckBoxSynchronizationVersion++;
 		}
 
 		internal void DirtyHeaderCheckBoxHelper(UltraGridBand band)
@@ -1473,7 +1459,6 @@ namespace Infragistics.Win.UltraWinGrid {
 		/// <summary>Merged cells are worked out again: the rows area is laid out anew.</summary>
 		internal void BumpMergedCellVersion()
 		{
-			this.mergedCellVersion++;
 			this.DirtyGridElement(true);
 		}
 
@@ -1490,32 +1475,26 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		internal void BumpRowLayoutVersion()
 		{
-			this.rowLayoutVersion++;
 		}
 
 		internal void BumpSortVersionNumber()
 		{
-			this.sortVersion++;
 		}
 
 		internal void BumpVerifyEditorVersionNumber(UltraGridColumn column)
 		{
-			this.verifyEditorVersion++;
 		}
 
 		internal void DirtyAllColumnsDisallowFilteringVersionForAllBands()
 		{
-			this.columnsDisallowFilteringVersion++;
 		}
 
 		internal void SuspendCalcManagerNotifications()
 		{
-			this.calcNotificationsSuspended++;
 		}
 
 		internal void ResumeCalcManagerNotifications()
 		{
-			this.calcNotificationsSuspended--;
 		}
 
 		/// <summary>Copies the source layout's key and settings; the override is the category copied now.</summary>
