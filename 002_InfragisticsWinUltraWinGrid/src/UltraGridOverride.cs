@@ -20,6 +20,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private RowSizing rowSizing;
 		private SupportDataErrorInfo supportDataErrorInfo;
 		private ShowExpansionIndicator expansionIndicator;
+		private MergedCellStyle mergedCellStyle;
 
 		public UltraGridOverride( )
 		{
@@ -61,6 +62,12 @@ namespace Infragistics.Win.UltraWinGrid
 					case "SupportDataErrorInfo":
 						this.supportDataErrorInfo = (SupportDataErrorInfo)Utils.DeserializeProperty( entry, typeof( SupportDataErrorInfo ), this.supportDataErrorInfo );
 						break;
+					case "ExpansionIndicator":
+						this.expansionIndicator = (ShowExpansionIndicator)Utils.DeserializeProperty( entry, typeof( ShowExpansionIndicator ), this.expansionIndicator );
+						break;
+					case "MergedCellStyle":
+						this.mergedCellStyle = (MergedCellStyle)Utils.DeserializeProperty( entry, typeof( MergedCellStyle ), this.mergedCellStyle );
+						break;
 				}
 			}
 		}
@@ -96,6 +103,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.supportDataErrorInfo )
 				Utils.SerializeProperty( info, "SupportDataErrorInfo", this.supportDataErrorInfo );
+
+			if ( 0 != (int)this.expansionIndicator )
+				Utils.SerializeProperty( info, "ExpansionIndicator", this.expansionIndicator );
+
+			if ( 0 != (int)this.mergedCellStyle )
+				Utils.SerializeProperty( info, "MergedCellStyle", this.mergedCellStyle );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -304,6 +317,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.rowSizing = source.rowSizing;
 			this.supportDataErrorInfo = source.supportDataErrorInfo;
 			this.expansionIndicator = source.expansionIndicator;
+			this.mergedCellStyle = source.mergedCellStyle;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -320,8 +334,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 			return defaultValue;
 		}
-
-		private MergedCellStyle mergedCellStyle;
 
 		/// <summary>When adjacent cells of equal value in a column merge into one.</summary>
 		public MergedCellStyle MergedCellStyle
