@@ -10,7 +10,6 @@ namespace Infragistics.Win.UltraWinGrid
 	public class UltraGridOverride : SubObjectBase, ISerializable
 	{
 		private AllowColSwapping allowColSwapping;
-		private DefaultableBoolean allowUpdate;
 		private CellClickAction cellClickAction;
 		private FixedHeaderIndicator fixedHeaderIndicator;
 		private HeaderClickAction headerClickAction;
@@ -34,9 +33,6 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					case "AllowColSwapping":
 						this.allowColSwapping = (AllowColSwapping)Utils.DeserializeProperty( entry, typeof( AllowColSwapping ), this.allowColSwapping );
-						break;
-					case "AllowUpdate":
-						this.allowUpdate = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.allowUpdate );
 						break;
 					case "CellClickAction":
 						this.cellClickAction = (CellClickAction)Utils.DeserializeProperty( entry, typeof( CellClickAction ), this.cellClickAction );
@@ -76,9 +72,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if ( 0 != (int)this.allowColSwapping )
 				Utils.SerializeProperty( info, "AllowColSwapping", this.allowColSwapping );
-
-			if ( 0 != (int)this.allowUpdate )
-				Utils.SerializeProperty( info, "AllowUpdate", this.allowUpdate );
 
 			if ( 0 != (int)this.cellClickAction )
 				Utils.SerializeProperty( info, "CellClickAction", this.cellClickAction );
@@ -127,19 +120,6 @@ namespace Infragistics.Win.UltraWinGrid
 		internal AllowColSwapping AllowColSwappingResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.allowColSwapping, AllowColSwapping.NotAllowed );
-		}
-
-		public DefaultableBoolean AllowUpdate
-		{
-			get { return this.allowUpdate; }
-			set
-			{
-				if ( this.allowUpdate != value )
-				{
-					this.allowUpdate = value;
-					this.NotifyPropChange( PropertyIds.AllowUpdate );
-				}
-			}
 		}
 
 		public CellClickAction CellClickAction
@@ -307,7 +287,6 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void InitializeFrom( UltraGridOverride source, PropertyCategories propertyCategories )
 		{
 			this.allowColSwapping = source.allowColSwapping;
-			this.allowUpdate = source.allowUpdate;
 			this.cellClickAction = source.cellClickAction;
 			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
 			this.headerClickAction = source.headerClickAction;
