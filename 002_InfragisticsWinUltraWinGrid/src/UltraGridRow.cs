@@ -410,25 +410,13 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The next row of the same collection that is not hidden, or null.</summary>
 		internal UltraGridRow GetNextVisibleRelative(bool spanBands, bool includeSpecialRows, bool includeFixedRows)
 		{
-			for (int i = this.Index + 1; i < this.parentCollection.Count; i++)
-			{
-				if (!this.parentCollection[i].HiddenResolved)
-					return this.parentCollection[i];
-			}
-
-			return null;
+			return this.GetVisibleSiblingRow(true, false, IncludeRowTypes.DataRowsOnly);
 		}
 
 		/// <summary>The previous row of the same collection that is not hidden, or null.</summary>
 		internal UltraGridRow GetPrevVisibleRelative(bool spanBands, bool includeSpecialRows, bool includeFixedRows)
 		{
-			for (int i = this.Index - 1; i >= 0; i--)
-			{
-				if (!this.parentCollection[i].HiddenResolved)
-					return this.parentCollection[i];
-			}
-
-			return null;
+			return this.GetVisibleSiblingRow(false, false, IncludeRowTypes.DataRowsOnly);
 		}
 
 		public bool IsActiveRow
