@@ -1387,7 +1387,6 @@ namespace Infragistics.Win.UltraWinGrid
 		private object mergedCellEvaluator;
 		private object valueBasedAppearance;
 		private XsdConstraintFlags xsdSuppliedConstraints = XsdConstraintFlags.None;
-		private bool hasColSpanDirty = true;
 
 		// Appearances are a later issue's; saved layouts carry them through these holders.
 		private object cellAppearanceHolder;
@@ -1848,7 +1847,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void DirtyHasColSpan( )
 		{
-			this.hasColSpanDirty = true;
 		}
 
 		internal void ClearFontCache( )
