@@ -185,8 +185,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == grid || null == editor || !this.column.CanCellEnterEditMode(this.row) || !this.Activate())
 				return false;
 
-			UIElement rowElement = this.row.GetUIElement();
-			UIElement element = null == rowElement ? null : rowElement.GetDescendant(typeof(CellUIElementBase), this.column);
+			UIElement element = this.GetUIElement(null, null);
 
 			if (null == element || !editor.EnterEditMode(this.row.GetEditorOwnerInfo(this.column), this.row, element.RectInsideBorders))
 				return false;
