@@ -1575,16 +1575,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		/// <summary>How thick a border of the style is, in pixels.</summary>
 		internal int GetBorderThickness(UIElementBorderStyle borderStyle)
 		{
-			switch (borderStyle)
-			{
-				case UIElementBorderStyle.None:
-					return 0;
-				case UIElementBorderStyle.Inset:
-				case UIElementBorderStyle.Raised:
-					return 2;
-				default:
-					return 1;
-			}
+			return DrawUtility.GetBorderThickness(borderStyle);
 		}
 
 		internal bool CanMergeAdjacentBorders(UIElementBorderStyle borderStyle)
