@@ -1510,19 +1510,15 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		#region Measuring
 
-		private Graphics cachedGraphics;
-
 		/// <summary>A Graphics to measure text with; hand it back with ReleaseCachedGraphics.</summary>
 		internal Graphics GetCachedGraphics()
 		{
-			if (null == this.cachedGraphics)
-				this.cachedGraphics = Graphics.FromImage(new Bitmap(1, 1));
-
-			return this.cachedGraphics;
+			return DrawUtility.GetCachedGraphics();
 		}
 
 		internal void ReleaseCachedGraphics(Graphics graphics)
 		{
+			DrawUtility.ReleaseCachedGraphics(graphics);
 		}
 
 		internal Size MeasureString(Graphics graphics, string text, Font font, int maxWidth)
@@ -1560,13 +1556,16 @@ namespace Infragistics.Win.UltraWinGrid {
 		{
 			Font baseFont = null == this.grid ? Control.DefaultFont : this.grid.Font;
 			Font font = appData.HasFontData ? appData.CreateFont(baseFont) : null;
+			Graphics graphics = this.GetCachedGraphics();
 
 			try
 			{
-				return this.MeasureString(this.GetCachedGraphics(), text, font ?? baseFont, maxWidth, null, orientation);
+				return this.MeasureString(graphics, text, font ?? baseFont, maxWidth, null, orientation);
 			}
 			finally
 			{
+				this.ReleaseCachedGraphics(graphics);
+
 				if (null != font)
 					font.Dispose();
 			}
