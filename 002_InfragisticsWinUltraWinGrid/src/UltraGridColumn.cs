@@ -2262,7 +2262,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.FormulaHolder.HasActiveFormula; }
 		}
 
-		/// <summary>Tells the column's calc references that its key changed; it has none until the grid's references come in.</summary>
+		/// <summary>Tells the column's calc references that its key changed; they read the key when named, so nothing is kept to bump.</summary>
 		internal void BumpCalcReferenceParserInstanceVersion( )
 		{
 		}

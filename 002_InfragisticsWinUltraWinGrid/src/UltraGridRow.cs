@@ -603,7 +603,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0;
 		}
 
-		/// <summary>The cell's rectangle within the row; cells are placed by the grid's elements, which are not written yet.</summary>
+		/// <summary>The cell's rectangle within the row; read only for a cell image, which no cell has until appearances come in.</summary>
 		internal void GetCellRect(UltraGridColumn column, ref System.Drawing.Rectangle rect, ref AppearanceData appData)
 		{
 		}
