@@ -1130,7 +1130,6 @@ namespace Infragistics.Win.UltraWinGrid {
 		private int grandVerifyVersion;
 		private bool inListManagerUpdated;
 		private int cachedCaptionHeight;
-		private int calcNotificationsSuspended;
 		private Image asyncExportCompleteImage;
 		private bool allowCancelAsyncExport = true;
 
@@ -1148,16 +1147,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		private static readonly PropertyIds[] AppearancePropIds = { PropertyIds.Appearance };
 
 		// Versions that the grid's elements compare with the ones they were built at.
-		private int cellChildElementsCacheVersion;
-		private int fixedHeadersVerifyVersion;
-		private int fixedRowsCollectionsVersion;
-		private int headerCheckBoxSynchronizationVersion;
-		private int mergedCellVersion;
 		private int rowFiltersVersion;
-		private int rowLayoutVersion;
-		private int sortVersion;
-		private int verifyEditorVersion;
-		private int columnsDisallowFilteringVersion;
 
 		public UltraGridLayout()
 		{
@@ -1447,22 +1437,18 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		internal void BumpCellChildElementsCacheVersion()
 		{
-			this.cellChildElementsCacheVersion++;
 		}
 
 		internal void BumpFixedHeadersVerifyVersion()
 		{
-			this.fixedHeadersVerifyVersion++;
 		}
 
 		internal void BumpFixedRowsCollectionsVersion()
 		{
-			this.fixedRowsCollectionsVersion++;
 		}
 
 		internal void BumpHeaderCheckBoxSynchronizationVersion(UltraGridBand band)
 		{
-			this.headerCheckBoxSynchronizationVersion++;
 		}
 
 		internal void DirtyHeaderCheckBoxHelper(UltraGridBand band)
@@ -1473,7 +1459,6 @@ namespace Infragistics.Win.UltraWinGrid {
 		/// <summary>Merged cells are worked out again: the rows area is laid out anew.</summary>
 		internal void BumpMergedCellVersion()
 		{
-			this.mergedCellVersion++;
 			this.DirtyGridElement(true);
 		}
 
@@ -1490,32 +1475,26 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		internal void BumpRowLayoutVersion()
 		{
-			this.rowLayoutVersion++;
 		}
 
 		internal void BumpSortVersionNumber()
 		{
-			this.sortVersion++;
 		}
 
 		internal void BumpVerifyEditorVersionNumber(UltraGridColumn column)
 		{
-			this.verifyEditorVersion++;
 		}
 
 		internal void DirtyAllColumnsDisallowFilteringVersionForAllBands()
 		{
-			this.columnsDisallowFilteringVersion++;
 		}
 
 		internal void SuspendCalcManagerNotifications()
 		{
-			this.calcNotificationsSuspended++;
 		}
 
 		internal void ResumeCalcManagerNotifications()
 		{
-			this.calcNotificationsSuspended--;
 		}
 
 		/// <summary>Copies the source layout's key and settings; the override is the category copied now.</summary>
@@ -1531,19 +1510,15 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		#region Measuring
 
-		private Graphics cachedGraphics;
-
 		/// <summary>A Graphics to measure text with; hand it back with ReleaseCachedGraphics.</summary>
 		internal Graphics GetCachedGraphics()
 		{
-			if (null == this.cachedGraphics)
-				this.cachedGraphics = Graphics.FromImage(new Bitmap(1, 1));
-
-			return this.cachedGraphics;
+			return DrawUtility.GetCachedGraphics();
 		}
 
 		internal void ReleaseCachedGraphics(Graphics graphics)
 		{
+			DrawUtility.ReleaseCachedGraphics(graphics);
 		}
 
 		internal Size MeasureString(Graphics graphics, string text, Font font, int maxWidth)
@@ -1581,13 +1556,16 @@ namespace Infragistics.Win.UltraWinGrid {
 		{
 			Font baseFont = null == this.grid ? Control.DefaultFont : this.grid.Font;
 			Font font = appData.HasFontData ? appData.CreateFont(baseFont) : null;
+			Graphics graphics = this.GetCachedGraphics();
 
 			try
 			{
-				return this.MeasureString(this.GetCachedGraphics(), text, font ?? baseFont, maxWidth, null, orientation);
+				return this.MeasureString(graphics, text, font ?? baseFont, maxWidth, null, orientation);
 			}
 			finally
 			{
+				this.ReleaseCachedGraphics(graphics);
+
 				if (null != font)
 					font.Dispose();
 			}
@@ -1596,16 +1574,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		/// <summary>How thick a border of the style is, in pixels.</summary>
 		internal int GetBorderThickness(UIElementBorderStyle borderStyle)
 		{
-			switch (borderStyle)
-			{
-				case UIElementBorderStyle.None:
-					return 0;
-				case UIElementBorderStyle.Inset:
-				case UIElementBorderStyle.Raised:
-					return 2;
-				default:
-					return 1;
-			}
+			return DrawUtility.GetBorderThickness(borderStyle);
 		}
 
 		internal bool CanMergeAdjacentBorders(UIElementBorderStyle borderStyle)

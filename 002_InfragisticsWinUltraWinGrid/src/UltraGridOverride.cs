@@ -10,7 +10,6 @@ namespace Infragistics.Win.UltraWinGrid
 	public class UltraGridOverride : SubObjectBase, ISerializable
 	{
 		private AllowColSwapping allowColSwapping;
-		private DefaultableBoolean allowUpdate;
 		private CellClickAction cellClickAction;
 		private FixedHeaderIndicator fixedHeaderIndicator;
 		private HeaderClickAction headerClickAction;
@@ -20,6 +19,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private RowSizing rowSizing;
 		private SupportDataErrorInfo supportDataErrorInfo;
 		private ShowExpansionIndicator expansionIndicator;
+		private MergedCellStyle mergedCellStyle;
 
 		public UltraGridOverride( )
 		{
@@ -33,9 +33,6 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					case "AllowColSwapping":
 						this.allowColSwapping = (AllowColSwapping)Utils.DeserializeProperty( entry, typeof( AllowColSwapping ), this.allowColSwapping );
-						break;
-					case "AllowUpdate":
-						this.allowUpdate = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.allowUpdate );
 						break;
 					case "CellClickAction":
 						this.cellClickAction = (CellClickAction)Utils.DeserializeProperty( entry, typeof( CellClickAction ), this.cellClickAction );
@@ -61,6 +58,12 @@ namespace Infragistics.Win.UltraWinGrid
 					case "SupportDataErrorInfo":
 						this.supportDataErrorInfo = (SupportDataErrorInfo)Utils.DeserializeProperty( entry, typeof( SupportDataErrorInfo ), this.supportDataErrorInfo );
 						break;
+					case "ExpansionIndicator":
+						this.expansionIndicator = (ShowExpansionIndicator)Utils.DeserializeProperty( entry, typeof( ShowExpansionIndicator ), this.expansionIndicator );
+						break;
+					case "MergedCellStyle":
+						this.mergedCellStyle = (MergedCellStyle)Utils.DeserializeProperty( entry, typeof( MergedCellStyle ), this.mergedCellStyle );
+						break;
 				}
 			}
 		}
@@ -69,9 +72,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if ( 0 != (int)this.allowColSwapping )
 				Utils.SerializeProperty( info, "AllowColSwapping", this.allowColSwapping );
-
-			if ( 0 != (int)this.allowUpdate )
-				Utils.SerializeProperty( info, "AllowUpdate", this.allowUpdate );
 
 			if ( 0 != (int)this.cellClickAction )
 				Utils.SerializeProperty( info, "CellClickAction", this.cellClickAction );
@@ -96,6 +96,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.supportDataErrorInfo )
 				Utils.SerializeProperty( info, "SupportDataErrorInfo", this.supportDataErrorInfo );
+
+			if ( 0 != (int)this.expansionIndicator )
+				Utils.SerializeProperty( info, "ExpansionIndicator", this.expansionIndicator );
+
+			if ( 0 != (int)this.mergedCellStyle )
+				Utils.SerializeProperty( info, "MergedCellStyle", this.mergedCellStyle );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -114,19 +120,6 @@ namespace Infragistics.Win.UltraWinGrid
 		internal AllowColSwapping AllowColSwappingResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.allowColSwapping, AllowColSwapping.NotAllowed );
-		}
-
-		public DefaultableBoolean AllowUpdate
-		{
-			get { return this.allowUpdate; }
-			set
-			{
-				if ( this.allowUpdate != value )
-				{
-					this.allowUpdate = value;
-					this.NotifyPropChange( PropertyIds.AllowUpdate );
-				}
-			}
 		}
 
 		public CellClickAction CellClickAction
@@ -294,7 +287,6 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void InitializeFrom( UltraGridOverride source, PropertyCategories propertyCategories )
 		{
 			this.allowColSwapping = source.allowColSwapping;
-			this.allowUpdate = source.allowUpdate;
 			this.cellClickAction = source.cellClickAction;
 			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
 			this.headerClickAction = source.headerClickAction;
@@ -304,6 +296,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.rowSizing = source.rowSizing;
 			this.supportDataErrorInfo = source.supportDataErrorInfo;
 			this.expansionIndicator = source.expansionIndicator;
+			this.mergedCellStyle = source.mergedCellStyle;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -320,8 +313,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 			return defaultValue;
 		}
-
-		private MergedCellStyle mergedCellStyle;
 
 		/// <summary>When adjacent cells of equal value in a column merge into one.</summary>
 		public MergedCellStyle MergedCellStyle

@@ -410,25 +410,13 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The next row of the same collection that is not hidden, or null.</summary>
 		internal UltraGridRow GetNextVisibleRelative(bool spanBands, bool includeSpecialRows, bool includeFixedRows)
 		{
-			for (int i = this.Index + 1; i < this.parentCollection.Count; i++)
-			{
-				if (!this.parentCollection[i].HiddenResolved)
-					return this.parentCollection[i];
-			}
-
-			return null;
+			return this.GetVisibleSiblingRow(true, false, IncludeRowTypes.DataRowsOnly);
 		}
 
 		/// <summary>The previous row of the same collection that is not hidden, or null.</summary>
 		internal UltraGridRow GetPrevVisibleRelative(bool spanBands, bool includeSpecialRows, bool includeFixedRows)
 		{
-			for (int i = this.Index - 1; i >= 0; i--)
-			{
-				if (!this.parentCollection[i].HiddenResolved)
-					return this.parentCollection[i];
-			}
-
-			return null;
+			return this.GetVisibleSiblingRow(false, false, IncludeRowTypes.DataRowsOnly);
 		}
 
 		public bool IsActiveRow
@@ -615,7 +603,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0;
 		}
 
-		/// <summary>The cell's rectangle within the row; cells are placed by the grid's elements, which are not written yet.</summary>
+		/// <summary>The cell's rectangle within the row; read only for a cell image, which no cell has until appearances come in.</summary>
 		internal void GetCellRect(UltraGridColumn column, ref System.Drawing.Rectangle rect, ref AppearanceData appData)
 		{
 		}
