@@ -4,7 +4,6 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum GridEventIds
 	{
 		AfterBandHiddenChanged,
-		AfterCellUpdate,
 		AfterColPosChanged,
 		AfterColRegionScroll,
 		AfterRowFilterChanged,

@@ -49,8 +49,7 @@ namespace Infragistics.Win.UltraWinGrid
 						return;
 				}
 
-				if (this.row.SetCellValue(this.column, value, true, true) && null != grid)
-					grid.FireEvent(GridEventIds.AfterCellUpdate, EventArgs.Empty);
+				this.row.SetCellValue(this.column, value, true, true);
 			}
 		}
 
