@@ -66,6 +66,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LabelFormulasReadATopRowsCellByIndexOrCriteria()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				Label second = new Label { Name = "second" }, qtyTwo = new Label { Name = "qtyTwo" };
+				form.Controls.Add(second);
+				form.Controls.Add(qtyTwo);
+				manager.GetCalcSettings(second).Formula = "[//grid(1)/Price]";
+				manager.GetCalcSettings(qtyTwo).Formula = "[//grid(Qty=2)/Price]*10";
+
+				Assert.Equal("5", second.Text);
+				Assert.Equal("40", qtyTwo.Text);
+
+				grid.Rows[1].Cells["Price"].Value = 9m;
+				Assert.Equal("9", second.Text);
+			}
+		}
+
+		[Fact]
 		public void FormulaReadsAChildBandSummaryOverEachParentsRows()
 		{
 			DataSet data = new DataSet();

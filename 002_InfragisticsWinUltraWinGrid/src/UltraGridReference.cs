@@ -58,6 +58,25 @@ namespace Infragistics.Win.UltraWinGrid
 			return (IUltraCalcReference)this.Grid.Rows[index].Cells[column.Column].CalcReference;
 		}
 
+		/// <summary>The column's cell on the first top row whose cells hold the criteria's values, as Qty=3.</summary>
+		public override IUltraCalcReference FindItem( string name, string index )
+		{
+			UltraGridColumnReference column = this.FindItem( name ) as UltraGridColumnReference;
+			string remainingText;
+			RefParser.NameValuePair[] criteria = RefParser.ParseNameValuePairs( index, out remainingText );
+
+			if ( null != column && null == remainingText && System.Array.TrueForAll( criteria, pair => this.Band.Columns.Exists( pair.Name ) ) )
+			{
+				foreach ( UltraGridRow row in this.Grid.Rows )
+				{
+					if ( UltraWinCalcManager.DataGridViewReferenceManager.DoesRowMatchCriteria( key => row.GetCellValue( this.Band.Columns[key] ), criteria ) )
+						return (IUltraCalcReference)row.Cells[column.Column].CalcReference;
+				}
+			}
+
+			return new UltraCalcReferenceError( name, Shared.SR.GetString( "LER_Calc_InvalidReference", name ) );
+		}
+
 		protected override RefBase FindRoot( )
 		{
 			return this;

@@ -114,7 +114,7 @@ namespace Infragistics.Win.CalcEngine
 		}
 
 		/// <summary>
-		/// Walks the remaining steps from start, finding each in the last; a first step naming start itself is passed over.
+		/// Walks the remaining steps from start, finding each in the last; a first step naming start itself is passed over, its scope (as in //grid(0)/column) going to the next step.
 		/// </summary>
 		protected IUltraCalcReference RefLoop(RefBase start, IEnumerator tuples, bool forceDataRef)
 		{
@@ -123,13 +123,16 @@ namespace Infragistics.Win.CalcEngine
 
 			while (tuples.MoveNext())
 			{
-				RefTuple tuple = (RefTuple)tuples.Current;
+				RefTuple tuple = (RefTuple)tuples.Current, scope = tuple;
 				IUltraCalcReference next;
 
-				if (tuple.Scope == RefTuple.RefScope.Index)
-					next = current.FindItem(tuple.Name, tuple.ScopeIndex, false);
-				else if (tuple.Scope == RefTuple.RefScope.ElementID)
-					next = current.FindItem(tuple.Name, tuple.ScopeID);
+				if (first && tuple.Scope != RefTuple.RefScope.None && string.Compare(tuple.Name, current.ElementName, true) == 0 && tuples.MoveNext())
+					tuple = (RefTuple)tuples.Current;
+
+				if (scope.Scope == RefTuple.RefScope.Index)
+					next = current.FindItem(tuple.Name, scope.ScopeIndex, false);
+				else if (scope.Scope == RefTuple.RefScope.ElementID)
+					next = current.FindItem(tuple.Name, scope.ScopeID);
 				else if (first && string.Compare(tuple.Name, current.ElementName, true) == 0)
 					next = current;
 				else

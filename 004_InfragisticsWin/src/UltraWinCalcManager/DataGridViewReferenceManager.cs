@@ -61,14 +61,19 @@ namespace Infragistics.Win.UltraWinCalcManager
 			return cell != null ? cell.Column : null;
 		}
 
-		/// <summary>
-		/// True when each named cell of the row holds the value: as numbers when both are numbers, else as text without regard to case.
-		/// </summary>
 		internal static bool DoesRowMatchCriteria(DataGridViewRow row, RefParser.NameValuePair[] criteria)
+		{
+			return DoesRowMatchCriteria(name => row.Cells[name].Value, criteria);
+		}
+
+		/// <summary>
+		/// True when each named cell of a row (valueOf gives it by its column's name) holds the value: as numbers when both are numbers, else as text without regard to case.
+		/// </summary>
+		internal static bool DoesRowMatchCriteria(Func<string, object> valueOf, RefParser.NameValuePair[] criteria)
 		{
 			foreach (RefParser.NameValuePair criterion in criteria)
 			{
-				UltraCalcValue cellValue = new UltraCalcValue(row.Cells[criterion.Name].Value);
+				UltraCalcValue cellValue = new UltraCalcValue(valueOf(criterion.Name));
 				double cellNumber, number;
 
 				bool matches = cellValue.ToDouble(out cellNumber) && !cellValue.IsNull && double.TryParse(criterion.Value, NumberStyles.Float, CultureInfo.CurrentCulture, out number)
