@@ -87,6 +87,30 @@ namespace Tests
 		}
 
 		[Fact]
+		public void FormulaColumnAndItsSummaryFollowRowsAndItemsChangedInTheList()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				band.Columns.Add("Total").Formula = "[Price]*[Qty]";
+				band.Summaries.Add("TotalSum", SummaryType.Sum, band.Columns["Total"]);
+				Label label = new Label { Name = "sum" };
+				form.Controls.Add(label);
+				manager.GetCalcSettings(label).Formula = "[//grid/TotalSum]";
+				DataTable table = (DataTable)grid.DataSource;
+
+				table.Rows.Add(3m, 3);
+				Assert.Equal("9", grid.Rows[3].Cells["Total"].Text);
+
+				table.Rows[2]["Price"] = 7m;
+				Assert.Equal("14", grid.Rows[2].Cells["Total"].Text);
+				Assert.Equal("34", label.Text);
+			}
+		}
+
+		[Fact]
 		public void FormulaReadsAChildBandSummaryOverEachParentsRows()
 		{
 			DataSet data = new DataSet();

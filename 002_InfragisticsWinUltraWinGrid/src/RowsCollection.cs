@@ -322,7 +322,12 @@ namespace Infragistics.Win.UltraWinGrid
 				this.Sort();
 
 			foreach (UltraGridRow row in madeRows)
+			{
 				row.FireInitializeRow();
+
+				if (null != oldRows)
+					row.NotifyCalcManager(null, true);
+			}
 		}
 
 		private void OnListChanged(object sender, ListChangedEventArgs e)
@@ -341,6 +346,11 @@ namespace Infragistics.Win.UltraWinGrid
 				case ListChangedType.ItemChanged:
 					if (this.band.HasSortedColumns && null != this.rows)
 						this.Sort();
+
+					UltraGridRow changed = null == this.rows ? null : this.rows.Find(row => row.ListObject == this.list[e.NewIndex]);
+
+					if (null != changed)
+						changed.NotifyCalcManager(null, false);
 					break;
 			}
 

@@ -319,11 +319,28 @@ namespace Infragistics.Win.UltraWinGrid
 			this.NotifyPropChange(PropertyIds.Cell);
 			this.Layout.BumpRowFiltersVersion();
 
-			if (null != grid && null != grid.CalcManager)
-				grid.CalcManager.NotifyValueChanged((Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[column].CalcReference);
-
+			this.NotifyCalcManager(column, false);
 			this.parentCollection.SummaryValues.FireValuesChanged(summaries);
 			return true;
+		}
+
+		/// <summary>Has the grid's calc manager recompute what reads the row's cell of the column (with no column, each of its cells), those of a new row as added.</summary>
+		internal void NotifyCalcManager(UltraGridColumn column, bool added)
+		{
+			UltraGridBase grid = this.Layout.Grid;
+
+			if (null == grid || null == grid.CalcManager)
+				return;
+
+			foreach (UltraGridColumn each in null == column ? (IEnumerable)this.band.Columns : new[] { column })
+			{
+				Infragistics.Win.CalcEngine.IUltraCalcReference cell = (Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[each].CalcReference;
+
+				if (added)
+					grid.CalcManager.AddRowReference(cell);
+				else
+					grid.CalcManager.NotifyValueChanged(cell);
+			}
 		}
 
 		private static object ConvertToType(object val, Type type)
