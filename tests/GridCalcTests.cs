@@ -24,6 +24,15 @@ namespace Tests
 			return grid;
 		}
 
+		/// <summary>A label on the form whose text the manager computes from the formula.</summary>
+		private static Label FormulaLabel(Form form, UltraCalcManager manager, string formula)
+		{
+			Label label = new Label { Name = "label" + form.Controls.Count };
+			form.Controls.Add(label);
+			manager.GetCalcSettings(label).Formula = formula;
+			return label;
+		}
+
 		[Fact]
 		public void FormulaColumnShowsEachRowsProductAndFollowsACellChange()
 		{
@@ -54,9 +63,7 @@ namespace Tests
 				UltraGrid grid = MakeGrid(form, manager);
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
 				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
-				Label label = new Label { Name = "sum" };
-				form.Controls.Add(label);
-				manager.GetCalcSettings(label).Formula = "[//grid/PriceSum]";
+				Label label = FormulaLabel(form, manager, "[//grid/PriceSum]");
 
 				Assert.Equal("11", label.Text);
 
@@ -72,11 +79,7 @@ namespace Tests
 			using (UltraCalcManager manager = new UltraCalcManager())
 			{
 				UltraGrid grid = MakeGrid(form, manager);
-				Label second = new Label { Name = "second" }, qtyTwo = new Label { Name = "qtyTwo" };
-				form.Controls.Add(second);
-				form.Controls.Add(qtyTwo);
-				manager.GetCalcSettings(second).Formula = "[//grid(1)/Price]";
-				manager.GetCalcSettings(qtyTwo).Formula = "[//grid(Qty=2)/Price]*10";
+				Label second = FormulaLabel(form, manager, "[//grid(1)/Price]"), qtyTwo = FormulaLabel(form, manager, "[//grid(Qty=2)/Price]*10");
 
 				Assert.Equal("5", second.Text);
 				Assert.Equal("40", qtyTwo.Text);
@@ -96,9 +99,7 @@ namespace Tests
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
 				band.Columns.Add("Total").Formula = "[Price]*[Qty]";
 				band.Summaries.Add("TotalSum", SummaryType.Sum, band.Columns["Total"]);
-				Label label = new Label { Name = "sum" };
-				form.Controls.Add(label);
-				manager.GetCalcSettings(label).Formula = "[//grid/TotalSum]";
+				Label label = FormulaLabel(form, manager, "[//grid/TotalSum]");
 				DataTable table = (DataTable)grid.DataSource;
 
 				table.Rows.Add(3m, 3);
@@ -135,9 +136,7 @@ namespace Tests
 				grid.CalcManager = manager;
 				UltraGridBand linesBand = grid.DisplayLayout.Bands[1];
 				linesBand.Summaries.Add("LineSum", SummaryType.Sum, linesBand.Columns["Price"]);
-				Label label = new Label { Name = "all" };
-				form.Controls.Add(label);
-				manager.GetCalcSettings(label).Formula = "median([//grid/LineSum])";
+				Label label = FormulaLabel(form, manager, "median([//grid/LineSum])");
 
 				Assert.Equal("6", label.Text);
 
