@@ -24,6 +24,15 @@ namespace Tests
 			return grid;
 		}
 
+		/// <summary>A label on the form whose text the manager computes from the formula.</summary>
+		private static Label FormulaLabel(Form form, UltraCalcManager manager, string formula)
+		{
+			Label label = new Label { Name = "label" + form.Controls.Count };
+			form.Controls.Add(label);
+			manager.GetCalcSettings(label).Formula = formula;
+			return label;
+		}
+
 		[Fact]
 		public void FormulaColumnShowsEachRowsProductAndFollowsACellChange()
 		{
@@ -54,14 +63,51 @@ namespace Tests
 				UltraGrid grid = MakeGrid(form, manager);
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
 				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
-				Label label = new Label { Name = "sum" };
-				form.Controls.Add(label);
-				manager.GetCalcSettings(label).Formula = "[//grid/PriceSum]";
+				Label label = FormulaLabel(form, manager, "[//grid/PriceSum]");
 
 				Assert.Equal("11", label.Text);
 
 				grid.Rows[0].Cells["Price"].Value = 10m;
 				Assert.Equal("19", label.Text);
+			}
+		}
+
+		[Fact]
+		public void LabelFormulasReadATopRowsCellByIndexOrCriteria()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				Label second = FormulaLabel(form, manager, "[//grid(1)/Price]"), qtyTwo = FormulaLabel(form, manager, "[//grid(Qty=2)/Price]*10");
+
+				Assert.Equal("5", second.Text);
+				Assert.Equal("40", qtyTwo.Text);
+
+				grid.Rows[1].Cells["Price"].Value = 9m;
+				Assert.Equal("9", second.Text);
+			}
+		}
+
+		[Fact]
+		public void FormulaColumnAndItsSummaryFollowRowsAndItemsChangedInTheList()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				band.Columns.Add("Total").Formula = "[Price]*[Qty]";
+				band.Summaries.Add("TotalSum", SummaryType.Sum, band.Columns["Total"]);
+				Label label = FormulaLabel(form, manager, "[//grid/TotalSum]");
+				DataTable table = (DataTable)grid.DataSource;
+
+				table.Rows.Add(3m, 3);
+				Assert.Equal("9", grid.Rows[3].Cells["Total"].Text);
+
+				table.Rows[2]["Price"] = 7m;
+				Assert.Equal("14", grid.Rows[2].Cells["Total"].Text);
+				Assert.Equal("34", label.Text);
 			}
 		}
 
@@ -90,9 +136,7 @@ namespace Tests
 				grid.CalcManager = manager;
 				UltraGridBand linesBand = grid.DisplayLayout.Bands[1];
 				linesBand.Summaries.Add("LineSum", SummaryType.Sum, linesBand.Columns["Price"]);
-				Label label = new Label { Name = "all" };
-				form.Controls.Add(label);
-				manager.GetCalcSettings(label).Formula = "median([//grid/LineSum])";
+				Label label = FormulaLabel(form, manager, "median([//grid/LineSum])");
 
 				Assert.Equal("6", label.Text);
 
