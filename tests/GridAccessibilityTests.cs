@@ -16,9 +16,10 @@ namespace Tests
 		{
 			DataTable table = new DataTable("Items");
 			table.Columns.Add("Name", typeof(string));
+			table.Columns.Add("Qty", typeof(int));
 
 			for (int i = 0; i < rowCount; i++)
-				table.Rows.Add("Item " + i);
+				table.Rows.Add("Item " + i, i);
 
 			Form form = new Form();
 			grid = new UltraGrid();
@@ -64,6 +65,35 @@ namespace Tests
 				Assert.Equal("first", row.Value);
 				Assert.Same(rows, row.Parent);
 				Assert.Same(rows.GetChild(2), row.Navigate(AccessibleNavigation.Next));
+			}
+		}
+
+		[Fact]
+		public void ARowsCellsNameTheirColumnGiveTheirTextAndNavigateToTheirNeighbours()
+		{
+			UltraGrid grid;
+
+			using (Shown(2, out grid))
+			{
+				AccessibleObject row = grid.Rows[0].AccessibilityObject;
+				AccessibleObject name = row.GetChild(0);
+				AccessibleObject qty = row.GetChild(1);
+
+				Assert.Equal(AccessibleRole.Cell, name.Role);
+				Assert.Equal("Name", name.Name);
+				Assert.Equal("Item 0", name.Value);
+				Assert.Same(row, name.Parent);
+				Assert.Same(qty, name.Navigate(AccessibleNavigation.Next));
+				Assert.Same(name, qty.Navigate(AccessibleNavigation.Left));
+				Assert.Same(grid.Rows[1].Cells["Name"].AccessibilityObject, name.Navigate(AccessibleNavigation.Down));
+				Assert.Equal(grid.RectangleToScreen(grid.Rows[0].Cells["Qty"].GetUIElement(null, null).Rect), qty.Bounds);
+
+				// The value is written where the cell can be edited, as the column's type.
+				qty.Value = "7";
+				Assert.Equal(7, grid.Rows[0].Cells["Qty"].Value);
+				grid.DisplayLayout.Bands[0].Columns["Qty"].CellActivation = Activation.NoEdit;
+				qty.Value = "9";
+				Assert.Equal("7", qty.Value);
 			}
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Windows.Forms;
 using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -59,10 +60,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.column.GetCellText(this.row); }
 		}
 
-		/// <summary>The cell's accessible object; cell accessibility is not written yet.</summary>
-		public System.Windows.Forms.AccessibleObject AccessibilityObject
+		private CellAccessibleObject accessibilityObject;
+
+		public AccessibleObject AccessibilityObject
 		{
-			get { return null; }
+			get { return this.accessibilityObject ?? ( this.accessibilityObject = new CellAccessibleObject( this ) ); }
 		}
 
 		/// <summary>True when the cell's value may be changed: it allows edit and its column's property is not read-only.</summary>
@@ -208,6 +210,91 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Activation and edit mode
+
+		#region CellAccessibleObject
+
+		/// <summary>A cell for accessibility clients: the column's caption as name, the cell's text as value, the row as parent.</summary>
+		public class CellAccessibleObject : AccessibleObjectWrapper
+		{
+			private readonly UltraGridCell cell;
+
+			public CellAccessibleObject(UltraGridCell cell)
+			{
+				this.cell = cell;
+			}
+
+			/// <summary>The cell element's rectangle on screen; empty while the cell is not shown.</summary>
+			public override Rectangle Bounds
+			{
+				get
+				{
+					UIElement element = this.cell.GetUIElement(this.cell.Row.Layout.ActiveRowScrollRegion, this.cell.Row.Layout.ActiveColScrollRegion);
+					return null == element || null == element.Control ? Rectangle.Empty : element.Control.RectangleToScreen(element.ClipRect);
+				}
+			}
+
+			public override string Name
+			{
+				get { return this.cell.Column.Header.Caption; }
+			}
+
+			/// <summary>The cell's text; set, the text converted to the column's type is written where the cell can be edited.</summary>
+			public override string Value
+			{
+				get { return this.cell.Text; }
+				set
+				{
+					string error;
+					object dataValue = this.cell.Column.ConvertDisplayTextToDataValue(this.cell.Row, value, out error);
+
+					if (this.cell.CanBeModified && null == error)
+						this.cell.Value = dataValue;
+				}
+			}
+
+			public override AccessibleRole Role
+			{
+				get { return AccessibleRole.Cell; }
+			}
+
+			public override AccessibleObject Parent
+			{
+				get { return this.cell.Row.AccessibilityObject; }
+			}
+
+			/// <summary>The neighbouring cell: in the next or previous column shown, or in the same column of the row above or below.</summary>
+			public override AccessibleObject Navigate(AccessibleNavigation navdir)
+			{
+				UltraGridRow row = this.cell.Row;
+				UltraGridColumn column = null;
+
+				switch (navdir)
+				{
+					case AccessibleNavigation.Left:
+					case AccessibleNavigation.Previous:
+						column = this.cell.Column.GetRelatedVisibleColumn(VisibleRelation.Prior);
+						break;
+					case AccessibleNavigation.Right:
+					case AccessibleNavigation.Next:
+						column = this.cell.Column.GetRelatedVisibleColumn(VisibleRelation.Next);
+						break;
+					case AccessibleNavigation.Up:
+					case AccessibleNavigation.Down:
+						row = AccessibleNavigation.Up == navdir ? row.GetPrevVisibleRelative(false, false, false) : row.GetNextVisibleRelative(false, false, false);
+						column = null != row && row.Band == this.cell.Band ? this.cell.Column : null;
+						break;
+				}
+
+				return null == column ? null : row.Cells[column].AccessibilityObject;
+			}
+
+			protected override Control GetMarshallingControl()
+			{
+				return this.cell.Row.Layout.Grid;
+			}
+		}
+
+		#endregion // CellAccessibleObject
 
 		/// <summary>How far the user may change the cell: the column's and row's activation.</summary>
 		public Activation Activation
