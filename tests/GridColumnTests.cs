@@ -213,6 +213,8 @@ namespace Tests
 			price.CellActivation = Activation.NoEdit;
 			price.NullText = "none";
 			price.ButtonDisplayStyle = ButtonDisplayStyle.Always;
+			price.ValueList = new ValueList();
+			((ValueList)price.ValueList).ValueListItems.Add(2.5m, "Cheap");
 
 			BinaryFormatter formatter = new BinaryFormatter();
 			MemoryStream stream = new MemoryStream();
@@ -228,6 +230,14 @@ namespace Tests
 			Assert.Equal(Activation.NoEdit, copy.CellActivation);
 			Assert.Equal("none", copy.NullText);
 			Assert.Equal(ButtonDisplayStyle.Always, copy.ButtonDisplayStyle);
+			Assert.Equal(2.5m, ((ValueList)copy.ValueList).ValueListItems[0].DataValue);
+			Assert.Equal("Cheap", ((ValueList)copy.ValueList).ValueListItems[0].DisplayText);
+
+			// The read-back column is in no band: its header has no place or height there.
+			Assert.Equal(-1, copy.Header.VisiblePosition);
+			Assert.False(copy.Header.FirstItem);
+			Assert.False(copy.Header.Selected);
+			Assert.Equal(0, copy.Header.Height);
 		}
 	}
 }

@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The column's place among its band's columns; setting it moves the column after a BeforeColPosChanged that may cancel.</summary>
 		public int VisiblePosition
 		{
-			get { return this.Band.Columns.IndexOf( this.column ); }
+			get { return null == this.Band ? -1 : this.Band.Columns.IndexOf( this.column ); }
 			set
 			{
 				if ( ! this.FireBeforePosChanged( PosChangedType.Moved ) )
@@ -87,8 +87,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				HeadersCollection headers = this.Band.OrderedColumnHeaders;
-				return headers.Count > 0 && headers[0] == this;
+				HeadersCollection headers = null == this.Band ? null : this.Band.OrderedColumnHeaders;
+				return null != headers && headers.Count > 0 && headers[0] == this;
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				UltraGrid grid = this.Band.Layout.Grid as UltraGrid;
+				UltraGrid grid = null == this.Band ? null : this.Band.Layout.Grid as UltraGrid;
 				return null != grid && grid.HasSelectedBeenAllocated && grid.Selected.Columns.Contains( this );
 			}
 		}

@@ -123,11 +123,14 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>True for the first header that shows in its band.</summary>
 		public abstract bool FirstItem { get; }
 
-		/// <summary>The height of the header's caption with its borders.</summary>
+		/// <summary>The height of the header's caption with its borders; 0 outside a band.</summary>
 		public int Height
 		{
 			get
 			{
+				if ( null == this.Band )
+					return 0;
+
 				AppearanceData appData = new AppearanceData( );
 				this.ResolveAppearance( ref appData );
 				return this.Band.Layout.CalculateFontSize( ref appData, this.Caption, this.TextOrientationResolved ).Height + 2 * this.Band.HeaderBorderThickness;

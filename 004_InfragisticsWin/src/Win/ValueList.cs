@@ -5,6 +5,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// A value list whose items are held in ValueListItems; texts match without regard to case.
 	/// </summary>
+	[Serializable]
 	public class ValueList : IValueList
 	{
 		private readonly ValueListItemsCollection items = new ValueListItemsCollection();

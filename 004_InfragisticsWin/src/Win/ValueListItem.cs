@@ -3,6 +3,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// An item of a value list: a data value and the text shown for it.
 	/// </summary>
+	[System.Serializable]
 	public class ValueListItem
 	{
 		public ValueListItem(object dataValue, string displayText)
