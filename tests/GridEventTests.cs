@@ -229,6 +229,35 @@ namespace Tests
 		}
 
 		[Fact]
+		public void UnselectingRowsAndDeletingASelectedRowsItemGoThroughTheSelectChangeEvents()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			UltraGridRow first = grid.Rows[0];
+			string events = "";
+			bool cancel = false;
+			grid.BeforeSelectChange += (s, e) => { events += "b" + e.NewSelections.Rows.Count; e.Cancel = cancel; };
+			grid.AfterSelectChange += (s, e) => events += "a" + grid.Selected.Rows.Count;
+			first.Selected = true;
+			grid.Rows[1].Selected = true;
+
+			cancel = true;
+			grid.Selected.Rows.Remove(first);
+			Assert.True(first.Selected);
+			cancel = false;
+			grid.Selected.Rows.Remove(first);
+			grid.Selected.Rows.Clear();
+			Assert.Equal("b1a1b2a2b1b1a1b0a0", events);
+
+			// A selected row whose item leaves the list leaves the selection.
+			grid.Rows[2].Selected = true;
+			table.Rows[2].Delete();
+			Assert.Equal(2, grid.Rows.Count);
+			Assert.Equal(0, grid.Selected.Rows.Count);
+			Assert.EndsWith("a0", events);
+		}
+
+		[Fact]
 		public void ScrollingARowRegionRaisesBeforeAndAfterRowRegionScroll()
 		{
 			DataTable table;

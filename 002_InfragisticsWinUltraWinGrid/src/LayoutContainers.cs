@@ -177,7 +177,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// The row is removed from the selection before AfterSelectChange fires so handlers
 				// see the final selection.
-				grid.Selected.Rows.Remove(this);
+				grid.Selected.Rows.list.Remove(this);
 				grid.FireEvent(GridEventIds.AfterSelectChange, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
 			}
 		}

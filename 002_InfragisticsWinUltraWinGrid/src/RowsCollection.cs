@@ -313,6 +313,8 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					if (null != grid && grid.ActiveRow == removed)
 						grid.ActiveRow = null;
+
+					removed.LeaveSelection();
 				}
 			}
 

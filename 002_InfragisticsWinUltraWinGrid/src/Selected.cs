@@ -5,9 +5,16 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>What is selected in the grid: rows, column headers and cells.</summary>
 	public class Selected
 	{
+		private readonly UltraGrid grid;
 		private SelectedRowsCollection rows;
 		private SelectedColsCollection columns;
 		private SelectedCellsCollection cells;
+
+		/// <summary>A selection; the grid's own (grid given) unselects rows through the select-change events.</summary>
+		internal Selected(UltraGrid grid = null)
+		{
+			this.grid = grid;
+		}
 
 		internal bool HasRows
 		{
@@ -37,7 +44,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if (null == this.rows)
-					this.rows = new SelectedRowsCollection();
+					this.rows = new SelectedRowsCollection(this.grid);
 
 				return this.rows;
 			}

@@ -7,6 +7,12 @@ namespace Infragistics.Win.UltraWinGrid
 	public class SelectedRowsCollection : IEnumerable
 	{
 		internal readonly ArrayList list = new ArrayList();
+		private readonly UltraGrid grid;
+
+		internal SelectedRowsCollection(UltraGrid grid)
+		{
+			this.grid = grid;
+		}
 
 		public int Count
 		{
@@ -29,14 +35,22 @@ namespace Infragistics.Win.UltraWinGrid
 				this.list.Add(item);
 		}
 
+		/// <summary>Unselects the row; in the grid's selection through BeforeSelectChange (which may cancel) and AfterSelectChange.</summary>
 		public void Remove(UltraGridRow item)
 		{
-			this.list.Remove(item);
+			if (null == this.grid)
+				this.list.Remove(item);
+			else if (this.Contains(item))
+				this.grid.InternalSelectItem(item, false, false);
 		}
 
+		/// <summary>Unselects every row, through the select-change events as Remove does.</summary>
 		public void Clear()
 		{
-			this.list.Clear();
+			if (null == this.grid)
+				this.list.Clear();
+			else if (this.Count > 0)
+				this.grid.InternalSelectItem(this[0], true, false);
 		}
 
 		internal void InternalClear()

@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if (null == this.selected)
-					this.selected = new Selected();
+					this.selected = new Selected(this);
 
 				return this.selected;
 			}
@@ -83,7 +83,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (e.Cancel)
 				return false;
 
-			this.Selected.Rows.Clear();
+			this.Selected.Rows.InternalClear();
 
 			foreach (UltraGridRow selectedRow in newSelection.Rows)
 				this.Selected.Rows.Add(selectedRow);

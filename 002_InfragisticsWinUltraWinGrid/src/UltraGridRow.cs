@@ -462,6 +462,13 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>Takes the row, whose item has left the list, out of the grid's selection between BeforeSelectChange and AfterSelectChange.</summary>
+		internal void LeaveSelection()
+		{
+			UltraGrid grid = this.Layout.Grid as UltraGrid;
+			this.FireAfterSelectionChangeForRowThatWasDeleted(grid, this.FireBeforeSelectionChangeForRowAboutToBeDeleted(grid));
+		}
+
 		/// <summary>Text the row shows as its description (auto preview, accessible value).</summary>
 		public string Description { get; set; }
 
