@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.Touch;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -196,6 +197,31 @@ namespace Tests
 			Assert.Equal(75, table.Rows[0]["Qty"]);
 		}
 
+		/// <summary>Hands the grid a touch gesture, as its window's touch messages would.</summary>
+		private static void Touch(UltraGrid grid, GestureEventIds id, Point point, int deltaY)
+		{
+			typeof(UltraGrid).GetMethod("OnGesture", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new GestureEventArgs(id, point, new Point(0, deltaY)) });
+		}
+
+		[Fact]
+		public void APressAndHoldSelectsTheRowUnderItUnlessACellIsBeingEdited()
+		{
+			DataTable table;
+			UltraGrid grid = ShownGrid(out table);
+			grid.Rows[0].Selected = true;
+			Rectangle second = grid.Rows[1].GetUIElement().Rect;
+			Point point = new Point(second.X + 50, second.Y + second.Height / 2);
+
+			grid.ActiveCell = grid.Rows[2].Cells["Qty"];
+			grid.ActiveCell.EnterEditMode();
+			Touch(grid, GestureEventIds.PressAndHold, point, 0);
+			Assert.True(grid.Rows[0].Selected);
+
+			grid.ActiveCell.ExitEditMode(true);
+			Touch(grid, GestureEventIds.PressAndHold, point, 0);
+			Assert.Equal(new[] { grid.Rows[1] }, grid.Selected.Rows.Cast<UltraGridRow>());
+		}
+
 		[Fact]
 		public void AVerticalPanOfThreeRowsHeightScrollsThreeRows()
 		{
@@ -209,11 +235,15 @@ namespace Tests
 			Point point = new Point(rows.Rect.X + 50, rows.Rect.Y + 100);
 
 			// The finger moves up by three rows' height: the rows follow it, so the grid shows from the fourth row on.
-			grid.Pan(point, -3 * grid.Rows[0].Height);
+			grid.ActiveCell = grid.Rows[0].Cells["Qty"];
+			grid.ActiveCell.EnterEditMode();
+			Touch(grid, GestureEventIds.GestureStarting, point, 0);
+			Assert.False(grid.ActiveCell.IsInEditMode);
+			Touch(grid, GestureEventIds.Pan, point, -3 * grid.Rows[0].Height);
 			Assert.Equal(3, rsr.ScrollPosition);
 			Assert.Same(grid.Rows[3], rsr.VisibleRows[0].Row);
 
-			grid.Pan(point, 2 * grid.Rows[0].Height + 5);
+			Touch(grid, GestureEventIds.Pan, point, 2 * grid.Rows[0].Height + 5);
 			Assert.Equal(1, rsr.ScrollPosition);
 
 			// A middle-button pan, the pointer held below where it was pressed, scrolls down while it is held.

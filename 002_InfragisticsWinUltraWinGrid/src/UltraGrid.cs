@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.Touch;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -284,6 +285,39 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Navigation
+
+		#region Touch
+
+		/// <summary>A touch gesture, handed to GestureConsumer: a pan over the rows scrolls them a row for each row's height, a press-and-hold where allowed starts a drag selection with the row under it.</summary>
+		protected virtual void OnGesture(GestureEventArgs e)
+		{
+			if (!GestureConsumer.SupportsGestures(this) || GestureConsumer.PerformDefaultAction(e))
+				return;
+
+			GestureInfo info = GestureConsumer.GetGestureInfo(this.DisplayLayout, e.Location);
+			IEnumerable<ISelectableItem> initialSelection;
+			Type selectableItemType;
+
+			switch (e.GestureEventId)
+			{
+				case GestureEventIds.GestureStarting:
+					GestureConsumer.StartGesture(this, null, this.ActiveCell, null);
+					break;
+				case GestureEventIds.Pan:
+					if (0 != (info.AllowedGestures & GestureModes.Pan) && 0 != (GestureConsumer.GetSupportedPanningActions(info.ContainerElement, e.Location) & SupportedPanningActions.Vertical))
+						((RowScrollRegion)info.ContainerElement.GetContext(typeof(RowScrollRegion))).ScrollPosition -= GestureConsumer.ConvertPixelsToScrollUnits(this.DisplayLayout, info.ContainerElement, Orientation.Vertical, e.Delta.Y);
+					break;
+				case GestureEventIds.PressAndHold:
+					UltraGridRow row = null == info.ContainerElement ? null : this.ControlUIElement.ElementFromPoint(e.Location).GetContext(typeof(UltraGridRow)) as UltraGridRow;
+
+					if (null != row && 0 != (info.AllowedGestures & GestureModes.Pressandhold) && GestureConsumer.SupportsPressAndHold(this, this.ActiveCell, e.Location)
+						&& GestureConsumer.StartDragSelection(this.Selected, info.ContainerElement, Control.ModifierKeys, out initialSelection, out selectableItemType))
+						this.InternalSelectItem(row, false, true);
+					break;
+			}
+		}
+
+		#endregion // Touch
 
 		/// <summary>True when the grid or one of its child controls, such as an editor, has the focus.</summary>
 		internal bool HasFocus

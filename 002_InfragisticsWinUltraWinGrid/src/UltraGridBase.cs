@@ -384,19 +384,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Touch
 
-		/// <summary>A touch pan at a point: the rows under it follow the finger, a row for each row's height it moves.</summary>
-		internal void Pan(System.Drawing.Point clientPos, int deltaY)
-		{
-			Infragistics.Win.Touch.GestureInfo info = GestureConsumer.GetGestureInfo(this.DisplayLayout, clientPos);
-
-			if (null == info.VerticalScrollBarInfo || 0 == (info.AllowedGestures & Infragistics.Win.Touch.GestureModes.Pan))
-				return;
-
-			GestureConsumer.StartGesture(this, null, this.ActiveCell, null);
-			RowScrollRegion rsr = (RowScrollRegion)info.ContainerElement.GetContext(typeof(RowScrollRegion));
-			rsr.ScrollPosition -= GestureConsumer.ConvertPixelsToScrollUnits(this.DisplayLayout, info.ContainerElement, Orientation.Vertical, deltaY);
-		}
-
 		/// <summary>A grid that decides vertical mouse panning itself answers here; null leaves it to the rows' scroll bar.</summary>
 		internal virtual bool? GetExternalSupportsVerticalMousePanning(ColScrollRegion csr)
 		{
