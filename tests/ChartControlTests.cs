@@ -12,6 +12,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Infragistics.UltraChart.Core;
+using Infragistics.UltraChart.Core.Layers;
 using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Data.Series;
 using Infragistics.UltraChart.Render;
@@ -137,6 +138,29 @@ namespace Tests
 				chart.DataBind();
 				Paint(chart);
 				Assert.Contains(chart.ChartCore.SceneGraph.OfType<Text>(), t => t.text == "SR_1014");
+			}
+		}
+
+		private static Axis Axis(UltraChart chart, string name)
+		{
+			return (Axis)chart.ChartCore.GetChartLayer().Grid[name];
+		}
+
+		[Fact]
+		public void HistogramDrawsTheColumnOfEachBinInsideThePlot()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				chart.ChartType = ChartType.HistogramChart;
+				chart.DataSource = new double[] { 52, 61, 75, 75, 93 };
+				chart.DataBind();
+				Paint(chart);
+				Box[] columns = chart.ChartCore.SceneGraph.OfType<Box>().Where(b => b.Layer is HistogramLayer).ToArray();
+				Assert.Equal(new double[] { 1, 1, 2, 1 }, columns.Select(b => (double)b.Value));
+				Assert.InRange(columns.Last().rect.Right, Axis(chart, "X").MapMaximum - 2, Axis(chart, "X").MapMaximum);
+				Assert.Contains(chart.ChartCore.SceneGraph.OfType<Text>(), t => t.text == "93");
 			}
 		}
 

@@ -297,7 +297,7 @@ namespace Infragistics.UltraChart.Core
 				histogram.InitializeChartData();
 				axes[0].SetData(histogram.HistogramData);
 				if (stringAxis)
-					this.SetRange(axes[0], 0d, Math.Max(0, histogram.Bins.Count - 1));
+					this.SetRange(axes[0], 0d, histogram.Bins.Count);
 				else
 					this.SetRange(axes[0], histogram.LineMin, histogram.LineMax);
 				int most = 0;

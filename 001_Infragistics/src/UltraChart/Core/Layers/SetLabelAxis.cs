@@ -47,7 +47,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			return 1;
 		}
 
-		/// <summary>The item's label: the column label, or by series the label of the index-th point over all series.</summary>
+		/// <summary>The item's label: the column label, or by series the label of the index-th point over all series; none past the data.</summary>
 		protected override string GetLabel(object value, int index)
 		{
 			IChartData data = this.ChartData;
@@ -69,7 +69,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			}
 			else if (data != null && item >= 0 && item < data.GetColumnCount())
 				label = System.Convert.ToString(data.GetColumnLabel(item));
-			return this.FormatLabel(value, label ?? item.ToString());
+			return this.FormatLabel(value, label ?? (data == null ? item.ToString() : ""));
 		}
 	}
 }
