@@ -165,6 +165,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PointsAddedToASeriesTheChartHoldsRepaintIt()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				chart.DataSource = null;
+				chart.DataBind();
+				NumericSeries series = new NumericSeries();
+				chart.Series.Add(series);
+				series.Points.Add(new NumericDataPoint(7, "a", false));
+				series.Points.Add(new NumericDataPoint(9, "b", false));
+				Paint(chart);
+				series.Points.Add(new NumericDataPoint(3, "c", false));
+				Assert.True(chart.ChartCore.Dirty);
+				Paint(chart);
+				Assert.Equal(3, chart.ChartCore.SceneGraph.OfType<Polyline>().Single().points.Length);
+				series.Points[0] = new NumericDataPoint(1, "a", false);
+				Assert.True(chart.ChartCore.Dirty);
+			}
+		}
+
+		[Fact]
 		public void MouseOverAndClickOnAPointRaiseDataEventsWithItsRowAndColumn()
 		{
 			Form form;

@@ -21,6 +21,12 @@ namespace Infragistics.UltraChart.Data.Series
 			this.chartComponent = chartComponent;
 		}
 
+		/// <summary>Sets the chart that a change of the points redraws.</summary>
+		public void SetComponent(IChartComponent chartComponent)
+		{
+			this.chartComponent = chartComponent;
+		}
+
 		IDataPoint IProvideDataPoints.this[int index]
 		{
 			get { return this.List[index] as IDataPoint; }
@@ -57,6 +63,11 @@ namespace Infragistics.UltraChart.Data.Series
 		protected override void OnRemoveComplete(int index, object value)
 		{
 			this.OnListChanged(ListChangedType.ItemDeleted, index);
+		}
+
+		protected override void OnSetComplete(int index, object oldValue, object newValue)
+		{
+			this.OnListChanged(ListChangedType.ItemChanged, index);
 		}
 
 		protected override void OnClearComplete()

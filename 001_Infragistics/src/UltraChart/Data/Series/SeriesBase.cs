@@ -30,6 +30,9 @@ namespace Infragistics.UltraChart.Data.Series
 			{
 				this.chartComponent = value;
 				this.pes.ChartComponent = value;
+				DataPointCollection points = this.ProvidePoints() as DataPointCollection;
+				if (points != null)
+					points.SetComponent(value);
 			}
 		}
 
