@@ -188,6 +188,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ChartNeverShownSavesAtAnotherSizeAndResolution()
+		{
+			using (UltraChart chart = new UltraChart { Size = new Size(400, 300), ChartType = ChartType.LineChart })
+			{
+				chart.DataSource = Sales();
+				chart.DataBind();
+				chart.TitleTop.Text = "Sales";
+				MemoryStream png = new MemoryStream();
+				chart.SaveTo(png, ImageFormat.Png, new Size(800, 600), new SizeF(192, 192));
+				Assert.Equal(new Size(800, 600), new Bitmap(png).Size);
+
+				int extent = chart.TitleTop.Extent;
+				chart.SaveTo(new MemoryStream(), ImageFormat.Png, new Size(800, 600), new SizeF(192, 192), true);
+				Assert.Equal(extent, chart.TitleTop.Extent);
+			}
+		}
+
+		[Fact]
 		public void MouseOverAndClickOnAPointRaiseDataEventsWithItsRowAndColumn()
 		{
 			Form form;

@@ -69,6 +69,9 @@ namespace Infragistics.UltraChart.Render
 				if (this.chartImage != null)
 					this.chartImage.Dispose();
 				this.chartImage = new Bitmap(size.Width, size.Height);
+				// A new bitmap reports 0 DPI under libgdiplus; a Graphics on it has the screen's.
+				using (Graphics screen = Graphics.FromImage(this.chartImage))
+					this.chartImage.SetResolution(screen.DpiX, screen.DpiY);
 			}
 			if (!dpi.IsEmpty)
 				this.chartImage.SetResolution(dpi.Width, dpi.Height);
