@@ -206,6 +206,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ZeroThatNullHandlingPlotsIsInsideTheAxis()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				DataTable table = Sales();
+				table.Rows[0][2] = DBNull.Value;
+				chart.DataSource = table;
+				chart.DataBind();
+				Paint(chart);
+				DataPoint zero = chart.ChartCore.SceneGraph.OfType<Polyline>().SelectMany(p => p.points).Single(p => p.Row == 0 && p.Column == 1);
+				Assert.Equal(0d, (double)Axis(chart, "Y").Minimum);
+				Assert.Equal((int)Axis(chart, "Y").MapMinimum, zero.point.Y);
+			}
+		}
+
+		[Fact]
 		public void MouseOverAndClickOnAPointRaiseDataEventsWithItsRowAndColumn()
 		{
 			Form form;

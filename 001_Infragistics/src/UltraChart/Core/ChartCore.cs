@@ -312,7 +312,7 @@ namespace Infragistics.UltraChart.Core
 				axes[0].SetData(data);
 				this.SetRange(axes[0], 0d, Math.Max(0, data.GetColumnCount() - 1));
 				double min, max;
-				GetValueRange(data, layer.Stacked, out min, out max);
+				this.GetValueRange(data, layer, out min, out max);
 				this.SetRange(axes[1], min, max);
 			}
 
@@ -329,12 +329,24 @@ namespace Infragistics.UltraChart.Core
 			this.sceneGraph.Add(unclip);
 		}
 
-		/// <summary>The least and greatest value, of the running sums of the rows when stacked; a range of one value is widened by one.</summary>
-		private void GetValueRange(IChartData data, bool stacked, out double min, out double max)
+		/// <summary>The least and greatest value, with the 0 that NullHandling.Zero plots for a missing one, of the running sums of the rows when stacked; a range of one value is widened by one.</summary>
+		private void GetValueRange(IChartData data, ChartLayer layer, out double min, out double max)
 		{
 			min = data.GetDataMin();
 			max = data.GetDataMax();
-			if (stacked)
+			LineChartAppearance line = layer.GetAppearance() as LineChartAppearance;
+			for (int i = 0; i < data.GetRowCount() && line != null && line.NullHandling == NullHandling.Zero; i++)
+			{
+				for (int j = 0; j < data.GetColumnCount(); j++)
+				{
+					if (data.GetObjectValue(i, j) == null)
+					{
+						min = Math.Min(min, 0);
+						max = Math.Max(max, 0);
+					}
+				}
+			}
+			if (layer.Stacked)
 			{
 				StackAppearance stack = this.component.GetChartAppearance(ChartAppearanceTypes.Stack) as StackAppearance;
 				min = max = 0;
