@@ -224,6 +224,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TableWithoutANumericColumnShowsTheLayersMessage()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				DataTable names = new DataTable();
+				names.Columns.Add("Name", typeof(string));
+				names.Rows.Add("North");
+				chart.DataSource = names;
+				chart.DataBind();
+				Paint(chart);
+				Assert.Contains(chart.ChartCore.SceneGraph.OfType<Text>(), t => t.text == "SR_1014");
+				Assert.Empty(chart.ChartCore.SceneGraph.OfType<Polyline>());
+			}
+		}
+
+		[Fact]
 		public void MouseOverAndClickOnAPointRaiseDataEventsWithItsRowAndColumn()
 		{
 			Form form;

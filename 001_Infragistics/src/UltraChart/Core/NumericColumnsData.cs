@@ -17,7 +17,7 @@ namespace Infragistics.UltraChart.Core
 			this.columns = columns;
 		}
 
-		/// <summary>The data itself when all its columns are numeric, or none is.</summary>
+		/// <summary>The data itself when all its columns are numeric; with none numeric, no columns.</summary>
 		internal static IChartData Of(IChartData data)
 		{
 			ArrayList numeric = new ArrayList();
@@ -26,7 +26,7 @@ namespace Infragistics.UltraChart.Core
 				if (data.IsColumnNumeric(column))
 					numeric.Add(column);
 			}
-			if (numeric.Count == 0 || numeric.Count == data.GetColumnCount())
+			if (numeric.Count == data.GetColumnCount())
 				return data;
 			return new NumericColumnsData(data, (int[])numeric.ToArray(typeof(int)));
 		}
