@@ -39,6 +39,12 @@ namespace Tests
 			{
 				this.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
 			}
+
+			public void DragMouse(Point from, Point to)
+			{
+				this.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+				this.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+			}
 		}
 
 		private static DataTable Sales()
@@ -278,6 +284,39 @@ namespace Tests
 				Bitmap crossed = Paint(chart);
 				Assert.True(CountColor(crossed.Clone(new Rectangle(199, 0, 3, 300), crossed.PixelFormat), Color.Gray) > 200);
 				Assert.True(CountColor(crossed.Clone(new Rectangle(0, 149, 400, 3), crossed.PixelFormat), Color.Gray) > 300);
+			}
+		}
+
+		[Fact]
+		public void DraggingAnAxisScrollBarScrollsAndScalesThePartOfTheRangeShown()
+		{
+			Form form;
+			MouseChart chart = OnForm<MouseChart>(out form);
+			using (form)
+			{
+				chart.Axis.X.ScrollScale.Visible = true;
+				chart.Axis.X.ScrollScale.Scale = 0.5;
+				Paint(chart);
+				Assert.Equal(1.5, (double)Axis(chart, "X").Maximum);
+				List<string> events = new List<string>();
+				chart.Scrolling += (s, e) => events.Add("scroll");
+				chart.Scaling += (s, e) => events.Add("scale");
+				Func<Box> thumb = () => chart.ChartCore.SceneGraph.OfType<Box>().Single(b => b.PE.Fill == Color.DarkGray);
+				int quarter = (int)(Axis(chart, "X").MapMaximum - Axis(chart, "X").MapMinimum) / 4;
+
+				Point middle = new Point(thumb().rect.Left + thumb().rect.Width / 2, thumb().rect.Top + 2);
+				chart.DragMouse(middle, middle + new Size(quarter, 0));
+				Assert.Equal(0.25, chart.Axis.X.ScrollScale.Scroll, 2);
+				Assert.True(chart.ChartCore.Dirty);
+				Paint(chart);
+				Assert.Equal(chart.Axis.X.ScrollScale.Scroll * 3, (double)Axis(chart, "X").Minimum, 6);
+
+				Point end = new Point(thumb().rect.Right - 2, middle.Y);
+				chart.DragMouse(end, end - new Size(quarter, 0));
+				Assert.Equal(0.25, chart.Axis.X.ScrollScale.Scale, 2);
+				Assert.Equal(new[] { "scroll", "scale" }, events);
+				Paint(chart);
+				Assert.Equal((chart.Axis.X.ScrollScale.Scroll + chart.Axis.X.ScrollScale.Scale) * 3, (double)Axis(chart, "X").Maximum, 6);
 			}
 		}
 

@@ -40,6 +40,7 @@ namespace Infragistics.UltraChart.Core
 		private string dataBindNotCalledMessage = SR.GetString("Win_SR_31");
 		private object chartColorModel;
 		private readonly AxisAppearance[] defaultAxes = { new AxisAppearance(), new AxisAppearance(), new AxisAppearance(), new AxisAppearance() };
+		private readonly ArrayList scrollScaleBars = new ArrayList();
 
 		/// <summary>Raised while a line's missing values are interpolated; handlers may change the values.</summary>
 		public event InterpolateValuesEventHandler InterpolateValues;
@@ -126,6 +127,12 @@ namespace Infragistics.UltraChart.Core
 			get { return this.chartType.ToString().IndexOf("3D") >= 0; }
 		}
 
+		/// <summary>The scroll bars the last DrawChart drew along the axes.</summary>
+		internal ArrayList ScrollScaleBars
+		{
+			get { return this.scrollScaleBars; }
+		}
+
 		/// <summary>The annotations drawn over the chart.</summary>
 		public AnnotationCollection Annotations
 		{
@@ -194,6 +201,7 @@ namespace Infragistics.UltraChart.Core
 			this.dirty = false;
 			this.sceneGraph.Clear();
 			this.environment.Clear();
+			this.scrollScaleBars.Clear();
 
 			this.borderLayer.SetAppearance(this.component.GetChartAppearance(ChartAppearanceTypes.Border));
 			this.borderLayer.OuterBound = new Rectangle(0, 0, this.width, this.height);
@@ -317,7 +325,16 @@ namespace Infragistics.UltraChart.Core
 			}
 
 			foreach (Axis axis in axes)
+			{
 				axis.FillSceneGraph(this.sceneGraph);
+				ScrollScaleAppearance scrollScale = ((AxisAppearance)axis.GetAppearance()).ScrollScale;
+				if (scrollScale.Visible)
+				{
+					ScrollScaleBar bar = new ScrollScaleBar(axis, scrollScale, bounds);
+					bar.FillSceneGraph(this.sceneGraph);
+					this.scrollScaleBars.Add(bar);
+				}
+			}
 
 			GraphicsContext clip = new GraphicsContext();
 			clip.SetClipBounds(CorrectChartLayerBounds(plot, null, null, null, null), true);
@@ -390,18 +407,34 @@ namespace Infragistics.UltraChart.Core
 			axis.span_2 = horizontal ? plot.Bottom : plot.Right;
 			axis.setStyle(Axis.MajorLabelsStyle, appearance.Labels.Visible);
 			axis.itemLabelFormat = appearance.Labels.ItemFormatString;
+			AxisItem item = appearance as AxisItem;
+			if (item != null)
+			{
+				axis.setStyle(Axis.MajorGridLinesStyle, item.MajorGridLines.Visible);
+				axis.setStyle(Axis.MinorGridLinesStyle, item.MinorGridLines.Visible);
+				axis.setStyle(Axis.StripLinesStyle, item.StripLines.Visible);
+				axis.RulerType = item.NumericAxisType;
+				axis.LogBase = item.LogBase;
+				axis.LogNegativeHandling = item.LogNegativeHandling;
+			}
 			int edge = number == AxisNumber.X_Axis ? plot.Bottom : number == AxisNumber.X2_Axis ? plot.Top : number == AxisNumber.Y_Axis ? plot.Left : plot.Right;
 			axis.axisLineStart = horizontal ? new Point(plot.Left, edge) : new Point(edge, plot.Bottom);
 			axis.axisLineEnd = horizontal ? new Point(plot.Right, edge) : new Point(edge, plot.Top);
 		}
 
-		/// <summary>The axis range: the appearance's own when Custom, else the one given.</summary>
+		/// <summary>The axis range: the appearance's own when Custom, else the one given; of it, the part the ScrollScale shows.</summary>
 		private void SetRange(Axis axis, double min, double max)
 		{
 			AxisAppearance appearance = (AxisAppearance)axis.GetAppearance();
-			bool custom = appearance.RangeType == AxisRangeType.Custom;
-			axis.Minimum = custom ? appearance.RangeMin : min;
-			axis.Maximum = custom ? appearance.RangeMax : max;
+			if (appearance.RangeType == AxisRangeType.Custom)
+			{
+				min = appearance.RangeMin;
+				max = appearance.RangeMax;
+			}
+			ScrollScaleAppearance shown = appearance.ScrollScale;
+			axis.tickOrigin = min;
+			axis.Minimum = min + shown.Scroll * (max - min);
+			axis.Maximum = min + (shown.Scroll + shown.Scale) * (max - min);
 		}
 
 		private void AddMessage(string message, Rectangle bounds)

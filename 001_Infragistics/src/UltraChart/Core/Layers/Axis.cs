@@ -44,6 +44,8 @@ namespace Infragistics.UltraChart.Core.Layers
 		public int span_2;
 		public Point axisLineStart;
 		public Point axisLineEnd;
+		/// <summary>The value the ticks are stepped from, when the axis shows part of a longer range; NaN steps them from Minimum.</summary>
+		public double tickOrigin = double.NaN;
 
 		protected Axis(IChartComponent component, ChartCore core, AxisNumber axisNumber)
 			: base(component, core)
@@ -203,7 +205,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			return (norm <= 1 ? 1 : norm <= 2 ? 2 : norm <= 5 ? 5 : 10) * magnitude;
 		}
 
-		/// <summary>The values that get a tick mark, a label and a grid line, from Minimum up to Maximum.</summary>
+		/// <summary>The values that get a tick mark, a label and a grid line, from Minimum (or the first step from tickOrigin) up to Maximum.</summary>
 		protected virtual ArrayList GetTickValues()
 		{
 			ArrayList ticks = new ArrayList();
@@ -212,8 +214,9 @@ namespace Infragistics.UltraChart.Core.Layers
 			double step = this.GetTickInterval();
 			if (!(step > 0) || double.IsInfinity(min) || double.IsInfinity(max))
 				return ticks;
-			for (int i = 0; i < MaxTicks && min + i * step <= max + step * 1e-9; i++)
-				ticks.Add(this.TickValue(Math.Round(min + i * step, 10)));
+			double first = double.IsNaN(this.tickOrigin) ? min : this.tickOrigin + Math.Ceiling((min - this.tickOrigin) / step - 1e-9) * step;
+			for (int i = 0; i < MaxTicks && first + i * step <= max + step * 1e-9; i++)
+				ticks.Add(this.TickValue(Math.Round(first + i * step, 10)));
 			return ticks;
 		}
 

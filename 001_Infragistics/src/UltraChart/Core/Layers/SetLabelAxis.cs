@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using Infragistics.UltraChart.Data;
 using Infragistics.UltraChart.Data.Series;
 using Infragistics.UltraChart.Resources;
@@ -36,15 +38,13 @@ namespace Infragistics.UltraChart.Core.Layers
 			this.Maximum = (double)(spacing.GroupCount - 1);
 		}
 
-		protected override object TickValue(double value)
+		/// <summary>A tick at each whole item in the range.</summary>
+		protected override ArrayList GetTickValues()
 		{
-			return (int)value;
-		}
-
-		/// <summary>An item a tick.</summary>
-		public override double GetTickInterval()
-		{
-			return 1;
+			ArrayList ticks = new ArrayList();
+			for (int item = (int)Math.Ceiling(this.ToDouble(this.Minimum) - 1e-9); item <= this.ToDouble(this.Maximum) + 1e-9; item++)
+				ticks.Add(item);
+			return ticks;
 		}
 
 		/// <summary>The item's label: the column label, or by series the label of the index-th point over all series; none past the data.</summary>

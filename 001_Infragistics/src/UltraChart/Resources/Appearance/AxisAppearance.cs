@@ -20,10 +20,12 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		private double tickmarkInterval;
 		private double tickmarkPercentage = 10;
 		private readonly AxisLabelAppearance labels = new AxisLabelAppearance();
+		private readonly ScrollScaleAppearance scrollScale;
 
 		public AxisAppearance()
 		{
 			this.labels.SetParentAppearance(this);
+			this.scrollScale = new ScrollScaleAppearance(this, "ScrollScale");
 		}
 
 		/// <summary>Pixels the axis and its labels take from the chart's edge.</summary>
@@ -112,6 +114,13 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		public AxisLabelAppearance Labels
 		{
 			get { return this.labels; }
+		}
+
+		/// <summary>The part of the range the axis shows, and the scroll bar along it that chooses that part.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), PersistenceMode(PersistenceMode.InnerProperty)]
+		public ScrollScaleAppearance ScrollScale
+		{
+			get { return this.scrollScale; }
 		}
 
 		/// <summary>With Smart tick marks on an automatic numeric range, widens the axis's range to whole tick steps.</summary>
