@@ -197,6 +197,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ACardViewBandWithASummaryAndEmptyRowsDrawsItsCardsAboveTheFooter()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Summaries.Add("Count", SummaryType.Count, band.Columns["Id"]);
+			grid.DisplayLayout.EmptyRowSettings.ShowEmptyRows = true;
+			band.RowLayoutStyle = RowLayoutStyle.CardView;
+
+			List<RowUIElement> cards = All(Assert.Single(All<CardAreaUIElement>(grid)), new List<RowUIElement>());
+			Rectangle footer = Assert.Single(All<SummaryFooterUIElement>(grid)).Rect;
+			Assert.Equal(2, cards.Count);
+			Assert.All(cards, card => Assert.True(card.Rect.Bottom <= footer.Top));
+			Assert.True(footer.Bottom <= All<EmptyRowUIElement>(grid)[0].Rect.Top);
+		}
+
+		[Fact]
 		public void AGroupHeaderSpansItsColumnsAboveTheirHeaders()
 		{
 			UltraGrid grid = ShownGrid();

@@ -65,10 +65,10 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.clipBottomTo = value; }
 		}
 
-		/// <summary>True when the row stands for the card area of a band in card view.</summary>
+		/// <summary>True when the row stands for the card area of a band in card view; a special row (summary footer, empty row) is drawn as itself.</summary>
 		internal bool IsCardArea
 		{
-			get { return this.Band.CardView; }
+			get { return this.Band.CardView && !this.row.IsSpecialRow; }
 		}
 
 		/// <summary>The top of the row's headers (or of the row, without headers), from the region's origin.</summary>
