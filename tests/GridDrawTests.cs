@@ -35,7 +35,7 @@ namespace Tests
 			return grid;
 		}
 
-		private static List<T> All<T>(UIElement element, List<T> found) where T : UIElement
+		internal static List<T> All<T>(UIElement element, List<T> found) where T : UIElement
 		{
 			if (element is T)
 				found.Add((T)element);
@@ -46,12 +46,12 @@ namespace Tests
 			return found;
 		}
 
-		private static List<T> All<T>(UltraGrid grid) where T : UIElement
+		internal static List<T> All<T>(UltraGrid grid) where T : UIElement
 		{
 			return All(grid.DisplayLayout.GetUIElement(true), new List<T>());
 		}
 
-		private static string Text(UIElement element)
+		internal static string Text(UIElement element)
 		{
 			TextUIElement text = All(element, new List<TextUIElement>()).Find(t => true);
 			return null == text ? null : text.Text;

@@ -33,7 +33,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RowLayoutPlacesCellsByOriginAndSpan()
+		public void RowLayoutPlacesCellsAndTheirHeadersByOriginAndSpan()
 		{
 			UltraGrid grid = BoundGrid();
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
@@ -57,6 +57,15 @@ namespace Tests
 			Assert.Equal(2 * name.Height, note.Height);
 			Assert.Equal(grid.Rows[0].Height, note.Height);
 			Assert.Equal(band.Columns["Name"].CellSizeDefault.Height, name.Height);
+
+			// Each header stands over its cell, Note's over both header rows, Qty's below Name's.
+			List<HeaderUIElement> headers = GridDrawTests.All<HeaderUIElement>(grid);
+			Rectangle[] over = Array.ConvertAll(new[] { "Name", "Price", "Note", "Qty" }, key => headers.Find(h => h.Header.Column.Key == key).Rect);
+			Assert.All(cells, c => Assert.Equal(c.Rect.Left, headers.Find(h => h.Header.Column == c.Column).Rect.Left));
+			Assert.All(cells, c => Assert.Equal(c.Rect.Width, headers.Find(h => h.Header.Column == c.Column).Rect.Width));
+			Assert.Equal(new[] { over[0].Top, over[0].Bottom }, new[] { over[1].Top, over[3].Top });
+			Assert.Equal(new[] { over[0].Top, over[3].Bottom }, new[] { over[2].Top, over[2].Bottom });
+			Assert.True(over[3].Bottom <= name.Top);
 		}
 
 		private static void Place(UltraGridColumn column, int x, int y, int spanY)

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System.Drawing;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A band's column headers, side by side above the band's rows.</summary>
+	/// <summary>A band's column headers, side by side above the band's rows (in row layout, laid out as the cells are).</summary>
 	public class BandHeadersUIElement : UIElement
 	{
 		private RowsCollection rows;
@@ -87,6 +88,19 @@ namespace Infragistics.Win.UltraWinGrid
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
 
+			// In row layout the headers are laid out as the cells are, over the cell area right of the row selectors.
+			if ( this.Band.UseRowLayoutResolved )
+			{
+				Point origin = new Point( this.Rect.Left + this.Band.RowSelectorExtent, this.Rect.Top );
+				Size size = new Size( this.Band.GetExtent( BandOrigin.RowCellArea ), this.Rect.Height );
+
+				foreach ( KeyValuePair<Infragistics.Win.Layout.ILayoutItem, Rectangle> item in this.Band.GetLayoutManager( true ).GetLayoutItemDimensions( new LayoutContainerCalcSize( size ), null ) )
+					this.AddHeader( oldElems, (HeaderBase)item.Key, new Rectangle( origin + (Size)item.Value.Location, item.Value.Size ) );
+
+				oldElems.DisposeElements( );
+				return;
+			}
+
 			// Group headers, where groups show, span their columns above the column headers.
 			int top = this.Rect.Top + this.Band.GroupHeadersHeight;
 
@@ -104,13 +118,18 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach ( HeaderBase header in headers )
 			{
-				UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( HeaderUIElement ), true, header ) ?? new HeaderUIElement( this, header );
 				int width = header.RowSelectorExtent + header.Extent;
-				element.Rect = new Rectangle( left, top, width, bottom - top );
-				element.DirtyChildElements( );
-				this.ChildElements.Add( element );
+				this.AddHeader( oldElems, header, new Rectangle( left, top, width, bottom - top ) );
 				left += width;
 			}
+		}
+
+		private void AddHeader( UIElementsCollection oldElems, HeaderBase header, Rectangle rect )
+		{
+			UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( HeaderUIElement ), true, header ) ?? new HeaderUIElement( this, header );
+			element.Rect = rect;
+			element.DirtyChildElements( );
+			this.ChildElements.Add( element );
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>Base of column, group and band headers: caption, visibility, sort indicator.</summary>
 	[Serializable]
-	public abstract class HeaderBase : SubObjectBase, ISerializable, Infragistics.Win.Layout.ILayoutItem
+	public abstract class HeaderBase : SubObjectBase, ISerializable, Infragistics.Win.Layout.ILayoutItem, Infragistics.Win.Layout.IGridBagConstraint
 	{
 		private string caption;
 		private bool hidden;
@@ -134,9 +134,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The width of the row selectors, which the first header spans (not in cards or row layout).</summary>
 		internal int RowSelectorExtent
 		{
-			get { return this.FirstItem && !this.Band.CardView ? this.Band.RowSelectorExtent : 0; }
+			get { return this.FirstItem && !this.Band.CardView && !this.Band.UseRowLayoutResolved ? this.Band.RowSelectorExtent : 0; }
 		}
 
 		/// <summary>Headers have no appearance of their own until appearances come in, so the grid's font applies.</summary>
@@ -248,6 +249,24 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return !this.HiddenResolved; }
 		}
+
+		/// <summary>In row layout a header sits where its column sits.</summary>
+		private Infragistics.Win.Layout.IGridBagConstraint Constraint
+		{
+			get { return this.Column; }
+		}
+
+		int Infragistics.Win.Layout.IGridBagConstraint.OriginX { get { return this.Constraint.OriginX; } }
+
+		int Infragistics.Win.Layout.IGridBagConstraint.OriginY { get { return this.Constraint.OriginY; } }
+
+		int Infragistics.Win.Layout.IGridBagConstraint.SpanX { get { return this.Constraint.SpanX; } }
+
+		int Infragistics.Win.Layout.IGridBagConstraint.SpanY { get { return this.Constraint.SpanY; } }
+
+		float Infragistics.Win.Layout.IGridBagConstraint.WeightX { get { return this.Constraint.WeightX; } }
+
+		float Infragistics.Win.Layout.IGridBagConstraint.WeightY { get { return this.Constraint.WeightY; } }
 
 		public override string ToString( )
 		{

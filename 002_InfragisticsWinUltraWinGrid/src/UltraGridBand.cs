@@ -186,17 +186,20 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Places each row's cells by their visible columns' row-layout origins and spans.</summary>
 		internal Infragistics.Win.Layout.GridBagLayoutManager LayoutManager
 		{
-			get
-			{
-				Infragistics.Win.Layout.GridBagLayoutManager manager = new Infragistics.Win.Layout.GridBagLayoutManager();
-				foreach (UltraGridColumn column in this.columns)
-				{
-					if (!column.HiddenResolved)
-						manager.LayoutItems.Add(column);
-				}
+			get { return this.GetLayoutManager(false); }
+		}
 
-				return manager;
+		/// <summary>Places the visible columns' cells, or their headers, by the columns' row-layout origins and spans (in group layout inside their groups).</summary>
+		internal Infragistics.Win.Layout.GridBagLayoutManager GetLayoutManager(bool headers)
+		{
+			Infragistics.Win.Layout.GridBagLayoutManager manager = new Infragistics.Win.Layout.GridBagLayoutManager();
+			foreach (UltraGridColumn column in this.columns)
+			{
+				if (!column.HiddenResolved)
+					manager.LayoutItems.Add(headers ? (Infragistics.Win.Layout.ILayoutItem)column.Header : column);
 			}
+
+			return manager;
 		}
 
 		/// <summary>The headers of the visible columns, in column order; where groups show, group by group (a column in no group doesn't show).</summary>
@@ -310,14 +313,16 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The height of the row layout at its cells' preferred sizes (laid out in ample room; rows weighted in height take the room).</summary>
 		internal int RowLayoutPreferredHeight
 		{
-			get
-			{
-				int height = 0;
-				foreach (Rectangle rect in this.LayoutManager.GetLayoutItemDimensions(new LayoutContainerCalcSize(new Size(short.MaxValue, short.MaxValue)), null).Values)
-					height = Math.Max(height, rect.Bottom);
+			get { return PreferredHeight(this.LayoutManager); }
+		}
 
-				return height;
-			}
+		private static int PreferredHeight(Infragistics.Win.Layout.GridBagLayoutManager manager)
+		{
+			int height = 0;
+			foreach (Rectangle rect in manager.GetLayoutItemDimensions(new LayoutContainerCalcSize(new Size(short.MaxValue, short.MaxValue)), null).Values)
+				height = Math.Max(height, rect.Bottom);
+
+			return height;
 		}
 
 		/// <summary>Whether the band places its cells by row layout.</summary>
@@ -454,9 +459,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
+		/// <summary>Row layout lays the headers out in the band's headers area, apart from the cells.</summary>
 		internal bool AreColumnHeadersInSeparateLayoutArea
 		{
-			get { return false; }
+			get { return true; }
 		}
 
 		internal bool ContainsColumnWithVisibleHeaderCheckBoxOnTopOrBottom
@@ -998,7 +1004,7 @@ namespace Infragistics.Win.UltraWinGrid
 			height += this.GroupHeadersHeight;
 
 			if (this.ColHeadersVisible)
-				height += MaxHeight(this.OrderedColumnHeaders);
+				height += this.UseRowLayoutResolved ? PreferredHeight(this.GetLayoutManager(true)) : MaxHeight(this.OrderedColumnHeaders);
 
 			return height;
 		}
