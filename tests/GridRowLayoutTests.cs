@@ -68,6 +68,42 @@ namespace Tests
 			Assert.True(over[3].Bottom <= name.Top);
 		}
 
+		[Fact]
+		public void GroupLayoutPlacesColumnsInsideTheirGroupsUnderTheGroupHeaders()
+		{
+			UltraGrid grid = BoundGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			UltraGridGroup item = band.Groups.Add("Item");
+			UltraGridGroup amount = band.Groups.Add("Amount");
+			foreach (string key in new[] { "Name", "Note", "Price", "Qty" })
+			{
+				Place(band.Columns[key], 0, "Name" == key || "Price" == key ? 0 : 1, 1);
+				band.Columns[key].RowLayoutColumnInfo.ParentGroup = "Name" == key || "Note" == key ? item : amount;
+			}
+			band.RowLayoutStyle = RowLayoutStyle.GroupLayout;
+			grid.FindForm().Show();
+
+			List<CellUIElement> cells = new List<CellUIElement>();
+			Cells(grid.DisplayLayout.GetUIElement(true), cells);
+			List<HeaderUIElement> headers = GridDrawTests.All<HeaderUIElement>(grid);
+			Func<string, Rectangle> cell = key => cells.Find(c => c.Column.Key == key).Rect;
+			Func<string, Rectangle> header = caption => headers.Find(h => GridDrawTests.Text(h) == caption).Rect;
+
+			Assert.Equal(cell("Name").Right, cell("Price").Left);
+			Assert.Equal(new[] { cell("Name").Left, cell("Name").Bottom }, new[] { cell("Note").Left, cell("Note").Top });
+			foreach (string key in new[] { "Item", "Amount" })
+			{
+				Rectangle group = header(key);
+				foreach (string column in "Item" == key ? new[] { "Name", "Note" } : new[] { "Price", "Qty" })
+				{
+					Assert.True(group.Left <= cell(column).Left && cell(column).Right <= group.Right, key + " holds " + column);
+					Assert.Equal(cell(column).Left, header(column).Left);
+					Assert.True(group.Bottom <= header(column).Top);
+				}
+			}
+			Assert.Equal(header("Price").Left, header("Amount").Left);
+		}
+
 		private static void Place(UltraGridColumn column, int x, int y, int spanY)
 		{
 			column.RowLayoutColumnInfo.OriginX = x;

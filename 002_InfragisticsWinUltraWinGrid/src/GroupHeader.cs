@@ -1,7 +1,7 @@
 namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>The header of a group; its caption defaults to the group's key.</summary>
-	public class GroupHeader : HeaderBase
+	public class GroupHeader : HeaderBase, Infragistics.Win.Layout.ILayoutGroup
 	{
 		private UltraGridGroup group;
 

@@ -8,7 +8,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>Base of column, group and band headers: caption, visibility, sort indicator.</summary>
 	[Serializable]
-	public abstract class HeaderBase : SubObjectBase, ISerializable, Infragistics.Win.Layout.ILayoutItem, Infragistics.Win.Layout.IGridBagConstraint
+	public abstract class HeaderBase : SubObjectBase, ISerializable, Infragistics.Win.Layout.ILayoutChildItem, Infragistics.Win.Layout.IGridBagConstraint
 	{
 		private string caption;
 		private bool hidden;
@@ -250,10 +250,15 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return !this.HiddenResolved; }
 		}
 
-		/// <summary>In row layout a header sits where its column sits.</summary>
+		/// <summary>In row layout a header sits where its column (or group) sits, inside the header of the column's group.</summary>
 		private Infragistics.Win.Layout.IGridBagConstraint Constraint
 		{
-			get { return this.Column; }
+			get { return (Infragistics.Win.Layout.IGridBagConstraint)this.Column ?? this.Group; }
+		}
+
+		Infragistics.Win.Layout.ILayoutGroup Infragistics.Win.Layout.ILayoutChildItem.ParentGroup
+		{
+			get { return null == this.Column || null == this.Column.GroupResolved ? null : this.Column.GroupResolved.Header; }
 		}
 
 		int Infragistics.Win.Layout.IGridBagConstraint.OriginX { get { return this.Constraint.OriginX; } }

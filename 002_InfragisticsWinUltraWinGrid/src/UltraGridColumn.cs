@@ -2330,6 +2330,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		float Infragistics.Win.Layout.IGridBagConstraint.WeightY { get { return this.RowLayoutColumnInfo.WeightY; } }
 
+		Infragistics.Win.Layout.ILayoutGroup Infragistics.Win.Layout.ILayoutChildItem.ParentGroup { get { return this.GroupResolved; } }
+
 		#endregion // Row layout
 
 		#region TraverseRowsCallback

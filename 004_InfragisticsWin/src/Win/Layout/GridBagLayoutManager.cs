@@ -18,20 +18,73 @@ namespace Infragistics.Win.Layout
 		}
 
 		/// <summary>
-		/// Sizes the columns and rows of cells from the items' preferred sizes, gives extra room by weight or takes what is missing down to the minimum sizes, and returns each visible item's rectangle in the container.
+		/// Sizes the columns and rows of cells from the items' preferred sizes, gives extra room by weight or takes what is missing down to the minimum sizes, and returns each visible item's rectangle in the container; a group's is its own part, above its items.
 		/// </summary>
 		public GridBagLayoutItemDimensionsCollection GetLayoutItemDimensions(ILayoutContainer container, object containerContext)
 		{
-			Rectangle bounds = container.GetBounds(containerContext);
-			List<KeyValuePair<ILayoutItem, Rectangle>> cells = PlaceItems(this.layoutItems.FindAll(item => item.IsVisible && item is IGridBagConstraint));
-			int[] x = Offsets(CalcSizes(cells, true, bounds.Width), bounds.X);
-			int[] y = Offsets(CalcSizes(cells, false, bounds.Height), bounds.Y);
 			GridBagLayoutItemDimensionsCollection dimensions = new GridBagLayoutItemDimensionsCollection();
+			this.LayOut(null, container.GetBounds(containerContext), dimensions);
+			return dimensions;
+		}
+
+		/// <summary>Lays the items of the group (null for the layout's own) out in the bounds, and the items of each group among them below its own part.</summary>
+		private void LayOut(ILayoutGroup group, Rectangle bounds, GridBagLayoutItemDimensionsCollection dimensions)
+		{
+			List<KeyValuePair<ILayoutItem, Rectangle>> cells = PlaceItems(this.GetItems(group));
+			int[] x = Offsets(this.CalcSizes(cells, true, bounds.Width), bounds.X);
+			int[] y = Offsets(this.CalcSizes(cells, false, bounds.Height), bounds.Y);
 
 			foreach (KeyValuePair<ILayoutItem, Rectangle> cell in cells)
-				dimensions[cell.Key] = Rectangle.FromLTRB(x[cell.Value.Left], y[cell.Value.Top], x[cell.Value.Right], y[cell.Value.Bottom]);
+			{
+				Rectangle rect = Rectangle.FromLTRB(x[cell.Value.Left], y[cell.Value.Top], x[cell.Value.Right], y[cell.Value.Bottom]);
+				ILayoutGroup child = cell.Key as ILayoutGroup;
 
-			return dimensions;
+				if (null != child)
+				{
+					int top = Math.Min(rect.Height, child.PreferredSize.Height);
+					this.LayOut(child, Rectangle.FromLTRB(rect.Left, rect.Top + top, rect.Right, rect.Bottom), dimensions);
+					rect.Height = top;
+				}
+
+				dimensions[cell.Key] = rect;
+			}
+		}
+
+		/// <summary>The visible items laid out right in the group (null for the layout's own): its own items, and each group that holds others, where its first item is.</summary>
+		private List<ILayoutItem> GetItems(ILayoutGroup group)
+		{
+			List<ILayoutItem> items = new List<ILayoutItem>();
+
+			foreach (ILayoutItem item in this.layoutItems)
+			{
+				ILayoutItem each = item;
+
+				while (null != each && group != ParentOf(each))
+					each = ParentOf(each);
+
+				if (null != each && each.IsVisible && each is IGridBagConstraint && !items.Contains(each))
+					items.Add(each);
+			}
+
+			return items;
+		}
+
+		private static ILayoutGroup ParentOf(ILayoutItem item)
+		{
+			ILayoutChildItem child = item as ILayoutChildItem;
+			return null == child ? null : child.ParentGroup;
+		}
+
+		/// <summary>The item's preferred size; a group's is as wide as its items and as tall as its own part and its items.</summary>
+		private Size PreferredSizeOf(ILayoutItem item)
+		{
+			ILayoutGroup group = item as ILayoutGroup;
+
+			if (null == group)
+				return item.PreferredSize;
+
+			List<KeyValuePair<ILayoutItem, Rectangle>> cells = PlaceItems(this.GetItems(group));
+			return new Size(this.CalcSizes(cells, true, -1).Sum(), group.PreferredSize.Height + this.CalcSizes(cells, false, -1).Sum());
 		}
 
 		/// <summary>The cells each item covers. A negative (relative) origin follows the item before: both relative, right of it in its row; only X, after the last item in that row; only Y, below the last item in that column.</summary>
@@ -74,9 +127,9 @@ namespace Infragistics.Win.Layout
 		}
 
 		/// <summary>
-		/// Sizes of the columns (horizontal) or rows of cells for the available room.
+		/// Sizes of the columns (horizontal) or rows of cells for the available room; with a negative room, the preferred sizes.
 		/// </summary>
-		private static int[] CalcSizes(List<KeyValuePair<ILayoutItem, Rectangle>> cells, bool horizontal, int available)
+		private int[] CalcSizes(List<KeyValuePair<ILayoutItem, Rectangle>> cells, bool horizontal, int available)
 		{
 			int count = 0;
 
@@ -100,9 +153,13 @@ namespace Infragistics.Win.Layout
 				if (Sum(weights, origin, span) == 0)
 					weights[origin + span - 1] = weight;
 
-				Grow(preferred, origin, span, horizontal ? item.PreferredSize.Width : item.PreferredSize.Height, weights);
+				Size preferredSize = this.PreferredSizeOf(item);
+				Grow(preferred, origin, span, horizontal ? preferredSize.Width : preferredSize.Height, weights);
 				Grow(minimum, origin, span, horizontal ? item.MinimumSize.Width : item.MinimumSize.Height, weights);
 			}
+
+			if (available < 0)
+				return preferred;
 
 			int[] sizes = (int[])preferred.Clone();
 			int extra = available - (int)Sum(preferred, 0, count);

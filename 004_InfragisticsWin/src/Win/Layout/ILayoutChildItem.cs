@@ -5,5 +5,9 @@ namespace Infragistics.Win.Layout
 	/// </summary>
 	public interface ILayoutChildItem : ILayoutItem
 	{
+		/// <summary>
+		/// The group the item is laid out in, or null for an item of the layout itself.
+		/// </summary>
+		ILayoutGroup ParentGroup { get; }
 	}
 }
