@@ -33,7 +33,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RowLayoutPlacesCellsByOriginAndSpan()
+		public void RowLayoutPlacesCellsAndTheirHeadersByOriginAndSpan()
 		{
 			UltraGrid grid = BoundGrid();
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
@@ -57,6 +57,51 @@ namespace Tests
 			Assert.Equal(2 * name.Height, note.Height);
 			Assert.Equal(grid.Rows[0].Height, note.Height);
 			Assert.Equal(band.Columns["Name"].CellSizeDefault.Height, name.Height);
+
+			// Each header stands over its cell, Note's over both header rows, Qty's below Name's.
+			List<HeaderUIElement> headers = GridDrawTests.All<HeaderUIElement>(grid);
+			Rectangle[] over = Array.ConvertAll(new[] { "Name", "Price", "Note", "Qty" }, key => headers.Find(h => h.Header.Column.Key == key).Rect);
+			Assert.All(cells, c => Assert.Equal(c.Rect.Left, headers.Find(h => h.Header.Column == c.Column).Rect.Left));
+			Assert.All(cells, c => Assert.Equal(c.Rect.Width, headers.Find(h => h.Header.Column == c.Column).Rect.Width));
+			Assert.Equal(new[] { over[0].Top, over[0].Bottom }, new[] { over[1].Top, over[3].Top });
+			Assert.Equal(new[] { over[0].Top, over[3].Bottom }, new[] { over[2].Top, over[2].Bottom });
+			Assert.True(over[3].Bottom <= name.Top);
+		}
+
+		[Fact]
+		public void GroupLayoutPlacesColumnsInsideTheirGroupsUnderTheGroupHeaders()
+		{
+			UltraGrid grid = BoundGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			UltraGridGroup item = band.Groups.Add("Item");
+			UltraGridGroup amount = band.Groups.Add("Amount");
+			foreach (string key in new[] { "Name", "Note", "Price", "Qty" })
+			{
+				Place(band.Columns[key], 0, "Name" == key || "Price" == key ? 0 : 1, 1);
+				band.Columns[key].RowLayoutColumnInfo.ParentGroup = "Name" == key || "Note" == key ? item : amount;
+			}
+			band.RowLayoutStyle = RowLayoutStyle.GroupLayout;
+			grid.FindForm().Show();
+
+			List<CellUIElement> cells = new List<CellUIElement>();
+			Cells(grid.DisplayLayout.GetUIElement(true), cells);
+			List<HeaderUIElement> headers = GridDrawTests.All<HeaderUIElement>(grid);
+			Func<string, Rectangle> cell = key => cells.Find(c => c.Column.Key == key).Rect;
+			Func<string, Rectangle> header = caption => headers.Find(h => GridDrawTests.Text(h) == caption).Rect;
+
+			Assert.Equal(cell("Name").Right, cell("Price").Left);
+			Assert.Equal(new[] { cell("Name").Left, cell("Name").Bottom }, new[] { cell("Note").Left, cell("Note").Top });
+			foreach (string key in new[] { "Item", "Amount" })
+			{
+				Rectangle group = header(key);
+				foreach (string column in "Item" == key ? new[] { "Name", "Note" } : new[] { "Price", "Qty" })
+				{
+					Assert.True(group.Left <= cell(column).Left && cell(column).Right <= group.Right, key + " holds " + column);
+					Assert.Equal(cell(column).Left, header(column).Left);
+					Assert.True(group.Bottom <= header(column).Top);
+				}
+			}
+			Assert.Equal(header("Price").Left, header("Amount").Left);
 		}
 
 		private static void Place(UltraGridColumn column, int x, int y, int spanY)
