@@ -226,5 +226,46 @@ namespace Tests
 				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(other.Right - 4, other.Y + other.Height / 2).ToArgb());
 			}
 		}
+
+		[Fact]
+		public void RowSelectorsTemplateButtonEditsTheRowAndOkWritesItsCells()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridRowEditTemplate template = new UltraGridRowEditTemplate { DisplayMode = RowEditTemplateDisplayMode.Modeless };
+			template.AddColumn("Qty");
+			grid.DisplayLayout.Override.RowEditTemplate = template;
+			grid.DisplayLayout.Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
+			Drawn(grid).Dispose();
+			object written = null;
+			grid.BeforeCellUpdate += (sender, e) => written = e.NewValue;
+			UltraGridRow row = grid.Rows[1];
+			Func<string, Control> control = text => System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<Control>(template.Controls), c => c.Text == text);
+
+			grid.Click(Center(Find<RowSelectorEditTemplateUIElement>(grid, e => ((RowSelectorUIElementBase)e.Parent).Row == row)));
+			Assert.True(template.IsShown);
+			Assert.Same(row, grid.ActiveRow);
+			Assert.Equal("Qty", control("Qty").Text);
+
+			// While the modeless template shows, the row's cells don't edit in place; a text that doesn't convert keeps it open.
+			grid.Click(Center(CellElement(grid, 1, "Customer")));
+			Assert.Null(EditBox(grid));
+			control("1").Text = "x";
+			((Button)control("OK")).PerformClick();
+			Assert.True(template.IsShown);
+			Assert.Equal(1, table.Rows[1]["Qty"]);
+
+			control("x").Text = "12";
+			((Button)control("OK")).PerformClick();
+			Assert.False(template.IsShown);
+			Assert.Equal(12, written);
+			Assert.Equal(12, table.Rows[1]["Qty"]);
+
+			grid.Click(Center(Find<RowSelectorEditTemplateUIElement>(grid, e => ((RowSelectorUIElementBase)e.Parent).Row == row)));
+			control("12").Text = "40";
+			((Button)control("Cancel")).PerformClick();
+			Assert.False(template.IsShown);
+			Assert.Equal(12, table.Rows[1]["Qty"]);
+		}
 	}
 }

@@ -796,10 +796,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>Row edit templates are not offered until they come in.</summary>
+		/// <summary>How the band's rows offer their edit template, as the override says; not at all without a template.</summary>
 		internal RowEditTemplateUIType RowEditTemplateUITypeResolved
 		{
-			get { return RowEditTemplateUIType.None; }
+			get { return null == this.Override.RowEditTemplateResolved( this ) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved( this ); }
 		}
 
 		internal UIElementBorderStyle BorderStyleRowSelectorResolved

@@ -20,6 +20,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private SupportDataErrorInfo supportDataErrorInfo;
 		private ShowExpansionIndicator expansionIndicator;
 		private MergedCellStyle mergedCellStyle;
+		private UltraGridRowEditTemplate rowEditTemplate;
+		private RowEditTemplateUIType rowEditTemplateUIType;
 
 		public UltraGridOverride( )
 		{
@@ -64,6 +66,9 @@ namespace Infragistics.Win.UltraWinGrid
 					case "MergedCellStyle":
 						this.mergedCellStyle = (MergedCellStyle)Utils.DeserializeProperty( entry, typeof( MergedCellStyle ), this.mergedCellStyle );
 						break;
+					case "RowEditTemplateUIType":
+						this.rowEditTemplateUIType = (RowEditTemplateUIType)Utils.DeserializeProperty( entry, typeof( RowEditTemplateUIType ), this.rowEditTemplateUIType );
+						break;
 				}
 			}
 		}
@@ -102,6 +107,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.mergedCellStyle )
 				Utils.SerializeProperty( info, "MergedCellStyle", this.mergedCellStyle );
+
+			if ( 0 != (int)this.rowEditTemplateUIType )
+				Utils.SerializeProperty( info, "RowEditTemplateUIType", this.rowEditTemplateUIType );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -297,18 +305,20 @@ namespace Infragistics.Win.UltraWinGrid
 			this.supportDataErrorInfo = source.supportDataErrorInfo;
 			this.expansionIndicator = source.expansionIndicator;
 			this.mergedCellStyle = source.mergedCellStyle;
+			this.rowEditTemplate = source.rowEditTemplate;
+			this.rowEditTemplateUIType = source.rowEditTemplateUIType;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
-		/// <summary>The band's setting, else the layout's, else defaultValue; a setting whose value is 0 (Default) is unset.</summary>
-		private static T Resolve<T>( UltraGridBand band, Func<UltraGridOverride, T> setting, T defaultValue ) where T : struct
+		/// <summary>The band's setting, else the layout's, else defaultValue; a setting whose value is 0 (Default) or null is unset.</summary>
+		private static T Resolve<T>( UltraGridBand band, Func<UltraGridOverride, T> setting, T defaultValue )
 		{
-			if ( null != band && band.HasOverride && 0 != Convert.ToInt32( setting( band.Override ) ) )
+			if ( null != band && band.HasOverride && ! Equals( setting( band.Override ), default( T ) ) )
 				return setting( band.Override );
 
 			UltraGridLayout layout = null == band ? null : band.Layout;
 
-			if ( null != layout && layout.HasOverride && 0 != Convert.ToInt32( setting( layout.Override ) ) )
+			if ( null != layout && layout.HasOverride && ! Equals( setting( layout.Override ), default( T ) ) )
 				return setting( layout.Override );
 
 			return defaultValue;
@@ -331,6 +341,44 @@ namespace Infragistics.Win.UltraWinGrid
 		internal MergedCellStyle MergedCellStyleResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.mergedCellStyle, MergedCellStyle.Never );
+		}
+
+		/// <summary>The template the rows are edited in, offered as RowEditTemplateUIType says.</summary>
+		public UltraGridRowEditTemplate RowEditTemplate
+		{
+			get { return this.rowEditTemplate; }
+			set
+			{
+				if ( this.rowEditTemplate != value )
+				{
+					this.rowEditTemplate = value;
+					this.NotifyPropChange( PropertyIds.RowEditTemplate );
+				}
+			}
+		}
+
+		internal UltraGridRowEditTemplate RowEditTemplateResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.rowEditTemplate, null );
+		}
+
+		/// <summary>How the row edit template is offered; by default not at all.</summary>
+		public RowEditTemplateUIType RowEditTemplateUIType
+		{
+			get { return this.rowEditTemplateUIType; }
+			set
+			{
+				if ( this.rowEditTemplateUIType != value )
+				{
+					this.rowEditTemplateUIType = value;
+					this.NotifyPropChange( PropertyIds.RowEditTemplateUIType );
+				}
+			}
+		}
+
+		internal RowEditTemplateUIType RowEditTemplateUITypeResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.rowEditTemplateUIType, RowEditTemplateUIType.None );
 		}
 	}
 }

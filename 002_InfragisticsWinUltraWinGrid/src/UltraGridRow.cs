@@ -632,10 +632,10 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
-		/// <summary>The template the row is edited in; row edit templates are not written yet.</summary>
+		/// <summary>The template the row is edited in, as its band's override or the layout's says.</summary>
 		internal UltraGridRowEditTemplate RowEditTemplateResolved
 		{
-			get { return null; }
+			get { return this.band.Override.RowEditTemplateResolved(this.band); }
 		}
 
 		#endregion // Cells as shown
