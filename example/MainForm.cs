@@ -60,7 +60,7 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, and a column chooser.
+		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, an edit template for the orders, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -94,6 +94,11 @@ namespace Example
 			linesBand.SummaryFooterCaption = "Order total";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			grid.Rows[0].Expanded = true;
+			UltraGridRowEditTemplate orderTemplate = new UltraGridRowEditTemplate();
+			orderTemplate.AddColumn("Customer");
+			orderTemplate.AddColumn("Date");
+			grid.DisplayLayout.Bands[0].Override.RowEditTemplate = orderTemplate;
+			grid.DisplayLayout.Bands[0].Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;
