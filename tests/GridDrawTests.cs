@@ -170,6 +170,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheOverridesHeaderPlacementDecidesWhereBandHeadersShowAndFixedOnTopKeepsThemAtTheTop()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Expanded = true;
+			Func<string[]> bandHeaders = () => All<BandHeadersUIElement>(grid).ConvertAll(h => Text(h)).ToArray();
+
+			// By default headers repeat below each break in a band's rows; OncePerRowIsland shows them above each island once.
+			Assert.Equal(new[] { "Id", "OrderId", "Id" }, bandHeaders());
+			Assert.Empty(All<ChildBandExpansionIndicatorHeaderUIElement>(grid));
+			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.OncePerRowIsland;
+			Assert.Equal(new[] { "Id", "OrderId" }, bandHeaders());
+
+			// FixedOnTop: the headers of the bands in view stay at the top of the rows area, the rows scrolling below them.
+			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.FixedOnTop;
+			grid.FindForm().ClientSize = new Size(400, 100);
+			grid.DisplayLayout.RowScrollRegions[0].ScrollPosition = 1;
+			List<BandHeadersUIElement> fixedHeaders = All<BandHeadersUIElement>(grid);
+			Assert.Equal(new[] { "Id", "OrderId" }, bandHeaders());
+			Assert.Equal(All<RowColRegionIntersectionUIElement>(grid)[0].Rect.Top, fixedHeaders[0].Rect.Top);
+			Assert.Equal(fixedHeaders[0].Rect.Bottom, fixedHeaders[1].Rect.Top);
+			List<RowUIElement> rows = All<RowUIElement>(grid);
+			Assert.Equal("Nails", Text(All(rows[0], new List<CellUIElement>())[1]));
+			Assert.Equal(fixedHeaders[1].Rect.Bottom, rows[0].Rect.Top);
+		}
+
+		[Fact]
 		public void AGridWithoutRowsStillShowsItsHeaders()
 		{
 			UltraGrid grid = ShownGrid();

@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		Default,
 		RepeatOnBreak,
+		OncePerRowIsland,
 		OncePerGroupedRowIsland,
 		FixedOnTop,
 		FixedOnBottom,

@@ -203,28 +203,42 @@ namespace Infragistics.Win.UltraWinGrid
 			rows.AddRange(this.GetScrollableRows());
 			List<UltraGridRow> fixedBottom = this.GetFixedRows(FixedRowStyle.Bottom);
 			int top = 0;
+			int fixedHeaders = 0;
 			int fullyVisible = 0;
+			ViewStyleBase viewStyle = this.Layout.ViewStyleImpl;
 			int scrollBottom = height - fixedBottom.Sum(row => row.Height);
 			rowCount = rows.Count - fixedTopCount;
 			position = Math.Max(0, Math.Min(this.scrollPosition, rowCount - 1));
 
 			foreach (UltraGridRow row in rows.Take(fixedTopCount).Concat(rows.Skip(fixedTopCount + position)))
 			{
-				if (top >= scrollBottom)
+				if (top + fixedHeaders >= scrollBottom)
 					break;
 
-				// A row gets its band's headers when it shows first, or below a row of another band; a bottom special row only when first.
 				VisibleRow vr = this.AddVisibleRow(list, row, top);
-				UltraGridRow above = 1 == list.Count ? null : ((VisibleRow)list[list.Count - 2]).Row;
-				vr.HasHeader = null == above || (!row.IsSpecialRow || row.ParentCollection.GetTopSpecialRows().Contains(row)) && above.Band != row.Band;
+				vr.HasHeader = ShowsHeaders(row, 1 == list.Count ? null : ((VisibleRow)list[list.Count - 2]).Row);
+
+				// The fixed headers of the bands in view go above the rows: a row whose band adds to them so that they reach the bottom is left out.
+				int withRow = viewStyle.GetFixedHeadersExtent(list);
+
+				if (withRow > fixedHeaders && top + withRow >= scrollBottom)
+				{
+					list.RemoveAt(list.Count - 1);
+					break;
+				}
+
+				fixedHeaders = withRow;
 				top += vr.GetTotalHeight();
 
 				// A row that runs into the rows fixed at the bottom is cut off there.
-				if (top > scrollBottom)
-					vr.ClipBottomTo = scrollBottom - vr.GetTop();
+				if (top + fixedHeaders > scrollBottom)
+					vr.ClipBottomTo = scrollBottom - fixedHeaders - vr.GetTop();
 				else if (FixedRowStyle.Default == row.FixedResolvedLocation)
 					fullyVisible++;
 			}
+
+			foreach (VisibleRow vr in list)
+				vr.SetTop(vr.GetTop() + fixedHeaders);
 
 			top = scrollBottom;
 
@@ -232,6 +246,27 @@ namespace Infragistics.Win.UltraWinGrid
 				top += this.AddVisibleRow(list, row, top).GetTotalHeight();
 
 			return fullyVisible;
+		}
+
+		/// <summary>True when the row shows its band's headers, below the row above (null when it shows first), as the band's HeaderPlacement says; a bottom special row only when first.</summary>
+		private static bool ShowsHeaders(UltraGridRow row, UltraGridRow above)
+		{
+			HeaderPlacement placement = row.Band.HeaderPlacementResolved;
+
+			if (HeaderPlacement.FixedOnTop == placement)
+				return false;
+
+			if (null == above)
+				return true;
+
+			if (row.IsSpecialRow && !row.ParentCollection.GetTopSpecialRows().Contains(row))
+				return false;
+
+			if (HeaderPlacement.OncePerRowIsland != placement && HeaderPlacement.OncePerGroupedRowIsland != placement)
+				return above.Band != row.Band;
+
+			// Once per island: above its first row; a grouped island starts with its top group-by rows.
+			return !row.HasPrevSibling(false, true, IncludeRowTypes.SpecialRows) && (HeaderPlacement.OncePerRowIsland == placement || !(row.ParentRow is UltraGridGroupByRow));
 		}
 
 		private VisibleRow AddVisibleRow(ArrayList list, UltraGridRow row, int top)

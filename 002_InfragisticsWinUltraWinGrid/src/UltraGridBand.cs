@@ -1025,10 +1025,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return height;
 		}
 
-		/// <summary>Headers repeat above the band's rows wherever the rows of another band come between, as the row scroll region places them.</summary>
+		/// <summary>Where the band's headers show, as its override or the layout's says; by default above each break in its rows.</summary>
 		internal HeaderPlacement HeaderPlacementResolved
 		{
-			get { return HeaderPlacement.RepeatOnBreak; }
+			get { return this.Override.HeaderPlacementResolved(this); }
 		}
 
 		internal bool HasGroupBySortColumns

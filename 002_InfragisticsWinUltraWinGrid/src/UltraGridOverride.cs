@@ -13,6 +13,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private CellClickAction cellClickAction;
 		private FixedHeaderIndicator fixedHeaderIndicator;
 		private HeaderClickAction headerClickAction;
+		private HeaderPlacement headerPlacement;
 		private DefaultableBoolean hiddenWhenGroupBy;
 		private SortDirection initialSortDirection;
 		private RowSelectorNumberStyle rowSelectorNumberStyle;
@@ -44,6 +45,9 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case "HeaderClickAction":
 						this.headerClickAction = (HeaderClickAction)Utils.DeserializeProperty( entry, typeof( HeaderClickAction ), this.headerClickAction );
+						break;
+					case "HeaderPlacement":
+						this.headerPlacement = (HeaderPlacement)Utils.DeserializeProperty( entry, typeof( HeaderPlacement ), this.headerPlacement );
 						break;
 					case "HiddenWhenGroupBy":
 						this.hiddenWhenGroupBy = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.hiddenWhenGroupBy );
@@ -86,6 +90,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.headerClickAction )
 				Utils.SerializeProperty( info, "HeaderClickAction", this.headerClickAction );
+
+			if ( 0 != (int)this.headerPlacement )
+				Utils.SerializeProperty( info, "HeaderPlacement", this.headerPlacement );
 
 			if ( 0 != (int)this.hiddenWhenGroupBy )
 				Utils.SerializeProperty( info, "HiddenWhenGroupBy", this.hiddenWhenGroupBy );
@@ -182,6 +189,25 @@ namespace Infragistics.Win.UltraWinGrid
 		internal HeaderClickAction HeaderClickActionResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.headerClickAction, HeaderClickAction.SortSingle );
+		}
+
+		/// <summary>Where the band headers show: above each break in the band's rows (by default), once per rows island or grouped island, or fixed at the top of the rows area.</summary>
+		public HeaderPlacement HeaderPlacement
+		{
+			get { return this.headerPlacement; }
+			set
+			{
+				if ( this.headerPlacement != value )
+				{
+					this.headerPlacement = value;
+					this.NotifyPropChange( PropertyIds.HeaderPlacement );
+				}
+			}
+		}
+
+		internal HeaderPlacement HeaderPlacementResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerPlacement, HeaderPlacement.RepeatOnBreak );
 		}
 
 		public DefaultableBoolean HiddenWhenGroupBy
@@ -298,6 +324,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.cellClickAction = source.cellClickAction;
 			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
 			this.headerClickAction = source.headerClickAction;
+			this.headerPlacement = source.headerPlacement;
 			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;
 			this.initialSortDirection = source.initialSortDirection;
 			this.rowSelectorNumberStyle = source.rowSelectorNumberStyle;

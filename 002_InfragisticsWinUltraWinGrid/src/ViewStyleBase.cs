@@ -1,3 +1,7 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>Lays the visible rows of a row scroll region out for the grid's view style.</summary>
@@ -41,26 +45,54 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.IsOutlookGroupBy; }
 		}
 
-		/// <summary>Headers scroll with the rows: no band keeps its headers fixed at the top.</summary>
+		/// <summary>True when the top band keeps its headers fixed at the top of the rows area.</summary>
 		internal bool HasFixedHeaders
 		{
-			get { return false; }
+			get { return this.layout.Bands.Count > 0 && this.BandHasFixedHeaders( this.layout.Bands[0] ); }
 		}
 
 		internal bool BandHasFixedHeaders( UltraGridBand band )
 		{
-			return this.HasFixedHeaders;
+			return HeaderPlacement.FixedOnTop == band.HeaderPlacementResolved;
 		}
 
-		/// <summary>The bands of the visible rows whose headers stay fixed; none while headers scroll.</summary>
 		internal void GetFixedHeaderBands( VisibleRowsCollection visibleRows, UltraGridBand[] fixedBands, ref int fixedBandCount )
 		{
 			fixedBandCount = 0;
+
+			foreach ( UltraGridBand band in this.GetFixedHeaderBands( visibleRows ) )
+				fixedBands[fixedBandCount++] = band;
 		}
 
+		/// <summary>The bands in view whose headers are fixed, in band order: the top band, and the bands of the visible rows with their parent bands.</summary>
+		private List<UltraGridBand> GetFixedHeaderBands( IEnumerable visibleRows )
+		{
+			List<UltraGridBand> shown = new List<UltraGridBand>( );
+
+			foreach ( VisibleRow vr in visibleRows )
+			{
+				for ( UltraGridBand band = vr.Band; null != band && !shown.Contains( band ); band = band.ParentBand )
+					shown.Add( band );
+			}
+
+			return this.layout.Bands.Cast<UltraGridBand>( ).Where( band => ( 0 == band.Index || shown.Contains( band ) ) && this.BandHasFixedHeaders( band ) ).ToList( );
+		}
+
+		/// <summary>The height of the tallest fixed headers, to which multi-row tiers align theirs.</summary>
 		internal int GetFixedHeaderHeight( )
 		{
-			return 0;
+			return this.layout.Bands.Cast<UltraGridBand>( ).Where( this.BandHasFixedHeaders ).Select( band => band.GetTotalHeaderHeight( ) ).DefaultIfEmpty( ).Max( );
+		}
+
+		/// <summary>The height the fixed headers of the visible rows' bands take above them: stacked, or in one line with multi-row tiers.</summary>
+		internal int GetFixedHeadersExtent( IEnumerable visibleRows )
+		{
+			List<UltraGridBand> bands = this.GetFixedHeaderBands( visibleRows );
+
+			if ( this.HasMultiRowTiers )
+				return 0 == bands.Count ? 0 : this.GetFixedHeaderHeight( );
+
+			return bands.Sum( band => band.GetTotalHeaderHeight( ) );
 		}
 
 		/// <summary>The width of the group-by connectors to the left of the band's rows: one indent for each group-by column.</summary>

@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.hasHeader ? this.Band.GetTotalHeaderHeight() : 0; }
 		}
 
-		/// <summary>The row whose headers are drawn with this one's though it isn't shown; none as the headers scroll with their rows.</summary>
+		/// <summary>The row whose headers are drawn with this one's though it isn't shown; none: each row shows its own headers, and fixed headers stand at the top of the rows area.</summary>
 		internal VisibleRow AttachedHeadersRow
 		{
 			get { return null; }
