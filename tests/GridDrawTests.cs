@@ -11,8 +11,8 @@ namespace Tests
 {
 	public class GridDrawTests
 	{
-		/// <summary>A shown grid bound to two orders, the first with two lines, through a relation.</summary>
-		private static UltraGrid ShownGrid()
+		/// <summary>A shown grid bound to two orders, the first with two lines, through a relation; more tables and relations may be added before it binds.</summary>
+		private static UltraGrid ShownGrid(Action<DataSet> addData = null)
 		{
 			DataSet data = new DataSet();
 			DataTable orders = data.Tables.Add("Orders");
@@ -26,6 +26,7 @@ namespace Tests
 			lines.Rows.Add(1, "Nails");
 			lines.Rows.Add(1, "Glue");
 			data.Relations.Add("OrderLines", orders.Columns["Id"], lines.Columns["OrderId"]);
+			addData?.Invoke(data);
 
 			Form form = new Form { ClientSize = new Size(400, 300) };
 			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
@@ -193,6 +194,39 @@ namespace Tests
 			List<RowUIElement> rows = All<RowUIElement>(grid);
 			Assert.Equal("Nails", Text(All(rows[0], new List<CellUIElement>())[1]));
 			Assert.Equal(fixedHeaders[1].Rect.Bottom, rows[0].Rect.Top);
+		}
+
+		[Fact]
+		public void EachOfARowsTwoChildBandsCollapsesAloneByItsHeadersIndicatorAndAnEmptyOneShowsAPlaceholderRow()
+		{
+			UltraGrid grid = ShownGrid(data =>
+			{
+				DataTable notes = data.Tables.Add("Notes");
+				notes.Columns.Add("OrderId", typeof(int));
+				notes.Columns.Add("Text", typeof(string));
+				notes.Rows.Add(2, "Urgent");
+				data.Relations.Add("OrderNotes", data.Tables["Orders"].Columns["Id"], notes.Columns["OrderId"]);
+			});
+			grid.Rows[0].Expanded = true;
+			Func<string[]> rowTexts = () => All<RowUIElement>(grid).ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])).ToArray();
+			Func<string[]> headerTexts = () => All<HeaderUIElement>(grid).ConvertAll(h => Text(h)).ToArray();
+			string[] headers = { "Id", "Customer", "OrderId", "Item", "OrderId", "Text", "Id", "Customer" };
+			Assert.Equal(headers, headerTexts());
+			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, rowTexts());
+			Assert.Equal("OrderNotes", Assert.Single(All<PlaceholderRowUIElement>(grid)).PlaceholderRow.Band.Key);
+
+			List<ChildBandExpansionIndicatorHeaderUIElement> indicators = All<ChildBandExpansionIndicatorHeaderUIElement>(grid);
+			Assert.Equal(2, indicators.Count);
+			Point linesIndicator = new Point(indicators[0].Rect.X + indicators[0].Rect.Width / 2, indicators[0].Rect.Y + indicators[0].Rect.Height / 2);
+			GridScrollTests.Click(grid, linesIndicator);
+			Assert.False(grid.Rows[0].ChildBands["OrderLines"].Expanded);
+			Assert.True(grid.Rows[0].ChildBands["OrderNotes"].Expanded);
+			Assert.Equal(new[] { "Cedar", "Alder" }, rowTexts());
+			Assert.Equal(2, All<PlaceholderRowUIElement>(grid).Count);
+			Assert.Equal(headers, headerTexts());
+
+			GridScrollTests.Click(grid, linesIndicator);
+			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, rowTexts());
 		}
 
 		[Fact]

@@ -51,7 +51,7 @@ namespace Tests
 			Send(control, 0x101, (int)key, 0);
 		}
 
-		private static void Click(Control control, Point point)
+		internal static void Click(Control control, Point point)
 		{
 			Send(control, 0x201, 1, point.Y << 16 | point.X);
 			Send(control, 0x202, 0, point.Y << 16 | point.X);

@@ -1031,7 +1031,7 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         Rectangle rect = expIndicator.Rect;
 
-                        foreach (SiblingRowConnectorUIElement sibRowConnector in sibConnectors)
+                        foreach (SiblingRowConnectorUIElement sibRowConnector in sibConnectors.ToArray())
                         {
                             Rectangle sibRect = sibRowConnector.Rect;
 

@@ -148,8 +148,16 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if (row.Expanded && row.HasChildBandsAllocated)
 				{
+					bool collapsible = source.Layout.ViewStyleImpl.CanCollapseChildBands();
+
+					// Where child bands collapse on their own, one collapsed or without rows shows its placeholder row, under its headers.
 					foreach (UltraGridChildBand childBand in row.ChildBands)
-						AddScrollableRows(childBand.Rows, rows);
+					{
+						if (collapsible && !childBand.Band.HiddenResolved && (!childBand.Expanded || null == childBand.Rows.GetFirstVisibleRow()))
+							rows.Add(childBand.Rows.PlaceholderRow);
+						else
+							AddScrollableRows(childBand.Rows, rows);
+					}
 				}
 			}
 
@@ -259,7 +267,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == above)
 				return true;
 
-			if (row.IsSpecialRow && !row.ParentCollection.GetTopSpecialRows().Contains(row))
+			if (row.IsSpecialRow && !row.IsPlaceHolderRow && !row.ParentCollection.GetTopSpecialRows().Contains(row))
 				return false;
 
 			if (HeaderPlacement.OncePerRowIsland != placement && HeaderPlacement.OncePerGroupedRowIsland != placement)

@@ -173,6 +173,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.summaryRow ?? (this.summaryRow = new UltraGridSummaryRow(this)); }
 		}
 
+		private UltraGridPlaceholderRow placeholderRow;
+
+		/// <summary>The row that holds the place of these rows, under their headers, while their child band is collapsed or has no rows.</summary>
+		internal UltraGridPlaceholderRow PlaceholderRow
+		{
+			get { return this.placeholderRow ?? (this.placeholderRow = new UltraGridPlaceholderRow(this)); }
+		}
+
 		/// <summary>True when the band has summaries, so these rows have summary values to show.</summary>
 		internal bool HasSummaryValues
 		{

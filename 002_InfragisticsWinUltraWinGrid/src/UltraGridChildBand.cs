@@ -40,6 +40,22 @@ namespace Infragistics.Win.UltraWinGrid
 			set { }
 		}
 
+		private bool expanded = true;
+
+		/// <summary>Whether the child band's rows show under the expanded parent row, where child bands collapse on their own.</summary>
+		public bool Expanded
+		{
+			get { return this.expanded; }
+			set
+			{
+				if (this.expanded == value)
+					return;
+
+				this.expanded = value;
+				this.band.Layout.BumpScrollableRowCountVersion();
+			}
+		}
+
 		public RowsCollection Rows
 		{
 			get

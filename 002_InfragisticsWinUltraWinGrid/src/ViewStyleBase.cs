@@ -101,10 +101,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return band.HasSortedColumns ? band.SortedColumns.GroupBySortColumnsCount * band.IndentationGroupByRowResolved : 0;
 		}
 
-		/// <summary>Child bands can't be collapsed on their own: a row shows all its child bands or none.</summary>
+		/// <summary>In the vertical multi-band view where a band has more than one child band, each child band collapses on its own under its headers.</summary>
 		internal bool CanCollapseChildBands( )
 		{
-			return false;
+			return this.IsMultiBandDisplay && !this.HasMultiRowTiers && this.layout.Bands.Cast<UltraGridBand>( ).Any( band => band.GetChildBandCount( true ) > 1 );
 		}
 	}
 }
