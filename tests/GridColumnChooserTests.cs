@@ -67,9 +67,11 @@ namespace Tests
 			Assert.Equal("Name,Price", string.Join(",", Enumerable.Range(0, list.Rows.Count).Select(i => list.Rows[i].Cells["Value"].Value.ToString())));
 
 			UltraGridColumn price = grid.DisplayLayout.Bands[0].Columns["Price"];
+			GridDrawTests.Painted(grid);
 			ClickCheckBox(list, "Price");
 			Assert.True(price.Hidden);
 			Assert.False(grid.DisplayLayout.Bands[0].Columns["Name"].Hidden);
+			Assert.Equal(new[] { "Name" }, GridDrawTests.All(GridDrawTests.Painted(grid), new System.Collections.Generic.List<HeaderUIElement>()).ConvertAll(h => h.Header.Caption));
 
 			ClickCheckBox(list, "Price");
 			Assert.False(price.Hidden);

@@ -35,7 +35,7 @@ namespace Tests
 			return grid;
 		}
 
-		private static List<T> All<T>(UIElement element, List<T> found) where T : UIElement
+		internal static List<T> All<T>(UIElement element, List<T> found) where T : UIElement
 		{
 			if (element is T)
 				found.Add((T)element);
@@ -79,6 +79,23 @@ namespace Tests
 			}
 
 			return count;
+		}
+
+		/// <summary>The elements the grid drew at the paint its last change asked for.</summary>
+		internal static UIElement Painted(UltraGrid grid)
+		{
+			bool painted = false;
+			PaintEventHandler handler = (sender, e) => painted = true;
+			grid.Paint += handler;
+			Application.DoEvents();
+			grid.Paint -= handler;
+			Assert.True(painted, "the change repaints the grid");
+			return grid.DisplayLayout.GetUIElement(false);
+		}
+
+		private static List<string> Texts<T>(UIElement element) where T : UIElement
+		{
+			return All(element, new List<T>()).ConvertAll(e => Text(e));
 		}
 
 		[Fact]
@@ -274,6 +291,65 @@ namespace Tests
 			grid.DisplayLayout.Override.MergedCellStyle = MergedCellStyle.Never;
 			Assert.Empty(All<MergedCellUIElement>(grid));
 			form.Close();
+		}
+
+		[Fact]
+		public void EachChangeOfAColumnShowsOnTheNextPaint()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			UltraGridColumn id = band.Columns["Id"];
+			((DataSet)grid.DataSource).Tables["Orders"].Rows[1]["Customer"] = DBNull.Value;
+			Painted(grid);
+
+			band.Columns["Customer"].NullText = "(none)";
+			Assert.Equal(new[] { "1", "Cedar", "2", "(none)" }, Texts<CellUIElement>(Painted(grid)));
+			id.Format = "000";
+			Assert.Equal("001", Texts<CellUIElement>(Painted(grid))[0]);
+			ValueList numbers = new ValueList();
+			numbers.ValueListItems.Add(1, "one");
+			id.ValueList = numbers;
+			Assert.Equal("one", Texts<CellUIElement>(Painted(grid))[0]);
+			id.Header.Caption = "No.";
+			UIElement drawn = Painted(grid);
+			Assert.Equal(new[] { "No.", "Customer" }, Texts<HeaderUIElement>(drawn));
+			int width = All(drawn, new List<HeaderUIElement>())[0].Rect.Width;
+			id.Width += 30;
+			Assert.Equal(width + 30, All(Painted(grid), new List<HeaderUIElement>())[0].Rect.Width);
+			id.Hidden = true;
+			Assert.Equal(new[] { "Customer" }, Texts<HeaderUIElement>(Painted(grid)));
+			band.Columns.Add("Total");
+			Assert.Equal(new[] { "Customer", "Total" }, Texts<HeaderUIElement>(Painted(grid)));
+
+			band.Columns["Customer"].SortIndicator = SortIndicator.Descending;
+			drawn = Painted(grid);
+			Assert.Equal(new[] { "Cedar", "(none)" }, All(drawn, new List<RowUIElement>()).ConvertAll(r => Text(All(r, new List<CellUIElement>())[0])));
+			Assert.Single(All(drawn, new List<SortIndicatorUIElement>()));
+			band.SortedColumns.Add(band.Columns["Customer"], false);
+			Assert.Equal("(none)", Texts<CellUIElement>(Painted(grid))[0]);
+		}
+
+		[Fact]
+		public void HidingABandOrARowGivingARowAnErrorAndSelectingShowOnTheNextPaint()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.DisplayLayout.Override.SupportDataErrorInfo = SupportDataErrorInfo.RowsOnly;
+			grid.Rows[0].Expanded = true;
+			Assert.Equal(4, All(Painted(grid), new List<RowUIElement>()).Count);
+
+			grid.DisplayLayout.Bands[1].Hidden = true;
+			Assert.Equal(2, All(Painted(grid), new List<RowUIElement>()).Count);
+			grid.Rows[0].Hidden = true;
+			Assert.Equal(new[] { "Alder" }, All(Painted(grid), new List<RowUIElement>()).ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])));
+			grid.Rows[1].DataErrorInfo.RowError = "No such customer";
+			Assert.Single(All(Painted(grid), new List<DataErrorIconUIElement>()));
+
+			grid.ActiveRow = grid.Rows[1];
+			Painted(grid);
+			grid.Rows[1].Selected = true;
+			Painted(grid);
+			grid.Selected.Rows.Clear();
+			Painted(grid);
 		}
 	}
 }

@@ -127,11 +127,17 @@ namespace Tests
 			UserGrid grid = ShownGrid(out table);
 			UltraGridColumn customer = grid.DisplayLayout.Bands[0].Columns["Customer"];
 			HeaderUIElement header = Find<HeaderUIElement>(grid, e => e.Header == customer.Header);
+			table.Rows[2]["Customer"] = "Alder";
+			grid.DisplayLayout.Override.MergedCellStyle = MergedCellStyle.OnlyWhenSorted;
+			GridDrawTests.Painted(grid);
 
+			// The click sorts the rows; the next paint shows them in order, the arrow, and the equal cells merged.
 			grid.Click(Center(header));
 			Assert.Equal(SortIndicator.Ascending, customer.SortIndicator);
-			Assert.Equal("Alder", CellElement(grid, 0, "Customer").Row.Cells[customer].Text);
-			Assert.Equal("Alder", ((TextUIElement)CellElement(grid, 0, "Customer").GetDescendant(typeof(TextUIElement))).Text);
+			UIElement drawn = GridDrawTests.Painted(grid);
+			Assert.Equal(new object[] { 1, 2, 3 }, GridDrawTests.All(drawn, new System.Collections.Generic.List<RowUIElement>()).ConvertAll(r => r.Row.Cells["Qty"].Value));
+			Assert.NotNull(Find<SortIndicatorUIElement>(drawn, e => true));
+			Assert.Equal("Alder", ((TextUIElement)Find<MergedCellUIElement>(drawn, e => true).GetDescendant(typeof(TextUIElement))).Text);
 
 			int width = customer.Width;
 			Point edge = new Point(header.Rect.Right - 2, header.Rect.Y + header.Rect.Height / 2);

@@ -3,8 +3,8 @@ using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The bands of a layout: band 0 for the bound list, then one for each child list.</summary>
-	public class BandsCollection : IEnumerable
+	/// <summary>The bands of a layout: band 0 for the bound list, then one for each child list; tells its layout of each band's changes.</summary>
+	public class BandsCollection : Infragistics.Shared.SubObjectBase, IEnumerable
 	{
 		private readonly UltraGridLayout layout;
 		private readonly ArrayList list = new ArrayList();
@@ -70,8 +70,15 @@ namespace Infragistics.Win.UltraWinGrid
 				band = new UltraGridBand(this.layout);
 
 			band.InitParent(parentBand, parentColumn);
+			band.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+			band.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.list.Add(band);
 			return band;
+		}
+
+		protected override void OnSubObjectPropChanged(Infragistics.Shared.PropChangeInfo propChange)
+		{
+			this.NotifyPropChange(PropertyIds.Band, propChange);
 		}
 
 		internal UltraGridBand[] ToArray()

@@ -3,8 +3,8 @@ using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The columns of a band, by index or key (keys match without regard to case).</summary>
-	public class ColumnsCollection : IEnumerable
+	/// <summary>The columns of a band, by index or key (keys match without regard to case); tells its band of added columns and of each column's changes.</summary>
+	public class ColumnsCollection : Infragistics.Shared.SubObjectBase, IEnumerable
 	{
 		private UltraGridBand band;
 		internal ArrayList listInternal = new ArrayList( );
@@ -73,12 +73,19 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridColumn Add( string key )
 		{
 			UltraGridColumn column = new UltraGridColumn( key, this.band );
+			column.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.listInternal.Add( column );
 
 			if ( null != this.band )
 				this.band.BumpColumnsVersion( );
 
+			this.NotifyPropChange( PropertyIds.Columns );
 			return column;
+		}
+
+		protected override void OnSubObjectPropChanged( Infragistics.Shared.PropChangeInfo propChange )
+		{
+			this.NotifyPropChange( PropertyIds.Columns, propChange );
 		}
 
 		/// <summary>True when a column other than the one passed shows.</summary>

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The selected rows.</summary>
+	/// <summary>The selected rows; a change repaints their grid.</summary>
 	public class SelectedRowsCollection : IEnumerable
 	{
 		internal readonly ArrayList list = new ArrayList();
@@ -26,16 +26,23 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void Add(UltraGridRow item)
 		{
 			if (!this.list.Contains(item))
+			{
 				this.list.Add(item);
+				item.Layout.DirtyGridElement();
+			}
 		}
 
 		public void Remove(UltraGridRow item)
 		{
 			this.list.Remove(item);
+			item.Layout.DirtyGridElement();
 		}
 
 		public void Clear()
 		{
+			foreach (UltraGridRow row in this.list)
+				row.Layout.DirtyGridElement();
+
 			this.list.Clear();
 		}
 

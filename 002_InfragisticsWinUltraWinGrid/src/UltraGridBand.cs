@@ -31,6 +31,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.layout = layout;
 			this.columns = new ColumnsCollection(this);
+			this.columns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
 		#region Properties

@@ -28,6 +28,14 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.layout = new UltraGridLayout();
 			this.layout.InitGrid(this);
+			this.layout.SubObjectPropChanged += this.OnLayoutPropChanged;
+		}
+
+		/// <summary>A change of the layout's bands, their columns or headers: the rows and their elements are laid out anew.</summary>
+		private void OnLayoutPropChanged(object sender, Infragistics.Shared.PropChangeEventArgs e)
+		{
+			if (PropertyIds.Bands.Equals(e.ChangeInfo.PropId))
+				this.layout.BumpScrollableRowCountVersion();
 		}
 
 		#endregion // Constructor
@@ -82,6 +90,7 @@ namespace Infragistics.Win.UltraWinGrid
 					this.activeCell = null;
 
 				this.activeRow = value;
+				this.layout.DirtyGridElement();
 
 				CurrencyManager cm = null == value || null == value.Band.BindingManager ? null : value.Band.BindingManager as CurrencyManager;
 				if (null != cm && value.ParentCollection.List == cm.List && value.ListIndex >= 0 && value.ListIndex < cm.Count)

@@ -217,6 +217,12 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null != this.header )
 				this.header.Reset();
 		}
+
+		/// <summary>A change of the header reaches the band as a change of the column.</summary>
+		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
+		{
+			this.NotifyPropChange( PropertyIds.Header, propChange );
+		}
 		#endregion
 
 		#region CellWidthDefault

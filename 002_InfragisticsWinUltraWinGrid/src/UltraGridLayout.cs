@@ -1152,6 +1152,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		public UltraGridLayout()
 		{
 			this.bands = new BandsCollection(this);
+			this.bands.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.sortedBands = this.bands;
 		}
 

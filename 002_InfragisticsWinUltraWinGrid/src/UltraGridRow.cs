@@ -171,6 +171,18 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>A change of the row's own errors is a change of the row.</summary>
+		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
+		{
+			this.NotifyPropChange(propChange.PropId, propChange);
+		}
+
+		/// <summary>The rows are laid out anew after a change of the row.</summary>
+		protected override void OnObjectPropChanged(PropChangeInfo propChange)
+		{
+			this.Layout.BumpScrollableRowCountVersion();
+		}
+
 		/// <summary>True when the row is hidden, or its band is.</summary>
 		public virtual bool HiddenResolved
 		{
