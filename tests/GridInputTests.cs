@@ -187,6 +187,39 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NavigationKeysEndAnEditAsEnterDoesAndTheGridKeepsTheFocus()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+
+			// Down on a refused value stays in edit; after Escape the grid has the focus back.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			EditBox(grid).SelectedText = "x";
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Down, 0);
+			Assert.True(grid.ActiveCell.IsInEditMode);
+			KeyDown(EditBox(grid), Keys.Escape);
+			Assert.True(grid.Focused);
+
+			// Down writes the value and moves to the next row; Tab ends the edit too, and the text box goes.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			EditBox(grid).SelectedText = "7";
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Down, 0);
+			Assert.Equal(7, table.Rows[0]["Qty"]);
+			Assert.Same(grid.Rows[1], grid.ActiveRow);
+			Assert.Null(EditBox(grid));
+			grid.Click(Center(CellElement(grid, 1, "Customer")));
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Tab, 0);
+			Assert.Null(EditBox(grid));
+			Assert.Equal("Qty", grid.ActiveCell.Column.Key);
+
+			// After Enter a click on a row selector selects the row.
+			grid.Click(Center(CellElement(grid, 2, "Customer")));
+			KeyDown(EditBox(grid), Keys.Enter);
+			grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[0])));
+			Assert.True(grid.Rows[0].Selected);
+		}
+
+		[Fact]
 		public void DraggingARowSelectorsBottomEdgeSizesTheRowWhereRowSizingAllows()
 		{
 			DataTable table;

@@ -35,7 +35,7 @@ namespace Tests
 		}
 
 		/// <summary>Hands the grid a window message as the message loop would: PreProcessMessage first, then WndProc.</summary>
-		private static void Send(Control control, int msg, int wParam, int lParam)
+		internal static void Send(Control control, int msg, int wParam, int lParam)
 		{
 			Message m = Message.Create(control.Handle, msg, (IntPtr)wParam, (IntPtr)lParam);
 
@@ -99,6 +99,14 @@ namespace Tests
 
 				Click(grid, new Point(x, bar.Rect.Y + bar.Rect.Width + 3));
 				Assert.Same(grid.Rows[last - 1 - rsr.ScrollBarInfo.LargeChange], FirstVisibleRow(grid));
+
+				// A scroll ends the edit of a cell: its text box goes and the grid keeps the focus.
+				UltraGridCell cell = FirstVisibleRow(grid).Cells["Name"];
+				Assert.True(cell.EnterEditMode());
+				Click(grid, new Point(x, bar.Rect.Y + 3));
+				Assert.False(cell.IsInEditMode);
+				Assert.Empty(grid.Controls);
+				Assert.True(grid.Focused);
 			}
 		}
 

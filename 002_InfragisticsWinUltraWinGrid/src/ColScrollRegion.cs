@@ -58,6 +58,8 @@ namespace Infragistics.Win.UltraWinGrid
 						return;
 				}
 
+				// The cells move under the editor: the edit ends first.
+				this.Layout.ExitEditModeHelper(true, true);
 				this.position = newPosition;
 				this.InitializeScrollBar();
 				this.Layout.DirtyGridElement(true);

@@ -104,6 +104,8 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 
+			// The rows move under the editor: the edit ends first.
+			this.Layout.ExitEditModeHelper(true, true);
 			this.scrollPosition = this.scrollBarInfo.Value;
 			this.RegenerateVisibleRows();
 

@@ -195,6 +195,18 @@ namespace Infragistics.Win.UltraWinGrid
 				e.Handled = this.PerformNavigationKey(e.KeyCode, e.Shift);
 		}
 
+		/// <summary>Up, Down, Page Up, Page Down and Tab reach the grid from a cell's editor too: the edit ends as Enter ends it (a refused value stays in edit), then the active cell moves.</summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			Keys key = keyData & ~Keys.Shift;
+			UltraGridCell cell = this.CellInEditMode;
+
+			if (null != cell && cell.IsInEditMode && (Keys.Up == key || Keys.Down == key || Keys.PageUp == key || Keys.PageDown == key || Keys.Tab == key))
+				return !cell.ExitEditMode(false) || this.PerformNavigationKey(key, key != keyData);
+
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
 		/// <summary>Moves the active cell as an arrow key, Tab or Page Up/Down says, and scrolls it into view.</summary>
 		private bool PerformNavigationKey(Keys key, bool shift)
 		{

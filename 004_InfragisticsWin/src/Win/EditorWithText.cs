@@ -183,7 +183,7 @@ namespace Infragistics.Win
 
 		/// <summary>
 		/// Leaves edit mode; with applyChanges the text's value is committed to the owner first, and edit mode stays where the text
-		/// doesn't convert or the owner refuses the value.
+		/// doesn't convert or the owner refuses the value. The focus the text box had goes back to the owner's control.
 		/// </summary>
 		public override bool ExitEditMode(bool applyChanges)
 		{
@@ -201,6 +201,7 @@ namespace Infragistics.Win
 			}
 
 			Control control = this.textBox.Parent;
+			bool focused = this.textBox.Focused;
 
 			if (control != null && DropDownManager.GetCurrentDropDownControl(control) == control)
 				DropDownManager.CloseDropDown(control);
@@ -210,6 +211,9 @@ namespace Infragistics.Win
 
 			if (control != null)
 				control.Controls.Remove(this.textBox);
+
+			if (control != null && focused)
+				control.Focus();
 
 			return true;
 		}
