@@ -74,6 +74,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheFilterDropDownListsTheValuesInTheColumnsSortOrder()
+		{
+			UltraGrid grid = BoundGrid();
+			UltraGridColumn price = grid.DisplayLayout.Bands[0].Columns["Price"];
+			price.AllowRowFiltering = DefaultableBoolean.True;
+			string items = null;
+			grid.BeforeRowFilterDropDown += (s, e) => { items = string.Join(",", e.ValueList.ValueListItems.Skip(1).Select(i => i.DisplayText)); e.Cancel = true; };
+			grid.FindForm().Show();
+
+			UIElement button = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(FilterDropDownButtonUIElement));
+			grid.ControlUIElement.ProcessMouseDown(new MouseEventArgs(MouseButtons.Left, 1, button.Rect.X + button.Rect.Width / 2, button.Rect.Y + button.Rect.Height / 2, 0));
+			Assert.Equal("2,5,7,12,30", items);
+		}
+
+		[Fact]
 		public void LikeMatchBlanksAndErrorsSelectTheirRows()
 		{
 			UltraGrid grid = BoundGrid();

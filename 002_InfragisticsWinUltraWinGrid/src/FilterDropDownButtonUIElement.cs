@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -61,19 +62,20 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( ! populate.Handled )
 			{
-				SortedList values = new SortedList( );
+				// The distinct values in the order the rows sort by the column.
+				SortedList values = new SortedList( column.SortComparer ?? Comparer<object>.Create( ( x, y ) => RowsCollection.RowsSortComparer.DefaultCompare( x, y, false, false ) ) );
 
 				foreach ( UltraGridRow row in bandRows )
 				{
 					UltraGridCell cell = row.Cells[column];
 
-					if ( null != cell.Value && DBNull.Value != cell.Value && ! values.ContainsKey( cell.Text ) )
-						values.Add( cell.Text, cell.Value );
+					if ( null != cell.Value && DBNull.Value != cell.Value && ! values.ContainsKey( cell.Value ) )
+						values.Add( cell.Value, cell.Text );
 				}
 
 				valueList.ValueListItems.Add( null, Infragistics.Shared.SR.GetString( "RowFilterDropDownAllItem" ) );
 				foreach ( DictionaryEntry entry in values )
-					valueList.ValueListItems.Add( entry.Value, (string)entry.Key );
+					valueList.ValueListItems.Add( entry.Key, (string)entry.Value );
 			}
 
 			grid.FireEvent( GridEventIds.AfterRowFilterDropDownPopulate, new AfterRowFilterDropDownPopulateEventArgs( column, rows, valueList ) );
