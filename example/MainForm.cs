@@ -60,7 +60,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, and a column chooser.
+		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
+		/// below each order's lines for adding one, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -93,6 +94,7 @@ namespace Example
 			linesBand.Summaries.Add("TotalSum", SummaryType.Sum, linesBand.Columns["Total"]).DisplayFormat = "Sum = {0}";
 			linesBand.SummaryFooterCaption = "Order total";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
+			linesBand.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
 			grid.Rows[0].Expanded = true;
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);

@@ -226,5 +226,61 @@ namespace Tests
 				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(other.Right - 4, other.Y + other.Height / 2).ToArgb());
 			}
 		}
+
+		private static CellUIElement TemplateCell(UltraGrid grid, string key)
+		{
+			return Find<CellUIElement>(grid, e => e.Row.IsTemplateAddRow && e.Column.Key == key);
+		}
+
+		[Fact]
+		public void TypingIntoTheTemplateAddRowAddsARowThatIsCommittedWhenLeft()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			BeforeRowInsertEventArgs insert = null;
+			grid.BeforeRowInsert += (sender, e) => insert = e;
+			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+
+			// The template row shows below the rows; a click into it and a typed value add an item holding the value.
+			Assert.Equal(CellElement(grid, 2, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+			Assert.Equal("AccessibleName_TemplateAddRow", grid.AccessibilityObject.GetChild(0).GetChild(4).Name);
+			grid.Click(Center(TemplateCell(grid, "Customer")));
+			EditBox(grid).SelectedText = "Dogwood";
+			KeyDown(EditBox(grid), Keys.Enter);
+
+			Assert.Same(grid.DisplayLayout.Bands[0], insert.Band);
+			Assert.Null(insert.ParentRow);
+			UltraGridRow added = grid.ActiveRow;
+			Assert.True(added.IsAddRow);
+			Assert.Equal(3, added.Index);
+			Assert.Equal("Dogwood", ((TextUIElement)CellElement(grid, 3, "Customer").GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Equal(3, table.Rows.Count);
+			Assert.Equal(CellElement(grid, 3, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+
+			// Leaving the row commits the item to the table.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			Assert.False(added.IsAddRow);
+			Assert.Equal("Dogwood", table.Rows[3]["Customer"]);
+		}
+
+		[Fact]
+		public void ACanceledInsertOrAListThatCantAddAddsNoRow()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Top;
+			grid.BeforeRowInsert += (sender, e) => e.Cancel = true;
+
+			Assert.True(TemplateCell(grid, "Qty").Rect.Bottom <= CellElement(grid, 0, "Qty").Rect.Top);
+			grid.Click(Center(TemplateCell(grid, "Qty")));
+			EditBox(grid).SelectedText = "4";
+			KeyDown(EditBox(grid), Keys.Enter);
+			Assert.Equal(3, grid.Rows.Count);
+			Assert.NotNull(EditBox(grid));
+			KeyDown(EditBox(grid), Keys.Escape);
+
+			table.DefaultView.AllowNew = false;
+			Assert.Null(TemplateCell(grid, "Qty"));
+		}
 	}
 }

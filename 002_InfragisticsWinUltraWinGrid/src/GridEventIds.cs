@@ -42,5 +42,6 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeRowFilterDropDownPopulate,
 		BeforeGroupPosChanged,
 		AfterGroupPosChanged,
+		BeforeRowInsert,
 	}
 }

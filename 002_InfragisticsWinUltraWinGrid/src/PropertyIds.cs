@@ -284,6 +284,7 @@ namespace Infragistics.Win.UltraWinGrid
 		TabIndex,
 		TabNavigation,
 		TabStop,
+		TemplateAddRowLocation,
 		TipStyleCell,
 		TransparentDragDrop,
 		UseEditorMaskSettings,

@@ -78,6 +78,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private SummaryValuesCollection summaryValues;
 		private UltraGridSummaryRow summaryRow;
+		private UltraGridTemplateAddRow templateAddRow;
 		private readonly Dictionary<SummaryDisplayAreas, UltraGridSummaryRow> summaryRows = new Dictionary<SummaryDisplayAreas, UltraGridSummaryRow>();
 
 		public SummaryValuesCollection SummaryValues
@@ -155,16 +156,26 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>Where the template add-row shows; the grid has no template add-row, so it is hidden.</summary>
-		internal TemplateAddRowLocation TemplateRowLocationDefault
+		/// <summary>True when the list takes new items through AddNew.</summary>
+		internal bool CanAddNew
 		{
-			get { return TemplateAddRowLocation.Hidden; }
+			get
+			{
+				IBindingList bindingList = this.list as IBindingList;
+				return null != bindingList && bindingList.AllowNew;
+			}
 		}
 
-		/// <summary>The template add-row; the grid has none.</summary>
+		/// <summary>Where the template add-row shows: as the band's override says, hidden where the list can't add.</summary>
+		internal TemplateAddRowLocation TemplateRowLocationDefault
+		{
+			get { return this.CanAddNew ? this.band.Override.TemplateAddRowLocationResolved(this.band) : TemplateAddRowLocation.Hidden; }
+		}
+
+		/// <summary>The template add-row, made on first use.</summary>
 		internal UltraGridRow TemplateAddRow
 		{
-			get { return null; }
+			get { return this.templateAddRow ?? (this.templateAddRow = new UltraGridTemplateAddRow(this)); }
 		}
 
 		/// <summary>The special row that stands for the rows' summaries, made on first use.</summary>
@@ -201,16 +212,49 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Methods
 
-		/// <summary>The special rows shown above the data rows: the summary rows of the top footers.</summary>
+		/// <summary>The special rows shown above the data rows: the summary rows of the top footers, then a template add-row on top.</summary>
 		internal UltraGridRow[] GetTopSpecialRows()
 		{
-			return this.GetSummaryRows(SummaryDisplayAreas.TopFixed, SummaryDisplayAreas.Top);
+			return this.GetSummaryRows(SummaryDisplayAreas.TopFixed, SummaryDisplayAreas.Top).Concat(this.GetTemplateAddRows(TemplateAddRowLocation.Top)).ToArray();
 		}
 
-		/// <summary>The special rows shown below the data rows: the summary rows of the bottom footers.</summary>
+		/// <summary>The special rows shown below the data rows: a template add-row at the bottom, then the summary rows of the bottom footers.</summary>
 		internal UltraGridRow[] GetBottomSpecialRows()
 		{
-			return this.GetSummaryRows(SummaryDisplayAreas.Bottom, SummaryDisplayAreas.BottomFixed);
+			return this.GetTemplateAddRows(TemplateAddRowLocation.Bottom).Concat(this.GetSummaryRows(SummaryDisplayAreas.Bottom, SummaryDisplayAreas.BottomFixed)).ToArray();
+		}
+
+		/// <summary>The template add-row where it shows at the location, else none.</summary>
+		private UltraGridRow[] GetTemplateAddRows(TemplateAddRowLocation location)
+		{
+			return location == this.TemplateRowLocationDefault ? new[] { this.TemplateAddRow } : new UltraGridRow[0];
+		}
+
+		/// <summary>Adds an item through the list's AddNew, after BeforeRowInsert (which may cancel), and activates its row, shown; null when none is added.</summary>
+		internal UltraGridRow AddNew()
+		{
+			UltraGridBase grid = this.Layout.Grid;
+			BeforeRowInsertEventArgs e = new BeforeRowInsertEventArgs(this.band, this.parentRow);
+
+			if (!this.CanAddNew)
+				return null;
+
+			if (null != grid)
+				grid.FireEvent(GridEventIds.BeforeRowInsert, e);
+
+			if (e.Cancel)
+				return null;
+
+			object listObject = ((IBindingList)this.list).AddNew();
+			UltraGridRow row = this.Rows.Find(r => r.ListObject == listObject);
+			row.isAddRow = true;
+
+			if (null != this.parentRow)
+				this.parentRow.Expanded = true;
+
+			row.Activate();
+			this.Layout.ActiveRowScrollRegion.ScrollRowIntoView(row);
+			return row;
 		}
 
 		/// <summary>The summary rows of the footers some summary shows in: on the top rows a footer per area, elsewhere one for both (fixed footers scroll there).</summary>

@@ -81,6 +81,10 @@ namespace Infragistics.Win.UltraWinGrid
 				if (null != this.activeCell && this.activeCell.Row != value)
 					this.activeCell = null;
 
+				// A row added through the grid is committed to its list once it is left.
+				if (null != this.activeRow && this.activeRow.IsAddRow)
+					this.activeRow.Update();
+
 				this.activeRow = value;
 
 				CurrencyManager cm = null == value || null == value.Band.BindingManager ? null : value.Band.BindingManager as CurrencyManager;
@@ -614,6 +618,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterGroupPosChanged], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterGroupPosChanged], value); }
+		}
+
+		public event EventHandler<BeforeRowInsertEventArgs> BeforeRowInsert
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
 		}
 
 		#endregion // Events

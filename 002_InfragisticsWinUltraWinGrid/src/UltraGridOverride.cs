@@ -20,6 +20,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private SupportDataErrorInfo supportDataErrorInfo;
 		private ShowExpansionIndicator expansionIndicator;
 		private MergedCellStyle mergedCellStyle;
+		private TemplateAddRowLocation templateAddRowLocation;
 
 		public UltraGridOverride( )
 		{
@@ -64,6 +65,9 @@ namespace Infragistics.Win.UltraWinGrid
 					case "MergedCellStyle":
 						this.mergedCellStyle = (MergedCellStyle)Utils.DeserializeProperty( entry, typeof( MergedCellStyle ), this.mergedCellStyle );
 						break;
+					case "TemplateAddRowLocation":
+						this.templateAddRowLocation = (TemplateAddRowLocation)Utils.DeserializeProperty( entry, typeof( TemplateAddRowLocation ), this.templateAddRowLocation );
+						break;
 				}
 			}
 		}
@@ -102,6 +106,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.mergedCellStyle )
 				Utils.SerializeProperty( info, "MergedCellStyle", this.mergedCellStyle );
+
+			if ( 0 != (int)this.templateAddRowLocation )
+				Utils.SerializeProperty( info, "TemplateAddRowLocation", this.templateAddRowLocation );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -297,6 +304,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.supportDataErrorInfo = source.supportDataErrorInfo;
 			this.expansionIndicator = source.expansionIndicator;
 			this.mergedCellStyle = source.mergedCellStyle;
+			this.templateAddRowLocation = source.templateAddRowLocation;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -331,6 +339,25 @@ namespace Infragistics.Win.UltraWinGrid
 		internal MergedCellStyle MergedCellStyleResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.mergedCellStyle, MergedCellStyle.Never );
+		}
+
+		/// <summary>Where each rows collection shows a template add-row, which adds an item to the list when typed into; Hidden shows none.</summary>
+		public TemplateAddRowLocation TemplateAddRowLocation
+		{
+			get { return this.templateAddRowLocation; }
+			set
+			{
+				if ( this.templateAddRowLocation != value )
+				{
+					this.templateAddRowLocation = value;
+					this.NotifyPropChange( PropertyIds.TemplateAddRowLocation );
+				}
+			}
+		}
+
+		internal TemplateAddRowLocation TemplateAddRowLocationResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.templateAddRowLocation, TemplateAddRowLocation.Hidden );
 		}
 	}
 }

@@ -21,6 +21,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRowDataErrorInfo dataErrorInfo;
 		private ResolvedUltraGridRowDataErrorInfo resolvedUltraGridRowDataErrorInfo;
 		private AccessibleObject accessibilityObject;
+		internal bool isAddRow;
 
 		#endregion // Member Variables
 
@@ -171,10 +172,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>True when the row is hidden, or its band is.</summary>
+		/// <summary>True when the row is hidden, or its band or parent row is, or the filters hide it (not a special row or a row still being added).</summary>
 		public virtual bool HiddenResolved
 		{
-			get { return this.hidden || this.band.Hidden || this.IsFilteredOut || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
+			get { return this.hidden || this.band.Hidden || (!this.IsSpecialRow && !this.isAddRow && this.IsFilteredOut) || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
 		}
 
 		private int filtersVersion = -1;
@@ -359,15 +360,32 @@ namespace Infragistics.Win.UltraWinGrid
 			return Convert.ChangeType(val, target, System.Globalization.CultureInfo.CurrentCulture);
 		}
 
-		/// <summary>Commits the pending changes of the row to its data source.</summary>
+		/// <summary>Commits the pending changes of the row to its data source; an item added through the grid stays in its list.</summary>
 		public virtual bool Update()
 		{
 			IEditableObject editable = this.listObject as IEditableObject;
+			ICancelAddNew addNew = this.parentCollection.List as ICancelAddNew;
 
 			if (null != editable)
 				editable.EndEdit();
 
+			if (this.isAddRow && null != addNew)
+				addNew.EndNew(this.ListIndex);
+
+			this.isAddRow = false;
 			return true;
+		}
+
+		/// <summary>Takes an item added through the grid, and not yet committed, out of its list again.</summary>
+		internal void CancelAddNew()
+		{
+			ICancelAddNew addNew = this.parentCollection.List as ICancelAddNew;
+			IEditableObject editable = this.listObject as IEditableObject;
+
+			if (null != addNew)
+				addNew.CancelNew(this.ListIndex);
+			else if (null != editable)
+				editable.CancelEdit();
 		}
 
 		/// <summary>Raises InitializeRow for the row just made.</summary>
@@ -482,9 +500,10 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Text the row shows as its description (auto preview, accessible value).</summary>
 		public string Description { get; set; }
 
+		/// <summary>True for a row added through the grid until it is committed (left).</summary>
 		public virtual bool IsAddRow
 		{
-			get { return false; }
+			get { return this.isAddRow; }
 		}
 
 		public virtual bool IsTemplateAddRow

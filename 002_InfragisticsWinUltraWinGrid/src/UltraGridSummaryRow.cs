@@ -54,12 +54,6 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return !this.summaryDisplayAreaContext.IsFixed ? FixedRowStyle.Default : this.summaryDisplayAreaContext.IsDisplayAreaTop ? FixedRowStyle.Top : FixedRowStyle.Bottom; }
 		}
 
-		/// <summary>The footer shows while its band and parent row do; filters leave it alone.</summary>
-		public override bool HiddenResolved
-		{
-			get { return this.Band.Hidden || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
-		}
-
 		internal override bool IsUIElementCompatible(UIElement parent, UIElement elem)
 		{
 			return elem is SummaryFooterUIElement;
