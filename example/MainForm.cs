@@ -61,7 +61,7 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines for adding one, and a column chooser.
+		/// below each order's lines and an add-new box for adding rows, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -95,6 +95,7 @@ namespace Example
 			linesBand.SummaryFooterCaption = "Order total";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			linesBand.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+			grid.DisplayLayout.AddNewBox.Hidden = false;
 			grid.Rows[0].Expanded = true;
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);

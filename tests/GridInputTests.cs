@@ -282,5 +282,41 @@ namespace Tests
 			table.DefaultView.AllowNew = false;
 			Assert.Null(TemplateCell(grid, "Qty"));
 		}
+
+		[Fact]
+		public void AnAddNewBoxButtonAddsARowToItsBandsActiveRows()
+		{
+			DataTable orders;
+			UserGrid grid = ShownGrid(out orders);
+			DataSet set = new DataSet();
+			set.Tables.Add(orders);
+			DataTable lines = set.Tables.Add("Lines");
+			lines.Columns.Add("Customer", typeof(string));
+			set.Relations.Add("Lines", orders.Columns["Customer"], lines.Columns["Customer"]);
+			grid.SetDataBinding(set, "Orders");
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			BeforeRowInsertEventArgs insert = null;
+			grid.BeforeRowInsert += (sender, e) => insert = e;
+
+			// With no active order the lines button can't add; once an order is active, it adds a line under it.
+			AddNewRowButtonUIElement linesButton = Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Lines");
+			grid.Click(Center(linesButton));
+			Assert.Null(insert);
+			grid.Click(Center(CellElement(grid, 1, "Qty")));
+			grid.Click(Center(linesButton));
+
+			UltraGridRow line = grid.ActiveRow;
+			Assert.Same(grid.Rows[1], insert.ParentRow);
+			Assert.Same(grid.DisplayLayout.Bands[1], insert.Band);
+			Assert.Same(line, grid.Rows[1].ChildBands[0].Rows[0]);
+			Assert.True(grid.Rows[1].Expanded);
+			Assert.Equal("Alder", line.Cells["Customer"].Value);
+			Assert.NotNull(Find<RowSelectorUIElementBase>(grid, e => e.Row == line));
+
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.Same(grid.Rows[3], grid.ActiveRow);
+			Assert.Equal(1, lines.Rows.Count);
+		}
 	}
 }

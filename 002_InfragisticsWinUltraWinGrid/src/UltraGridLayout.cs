@@ -1133,9 +1133,10 @@ namespace Infragistics.Win.UltraWinGrid {
 		private Image asyncExportCompleteImage;
 		private bool allowCancelAsyncExport = true;
 
-		// Sub-objects of later issues (add-new box, group-by box, value lists, appearances, scroll bar look,
+		private AddNewBox addNewBox;
+
+		// Sub-objects of later issues (group-by box, value lists, appearances, scroll bar look,
 		// filter operators, row selector images): none is made yet, so their changes never arrive.
-		private object addNewBox;
 		private object groupByBox;
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
 		private object appearances;
@@ -1212,6 +1213,26 @@ namespace Infragistics.Win.UltraWinGrid {
 		internal bool HasEmptyRowSettings
 		{
 			get { return null != this.emptyRowSettings; }
+		}
+
+		/// <summary>The box whose buttons add rows, one for each band; hidden by default.</summary>
+		public AddNewBox AddNewBox
+		{
+			get
+			{
+				if (null == this.addNewBox)
+				{
+					this.addNewBox = new AddNewBox();
+					this.addNewBox.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.addNewBox;
+			}
+		}
+
+		internal bool HasAddNewBox
+		{
+			get { return null != this.addNewBox; }
 		}
 
 		/// <summary>Ends the edit of the cell in edit mode, writing its value where applyChanges; a refused value is dropped where forceExit. True when no cell is left in edit mode.</summary>

@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The grid's root element: drawn in the grid's OnPaint, it holds the data area.</summary>
+	/// <summary>The grid's root element: drawn in the grid's OnPaint, it holds the add-new box while shown, above the data area.</summary>
 	public class UltraGridUIElement : ControlUIElementBase
 	{
 		private readonly UltraGridBase grid;
@@ -21,12 +21,25 @@ namespace Infragistics.Win.UltraWinGrid
 		protected override void PositionChildElements()
 		{
 			DataAreaUIElement dataArea = (DataAreaUIElement)UIElement.ExtractExistingElement(this.childElementsCollection, typeof(DataAreaUIElement), true);
+			UIElement addNewBox = UIElement.ExtractExistingElement(this.childElementsCollection, typeof(AddNewBoxUIElement), true);
+			Rectangle rect = this.RectInsideBorders;
 
 			if (null == dataArea)
 				dataArea = new DataAreaUIElement(this);
 
 			this.ChildElements.Clear();
-			dataArea.Rect = this.RectInsideBorders;
+
+			if (this.grid.DisplayLayout.HasAddNewBox && !this.grid.DisplayLayout.AddNewBox.Hidden)
+			{
+				addNewBox = addNewBox ?? new AddNewBoxUIElement(this);
+				addNewBox.Rect = new Rectangle(rect.X, rect.Y, rect.Width, AddNewBoxUIElement.GetHeight(this.grid));
+				addNewBox.DirtyChildElements();
+				this.ChildElements.Add(addNewBox);
+				rect.Y = addNewBox.Rect.Bottom;
+				rect.Height -= addNewBox.Rect.Height;
+			}
+
+			dataArea.Rect = rect;
 			dataArea.DirtyChildElements();
 			this.ChildElements.Add(dataArea);
 		}
