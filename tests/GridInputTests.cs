@@ -267,5 +267,97 @@ namespace Tests
 			Assert.False(template.IsShown);
 			Assert.Equal(12, table.Rows[1]["Qty"]);
 		}
+
+		private static CellUIElement TemplateCell(UltraGrid grid, string key)
+		{
+			return Find<CellUIElement>(grid, e => e.Row.IsTemplateAddRow && e.Column.Key == key);
+		}
+
+		[Fact]
+		public void TypingIntoTheTemplateAddRowAddsARowThatIsCommittedWhenLeft()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			BeforeRowInsertEventArgs insert = null;
+			grid.BeforeRowInsert += (sender, e) => insert = e;
+			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+
+			// The template row shows below the rows; a click into it and a typed value add an item holding the value.
+			Assert.Equal(CellElement(grid, 2, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+			Assert.Equal("AccessibleName_TemplateAddRow", grid.AccessibilityObject.GetChild(0).GetChild(4).Name);
+			grid.Click(Center(TemplateCell(grid, "Customer")));
+			EditBox(grid).SelectedText = "Dogwood";
+			KeyDown(EditBox(grid), Keys.Enter);
+
+			Assert.Same(grid.DisplayLayout.Bands[0], insert.Band);
+			Assert.Null(insert.ParentRow);
+			UltraGridRow added = grid.ActiveRow;
+			Assert.True(added.IsAddRow);
+			Assert.Equal(3, added.Index);
+			Assert.Equal("Dogwood", ((TextUIElement)CellElement(grid, 3, "Customer").GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Equal(3, table.Rows.Count);
+			Assert.Equal(CellElement(grid, 3, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+
+			// Leaving the row commits the item to the table.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			Assert.False(added.IsAddRow);
+			Assert.Equal("Dogwood", table.Rows[3]["Customer"]);
+		}
+
+		[Fact]
+		public void ACanceledInsertOrAListThatCantAddAddsNoRow()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Top;
+			grid.BeforeRowInsert += (sender, e) => e.Cancel = true;
+
+			Assert.True(TemplateCell(grid, "Qty").Rect.Bottom <= CellElement(grid, 0, "Qty").Rect.Top);
+			grid.Click(Center(TemplateCell(grid, "Qty")));
+			EditBox(grid).SelectedText = "4";
+			KeyDown(EditBox(grid), Keys.Enter);
+			Assert.Equal(3, grid.Rows.Count);
+			Assert.NotNull(EditBox(grid));
+			KeyDown(EditBox(grid), Keys.Escape);
+
+			table.DefaultView.AllowNew = false;
+			Assert.Null(TemplateCell(grid, "Qty"));
+		}
+
+		[Fact]
+		public void AnAddNewBoxButtonAddsARowToItsBandsActiveRows()
+		{
+			DataTable orders;
+			UserGrid grid = ShownGrid(out orders);
+			DataSet set = new DataSet();
+			set.Tables.Add(orders);
+			DataTable lines = set.Tables.Add("Lines");
+			lines.Columns.Add("Customer", typeof(string));
+			set.Relations.Add("Lines", orders.Columns["Customer"], lines.Columns["Customer"]);
+			grid.SetDataBinding(set, "Orders");
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			BeforeRowInsertEventArgs insert = null;
+			grid.BeforeRowInsert += (sender, e) => insert = e;
+
+			// With no active order the lines button can't add; once an order is active, it adds a line under it.
+			AddNewRowButtonUIElement linesButton = Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Lines");
+			grid.Click(Center(linesButton));
+			Assert.Null(insert);
+			grid.Click(Center(CellElement(grid, 1, "Qty")));
+			grid.Click(Center(linesButton));
+
+			UltraGridRow line = grid.ActiveRow;
+			Assert.Same(grid.Rows[1], insert.ParentRow);
+			Assert.Same(grid.DisplayLayout.Bands[1], insert.Band);
+			Assert.Same(line, grid.Rows[1].ChildBands[0].Rows[0]);
+			Assert.True(grid.Rows[1].Expanded);
+			Assert.Equal("Alder", line.Cells["Customer"].Value);
+			Assert.NotNull(Find<RowSelectorUIElementBase>(grid, e => e.Row == line));
+
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.Same(grid.Rows[3], grid.ActiveRow);
+			Assert.Equal(1, lines.Rows.Count);
+		}
 	}
 }

@@ -22,6 +22,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private MergedCellStyle mergedCellStyle;
 		private UltraGridRowEditTemplate rowEditTemplate;
 		private RowEditTemplateUIType rowEditTemplateUIType;
+		private TemplateAddRowLocation templateAddRowLocation;
 
 		public UltraGridOverride( )
 		{
@@ -69,6 +70,9 @@ namespace Infragistics.Win.UltraWinGrid
 					case "RowEditTemplateUIType":
 						this.rowEditTemplateUIType = (RowEditTemplateUIType)Utils.DeserializeProperty( entry, typeof( RowEditTemplateUIType ), this.rowEditTemplateUIType );
 						break;
+					case "TemplateAddRowLocation":
+						this.templateAddRowLocation = (TemplateAddRowLocation)Utils.DeserializeProperty( entry, typeof( TemplateAddRowLocation ), this.templateAddRowLocation );
+						break;
 				}
 			}
 		}
@@ -110,6 +114,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.rowEditTemplateUIType )
 				Utils.SerializeProperty( info, "RowEditTemplateUIType", this.rowEditTemplateUIType );
+
+			if ( 0 != (int)this.templateAddRowLocation )
+				Utils.SerializeProperty( info, "TemplateAddRowLocation", this.templateAddRowLocation );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -307,6 +314,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.mergedCellStyle = source.mergedCellStyle;
 			this.rowEditTemplate = source.rowEditTemplate;
 			this.rowEditTemplateUIType = source.rowEditTemplateUIType;
+			this.templateAddRowLocation = source.templateAddRowLocation;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -379,6 +387,25 @@ namespace Infragistics.Win.UltraWinGrid
 		internal RowEditTemplateUIType RowEditTemplateUITypeResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.rowEditTemplateUIType, RowEditTemplateUIType.None );
+		}
+
+		/// <summary>Where each rows collection shows a template add-row, which adds an item to the list when typed into; Hidden shows none.</summary>
+		public TemplateAddRowLocation TemplateAddRowLocation
+		{
+			get { return this.templateAddRowLocation; }
+			set
+			{
+				if ( this.templateAddRowLocation != value )
+				{
+					this.templateAddRowLocation = value;
+					this.NotifyPropChange( PropertyIds.TemplateAddRowLocation );
+				}
+			}
+		}
+
+		internal TemplateAddRowLocation TemplateAddRowLocationResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.templateAddRowLocation, TemplateAddRowLocation.Hidden );
 		}
 	}
 }
