@@ -207,6 +207,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DraggingARowSelectorsEdgeRaisesBeforeRowResizeWhoseHandlerMayCancelOrChangeTheHeight()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
+			Drawn(grid).Dispose();
+			UltraGridRow row = grid.Rows[0];
+			int height = row.Height;
+			bool cancel = true;
+			grid.BeforeRowResize += (s, e) => { Assert.Same(row, e.Row); Assert.Equal(height + 15, e.NewHeight); e.Cancel = cancel; e.NewHeight += 5; };
+			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
+			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
+
+			for (int i = 0; i < 2; i++, cancel = false)
+			{
+				grid.Press(edge);
+				grid.Move(new Point(edge.X, edge.Y + 15));
+				grid.Release(new Point(edge.X, edge.Y + 15));
+				Assert.Equal(cancel ? height : height + 20, row.Height);
+			}
+		}
+
+		[Fact]
 		public void RowSelectorClickSelectsTheRow()
 		{
 			DataTable table;

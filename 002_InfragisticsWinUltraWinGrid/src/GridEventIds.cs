@@ -15,6 +15,7 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeColRegionScroll,
 		BeforeRowFilterChanged,
 		BeforeRowRegionScroll,
+		BeforeRowResize,
 		BeforeSelectChange,
 		BeforeSortChange,
 		GestureCompleted,

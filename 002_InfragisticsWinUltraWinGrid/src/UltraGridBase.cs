@@ -500,6 +500,12 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowFilterChanged], value); }
 		}
 
+		public event EventHandler<BeforeRowResizeEventArgs> BeforeRowResize
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
+		}
+
 		/// <summary>One boxed key per event id: the handler list tells keys apart by reference.</summary>
 		internal static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
 
