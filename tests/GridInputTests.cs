@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -227,6 +228,29 @@ namespace Tests
 				grid.Release(new Point(edge.X, edge.Y + 15));
 				Assert.Equal(cancel ? height : height + 20, row.Height);
 			}
+		}
+
+		[Fact]
+		public void TheDeleteKeyDeletesTheSelectedRowsAfterBeforeRowsDeleted()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridRow[] deleted = null;
+			bool cancel = true;
+			grid.BeforeRowsDeleted += (s, e) => { deleted = e.Rows; e.Cancel = cancel; e.DisplayPromptMsg = false; };
+			grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1])));
+			UltraGridRow alder = grid.Rows[1];
+
+			KeyDown(grid, Keys.Delete);
+			Assert.Equal(new[] { alder }, deleted);
+			Assert.Equal(3, table.Rows.Count);
+
+			cancel = false;
+			KeyDown(grid, Keys.Delete);
+			Assert.Equal(new[] { "Cedar", "Birch" }, table.Rows.Cast<DataRow>().Select(r => (string)r["Customer"]));
+			Assert.Equal(2, grid.Rows.Count);
+			Assert.Equal(0, grid.Selected.Rows.Count);
+			Assert.Equal("Birch", ((TextUIElement)CellElement(grid, 1, "Customer").GetDescendant(typeof(TextUIElement))).Text);
 		}
 
 		[Fact]

@@ -16,6 +16,7 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeRowFilterChanged,
 		BeforeRowRegionScroll,
 		BeforeRowResize,
+		BeforeRowsDeleted,
 		BeforeSelectChange,
 		BeforeSortChange,
 		GestureCompleted,

@@ -332,6 +332,15 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>Takes the row's item out of the list; rows of a list that reports no changes are made to match at once.</summary>
+		internal void DeleteRow(UltraGridRow row)
+		{
+			this.list.Remove(row.ListObject);
+
+			if (!(this.list is IBindingList))
+				this.OnListChanged(this.list, new ListChangedEventArgs(ListChangedType.Reset, -1));
+		}
+
 		private void OnListChanged(object sender, ListChangedEventArgs e)
 		{
 			this.Layout.BumpRowFiltersVersion();

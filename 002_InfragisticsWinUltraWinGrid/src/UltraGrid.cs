@@ -111,6 +111,23 @@ namespace Infragistics.Win.UltraWinGrid
 				this.InternalSelectItem(row.ParentCollection[i], clearExisting && i == from, select);
 		}
 
+		/// <summary>Deletes the selected rows' items from their lists after BeforeRowsDeleted; its cancel, or No to the prompt its DisplayPromptMsg asks for, keeps them.</summary>
+		public void DeleteSelectedRows()
+		{
+			if (!this.HasSelectedBeenAllocated || 0 == this.Selected.Rows.Count)
+				return;
+
+			UltraGridRow[] rows = (UltraGridRow[])this.Selected.Rows.list.ToArray(typeof(UltraGridRow));
+			BeforeRowsDeletedEventArgs e = new BeforeRowsDeletedEventArgs(rows, true);
+			this.FireEvent(GridEventIds.BeforeRowsDeleted, e);
+
+			if (e.Cancel || (e.DisplayPromptMsg && DialogResult.Yes != MessageBox.Show(this, SR.GetString("DeleteRowsPrompt", rows.Length), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question)))
+				return;
+
+			foreach (UltraGridRow row in rows)
+				row.ParentCollection.DeleteRow(row);
+		}
+
 		#region Column chooser
 
 		private DragEffect dragEffect;
@@ -192,7 +209,9 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			base.OnKeyDown(e);
 
-			if (!e.Handled)
+			if (!e.Handled && Keys.Delete == e.KeyCode)
+				this.DeleteSelectedRows();
+			else if (!e.Handled)
 				e.Handled = this.PerformNavigationKey(e.KeyCode, e.Shift);
 		}
 

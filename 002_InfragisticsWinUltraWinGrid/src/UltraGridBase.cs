@@ -500,6 +500,12 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowFilterChanged], value); }
 		}
 
+		public event EventHandler<BeforeRowsDeletedEventArgs> BeforeRowsDeleted
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowsDeleted], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowsDeleted], value); }
+		}
+
 		public event EventHandler<BeforeRowResizeEventArgs> BeforeRowResize
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
