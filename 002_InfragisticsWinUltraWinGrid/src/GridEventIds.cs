@@ -19,6 +19,7 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeRowsDeleted,
 		BeforeSelectChange,
 		BeforeSortChange,
+		ExternalSummaryValue,
 		GestureCompleted,
 		GestureQueryStatus,
 		GestureStarting,

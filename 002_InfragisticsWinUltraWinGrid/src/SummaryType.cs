@@ -1,6 +1,6 @@
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>What a summary computes over its column's cells; Formula computes the summary's formula through the grid's calc manager.</summary>
+	/// <summary>What a summary computes over its column's cells; Formula computes the summary's formula through the grid's calc manager; External takes the value an ExternalSummaryValue handler sets.</summary>
 	public enum SummaryType
 	{
 		Average,
@@ -9,5 +9,6 @@ namespace Infragistics.Win.UltraWinGrid
 		Minimum,
 		Sum,
 		Formula,
+		External,
 	}
 }

@@ -17,6 +17,13 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		private SummaryValueReference calcReference;
+		private object externalValue;
+
+		/// <summary>Sets the value of an External summary, as its ExternalSummaryValue handler does.</summary>
+		public void SetExternalSummaryValue(object value)
+		{
+			this.externalValue = value;
+		}
 
 		/// <summary>The value's calc reference, made on first use.</summary>
 		internal SummaryValueReference CalcReference
@@ -43,6 +50,14 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					bool isError;
 					return RefUtils.GetFormulaCalcValue(this.CalcReference, out isError, null);
+				}
+
+				if (SummaryType.External == this.summarySettings.SummaryType)
+				{
+					if (null != this.Grid)
+						this.Grid.FireEvent(GridEventIds.ExternalSummaryValue, new ExternalSummaryValueEventArgs(this));
+
+					return this.externalValue;
 				}
 
 				UltraGridColumn column = this.summarySettings.SourceColumn;

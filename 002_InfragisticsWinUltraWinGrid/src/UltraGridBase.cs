@@ -512,6 +512,12 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
 		}
 
+		public event EventHandler<ExternalSummaryValueEventArgs> ExternalSummaryValue
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.ExternalSummaryValue], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.ExternalSummaryValue], value); }
+		}
+
 		/// <summary>One boxed key per event id: the handler list tells keys apart by reference.</summary>
 		internal static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
 
