@@ -141,19 +141,18 @@ namespace Tests
 		[Fact]
 		public void ExternalSummaryShowsTheValueItsHandlerSets()
 		{
-			Form form = new Form { ClientSize = new Size(400, 300) };
-			UltraGrid grid = MakeGrid(form);
-			UltraGridBand band = grid.DisplayLayout.Bands[0];
-			form.Show();
-			band.Summaries.Add("Budget", SummaryType.External, band.Columns["Price"]).DisplayFormat = "Budget = {0}";
-			grid.ExternalSummaryValue += (s, e) => e.SummaryValue.SetExternalSummaryValue(e.SummaryValue.ParentRows.Count * 100);
+			using (Form form = new Form())
+			{
+				UltraGrid grid = MakeGrid(form);
+				grid.DisplayLayout.Bands[0].Summaries.Add("Budget", SummaryType.External, grid.DisplayLayout.Bands[0].Columns["Price"]).DisplayFormat = "Budget = {0}";
+				grid.ExternalSummaryValue += (s, e) => e.SummaryValue.SetExternalSummaryValue(e.SummaryValue.ParentRows.Count * 100);
 
-			Assert.Equal(300, grid.Rows.SummaryValues["Budget"].Value);
-			Assert.Equal(new[] { "Budget = 300" }, FooterTexts(grid));
+				Assert.Equal(300, grid.Rows.SummaryValues["Budget"].Value);
+				Assert.Equal(new[] { "Budget = 300" }, FooterTexts(grid));
 
-			((DataTable)grid.DataSource).Rows.Add("Nib", 1m);
-			Assert.Equal(new[] { "Budget = 400" }, FooterTexts(grid));
-			form.Dispose();
+				((DataTable)grid.DataSource).Rows.Add("Nib", 1m);
+				Assert.Equal(new[] { "Budget = 400" }, FooterTexts(grid));
+			}
 		}
 
 		[Fact]
