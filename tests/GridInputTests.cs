@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -204,6 +205,52 @@ namespace Tests
 			Assert.Equal(height + 15, row.Height);
 			Assert.Equal(selector.Height + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
 			Assert.Equal(selector.Bottom + 15, CellElement(grid, 1, "Qty").Rect.Top);
+		}
+
+		[Fact]
+		public void DraggingARowSelectorsEdgeRaisesBeforeRowResizeWhoseHandlerMayCancelOrChangeTheHeight()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
+			Drawn(grid).Dispose();
+			UltraGridRow row = grid.Rows[0];
+			int height = row.Height;
+			bool cancel = true;
+			grid.BeforeRowResize += (s, e) => { Assert.Same(row, e.Row); Assert.Equal(height + 15, e.NewHeight); e.Cancel = cancel; e.NewHeight += 5; };
+			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
+			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
+
+			for (int i = 0; i < 2; i++, cancel = false)
+			{
+				grid.Press(edge);
+				grid.Move(new Point(edge.X, edge.Y + 15));
+				grid.Release(new Point(edge.X, edge.Y + 15));
+				Assert.Equal(cancel ? height : height + 20, row.Height);
+			}
+		}
+
+		[Fact]
+		public void TheDeleteKeyDeletesTheSelectedRowsAfterBeforeRowsDeleted()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridRow[] deleted = null;
+			bool cancel = true;
+			grid.BeforeRowsDeleted += (s, e) => { deleted = e.Rows; e.Cancel = cancel; e.DisplayPromptMsg = false; };
+			grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1])));
+			UltraGridRow alder = grid.Rows[1];
+
+			KeyDown(grid, Keys.Delete);
+			Assert.Equal(new[] { alder }, deleted);
+			Assert.Equal(3, table.Rows.Count);
+
+			cancel = false;
+			KeyDown(grid, Keys.Delete);
+			Assert.Equal(new[] { "Cedar", "Birch" }, table.Rows.Cast<DataRow>().Select(r => (string)r["Customer"]));
+			Assert.Equal(2, grid.Rows.Count);
+			Assert.Equal(0, grid.Selected.Rows.Count);
+			Assert.Equal("Birch", ((TextUIElement)CellElement(grid, 1, "Customer").GetDescendant(typeof(TextUIElement))).Text);
 		}
 
 		[Fact]

@@ -139,6 +139,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ExternalSummaryShowsTheValueItsHandlerSets()
+		{
+			using (Form form = new Form())
+			{
+				UltraGrid grid = MakeGrid(form);
+				grid.DisplayLayout.Bands[0].Summaries.Add("Budget", SummaryType.External, grid.DisplayLayout.Bands[0].Columns["Price"]).DisplayFormat = "Budget = {0}";
+				grid.ExternalSummaryValue += (s, e) => e.SummaryValue.SetExternalSummaryValue(e.SummaryValue.ParentRows.Count * 100);
+
+				Assert.Equal(300, grid.Rows.SummaryValues["Budget"].Value);
+				Assert.Equal(new[] { "Budget = 300" }, FooterTexts(grid));
+
+				((DataTable)grid.DataSource).Rows.Add("Nib", 1m);
+				Assert.Equal(new[] { "Budget = 400" }, FooterTexts(grid));
+			}
+		}
+
+		[Fact]
 		public void FormulaSummaryComputesThroughTheCalcManager()
 		{
 			using (Form form = new Form())

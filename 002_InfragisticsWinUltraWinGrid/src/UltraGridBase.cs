@@ -504,6 +504,24 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowFilterChanged], value); }
 		}
 
+		public event EventHandler<BeforeRowsDeletedEventArgs> BeforeRowsDeleted
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowsDeleted], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowsDeleted], value); }
+		}
+
+		public event EventHandler<BeforeRowResizeEventArgs> BeforeRowResize
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
+		}
+
+		public event EventHandler<ExternalSummaryValueEventArgs> ExternalSummaryValue
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.ExternalSummaryValue], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.ExternalSummaryValue], value); }
+		}
+
 		/// <summary>One boxed key per event id: the handler list tells keys apart by reference.</summary>
 		internal static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
 
