@@ -12,6 +12,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Infragistics.UltraChart.Core;
+using Infragistics.UltraChart.Core.Layers;
 using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Data.Series;
 using Infragistics.UltraChart.Render;
@@ -37,6 +38,12 @@ namespace Tests
 			public void ClickMouse(Point p)
 			{
 				this.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+			}
+
+			public void DragMouse(Point from, Point to)
+			{
+				this.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+				this.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
 			}
 		}
 
@@ -140,6 +147,106 @@ namespace Tests
 			}
 		}
 
+		private static Axis Axis(UltraChart chart, string name)
+		{
+			return (Axis)chart.ChartCore.GetChartLayer().Grid[name];
+		}
+
+		[Fact]
+		public void HistogramDrawsTheColumnOfEachBinInsideThePlot()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				chart.ChartType = ChartType.HistogramChart;
+				chart.DataSource = new double[] { 52, 61, 75, 75, 93 };
+				chart.DataBind();
+				Paint(chart);
+				Box[] columns = chart.ChartCore.SceneGraph.OfType<Box>().Where(b => b.Layer is HistogramLayer).ToArray();
+				Assert.Equal(new double[] { 1, 1, 2, 1 }, columns.Select(b => (double)b.Value));
+				Assert.InRange(columns.Last().rect.Right, Axis(chart, "X").MapMaximum - 2, Axis(chart, "X").MapMaximum);
+				Assert.Contains(chart.ChartCore.SceneGraph.OfType<Text>(), t => t.text == "93");
+			}
+		}
+
+		[Fact]
+		public void PointsAddedToASeriesTheChartHoldsRepaintIt()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				chart.DataSource = null;
+				chart.DataBind();
+				NumericSeries series = new NumericSeries();
+				chart.Series.Add(series);
+				series.Points.Add(new NumericDataPoint(7, "a", false));
+				series.Points.Add(new NumericDataPoint(9, "b", false));
+				Paint(chart);
+				series.Points.Add(new NumericDataPoint(3, "c", false));
+				Assert.True(chart.ChartCore.Dirty);
+				Paint(chart);
+				Assert.Equal(3, chart.ChartCore.SceneGraph.OfType<Polyline>().Single().points.Length);
+				series.Points[0] = new NumericDataPoint(1, "a", false);
+				Assert.True(chart.ChartCore.Dirty);
+			}
+		}
+
+		[Fact]
+		public void ChartNeverShownSavesAtAnotherSizeAndResolution()
+		{
+			using (UltraChart chart = new UltraChart { Size = new Size(400, 300), ChartType = ChartType.LineChart })
+			{
+				chart.DataSource = Sales();
+				chart.DataBind();
+				chart.TitleTop.Text = "Sales";
+				MemoryStream png = new MemoryStream();
+				chart.SaveTo(png, ImageFormat.Png, new Size(800, 600), new SizeF(192, 192));
+				Assert.Equal(new Size(800, 600), new Bitmap(png).Size);
+
+				int extent = chart.TitleTop.Extent;
+				chart.SaveTo(new MemoryStream(), ImageFormat.Png, new Size(800, 600), new SizeF(192, 192), true);
+				Assert.Equal(extent, chart.TitleTop.Extent);
+			}
+		}
+
+		[Fact]
+		public void ZeroThatNullHandlingPlotsIsInsideTheAxis()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				DataTable table = Sales();
+				table.Rows[0][2] = DBNull.Value;
+				chart.DataSource = table;
+				chart.DataBind();
+				Paint(chart);
+				DataPoint zero = chart.ChartCore.SceneGraph.OfType<Polyline>().SelectMany(p => p.points).Single(p => p.Row == 0 && p.Column == 1);
+				Assert.Equal(0d, (double)Axis(chart, "Y").Minimum);
+				Assert.Equal((int)Axis(chart, "Y").MapMinimum, zero.point.Y);
+			}
+		}
+
+		[Fact]
+		public void TableWithoutANumericColumnShowsTheLayersMessage()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				DataTable names = new DataTable();
+				names.Columns.Add("Name", typeof(string));
+				names.Rows.Add("North");
+				chart.DataSource = names;
+				chart.DataBind();
+				Paint(chart);
+				Assert.Contains(chart.ChartCore.SceneGraph.OfType<Text>(), t => t.text == "SR_1014");
+				Assert.Empty(chart.ChartCore.SceneGraph.OfType<Polyline>());
+			}
+		}
+
 		[Fact]
 		public void MouseOverAndClickOnAPointRaiseDataEventsWithItsRowAndColumn()
 		{
@@ -177,6 +284,39 @@ namespace Tests
 				Bitmap crossed = Paint(chart);
 				Assert.True(CountColor(crossed.Clone(new Rectangle(199, 0, 3, 300), crossed.PixelFormat), Color.Gray) > 200);
 				Assert.True(CountColor(crossed.Clone(new Rectangle(0, 149, 400, 3), crossed.PixelFormat), Color.Gray) > 300);
+			}
+		}
+
+		[Fact]
+		public void DraggingAnAxisScrollBarScrollsAndScalesThePartOfTheRangeShown()
+		{
+			Form form;
+			MouseChart chart = OnForm<MouseChart>(out form);
+			using (form)
+			{
+				chart.Axis.X.ScrollScale.Visible = true;
+				chart.Axis.X.ScrollScale.Scale = 0.5;
+				Paint(chart);
+				Assert.Equal(1.5, (double)Axis(chart, "X").Maximum);
+				List<string> events = new List<string>();
+				chart.Scrolling += (s, e) => events.Add("scroll");
+				chart.Scaling += (s, e) => events.Add("scale");
+				Func<Box> thumb = () => chart.ChartCore.SceneGraph.OfType<Box>().Single(b => b.PE.Fill == Color.DarkGray);
+				int quarter = (int)(Axis(chart, "X").MapMaximum - Axis(chart, "X").MapMinimum) / 4;
+
+				Point middle = new Point(thumb().rect.Left + thumb().rect.Width / 2, thumb().rect.Top + 2);
+				chart.DragMouse(middle, middle + new Size(quarter, 0));
+				Assert.Equal(0.25, chart.Axis.X.ScrollScale.Scroll, 2);
+				Assert.True(chart.ChartCore.Dirty);
+				Paint(chart);
+				Assert.Equal(chart.Axis.X.ScrollScale.Scroll * 3, (double)Axis(chart, "X").Minimum, 6);
+
+				Point end = new Point(thumb().rect.Right - 2, middle.Y);
+				chart.DragMouse(end, end - new Size(quarter, 0));
+				Assert.Equal(0.25, chart.Axis.X.ScrollScale.Scale, 2);
+				Assert.Equal(new[] { "scroll", "scale" }, events);
+				Paint(chart);
+				Assert.Equal((chart.Axis.X.ScrollScale.Scroll + chart.Axis.X.ScrollScale.Scale) * 3, (double)Axis(chart, "X").Maximum, 6);
 			}
 		}
 

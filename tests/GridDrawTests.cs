@@ -46,12 +46,12 @@ namespace Tests
 			return found;
 		}
 
-		private static List<T> All<T>(UltraGrid grid) where T : UIElement
+		internal static List<T> All<T>(UltraGrid grid) where T : UIElement
 		{
 			return All(grid.DisplayLayout.GetUIElement(true), new List<T>());
 		}
 
-		private static string Text(UIElement element)
+		internal static string Text(UIElement element)
 		{
 			TextUIElement text = All(element, new List<TextUIElement>()).Find(t => true);
 			return null == text ? null : text.Text;
@@ -211,6 +211,22 @@ namespace Tests
 			Assert.True(cards[0].Rect.Right < cards[1].Rect.Left && cards[0].Rect.Top == cards[1].Rect.Top, "cards stand side by side");
 			Assert.Equal(new[] { "OrderId", "Item" }, All(area, new List<HeaderUIElement>()).GetRange(0, 2).ConvertAll(h => Text(h)));
 			Assert.Equal(new[] { "Id", "Customer", "Id", "Customer" }, All<HeaderUIElement>(grid).FindAll(h => h.Rect.Height > 0 && !(h.Parent is CardLabelAreaUIElement)).ConvertAll(h => Text(h)));
+		}
+
+		[Fact]
+		public void ACardViewBandWithASummaryAndEmptyRowsDrawsItsCardsAboveTheFooter()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Summaries.Add("Count", SummaryType.Count, band.Columns["Id"]);
+			grid.DisplayLayout.EmptyRowSettings.ShowEmptyRows = true;
+			band.RowLayoutStyle = RowLayoutStyle.CardView;
+
+			List<RowUIElement> cards = All(Assert.Single(All<CardAreaUIElement>(grid)), new List<RowUIElement>());
+			Rectangle footer = Assert.Single(All<SummaryFooterUIElement>(grid)).Rect;
+			Assert.Equal(2, cards.Count);
+			Assert.All(cards, card => Assert.True(card.Rect.Bottom <= footer.Top));
+			Assert.True(footer.Bottom <= All<EmptyRowUIElement>(grid)[0].Rect.Top);
 		}
 
 		[Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -246,6 +247,52 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DraggingARowSelectorsEdgeRaisesBeforeRowResizeWhoseHandlerMayCancelOrChangeTheHeight()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
+			Drawn(grid).Dispose();
+			UltraGridRow row = grid.Rows[0];
+			int height = row.Height;
+			bool cancel = true;
+			grid.BeforeRowResize += (s, e) => { Assert.Same(row, e.Row); Assert.Equal(height + 15, e.NewHeight); e.Cancel = cancel; e.NewHeight += 5; };
+			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
+			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
+
+			for (int i = 0; i < 2; i++, cancel = false)
+			{
+				grid.Press(edge);
+				grid.Move(new Point(edge.X, edge.Y + 15));
+				grid.Release(new Point(edge.X, edge.Y + 15));
+				Assert.Equal(cancel ? height : height + 20, row.Height);
+			}
+		}
+
+		[Fact]
+		public void TheDeleteKeyDeletesTheSelectedRowsAfterBeforeRowsDeleted()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridRow[] deleted = null;
+			bool cancel = true;
+			grid.BeforeRowsDeleted += (s, e) => { deleted = e.Rows; e.Cancel = cancel; e.DisplayPromptMsg = false; };
+			grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1])));
+			UltraGridRow alder = grid.Rows[1];
+
+			KeyDown(grid, Keys.Delete);
+			Assert.Equal(new[] { alder }, deleted);
+			Assert.Equal(3, table.Rows.Count);
+
+			cancel = false;
+			KeyDown(grid, Keys.Delete);
+			Assert.Equal(new[] { "Cedar", "Birch" }, table.Rows.Cast<DataRow>().Select(r => (string)r["Customer"]));
+			Assert.Equal(2, grid.Rows.Count);
+			Assert.Equal(0, grid.Selected.Rows.Count);
+			Assert.Equal("Birch", ((TextUIElement)CellElement(grid, 1, "Customer").GetDescendant(typeof(TextUIElement))).Text);
+		}
+
+		[Fact]
 		public void RowSelectorClickSelectsTheRow()
 		{
 			DataTable table;
@@ -264,6 +311,139 @@ namespace Tests
 				Assert.Equal(SystemColors.Highlight.ToArgb(), bitmap.GetPixel(selected.Right - 4, selected.Y + selected.Height / 2).ToArgb());
 				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(other.Right - 4, other.Y + other.Height / 2).ToArgb());
 			}
+		}
+
+		[Fact]
+		public void RowSelectorsTemplateButtonEditsTheRowAndOkWritesItsCells()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridRowEditTemplate template = new UltraGridRowEditTemplate { DisplayMode = RowEditTemplateDisplayMode.Modeless };
+			template.AddColumn("Qty");
+			grid.DisplayLayout.Override.RowEditTemplate = template;
+			grid.DisplayLayout.Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
+			Drawn(grid).Dispose();
+			object written = null;
+			grid.BeforeCellUpdate += (sender, e) => written = e.NewValue;
+			UltraGridRow row = grid.Rows[1];
+			Func<string, Control> control = text => System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<Control>(template.Controls), c => c.Text == text);
+
+			grid.Click(Center(Find<RowSelectorEditTemplateUIElement>(grid, e => ((RowSelectorUIElementBase)e.Parent).Row == row)));
+			Assert.True(template.IsShown);
+			Assert.Same(row, grid.ActiveRow);
+			Assert.Equal("Qty", control("Qty").Text);
+
+			// While the modeless template shows, the row's cells don't edit in place; a text that doesn't convert keeps it open.
+			grid.Click(Center(CellElement(grid, 1, "Customer")));
+			Assert.Null(EditBox(grid));
+			control("1").Text = "x";
+			((Button)control("OK")).PerformClick();
+			Assert.True(template.IsShown);
+			Assert.Equal(1, table.Rows[1]["Qty"]);
+
+			control("x").Text = "12";
+			((Button)control("OK")).PerformClick();
+			Assert.False(template.IsShown);
+			Assert.Equal(12, written);
+			Assert.Equal(12, table.Rows[1]["Qty"]);
+
+			grid.Click(Center(Find<RowSelectorEditTemplateUIElement>(grid, e => ((RowSelectorUIElementBase)e.Parent).Row == row)));
+			control("12").Text = "40";
+			((Button)control("Cancel")).PerformClick();
+			Assert.False(template.IsShown);
+			Assert.Equal(12, table.Rows[1]["Qty"]);
+		}
+
+		private static CellUIElement TemplateCell(UltraGrid grid, string key)
+		{
+			return Find<CellUIElement>(grid, e => e.Row.IsTemplateAddRow && e.Column.Key == key);
+		}
+
+		[Fact]
+		public void TypingIntoTheTemplateAddRowAddsARowThatIsCommittedWhenLeft()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			BeforeRowInsertEventArgs insert = null;
+			grid.BeforeRowInsert += (sender, e) => insert = e;
+			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+
+			// The template row shows below the rows; a click into it and a typed value add an item holding the value.
+			Assert.Equal(CellElement(grid, 2, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+			Assert.Equal("AccessibleName_TemplateAddRow", grid.AccessibilityObject.GetChild(0).GetChild(4).Name);
+			grid.Click(Center(TemplateCell(grid, "Customer")));
+			EditBox(grid).SelectedText = "Dogwood";
+			KeyDown(EditBox(grid), Keys.Enter);
+
+			Assert.Same(grid.DisplayLayout.Bands[0], insert.Band);
+			Assert.Null(insert.ParentRow);
+			UltraGridRow added = grid.ActiveRow;
+			Assert.True(added.IsAddRow);
+			Assert.Equal(3, added.Index);
+			Assert.Equal("Dogwood", ((TextUIElement)CellElement(grid, 3, "Customer").GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Equal(3, table.Rows.Count);
+			Assert.Equal(CellElement(grid, 3, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+
+			// Leaving the row commits the item to the table.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			Assert.False(added.IsAddRow);
+			Assert.Equal("Dogwood", table.Rows[3]["Customer"]);
+		}
+
+		[Fact]
+		public void ACanceledInsertOrAListThatCantAddAddsNoRow()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Top;
+			grid.BeforeRowInsert += (sender, e) => e.Cancel = true;
+
+			Assert.True(TemplateCell(grid, "Qty").Rect.Bottom <= CellElement(grid, 0, "Qty").Rect.Top);
+			grid.Click(Center(TemplateCell(grid, "Qty")));
+			EditBox(grid).SelectedText = "4";
+			KeyDown(EditBox(grid), Keys.Enter);
+			Assert.Equal(3, grid.Rows.Count);
+			Assert.NotNull(EditBox(grid));
+			KeyDown(EditBox(grid), Keys.Escape);
+
+			table.DefaultView.AllowNew = false;
+			Assert.Null(TemplateCell(grid, "Qty"));
+		}
+
+		[Fact]
+		public void AnAddNewBoxButtonAddsARowToItsBandsActiveRows()
+		{
+			DataTable orders;
+			UserGrid grid = ShownGrid(out orders);
+			DataSet set = new DataSet();
+			set.Tables.Add(orders);
+			DataTable lines = set.Tables.Add("Lines");
+			lines.Columns.Add("Customer", typeof(string));
+			set.Relations.Add("Lines", orders.Columns["Customer"], lines.Columns["Customer"]);
+			grid.SetDataBinding(set, "Orders");
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			BeforeRowInsertEventArgs insert = null;
+			grid.BeforeRowInsert += (sender, e) => insert = e;
+
+			// With no active order the lines button can't add; once an order is active, it adds a line under it.
+			AddNewRowButtonUIElement linesButton = Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Lines");
+			grid.Click(Center(linesButton));
+			Assert.Null(insert);
+			grid.Click(Center(CellElement(grid, 1, "Qty")));
+			grid.Click(Center(linesButton));
+
+			UltraGridRow line = grid.ActiveRow;
+			Assert.Same(grid.Rows[1], insert.ParentRow);
+			Assert.Same(grid.DisplayLayout.Bands[1], insert.Band);
+			Assert.Same(line, grid.Rows[1].ChildBands[0].Rows[0]);
+			Assert.True(grid.Rows[1].Expanded);
+			Assert.Equal("Alder", line.Cells["Customer"].Value);
+			Assert.NotNull(Find<RowSelectorUIElementBase>(grid, e => e.Row == line));
+
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.Same(grid.Rows[3], grid.ActiveRow);
+			Assert.Equal(1, lines.Rows.Count);
 		}
 	}
 }

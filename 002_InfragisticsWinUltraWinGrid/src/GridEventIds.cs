@@ -15,8 +15,11 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeColRegionScroll,
 		BeforeRowFilterChanged,
 		BeforeRowRegionScroll,
+		BeforeRowResize,
+		BeforeRowsDeleted,
 		BeforeSelectChange,
 		BeforeSortChange,
+		ExternalSummaryValue,
 		GestureCompleted,
 		GestureQueryStatus,
 		GestureStarting,
@@ -42,5 +45,6 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeRowFilterDropDownPopulate,
 		BeforeGroupPosChanged,
 		AfterGroupPosChanged,
+		BeforeRowInsert,
 	}
 }

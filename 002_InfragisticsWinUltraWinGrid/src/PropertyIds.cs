@@ -286,6 +286,7 @@ namespace Infragistics.Win.UltraWinGrid
 		TabIndex,
 		TabNavigation,
 		TabStop,
+		TemplateAddRowLocation,
 		TipStyleCell,
 		TransparentDragDrop,
 		UseEditorMaskSettings,

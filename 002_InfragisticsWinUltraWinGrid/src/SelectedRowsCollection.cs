@@ -3,10 +3,16 @@ using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The selected rows; a change repaints their grid.</summary>
+	/// <summary>The selected rows.</summary>
 	public class SelectedRowsCollection : IEnumerable
 	{
 		internal readonly ArrayList list = new ArrayList();
+		private readonly UltraGrid grid;
+
+		internal SelectedRowsCollection(UltraGrid grid)
+		{
+			this.grid = grid;
+		}
 
 		public int Count
 		{
@@ -26,24 +32,25 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void Add(UltraGridRow item)
 		{
 			if (!this.list.Contains(item))
-			{
 				this.list.Add(item);
-				item.Layout.DirtyGridElement();
-			}
 		}
 
+		/// <summary>Unselects the row; in the grid's selection through BeforeSelectChange (which may cancel) and AfterSelectChange.</summary>
 		public void Remove(UltraGridRow item)
 		{
-			this.list.Remove(item);
-			item.Layout.DirtyGridElement();
+			if (null == this.grid)
+				this.list.Remove(item);
+			else if (this.Contains(item))
+				this.grid.InternalSelectItem(item, false, false);
 		}
 
+		/// <summary>Unselects every row, through the select-change events as Remove does.</summary>
 		public void Clear()
 		{
-			foreach (UltraGridRow row in this.list)
-				row.Layout.DirtyGridElement();
-
-			this.list.Clear();
+			if (null == this.grid)
+				this.list.Clear();
+			else if (this.Count > 0)
+				this.grid.InternalSelectItem(this[0], true, false);
 		}
 
 		internal void InternalClear()

@@ -187,17 +187,20 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Places each row's cells by their visible columns' row-layout origins and spans.</summary>
 		internal Infragistics.Win.Layout.GridBagLayoutManager LayoutManager
 		{
-			get
-			{
-				Infragistics.Win.Layout.GridBagLayoutManager manager = new Infragistics.Win.Layout.GridBagLayoutManager();
-				foreach (UltraGridColumn column in this.columns)
-				{
-					if (!column.HiddenResolved)
-						manager.LayoutItems.Add(column);
-				}
+			get { return this.GetLayoutManager(false); }
+		}
 
-				return manager;
+		/// <summary>Places the visible columns' cells, or their headers, by the columns' row-layout origins and spans (in group layout inside their groups).</summary>
+		internal Infragistics.Win.Layout.GridBagLayoutManager GetLayoutManager(bool headers)
+		{
+			Infragistics.Win.Layout.GridBagLayoutManager manager = new Infragistics.Win.Layout.GridBagLayoutManager();
+			foreach (UltraGridColumn column in this.columns)
+			{
+				if (!column.HiddenResolved)
+					manager.LayoutItems.Add(headers ? (Infragistics.Win.Layout.ILayoutItem)column.Header : column);
 			}
+
+			return manager;
 		}
 
 		/// <summary>The headers of the visible columns, in column order; where groups show, group by group (a column in no group doesn't show).</summary>
@@ -311,14 +314,16 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The height of the row layout at its cells' preferred sizes (laid out in ample room; rows weighted in height take the room).</summary>
 		internal int RowLayoutPreferredHeight
 		{
-			get
-			{
-				int height = 0;
-				foreach (Rectangle rect in this.LayoutManager.GetLayoutItemDimensions(new LayoutContainerCalcSize(new Size(short.MaxValue, short.MaxValue)), null).Values)
-					height = Math.Max(height, rect.Bottom);
+			get { return PreferredHeight(this.LayoutManager); }
+		}
 
-				return height;
-			}
+		private static int PreferredHeight(Infragistics.Win.Layout.GridBagLayoutManager manager)
+		{
+			int height = 0;
+			foreach (Rectangle rect in manager.GetLayoutItemDimensions(new LayoutContainerCalcSize(new Size(short.MaxValue, short.MaxValue)), null).Values)
+				height = Math.Max(height, rect.Bottom);
+
+			return height;
 		}
 
 		/// <summary>Whether the band places its cells by row layout.</summary>
@@ -455,9 +460,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
+		/// <summary>Row layout lays the headers out in the band's headers area, apart from the cells.</summary>
 		internal bool AreColumnHeadersInSeparateLayoutArea
 		{
-			get { return false; }
+			get { return true; }
 		}
 
 		internal bool ContainsColumnWithVisibleHeaderCheckBoxOnTopOrBottom
@@ -797,10 +803,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>Row edit templates are not offered until they come in.</summary>
+		/// <summary>How the band's rows offer their edit template, as the override says; not at all without a template.</summary>
 		internal RowEditTemplateUIType RowEditTemplateUITypeResolved
 		{
-			get { return RowEditTemplateUIType.None; }
+			get { return null == this.Override.RowEditTemplateResolved( this ) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved( this ); }
 		}
 
 		internal UIElementBorderStyle BorderStyleRowSelectorResolved
@@ -828,9 +834,16 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return RowSizing.Fixed == this.RowSizingResolved; }
 		}
 
+		/// <summary>Sets the row's height after BeforeRowResize, whose handler may cancel or change the new height.</summary>
 		internal void ResizeRow(UltraGridRow row, int height, bool userAction)
 		{
-			row.Height = Math.Max(row.MinRowHeight, height);
+			BeforeRowResizeEventArgs e = new BeforeRowResizeEventArgs(row, Math.Max(row.MinRowHeight, height));
+
+			if (null != this.Layout.Grid)
+				this.Layout.Grid.FireEvent(GridEventIds.BeforeRowResize, e);
+
+			if (!e.Cancel)
+				row.Height = Math.Max(row.MinRowHeight, e.NewHeight);
 		}
 
 		/// <summary>Sizes a row layout item by the drag's delta after BeforeRowLayoutItemResized (which may cancel or change the size), then raises AfterRowLayoutItemResized.</summary>
@@ -999,7 +1012,7 @@ namespace Infragistics.Win.UltraWinGrid
 			height += this.GroupHeadersHeight;
 
 			if (this.ColHeadersVisible)
-				height += MaxHeight(this.OrderedColumnHeaders);
+				height += this.UseRowLayoutResolved ? PreferredHeight(this.GetLayoutManager(true)) : MaxHeight(this.OrderedColumnHeaders);
 
 			return height;
 		}

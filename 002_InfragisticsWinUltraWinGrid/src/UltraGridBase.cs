@@ -89,6 +89,10 @@ namespace Infragistics.Win.UltraWinGrid
 				if (null != this.activeCell && this.activeCell.Row != value)
 					this.activeCell = null;
 
+				// A row added through the grid is committed to its list once it is left.
+				if (null != this.activeRow && this.activeRow.IsAddRow)
+					this.activeRow.Update();
+
 				this.activeRow = value;
 				this.layout.DirtyGridElement();
 
@@ -393,19 +397,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Touch
 
-		/// <summary>A touch pan at a point: the rows under it follow the finger, a row for each row's height it moves.</summary>
-		internal void Pan(System.Drawing.Point clientPos, int deltaY)
-		{
-			Infragistics.Win.Touch.GestureInfo info = GestureConsumer.GetGestureInfo(this.DisplayLayout, clientPos);
-
-			if (null == info.VerticalScrollBarInfo || 0 == (info.AllowedGestures & Infragistics.Win.Touch.GestureModes.Pan))
-				return;
-
-			GestureConsumer.StartGesture(this, null, this.ActiveCell, null);
-			RowScrollRegion rsr = (RowScrollRegion)info.ContainerElement.GetContext(typeof(RowScrollRegion));
-			rsr.ScrollPosition -= GestureConsumer.ConvertPixelsToScrollUnits(this.DisplayLayout, info.ContainerElement, Orientation.Vertical, deltaY);
-		}
-
 		/// <summary>A grid that decides vertical mouse panning itself answers here; null leaves it to the rows' scroll bar.</summary>
 		internal virtual bool? GetExternalSupportsVerticalMousePanning(ColScrollRegion csr)
 		{
@@ -522,6 +513,24 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowFilterChanged], value); }
 		}
 
+		public event EventHandler<BeforeRowsDeletedEventArgs> BeforeRowsDeleted
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowsDeleted], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowsDeleted], value); }
+		}
+
+		public event EventHandler<BeforeRowResizeEventArgs> BeforeRowResize
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
+		}
+
+		public event EventHandler<ExternalSummaryValueEventArgs> ExternalSummaryValue
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.ExternalSummaryValue], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.ExternalSummaryValue], value); }
+		}
+
 		/// <summary>One boxed key per event id: the handler list tells keys apart by reference.</summary>
 		internal static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
 
@@ -623,6 +632,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterGroupPosChanged], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterGroupPosChanged], value); }
+		}
+
+		public event EventHandler<BeforeRowInsertEventArgs> BeforeRowInsert
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
 		}
 
 		#endregion // Events

@@ -21,6 +21,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRowDataErrorInfo dataErrorInfo;
 		private ResolvedUltraGridRowDataErrorInfo resolvedUltraGridRowDataErrorInfo;
 		private AccessibleObject accessibilityObject;
+		internal bool isAddRow;
 
 		#endregion // Member Variables
 
@@ -183,10 +184,10 @@ namespace Infragistics.Win.UltraWinGrid
 			this.Layout.BumpScrollableRowCountVersion();
 		}
 
-		/// <summary>True when the row is hidden, or its band is.</summary>
+		/// <summary>True when the row is hidden, or its band or parent row is, or the filters hide it (not a special row or a row still being added).</summary>
 		public virtual bool HiddenResolved
 		{
-			get { return this.hidden || this.band.Hidden || this.IsFilteredOut || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
+			get { return this.hidden || this.band.Hidden || (!this.IsSpecialRow && !this.isAddRow && this.IsFilteredOut) || (null != this.ParentRow && this.ParentRow.HiddenResolved); }
 		}
 
 		private int filtersVersion = -1;
@@ -331,11 +332,28 @@ namespace Infragistics.Win.UltraWinGrid
 			this.NotifyPropChange(PropertyIds.Cell);
 			this.Layout.BumpRowFiltersVersion();
 
-			if (null != grid && null != grid.CalcManager)
-				grid.CalcManager.NotifyValueChanged((Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[column].CalcReference);
-
+			this.NotifyCalcManager(column, false);
 			this.parentCollection.SummaryValues.FireValuesChanged(summaries);
 			return true;
+		}
+
+		/// <summary>Has the grid's calc manager recompute what reads the row's cell of the column (with no column, each of its cells), those of a new row as added.</summary>
+		internal void NotifyCalcManager(UltraGridColumn column, bool added)
+		{
+			UltraGridBase grid = this.Layout.Grid;
+
+			if (null == grid || null == grid.CalcManager)
+				return;
+
+			foreach (UltraGridColumn each in null == column ? (IEnumerable)this.band.Columns : new[] { column })
+			{
+				Infragistics.Win.CalcEngine.IUltraCalcReference cell = (Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[each].CalcReference;
+
+				if (added)
+					grid.CalcManager.AddRowReference(cell);
+				else
+					grid.CalcManager.NotifyValueChanged(cell);
+			}
 		}
 
 		private static object ConvertToType(object val, Type type)
@@ -354,15 +372,32 @@ namespace Infragistics.Win.UltraWinGrid
 			return Convert.ChangeType(val, target, System.Globalization.CultureInfo.CurrentCulture);
 		}
 
-		/// <summary>Commits the pending changes of the row to its data source.</summary>
+		/// <summary>Commits the pending changes of the row to its data source; an item added through the grid stays in its list.</summary>
 		public virtual bool Update()
 		{
 			IEditableObject editable = this.listObject as IEditableObject;
+			ICancelAddNew addNew = this.parentCollection.List as ICancelAddNew;
 
 			if (null != editable)
 				editable.EndEdit();
 
+			if (this.isAddRow && null != addNew)
+				addNew.EndNew(this.ListIndex);
+
+			this.isAddRow = false;
 			return true;
+		}
+
+		/// <summary>Takes an item added through the grid, and not yet committed, out of its list again.</summary>
+		internal void CancelAddNew()
+		{
+			ICancelAddNew addNew = this.parentCollection.List as ICancelAddNew;
+			IEditableObject editable = this.listObject as IEditableObject;
+
+			if (null != addNew)
+				addNew.CancelNew(this.ListIndex);
+			else if (null != editable)
+				editable.CancelEdit();
 		}
 
 		/// <summary>Raises InitializeRow for the row just made.</summary>
@@ -474,12 +509,20 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>Takes the row, whose item has left the list, out of the grid's selection between BeforeSelectChange and AfterSelectChange.</summary>
+		internal void LeaveSelection()
+		{
+			UltraGrid grid = this.Layout.Grid as UltraGrid;
+			this.FireAfterSelectionChangeForRowThatWasDeleted(grid, this.FireBeforeSelectionChangeForRowAboutToBeDeleted(grid));
+		}
+
 		/// <summary>Text the row shows as its description (auto preview, accessible value).</summary>
 		public string Description { get; set; }
 
+		/// <summary>True for a row added through the grid until it is committed (left).</summary>
 		public virtual bool IsAddRow
 		{
-			get { return false; }
+			get { return this.isAddRow; }
 		}
 
 		public virtual bool IsTemplateAddRow
@@ -620,10 +663,10 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
-		/// <summary>The template the row is edited in; row edit templates are not written yet.</summary>
+		/// <summary>The template the row is edited in, as its band's override or the layout's says.</summary>
 		internal UltraGridRowEditTemplate RowEditTemplateResolved
 		{
-			get { return null; }
+			get { return this.band.Override.RowEditTemplateResolved(this.band); }
 		}
 
 		#endregion // Cells as shown

@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using Infragistics.UltraChart.Data;
 using Infragistics.UltraChart.Data.Series;
 using Infragistics.UltraChart.Resources;
@@ -36,18 +38,16 @@ namespace Infragistics.UltraChart.Core.Layers
 			this.Maximum = (double)(spacing.GroupCount - 1);
 		}
 
-		protected override object TickValue(double value)
+		/// <summary>A tick at each whole item in the range.</summary>
+		protected override ArrayList GetTickValues()
 		{
-			return (int)value;
+			ArrayList ticks = new ArrayList();
+			for (int item = (int)Math.Ceiling(this.ToDouble(this.Minimum) - 1e-9); item <= this.ToDouble(this.Maximum) + 1e-9; item++)
+				ticks.Add(item);
+			return ticks;
 		}
 
-		/// <summary>An item a tick.</summary>
-		public override double GetTickInterval()
-		{
-			return 1;
-		}
-
-		/// <summary>The item's label: the column label, or by series the label of the index-th point over all series.</summary>
+		/// <summary>The item's label: the column label, or by series the label of the index-th point over all series; none past the data.</summary>
 		protected override string GetLabel(object value, int index)
 		{
 			IChartData data = this.ChartData;
@@ -69,7 +69,7 @@ namespace Infragistics.UltraChart.Core.Layers
 			}
 			else if (data != null && item >= 0 && item < data.GetColumnCount())
 				label = System.Convert.ToString(data.GetColumnLabel(item));
-			return this.FormatLabel(value, label ?? item.ToString());
+			return this.FormatLabel(value, label ?? (data == null ? item.ToString() : ""));
 		}
 	}
 }
