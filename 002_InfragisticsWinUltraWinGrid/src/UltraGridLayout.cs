@@ -1153,6 +1153,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		public UltraGridLayout()
 		{
 			this.bands = new BandsCollection(this);
+			this.bands.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.sortedBands = this.bands;
 		}
 
