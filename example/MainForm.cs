@@ -60,7 +60,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, an edit template for the orders, and a column chooser.
+		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
+		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -93,6 +94,8 @@ namespace Example
 			linesBand.Summaries.Add("TotalSum", SummaryType.Sum, linesBand.Columns["Total"]).DisplayFormat = "Sum = {0}";
 			linesBand.SummaryFooterCaption = "Order total";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
+			linesBand.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+			grid.DisplayLayout.AddNewBox.Hidden = false;
 			grid.Rows[0].Expanded = true;
 			UltraGridRowEditTemplate orderTemplate = new UltraGridRowEditTemplate();
 			orderTemplate.AddColumn("Customer");

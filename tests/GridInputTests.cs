@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -127,11 +128,17 @@ namespace Tests
 			UserGrid grid = ShownGrid(out table);
 			UltraGridColumn customer = grid.DisplayLayout.Bands[0].Columns["Customer"];
 			HeaderUIElement header = Find<HeaderUIElement>(grid, e => e.Header == customer.Header);
+			table.Rows[2]["Customer"] = "Alder";
+			grid.DisplayLayout.Override.MergedCellStyle = MergedCellStyle.OnlyWhenSorted;
+			GridDrawTests.Painted(grid);
 
+			// The click sorts the rows; the next paint shows them in order, the arrow, and the equal cells merged.
 			grid.Click(Center(header));
 			Assert.Equal(SortIndicator.Ascending, customer.SortIndicator);
-			Assert.Equal("Alder", CellElement(grid, 0, "Customer").Row.Cells[customer].Text);
-			Assert.Equal("Alder", ((TextUIElement)CellElement(grid, 0, "Customer").GetDescendant(typeof(TextUIElement))).Text);
+			UIElement drawn = GridDrawTests.Painted(grid);
+			Assert.Equal(new object[] { 1, 2, 3 }, GridDrawTests.All(drawn, new System.Collections.Generic.List<RowUIElement>()).ConvertAll(r => r.Row.Cells["Qty"].Value));
+			Assert.NotNull(Find<SortIndicatorUIElement>(drawn, e => true));
+			Assert.Equal("Alder", ((TextUIElement)Find<MergedCellUIElement>(drawn, e => true).GetDescendant(typeof(TextUIElement))).Text);
 
 			int width = customer.Width;
 			Point edge = new Point(header.Rect.Right - 2, header.Rect.Y + header.Rect.Height / 2);
@@ -181,6 +188,39 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NavigationKeysEndAnEditAsEnterDoesAndTheGridKeepsTheFocus()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+
+			// Down on a refused value stays in edit; after Escape the grid has the focus back.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			EditBox(grid).SelectedText = "x";
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Down, 0);
+			Assert.True(grid.ActiveCell.IsInEditMode);
+			KeyDown(EditBox(grid), Keys.Escape);
+			Assert.True(grid.Focused);
+
+			// Down writes the value and moves to the next row; Tab ends the edit too, and the text box goes.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			EditBox(grid).SelectedText = "7";
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Down, 0);
+			Assert.Equal(7, table.Rows[0]["Qty"]);
+			Assert.Same(grid.Rows[1], grid.ActiveRow);
+			Assert.Null(EditBox(grid));
+			grid.Click(Center(CellElement(grid, 1, "Customer")));
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Tab, 0);
+			Assert.Null(EditBox(grid));
+			Assert.Equal("Qty", grid.ActiveCell.Column.Key);
+
+			// After Enter a click on a row selector selects the row.
+			grid.Click(Center(CellElement(grid, 2, "Customer")));
+			KeyDown(EditBox(grid), Keys.Enter);
+			grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[0])));
+			Assert.True(grid.Rows[0].Selected);
+		}
+
+		[Fact]
 		public void DraggingARowSelectorsBottomEdgeSizesTheRowWhereRowSizingAllows()
 		{
 			DataTable table;
@@ -204,6 +244,52 @@ namespace Tests
 			Assert.Equal(height + 15, row.Height);
 			Assert.Equal(selector.Height + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
 			Assert.Equal(selector.Bottom + 15, CellElement(grid, 1, "Qty").Rect.Top);
+		}
+
+		[Fact]
+		public void DraggingARowSelectorsEdgeRaisesBeforeRowResizeWhoseHandlerMayCancelOrChangeTheHeight()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
+			Drawn(grid).Dispose();
+			UltraGridRow row = grid.Rows[0];
+			int height = row.Height;
+			bool cancel = true;
+			grid.BeforeRowResize += (s, e) => { Assert.Same(row, e.Row); Assert.Equal(height + 15, e.NewHeight); e.Cancel = cancel; e.NewHeight += 5; };
+			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
+			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
+
+			for (int i = 0; i < 2; i++, cancel = false)
+			{
+				grid.Press(edge);
+				grid.Move(new Point(edge.X, edge.Y + 15));
+				grid.Release(new Point(edge.X, edge.Y + 15));
+				Assert.Equal(cancel ? height : height + 20, row.Height);
+			}
+		}
+
+		[Fact]
+		public void TheDeleteKeyDeletesTheSelectedRowsAfterBeforeRowsDeleted()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridRow[] deleted = null;
+			bool cancel = true;
+			grid.BeforeRowsDeleted += (s, e) => { deleted = e.Rows; e.Cancel = cancel; e.DisplayPromptMsg = false; };
+			grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1])));
+			UltraGridRow alder = grid.Rows[1];
+
+			KeyDown(grid, Keys.Delete);
+			Assert.Equal(new[] { alder }, deleted);
+			Assert.Equal(3, table.Rows.Count);
+
+			cancel = false;
+			KeyDown(grid, Keys.Delete);
+			Assert.Equal(new[] { "Cedar", "Birch" }, table.Rows.Cast<DataRow>().Select(r => (string)r["Customer"]));
+			Assert.Equal(2, grid.Rows.Count);
+			Assert.Equal(0, grid.Selected.Rows.Count);
+			Assert.Equal("Birch", ((TextUIElement)CellElement(grid, 1, "Customer").GetDescendant(typeof(TextUIElement))).Text);
 		}
 
 		[Fact]
@@ -266,6 +352,98 @@ namespace Tests
 			((Button)control("Cancel")).PerformClick();
 			Assert.False(template.IsShown);
 			Assert.Equal(12, table.Rows[1]["Qty"]);
+		}
+
+		private static CellUIElement TemplateCell(UltraGrid grid, string key)
+		{
+			return Find<CellUIElement>(grid, e => e.Row.IsTemplateAddRow && e.Column.Key == key);
+		}
+
+		[Fact]
+		public void TypingIntoTheTemplateAddRowAddsARowThatIsCommittedWhenLeft()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			BeforeRowInsertEventArgs insert = null;
+			grid.BeforeRowInsert += (sender, e) => insert = e;
+			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+
+			// The template row shows below the rows; a click into it and a typed value add an item holding the value.
+			Assert.Equal(CellElement(grid, 2, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+			Assert.Equal("AccessibleName_TemplateAddRow", grid.AccessibilityObject.GetChild(0).GetChild(4).Name);
+			grid.Click(Center(TemplateCell(grid, "Customer")));
+			EditBox(grid).SelectedText = "Dogwood";
+			KeyDown(EditBox(grid), Keys.Enter);
+
+			Assert.Same(grid.DisplayLayout.Bands[0], insert.Band);
+			Assert.Null(insert.ParentRow);
+			UltraGridRow added = grid.ActiveRow;
+			Assert.True(added.IsAddRow);
+			Assert.Equal(3, added.Index);
+			Assert.Equal("Dogwood", ((TextUIElement)CellElement(grid, 3, "Customer").GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Equal(3, table.Rows.Count);
+			Assert.Equal(CellElement(grid, 3, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+
+			// Leaving the row commits the item to the table.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			Assert.False(added.IsAddRow);
+			Assert.Equal("Dogwood", table.Rows[3]["Customer"]);
+		}
+
+		[Fact]
+		public void ACanceledInsertOrAListThatCantAddAddsNoRow()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Top;
+			grid.BeforeRowInsert += (sender, e) => e.Cancel = true;
+
+			Assert.True(TemplateCell(grid, "Qty").Rect.Bottom <= CellElement(grid, 0, "Qty").Rect.Top);
+			grid.Click(Center(TemplateCell(grid, "Qty")));
+			EditBox(grid).SelectedText = "4";
+			KeyDown(EditBox(grid), Keys.Enter);
+			Assert.Equal(3, grid.Rows.Count);
+			Assert.NotNull(EditBox(grid));
+			KeyDown(EditBox(grid), Keys.Escape);
+
+			table.DefaultView.AllowNew = false;
+			Assert.Null(TemplateCell(grid, "Qty"));
+		}
+
+		[Fact]
+		public void AnAddNewBoxButtonAddsARowToItsBandsActiveRows()
+		{
+			DataTable orders;
+			UserGrid grid = ShownGrid(out orders);
+			DataSet set = new DataSet();
+			set.Tables.Add(orders);
+			DataTable lines = set.Tables.Add("Lines");
+			lines.Columns.Add("Customer", typeof(string));
+			set.Relations.Add("Lines", orders.Columns["Customer"], lines.Columns["Customer"]);
+			grid.SetDataBinding(set, "Orders");
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			BeforeRowInsertEventArgs insert = null;
+			grid.BeforeRowInsert += (sender, e) => insert = e;
+
+			// With no active order the lines button can't add; once an order is active, it adds a line under it.
+			AddNewRowButtonUIElement linesButton = Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Lines");
+			grid.Click(Center(linesButton));
+			Assert.Null(insert);
+			grid.Click(Center(CellElement(grid, 1, "Qty")));
+			grid.Click(Center(linesButton));
+
+			UltraGridRow line = grid.ActiveRow;
+			Assert.Same(grid.Rows[1], insert.ParentRow);
+			Assert.Same(grid.DisplayLayout.Bands[1], insert.Band);
+			Assert.Same(line, grid.Rows[1].ChildBands[0].Rows[0]);
+			Assert.True(grid.Rows[1].Expanded);
+			Assert.Equal("Alder", line.Cells["Customer"].Value);
+			Assert.NotNull(Find<RowSelectorUIElementBase>(grid, e => e.Row == line));
+
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.Same(grid.Rows[3], grid.ActiveRow);
+			Assert.Equal(1, lines.Rows.Count);
 		}
 	}
 }

@@ -89,6 +89,7 @@ namespace Infragistics.Win.UltraWinGrid
 			foreach (UltraGridRow selectedRow in newSelection.Rows)
 				this.Selected.Rows.Add(selectedRow);
 
+			this.DisplayLayout.DirtyGridElement();
 			this.FireEvent(GridEventIds.AfterSelectChange, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
 			return true;
 		}
@@ -109,6 +110,23 @@ namespace Infragistics.Win.UltraWinGrid
 
 			for (int i = from; i <= to; i++)
 				this.InternalSelectItem(row.ParentCollection[i], clearExisting && i == from, select);
+		}
+
+		/// <summary>Deletes the selected rows' items from their lists after BeforeRowsDeleted; its cancel, or No to the prompt its DisplayPromptMsg asks for, keeps them.</summary>
+		public void DeleteSelectedRows()
+		{
+			if (!this.HasSelectedBeenAllocated || 0 == this.Selected.Rows.Count)
+				return;
+
+			UltraGridRow[] rows = (UltraGridRow[])this.Selected.Rows.list.ToArray(typeof(UltraGridRow));
+			BeforeRowsDeletedEventArgs e = new BeforeRowsDeletedEventArgs(rows, true);
+			this.FireEvent(GridEventIds.BeforeRowsDeleted, e);
+
+			if (e.Cancel || (e.DisplayPromptMsg && DialogResult.Yes != MessageBox.Show(this, SR.GetString("DeleteRowsPrompt", rows.Length), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question)))
+				return;
+
+			foreach (UltraGridRow row in rows)
+				row.ParentCollection.DeleteRow(row);
 		}
 
 		#region Column chooser
@@ -192,8 +210,22 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			base.OnKeyDown(e);
 
-			if (!e.Handled)
+			if (!e.Handled && Keys.Delete == e.KeyCode)
+				this.DeleteSelectedRows();
+			else if (!e.Handled)
 				e.Handled = this.PerformNavigationKey(e.KeyCode, e.Shift);
+		}
+
+		/// <summary>Up, Down, Page Up, Page Down and Tab reach the grid from a cell's editor too: the edit ends as Enter ends it (a refused value stays in edit), then the active cell moves.</summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			Keys key = keyData & ~Keys.Shift;
+			UltraGridCell cell = this.CellInEditMode;
+
+			if (null != cell && cell.IsInEditMode && (Keys.Up == key || Keys.Down == key || Keys.PageUp == key || Keys.PageDown == key || Keys.Tab == key))
+				return !cell.ExitEditMode(false) || this.PerformNavigationKey(key, key != keyData);
+
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 
 		/// <summary>Moves the active cell as an arrow key, Tab or Page Up/Down says, and scrolls it into view.</summary>

@@ -31,6 +31,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.layout = layout;
 			this.columns = new ColumnsCollection(this);
+			this.columns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
 		#region Properties
@@ -833,9 +834,16 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return RowSizing.Fixed == this.RowSizingResolved; }
 		}
 
+		/// <summary>Sets the row's height after BeforeRowResize, whose handler may cancel or change the new height.</summary>
 		internal void ResizeRow(UltraGridRow row, int height, bool userAction)
 		{
-			row.Height = Math.Max(row.MinRowHeight, height);
+			BeforeRowResizeEventArgs e = new BeforeRowResizeEventArgs(row, Math.Max(row.MinRowHeight, height));
+
+			if (null != this.Layout.Grid)
+				this.Layout.Grid.FireEvent(GridEventIds.BeforeRowResize, e);
+
+			if (!e.Cancel)
+				row.Height = Math.Max(row.MinRowHeight, e.NewHeight);
 		}
 
 		/// <summary>Sizes a row layout item by the drag's delta after BeforeRowLayoutItemResized (which may cancel or change the size), then raises AfterRowLayoutItemResized.</summary>

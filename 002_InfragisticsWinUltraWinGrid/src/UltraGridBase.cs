@@ -28,6 +28,14 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.layout = new UltraGridLayout();
 			this.layout.InitGrid(this);
+			this.layout.SubObjectPropChanged += this.OnLayoutPropChanged;
+		}
+
+		/// <summary>A change of the layout's bands, their columns or headers: the rows and their elements are laid out anew.</summary>
+		private void OnLayoutPropChanged(object sender, Infragistics.Shared.PropChangeEventArgs e)
+		{
+			if (PropertyIds.Bands.Equals(e.ChangeInfo.PropId))
+				this.layout.BumpScrollableRowCountVersion();
 		}
 
 		#endregion // Constructor
@@ -81,7 +89,12 @@ namespace Infragistics.Win.UltraWinGrid
 				if (null != this.activeCell && this.activeCell.Row != value)
 					this.activeCell = null;
 
+				// A row added through the grid is committed to its list once it is left.
+				if (null != this.activeRow && this.activeRow.IsAddRow)
+					this.activeRow.Update();
+
 				this.activeRow = value;
+				this.layout.DirtyGridElement();
 
 				CurrencyManager cm = null == value || null == value.Band.BindingManager ? null : value.Band.BindingManager as CurrencyManager;
 				if (null != cm && value.ParentCollection.List == cm.List && value.ListIndex >= 0 && value.ListIndex < cm.Count)
@@ -500,6 +513,24 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterRowFilterChanged], value); }
 		}
 
+		public event EventHandler<BeforeRowsDeletedEventArgs> BeforeRowsDeleted
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowsDeleted], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowsDeleted], value); }
+		}
+
+		public event EventHandler<BeforeRowResizeEventArgs> BeforeRowResize
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowResize], value); }
+		}
+
+		public event EventHandler<ExternalSummaryValueEventArgs> ExternalSummaryValue
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.ExternalSummaryValue], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.ExternalSummaryValue], value); }
+		}
+
 		/// <summary>One boxed key per event id: the handler list tells keys apart by reference.</summary>
 		internal static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
 
@@ -601,6 +632,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterGroupPosChanged], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterGroupPosChanged], value); }
+		}
+
+		public event EventHandler<BeforeRowInsertEventArgs> BeforeRowInsert
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
 		}
 
 		#endregion // Events

@@ -23,6 +23,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private MergedCellStyle mergedCellStyle;
 		private UltraGridRowEditTemplate rowEditTemplate;
 		private RowEditTemplateUIType rowEditTemplateUIType;
+		private TemplateAddRowLocation templateAddRowLocation;
 
 		public UltraGridOverride( )
 		{
@@ -73,6 +74,9 @@ namespace Infragistics.Win.UltraWinGrid
 					case "RowEditTemplateUIType":
 						this.rowEditTemplateUIType = (RowEditTemplateUIType)Utils.DeserializeProperty( entry, typeof( RowEditTemplateUIType ), this.rowEditTemplateUIType );
 						break;
+					case "TemplateAddRowLocation":
+						this.templateAddRowLocation = (TemplateAddRowLocation)Utils.DeserializeProperty( entry, typeof( TemplateAddRowLocation ), this.templateAddRowLocation );
+						break;
 				}
 			}
 		}
@@ -117,6 +121,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.rowEditTemplateUIType )
 				Utils.SerializeProperty( info, "RowEditTemplateUIType", this.rowEditTemplateUIType );
+
+			if ( 0 != (int)this.templateAddRowLocation )
+				Utils.SerializeProperty( info, "TemplateAddRowLocation", this.templateAddRowLocation );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -334,6 +341,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.mergedCellStyle = source.mergedCellStyle;
 			this.rowEditTemplate = source.rowEditTemplate;
 			this.rowEditTemplateUIType = source.rowEditTemplateUIType;
+			this.templateAddRowLocation = source.templateAddRowLocation;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -406,6 +414,25 @@ namespace Infragistics.Win.UltraWinGrid
 		internal RowEditTemplateUIType RowEditTemplateUITypeResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.rowEditTemplateUIType, RowEditTemplateUIType.None );
+		}
+
+		/// <summary>Where each rows collection shows a template add-row, which adds an item to the list when typed into; Hidden shows none.</summary>
+		public TemplateAddRowLocation TemplateAddRowLocation
+		{
+			get { return this.templateAddRowLocation; }
+			set
+			{
+				if ( this.templateAddRowLocation != value )
+				{
+					this.templateAddRowLocation = value;
+					this.NotifyPropChange( PropertyIds.TemplateAddRowLocation );
+				}
+			}
+		}
+
+		internal TemplateAddRowLocation TemplateAddRowLocationResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.templateAddRowLocation, TemplateAddRowLocation.Hidden );
 		}
 	}
 }
