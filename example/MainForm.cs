@@ -61,7 +61,7 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, and a column chooser.
+		/// below each order's lines and an add-new box for adding rows, an edit template and a fixing pin for the orders, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -102,6 +102,7 @@ namespace Example
 			orderTemplate.AddColumn("Date");
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplate = orderTemplate;
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
+			grid.DisplayLayout.Bands[0].Override.FixedRowIndicator = FixedRowIndicator.Button;
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;

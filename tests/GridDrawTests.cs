@@ -145,6 +145,12 @@ namespace Tests
 			Assert.Equal(new[] { "Id", "Customer", "OrderId", "Item", "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
 			Assert.True(rows[1].Rect.Left > rows[0].Rect.Left, "child rows are indented");
 
+			// A fixed row shows neither its child rows nor the indicator.
+			grid.Rows[0].Fixed = true;
+			Assert.Equal(2, All<RowUIElement>(grid).Count);
+			Assert.Empty(All<ExpansionIndicatorUIElement>(grid));
+			grid.Rows[0].Fixed = false;
+
 			// The override's ExpansionIndicator: Never hides them, Always (a band's own setting wins) gives each row one.
 			grid.DisplayLayout.Override.ExpansionIndicator = ShowExpansionIndicator.Never;
 			Assert.Empty(All<ExpansionIndicatorUIElement>(grid));

@@ -235,5 +235,64 @@ namespace Tests
 				Assert.Equal(-csr.Position, rowLeft());
 			}
 		}
+
+		/// <summary>The row's element as the grid draws it now, or null where the row isn't shown.</summary>
+		private static UIElement RowElement(UltraGrid grid, UltraGridRow row)
+		{
+			grid.Refresh();
+			return row.GetUIElement();
+		}
+
+		[Fact]
+		public void AFixedRowStaysAtTheTopOrBottomWhileTheOthersScroll()
+		{
+			UltraGrid grid;
+
+			using (Shown(40, out grid))
+			{
+				int top = RowElement(grid, grid.Rows[0]).Rect.Top;
+				int bottom = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowColRegionIntersectionUIElement)).Rect.Bottom;
+				grid.Rows[5].Fixed = true;
+				Assert.Equal(top, RowElement(grid, grid.Rows[5]).Rect.Top);
+				Assert.True(RowElement(grid, grid.Rows[0]).Rect.Top > top);
+
+				grid.ActiveRowScrollRegion.Scroll(RowScrollAction.PageDown);
+				Assert.Null(RowElement(grid, grid.Rows[0]));
+				Assert.Equal(top, RowElement(grid, grid.Rows[5]).Rect.Top);
+
+				// The layout's FixedRowStyle Bottom moves it to the bottom; the band's own Top wins over the layout's.
+				grid.DisplayLayout.Override.FixedRowStyle = FixedRowStyle.Bottom;
+				Assert.Equal(bottom, RowElement(grid, grid.Rows[5]).Rect.Bottom);
+				grid.DisplayLayout.Bands[0].Override.FixedRowStyle = FixedRowStyle.Top;
+				Assert.Equal(top, RowElement(grid, grid.Rows[5]).Rect.Top);
+
+				grid.Rows[5].Fixed = false;
+				Assert.Null(RowElement(grid, grid.Rows[5]));
+			}
+		}
+
+		[Fact]
+		public void AClickOnTheFixedRowIndicatorPinsAndUnpinsTheRow()
+		{
+			UltraGrid grid;
+
+			using (Shown(40, out grid))
+			{
+				Assert.Null(RowElement(grid, grid.Rows[3]).GetDescendant(typeof(FixedRowIndicatorUIElement)));
+				grid.DisplayLayout.Override.FixedRowIndicator = FixedRowIndicator.Button;
+				Func<Point> indicator = () => { Rectangle rect = RowElement(grid, grid.Rows[3]).GetDescendant(typeof(FixedRowIndicatorUIElement)).Rect; return new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2); };
+				int top = RowElement(grid, grid.Rows[0]).Rect.Top;
+
+				Click(grid, indicator());
+				Assert.True(grid.Rows[3].Fixed);
+				Assert.Equal(top, RowElement(grid, grid.Rows[3]).Rect.Top);
+				grid.ActiveRowScrollRegion.Scroll(RowScrollAction.PageDown);
+				Assert.Equal(top, RowElement(grid, grid.Rows[3]).Rect.Top);
+
+				Click(grid, indicator());
+				Assert.False(grid.Rows[3].Fixed);
+				Assert.Null(RowElement(grid, grid.Rows[3]));
+			}
+		}
 	}
 }

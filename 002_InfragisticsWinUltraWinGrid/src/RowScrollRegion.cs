@@ -123,7 +123,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return rows;
 		}
 
-		/// <summary>The top rows' special rows fixed at the top or bottom of the region.</summary>
+		/// <summary>The top rows (special rows among them) fixed at the top or bottom of the region.</summary>
 		private List<UltraGridRow> GetFixedRows(FixedRowStyle location)
 		{
 			RowsCollection source = this.Layout.Rows;
@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach (UltraGridRow row in source)
 			{
-				if (row.HiddenResolved)
+				if (row.HiddenResolved || FixedRowStyle.Default != row.FixedResolvedLocation)
 					continue;
 
 				rows.Add(row);

@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The width of the band's row selectors, widened for the row numbers and the data error icon they show.</summary>
 		internal int RowSelectorExtent
 		{
-			get { return 15 + this.GetRowSelectorNumberWidth() + (this.SupportsRowDataErrors ? 16 : 0); }
+			get { return 15 + this.GetRowSelectorNumberWidth() + (this.SupportsRowDataErrors ? 16 : 0) + (FixedRowIndicator.Button == this.FixedRowIndicatorResolved ? 2 + this.layout.FixedRowIndicatorWidth : 0); }
 		}
 
 		internal int SwapDropDownButtonWidth
@@ -807,6 +807,16 @@ namespace Infragistics.Win.UltraWinGrid
 		internal RowEditTemplateUIType RowEditTemplateUITypeResolved
 		{
 			get { return null == this.Override.RowEditTemplateResolved( this ) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved( this ); }
+		}
+
+		internal FixedRowIndicator FixedRowIndicatorResolved
+		{
+			get { return this.Override.FixedRowIndicatorResolved(this); }
+		}
+
+		internal FixedRowStyle FixedRowStyleResolved
+		{
+			get { return this.Override.FixedRowStyleResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleRowSelectorResolved

@@ -12,6 +12,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private AllowColSwapping allowColSwapping;
 		private CellClickAction cellClickAction;
 		private FixedHeaderIndicator fixedHeaderIndicator;
+		private FixedRowIndicator fixedRowIndicator;
+		private FixedRowStyle fixedRowStyle;
 		private HeaderClickAction headerClickAction;
 		private HeaderPlacement headerPlacement;
 		private DefaultableBoolean hiddenWhenGroupBy;
@@ -43,6 +45,12 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case "FixedHeaderIndicator":
 						this.fixedHeaderIndicator = (FixedHeaderIndicator)Utils.DeserializeProperty( entry, typeof( FixedHeaderIndicator ), this.fixedHeaderIndicator );
+						break;
+					case "FixedRowIndicator":
+						this.fixedRowIndicator = (FixedRowIndicator)Utils.DeserializeProperty( entry, typeof( FixedRowIndicator ), this.fixedRowIndicator );
+						break;
+					case "FixedRowStyle":
+						this.fixedRowStyle = (FixedRowStyle)Utils.DeserializeProperty( entry, typeof( FixedRowStyle ), this.fixedRowStyle );
 						break;
 					case "HeaderClickAction":
 						this.headerClickAction = (HeaderClickAction)Utils.DeserializeProperty( entry, typeof( HeaderClickAction ), this.headerClickAction );
@@ -91,6 +99,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.fixedHeaderIndicator )
 				Utils.SerializeProperty( info, "FixedHeaderIndicator", this.fixedHeaderIndicator );
+
+			if ( 0 != (int)this.fixedRowIndicator )
+				Utils.SerializeProperty( info, "FixedRowIndicator", this.fixedRowIndicator );
+
+			if ( 0 != (int)this.fixedRowStyle )
+				Utils.SerializeProperty( info, "FixedRowStyle", this.fixedRowStyle );
 
 			if ( 0 != (int)this.headerClickAction )
 				Utils.SerializeProperty( info, "HeaderClickAction", this.headerClickAction );
@@ -178,6 +192,44 @@ namespace Infragistics.Win.UltraWinGrid
 		internal FixedHeaderIndicator FixedHeaderIndicatorResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.None );
+		}
+
+		/// <summary>Whether the row selectors of the top rows show a button that fixes or unfixes the row; by default none.</summary>
+		public FixedRowIndicator FixedRowIndicator
+		{
+			get { return this.fixedRowIndicator; }
+			set
+			{
+				if ( this.fixedRowIndicator != value )
+				{
+					this.fixedRowIndicator = value;
+					this.NotifyPropChange( PropertyIds.FixedRowIndicator );
+				}
+			}
+		}
+
+		internal FixedRowIndicator FixedRowIndicatorResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.fixedRowIndicator, FixedRowIndicator.None );
+		}
+
+		/// <summary>Where the fixed rows stay while the others scroll: at the top of the rows area (by default) or at the bottom.</summary>
+		public FixedRowStyle FixedRowStyle
+		{
+			get { return this.fixedRowStyle; }
+			set
+			{
+				if ( this.fixedRowStyle != value )
+				{
+					this.fixedRowStyle = value;
+					this.NotifyPropChange( PropertyIds.FixedRowStyle );
+				}
+			}
+		}
+
+		internal FixedRowStyle FixedRowStyleResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.fixedRowStyle, FixedRowStyle.Top );
 		}
 
 		public HeaderClickAction HeaderClickAction
@@ -330,6 +382,8 @@ namespace Infragistics.Win.UltraWinGrid
 			this.allowColSwapping = source.allowColSwapping;
 			this.cellClickAction = source.cellClickAction;
 			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
+			this.fixedRowIndicator = source.fixedRowIndicator;
+			this.fixedRowStyle = source.fixedRowStyle;
 			this.headerClickAction = source.headerClickAction;
 			this.headerPlacement = source.headerPlacement;
 			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;

@@ -18,6 +18,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool hidden;
 		private int height;
 		private bool expanded;
+		private bool isFixed;
 		private UltraGridRowDataErrorInfo dataErrorInfo;
 		private ResolvedUltraGridRowDataErrorInfo resolvedUltraGridRowDataErrorInfo;
 		private AccessibleObject accessibilityObject;
@@ -156,6 +157,20 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if (null != grid)
 					grid.FireEvent(value ? GridEventIds.AfterRowExpanded : GridEventIds.AfterRowCollapsed, new RowEventArgs(this));
+			}
+		}
+
+		/// <summary>True for a fixed row: a top row stays at the top or bottom of the rows area, as its band's FixedRowStyle says, while the others scroll.</summary>
+		public bool Fixed
+		{
+			get { return this.isFixed; }
+			set
+			{
+				if (this.isFixed == value)
+					return;
+
+				this.isFixed = value;
+				this.Layout.BumpScrollableRowCountVersion();
 			}
 		}
 
@@ -444,13 +459,13 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.HasChild();
 		}
 
-		/// <summary>True when the row shows an expansion indicator: always or never as the band's override says, by default when it has child rows.</summary>
+		/// <summary>True when the row shows an expansion indicator: always or never as the band's override says, by default when it has child rows; a row fixed in place shows none, as its child rows don't show.</summary>
 		internal bool HasExpansionIndicator
 		{
 			get
 			{
 				ShowExpansionIndicator show = this.band.ExpansionIndicatorResolved;
-				return ShowExpansionIndicator.Always == show || (ShowExpansionIndicator.Never != show && this.HasChild());
+				return FixedRowStyle.Default == this.FixedResolvedLocation && (ShowExpansionIndicator.Always == show || (ShowExpansionIndicator.Never != show && this.HasChild()));
 			}
 		}
 
@@ -724,10 +739,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Row selector
 
-		/// <summary>Rows show no fixed row button until fixed rows come in.</summary>
+		/// <summary>The fixed-row button the band's override gives the top data rows; other rows show none.</summary>
 		internal FixedRowIndicator FixedRowIndicatorResolved
 		{
-			get { return FixedRowIndicator.None; }
+			get { return this.IsDataRow && this.parentCollection.IsTopLevel ? this.band.FixedRowIndicatorResolved : FixedRowIndicator.None; }
 		}
 
 		/// <summary>The number the row selector shows, from 1: the row's position in its collection or its item's in the list; -1 for none.</summary>
@@ -823,10 +838,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private Hashtable elementClipRects;
 
-		/// <summary>Where the row stays while others scroll; data rows can't be fixed, so they scroll.</summary>
+		/// <summary>Where the row stays while others scroll: a fixed top row where its band's FixedRowStyle says; below the top rows fixed rows scroll, as fixed footers do.</summary>
 		internal virtual FixedRowStyle FixedResolvedLocation
 		{
-			get { return FixedRowStyle.Default; }
+			get { return this.isFixed && this.parentCollection.IsTopLevel ? this.band.FixedRowStyleResolved : FixedRowStyle.Default; }
 		}
 
 		internal int RowSpacingAfterResolved
