@@ -291,5 +291,42 @@ namespace Tests
 			Assert.Empty(All<MergedCellUIElement>(grid));
 			form.Close();
 		}
+	
+
+		[Fact]
+		public void CellPaddingAndSpacingSizeTheCellsInsideTheRowBorders()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.DisplayLayout.Override.CellPadding = 4;
+			grid.DisplayLayout.Bands[0].Override.CellSpacing = 3;
+			grid.DisplayLayout.Bands[0].Override.BorderStyleRow = UIElementBorderStyle.Raised;
+
+			RowUIElement row = All<RowUIElement>(grid)[0];
+			Rectangle area = All(row, new List<RowCellAreaUIElement>())[0].Rect;
+			CellUIElement cell = All(row, new List<CellUIElement>())[0];
+			Assert.Equal(new Point(area.Left + 2 + 3, row.Rect.Top + 2 + 3), cell.Rect.Location);
+			Assert.Equal(row.Rect.Bottom - 3, cell.Rect.Bottom);
+			Assert.Equal(new Size(4, 4), All(cell, new List<TextUIElement>())[0].Padding);
+			Assert.True(cell.RectInsideBorders.Height - 2 * 4 >= grid.Font.Height, "the row grows to fit the padded text");
+
+			// A band's 0 is a setting of its own, which wins over the layout's.
+			grid.DisplayLayout.Bands[1].Override.CellPadding = 0;
+			Assert.Equal(0, grid.DisplayLayout.Bands[1].CellPaddingResolved);
+		}
+
+		[Fact]
+		public void TheOverridesBorderStylesDrawTheRowsAndCells()
+		{
+			UltraGrid grid = ShownGrid();
+			Assert.Equal(Border3DSide.Left | Border3DSide.Right | Border3DSide.Bottom, All<RowUIElement>(grid)[1].BorderSides);
+
+			grid.DisplayLayout.Override.BorderStyleCell = UIElementBorderStyle.None;
+			grid.DisplayLayout.Bands[0].Override.BorderStyleRow = UIElementBorderStyle.Raised;
+			Assert.Equal(Border3DSide.All, All<RowUIElement>(grid)[1].BorderSides);
+
+			Rectangle cell = All<CellUIElement>(grid)[1].Rect;
+			using (Bitmap bitmap = Draw(grid))
+				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Left, cell.Top + cell.Height / 2).ToArgb());
+		}
 	}
 }

@@ -204,7 +204,7 @@ namespace Tests
 
 			Assert.Equal(height + 15, row.Height);
 			Assert.Equal(selector.Height + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
-			Assert.Equal(selector.Bottom + 15, CellElement(grid, 1, "Qty").Rect.Top);
+			Assert.Equal(selector.Bottom + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1]).Rect.Top);
 		}
 
 		[Fact]
@@ -330,7 +330,7 @@ namespace Tests
 			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
 
 			// The template row shows below the rows; a click into it and a typed value add an item holding the value.
-			Assert.Equal(CellElement(grid, 2, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+			Assert.Equal(CellElement(grid, 2, "Customer").Parent.Rect.Bottom, TemplateCell(grid, "Customer").Parent.Rect.Top);
 			Assert.Equal("AccessibleName_TemplateAddRow", grid.AccessibilityObject.GetChild(0).GetChild(4).Name);
 			grid.Click(Center(TemplateCell(grid, "Customer")));
 			EditBox(grid).SelectedText = "Dogwood";
@@ -343,7 +343,7 @@ namespace Tests
 			Assert.Equal(3, added.Index);
 			Assert.Equal("Dogwood", ((TextUIElement)CellElement(grid, 3, "Customer").GetDescendant(typeof(TextUIElement))).Text);
 			Assert.Equal(3, table.Rows.Count);
-			Assert.Equal(CellElement(grid, 3, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+			Assert.Equal(CellElement(grid, 3, "Customer").Parent.Rect.Bottom, TemplateCell(grid, "Customer").Parent.Rect.Top);
 
 			// Leaving the row commits the item to the table.
 			grid.Click(Center(CellElement(grid, 0, "Qty")));

@@ -20,9 +20,10 @@ namespace Infragistics.Win.UltraWinGrid
 			this.PrimaryContext = column;
 		}
 
+		/// <summary>The cell's border, as its band's override says.</summary>
 		public override UIElementBorderStyle BorderStyle
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Column.Band.BorderStyleCellResolved; }
 		}
 
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
@@ -76,6 +77,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			text.Text = this.Column.GetCellText( this.Row );
 			text.Rect = Rectangle.Inflate( this.RectInsideBorders, -1, 0 );
+			text.Padding = new Size( this.Column.Band.CellPaddingResolved, this.Column.Band.CellPaddingResolved );
 			this.ChildElements.Add( text );
 		}
 	}

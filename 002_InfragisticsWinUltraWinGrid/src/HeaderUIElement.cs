@@ -16,6 +16,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return (HeaderBase)this.PrimaryContext; }
 		}
 
+		/// <summary>The band's header border; sunk while pressed.</summary>
+		public override UIElementBorderStyle BorderStyle
+		{
+			get { return 0 != ( this.HeaderState & UIElementButtonState.MouseDown ) || null == this.Header.Band ? base.BorderStyle : this.Header.Band.BorderStyleHeaderResolved; }
+		}
+
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
 			this.Header.ResolveAppearance( ref appearance, requestedProps );

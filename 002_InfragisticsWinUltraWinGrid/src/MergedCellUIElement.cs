@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public override UIElementBorderStyle BorderStyle
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.MergedCell.Column.Band.BorderStyleCellResolved; }
 		}
 
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )

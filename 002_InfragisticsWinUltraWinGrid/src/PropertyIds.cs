@@ -71,6 +71,7 @@ namespace Infragistics.Win.UltraWinGrid
 		CellDisplayStyle,
 		CellMultiLine,
 		CellPadding,
+		CellSpacing,
 		CharacterCasing,
 		ColHeadersVisible,
 		ColPadding,

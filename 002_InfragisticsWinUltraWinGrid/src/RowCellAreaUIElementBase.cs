@@ -43,7 +43,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( row.Band.CardView )
 					cell.Rect = new Rectangle( this.Rect.Left, this.Rect.Top + top, this.Rect.Width, row.Band.RowHeightResolved );
 				else if ( null == dims )
-					cell.Rect = new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height );
+					cell.Rect = GetCellRect( header.Column, row, new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height ) );
 				else if ( dims.TryGetValue( header.Column, out itemRect ) )
 					cell.Rect = new Rectangle( this.Rect.Left + itemRect.X, this.Rect.Top + itemRect.Y, itemRect.Width, itemRect.Height );
 				else
@@ -55,6 +55,15 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			oldElems.DisposeElements( );
+		}
+
+		/// <summary>The cell's part of the column's slice of the row: inside the row's borders, at the column's level, less the cell spacing.</summary>
+		private static Rectangle GetCellRect( UltraGridColumn column, UltraGridRow row, Rectangle rect )
+		{
+			column.AdjustForRowBorders( ref rect );
+			column.AdjustForCellLevel( ref rect, row );
+			column.AdjustForCellSpacing( ref rect );
+			return rect;
 		}
 
 		/// <summary>How far right of the cell area the column's cell starts.</summary>

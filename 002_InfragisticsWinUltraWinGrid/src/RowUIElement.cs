@@ -10,6 +10,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		/// <summary>The row's border, as its band's override says.</summary>
+		public override UIElementBorderStyle BorderStyle
+		{
+			get { return this.Row.Band.BorderStyleRowResolved; }
+		}
+
 		/// <summary>The row takes its row from the visible row.</summary>
 		internal void InitializeVisibleRow( VisibleRow visibleRow )
 		{

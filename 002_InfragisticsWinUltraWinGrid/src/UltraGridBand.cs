@@ -369,22 +369,22 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UIElementBorderStyle BorderStyleCellResolved
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Override.BorderStyleCellResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleRowResolved
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Override.BorderStyleRowResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleHeaderResolved
 		{
-			get { return UIElementBorderStyle.RaisedSoft; }
+			get { return this.Override.BorderStyleHeaderResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleSummaryValueResolved
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Override.BorderStyleSummaryValueResolved(this); }
 		}
 
 		internal HeaderStyle HeaderStyleResolved
@@ -409,12 +409,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int CellPaddingResolved
 		{
-			get { return 0; }
+			get { return this.Override.CellPaddingResolved(this); }
 		}
 
 		internal int CellSpacingResolved
 		{
-			get { return 0; }
+			get { return this.Override.CellSpacingResolved(this); }
 		}
 
 		/// <summary>The width every column of the band takes by default; 0 leaves each column its own.</summary>
@@ -516,10 +516,21 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The default height of the band's rows; in row layout, the height its cells prefer.</summary>
+		/// <summary>The default height of the band's rows: 20, or more where a cell's text with its border, padding and spacing (under the row's top border) needs it; in row layout, the height its cells prefer.</summary>
 		internal int RowHeightResolved
 		{
-			get { return this.UseRowLayoutResolved ? this.RowLayoutPreferredHeight : 20; }
+			get
+			{
+				if (this.UseRowLayoutResolved)
+					return this.RowLayoutPreferredHeight;
+
+				int height = 20;
+
+				foreach (HeaderBase header in this.OrderedColumnHeaders)
+					height = Math.Max(height, header.Column.CellSizeDefault.Height + this.layout.GetBorderThickness(this.BorderStyleRowResolved));
+
+				return height;
+			}
 		}
 
 		internal Size AdjustForTouchMode(Size size)
@@ -543,8 +554,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Resolved settings
 
+		/// <summary>Drops the cell sizes the columns measured, so the rows are sized anew.</summary>
 		internal void ClearCachedHeightValues()
 		{
+			foreach (UltraGridColumn column in this.Columns)
+				column.ClearFontCache();
 		}
 
 		internal void DirtyRowLayoutCachedInfo()
@@ -810,7 +824,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UIElementBorderStyle BorderStyleRowSelectorResolved
 		{
-			get { return UIElementBorderStyle.Raised; }
+			get { return this.Override.BorderStyleRowSelectorResolved(this); }
 		}
 
 		internal HeaderStyle RowSelectorStyleResolved
@@ -1095,7 +1109,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved
 		{
-			get { return this.BorderStyleHeaderResolved; }
+			get { return this.Override.BorderStyleSummaryFooterCaptionResolved(this); }
 		}
 
 		internal UIElementBorderStyle GetBorderStyleSummaryFooterResolved(SummaryDisplayAreaContext context)

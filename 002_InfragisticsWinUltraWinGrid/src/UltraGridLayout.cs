@@ -203,6 +203,7 @@ namespace Infragistics.Win.UltraWinGrid {
                         break;
 
                     case PropertyIds.CellPadding:
+                    case PropertyIds.CellSpacing:
                     case PropertyIds.RowPadding:
                     case PropertyIds.ColPadding:
                     case PropertyIds.BorderStyle:

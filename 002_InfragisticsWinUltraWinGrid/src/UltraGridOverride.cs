@@ -23,6 +23,14 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRowEditTemplate rowEditTemplate;
 		private RowEditTemplateUIType rowEditTemplateUIType;
 		private TemplateAddRowLocation templateAddRowLocation;
+		private int cellPadding = -1;
+		private int cellSpacing = -1;
+		private UIElementBorderStyle borderStyleCell;
+		private UIElementBorderStyle borderStyleRow;
+		private UIElementBorderStyle borderStyleHeader;
+		private UIElementBorderStyle borderStyleRowSelector;
+		private UIElementBorderStyle borderStyleSummaryValue;
+		private UIElementBorderStyle borderStyleSummaryFooterCaption;
 
 		public UltraGridOverride( )
 		{
@@ -73,6 +81,30 @@ namespace Infragistics.Win.UltraWinGrid
 					case "TemplateAddRowLocation":
 						this.templateAddRowLocation = (TemplateAddRowLocation)Utils.DeserializeProperty( entry, typeof( TemplateAddRowLocation ), this.templateAddRowLocation );
 						break;
+					case "CellPadding":
+						this.cellPadding = (int)Utils.DeserializeProperty( entry, typeof( int ), this.cellPadding );
+						break;
+					case "CellSpacing":
+						this.cellSpacing = (int)Utils.DeserializeProperty( entry, typeof( int ), this.cellSpacing );
+						break;
+					case "BorderStyleCell":
+						this.borderStyleCell = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleCell );
+						break;
+					case "BorderStyleRow":
+						this.borderStyleRow = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleRow );
+						break;
+					case "BorderStyleHeader":
+						this.borderStyleHeader = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleHeader );
+						break;
+					case "BorderStyleRowSelector":
+						this.borderStyleRowSelector = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleRowSelector );
+						break;
+					case "BorderStyleSummaryValue":
+						this.borderStyleSummaryValue = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleSummaryValue );
+						break;
+					case "BorderStyleSummaryFooterCaption":
+						this.borderStyleSummaryFooterCaption = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleSummaryFooterCaption );
+						break;
 				}
 			}
 		}
@@ -117,6 +149,30 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.templateAddRowLocation )
 				Utils.SerializeProperty( info, "TemplateAddRowLocation", this.templateAddRowLocation );
+
+			if ( -1 != this.cellPadding )
+				Utils.SerializeProperty( info, "CellPadding", this.cellPadding );
+
+			if ( -1 != this.cellSpacing )
+				Utils.SerializeProperty( info, "CellSpacing", this.cellSpacing );
+
+			if ( 0 != (int)this.borderStyleCell )
+				Utils.SerializeProperty( info, "BorderStyleCell", this.borderStyleCell );
+
+			if ( 0 != (int)this.borderStyleRow )
+				Utils.SerializeProperty( info, "BorderStyleRow", this.borderStyleRow );
+
+			if ( 0 != (int)this.borderStyleHeader )
+				Utils.SerializeProperty( info, "BorderStyleHeader", this.borderStyleHeader );
+
+			if ( 0 != (int)this.borderStyleRowSelector )
+				Utils.SerializeProperty( info, "BorderStyleRowSelector", this.borderStyleRowSelector );
+
+			if ( 0 != (int)this.borderStyleSummaryValue )
+				Utils.SerializeProperty( info, "BorderStyleSummaryValue", this.borderStyleSummaryValue );
+
+			if ( 0 != (int)this.borderStyleSummaryFooterCaption )
+				Utils.SerializeProperty( info, "BorderStyleSummaryFooterCaption", this.borderStyleSummaryFooterCaption );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -315,18 +371,26 @@ namespace Infragistics.Win.UltraWinGrid
 			this.rowEditTemplate = source.rowEditTemplate;
 			this.rowEditTemplateUIType = source.rowEditTemplateUIType;
 			this.templateAddRowLocation = source.templateAddRowLocation;
+			this.cellPadding = source.cellPadding;
+			this.cellSpacing = source.cellSpacing;
+			this.borderStyleCell = source.borderStyleCell;
+			this.borderStyleRow = source.borderStyleRow;
+			this.borderStyleHeader = source.borderStyleHeader;
+			this.borderStyleRowSelector = source.borderStyleRowSelector;
+			this.borderStyleSummaryValue = source.borderStyleSummaryValue;
+			this.borderStyleSummaryFooterCaption = source.borderStyleSummaryFooterCaption;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
-		/// <summary>The band's setting, else the layout's, else defaultValue; a setting whose value is 0 (Default) or null is unset.</summary>
-		private static T Resolve<T>( UltraGridBand band, Func<UltraGridOverride, T> setting, T defaultValue )
+		/// <summary>The band's setting, else the layout's, else defaultValue; a setting whose value is unset (by default 0, Default or null) is skipped.</summary>
+		private static T Resolve<T>( UltraGridBand band, Func<UltraGridOverride, T> setting, T defaultValue, T unset = default( T ) )
 		{
-			if ( null != band && band.HasOverride && ! Equals( setting( band.Override ), default( T ) ) )
+			if ( null != band && band.HasOverride && ! Equals( setting( band.Override ), unset ) )
 				return setting( band.Override );
 
 			UltraGridLayout layout = null == band ? null : band.Layout;
 
-			if ( null != layout && layout.HasOverride && ! Equals( setting( layout.Override ), default( T ) ) )
+			if ( null != layout && layout.HasOverride && ! Equals( setting( layout.Override ), unset ) )
 				return setting( layout.Override );
 
 			return defaultValue;
@@ -406,6 +470,121 @@ namespace Infragistics.Win.UltraWinGrid
 		internal TemplateAddRowLocation TemplateAddRowLocationResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.templateAddRowLocation, TemplateAddRowLocation.Hidden );
+		}
+
+		/// <summary>The space in pixels between a cell's border and its text; -1 leaves it to the layout, else 0.</summary>
+		public int CellPadding
+		{
+			get { return this.cellPadding; }
+			set
+			{
+				if ( this.cellPadding != value )
+				{
+					this.cellPadding = value;
+					this.NotifyPropChange( PropertyIds.CellPadding );
+				}
+			}
+		}
+
+		internal int CellPaddingResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.cellPadding, 0, -1 );
+		}
+
+		/// <summary>The space in pixels around each cell, inside its row; -1 leaves it to the layout, else 0.</summary>
+		public int CellSpacing
+		{
+			get { return this.cellSpacing; }
+			set
+			{
+				if ( this.cellSpacing != value )
+				{
+					this.cellSpacing = value;
+					this.NotifyPropChange( PropertyIds.CellSpacing );
+				}
+			}
+		}
+
+		internal int CellSpacingResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.cellSpacing, 0, -1 );
+		}
+
+		public UIElementBorderStyle BorderStyleCell
+		{
+			get { return this.borderStyleCell; }
+			set { this.SetBorderStyle( ref this.borderStyleCell, value ); }
+		}
+
+		public UIElementBorderStyle BorderStyleRow
+		{
+			get { return this.borderStyleRow; }
+			set { this.SetBorderStyle( ref this.borderStyleRow, value ); }
+		}
+
+		public UIElementBorderStyle BorderStyleHeader
+		{
+			get { return this.borderStyleHeader; }
+			set { this.SetBorderStyle( ref this.borderStyleHeader, value ); }
+		}
+
+		public UIElementBorderStyle BorderStyleRowSelector
+		{
+			get { return this.borderStyleRowSelector; }
+			set { this.SetBorderStyle( ref this.borderStyleRowSelector, value ); }
+		}
+
+		public UIElementBorderStyle BorderStyleSummaryValue
+		{
+			get { return this.borderStyleSummaryValue; }
+			set { this.SetBorderStyle( ref this.borderStyleSummaryValue, value ); }
+		}
+
+		/// <summary>The border of the summary footer's caption; by default the headers'.</summary>
+		public UIElementBorderStyle BorderStyleSummaryFooterCaption
+		{
+			get { return this.borderStyleSummaryFooterCaption; }
+			set { this.SetBorderStyle( ref this.borderStyleSummaryFooterCaption, value ); }
+		}
+
+		/// <summary>Sets one of the border styles, all of which the layout hears of as a BorderStyle change.</summary>
+		private void SetBorderStyle( ref UIElementBorderStyle field, UIElementBorderStyle value )
+		{
+			if ( field != value )
+			{
+				field = value;
+				this.NotifyPropChange( PropertyIds.BorderStyle );
+			}
+		}
+
+		internal UIElementBorderStyle BorderStyleCellResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleCell, UIElementBorderStyle.Solid );
+		}
+
+		internal UIElementBorderStyle BorderStyleRowResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleRow, UIElementBorderStyle.Solid );
+		}
+
+		internal UIElementBorderStyle BorderStyleHeaderResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleHeader, UIElementBorderStyle.RaisedSoft );
+		}
+
+		internal UIElementBorderStyle BorderStyleRowSelectorResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleRowSelector, UIElementBorderStyle.Raised );
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryValueResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleSummaryValue, UIElementBorderStyle.Solid );
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleSummaryFooterCaption, this.BorderStyleHeaderResolved( band ) );
 		}
 	}
 }

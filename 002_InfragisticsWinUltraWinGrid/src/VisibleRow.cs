@@ -119,10 +119,10 @@ namespace Infragistics.Win.UltraWinGrid
 				this.GetTopInClient() + this.HeaderHeight, csr.GetBandExtent(this.Band), this.RowHeight);
 		}
 
-		/// <summary>Rows are placed edge to edge here, so none skips its top border.</summary>
+		/// <summary>True when the band's row borders merge, so the row leaves out its top border, which would double the bottom border of the row or headers above it.</summary>
 		internal bool SkipDblTopBorderDisplay()
 		{
-			return false;
+			return this.Band.Layout.CanMergeAdjacentBorders(this.Band.BorderStyleRowResolved);
 		}
 
 		/// <summary>Lets go of the row once the visible row is no longer used.</summary>
