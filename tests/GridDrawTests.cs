@@ -328,5 +328,25 @@ namespace Tests
 			using (Bitmap bitmap = Draw(grid))
 				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Left, cell.Top + cell.Height / 2).ToArgb());
 		}
+
+		[Fact]
+		public void TheSelectionOverlayIsDrawnOverTheSelectedRow()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Selected = true;
+			grid.DisplayLayout.SelectionOverlayColor = Color.FromArgb(128, Color.Red);
+			grid.DisplayLayout.SelectionOverlayBorderColor = Color.Blue;
+
+			Rectangle area = All<RowCellAreaUIElement>(grid)[0].Rect;
+			Rectangle cell = All<CellUIElement>(grid)[1].Rect;
+			using (Bitmap bitmap = Draw(grid))
+			{
+				Color filled = bitmap.GetPixel(cell.Right - 4, cell.Top + 4);
+				int red = (255 * 128 + SystemColors.Highlight.R * 127) / 255;
+				Assert.InRange(filled.R, red - 3, red + 3);
+				Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(area.Left, area.Top + area.Height / 2).ToArgb());
+				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Right - 4, cell.Bottom + 4).ToArgb());
+			}
+		}
 	}
 }

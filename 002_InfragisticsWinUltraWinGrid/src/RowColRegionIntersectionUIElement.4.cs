@@ -488,7 +488,9 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         UltraGridRow row = rowAreaElement.Row;
 
-                        if (row.Selected)
+                        // A row is taken in the scrolling pass alone, so a translucent
+                        // overlay is filled over it once.
+                        if (row.Selected && FixedState.None == fixedState)
                         {
                             // The fill always covers the full row area. The border rectangle is
                             // then adjusted for the pen width.

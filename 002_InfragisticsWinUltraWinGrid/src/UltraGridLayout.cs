@@ -1796,15 +1796,39 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return RowConnectorStyle.Default == this.rowConnectorStyle ? RowConnectorStyle.Dotted : this.rowConnectorStyle; }
 		}
 
-		/// <summary>Selected rows and cells show in their selected colours, with no overlay drawn over them.</summary>
+		private Color selectionOverlayColor = Color.Empty;
+		private Color selectionOverlayBorderColor = Color.Empty;
+
+		/// <summary>A colour, best half transparent, filled over the selected rows, cells or columns; empty draws none.</summary>
+		public Color SelectionOverlayColor
+		{
+			get { return this.selectionOverlayColor; }
+			set
+			{
+				this.selectionOverlayColor = value;
+				this.DirtyGridElement();
+			}
+		}
+
+		/// <summary>The colour of the line drawn around the selected rows, cells or columns; empty draws none.</summary>
+		public Color SelectionOverlayBorderColor
+		{
+			get { return this.selectionOverlayBorderColor; }
+			set
+			{
+				this.selectionOverlayBorderColor = value;
+				this.DirtyGridElement();
+			}
+		}
+
 		internal Color SelectionOverlayColorResolved
 		{
-			get { return Color.Empty; }
+			get { return this.selectionOverlayColor; }
 		}
 
 		internal Color SelectionOverlayBorderColorResolved
 		{
-			get { return Color.Empty; }
+			get { return this.selectionOverlayBorderColor; }
 		}
 
 		internal int SelectionOverlayBorderThicknessResolved
