@@ -11,8 +11,8 @@ namespace Tests
 {
 	public class GridDrawTests
 	{
-		/// <summary>A shown grid bound to two orders, the first with two lines, through a relation.</summary>
-		private static UltraGrid ShownGrid()
+		/// <summary>A shown grid bound to two orders, the first with two lines, through a relation; more tables and relations may be added before it binds.</summary>
+		private static UltraGrid ShownGrid(Action<DataSet> addData = null)
 		{
 			DataSet data = new DataSet();
 			DataTable orders = data.Tables.Add("Orders");
@@ -26,6 +26,7 @@ namespace Tests
 			lines.Rows.Add(1, "Nails");
 			lines.Rows.Add(1, "Glue");
 			data.Relations.Add("OrderLines", orders.Columns["Id"], lines.Columns["OrderId"]);
+			addData?.Invoke(data);
 
 			Form form = new Form { ClientSize = new Size(400, 300) };
 			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
@@ -79,6 +80,23 @@ namespace Tests
 			}
 
 			return count;
+		}
+
+		/// <summary>The elements the grid drew at the paint its last change asked for.</summary>
+		internal static UIElement Painted(UltraGrid grid)
+		{
+			bool painted = false;
+			PaintEventHandler handler = (sender, e) => painted = true;
+			grid.Paint += handler;
+			Application.DoEvents();
+			grid.Paint -= handler;
+			Assert.True(painted, "the change repaints the grid");
+			return grid.DisplayLayout.GetUIElement(false);
+		}
+
+		private static List<string> Texts<T>(UIElement element) where T : UIElement
+		{
+			return All(element, new List<T>()).ConvertAll(e => Text(e));
 		}
 
 		[Fact]
@@ -167,6 +185,65 @@ namespace Tests
 
 			grid.DisplayLayout.RowConnectorStyle = RowConnectorStyle.None;
 			Assert.Empty(All<SiblingRowConnectorUIElement>(grid));
+		}
+
+		[Fact]
+		public void TheOverridesHeaderPlacementDecidesWhereBandHeadersShowAndFixedOnTopKeepsThemAtTheTop()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Expanded = true;
+			Func<string[]> bandHeaders = () => All<BandHeadersUIElement>(grid).ConvertAll(h => Text(h)).ToArray();
+
+			// By default headers repeat below each break in a band's rows; OncePerRowIsland shows them above each island once.
+			Assert.Equal(new[] { "Id", "OrderId", "Id" }, bandHeaders());
+			Assert.Empty(All<ChildBandExpansionIndicatorHeaderUIElement>(grid));
+			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.OncePerRowIsland;
+			Assert.Equal(new[] { "Id", "OrderId" }, bandHeaders());
+
+			// FixedOnTop: the headers of the bands in view stay at the top of the rows area, the rows scrolling below them.
+			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.FixedOnTop;
+			grid.FindForm().ClientSize = new Size(400, 100);
+			grid.DisplayLayout.RowScrollRegions[0].ScrollPosition = 1;
+			List<BandHeadersUIElement> fixedHeaders = All<BandHeadersUIElement>(grid);
+			Assert.Equal(new[] { "Id", "OrderId" }, bandHeaders());
+			Assert.Equal(All<RowColRegionIntersectionUIElement>(grid)[0].Rect.Top, fixedHeaders[0].Rect.Top);
+			Assert.Equal(fixedHeaders[0].Rect.Bottom, fixedHeaders[1].Rect.Top);
+			List<RowUIElement> rows = All<RowUIElement>(grid);
+			Assert.Equal("Nails", Text(All(rows[0], new List<CellUIElement>())[1]));
+			Assert.Equal(fixedHeaders[1].Rect.Bottom, rows[0].Rect.Top);
+		}
+
+		[Fact]
+		public void EachOfARowsTwoChildBandsCollapsesAloneByItsHeadersIndicatorAndAnEmptyOneShowsAPlaceholderRow()
+		{
+			UltraGrid grid = ShownGrid(data =>
+			{
+				DataTable notes = data.Tables.Add("Notes");
+				notes.Columns.Add("OrderId", typeof(int));
+				notes.Columns.Add("Text", typeof(string));
+				notes.Rows.Add(2, "Urgent");
+				data.Relations.Add("OrderNotes", data.Tables["Orders"].Columns["Id"], notes.Columns["OrderId"]);
+			});
+			grid.Rows[0].Expanded = true;
+			Func<string[]> rowTexts = () => All<RowUIElement>(grid).ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])).ToArray();
+			Func<string[]> headerTexts = () => All<HeaderUIElement>(grid).ConvertAll(h => Text(h)).ToArray();
+			string[] headers = { "Id", "Customer", "OrderId", "Item", "OrderId", "Text", "Id", "Customer" };
+			Assert.Equal(headers, headerTexts());
+			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, rowTexts());
+			Assert.Equal("OrderNotes", Assert.Single(All<PlaceholderRowUIElement>(grid)).PlaceholderRow.Band.Key);
+
+			List<ChildBandExpansionIndicatorHeaderUIElement> indicators = All<ChildBandExpansionIndicatorHeaderUIElement>(grid);
+			Assert.Equal(2, indicators.Count);
+			Point linesIndicator = new Point(indicators[0].Rect.X + indicators[0].Rect.Width / 2, indicators[0].Rect.Y + indicators[0].Rect.Height / 2);
+			GridScrollTests.Click(grid, linesIndicator);
+			Assert.False(grid.Rows[0].ChildBands["OrderLines"].Expanded);
+			Assert.True(grid.Rows[0].ChildBands["OrderNotes"].Expanded);
+			Assert.Equal(new[] { "Cedar", "Alder" }, rowTexts());
+			Assert.Equal(2, All<PlaceholderRowUIElement>(grid).Count);
+			Assert.Equal(headers, headerTexts());
+
+			GridScrollTests.Click(grid, linesIndicator);
+			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, rowTexts());
 		}
 
 		[Fact]
@@ -291,7 +368,6 @@ namespace Tests
 			Assert.Empty(All<MergedCellUIElement>(grid));
 			form.Close();
 		}
-	
 
 		[Fact]
 		public void CellPaddingAndSpacingSizeTheCellsInsideTheRowBorders()
@@ -347,6 +423,65 @@ namespace Tests
 				Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(area.Left, area.Top + area.Height / 2).ToArgb());
 				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Right - 4, cell.Bottom + 4).ToArgb());
 			}
+		}
+
+		[Fact]
+		public void EachChangeOfAColumnShowsOnTheNextPaint()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			UltraGridColumn id = band.Columns["Id"];
+			((DataSet)grid.DataSource).Tables["Orders"].Rows[1]["Customer"] = DBNull.Value;
+			Painted(grid);
+
+			band.Columns["Customer"].NullText = "(none)";
+			Assert.Equal(new[] { "1", "Cedar", "2", "(none)" }, Texts<CellUIElement>(Painted(grid)));
+			id.Format = "000";
+			Assert.Equal("001", Texts<CellUIElement>(Painted(grid))[0]);
+			ValueList numbers = new ValueList();
+			numbers.ValueListItems.Add(1, "one");
+			id.ValueList = numbers;
+			Assert.Equal("one", Texts<CellUIElement>(Painted(grid))[0]);
+			id.Header.Caption = "No.";
+			UIElement drawn = Painted(grid);
+			Assert.Equal(new[] { "No.", "Customer" }, Texts<HeaderUIElement>(drawn));
+			int width = All(drawn, new List<HeaderUIElement>())[0].Rect.Width;
+			id.Width += 30;
+			Assert.Equal(width + 30, All(Painted(grid), new List<HeaderUIElement>())[0].Rect.Width);
+			id.Hidden = true;
+			Assert.Equal(new[] { "Customer" }, Texts<HeaderUIElement>(Painted(grid)));
+			band.Columns.Add("Total");
+			Assert.Equal(new[] { "Customer", "Total" }, Texts<HeaderUIElement>(Painted(grid)));
+
+			band.Columns["Customer"].SortIndicator = SortIndicator.Descending;
+			drawn = Painted(grid);
+			Assert.Equal(new[] { "Cedar", "(none)" }, All(drawn, new List<RowUIElement>()).ConvertAll(r => Text(All(r, new List<CellUIElement>())[0])));
+			Assert.Single(All(drawn, new List<SortIndicatorUIElement>()));
+			band.SortedColumns.Add(band.Columns["Customer"], false);
+			Assert.Equal("(none)", Texts<CellUIElement>(Painted(grid))[0]);
+		}
+
+		[Fact]
+		public void HidingABandOrARowGivingARowAnErrorAndSelectingShowOnTheNextPaint()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.DisplayLayout.Override.SupportDataErrorInfo = SupportDataErrorInfo.RowsOnly;
+			grid.Rows[0].Expanded = true;
+			Assert.Equal(4, All(Painted(grid), new List<RowUIElement>()).Count);
+
+			grid.DisplayLayout.Bands[1].Hidden = true;
+			Assert.Equal(2, All(Painted(grid), new List<RowUIElement>()).Count);
+			grid.Rows[0].Hidden = true;
+			Assert.Equal(new[] { "Alder" }, All(Painted(grid), new List<RowUIElement>()).ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])));
+			grid.Rows[1].DataErrorInfo.RowError = "No such customer";
+			Assert.Single(All(Painted(grid), new List<DataErrorIconUIElement>()));
+
+			grid.ActiveRow = grid.Rows[1];
+			Painted(grid);
+			grid.Rows[1].Selected = true;
+			Painted(grid);
+			grid.Selected.Rows.Clear();
+			Painted(grid);
 		}
 	}
 }

@@ -31,6 +31,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.layout = layout;
 			this.columns = new ColumnsCollection(this);
+			this.columns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
 		#region Properties
@@ -1046,10 +1047,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return height;
 		}
 
-		/// <summary>Headers repeat above the band's rows wherever the rows of another band come between, as the row scroll region places them.</summary>
+		/// <summary>Where the band's headers show, as its override or the layout's says; by default above each break in its rows.</summary>
 		internal HeaderPlacement HeaderPlacementResolved
 		{
-			get { return HeaderPlacement.RepeatOnBreak; }
+			get { return this.Override.HeaderPlacementResolved(this); }
 		}
 
 		internal bool HasGroupBySortColumns

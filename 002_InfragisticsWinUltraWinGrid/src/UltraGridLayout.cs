@@ -1154,6 +1154,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		public UltraGridLayout()
 		{
 			this.bands = new BandsCollection(this);
+			this.bands.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.sortedBands = this.bands;
 		}
 
