@@ -103,6 +103,8 @@ namespace Example
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplate = orderTemplate;
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
 			grid.DisplayLayout.Bands[0].Override.FixedRowIndicator = FixedRowIndicator.Button;
+			grid.DisplayLayout.Bands[0].Override.FilterUIType = FilterUIType.FilterRow;
+			grid.DisplayLayout.Bands[0].Columns["Customer"].FilterOperatorDefaultValue = FilterOperatorDefaultValue.Contains;
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;

@@ -11,7 +11,7 @@ namespace Tests
 	public class GridFilterTests
 	{
 		/// <summary>A grid on a form, bound to a table of five products (one with no name).</summary>
-		private static UltraGrid BoundGrid()
+		private static GridInputTests.UserGrid BoundGrid()
 		{
 			DataTable table = new DataTable("Products");
 			table.Columns.Add("Name", typeof(string));
@@ -24,7 +24,7 @@ namespace Tests
 
 			Form form = new Form();
 			form.ClientSize = new System.Drawing.Size(400, 300);
-			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
+			GridInputTests.UserGrid grid = new GridInputTests.UserGrid { Dock = DockStyle.Fill };
 			form.Controls.Add(grid);
 			grid.DataSource = table;
 			return grid;
@@ -86,6 +86,38 @@ namespace Tests
 			UIElement button = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(FilterDropDownButtonUIElement));
 			grid.ControlUIElement.ProcessMouseDown(new MouseEventArgs(MouseButtons.Left, 1, button.Rect.X + button.Rect.Width / 2, button.Rect.Y + button.Rect.Height / 2, 0));
 			Assert.Equal("2,5,7,12,30", items);
+		}
+
+		[Fact]
+		public void TypingIntoTheFilterRowFiltersByTheColumnsOperator()
+		{
+			GridInputTests.UserGrid grid = BoundGrid();
+			grid.DisplayLayout.Override.FilterUIType = FilterUIType.FilterRow;
+			grid.DisplayLayout.Bands[0].Columns["Name"].FilterOperatorDefaultValue = FilterOperatorDefaultValue.StartsWith;
+			grid.FindForm().Show();
+			UltraGridRow filterRow = grid.Rows.FilterRow;
+			Func<string, CellUIElement> filterCell = key => GridInputTests.Find<CellUIElement>(grid, e => e.Row == filterRow && e.Column.Key == key);
+
+			// The filter row shows under the headers, above the first row.
+			Assert.Equal(GridInputTests.Find<HeaderUIElement>(grid, e => true).Rect.Bottom, filterCell("Name").Parent.Rect.Top);
+			Assert.Equal(filterCell("Name").Parent.Rect.Bottom, GridInputTests.CellElement(grid, 0, "Name").Parent.Rect.Top);
+			Assert.Equal("AccessibleName_FilterRow", filterRow.AccessibilityObject.Name);
+
+			grid.Click(GridInputTests.Center(filterCell("Name")));
+			GridInputTests.EditBox(grid).SelectedText = "ap";
+			GridInputTests.KeyDown(GridInputTests.EditBox(grid), Keys.Enter);
+			Assert.Equal("12,30", Shown(grid));
+			Assert.Equal("ap", filterRow.Cells["Name"].Text);
+
+			// Price filters with the default operator, Equals; an emptied cell clears its column's filter.
+			grid.Click(GridInputTests.Center(filterCell("Price")));
+			GridInputTests.EditBox(grid).SelectedText = "30";
+			GridInputTests.KeyDown(GridInputTests.EditBox(grid), Keys.Enter);
+			Assert.Equal("30", Shown(grid));
+			grid.Click(GridInputTests.Center(filterCell("Name")));
+			GridInputTests.EditBox(grid).Text = "";
+			GridInputTests.KeyDown(GridInputTests.EditBox(grid), Keys.Enter);
+			Assert.Equal(0, grid.DisplayLayout.Bands[0].ColumnFilters["Name"].FilterConditions.Count);
 		}
 
 		[Fact]

@@ -13,7 +13,7 @@ namespace Tests
 	public class GridInputTests
 	{
 		/// <summary>A grid whose mouse and key handlers a test drives as a user's input would.</summary>
-		private sealed class UserGrid : UltraGrid
+		internal sealed class UserGrid : UltraGrid
 		{
 			public void Press(Point point)
 			{
@@ -69,7 +69,7 @@ namespace Tests
 			return bitmap;
 		}
 
-		private static T Find<T>(UltraGrid grid, Predicate<T> match) where T : UIElement
+		internal static T Find<T>(UltraGrid grid, Predicate<T> match) where T : UIElement
 		{
 			return Find(grid.DisplayLayout.GetUIElement(true), match);
 		}
@@ -92,25 +92,25 @@ namespace Tests
 			return null;
 		}
 
-		private static CellUIElement CellElement(UltraGrid grid, int row, string key)
+		internal static CellUIElement CellElement(UltraGrid grid, int row, string key)
 		{
 			UltraGridRow gridRow = grid.Rows[row];
 			return Find<CellUIElement>(grid, e => e.Row == gridRow && e.Column.Key == key);
 		}
 
-		private static Point Center(UIElement element)
+		internal static Point Center(UIElement element)
 		{
 			Rectangle rect = element.Rect;
 			return new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
 		}
 
 		/// <summary>Presses a key in the control with the focus, the in-place text box.</summary>
-		private static void KeyDown(Control control, Keys key)
+		internal static void KeyDown(Control control, Keys key)
 		{
 			typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(key) });
 		}
 
-		private static TextBox EditBox(UltraGrid grid)
+		internal static TextBox EditBox(UltraGrid grid)
 		{
 			foreach (Control control in grid.Controls)
 			{

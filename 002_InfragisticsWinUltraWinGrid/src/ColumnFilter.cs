@@ -52,6 +52,15 @@ namespace Infragistics.Win.UltraWinGrid
 			return !or;
 		}
 
+		/// <summary>Makes a condition of the operator and value the filter's only one; a null or empty value clears the filter.</summary>
+		internal void SetCondition(FilterComparisionOperator comparisionOperator, object value)
+		{
+			this.filterConditions.Clear();
+
+			if (!string.IsNullOrEmpty(System.Convert.ToString(value)))
+				this.filterConditions.Add(comparisionOperator, value);
+		}
+
 		/// <summary>Raises BeforeRowFilterChanged; false when a handler cancels the change.</summary>
 		internal bool OnChanging()
 		{

@@ -79,6 +79,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private SummaryValuesCollection summaryValues;
 		private UltraGridSummaryRow summaryRow;
 		private UltraGridTemplateAddRow templateAddRow;
+		private UltraGridFilterRow filterRow;
 		private readonly Dictionary<SummaryDisplayAreas, UltraGridSummaryRow> summaryRows = new Dictionary<SummaryDisplayAreas, UltraGridSummaryRow>();
 
 		public SummaryValuesCollection SummaryValues
@@ -92,15 +93,15 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The filter row of these rows; filter rows are not written yet.</summary>
+		/// <summary>The filter row shown under the band's headers where its override's FilterUIType is FilterRow, else null.</summary>
 		public UltraGridRow FilterRow
 		{
-			get { return null; }
+			get { return this.IsFilterRowVisibleHelper ? this.filterRow ?? (this.filterRow = new UltraGridFilterRow(this)) : null; }
 		}
 
 		internal bool IsFilterRowVisibleHelper
 		{
-			get { return false; }
+			get { return FilterUIType.FilterRow == this.band.Override.FilterUITypeResolved(this.band); }
 		}
 
 		/// <summary>Walks these rows and, for the band's rows under them, their descendants: each rows collection of the band goes to the rows callback, each row to the row callback.</summary>
@@ -220,10 +221,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Methods
 
-		/// <summary>The special rows shown above the data rows: the summary rows of the top footers, then a template add-row on top.</summary>
+		/// <summary>The special rows shown above the data rows: the filter row, the summary rows of the top footers, then a template add-row on top.</summary>
 		internal UltraGridRow[] GetTopSpecialRows()
 		{
-			return this.GetSummaryRows(SummaryDisplayAreas.TopFixed, SummaryDisplayAreas.Top).Concat(this.GetTemplateAddRows(TemplateAddRowLocation.Top)).ToArray();
+			return new[] { this.FilterRow }.Where(row => null != row).Concat(this.GetSummaryRows(SummaryDisplayAreas.TopFixed, SummaryDisplayAreas.Top))
+				.Concat(this.GetTemplateAddRows(TemplateAddRowLocation.Top)).ToArray();
 		}
 
 		/// <summary>The special rows shown below the data rows: a template add-row at the bottom, then the summary rows of the bottom footers.</summary>

@@ -1976,6 +1976,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return FilterOperatorLocation.Default != this.filterOperatorLocation ? this.filterOperatorLocation : FilterOperatorLocation.WithOperand; }
 		}
 
+		/// <summary>The operator a value typed into the filter row filters with: the column's, else the band's or layout's override's, else Equals.</summary>
+		internal FilterOperatorDefaultValue FilterOperatorDefaultValueResolved
+		{
+			get { return FilterOperatorDefaultValue.Default != this.filterOperatorDefaultValue ? this.filterOperatorDefaultValue : this.band.Override.FilterOperatorDefaultValueResolved( this.band ); }
+		}
+
 		internal bool FilterClearButtonVisibleResolved
 		{
 			get { return DefaultableBoolean.False != this.filterClearButtonVisible; }

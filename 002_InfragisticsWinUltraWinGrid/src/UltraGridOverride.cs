@@ -34,6 +34,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private UIElementBorderStyle borderStyleRowSelector;
 		private UIElementBorderStyle borderStyleSummaryValue;
 		private UIElementBorderStyle borderStyleSummaryFooterCaption;
+		private FilterUIType filterUIType;
+		private FilterOperatorDefaultValue filterOperatorDefaultValue;
 
 		public UltraGridOverride( )
 		{
@@ -117,6 +119,12 @@ namespace Infragistics.Win.UltraWinGrid
 					case "BorderStyleSummaryFooterCaption":
 						this.borderStyleSummaryFooterCaption = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleSummaryFooterCaption );
 						break;
+					case "FilterUIType":
+						this.filterUIType = (FilterUIType)Utils.DeserializeProperty( entry, typeof( FilterUIType ), this.filterUIType );
+						break;
+					case "FilterOperatorDefaultValue":
+						this.filterOperatorDefaultValue = (FilterOperatorDefaultValue)Utils.DeserializeProperty( entry, typeof( FilterOperatorDefaultValue ), this.filterOperatorDefaultValue );
+						break;
 				}
 			}
 		}
@@ -194,6 +202,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.borderStyleSummaryFooterCaption )
 				Utils.SerializeProperty( info, "BorderStyleSummaryFooterCaption", this.borderStyleSummaryFooterCaption );
+
+			if ( 0 != (int)this.filterUIType )
+				Utils.SerializeProperty( info, "FilterUIType", this.filterUIType );
+
+			if ( 0 != (int)this.filterOperatorDefaultValue )
+				Utils.SerializeProperty( info, "FilterOperatorDefaultValue", this.filterOperatorDefaultValue );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -460,6 +474,8 @@ namespace Infragistics.Win.UltraWinGrid
 			this.borderStyleRowSelector = source.borderStyleRowSelector;
 			this.borderStyleSummaryValue = source.borderStyleSummaryValue;
 			this.borderStyleSummaryFooterCaption = source.borderStyleSummaryFooterCaption;
+			this.filterUIType = source.filterUIType;
+			this.filterOperatorDefaultValue = source.filterOperatorDefaultValue;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -551,6 +567,44 @@ namespace Infragistics.Win.UltraWinGrid
 		internal TemplateAddRowLocation TemplateAddRowLocationResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.templateAddRowLocation, TemplateAddRowLocation.Hidden );
+		}
+
+		/// <summary>How the rows are filtered: FilterRow shows a filter row under the band's headers.</summary>
+		public FilterUIType FilterUIType
+		{
+			get { return this.filterUIType; }
+			set
+			{
+				if ( this.filterUIType != value )
+				{
+					this.filterUIType = value;
+					this.NotifyPropChange( PropertyIds.FilterUIType );
+				}
+			}
+		}
+
+		internal FilterUIType FilterUITypeResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.filterUIType, FilterUIType.HeaderIcons );
+		}
+
+		/// <summary>The operator a value typed into the filter row filters with, where the column sets none.</summary>
+		public FilterOperatorDefaultValue FilterOperatorDefaultValue
+		{
+			get { return this.filterOperatorDefaultValue; }
+			set
+			{
+				if ( this.filterOperatorDefaultValue != value )
+				{
+					this.filterOperatorDefaultValue = value;
+					this.NotifyPropChange( PropertyIds.FilterOperatorDefaultValue );
+				}
+			}
+		}
+
+		internal FilterOperatorDefaultValue FilterOperatorDefaultValueResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.filterOperatorDefaultValue, FilterOperatorDefaultValue.Equals );
 		}
 
 		/// <summary>The space in pixels between a cell's border and its text; -1 leaves it to the layout, else 0.</summary>
