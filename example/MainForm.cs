@@ -61,7 +61,8 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines and an add-new box for adding rows, an edit template and a fixing pin for the orders, and a column chooser.
+		/// below each order's lines and an add-new box for adding rows, an edit template, a fixing pin and a filter row for the orders, a filter
+		/// button on the lines' Product, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -105,6 +106,7 @@ namespace Example
 			grid.DisplayLayout.Bands[0].Override.FixedRowIndicator = FixedRowIndicator.Button;
 			grid.DisplayLayout.Bands[0].Override.FilterUIType = FilterUIType.FilterRow;
 			grid.DisplayLayout.Bands[0].Columns["Customer"].FilterOperatorDefaultValue = FilterOperatorDefaultValue.Contains;
+			linesBand.Columns["Product"].AllowRowFiltering = Infragistics.Win.DefaultableBoolean.True;
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;

@@ -142,7 +142,7 @@ namespace Tests
 			MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, button.Rect.X + button.Rect.Width / 2, button.Rect.Y + button.Rect.Height / 2, 0);
 			grid.ControlUIElement.ProcessMouseDown(press);
 			grid.ControlUIElement.ProcessMouseUp(press);
-			Assert.Equal("RowFilterDropDownAllItem,Alder,Birch,Cedar", items);
+			Assert.Equal("RowFilterDropDownAllItem,RowFilterDropDownCustomItem,Alder,Birch,Cedar", items);
 			Assert.Null(DropDownManager.GetCurrentDropDownControl(grid));
 			Assert.Equal(SortIndicator.None, customer.SortIndicator);
 

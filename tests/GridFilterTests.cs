@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
@@ -80,7 +81,7 @@ namespace Tests
 			UltraGridColumn price = grid.DisplayLayout.Bands[0].Columns["Price"];
 			price.AllowRowFiltering = DefaultableBoolean.True;
 			string items = null;
-			grid.BeforeRowFilterDropDown += (s, e) => { items = string.Join(",", e.ValueList.ValueListItems.Skip(1).Select(i => i.DisplayText)); e.Cancel = true; };
+			grid.BeforeRowFilterDropDown += (s, e) => { items = string.Join(",", e.ValueList.ValueListItems.Skip(2).Select(i => i.DisplayText)); e.Cancel = true; };
 			grid.FindForm().Show();
 
 			UIElement button = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(FilterDropDownButtonUIElement));
@@ -118,6 +119,60 @@ namespace Tests
 			GridInputTests.EditBox(grid).Text = "";
 			GridInputTests.KeyDown(GridInputTests.EditBox(grid), Keys.Enter);
 			Assert.Equal(0, grid.DisplayLayout.Bands[0].ColumnFilters["Name"].FilterConditions.Count);
+		}
+
+		[Fact]
+		public void TheCustomItemRaisesItsEventAndTheDialogsOKSetsTheConditions()
+		{
+			UltraGrid grid = BoundGrid();
+			grid.DisplayLayout.Bands[0].Columns["Price"].AllowRowFiltering = DefaultableBoolean.True;
+			BeforeCustomRowFilterDialogEventArgs args = null;
+			grid.BeforeCustomRowFilterDialog += (s, e) => { args = e; e.Cancel = true; };
+			grid.FindForm().Show();
+			Action pickCustom = () =>
+			{
+				UIElement button = GridInputTests.Find<FilterDropDownButtonUIElement>(grid, e => true);
+				grid.ControlUIElement.ProcessMouseDown(new MouseEventArgs(MouseButtons.Left, 1, button.Rect.X + 2, button.Rect.Y + 2, 0));
+				ToolStripDropDown dropDown = (ToolStripDropDown)typeof(DropDownManager).GetField("currentDropDown", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+				ListBox list = (ListBox)((ToolStripControlHost)dropDown.Items[0]).Control;
+				list.SelectedIndex = 1;
+				GridInputTests.KeyDown(list, Keys.Enter);
+			};
+
+			// Canceled, the dialog stays closed and the filter as it was.
+			pickCustom();
+			Assert.Equal("Price", args.Column.Key);
+			Assert.Same(grid.Rows, args.Rows);
+			Assert.False(args.CustomRowFiltersDialog.Visible);
+			Assert.Equal("12,2,5,30,7", Shown(grid));
+
+			// The user picks an operator and operand a row, adds a row, chooses Or and presses OK; a bad pattern keeps the dialog open.
+			bool keptOpen = false;
+			grid.BeforeCustomRowFilterDialog += (s, e) =>
+			{
+				e.Cancel = false;
+				e.CustomRowFiltersDialog.Shown += delegate
+				{
+					Control.ControlCollection controls = e.CustomRowFiltersDialog.Controls;
+					Button ok = controls.OfType<Button>().First(b => b.Text == "OK");
+					controls.OfType<Button>().First(b => b.Text == "Add").PerformClick();
+					ComboBox[] combos = controls.OfType<ComboBox>().ToArray();
+					TextBox[] boxes = controls.OfType<TextBox>().ToArray();
+					combos[0].SelectedItem = FilterLogicalOperator.Or;
+					combos[1].SelectedItem = FilterComparisionOperator.Like;
+					boxes[0].Text = "[1";
+					ok.PerformClick();
+					keptOpen = DialogResult.None == e.CustomRowFiltersDialog.DialogResult && 0 == grid.DisplayLayout.Bands[0].ColumnFilters["Price"].FilterConditions.Count;
+					combos[1].SelectedItem = FilterComparisionOperator.GreaterThan;
+					boxes[0].Text = "10";
+					boxes[1].Text = "2";
+					ok.PerformClick();
+				};
+			};
+			pickCustom();
+			Assert.True(keptOpen);
+			Assert.Equal("12,2,30", Shown(grid));
+			Assert.Equal(2, grid.DisplayLayout.Bands[0].ColumnFilters["Price"].FilterConditions.Count);
 		}
 
 		[Fact]

@@ -9,6 +9,9 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>The filter button of a column header: a press drops down the column's values, and picking one filters the band's rows by it.</summary>
 	public class FilterDropDownButtonUIElement : UIElement
 	{
+		/// <summary>The data value of the drop-down's custom item, which opens the custom filter dialog.</summary>
+		private static readonly object CustomItemValue = new object( );
+
 		public FilterDropDownButtonUIElement( UIElement parent ) : base( parent )
 		{
 		}
@@ -41,7 +44,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
-		/// <summary>Fills the grid's filter drop-down (unless a BeforeRowFilterDropDownPopulate handler did) and drops it down under the header unless BeforeRowFilterDropDown cancels.</summary>
+		/// <summary>Fills the grid's filter drop-down (all rows, custom, the values; unless a BeforeRowFilterDropDownPopulate handler did) and drops it down under the header unless BeforeRowFilterDropDown cancels.</summary>
 		private void DropDown( )
 		{
 			UltraGridColumn column = this.Column;
@@ -74,6 +77,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 
 				valueList.ValueListItems.Add( null, Infragistics.Shared.SR.GetString( "RowFilterDropDownAllItem" ) );
+				valueList.ValueListItems.Add( CustomItemValue, Infragistics.Shared.SR.GetString( "RowFilterDropDownCustomItem" ) );
 				foreach ( DictionaryEntry entry in values )
 					valueList.ValueListItems.Add( entry.Key, (string)entry.Value );
 			}
@@ -93,18 +97,18 @@ namespace Infragistics.Win.UltraWinGrid
 				list.Items.Add( item );
 
 			list.Size = new Size( Math.Max( this.Parent.Rect.Width, 100 ), list.ItemHeight * Math.Min( 8, list.Items.Count ) + 4 );
-			list.MouseClick += delegate { this.Pick( list ); };
+			list.MouseClick += delegate { Pick( list, column, rows ); };
 			list.KeyDown += delegate( object sender, KeyEventArgs args )
 			{
 				if ( Keys.Enter == args.KeyCode )
-					this.Pick( list );
+					Pick( list, column, rows );
 			};
 
 			DropDownManager.DropDown( grid, list, grid.RectangleToScreen( this.Parent.Rect ) );
 		}
 
-		/// <summary>Filters the band's rows by the picked value: equal to it, or all rows for the first item.</summary>
-		private void Pick( ListBox list )
+		/// <summary>Filters the band's rows by the picked value: equal to it, or all rows for the first item; the custom item opens the custom filter dialog.</summary>
+		private static void Pick( ListBox list, UltraGridColumn column, RowsCollection rows )
 		{
 			ValueListItem item = list.SelectedItem as ValueListItem;
 			DropDownManager.CloseDropDown( list );
@@ -112,11 +116,27 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == item )
 				return;
 
-			FilterConditionsCollection conditions = this.Column.Band.ColumnFilters[this.Column].FilterConditions;
-			conditions.Clear( );
+			ColumnFilter filter = column.Band.ColumnFilters[column];
 
-			if ( null != item.DataValue )
-				conditions.Add( FilterComparisionOperator.Equals, item.DataValue );
+			if ( CustomItemValue == item.DataValue )
+				ShowCustomDialog( filter, rows );
+			else
+				filter.SetCondition( FilterComparisionOperator.Equals, item.DataValue );
+		}
+
+		/// <summary>Raises BeforeCustomRowFilterDialog and, unless a handler cancels, shows the column's custom filter dialog over the grid.</summary>
+		private static void ShowCustomDialog( ColumnFilter filter, RowsCollection rows )
+		{
+			UltraGridBase grid = filter.Column.Layout.Grid;
+
+			using ( CustomRowFiltersDialog dialog = new CustomRowFiltersDialog( filter ) )
+			{
+				BeforeCustomRowFilterDialogEventArgs e = new BeforeCustomRowFilterDialogEventArgs( filter.Column, rows, dialog );
+				grid.FireEvent( GridEventIds.BeforeCustomRowFilterDialog, e );
+
+				if ( ! e.Cancel )
+					dialog.ShowDialog( grid );
+			}
 		}
 	}
 }

@@ -622,6 +622,12 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowFilterDropDown], value); }
 		}
 
+		public event EventHandler<BeforeCustomRowFilterDialogEventArgs> BeforeCustomRowFilterDialog
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeCustomRowFilterDialog], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeCustomRowFilterDialog], value); }
+		}
+
 		public event EventHandler<BeforeGroupPosChangedEventArgs> BeforeGroupPosChanged
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeGroupPosChanged], value); }
