@@ -111,6 +111,32 @@ namespace Tests
 		}
 	
 		[Fact]
+		public void TheCardScrollBarIsListedAfterTheCardsAndMergedLabelsBeforeThem()
+		{
+			UltraGrid grid;
+
+			using (Shown(6, out grid))
+			{
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				band.RowLayoutStyle = RowLayoutStyle.CardView;
+				band.CardSettings.Style = CardStyle.MergedLabels;
+				AccessibleObject bar = Find<CardAreaUIElement>(grid).GetDescendant(typeof(Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement)).AccessibilityInstance;
+				AccessibleObject rows = grid.AccessibilityObject.GetChild(0);
+				RowColRegionIntersectionUIElement area = Find<RowColRegionIntersectionUIElement>(grid);
+
+				Assert.Equal(AccessibleRole.ScrollBar, bar.Role);
+				Assert.Same(bar, rows.GetChild(rows.GetChildCount() - 1));
+				Assert.Same(bar, area.AccessibilityInstance.Navigate(AccessibleNavigation.LastChild));
+
+				IRawElementProviderFragment labels = area.UIAutomationProvider.Navigate(NavigateDirection.FirstChild).Navigate(NavigateDirection.NextSibling);
+				Assert.Equal("CardLabelArea", Property(labels, AutomationPropertyIds.AutomationId));
+				Assert.Equal(grid.RectangleToScreen(Find<CardLabelAreaUIElement>(grid).Rect), Property(labels, AutomationPropertyIds.BoundingRectangle));
+				Assert.Equal("Name", Property(labels.Navigate(NavigateDirection.FirstChild), AutomationPropertyIds.Name));
+				Assert.Equal("Item 0", Property(labels.Navigate(NavigateDirection.NextSibling), AutomationPropertyIds.Name));
+			}
+		}
+
+		[Fact]
 		public void TheRowsAreaLeadsToItsFirstAndLastRowsAndHitTestsARow()
 		{
 			UltraGrid grid;

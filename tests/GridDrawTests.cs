@@ -214,6 +214,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void MergedLabelsStandOnceBeforeTheCardsAndVariableHeightCardsLeaveOutEmptyCells()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			((DataSet)grid.DataSource).Tables["Orders"].Rows[1]["Customer"] = DBNull.Value;
+			band.RowLayoutStyle = RowLayoutStyle.CardView;
+			band.CardSettings.Style = CardStyle.MergedLabels;
+			band.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+
+			// The template add-row is a row of its own below the cards, not a second card area.
+			CardAreaUIElement area = Assert.Single(All<CardAreaUIElement>(grid));
+			CardLabelAreaUIElement labels = Assert.Single(All(area, new List<CardLabelAreaUIElement>()));
+			List<RowUIElement> cards = All(area, new List<RowUIElement>());
+			Assert.Equal(new[] { "Id", "Customer" }, Texts<HeaderUIElement>(labels));
+			Assert.True(labels.Rect.Right <= cards[0].Rect.Left && cards[0].Rect.Height == cards[1].Rect.Height);
+			Assert.True(cards[0].Rect.Bottom <= Assert.Single(All<RowUIElement>(grid).FindAll(r => r.Row.IsTemplateAddRow)).Rect.Top);
+
+			// Each card has its labels again, and the card whose Customer is empty shows neither its cell nor its label.
+			band.CardSettings.Style = CardStyle.VariableHeight;
+			cards = All(Painted(grid), new List<RowUIElement>());
+			Assert.Equal(new[] { "Id", "Customer", "1", "Cedar" }, Texts<TextUIElement>(cards[0]));
+			Assert.Equal(new[] { "Id", "2" }, Texts<TextUIElement>(cards[1]));
+			Assert.True(cards[1].Rect.Height < cards[0].Rect.Height);
+		}
+
+		[Fact]
 		public void ACardViewBandWithASummaryAndEmptyRowsDrawsItsCardsAboveTheFooter()
 		{
 			UltraGrid grid = ShownGrid();

@@ -314,6 +314,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AClickOnACompressedCardsCaptionExpandsTheCard()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			grid.Rows[1].Description = "Alder's order";
+			band.RowLayoutStyle = RowLayoutStyle.CardView;
+			band.CardSettings.Style = CardStyle.Compressed;
+
+			CardCaptionUIElement caption = Find<CardCaptionUIElement>(grid, e => e.Row == grid.Rows[1]);
+			Assert.Equal("Alder's order", ((TextUIElement)caption.GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Null(CellElement(grid, 1, "Qty"));
+			Assert.Equal(AccessibleStates.Collapsed, grid.Rows[1].AccessibilityObject.State & AccessibleStates.Collapsed);
+
+			grid.Click(Center(caption));
+
+			Assert.Equal("1", ((TextUIElement)CellElement(grid, 1, "Qty").GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Null(CellElement(grid, 0, "Qty"));
+			Assert.Equal(AccessibleStates.Expanded, grid.Rows[1].AccessibilityObject.State & AccessibleStates.Expanded);
+		}
+
+		[Fact]
 		public void RowSelectorsTemplateButtonEditsTheRowAndOkWritesItsCells()
 		{
 			DataTable table;

@@ -111,6 +111,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CardsThatDontFitScrollACardAtATimeThroughTheCardScrollBar()
+		{
+			UltraGrid grid;
+
+			using (Shown(6, out grid))
+			{
+				grid.DisplayLayout.Bands[0].RowLayoutStyle = RowLayoutStyle.CardView;
+				grid.Refresh();
+				UIElement area = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(CardAreaUIElement));
+				UIElement bar = area.GetDescendant(typeof(Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement));
+				Assert.Same(grid.Rows[0], FirstVisibleRow(grid));
+				Assert.True(bar.Rect.Top > area.GetDescendant(typeof(RowUIElement)).Rect.Bottom, "the bar is below the cards");
+
+				Click(grid, new Point(bar.Rect.Right - 3, bar.Rect.Y + bar.Rect.Height / 2));
+				Assert.Same(grid.Rows[1], FirstVisibleRow(grid));
+			}
+		}
+
+		[Fact]
 		public void KeysMoveTheActiveCellAndScrollItIntoView()
 		{
 			UltraGrid grid;

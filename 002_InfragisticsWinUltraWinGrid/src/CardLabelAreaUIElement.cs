@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The column captions down the left of a card, beside the card's cells.</summary>
+	/// <summary>The column captions down the left of a card, beside the card's cells; with merged labels, once before all the cards.</summary>
 	public class CardLabelAreaUIElement : UIElement
 	{
 		public CardLabelAreaUIElement( UIElement parent ) : base( parent )
@@ -29,8 +29,14 @@ namespace Infragistics.Win.UltraWinGrid
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
 
+			UltraGridRow row = this.PrimaryContext as UltraGridRow;
+
 			foreach ( ColumnHeader header in this.Band.OrderedColumnHeaders )
 			{
+				// A card's own labels go with the cells it shows; merged labels stand for every column.
+				if ( null != row && !header.Column.ShouldCellValueBeDisplayedInCard( row ) )
+					continue;
+
 				UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( HeaderUIElement ), true, header ) ?? new HeaderUIElement( this, header );
 				int height = this.Band.RowHeightResolved;
 

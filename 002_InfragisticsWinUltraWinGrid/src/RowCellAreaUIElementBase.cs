@@ -29,6 +29,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach ( ColumnHeader header in row.Band.OrderedColumnHeaders )
 			{
+				// A card shows its cells one below the other, leaving out those its style doesn't show.
+				bool card = this.Parent.Parent is CardAreaUIElement;
+
+				if ( card && !header.Column.ShouldCellValueBeDisplayedInCard( row ) )
+					continue;
+
 				// A merged cell's element shows alone over the cells of its rows.
 				if ( null != header.Column.GetMergedCell( row ) )
 				{
@@ -40,7 +46,7 @@ namespace Infragistics.Win.UltraWinGrid
 				CellUIElementBase cell = this.CreateCellUIElement( oldElems );
 				cell.InitializeCell( header.Column, row );
 				Rectangle itemRect;
-				if ( row.Band.CardView )
+				if ( card )
 					cell.Rect = new Rectangle( this.Rect.Left, this.Rect.Top + top, this.Rect.Width, row.Band.RowHeightResolved );
 				else if ( null == dims )
 					cell.Rect = new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height );

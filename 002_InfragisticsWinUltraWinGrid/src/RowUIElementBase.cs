@@ -90,7 +90,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected override void PositionChildElements( )
 		{
-			UltraGridBand band = this.Row.Band;
+			UltraGridRow row = this.Row;
+			UltraGridBand band = row.Band;
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
 			Rectangle rect = this.Rect;
 			int left = rect.Left;
@@ -101,19 +102,39 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( !band.CardView )
 			{
 				if ( band.PreRowAreaExtent > 0 )
-					left = this.AddChild( this.CreatePreRowAreaUIElement( oldElems ), left, band.PreRowAreaExtent );
+					left = this.AddChild( this.CreatePreRowAreaUIElement( oldElems ), rect, left, band.PreRowAreaExtent );
 
 				if ( band.RowSelectorExtent > 0 )
-					left = this.AddChild( this.CreateRowSelectorUIElement( oldElems ), left, band.RowSelectorExtent );
+					left = this.AddChild( this.CreateRowSelectorUIElement( oldElems ), rect, left, band.RowSelectorExtent );
+			}
+			else if ( this.Parent is CardAreaUIElement )
+			{
+				// A card: its caption across the top in the Compressed style, then its labels beside its cells unless the card area merges them.
+				if ( row.IsCardStyleCompressed )
+				{
+					Rectangle caption = new Rectangle( rect.Left, rect.Top, rect.Width, band.RowHeightResolved );
+					this.AddChild( UIElement.ExtractExistingElement( oldElems, typeof( CardCaptionUIElement ), true ) ?? new CardCaptionUIElement( this ), caption, left, rect.Width );
+					rect.Y += caption.Height;
+					rect.Height -= caption.Height;
+				}
+
+				if ( CardStyle.MergedLabels != band.CardSettings.StyleResolved && rect.Height > 0 )
+				{
+					UIElement labels = UIElement.ExtractExistingElement( oldElems, typeof( CardLabelAreaUIElement ), true ) ?? new CardLabelAreaUIElement( this );
+					labels.PrimaryContext = row;
+					left = this.AddChild( labels, rect, left, band.CardLabelWidthResolvedHelper( false ) );
+				}
 			}
 
-			this.AddChild( this.CreateRowCellAreaUIElement( oldElems ), left, rect.Right - left );
+			if ( rect.Height > 0 )
+				this.AddChild( this.CreateRowCellAreaUIElement( oldElems ), rect, left, rect.Right - left );
+
 			oldElems.DisposeElements( );
 		}
 
-		private int AddChild( UIElement element, int left, int width )
+		private int AddChild( UIElement element, Rectangle rect, int left, int width )
 		{
-			element.Rect = new Rectangle( left, this.Rect.Top, width, this.Rect.Height );
+			element.Rect = new Rectangle( left, rect.Top, width, rect.Height );
 			element.DirtyChildElements( );
 			this.ChildElements.Add( element );
 			return left + width;

@@ -55,6 +55,9 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band.Layout; }
 		}
 
+		/// <summary>The first card the rows' card area shows, where its card scroll bar stands.</summary>
+		internal int FirstCardIndex { get; set; }
+
 		private List<UltraGridRow> Rows
 		{
 			get

@@ -246,10 +246,16 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The accessible object of the band's card scrollbar; a card area shows no scroll bar, so there is none.</summary>
+		/// <summary>The accessible object of the scroll bar of the band's card area, shown where its cards don't fit.</summary>
 		internal System.Windows.Forms.AccessibleObject CardScrollbarAccessibilityObject
 		{
-			get { return null; }
+			get
+			{
+				UIElement area = this.Layout.UIElementInternal.GetDescendant(typeof(CardAreaUIElement), this);
+				UIElement bar = null == area ? null : area.GetDescendant(typeof(Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement));
+
+				return null == bar ? null : bar.AccessibilityInstance;
+			}
 		}
 
 		internal HeadersCollection LayoutOrderedVisibleColumnHeaders
@@ -482,7 +488,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if (null == this.cardSettings)
+				{
 					this.cardSettings = new UltraGridCardSettings();
+					this.cardSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 
 				return this.cardSettings;
 			}
@@ -948,10 +957,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.RowSelectorExtent > 0; }
 		}
 
-		/// <summary>True when the band shows column headers above its rows: it has visible columns and its rows aren't cards (cards show labels instead).</summary>
+		/// <summary>True when the band shows column headers: it has visible columns, whose headers stand above its rows or, in card view, as the cards' labels.</summary>
 		internal bool ColHeadersVisible
 		{
-			get { return this.HeadersAreaVisible && !this.CardView; }
+			get { return this.HeadersAreaVisible; }
 		}
 
 		/// <summary>The band's caption header does not show: nothing turns it on.</summary>
@@ -1011,7 +1020,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			height += this.GroupHeadersHeight;
 
-			if (this.ColHeadersVisible)
+			if (this.ColHeadersVisible && !this.CardView)
 				height += this.UseRowLayoutResolved ? PreferredHeight(this.GetLayoutManager(true)) : MaxHeight(this.OrderedColumnHeaders);
 
 			return height;

@@ -540,13 +540,27 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band.CardView; }
 		}
 
+		/// <summary>True when the band's cards have the Compressed style.</summary>
 		internal bool IsCardStyleCompressed
 		{
-			get { return false; }
+			get { return this.IsCard && CardStyle.Compressed == this.band.CardSettings.StyleResolved; }
 		}
 
-		/// <summary>True when the row's card shows only its caption.</summary>
-		internal bool IsCardCompressed { get; set; }
+		/// <summary>True when the row's card of the Compressed style shows only its caption, as it does until it is expanded.</summary>
+		internal bool IsCardCompressed
+		{
+			get { return this.IsCardStyleCompressed && !this.cardExpanded; }
+			set
+			{
+				if (value != this.IsCardCompressed)
+				{
+					this.cardExpanded = !value;
+					this.Layout.BumpScrollableRowCountVersion();
+				}
+			}
+		}
+
+		private bool cardExpanded;
 
 		/// <summary>The layout manager that places the cells of a row-layout band.</summary>
 		internal object LayoutManager
@@ -686,7 +700,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal virtual UIElement CreateRowUIElement(UIElement parent)
 		{
-			return this.band.CardView ? (UIElement)new CardAreaUIElement(parent) : new RowUIElement(parent);
+			return this.band.CardView && !this.IsSpecialRow ? (UIElement)new CardAreaUIElement(parent) : new RowUIElement(parent);
 		}
 
 		internal virtual void InitializeUIElement(UIElement elem)

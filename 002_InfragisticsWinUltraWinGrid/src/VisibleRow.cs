@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.top + this.rsr.Origin;
 		}
 
-		/// <summary>The row's height; for a card area, the height of its cards (a label or cell a column) with the spacing around them.</summary>
+		/// <summary>The row's height; for a card area, the height of its cards with the spacing around them and its card scroll bar where the cards are wider than the column region.</summary>
 		private int RowHeight
 		{
 			get
@@ -96,7 +96,8 @@ namespace Infragistics.Win.UltraWinGrid
 				if (!this.IsCardArea)
 					return this.row.Height;
 
-				return this.Band.OrderedColumnHeaders.Count * this.Band.RowHeightResolved + 2 * CardAreaUIElement.CardSpacing;
+				ColScrollRegion csr = this.Band.Layout.ColScrollRegions[0];
+				return CardAreaUIElement.GetCardAreaHeight(this.row.ParentCollection, csr.Extent - csr.GetBandOrigin(this.Band));
 			}
 		}
 
