@@ -127,6 +127,7 @@ namespace Tests
 				Assert.Equal(AccessibleRole.ScrollBar, bar.Role);
 				Assert.Same(bar, rows.GetChild(rows.GetChildCount() - 1));
 				Assert.Same(bar, area.AccessibilityInstance.Navigate(AccessibleNavigation.LastChild));
+				Assert.Same(bar, area.AccessibilityInstance.HitTest(bar.Bounds.X + bar.Bounds.Width / 2, bar.Bounds.Y + bar.Bounds.Height / 2));
 
 				IRawElementProviderFragment labels = area.UIAutomationProvider.Navigate(NavigateDirection.FirstChild).Navigate(NavigateDirection.NextSibling);
 				Assert.Equal("CardLabelArea", Property(labels, AutomationPropertyIds.AutomationId));
