@@ -61,7 +61,7 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, and a column chooser.
+		/// below each order's lines and an add-new box for adding rows, bold headers, tinted alternate and hot-tracked rows, an edit template for the orders, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -96,6 +96,10 @@ namespace Example
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			linesBand.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
 			grid.DisplayLayout.AddNewBox.Hidden = false;
+			UltraGridOverride look = grid.DisplayLayout.Override;
+			look.HeaderAppearance.FontData = new Infragistics.Win.FontData { Bold = Infragistics.Win.DefaultableBoolean.True };
+			look.RowAlternateAppearance.BackColor = Color.AliceBlue;
+			look.HotTrackRowAppearance.BackColor = Color.LightYellow;
 			grid.Rows[0].Expanded = true;
 			UltraGridRowEditTemplate orderTemplate = new UltraGridRowEditTemplate();
 			orderTemplate.AddColumn("Customer");

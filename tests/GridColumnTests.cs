@@ -215,6 +215,7 @@ namespace Tests
 			price.ButtonDisplayStyle = ButtonDisplayStyle.Always;
 			price.ValueList = new ValueList();
 			((ValueList)price.ValueList).ValueListItems.Add(2.5m, "Cheap");
+			price.CellAppearance.BackColor = System.Drawing.Color.Red;
 
 			BinaryFormatter formatter = new BinaryFormatter();
 			MemoryStream stream = new MemoryStream();
@@ -232,6 +233,7 @@ namespace Tests
 			Assert.Equal(ButtonDisplayStyle.Always, copy.ButtonDisplayStyle);
 			Assert.Equal(2.5m, ((ValueList)copy.ValueList).ValueListItems[0].DataValue);
 			Assert.Equal("Cheap", ((ValueList)copy.ValueList).ValueListItems[0].DisplayText);
+			Assert.Equal(System.Drawing.Color.Red, copy.CellAppearance.BackColor);
 
 			// The read-back column is in no band: its header has no place or height there.
 			Assert.Equal(-1, copy.Header.VisiblePosition);

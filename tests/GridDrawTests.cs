@@ -64,6 +64,13 @@ namespace Tests
 			return bitmap;
 		}
 
+		/// <summary>The colour the grid draws just inside the element's top right corner.</summary>
+		internal static Color ColourAt(UltraGrid grid, UIElement element)
+		{
+			using (Bitmap bitmap = Draw(grid))
+				return bitmap.GetPixel(element.Rect.Right - 3, element.Rect.Top + 3);
+		}
+
 		/// <summary>How many pixels of the rectangle are darker than the control colour.</summary>
 		private static int DarkPixels(Bitmap bitmap, Rectangle rect)
 		{
@@ -290,6 +297,39 @@ namespace Tests
 			grid.DisplayLayout.Override.MergedCellStyle = MergedCellStyle.Never;
 			Assert.Empty(All<MergedCellUIElement>(grid));
 			form.Close();
+		}
+
+		[Fact]
+		public void AppearancesShowFromTheColumnOverTheBandsAndLayoutsOverridesAndAChangeRepaints()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridLayout layout = grid.DisplayLayout;
+			UltraGridBand orders = layout.Bands[0];
+			layout.Appearance.BackColor = Color.Navy;
+			layout.Override.CellAppearance = layout.Appearances.Add("Shared");
+			layout.Appearances["shared"].BackColor = Color.Yellow;
+			orders.Override.CellAppearance.BackColor = Color.Lime;
+			orders.Columns["Customer"].CellAppearance.BackColor = Color.Red;
+			grid.Rows[0].Expanded = true;
+			Func<string, Color> cellColour = key => ColourAt(grid, All<CellUIElement>(grid).Find(c => key == c.Column.Key));
+
+			Assert.Equal(Color.Lime.ToArgb(), cellColour("Id").ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), cellColour("Customer").ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), cellColour("Item").ToArgb());
+			using (Bitmap bitmap = Draw(grid))
+				Assert.Equal(Color.Navy.ToArgb(), bitmap.GetPixel(grid.Width / 2, grid.Height - 5).ToArgb());
+
+			bool repainted = false;
+			grid.Invalidated += (sender, e) => repainted = true;
+			layout.Appearances["Shared"].BackColor = Color.Orange;
+			Assert.True(repainted, "a change of a shared appearance repaints");
+			Assert.Equal(Color.Orange.ToArgb(), cellColour("Item").ToArgb());
+
+			int height = All<HeaderUIElement>(grid)[0].Rect.Height;
+			repainted = false;
+			layout.Appearance.FontData = new FontData { SizeInPoints = 20 };
+			Assert.True(repainted, "a change of the layout's font repaints");
+			Assert.True(All<HeaderUIElement>(grid)[0].Rect.Height > height, "the headers take the layout's larger font");
 		}
 	}
 }

@@ -25,6 +25,15 @@ namespace Tests
 				this.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, point.X, point.Y, 0));
 			}
 
+			/// <summary>Moves the mouse over the point with no button held, or out of the grid where point is null.</summary>
+			public void Hover(Point? point)
+			{
+				if (null == point)
+					this.OnMouseLeave(EventArgs.Empty);
+				else
+					this.OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, point.Value.X, point.Value.Y, 0));
+			}
+
 			public void Release(Point point)
 			{
 				this.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
@@ -168,8 +177,10 @@ namespace Tests
 			grid.Click(Center(CellElement(grid, 1, "Qty")));
 			Assert.Null(EditBox(grid));
 			Assert.Equal(1, grid.ActiveCell.Row.Index);
+			grid.DisplayLayout.Override.EditCellAppearance.BackColor = Color.Yellow;
 			grid.Type('x');
 			Assert.Equal("x", EditBox(grid).Text);
+			Assert.Equal(Color.Yellow, EditBox(grid).BackColor);
 
 			// Text that isn't a number is refused: the editor stays open and the table keeps its value; Escape drops the text.
 			KeyDown(EditBox(grid), Keys.Enter);
@@ -405,6 +416,50 @@ namespace Tests
 			Assert.Equal(4, grid.Rows.Count);
 			Assert.Same(grid.Rows[3], grid.ActiveRow);
 			Assert.Equal(1, lines.Rows.Count);
+		}
+
+		[Fact]
+		public void TheHotTrackAppearancesFollowTheMouseOverRowsCellsAndHeaders()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridOverride settings = grid.DisplayLayout.Override;
+			settings.HotTrackRowAppearance.BackColor = Color.Yellow;
+			settings.HotTrackCellAppearance.BackColor = Color.Red;
+			settings.HotTrackRowSelectorAppearance.BackColor = Color.Blue;
+			settings.HotTrackHeaderAppearance.BackColor = Color.Lime;
+			HeaderUIElement header = Find<HeaderUIElement>(grid, e => "Qty" == e.Header.Caption);
+			Func<UIElement, Color> colour = element =>
+			{
+				using (Bitmap bitmap = Drawn(grid))
+					return bitmap.GetPixel(element.Rect.Right - 3, element.Rect.Top + 3);
+			};
+			Func<int, UIElement> selector = row => Find<RowSelectorUIElement>(grid, e => e.Row == grid.Rows[row]);
+			int invalidated = 0;
+			grid.Invalidated += (sender, e) => invalidated++;
+
+			grid.Hover(Center(CellElement(grid, 0, "Qty")));
+			Assert.True(invalidated > 0, "entering the row repaints it");
+			Assert.Equal(Color.Red.ToArgb(), colour(CellElement(grid, 0, "Qty")).ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), colour(CellElement(grid, 0, "Customer")).ToArgb());
+			Assert.Equal(Color.Blue.ToArgb(), colour(selector(0)).ToArgb());
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+
+			grid.Hover(Center(CellElement(grid, 1, "Customer")));
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 0, "Qty")).ToArgb());
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(selector(0)).ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), colour(CellElement(grid, 1, "Qty")).ToArgb());
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(header).ToArgb());
+
+			grid.Hover(Center(header));
+			Assert.Equal(Color.Lime.ToArgb(), colour(header).ToArgb());
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+
+			invalidated = 0;
+			grid.Hover(null);
+			Assert.True(invalidated > 0, "leaving the header repaints it");
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(header).ToArgb());
 		}
 	}
 }

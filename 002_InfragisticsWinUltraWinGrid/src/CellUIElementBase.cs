@@ -25,19 +25,39 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return UIElementBorderStyle.Solid; }
 		}
 
+		/// <summary>The cell's look as its row resolves it for the cell's state, over the window colours.</summary>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			if ( null != this.Row )
-				this.Row.ResolveCellAppearance( this.Column, ref appearance );
+			UltraGridRow row = this.Row;
+
+			if ( null != row )
+			{
+				UltraGridCell activeCell = null == row.Layout.Grid ? null : row.Layout.Grid.ActiveCell;
+				CellUIElementBase hot = GridUtils.GetHotTrackedElement( this, typeof( CellUIElementBase ) ) as CellUIElementBase;
+				bool cellActive = null != activeCell && activeCell.Row == row && activeCell.Column == this.Column;
+				bool hotTracked = null != hot && hot.Row == row && hot.Column == this.Column;
+
+				row.ResolveCellAppearance( this.Column, ref appearance, ref requestedProps, cellActive, row.IsActiveRow, ForceActive.None, row.Selected, hotTracked, false, false, GridUtils.IsRowHotTracking( this ) );
+			}
 
 			if ( 0 != ( requestedProps & AppearancePropFlags.BackColor ) && !appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
-				appearance.BackColor = this.Row.Selected ? SystemColors.Highlight : SystemColors.Window;
+				appearance.BackColor = SystemColors.Window;
 
 			if ( 0 != ( requestedProps & AppearancePropFlags.ForeColor ) && !appearance.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) )
-				appearance.ForeColor = this.Row.Selected ? SystemColors.HighlightText : SystemColors.WindowText;
+				appearance.ForeColor = SystemColors.WindowText;
 
 			requestedProps &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
 			base.InitAppearance( ref appearance, ref requestedProps );
+		}
+
+		protected override void OnMouseEnter( )
+		{
+			RowCellAreaUIElementBase.OnMouseEnterLeaveHelper( this, true );
+		}
+
+		protected override void OnMouseLeave( )
+		{
+			RowCellAreaUIElementBase.OnMouseEnterLeaveHelper( this, false );
 		}
 
 		/// <summary>The cell's resolved look, for drawing over it.</summary>

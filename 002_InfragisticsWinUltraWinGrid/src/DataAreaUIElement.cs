@@ -81,8 +81,11 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>The layout's Appearance, over the application workspace colour behind the rows.</summary>
 		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
+			this.Layout.ResolveAppearance(ref appearance, ref requestedProps, true);
+
 			if (0 != (requestedProps & AppearancePropFlags.BackColor))
 			{
 				appearance.BackColor = SystemColors.AppWorkspace;

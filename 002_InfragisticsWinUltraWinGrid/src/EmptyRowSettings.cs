@@ -11,6 +11,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridEmptyRow firstEmptyRow;
 		private UltraGridEmptyRow emptyRow;
 		private UltraGridEmptyRow alternateEmptyRow;
+		private AppearanceHolder emptyAreaAppearanceHolder;
 
 		internal EmptyRowSettings(UltraGridLayout layout)
 		{
@@ -79,9 +80,26 @@ namespace Infragistics.Win.UltraWinGrid
 			return row;
 		}
 
-		/// <summary>The empty area shows the look of the rows around it: the settings hold no appearance of their own.</summary>
+		/// <summary>The look of the area below the last row that the empty rows fill.</summary>
+		public Appearance EmptyAreaAppearance
+		{
+			get { return this.EmptyAreaAppearanceHolder.Appearance; }
+			set
+			{
+				this.EmptyAreaAppearanceHolder.Appearance = value;
+				this.NotifyPropChange(PropertyIds.EmptyRowSettings);
+			}
+		}
+
+		private AppearanceHolder EmptyAreaAppearanceHolder
+		{
+			get { return this.emptyAreaAppearanceHolder ?? (this.emptyAreaAppearanceHolder = new AppearanceHolder((sender, e) => this.NotifyPropChange(PropertyIds.EmptyRowSettings, e.ChangeInfo))); }
+		}
+
 		internal void ResolveEmptyAreaAppearance(ref AppearanceData appData, ref AppearancePropFlags flags)
 		{
+			if (null != this.emptyAreaAppearanceHolder && this.emptyAreaAppearanceHolder.HasAppearance)
+				this.emptyAreaAppearanceHolder.RootAppearance.MergeData(ref appData, ref flags);
 		}
 	}
 }

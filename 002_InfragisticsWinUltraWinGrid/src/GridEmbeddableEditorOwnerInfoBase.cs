@@ -72,6 +72,18 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.column.NullTextResolved;
 		}
 
+		/// <summary>The edited cell's look: the override's EditCellAppearance over the look of the active cell.</summary>
+		public override void ResolveAppearance( object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags flags )
+		{
+			UltraGridRow row = ownerContext as UltraGridRow;
+
+			if ( null == row )
+				return;
+
+			UltraGridOverride.ResolveAppearance( row.Band, PropertyIds.EditCellAppearance, ref appearance, ref flags );
+			row.ResolveCellAppearance( this.column, ref appearance, ref flags, true, true, ForceActive.Cell, false, false, false, false );
+		}
+
 		public override bool IsReadOnly( object ownerContext )
 		{
 			UltraGridRow row = ownerContext as UltraGridRow;

@@ -84,10 +84,26 @@ namespace Infragistics.Win.UltraWinGrid
 			} );
 		}
 
-		/// <summary>True when the element's row is drawn hot-tracked; rows are not hot-tracked until an override's hot tracking comes in.</summary>
+		/// <summary>The element of the type that the mouse is over in the element's control (the one under the mouse or its ancestor), or null.</summary>
+		internal static UIElement GetHotTrackedElement( UIElement element, System.Type type )
+		{
+			ControlUIElementBase control = element.ControlElement;
+			UIElement mouse = null == control ? null : control.MouseElement;
+			return null == mouse ? null : mouse.GetAncestor( type );
+		}
+
+		/// <summary>True when the element's row is drawn hot-tracked: the mouse is over the row.</summary>
 		internal static bool IsRowHotTracking( UIElement element )
 		{
-			return false;
+			UIElement row = GetHotTrackedElement( element, typeof( RowUIElementBase ) );
+			return null != row && row.GetContext( typeof( UltraGridRow ) ) == element.GetContext( typeof( UltraGridRow ) );
+		}
+
+		/// <summary>A change of a column's or header's own appearance repaints the band as a change of the override's appearance of that id does.</summary>
+		internal static void OnAppearanceChanged( UltraGridBand band, object source, PropertyIds propId, Infragistics.Shared.PropChangeInfo trigger )
+		{
+			if ( null != band && null != band.Layout )
+				band.Layout.OnOverrideChanged( new Infragistics.Shared.PropChangeInfo( source, propId, trigger ), band );
 		}
 	}
 }

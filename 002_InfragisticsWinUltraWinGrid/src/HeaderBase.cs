@@ -13,6 +13,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private string caption;
 		private bool hidden;
 		private FixedHeaderIndicator fixedHeaderIndicator = FixedHeaderIndicator.Default;
+		private AppearanceHolder appearanceHolder;
 
 		protected HeaderBase( )
 		{
@@ -143,9 +144,45 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.FirstItem && !this.Band.CardView && !this.Band.UseRowLayoutResolved ? this.Band.RowSelectorExtent : 0; }
 		}
 
-		/// <summary>Headers have no appearance of their own until appearances come in, so the grid's font applies.</summary>
+		/// <summary>The header's look: the override's ActiveCellColumnHeaderAppearance on the active cell's column, the header's Appearance, the override's HeaderAppearance, then the layout's.</summary>
 		internal void ResolveAppearance( ref AppearanceData appData, AppearancePropFlags flags )
 		{
+			UltraGridBand band = this.Band;
+			UltraGridCell activeCell = null == band || null == band.Layout.Grid ? null : band.Layout.Grid.ActiveCell;
+
+			if ( null != activeCell && null != this.Column && activeCell.Column == this.Column )
+				UltraGridOverride.ResolveAppearance( band, PropertyIds.ActiveCellColumnHeaderAppearance, ref appData, ref flags );
+
+			if ( null != this.appearanceHolder && this.appearanceHolder.HasAppearance )
+				this.appearanceHolder.RootAppearance.MergeData( ref appData, ref flags );
+
+			if ( null == band )
+				return;
+
+			UltraGridOverride.ResolveAppearance( band, PropertyIds.HeaderAppearance, ref appData, ref flags );
+			band.Layout.ResolveAppearance( ref appData, ref flags, false );
+		}
+
+		/// <summary>The header's look, over the override's HeaderAppearance.</summary>
+		public Appearance Appearance
+		{
+			get { return this.AppearanceHolder.Appearance; }
+			set
+			{
+				this.AppearanceHolder.Appearance = value;
+				this.OnAppearanceChanged( null );
+			}
+		}
+
+		private AppearanceHolder AppearanceHolder
+		{
+			get { return this.appearanceHolder ?? ( this.appearanceHolder = new AppearanceHolder( ( sender, e ) => this.OnAppearanceChanged( e.ChangeInfo ) ) ); }
+		}
+
+		private void OnAppearanceChanged( PropChangeInfo trigger )
+		{
+			this.NotifyPropChange( PropertyIds.Appearance, trigger );
+			GridUtils.OnAppearanceChanged( this.Band, this, PropertyIds.HeaderAppearance, trigger );
 		}
 
 		internal void ResolveAppearance( ref AppearanceData appData )

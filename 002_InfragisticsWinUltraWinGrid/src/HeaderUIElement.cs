@@ -16,8 +16,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return (HeaderBase)this.PrimaryContext; }
 		}
 
+		/// <summary>The header's look: the override's HotTrackHeaderAppearance while the mouse is over it, then the header's own.</summary>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
+			HeaderUIElement hot = GridUtils.GetHotTrackedElement( this, typeof( HeaderUIElement ) ) as HeaderUIElement;
+
+			if ( null != hot && hot.Header == this.Header && null != this.Header.Band )
+				UltraGridOverride.ResolveAppearance( this.Header.Band, PropertyIds.HotTrackHeaderAppearance, ref appearance, ref requestedProps );
+
 			this.Header.ResolveAppearance( ref appearance, requestedProps );
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
@@ -42,6 +48,18 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>Set when a drag of the header has been started from elsewhere.</summary>
 		internal bool startDragging;
+
+		protected override void OnMouseEnter( )
+		{
+			base.OnMouseEnter( );
+			RowCellAreaUIElementBase.OnMouseEnterLeaveHelper( this, true );
+		}
+
+		protected override void OnMouseLeave( )
+		{
+			base.OnMouseLeave( );
+			RowCellAreaUIElementBase.OnMouseEnterLeaveHelper( this, false );
+		}
 
 		internal void InternalInitAppearance( ref AppearanceData appData, ref AppearancePropFlags flags )
 		{

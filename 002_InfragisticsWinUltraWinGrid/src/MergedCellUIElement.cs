@@ -39,10 +39,21 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return UIElementBorderStyle.Solid; }
 		}
 
+		/// <summary>The override's MergedCellAppearance, then the look of the cell of the merged cell's first row, over the window colours.</summary>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			appearance.BackColor = SystemColors.Window;
-			appearance.ForeColor = SystemColors.WindowText;
+			UltraGridColumn column = this.MergedCell.Column;
+			UltraGridOverride.ResolveAppearance( column.Band, PropertyIds.MergedCellAppearance, ref appearance, ref requestedProps );
+
+			if ( 0 < this.rowElements.Count )
+				this.rowElements[0].Row.ResolveCellAppearance( column, ref appearance, ref requestedProps, false, false, ForceActive.None, false, false, false, false );
+
+			if ( 0 != ( requestedProps & AppearancePropFlags.BackColor ) )
+				appearance.BackColor = SystemColors.Window;
+
+			if ( 0 != ( requestedProps & AppearancePropFlags.ForeColor ) )
+				appearance.ForeColor = SystemColors.WindowText;
+
 			requestedProps &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}

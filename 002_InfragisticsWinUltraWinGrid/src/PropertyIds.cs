@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		Activation,
 		ActiveAppearancesEnabled,
+		ActiveCellAppearance,
 		ActiveCellBorderThickness,
 		ActiveCellColumnHeaderAppearance,
 		ActiveCellRowSelectorAppearance,
@@ -161,6 +162,10 @@ namespace Infragistics.Win.UltraWinGrid
 		HiddenWhenGroupBy,
 		HiddenWhenGroupByOverride,
 		HiddenWhenParentGroupCollapsed,
+		HotTrackCellAppearance,
+		HotTrackHeaderAppearance,
+		HotTrackRowAppearance,
+		HotTrackRowSelectorAppearance,
 		IgnoreMultiCellOperation,
 		ImeMode,
 		InitialSortDirection,

@@ -9,6 +9,9 @@ namespace Infragistics.Win.UltraWinGrid
 		internal AppearancePropFlags UnresolvedProps;
 		internal bool IsCellOnly;
 
+		/// <summary>The row whose cell is resolved, or null.</summary>
+		internal UltraGridRow Row;
+
 		internal ResolveAppearanceContext( Type objectType, AppearancePropFlags requestedProps )
 		{
 			this.ObjectType = objectType;

@@ -85,13 +85,15 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.RectInsideBorders.Size;
 		}
 
-		/// <summary>Redraws the row the mouse enters or leaves, so its hot-tracked look follows the mouse.</summary>
+		/// <summary>Redraws the element the mouse enters or leaves where its band hot-tracks, so that the hot-tracked look follows the mouse.</summary>
 		internal static void OnMouseEnterLeaveHelper( UIElement element, bool enter )
 		{
-			UIElement row = element.GetAncestor( typeof( RowUIElementBase ) );
+			HeaderBase header = element.GetContext( typeof( HeaderBase ) ) as HeaderBase;
+			UltraGridRow row = element.GetContext( typeof( UltraGridRow ) ) as UltraGridRow;
+			UltraGridBand band = null != header ? header.Band : null != row ? row.Band : null;
 
-			if ( null != row && GridUtils.IsRowHotTracking( element ) )
-				row.Invalidate( );
+			if ( null != band && UltraGridOverride.HotTracks( band ) )
+				element.Invalidate( );
 		}
 	}
 }

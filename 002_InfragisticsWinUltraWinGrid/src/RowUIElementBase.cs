@@ -70,6 +70,16 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return new Region( this.GetResolvedClipSelfRect( ) ); }
 		}
 
+		protected override void OnMouseEnter( )
+		{
+			RowCellAreaUIElementBase.OnMouseEnterLeaveHelper( this, true );
+		}
+
+		protected override void OnMouseLeave( )
+		{
+			RowCellAreaUIElementBase.OnMouseEnterLeaveHelper( this, false );
+		}
+
 		protected virtual RowCellAreaUIElementBase CreateRowCellAreaUIElement( UIElementsCollection oldElems )
 		{
 			UIElement element = UIElement.ExtractExistingElement( (ArrayList)oldElems, typeof( RowCellAreaUIElement ), true );

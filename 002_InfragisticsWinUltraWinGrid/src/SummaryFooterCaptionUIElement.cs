@@ -12,6 +12,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return ( (SummaryFooterUIElement)this.Parent ).Rows.Band.BorderStyleSummaryFooterCaptionResolved; }
 		}
 
+		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			UltraGridOverride.ResolveAppearance( ( (SummaryFooterUIElement)this.Parent ).Rows.Band, PropertyIds.SummaryFooterCaptionAppearance, ref appearance, ref requestedProps );
+			base.InitAppearance( ref appearance, ref requestedProps );
+		}
+
 		protected override void PositionChildElements( )
 		{
 			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( TextUIElement ), true ) ?? new TextUIElement( this, null );

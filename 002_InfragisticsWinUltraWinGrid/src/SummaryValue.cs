@@ -148,9 +148,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.rows.Band.BorderStyleSummaryValueResolved; }
 		}
 
-		/// <summary>Values are right-aligned, text values left-aligned; centred vertically.</summary>
+		/// <summary>The override's SummaryValueAppearance, then the layout's; values are right-aligned, text values left-aligned, centred vertically.</summary>
 		internal void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags requestedProps)
 		{
+			UltraGridOverride.ResolveAppearance(this.rows.Band, PropertyIds.SummaryValueAppearance, ref appData, ref requestedProps);
+			this.rows.Band.Layout.ResolveAppearance(ref appData, ref requestedProps, false);
+
 			if (0 != (requestedProps & AppearancePropFlags.TextHAlign))
 			{
 				appData.TextHAlign = this.Value is string ? HAlign.Left : HAlign.Right;

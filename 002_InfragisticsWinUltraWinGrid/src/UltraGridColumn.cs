@@ -1389,7 +1389,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private XsdConstraintFlags xsdSuppliedConstraints = XsdConstraintFlags.None;
 
 		// Appearances are a later issue's; saved layouts carry them through these holders.
-		private object cellAppearanceHolder;
+		private AppearanceHolder cellAppearanceHolder;
 		private object cellButtonAppearanceHolder;
 		private object maskLiteralsAppearanceHolder;
 		private object formulaErrorAppearanceHolder;
@@ -1495,7 +1495,7 @@ namespace Infragistics.Win.UltraWinGrid
 						this.mergedCellEvaluator = entry.Value;
 						break;
 					case "CellAppearanceHolder":
-						this.cellAppearanceHolder = entry.Value;
+						this.CellAppearanceHolder.Appearance = ((AppearanceHolder)entry.Value).RootAppearance;
 						break;
 					case "CellButtonAppearanceHolder":
 						this.cellButtonAppearanceHolder = entry.Value;
@@ -2389,9 +2389,48 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Appearance holders
 
-		/// <summary>Columns have no appearance of their own until appearances come in, so the grid's font applies.</summary>
+		/// <summary>The look of the column's cells in no particular state: the column's CellAppearance, the override's, the rows' (unless context.IsCellOnly), then the layout's.</summary>
 		internal void ResolveAppearance( ref AppearanceData appData, ref ResolveAppearanceContext context )
 		{
+			if ( null != this.cellAppearanceHolder && this.cellAppearanceHolder.HasAppearance )
+				this.cellAppearanceHolder.RootAppearance.MergeData( ref appData, ref context.UnresolvedProps );
+
+			if ( null == this.band )
+				return;
+
+			UltraGridOverride.ResolveAppearance( this.band, PropertyIds.CellAppearance, ref appData, ref context.UnresolvedProps );
+
+			if ( ! context.IsCellOnly )
+			{
+				if ( null != context.Row && context.Row.IsAlternate )
+					UltraGridOverride.ResolveAppearance( this.band, PropertyIds.RowAlternateAppearance, ref appData, ref context.UnresolvedProps );
+
+				UltraGridOverride.ResolveAppearance( this.band, PropertyIds.RowAppearance, ref appData, ref context.UnresolvedProps );
+			}
+
+			this.band.Layout.ResolveAppearance( ref appData, ref context.UnresolvedProps, false );
+		}
+
+		/// <summary>The look of the column's cells, over the override's CellAppearance.</summary>
+		public Appearance CellAppearance
+		{
+			get { return this.CellAppearanceHolder.Appearance; }
+			set
+			{
+				this.CellAppearanceHolder.Appearance = value;
+				this.OnAppearanceChanged( null );
+			}
+		}
+
+		private AppearanceHolder CellAppearanceHolder
+		{
+			get { return this.cellAppearanceHolder ?? ( this.cellAppearanceHolder = new AppearanceHolder( ( sender, e ) => this.OnAppearanceChanged( e.ChangeInfo ) ) ); }
+		}
+
+		private void OnAppearanceChanged( PropChangeInfo trigger )
+		{
+			this.NotifyPropChange( PropertyIds.CellAppearance, trigger );
+			GridUtils.OnAppearanceChanged( this.band, this, PropertyIds.CellAppearance, trigger );
 		}
 
 		protected bool ShouldSerializeCellAppearance() { return null != this.cellAppearanceHolder; }

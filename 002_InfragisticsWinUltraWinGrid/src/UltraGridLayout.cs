@@ -1135,11 +1135,11 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		private AddNewBox addNewBox;
 
-		// Sub-objects of later issues (group-by box, value lists, appearances, scroll bar look,
-		// filter operators, row selector images): none is made yet, so their changes never arrive.
+		// Sub-objects of later issues (group-by box, value lists, scroll bar look, filter operators,
+		// row selector images): none is made yet, so their changes never arrive.
 		private object groupByBox;
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
-		private object appearances;
+		private AppearancesCollection appearances;
 		private object scrollbarLook;
 		private object filterOperatorValueListAll;
 		private EmptyRowSettings emptyRowSettings;
@@ -1154,6 +1154,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		{
 			this.bands = new BandsCollection(this);
 			this.sortedBands = this.bands;
+			this.appearanceHolders = new AppearanceHolder[] { new AppearanceHolder(this.SubObjectPropChangeHandler) };
 		}
 
 		internal void InitGrid(UltraGridBase grid)
@@ -1208,6 +1209,47 @@ namespace Infragistics.Win.UltraWinGrid {
 
 				return this.emptyRowSettings;
 			}
+		}
+
+		/// <summary>The look of the grid: its font and fore colour for every element that sets none, its back colour behind the rows.</summary>
+		public Infragistics.Win.Appearance Appearance
+		{
+			get { return this.appearanceHolders[0].Appearance; }
+			set
+			{
+				this.appearanceHolders[0].Appearance = value;
+				this.OnBaseFontChanged();
+				this.NotifyPropChange(PropertyIds.Appearance);
+			}
+		}
+
+		/// <summary>Appearances kept by key, to be shared by the layout's objects.</summary>
+		public AppearancesCollection Appearances
+		{
+			get
+			{
+				if (null == this.appearances)
+				{
+					this.appearances = new AppearancesCollection();
+					this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.appearances;
+			}
+		}
+
+		/// <summary>Merges the layout's Appearance into appData; its back colours and background image only where background is true.</summary>
+		internal void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags flags, bool background)
+		{
+			Infragistics.Win.Appearance appearance = this.appearanceHolders[0].RootAppearance;
+			AppearancePropFlags backFlags = background ? 0 : flags & (AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.ImageBackground);
+
+			if (null == appearance)
+				return;
+
+			flags &= ~backFlags;
+			appearance.MergeData(ref appData, ref flags);
+			flags |= backFlags;
 		}
 
 		internal bool HasEmptyRowSettings

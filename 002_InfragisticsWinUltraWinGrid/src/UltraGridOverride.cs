@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
@@ -23,6 +25,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRowEditTemplate rowEditTemplate;
 		private RowEditTemplateUIType rowEditTemplateUIType;
 		private TemplateAddRowLocation templateAddRowLocation;
+		private readonly Dictionary<PropertyIds, AppearanceHolder> appearanceHolders = new Dictionary<PropertyIds, AppearanceHolder>( );
 
 		public UltraGridOverride( )
 		{
@@ -407,5 +410,115 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			return Resolve( band, o => o.templateAddRowLocation, TemplateAddRowLocation.Hidden );
 		}
+
+		#region Appearances
+
+		/// <summary>The look of the active cell.</summary>
+		public Appearance ActiveCellAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellAppearance, value ); } }
+
+		/// <summary>The look of the header of the active cell's column.</summary>
+		public Appearance ActiveCellColumnHeaderAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance, value ); } }
+
+		/// <summary>The look of the row selector of the active cell's row.</summary>
+		public Appearance ActiveCellRowSelectorAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellRowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellRowSelectorAppearance, value ); } }
+
+		/// <summary>The look of the cells of the active row.</summary>
+		public Appearance ActiveRowCellAppearance { get { return this.GetAppearance( PropertyIds.ActiveRowCellAppearance ); } set { this.SetAppearance( PropertyIds.ActiveRowCellAppearance, value ); } }
+
+		public Appearance CellAppearance { get { return this.GetAppearance( PropertyIds.CellAppearance ); } set { this.SetAppearance( PropertyIds.CellAppearance, value ); } }
+
+		/// <summary>The look of the cell being edited, in its edit box.</summary>
+		public Appearance EditCellAppearance { get { return this.GetAppearance( PropertyIds.EditCellAppearance ); } set { this.SetAppearance( PropertyIds.EditCellAppearance, value ); } }
+
+		public Appearance HeaderAppearance { get { return this.GetAppearance( PropertyIds.HeaderAppearance ); } set { this.SetAppearance( PropertyIds.HeaderAppearance, value ); } }
+
+		/// <summary>The look of the cell under the mouse.</summary>
+		public Appearance HotTrackCellAppearance { get { return this.GetAppearance( PropertyIds.HotTrackCellAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackCellAppearance, value ); } }
+
+		/// <summary>The look of the column header under the mouse.</summary>
+		public Appearance HotTrackHeaderAppearance { get { return this.GetAppearance( PropertyIds.HotTrackHeaderAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackHeaderAppearance, value ); } }
+
+		/// <summary>The look of the cells of the row under the mouse.</summary>
+		public Appearance HotTrackRowAppearance { get { return this.GetAppearance( PropertyIds.HotTrackRowAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackRowAppearance, value ); } }
+
+		/// <summary>The look of the row selector of the row under the mouse.</summary>
+		public Appearance HotTrackRowSelectorAppearance { get { return this.GetAppearance( PropertyIds.HotTrackRowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackRowSelectorAppearance, value ); } }
+
+		public Appearance MergedCellAppearance { get { return this.GetAppearance( PropertyIds.MergedCellAppearance ); } set { this.SetAppearance( PropertyIds.MergedCellAppearance, value ); } }
+
+		/// <summary>The look of the cells that can't be edited.</summary>
+		public Appearance ReadOnlyCellAppearance { get { return this.GetAppearance( PropertyIds.ReadOnlyCellAppearance ); } set { this.SetAppearance( PropertyIds.ReadOnlyCellAppearance, value ); } }
+
+		/// <summary>The look of every second row, over RowAppearance.</summary>
+		public Appearance RowAlternateAppearance { get { return this.GetAppearance( PropertyIds.RowAlternateAppearance ); } set { this.SetAppearance( PropertyIds.RowAlternateAppearance, value ); } }
+
+		public Appearance RowAppearance { get { return this.GetAppearance( PropertyIds.RowAppearance ); } set { this.SetAppearance( PropertyIds.RowAppearance, value ); } }
+
+		public Appearance RowSelectorAppearance { get { return this.GetAppearance( PropertyIds.RowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.RowSelectorAppearance, value ); } }
+
+		public Appearance SummaryFooterCaptionAppearance { get { return this.GetAppearance( PropertyIds.SummaryFooterCaptionAppearance ); } set { this.SetAppearance( PropertyIds.SummaryFooterCaptionAppearance, value ); } }
+
+		public Appearance SummaryValueAppearance { get { return this.GetAppearance( PropertyIds.SummaryValueAppearance ); } set { this.SetAppearance( PropertyIds.SummaryValueAppearance, value ); } }
+
+		private static readonly PropertyIds[] HotTrackAppearanceIds = { PropertyIds.HotTrackCellAppearance, PropertyIds.HotTrackHeaderAppearance, PropertyIds.HotTrackRowAppearance, PropertyIds.HotTrackRowSelectorAppearance };
+
+		/// <summary>The holder of the id's appearance, made on first use; the appearance's changes are told as a change of the id.</summary>
+		private AppearanceHolder GetHolder( PropertyIds id )
+		{
+			AppearanceHolder holder;
+
+			if ( ! this.appearanceHolders.TryGetValue( id, out holder ) )
+				this.appearanceHolders[ id ] = holder = new AppearanceHolder( ( sender, e ) => this.NotifyPropChange( id, e.ChangeInfo ) );
+
+			return holder;
+		}
+
+		private Appearance GetAppearance( PropertyIds id )
+		{
+			return this.GetHolder( id ).Appearance;
+		}
+
+		private void SetAppearance( PropertyIds id, Appearance value )
+		{
+			this.GetHolder( id ).Appearance = value;
+			this.NotifyPropChange( id );
+		}
+
+		/// <summary>The id's appearance, or null where none has been made.</summary>
+		private Appearance GetAppearanceIfSet( PropertyIds id )
+		{
+			AppearanceHolder holder;
+			return this.appearanceHolders.TryGetValue( id, out holder ) ? holder.RootAppearance : null;
+		}
+
+		/// <summary>The id's appearance on the band's override, then on the layout's, where each has one.</summary>
+		private static IEnumerable<Appearance> GetAppearances( UltraGridBand band, PropertyIds id )
+		{
+			UltraGridLayout layout = band.Layout;
+			Appearance appearance = band.HasOverride ? band.Override.GetAppearanceIfSet( id ) : null;
+
+			if ( null != appearance )
+				yield return appearance;
+
+			appearance = null != layout && layout.HasOverride ? layout.Override.GetAppearanceIfSet( id ) : null;
+
+			if ( null != appearance )
+				yield return appearance;
+		}
+
+		/// <summary>Merges into appData the id's appearance on the band's override, then on the layout's.</summary>
+		internal static void ResolveAppearance( UltraGridBand band, PropertyIds id, ref AppearanceData appData, ref AppearancePropFlags flags )
+		{
+			foreach ( Appearance appearance in GetAppearances( band, id ) )
+				appearance.MergeData( ref appData, ref flags );
+		}
+
+		/// <summary>True when the band's override or the layout's has a hot-track appearance, so that elements are redrawn as the mouse enters and leaves them.</summary>
+		internal static bool HotTracks( UltraGridBand band )
+		{
+			return Array.Exists( HotTrackAppearanceIds, id => GetAppearances( band, id ).Any( ) );
+		}
+
+		#endregion // Appearances
 	}
 }

@@ -622,13 +622,54 @@ namespace Infragistics.Win.UltraWinGrid
 			return dataErrorImage;
 		}
 
+		/// <summary>The look of the column's cell in no particular state.</summary>
 		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData)
 		{
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
+			this.ResolveCellAppearance(column, ref appData, ref flags, false, false, ForceActive.None, false, false, false, false);
 		}
 
-		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags flags, bool cellActive, bool rowActive, ForceActive forceActive, bool selected, bool hotTracked, bool cardCaption, bool dataError)
+		/// <summary>The look of the column's cell: the highlight colours where selected, the override's active, hot-track (hotTracked: the cell is under the mouse, rowHotTracked: the row) and read-only cell appearances, then the column's.</summary>
+		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags flags, bool cellActive, bool rowActive, ForceActive forceActive, bool selected, bool hotTracked, bool cardCaption, bool dataError, bool rowHotTracked = false)
 		{
-			this.ResolveCellAppearance(column, ref appData);
+			if (selected)
+				ResolveSelectedAppearance(ref appData, ref flags);
+
+			if (cellActive)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveCellAppearance, ref appData, ref flags);
+
+			if (rowActive)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveRowCellAppearance, ref appData, ref flags);
+
+			if (hotTracked)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.HotTrackCellAppearance, ref appData, ref flags);
+
+			if (rowHotTracked)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.HotTrackRowAppearance, ref appData, ref flags);
+
+			if (Activation.AllowEdit != this.GetCellActivationResolved(column))
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ReadOnlyCellAppearance, ref appData, ref flags);
+
+			ResolveAppearanceContext context = new ResolveAppearanceContext(typeof(UltraGridCell), flags);
+			context.Row = this;
+			column.ResolveAppearance(ref appData, ref context);
+			flags = context.UnresolvedProps;
+		}
+
+		/// <summary>The highlight colours of a selected row or cell.</summary>
+		internal static void ResolveSelectedAppearance(ref AppearanceData appData, ref AppearancePropFlags flags)
+		{
+			if (0 != (flags & AppearancePropFlags.BackColor))
+			{
+				appData.BackColor = System.Drawing.SystemColors.Highlight;
+				flags &= ~AppearancePropFlags.BackColor;
+			}
+
+			if (0 != (flags & AppearancePropFlags.ForeColor))
+			{
+				appData.ForeColor = System.Drawing.SystemColors.HighlightText;
+				flags &= ~AppearancePropFlags.ForeColor;
+			}
 		}
 
 		internal int HeightInsideRowBorders
@@ -737,23 +778,25 @@ namespace Infragistics.Win.UltraWinGrid
 				grid.InternalSelectItem(this, true, true);
 		}
 
-		/// <summary>The row selector's look: selected selectors are drawn in the highlight colours.</summary>
+		/// <summary>The row selector's look: the highlight colours where selected, the override's row selector appearances of the active cell's row, of the row under the mouse, and of all rows, then the layout's; the defaults pass adds nothing.</summary>
 		internal void ResolveRowSelectorAppearance(ref AppearanceData appData, ref AppearancePropFlags flags, bool defaults, bool hotTracking)
 		{
-			if (defaults || !this.Selected)
+			if (defaults)
 				return;
 
-			if (0 != (flags & AppearancePropFlags.BackColor))
-			{
-				appData.BackColor = System.Drawing.SystemColors.Highlight;
-				flags &= ~AppearancePropFlags.BackColor;
-			}
+			if (this.Selected)
+				ResolveSelectedAppearance(ref appData, ref flags);
 
-			if (0 != (flags & AppearancePropFlags.ForeColor))
-			{
-				appData.ForeColor = System.Drawing.SystemColors.HighlightText;
-				flags &= ~AppearancePropFlags.ForeColor;
-			}
+			UltraGridCell activeCell = null == this.Layout.Grid ? null : this.Layout.Grid.ActiveCell;
+
+			if (null != activeCell && activeCell.Row == this)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveCellRowSelectorAppearance, ref appData, ref flags);
+
+			if (hotTracking)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.HotTrackRowSelectorAppearance, ref appData, ref flags);
+
+			UltraGridOverride.ResolveAppearance(this.band, PropertyIds.RowSelectorAppearance, ref appData, ref flags);
+			this.Layout.ResolveAppearance(ref appData, ref flags, false);
 		}
 
 		#endregion // Row selector

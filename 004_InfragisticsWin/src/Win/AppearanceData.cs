@@ -6,6 +6,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// The resolved look of an element: colours, images, alignments and font; it records which properties have been set.
 	/// </summary>
+	[System.Serializable]
 	public struct AppearanceData
 	{
 		#region Members

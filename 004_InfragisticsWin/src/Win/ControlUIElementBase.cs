@@ -83,6 +83,12 @@ namespace Infragistics.Win
 			get { return this.captureElement; }
 		}
 
+		/// <summary>The element the mouse was last over, or null once it has left the control.</summary>
+		internal UIElement MouseElement
+		{
+			get { return this.mouseElement; }
+		}
+
 		#endregion //Properties
 
 		#region Drawing

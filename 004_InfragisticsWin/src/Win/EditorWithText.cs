@@ -167,7 +167,12 @@ namespace Infragistics.Win
 			this.textBox.PasswordChar = owner.GetPasswordChar(ownerContext, out passwordChar) ? passwordChar : '\0';
 			this.textBox.CharacterCasing = owner.GetCharacterCasing(ownerContext);
 			this.textBox.ReadOnly = owner.IsReadOnly(ownerContext);
-			this.textBox.Font = owner.GetFont(ownerContext);
+			AppearanceData appearance = new AppearanceData();
+			AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.FontData;
+			owner.ResolveAppearance(ownerContext, ref appearance, ref flags);
+			this.textBox.BackColor = appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor) ? appearance.BackColor : SystemColors.Window;
+			this.textBox.ForeColor = appearance.HasPropertyBeenSet(AppearancePropFlags.ForeColor) ? appearance.ForeColor : SystemColors.WindowText;
+			this.textBox.Font = appearance.CreateFont(owner.GetFont(ownerContext)) ?? owner.GetFont(ownerContext);
 			this.textBox.Text = this.GetDataFilteredDestinationValue(value, ConversionDirection.EditorToDisplay, owner, ownerContext) as string ?? string.Empty;
 			this.textBox.Bounds = rect;
 

@@ -63,5 +63,10 @@ namespace Infragistics.Win
 		{
 			return false;
 		}
+
+		/// <summary>Fills the properties still requested in flags with the look of the context while it is edited, taking each out as it is set.</summary>
+		public virtual void ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags flags)
+		{
+		}
 	}
 }

@@ -5,6 +5,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// The font settings of an appearance; each left at its default takes the base font's.
 	/// </summary>
+	[System.Serializable]
 	public struct FontData
 	{
 		public DefaultableBoolean Bold;
