@@ -100,6 +100,8 @@ namespace Example
 			look.HeaderAppearance.FontData = new Infragistics.Win.FontData { Bold = Infragistics.Win.DefaultableBoolean.True };
 			look.RowAlternateAppearance.BackColor = Color.AliceBlue;
 			look.HotTrackRowAppearance.BackColor = Color.LightYellow;
+			look.ActiveCellBorderThickness = 2;
+			look.ActiveCellAppearance.BorderColor = Color.DarkBlue;
 			grid.Rows[0].Expanded = true;
 			UltraGridRowEditTemplate orderTemplate = new UltraGridRowEditTemplate();
 			orderTemplate.AddColumn("Customer");

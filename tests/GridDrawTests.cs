@@ -331,5 +331,32 @@ namespace Tests
 			Assert.True(repainted, "a change of the layout's font repaints");
 			Assert.True(All<HeaderUIElement>(grid)[0].Rect.Height > height, "the headers take the layout's larger font");
 		}
+
+		[Fact]
+		public void TheActiveCellIsFramedAtTheOverridesThicknessInTheActiveCellAppearancesBorderColour()
+		{
+			UltraGrid grid = ShownGrid();
+			Func<string, int> redPixels = key =>
+			{
+				Rectangle rect = All<CellUIElement>(grid).Find(c => grid.Rows[0] == c.Row && key == c.Column.Key).Rect;
+				int red = 0;
+
+				using (Bitmap bitmap = Draw(grid))
+					for (int x = rect.Left; x < rect.Right; x++)
+						for (int y = rect.Top; y < rect.Bottom; y++)
+							red += Color.Red.ToArgb() == bitmap.GetPixel(x, y).ToArgb() ? 1 : 0;
+
+				return red;
+			};
+
+			grid.DisplayLayout.Override.ActiveCellAppearance.BorderColor = Color.Red;
+			grid.ActiveCell = grid.Rows[0].Cells["Customer"];
+			int thin = redPixels("Customer");
+			Assert.True(thin > 40, "a one pixel frame in the border colour");
+
+			grid.DisplayLayout.Bands[0].Override.ActiveCellBorderThickness = 3;
+			Assert.True(redPixels("Customer") > 2 * thin, "a three pixel frame");
+			Assert.Equal(0, redPixels("Id"));
+		}
 	}
 }

@@ -1082,10 +1082,9 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0;
 		}
 
-		/// <summary>The active cell's border is one pixel thick.</summary>
 		internal int ActiveCellBorderThicknessResolved
 		{
-			get { return 1; }
+			get { return this.Override.ActiveCellBorderThicknessResolved(this); }
 		}
 
 		internal bool HasSummaries

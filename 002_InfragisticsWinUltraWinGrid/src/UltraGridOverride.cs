@@ -25,6 +25,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRowEditTemplate rowEditTemplate;
 		private RowEditTemplateUIType rowEditTemplateUIType;
 		private TemplateAddRowLocation templateAddRowLocation;
+		private int activeCellBorderThickness;
 		private readonly Dictionary<PropertyIds, AppearanceHolder> appearanceHolders = new Dictionary<PropertyIds, AppearanceHolder>( );
 
 		public UltraGridOverride( )
@@ -76,6 +77,9 @@ namespace Infragistics.Win.UltraWinGrid
 					case "TemplateAddRowLocation":
 						this.templateAddRowLocation = (TemplateAddRowLocation)Utils.DeserializeProperty( entry, typeof( TemplateAddRowLocation ), this.templateAddRowLocation );
 						break;
+					case "ActiveCellBorderThickness":
+						this.activeCellBorderThickness = (int)Utils.DeserializeProperty( entry, typeof( int ), 0 );
+						break;
 				}
 			}
 		}
@@ -120,6 +124,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.templateAddRowLocation )
 				Utils.SerializeProperty( info, "TemplateAddRowLocation", this.templateAddRowLocation );
+
+			if ( 0 != this.activeCellBorderThickness )
+				Utils.SerializeProperty( info, "ActiveCellBorderThickness", this.activeCellBorderThickness );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -318,6 +325,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.rowEditTemplate = source.rowEditTemplate;
 			this.rowEditTemplateUIType = source.rowEditTemplateUIType;
 			this.templateAddRowLocation = source.templateAddRowLocation;
+			this.activeCellBorderThickness = source.activeCellBorderThickness;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -409,6 +417,25 @@ namespace Infragistics.Win.UltraWinGrid
 		internal TemplateAddRowLocation TemplateAddRowLocationResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.templateAddRowLocation, TemplateAddRowLocation.Hidden );
+		}
+
+		/// <summary>The thickness in pixels of the border drawn around the active cell, in the border colour of the active cell's appearance; 0 takes the default, 1.</summary>
+		public int ActiveCellBorderThickness
+		{
+			get { return this.activeCellBorderThickness; }
+			set
+			{
+				if ( this.activeCellBorderThickness != value )
+				{
+					this.activeCellBorderThickness = value;
+					this.NotifyPropChange( PropertyIds.ActiveCellBorderThickness );
+				}
+			}
+		}
+
+		internal int ActiveCellBorderThicknessResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.activeCellBorderThickness, 1 );
 		}
 
 		#region Appearances
