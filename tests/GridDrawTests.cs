@@ -324,6 +324,10 @@ namespace Tests
 			layout.Appearances["Shared"].BackColor = Color.Orange;
 			Assert.True(repainted, "a change of a shared appearance repaints");
 			Assert.Equal(Color.Orange.ToArgb(), cellColour("Item").ToArgb());
+			repainted = false;
+			orders.Columns["Customer"].CellAppearance.BackColor = Color.Purple;
+			Assert.True(repainted, "a change of a column's appearance repaints");
+			Assert.Equal(Color.Purple.ToArgb(), cellColour("Customer").ToArgb());
 
 			int height = All<HeaderUIElement>(grid)[0].Rect.Height;
 			repainted = false;

@@ -92,6 +92,18 @@ namespace Infragistics.Win.UltraWinGrid
 			return null == mouse ? null : mouse.GetAncestor( type );
 		}
 
+		/// <summary>Sets the back and fore colours where flags still requests them, taking them out of flags.</summary>
+		internal static void ResolveColors( ref AppearanceData appData, ref AppearancePropFlags flags, System.Drawing.Color backColor, System.Drawing.Color foreColor )
+		{
+			if ( 0 != ( flags & AppearancePropFlags.BackColor ) )
+				appData.BackColor = backColor;
+
+			if ( 0 != ( flags & AppearancePropFlags.ForeColor ) )
+				appData.ForeColor = foreColor;
+
+			flags &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
+		}
+
 		/// <summary>True when the element's row is drawn hot-tracked: the mouse is over the row.</summary>
 		internal static bool IsRowHotTracking( UIElement element )
 		{

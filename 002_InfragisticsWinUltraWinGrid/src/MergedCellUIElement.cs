@@ -48,13 +48,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( 0 < this.rowElements.Count )
 				this.rowElements[0].Row.ResolveCellAppearance( column, ref appearance, ref requestedProps, false, false, ForceActive.None, false, false, false, false );
 
-			if ( 0 != ( requestedProps & AppearancePropFlags.BackColor ) )
-				appearance.BackColor = SystemColors.Window;
-
-			if ( 0 != ( requestedProps & AppearancePropFlags.ForeColor ) )
-				appearance.ForeColor = SystemColors.WindowText;
-
-			requestedProps &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
+			GridUtils.ResolveColors( ref appearance, ref requestedProps, SystemColors.Window, SystemColors.WindowText );
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 

@@ -159,17 +159,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The footer's look: the control colours, as the grid's other non-cell areas.</summary>
 		internal void ResolveSummaryFooterAppearance(SummaryDisplayAreaContext context, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
 		{
-			if (0 != (requestedProps & AppearancePropFlags.BackColor))
-			{
-				appData.BackColor = System.Drawing.SystemColors.Control;
-				requestedProps &= ~AppearancePropFlags.BackColor;
-			}
-
-			if (0 != (requestedProps & AppearancePropFlags.ForeColor))
-			{
-				appData.ForeColor = System.Drawing.SystemColors.ControlText;
-				requestedProps &= ~AppearancePropFlags.ForeColor;
-			}
+			GridUtils.ResolveColors(ref appData, ref requestedProps, System.Drawing.SystemColors.Control, System.Drawing.SystemColors.ControlText);
 		}
 
 		public IEnumerator GetEnumerator()

@@ -633,7 +633,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags flags, bool cellActive, bool rowActive, ForceActive forceActive, bool selected, bool hotTracked, bool cardCaption, bool dataError, bool rowHotTracked = false)
 		{
 			if (selected)
-				ResolveSelectedAppearance(ref appData, ref flags);
+				GridUtils.ResolveColors(ref appData, ref flags, System.Drawing.SystemColors.Highlight, System.Drawing.SystemColors.HighlightText);
 
 			if (cellActive)
 				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveCellAppearance, ref appData, ref flags);
@@ -656,21 +656,6 @@ namespace Infragistics.Win.UltraWinGrid
 			flags = context.UnresolvedProps;
 		}
 
-		/// <summary>The highlight colours of a selected row or cell.</summary>
-		internal static void ResolveSelectedAppearance(ref AppearanceData appData, ref AppearancePropFlags flags)
-		{
-			if (0 != (flags & AppearancePropFlags.BackColor))
-			{
-				appData.BackColor = System.Drawing.SystemColors.Highlight;
-				flags &= ~AppearancePropFlags.BackColor;
-			}
-
-			if (0 != (flags & AppearancePropFlags.ForeColor))
-			{
-				appData.ForeColor = System.Drawing.SystemColors.HighlightText;
-				flags &= ~AppearancePropFlags.ForeColor;
-			}
-		}
 
 		internal int HeightInsideRowBorders
 		{
@@ -785,7 +770,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 
 			if (this.Selected)
-				ResolveSelectedAppearance(ref appData, ref flags);
+				GridUtils.ResolveColors(ref appData, ref flags, System.Drawing.SystemColors.Highlight, System.Drawing.SystemColors.HighlightText);
 
 			UltraGridCell activeCell = null == this.Layout.Grid ? null : this.Layout.Grid.ActiveCell;
 
