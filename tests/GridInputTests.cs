@@ -137,11 +137,17 @@ namespace Tests
 			UserGrid grid = ShownGrid(out table);
 			UltraGridColumn customer = grid.DisplayLayout.Bands[0].Columns["Customer"];
 			HeaderUIElement header = Find<HeaderUIElement>(grid, e => e.Header == customer.Header);
+			table.Rows[2]["Customer"] = "Alder";
+			grid.DisplayLayout.Override.MergedCellStyle = MergedCellStyle.OnlyWhenSorted;
+			GridDrawTests.Painted(grid);
 
+			// The click sorts the rows; the next paint shows them in order, the arrow, and the equal cells merged.
 			grid.Click(Center(header));
 			Assert.Equal(SortIndicator.Ascending, customer.SortIndicator);
-			Assert.Equal("Alder", CellElement(grid, 0, "Customer").Row.Cells[customer].Text);
-			Assert.Equal("Alder", ((TextUIElement)CellElement(grid, 0, "Customer").GetDescendant(typeof(TextUIElement))).Text);
+			UIElement drawn = GridDrawTests.Painted(grid);
+			Assert.Equal(new object[] { 1, 2, 3 }, GridDrawTests.All(drawn, new System.Collections.Generic.List<RowUIElement>()).ConvertAll(r => r.Row.Cells["Qty"].Value));
+			Assert.NotNull(Find<SortIndicatorUIElement>(drawn, e => true));
+			Assert.Equal("Alder", ((TextUIElement)Find<MergedCellUIElement>(drawn, e => true).GetDescendant(typeof(TextUIElement))).Text);
 
 			int width = customer.Width;
 			Point edge = new Point(header.Rect.Right - 2, header.Rect.Y + header.Rect.Height / 2);
@@ -190,6 +196,39 @@ namespace Tests
 			KeyDown(EditBox(grid), Keys.Escape);
 			Assert.False(grid.ActiveCell.IsInEditMode);
 			Assert.Equal(1, table.Rows[1]["Qty"]);
+		}
+
+		[Fact]
+		public void NavigationKeysEndAnEditAsEnterDoesAndTheGridKeepsTheFocus()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+
+			// Down on a refused value stays in edit; after Escape the grid has the focus back.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			EditBox(grid).SelectedText = "x";
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Down, 0);
+			Assert.True(grid.ActiveCell.IsInEditMode);
+			KeyDown(EditBox(grid), Keys.Escape);
+			Assert.True(grid.Focused);
+
+			// Down writes the value and moves to the next row; Tab ends the edit too, and the text box goes.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			EditBox(grid).SelectedText = "7";
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Down, 0);
+			Assert.Equal(7, table.Rows[0]["Qty"]);
+			Assert.Same(grid.Rows[1], grid.ActiveRow);
+			Assert.Null(EditBox(grid));
+			grid.Click(Center(CellElement(grid, 1, "Customer")));
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Tab, 0);
+			Assert.Null(EditBox(grid));
+			Assert.Equal("Qty", grid.ActiveCell.Column.Key);
+
+			// After Enter a click on a row selector selects the row.
+			grid.Click(Center(CellElement(grid, 2, "Customer")));
+			KeyDown(EditBox(grid), Keys.Enter);
+			grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[0])));
+			Assert.True(grid.Rows[0].Selected);
 		}
 
 		[Fact]
@@ -429,17 +468,12 @@ namespace Tests
 			settings.HotTrackRowSelectorAppearance.BackColor = Color.Blue;
 			settings.HotTrackHeaderAppearance.BackColor = Color.Lime;
 			HeaderUIElement header = Find<HeaderUIElement>(grid, e => "Qty" == e.Header.Caption);
-			Func<UIElement, Color> colour = element =>
-			{
-				using (Bitmap bitmap = Drawn(grid))
-					return bitmap.GetPixel(element.Rect.Right - 3, element.Rect.Top + 3);
-			};
+			Func<UIElement, Color> colour = element => GridDrawTests.ColourAt(grid, element);
 			Func<int, UIElement> selector = row => Find<RowSelectorUIElement>(grid, e => e.Row == grid.Rows[row]);
-			int invalidated = 0;
-			grid.Invalidated += (sender, e) => invalidated++;
+			GridDrawTests.Painted(grid);
 
 			grid.Hover(Center(CellElement(grid, 0, "Qty")));
-			Assert.True(invalidated > 0, "entering the row repaints it");
+			GridDrawTests.Painted(grid);
 			Assert.Equal(Color.Red.ToArgb(), colour(CellElement(grid, 0, "Qty")).ToArgb());
 			Assert.Equal(Color.Yellow.ToArgb(), colour(CellElement(grid, 0, "Customer")).ToArgb());
 			Assert.Equal(Color.Blue.ToArgb(), colour(selector(0)).ToArgb());
@@ -456,9 +490,9 @@ namespace Tests
 			Assert.Equal(Color.Lime.ToArgb(), colour(header).ToArgb());
 			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
 
-			invalidated = 0;
+			GridDrawTests.Painted(grid);
 			grid.Hover(null);
-			Assert.True(invalidated > 0, "leaving the header repaints it");
+			GridDrawTests.Painted(grid);
 			Assert.Equal(SystemColors.Control.ToArgb(), colour(header).ToArgb());
 		}
 	}
