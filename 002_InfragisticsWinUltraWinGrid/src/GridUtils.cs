@@ -110,12 +110,5 @@ namespace Infragistics.Win.UltraWinGrid
 			UIElement row = GetHotTrackedElement( element, typeof( RowUIElementBase ) );
 			return null != row && row.GetContext( typeof( UltraGridRow ) ) == element.GetContext( typeof( UltraGridRow ) );
 		}
-
-		/// <summary>A change of a column's or header's own appearance repaints the band as a change of the override's appearance of that id does.</summary>
-		internal static void OnAppearanceChanged( UltraGridBand band, object source, PropertyIds propId, Infragistics.Shared.PropChangeInfo trigger )
-		{
-			if ( null != band && null != band.Layout )
-				band.Layout.OnOverrideChanged( new Infragistics.Shared.PropChangeInfo( source, propId, trigger ), band );
-		}
 	}
 }

@@ -170,19 +170,13 @@ namespace Infragistics.Win.UltraWinGrid
 			set
 			{
 				this.AppearanceHolder.Appearance = value;
-				this.OnAppearanceChanged( null );
+				this.NotifyPropChange( PropertyIds.Appearance );
 			}
 		}
 
 		private AppearanceHolder AppearanceHolder
 		{
-			get { return this.appearanceHolder ?? ( this.appearanceHolder = new AppearanceHolder( ( sender, e ) => this.OnAppearanceChanged( e.ChangeInfo ) ) ); }
-		}
-
-		private void OnAppearanceChanged( PropChangeInfo trigger )
-		{
-			this.NotifyPropChange( PropertyIds.Appearance, trigger );
-			GridUtils.OnAppearanceChanged( this.Band, this, PropertyIds.HeaderAppearance, trigger );
+			get { return this.appearanceHolder ?? ( this.appearanceHolder = new AppearanceHolder( ( sender, e ) => this.NotifyPropChange( PropertyIds.Appearance, e.ChangeInfo ) ) ); }
 		}
 
 		internal void ResolveAppearance( ref AppearanceData appData )

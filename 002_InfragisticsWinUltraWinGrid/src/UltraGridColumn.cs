@@ -2424,19 +2424,13 @@ namespace Infragistics.Win.UltraWinGrid
 			set
 			{
 				this.CellAppearanceHolder.Appearance = value;
-				this.OnAppearanceChanged( null );
+				this.NotifyPropChange( PropertyIds.CellAppearance );
 			}
 		}
 
 		private AppearanceHolder CellAppearanceHolder
 		{
-			get { return this.cellAppearanceHolder ?? ( this.cellAppearanceHolder = new AppearanceHolder( ( sender, e ) => this.OnAppearanceChanged( e.ChangeInfo ) ) ); }
-		}
-
-		private void OnAppearanceChanged( PropChangeInfo trigger )
-		{
-			this.NotifyPropChange( PropertyIds.CellAppearance, trigger );
-			GridUtils.OnAppearanceChanged( this.band, this, PropertyIds.CellAppearance, trigger );
+			get { return this.cellAppearanceHolder ?? ( this.cellAppearanceHolder = new AppearanceHolder( ( sender, e ) => this.NotifyPropChange( PropertyIds.CellAppearance, e.ChangeInfo ) ) ); }
 		}
 
 		protected bool ShouldSerializeCellAppearance() { return null != this.cellAppearanceHolder; }
