@@ -16,6 +16,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return (HeaderBase)this.PrimaryContext; }
 		}
 
+		/// <summary>The band's header border; sunk while pressed.</summary>
+		public override UIElementBorderStyle BorderStyle
+		{
+			get { return 0 != ( this.HeaderState & UIElementButtonState.MouseDown ) || null == this.Header.Band ? base.BorderStyle : this.Header.Band.BorderStyleHeaderResolved; }
+		}
+
 		/// <summary>The header's look: the override's HotTrackHeaderAppearance while the mouse is over it, then the header's own.</summary>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{

@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public override UIElementBorderStyle BorderStyle
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.MergedCell.Column.Band.BorderStyleCellResolved; }
 		}
 
 		/// <summary>The override's MergedCellAppearance, then the look of the cell of the merged cell's first row, over the window colours.</summary>

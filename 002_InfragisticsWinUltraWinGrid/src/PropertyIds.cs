@@ -72,6 +72,7 @@ namespace Infragistics.Win.UltraWinGrid
 		CellDisplayStyle,
 		CellMultiLine,
 		CellPadding,
+		CellSpacing,
 		CharacterCasing,
 		ColHeadersVisible,
 		ColPadding,

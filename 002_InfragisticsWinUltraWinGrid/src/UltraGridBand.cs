@@ -370,22 +370,22 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UIElementBorderStyle BorderStyleCellResolved
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Override.BorderStyleCellResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleRowResolved
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Override.BorderStyleRowResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleHeaderResolved
 		{
-			get { return UIElementBorderStyle.RaisedSoft; }
+			get { return this.Override.BorderStyleHeaderResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleSummaryValueResolved
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Override.BorderStyleSummaryValueResolved(this); }
 		}
 
 		internal HeaderStyle HeaderStyleResolved
@@ -410,12 +410,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int CellPaddingResolved
 		{
-			get { return 0; }
+			get { return this.Override.CellPaddingResolved(this); }
 		}
 
 		internal int CellSpacingResolved
 		{
-			get { return 0; }
+			get { return this.Override.CellSpacingResolved(this); }
 		}
 
 		/// <summary>The width every column of the band takes by default; 0 leaves each column its own.</summary>
@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The width of the band's row selectors, widened for the row numbers and the data error icon they show.</summary>
 		internal int RowSelectorExtent
 		{
-			get { return 15 + this.GetRowSelectorNumberWidth() + (this.SupportsRowDataErrors ? 16 : 0); }
+			get { return 15 + this.GetRowSelectorNumberWidth() + (this.SupportsRowDataErrors ? 16 : 0) + (FixedRowIndicator.Button == this.FixedRowIndicatorResolved ? 2 + this.layout.FixedRowIndicatorWidth : 0); }
 		}
 
 		internal int SwapDropDownButtonWidth
@@ -517,10 +517,21 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The default height of the band's rows; in row layout, the height its cells prefer.</summary>
+		/// <summary>The default height of the band's rows: 20, or more where a cell's text with its border, padding and spacing (under the row's top border) needs it; in row layout, the height its cells prefer.</summary>
 		internal int RowHeightResolved
 		{
-			get { return this.UseRowLayoutResolved ? this.RowLayoutPreferredHeight : 20; }
+			get
+			{
+				if (this.UseRowLayoutResolved)
+					return this.RowLayoutPreferredHeight;
+
+				int height = 20;
+
+				foreach (HeaderBase header in this.OrderedColumnHeaders)
+					height = Math.Max(height, header.Column.CellSizeDefault.Height + this.layout.GetBorderThickness(this.BorderStyleRowResolved));
+
+				return height;
+			}
 		}
 
 		internal Size AdjustForTouchMode(Size size)
@@ -544,8 +555,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Resolved settings
 
+		/// <summary>Drops the cell sizes the columns measured, so the rows are sized anew.</summary>
 		internal void ClearCachedHeightValues()
 		{
+			foreach (UltraGridColumn column in this.Columns)
+				column.ClearFontCache();
 		}
 
 		internal void DirtyRowLayoutCachedInfo()
@@ -809,9 +823,19 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null == this.Override.RowEditTemplateResolved( this ) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved( this ); }
 		}
 
+		internal FixedRowIndicator FixedRowIndicatorResolved
+		{
+			get { return this.Override.FixedRowIndicatorResolved(this); }
+		}
+
+		internal FixedRowStyle FixedRowStyleResolved
+		{
+			get { return this.Override.FixedRowStyleResolved(this); }
+		}
+
 		internal UIElementBorderStyle BorderStyleRowSelectorResolved
 		{
-			get { return UIElementBorderStyle.Raised; }
+			get { return this.Override.BorderStyleRowSelectorResolved(this); }
 		}
 
 		internal HeaderStyle RowSelectorStyleResolved
@@ -1095,7 +1119,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved
 		{
-			get { return this.BorderStyleHeaderResolved; }
+			get { return this.Override.BorderStyleSummaryFooterCaptionResolved(this); }
 		}
 
 		internal UIElementBorderStyle GetBorderStyleSummaryFooterResolved(SummaryDisplayAreaContext context)
