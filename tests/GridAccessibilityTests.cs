@@ -194,5 +194,30 @@ namespace Tests
 				Assert.Equal(0, rsr.ScrollPosition);
 			}
 		}
+
+		[Fact]
+		public void TheRowsAreaProviderGivesGroupByRowsNamedByTheirDescriptionWithTheirRowsUnderThem()
+		{
+			UltraGrid grid;
+
+			using (Shown(2, out grid))
+			{
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+				band.SortedColumns.Add(band.Columns["Name"], true, true);
+				grid.Rows[0].Expanded = true;
+
+				IRawElementProviderFragment area = Find<RowColRegionIntersectionUIElement>(grid).UIAutomationProvider;
+				IRawElementProviderFragment group = area.Navigate(NavigateDirection.FirstChild).Navigate(NavigateDirection.NextSibling);
+				Assert.Equal("Name : Item 1 (1 item)", Property(group, AutomationPropertyIds.Name));
+				Assert.Equal("Name : Item 0 (1 item)", Property(group.Navigate(NavigateDirection.NextSibling), AutomationPropertyIds.Name));
+
+				IRawElementProviderFragment island = group.Navigate(NavigateDirection.FirstChild);
+				IRawElementProviderFragment row = island.Navigate(NavigateDirection.LastChild);
+				// The grouped Name column hides, so the row is named by its Qty.
+				Assert.Equal("1", Property(row, AutomationPropertyIds.Name));
+				Assert.Same(group, island.Navigate(NavigateDirection.Parent));
+			}
+		}
 	}
 }

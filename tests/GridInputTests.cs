@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -118,6 +120,56 @@ namespace Tests
 			}
 
 			return null;
+		}
+
+		/// <summary>The grid of ShownGrid with a second Alder order, in the Outlook group-by view.</summary>
+		private static UserGrid OutlookGrid()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Rows.Add("Alder", 5);
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			Drawn(grid).Dispose();
+			return grid;
+		}
+
+		[Fact]
+		public void GroupByColumnsGroupTheRowsUnderIndentedNestedGroupByRowsJoinedByConnectors()
+		{
+			UserGrid grid = OutlookGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.SortedColumns.Add(band.Columns["Customer"], false, true);
+			band.SortedColumns.Add(band.Columns["Qty"], true, true);
+
+			Assert.Equal(new[] { "Customer : Alder (2 items)", "Customer : Birch (1 item)", "Customer : Cedar (1 item)" },
+				grid.Rows.Cast<UltraGridRow>().Select(row => row.Description));
+			UltraGridGroupByRow alder = (UltraGridGroupByRow)grid.Rows[0];
+			UltraGridGroupByRow five = (UltraGridGroupByRow)alder.Rows[0];
+			Assert.Equal(new[] { "Qty : 5 (1 item)", "Qty : 1 (1 item)" }, alder.Rows.Cast<UltraGridRow>().Select(row => row.Description));
+			Assert.Equal(5, five.Rows[0].Cells["Qty"].Value);
+			Assert.Same(five, five.Rows[0].ParentRow);
+
+			// The grouped Customer column hides; Qty, the last group-by column, stays as no other column shows.
+			Assert.Equal(new[] { "Qty" }, GridDrawTests.All<HeaderUIElement>(grid).Select(header => header.Header.Caption));
+			Assert.Equal(3, GridDrawTests.All<GroupByRowUIElement>(grid).Count);
+
+			grid.Click(Center(Find<ExpansionIndicatorUIElement>(grid, e => e.Row == alder)));
+			five.Expanded = true;
+			Drawn(grid).Dispose();
+
+			List<GroupByRowUIElement> groupByRows = GridDrawTests.All<GroupByRowUIElement>(grid);
+			RowUIElement dataRow = GridDrawTests.All<RowUIElement>(grid).Single();
+			Assert.Equal(new[] { "Customer : Alder (2 items)", "Qty : 5 (1 item)", "Qty : 1 (1 item)", "Customer : Birch (1 item)", "Customer : Cedar (1 item)" },
+				groupByRows.Select(row => row.Row.Description));
+			Assert.Same(five.Rows[0], dataRow.Row);
+			Assert.Equal(groupByRows[0].Rect.X + 16, groupByRows[1].Rect.X);
+			Assert.Equal(groupByRows[1].Rect.X + 16, dataRow.Rect.X);
+			Assert.True(dataRow.Rect.Top > groupByRows[1].Rect.Bottom, "the data row has its headers above it");
+
+			// A line runs down from each expanded group-by row along its rows, in the indent before them.
+			List<GroupByRowConnectorUIElement> connectors = GridDrawTests.All<GroupByRowConnectorUIElement>(grid);
+			Assert.Equal(new[] { groupByRows[0].Rect.X, groupByRows[1].Rect.X }, connectors.Select(c => c.Rect.X).OrderBy(x => x));
+			Assert.True(connectors.TrueForAll(c => c.Rect.Top >= groupByRows[0].Rect.Bottom && c.Rect.Bottom <= groupByRows[3].Rect.Top));
 		}
 
 		[Fact]

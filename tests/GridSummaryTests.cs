@@ -160,5 +160,30 @@ namespace Tests
 				Assert.StartsWith("#", grid.Rows.SummaryValues["Twice"].SummaryText);
 			}
 		}
+
+		[Fact]
+		public void RowsGroupedByAColumnKeepTheirSummariesFiltersAndFormulas()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form);
+				grid.CalcManager = manager;
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+				band.SortedColumns.Add(band.Columns["Name"], false, true);
+				band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]);
+				band.Summaries.Add("Median", SummaryType.Formula, band.Columns["Price"]).Formula = "median([Price])";
+
+				Assert.True(grid.Rows[0].IsGroupByRow);
+				Assert.Equal(12m, grid.Rows.SummaryValues["Total"].Value);
+				Assert.Equal(3m, System.Convert.ToDecimal(grid.Rows.SummaryValues["Median"].Value));
+
+				// The filter hides the Pen row, and so the group-by row of its group.
+				band.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 2);
+				Assert.Equal(new object[] { "Cap", "Ink" }, grid.Rows.Cast<UltraGridGroupByRow>().Where(row => !row.HiddenResolved).Select(row => row.Value));
+				Assert.Equal(10m, grid.Rows.SummaryValues["Total"].Value);
+			}
+		}
 	}
 }

@@ -14,9 +14,10 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.parentRow = parentRow;
 
+			// A group-by row has one island, of its own band: the rows of its group.
 			foreach (UltraGridBand band in parentRow.Layout.Bands)
 			{
-				if (band.ParentBand == parentRow.Band)
+				if (parentRow.IsGroupByRow ? band == parentRow.Band : band.ParentBand == parentRow.Band)
 					this.list.Add(new UltraGridChildBand(parentRow, band));
 			}
 		}

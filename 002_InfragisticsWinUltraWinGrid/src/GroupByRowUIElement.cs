@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
 			Rectangle rect = this.Rect;
-			int width = this.Row.Band.PreRowAreaExtent;
+			int width = this.Row.Band.IndentationGroupByRowResolved;
 
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );

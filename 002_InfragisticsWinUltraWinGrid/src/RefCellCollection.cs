@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			while ( rows.MoveNext( ) )
 			{
-				foreach ( UltraGridRow row in rows.CurrentRowsCollection )
+				foreach ( UltraGridRow row in rows.CurrentRowsCollection.DataRows )
 				{
 					if ( row.IsDataRow )
 						cells.Add( (IUltraCalcReference)row.Cells[this.column.Column].CalcReference );

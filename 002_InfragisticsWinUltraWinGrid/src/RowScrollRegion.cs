@@ -213,10 +213,10 @@ namespace Infragistics.Win.UltraWinGrid
 				if (top >= scrollBottom)
 					break;
 
-				// A row gets its band's headers when it shows first, or below a row of another band; a bottom special row only when first.
+				// A row gets its band's headers when it shows first, or below a row of another band or a data row below a group-by row; a bottom special row only when first.
 				VisibleRow vr = this.AddVisibleRow(list, row, top);
 				UltraGridRow above = 1 == list.Count ? null : ((VisibleRow)list[list.Count - 2]).Row;
-				vr.HasHeader = null == above || (!row.IsSpecialRow || row.ParentCollection.GetTopSpecialRows().Contains(row)) && above.Band != row.Band;
+				vr.HasHeader = null == above || (!row.IsSpecialRow || row.ParentCollection.GetTopSpecialRows().Contains(row)) && (above.Band != row.Band || above.IsGroupByRow && !row.IsGroupByRow);
 				top += vr.GetTotalHeight();
 
 				// A row that runs into the rows fixed at the bottom is cut off there.

@@ -15,6 +15,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private readonly UltraGridRow parentRow;
 		private IList list;
 		private List<UltraGridRow> rows;
+		private List<UltraGridRow> groupByRows;
 
 		#endregion // Member Variables
 
@@ -28,7 +29,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 			IBindingList bindingList = list as IBindingList;
 
-			if (null != bindingList)
+			// A group's rows share the list of the rows they are grouped from, which follow it.
+			if (null != bindingList && !(parentRow is UltraGridGroupByRow))
 				bindingList.ListChanged += this.OnListChanged;
 		}
 
@@ -55,7 +57,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band.Layout; }
 		}
 
+		/// <summary>The rows shown: the group-by rows where the band's rows are grouped, else the data rows.</summary>
 		private List<UltraGridRow> Rows
+		{
+			get { return this.groupByRows ?? this.DataRows; }
+		}
+
+		/// <summary>The data rows in sorted order, under the group-by rows or not: what summaries, filters and formulas read.</summary>
+		internal List<UltraGridRow> DataRows
 		{
 			get
 			{
@@ -112,7 +121,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if (null != rowCallback)
 				{
-					foreach (UltraGridRow row in this.Rows)
+					foreach (UltraGridRow row in this.DataRows)
 					{
 						if (!rowCallback.ProcessRow(row))
 							return false;
@@ -131,7 +140,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (!recursive)
 				return true;
 
-			foreach (UltraGridRow row in this.Rows)
+			foreach (UltraGridRow row in this.DataRows)
 			{
 				foreach (UltraGridChildBand childBand in row.ChildBands)
 				{
@@ -218,7 +227,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			List<UltraGridRow> rows = new List<UltraGridRow>();
 
-			if (!this.HasSummaryValues)
+			if (!this.HasSummaryValues || this.parentRow is UltraGridGroupByRow)
 				return rows.ToArray();
 
 			foreach (SummaryDisplayAreas areas in this.IsTopLevel ? new[] { first, second } : new[] { first | second })
@@ -371,6 +380,41 @@ namespace Infragistics.Win.UltraWinGrid
 			this.rows = this.rows.OrderBy(row => row.ListIndex)
 				.OrderBy(row => row, Comparer<UltraGridRow>.Create(comparer.Compare))
 				.ToList();
+			this.Group(0);
+		}
+
+		/// <summary>Where the view shows group-by rows, puts each run of rows with equal values of the band's group-by column at the level under a group-by row (the one made before for the value, if any), grouped again by the next level's; else the rows are the data rows' own.</summary>
+		private void Group(int level)
+		{
+			SortedColumnsCollection sorted = this.band.SortedColumns;
+			List<UltraGridRow> oldGroups = this.groupByRows ?? new List<UltraGridRow>();
+			this.groupByRows = null;
+
+			if (level >= sorted.GroupBySortColumnsCount || !this.Layout.ViewStyleImpl.SupportsGroupByRows)
+			{
+				foreach (UltraGridRow row in this.rows)
+					row.parentCollection = this;
+
+				return;
+			}
+
+			UltraGridColumn column = sorted[level];
+			this.groupByRows = new List<UltraGridRow>();
+
+			for (int start = 0, end; start < this.rows.Count; start = end)
+			{
+				object value = this.rows[start].GetCellValue(column);
+				end = start + 1;
+
+				while (end < this.rows.Count && 0 == RowsSortComparer.CompareValues(column, value, this.rows[end].GetCellValue(column)))
+					end++;
+
+				UltraGridGroupByRow group = (UltraGridGroupByRow)oldGroups.Find(old => ((UltraGridGroupByRow)old).Column == column && 0 == RowsSortComparer.CompareValues(column, ((UltraGridGroupByRow)old).Value, value))
+					?? new UltraGridGroupByRow(this.band, this, column, value);
+				group.Rows.rows = this.rows.GetRange(start, end - start);
+				group.Rows.Group(level + 1);
+				this.groupByRows.Add(group);
+			}
 		}
 
 		/// <summary>Sorts the rows collections of the band, here or under these rows.</summary>
@@ -419,15 +463,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 				foreach (UltraGridColumn column in this.band.SortedColumns)
 				{
-					bool descending = SortIndicator.Descending == column.SortIndicator;
-					object value1 = row1.GetCellValue(column), value2 = row2.GetCellValue(column);
-					int result = null == column.SortComparer ? DefaultCompare(value1, value2, descending, false) : (descending ? -1 : 1) * column.SortComparer.Compare(value1, value2);
+					int result = CompareValues(column, row1.GetCellValue(column), row2.GetCellValue(column));
 
 					if (0 != result)
-						return result;
+						return SortIndicator.Descending == column.SortIndicator ? -result : result;
 				}
 
 				return 0;
+			}
+
+			/// <summary>Compares two cell values of the column ascending, through its SortComparer where set.</summary>
+			internal static int CompareValues(UltraGridColumn column, object value1, object value2)
+			{
+				return null == column.SortComparer ? DefaultCompare(value1, value2, false, false) : column.SortComparer.Compare(value1, value2);
 			}
 
 			/// <summary>Compares two cell values: nulls and DBNull first, then by IComparable (strings by culture, optionally ignoring case).</summary>

@@ -69,16 +69,21 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.Add( column, descending, false );
 		}
 
-		/// <summary>Sorts by the column; groupBy also groups the rows by it, after the other group-by columns.</summary>
+		/// <summary>Sorts by the column; groupBy also groups the rows by it, after the other group-by columns (a group-by column keeps its place).</summary>
 		public int Add( UltraGridColumn column, bool descending, bool groupBy )
 		{
 			if ( null == column )
 				throw new ArgumentNullException( "column" );
 
-			this.Remove( column );
+			int index = this.list.IndexOf( column );
 
-			int index = groupBy ? this.groupByCount++ : this.list.Count;
-			this.list.Insert( index, column );
+			if ( ! groupBy || index < 0 || index >= this.groupByCount )
+			{
+				this.Remove( column );
+				index = groupBy ? this.groupByCount++ : this.list.Count;
+				this.list.Insert( index, column );
+			}
+
 			column.InternalSetSortIndicator( descending ? SortIndicator.Descending : SortIndicator.Ascending );
 			this.band.SortRows( );
 
@@ -100,24 +105,21 @@ namespace Infragistics.Win.UltraWinGrid
 			this.band.SortRows( );
 		}
 
-		/// <summary>A copy holding the columns a sort by the column would leave (the others dropped when asked; None takes the column out); nothing is re-sorted.</summary>
+		/// <summary>A copy holding the columns a sort by the column would leave (the others but the group-by columns dropped when asked; None takes the column out); nothing is re-sorted.</summary>
 		internal SortedColumnsCollection GetNewSort( UltraGridColumn column, SortIndicator sortIndicator, bool clearOthers )
 		{
 			SortedColumnsCollection copy = new SortedColumnsCollection( this.band );
 
-			if ( ! clearOthers )
+			copy.list.AddRange( clearOthers ? this.list.GetRange( 0, this.groupByCount ) : this.list );
+			copy.groupByCount = this.groupByCount;
+
+			int index = copy.list.IndexOf( column );
+			if ( index >= 0 )
 			{
-				copy.list.AddRange( this.list );
-				copy.groupByCount = this.groupByCount;
+				if ( index < copy.groupByCount )
+					copy.groupByCount--;
 
-				int index = copy.list.IndexOf( column );
-				if ( index >= 0 )
-				{
-					if ( index < copy.groupByCount )
-						copy.groupByCount--;
-
-					copy.list.RemoveAt( index );
-				}
+				copy.list.RemoveAt( index );
 			}
 
 			if ( SortIndicator.Ascending == sortIndicator || SortIndicator.Descending == sortIndicator )

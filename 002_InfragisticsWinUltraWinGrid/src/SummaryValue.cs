@@ -53,9 +53,8 @@ namespace Infragistics.Win.UltraWinGrid
 				double doubleSum = 0d;
 				int count = 0;
 
-				for (int i = 0; i < this.rows.Count; i++)
+				foreach (UltraGridRow row in this.rows.DataRows)
 				{
-					UltraGridRow row = this.rows[i];
 					object value = row.HiddenResolved ? null : GetCellValue(row, column);
 					if (null == value || DBNull.Value == value)
 						continue;

@@ -708,18 +708,20 @@ namespace Infragistics.Win.UltraWinGrid
 					return;
 			}
 
+			// The rows stay grouped by the group-by columns.
 			if (clearOtherSortedColumns)
 			{
 				foreach (UltraGridColumn other in this.columns)
 				{
 					if (other != column && !other.IsGroupByColumn)
+					{
+						sorted.Remove(other);
 						other.sortIndicator = SortIndicator.None;
+					}
 				}
-
-				sorted.Clear();
 			}
-			else
-				sorted.Remove(column);
+
+			sorted.Remove(column);
 
 			column.sortIndicator = sortIndicator;
 
@@ -733,7 +735,10 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void SortRows()
 		{
 			if (null != this.layout && this.layout.HasRows)
+			{
 				this.layout.Rows.SortBand(this);
+				this.layout.BumpScrollableRowCountVersion();
+			}
 
 			this.NotifyPropChange(PropertyIds.SortedColumns);
 		}
@@ -758,7 +763,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void AddRows(RowsCollection from, ArrayList rows)
 		{
-			foreach (UltraGridRow row in from)
+			foreach (UltraGridRow row in from.DataRows)
 			{
 				if (this == row.Band)
 					rows.Add(row);
@@ -921,10 +926,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.GetOrigin(BandOrigin.PreRowArea);
 		}
 
-		/// <summary>The left of a part of the band's rows from the left of band 0's.</summary>
+		/// <summary>The left of a part of the band's rows from the left of band 0's, right of the band's group-by connectors.</summary>
 		internal int GetOrigin(BandOrigin origin)
 		{
-			int x = null == this.parentBand ? 0 : this.parentBand.GetOrigin(BandOrigin.RowSelector);
+			int x = (null == this.parentBand ? 0 : this.parentBand.GetOrigin(BandOrigin.RowSelector)) + this.layout.ViewStyleImpl.CalcGroupByConnectorsExtent(this);
 
 			if (BandOrigin.PreRowArea != origin)
 				x += this.PreRowAreaExtent;

@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if (null == this.rows)
-					this.rows = new RowsCollection(this.band, this.parentRow, GetList(this.parentRow.GetCellValue(this.band.ParentColumn)));
+					this.rows = new RowsCollection(this.band, this.parentRow, this.parentRow.IsGroupByRow ? this.parentRow.ParentCollection.List : GetList(this.parentRow.GetCellValue(this.band.ParentColumn)));
 
 				return this.rows;
 			}

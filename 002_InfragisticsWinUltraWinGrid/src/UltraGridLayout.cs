@@ -1133,10 +1133,11 @@ namespace Infragistics.Win.UltraWinGrid {
 		private Image asyncExportCompleteImage;
 		private bool allowCancelAsyncExport = true;
 
-		// Sub-objects of later issues (add-new box, group-by box, value lists, appearances, scroll bar look,
+		// Sub-objects of later issues (add-new box, value lists, appearances, scroll bar look,
 		// filter operators, row selector images): none is made yet, so their changes never arrive.
 		private object addNewBox;
-		private object groupByBox;
+		private GroupByBox groupByBox;
+		private ViewStyleBand viewStyleBand;
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
 		private object appearances;
 		private object scrollbarLook;
@@ -1646,9 +1647,41 @@ namespace Infragistics.Win.UltraWinGrid {
 			return this.GetColScrollRegions(initializeMetrics)[0];
 		}
 
+		/// <summary>How the bands are laid out; OutlookGroupBy shows the group-by box above the rows and groups rows under group-by rows. A change regroups the rows.</summary>
 		public ViewStyleBand ViewStyleBand
 		{
-			get { return ViewStyleBand.Vertical; }
+			get { return this.viewStyleBand; }
+			set
+			{
+				if (this.viewStyleBand == value)
+					return;
+
+				this.viewStyleBand = value;
+				this.NotifyPropChange(PropertyIds.ViewStyleBand);
+
+				foreach (UltraGridBand band in this.bands)
+				{
+					if (band.HasGroupBySortColumns)
+						band.SortRows();
+				}
+
+				this.BumpScrollableRowCountVersion();
+			}
+		}
+
+		/// <summary>The box above the rows in the Outlook group-by view.</summary>
+		public GroupByBox GroupByBox
+		{
+			get
+			{
+				if (null == this.groupByBox)
+				{
+					this.groupByBox = new GroupByBox();
+					this.groupByBox.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.groupByBox;
+			}
 		}
 
 		internal NewBandLoadStyle NewBandLoadStyleInEffect

@@ -52,10 +52,10 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( isRelative || null == column )
 				return this.FindItem( name );
 
-			if ( index < 0 || index >= this.Grid.Rows.Count )
+			if ( index < 0 || index >= this.Grid.Rows.DataRows.Count )
 				return new UltraCalcReferenceError( name, Shared.SR.GetString( "LER_Calc_InvalidReference", name ) );
 
-			return (IUltraCalcReference)this.Grid.Rows[index].Cells[column.Column].CalcReference;
+			return (IUltraCalcReference)this.Grid.Rows.DataRows[index].Cells[column.Column].CalcReference;
 		}
 
 		/// <summary>The column's cell on the first top row whose cells hold the criteria's values, as Qty=3.</summary>
@@ -67,7 +67,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( null != column && null == remainingText && System.Array.TrueForAll( criteria, pair => this.Band.Columns.Exists( pair.Name ) ) )
 			{
-				foreach ( UltraGridRow row in this.Grid.Rows )
+				foreach ( UltraGridRow row in this.Grid.Rows.DataRows )
 				{
 					if ( UltraWinCalcManager.DataGridViewReferenceManager.DoesRowMatchCriteria( key => row.GetCellValue( this.Band.Columns[key] ), criteria ) )
 						return (IUltraCalcReference)row.Cells[column.Column].CalcReference;

@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Member Variables
 
 		private UltraGridBand band;
-		private RowsCollection parentCollection;
+		internal RowsCollection parentCollection;
 		private object listObject;
 		private CellsCollection cells;
 		internal ChildBandsCollection childBands;
@@ -487,7 +487,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>Text the row shows as its description (auto preview, accessible value).</summary>
-		public string Description { get; set; }
+		public virtual string Description { get; set; }
 
 		public virtual bool IsAddRow
 		{

@@ -25,10 +25,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.summaryDisplayAreaContext; }
 		}
 
-		/// <summary>A summary row for the summaries a group-by row shows of its rows.</summary>
+		/// <summary>A summary row for the summaries a group-by row shows of its rows; null where no summary shows in group-by rows.</summary>
 		internal static UltraGridSummaryRow GetInGroupByRowSummaryContext(UltraGridGroupByRow groupByRow)
 		{
-			return new UltraGridSummaryRow(groupByRow.Rows, new SummaryDisplayAreaContext(groupByRow));
+			UltraGridSummaryRow row = new UltraGridSummaryRow(groupByRow.Rows, new SummaryDisplayAreaContext(groupByRow));
+			return row.BaseHeight > 0 ? row : null;
 		}
 
 		internal bool ShouldDisplaySummaryFooterCaption

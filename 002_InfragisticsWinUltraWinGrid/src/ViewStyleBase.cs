@@ -63,10 +63,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0;
 		}
 
-		/// <summary>The width of the group-by connectors to the left of the band's rows: one indent for each group-by column.</summary>
+		/// <summary>The width of the group-by connectors to the left of the band's rows: one indent for each group-by column where group-by rows show.</summary>
 		internal int CalcGroupByConnectorsExtent( UltraGridBand band )
 		{
-			return band.HasSortedColumns ? band.SortedColumns.GroupBySortColumnsCount * band.IndentationGroupByRowResolved : 0;
+			return this.SupportsGroupByRows && band.HasSortedColumns ? band.SortedColumns.GroupBySortColumnsCount * band.IndentationGroupByRowResolved : 0;
 		}
 
 		/// <summary>Child bands can't be collapsed on their own: a row shows all its child bands or none.</summary>

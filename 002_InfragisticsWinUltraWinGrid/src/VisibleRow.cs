@@ -112,11 +112,18 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.GetTopInClient() + this.GetTotalHeight(); }
 		}
 
-		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region over the pre-row area, row selector and cells.</summary>
+		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region over the pre-row area, row selector and cells; a group-by row from its indent among the group-by connectors at least to the region's right.</summary>
 		internal System.Drawing.Rectangle GetDimensions(ColScrollRegion csr, VisibleRowDimensions dimensions, DimOriginBase origin)
 		{
-			return new System.Drawing.Rectangle(csr.Origin - csr.Position + csr.GetBandOrigin(this.Band),
-				this.GetTopInClient() + this.HeaderHeight, csr.GetBandExtent(this.Band), this.RowHeight);
+			UltraGridGroupByRow groupByRow = this.row as UltraGridGroupByRow;
+			int indent = null == groupByRow ? 0 : this.Band.CalcGroupByRowIndent(groupByRow) - this.Band.Layout.ViewStyleImpl.CalcGroupByConnectorsExtent(this.Band);
+			int x = csr.Origin - csr.Position + csr.GetBandOrigin(this.Band) + indent;
+			int width = csr.GetBandExtent(this.Band) - indent;
+
+			if (null != groupByRow)
+				width = System.Math.Max(width, csr.Origin + csr.ClippedExtent - x);
+
+			return new System.Drawing.Rectangle(x, this.GetTopInClient() + this.HeaderHeight, width, this.RowHeight);
 		}
 
 		/// <summary>Rows are placed edge to edge here, so none skips its top border.</summary>
