@@ -60,7 +60,7 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, and a column chooser.
+		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a group-by box to group the orders by a column dragged into it, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -94,6 +94,8 @@ namespace Example
 			linesBand.SummaryFooterCaption = "Order total";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			grid.Rows[0].Expanded = true;
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			grid.DisplayLayout.GroupByBox.Prompt = "Drag a column header here to group by that column";
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;

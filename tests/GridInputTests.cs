@@ -173,6 +173,37 @@ namespace Tests
 		}
 
 		[Fact]
+		public void HeaderDraggedIntoTheGroupByBoxGroupsTheRowsWhoseButtonFlipsAndUngroupsThem()
+		{
+			UserGrid grid = OutlookGrid();
+			grid.DisplayLayout.GroupByBox.Prompt = "Drop a header here";
+			GroupByBoxUIElement box = Find<GroupByBoxUIElement>(grid, e => true);
+			Assert.Equal("Drop a header here", ((TextUIElement)box.GetDescendant(typeof(TextUIElement))).Text);
+			Assert.True(box.Rect.Bottom <= GridDrawTests.All<HeaderUIElement>(grid)[0].Rect.Top);
+
+			Point header = Center(Find<HeaderUIElement>(grid, e => e.Header.Caption == "Customer"));
+			grid.Press(header);
+			grid.Move(new Point(header.X, header.Y - 10));
+			grid.Move(Center(box));
+			grid.Release(Center(box));
+
+			Assert.Equal(new[] { "Alder", "Birch", "Cedar" }, grid.Rows.Cast<UltraGridGroupByRow>().Select(row => row.Value));
+			GroupByButtonUIElement button = Find<GroupByButtonUIElement>(grid, e => true);
+			Assert.Equal("Customer", ((TextUIElement)button.GetDescendant(typeof(TextUIElement))).Text);
+
+			grid.Click(Center(button));
+			Assert.Equal(new[] { "Cedar", "Birch", "Alder" }, grid.Rows.Cast<UltraGridGroupByRow>().Select(row => row.Value));
+
+			Point rows = Center(Find<GroupByRowUIElement>(grid, e => true));
+			grid.Press(Center(Find<GroupByButtonUIElement>(grid, e => true)));
+			grid.Move(rows);
+			grid.Release(rows);
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.True(grid.Rows[0].IsDataRow);
+			Assert.Null(Find<GroupByButtonUIElement>(grid, e => true));
+		}
+
+		[Fact]
 		public void HeaderClickSortsAndEdgeDragSizesTheColumn()
 		{
 			DataTable table;

@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.dropPoint = point;
 		}
 
-		/// <summary>Ends the drag: unless canceled, drops its headers before or after the grid's column header under the last point.</summary>
+		/// <summary>Ends the drag: unless canceled, groups the rows by its columns when the last point is on the group-by box, else drops its headers before or after the grid's column header under it.</summary>
 		internal bool EndDrag( bool canceled )
 		{
 			DragStrategyColumn strategy = this.strategy;
@@ -36,6 +36,10 @@ namespace Infragistics.Win.UltraWinGrid
 				return false;
 
 			UIElement element = strategy.Grid.DisplayLayout.UIElement.ElementFromPoint( this.dropPoint );
+
+			if ( null != element && null != element.GetAncestor( typeof( GroupByBoxUIElement ) ) )
+				return strategy.GroupBy( );
+
 			HeaderUIElement target = null == element ? null : element.GetAncestor( typeof( HeaderUIElement ) ) as HeaderUIElement;
 
 			return null != target && strategy.Drop( target.Header as ColumnHeader, this.dropPoint.X > target.Rect.X + target.Rect.Width / 2 );

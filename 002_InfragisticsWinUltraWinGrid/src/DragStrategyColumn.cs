@@ -26,6 +26,18 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.grid; }
 		}
 
+		/// <summary>Groups the band's rows by the dragged columns, after the columns they are grouped by, each in its sort direction.</summary>
+		internal bool GroupBy( )
+		{
+			foreach ( ColumnHeader header in this.dragItems )
+			{
+				if ( null != header && ! header.Column.IsGroupByColumn )
+					this.band.SortedColumns.Add( header.Column, SortIndicator.Descending == header.Column.SortIndicator, true );
+			}
+
+			return true;
+		}
+
 		/// <summary>Shows the dragged columns and moves them, in order, before or after a header of the band.</summary>
 		internal bool Drop( ColumnHeader target, bool after )
 		{

@@ -153,19 +153,43 @@ namespace Infragistics.Win.UltraWinGrid
 			this.sortClickPending = true;
 		}
 
-		/// <summary>A left press on a column chooser's header keeps the mouse, so that a drag can carry its column to the source grid.</summary>
+		/// <summary>Where the last left press on the header was.</summary>
+		private Point pressPoint;
+
+		/// <summary>A left press on a column chooser's header, or on a grid's column header off its edge, keeps the mouse, so that a drag can carry its column.</summary>
 		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
-			if ( this.IsColumnChooserHeader && MouseButtons.Left == e.Button )
+			if ( MouseButtons.Left == e.Button && ( this.IsColumnChooserHeader || ! adjustableArea && this.Header is ColumnHeader ) )
+			{
 				captureMouseForElement = this;
+				this.pressPoint = e.Location;
+			}
 
 			return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
 		}
 
-		/// <summary>Dragging a column chooser's header carries its column (or the drag the chooser started) to the source grid's header under the mouse.</summary>
+		/// <summary>Dragging a column chooser's header carries its column (or the drag the chooser started) to the source grid's header under the mouse; a grid's own header, once moved a few pixels, to a header or the group-by box of its grid.</summary>
 		protected override void OnMouseMove( MouseEventArgs e )
 		{
 			ColumnChooserGrid chooser = this.Control as ColumnChooserGrid;
+			UltraGrid owner = this.Control as UltraGrid;
+
+			if ( null == chooser && null != owner && MouseButtons.Left == e.Button && this.HasCapture && this.Header is ColumnHeader )
+			{
+				if ( this.sortClickPending && ( System.Math.Abs( e.X - this.pressPoint.X ) > 3 || System.Math.Abs( e.Y - this.pressPoint.Y ) > 3 ) )
+				{
+					DragStrategyColumn drag = new DragStrategyColumn( this.Header.Band, owner );
+					drag.DragItems.Add( (ColumnHeader)this.Header );
+					owner.DragEffect.Setup( drag );
+					this.sortClickPending = false;
+					this.startDragging = true;
+				}
+
+				if ( this.startDragging )
+					owner.DragEffect.DragMove( e.Location );
+
+				return;
+			}
 
 			if ( null == chooser || ! this.IsColumnChooserHeader || MouseButtons.Left != e.Button )
 				return;

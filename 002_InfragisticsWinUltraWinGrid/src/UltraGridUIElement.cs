@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>The grid's root element: drawn in the grid's OnPaint, it holds the data area.</summary>
+	/// <summary>The grid's root element: drawn in the grid's OnPaint, it holds the data area, below the group-by box in the Outlook group-by view.</summary>
 	public class UltraGridUIElement : ControlUIElementBase
 	{
 		private readonly UltraGridBase grid;
@@ -25,8 +25,21 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == dataArea)
 				dataArea = new DataAreaUIElement(this);
 
+			UIElement groupByBox = UIElement.ExtractExistingElement(this.childElementsCollection, typeof(GroupByBoxUIElement), true);
+			Rectangle rect = this.RectInsideBorders;
 			this.ChildElements.Clear();
-			dataArea.Rect = this.RectInsideBorders;
+
+			if (this.grid.DisplayLayout.ViewStyleImpl.IsOutlookGroupBy)
+			{
+				groupByBox = groupByBox ?? new GroupByBoxUIElement(this);
+				groupByBox.Rect = new Rectangle(rect.X, rect.Y, rect.Width, GroupByBoxUIElement.GetHeight(this.grid));
+				groupByBox.DirtyChildElements();
+				this.ChildElements.Add(groupByBox);
+				rect.Y = groupByBox.Rect.Bottom;
+				rect.Height -= groupByBox.Rect.Height;
+			}
+
+			dataArea.Rect = rect;
 			dataArea.DirtyChildElements();
 			this.ChildElements.Add(dataArea);
 		}
