@@ -153,6 +153,11 @@ namespace Tests
 			Assert.Equal(new[] { "Qty" }, GridDrawTests.All<HeaderUIElement>(grid).Select(header => header.Header.Caption));
 			Assert.Equal(3, GridDrawTests.All<GroupByRowUIElement>(grid).Count);
 
+			// The down arrow makes the first group-by row the active row; it has no cell to activate.
+			KeyDown(grid, Keys.Down);
+			Assert.Same(alder, grid.ActiveRow);
+			Assert.Null(grid.ActiveCell);
+
 			grid.Click(Center(Find<ExpansionIndicatorUIElement>(grid, e => e.Row == alder)));
 			five.Expanded = true;
 			Drawn(grid).Dispose();

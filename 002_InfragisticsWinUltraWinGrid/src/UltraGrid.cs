@@ -250,7 +250,8 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == column || column.Band != row.Band)
 				column = row.Band.GetFirstVisibleCol(this.DisplayLayout.ActiveColScrollRegion, false);
 
-			if (null == column)
+			// A group-by row has no cells: it becomes the active row.
+			if (null == column || row.IsGroupByRow)
 				this.ActiveRow = row;
 			else
 				this.ActiveCell = row.Cells[column];
