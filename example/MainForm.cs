@@ -60,7 +60,9 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a group-by box to group the orders by a column dragged into it, and a column chooser.
+		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
+		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, a group-by box to group the
+		/// orders by a column dragged into it, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -93,7 +95,14 @@ namespace Example
 			linesBand.Summaries.Add("TotalSum", SummaryType.Sum, linesBand.Columns["Total"]).DisplayFormat = "Sum = {0}";
 			linesBand.SummaryFooterCaption = "Order total";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
+			linesBand.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+			grid.DisplayLayout.AddNewBox.Hidden = false;
 			grid.Rows[0].Expanded = true;
+			UltraGridRowEditTemplate orderTemplate = new UltraGridRowEditTemplate();
+			orderTemplate.AddColumn("Customer");
+			orderTemplate.AddColumn("Date");
+			grid.DisplayLayout.Bands[0].Override.RowEditTemplate = orderTemplate;
+			grid.DisplayLayout.Bands[0].Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
 			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
 			grid.DisplayLayout.GroupByBox.Prompt = "Drag a column header here to group by that column";
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };

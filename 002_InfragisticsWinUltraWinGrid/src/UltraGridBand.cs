@@ -31,6 +31,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.layout = layout;
 			this.columns = new ColumnsCollection(this);
+			this.columns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
 		#region Properties
@@ -807,10 +808,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>Row edit templates are not offered until they come in.</summary>
+		/// <summary>How the band's rows offer their edit template, as the override says; not at all without a template.</summary>
 		internal RowEditTemplateUIType RowEditTemplateUITypeResolved
 		{
-			get { return RowEditTemplateUIType.None; }
+			get { return null == this.Override.RowEditTemplateResolved( this ) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved( this ); }
 		}
 
 		internal UIElementBorderStyle BorderStyleRowSelectorResolved
@@ -838,9 +839,16 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return RowSizing.Fixed == this.RowSizingResolved; }
 		}
 
+		/// <summary>Sets the row's height after BeforeRowResize, whose handler may cancel or change the new height.</summary>
 		internal void ResizeRow(UltraGridRow row, int height, bool userAction)
 		{
-			row.Height = Math.Max(row.MinRowHeight, height);
+			BeforeRowResizeEventArgs e = new BeforeRowResizeEventArgs(row, Math.Max(row.MinRowHeight, height));
+
+			if (null != this.Layout.Grid)
+				this.Layout.Grid.FireEvent(GridEventIds.BeforeRowResize, e);
+
+			if (!e.Cancel)
+				row.Height = Math.Max(row.MinRowHeight, e.NewHeight);
 		}
 
 		/// <summary>Sizes a row layout item by the drag's delta after BeforeRowLayoutItemResized (which may cancel or change the size), then raises AfterRowLayoutItemResized.</summary>
@@ -1030,10 +1038,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return height;
 		}
 
-		/// <summary>Headers repeat above the band's rows wherever the rows of another band come between, as the row scroll region places them.</summary>
+		/// <summary>Where the band's headers show, as its override or the layout's says; by default above each break in its rows.</summary>
 		internal HeaderPlacement HeaderPlacementResolved
 		{
-			get { return HeaderPlacement.RepeatOnBreak; }
+			get { return this.Override.HeaderPlacementResolved(this); }
 		}
 
 		internal bool HasGroupBySortColumns

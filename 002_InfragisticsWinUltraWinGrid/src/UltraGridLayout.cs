@@ -1133,11 +1133,12 @@ namespace Infragistics.Win.UltraWinGrid {
 		private Image asyncExportCompleteImage;
 		private bool allowCancelAsyncExport = true;
 
-		// Sub-objects of later issues (add-new box, value lists, appearances, scroll bar look,
-		// filter operators, row selector images): none is made yet, so their changes never arrive.
-		private object addNewBox;
+		private AddNewBox addNewBox;
 		private GroupByBox groupByBox;
 		private ViewStyleBand viewStyleBand;
+
+		// Sub-objects of later issues (value lists, appearances, scroll bar look,
+		// filter operators, row selector images): none is made yet, so their changes never arrive.
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
 		private object appearances;
 		private object scrollbarLook;
@@ -1153,6 +1154,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		public UltraGridLayout()
 		{
 			this.bands = new BandsCollection(this);
+			this.bands.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.sortedBands = this.bands;
 		}
 
@@ -1213,6 +1215,26 @@ namespace Infragistics.Win.UltraWinGrid {
 		internal bool HasEmptyRowSettings
 		{
 			get { return null != this.emptyRowSettings; }
+		}
+
+		/// <summary>The box whose buttons add rows, one for each band; hidden by default.</summary>
+		public AddNewBox AddNewBox
+		{
+			get
+			{
+				if (null == this.addNewBox)
+				{
+					this.addNewBox = new AddNewBox();
+					this.addNewBox.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.addNewBox;
+			}
+		}
+
+		internal bool HasAddNewBox
+		{
+			get { return null != this.addNewBox; }
 		}
 
 		/// <summary>Ends the edit of the cell in edit mode, writing its value where applyChanges; a refused value is dropped where forceExit. True when no cell is left in edit mode.</summary>

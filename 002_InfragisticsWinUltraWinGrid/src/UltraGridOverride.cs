@@ -13,6 +13,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private CellClickAction cellClickAction;
 		private FixedHeaderIndicator fixedHeaderIndicator;
 		private HeaderClickAction headerClickAction;
+		private HeaderPlacement headerPlacement;
 		private DefaultableBoolean hiddenWhenGroupBy;
 		private SortDirection initialSortDirection;
 		private RowSelectorNumberStyle rowSelectorNumberStyle;
@@ -20,6 +21,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private SupportDataErrorInfo supportDataErrorInfo;
 		private ShowExpansionIndicator expansionIndicator;
 		private MergedCellStyle mergedCellStyle;
+		private UltraGridRowEditTemplate rowEditTemplate;
+		private RowEditTemplateUIType rowEditTemplateUIType;
+		private TemplateAddRowLocation templateAddRowLocation;
 
 		public UltraGridOverride( )
 		{
@@ -43,6 +47,9 @@ namespace Infragistics.Win.UltraWinGrid
 					case "HeaderClickAction":
 						this.headerClickAction = (HeaderClickAction)Utils.DeserializeProperty( entry, typeof( HeaderClickAction ), this.headerClickAction );
 						break;
+					case "HeaderPlacement":
+						this.headerPlacement = (HeaderPlacement)Utils.DeserializeProperty( entry, typeof( HeaderPlacement ), this.headerPlacement );
+						break;
 					case "HiddenWhenGroupBy":
 						this.hiddenWhenGroupBy = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.hiddenWhenGroupBy );
 						break;
@@ -64,6 +71,12 @@ namespace Infragistics.Win.UltraWinGrid
 					case "MergedCellStyle":
 						this.mergedCellStyle = (MergedCellStyle)Utils.DeserializeProperty( entry, typeof( MergedCellStyle ), this.mergedCellStyle );
 						break;
+					case "RowEditTemplateUIType":
+						this.rowEditTemplateUIType = (RowEditTemplateUIType)Utils.DeserializeProperty( entry, typeof( RowEditTemplateUIType ), this.rowEditTemplateUIType );
+						break;
+					case "TemplateAddRowLocation":
+						this.templateAddRowLocation = (TemplateAddRowLocation)Utils.DeserializeProperty( entry, typeof( TemplateAddRowLocation ), this.templateAddRowLocation );
+						break;
 				}
 			}
 		}
@@ -81,6 +94,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.headerClickAction )
 				Utils.SerializeProperty( info, "HeaderClickAction", this.headerClickAction );
+
+			if ( 0 != (int)this.headerPlacement )
+				Utils.SerializeProperty( info, "HeaderPlacement", this.headerPlacement );
 
 			if ( 0 != (int)this.hiddenWhenGroupBy )
 				Utils.SerializeProperty( info, "HiddenWhenGroupBy", this.hiddenWhenGroupBy );
@@ -102,6 +118,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.mergedCellStyle )
 				Utils.SerializeProperty( info, "MergedCellStyle", this.mergedCellStyle );
+
+			if ( 0 != (int)this.rowEditTemplateUIType )
+				Utils.SerializeProperty( info, "RowEditTemplateUIType", this.rowEditTemplateUIType );
+
+			if ( 0 != (int)this.templateAddRowLocation )
+				Utils.SerializeProperty( info, "TemplateAddRowLocation", this.templateAddRowLocation );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -174,6 +196,25 @@ namespace Infragistics.Win.UltraWinGrid
 		internal HeaderClickAction HeaderClickActionResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.headerClickAction, HeaderClickAction.SortSingle );
+		}
+
+		/// <summary>Where the band headers show: above each break in the band's rows (by default), once per rows island or grouped island, or fixed at the top of the rows area.</summary>
+		public HeaderPlacement HeaderPlacement
+		{
+			get { return this.headerPlacement; }
+			set
+			{
+				if ( this.headerPlacement != value )
+				{
+					this.headerPlacement = value;
+					this.NotifyPropChange( PropertyIds.HeaderPlacement );
+				}
+			}
+		}
+
+		internal HeaderPlacement HeaderPlacementResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerPlacement, HeaderPlacement.RepeatOnBreak );
 		}
 
 		public DefaultableBoolean HiddenWhenGroupBy
@@ -290,6 +331,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.cellClickAction = source.cellClickAction;
 			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
 			this.headerClickAction = source.headerClickAction;
+			this.headerPlacement = source.headerPlacement;
 			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;
 			this.initialSortDirection = source.initialSortDirection;
 			this.rowSelectorNumberStyle = source.rowSelectorNumberStyle;
@@ -297,18 +339,21 @@ namespace Infragistics.Win.UltraWinGrid
 			this.supportDataErrorInfo = source.supportDataErrorInfo;
 			this.expansionIndicator = source.expansionIndicator;
 			this.mergedCellStyle = source.mergedCellStyle;
+			this.rowEditTemplate = source.rowEditTemplate;
+			this.rowEditTemplateUIType = source.rowEditTemplateUIType;
+			this.templateAddRowLocation = source.templateAddRowLocation;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
-		/// <summary>The band's setting, else the layout's, else defaultValue; a setting whose value is 0 (Default) is unset.</summary>
-		private static T Resolve<T>( UltraGridBand band, Func<UltraGridOverride, T> setting, T defaultValue ) where T : struct
+		/// <summary>The band's setting, else the layout's, else defaultValue; a setting whose value is 0 (Default) or null is unset.</summary>
+		private static T Resolve<T>( UltraGridBand band, Func<UltraGridOverride, T> setting, T defaultValue )
 		{
-			if ( null != band && band.HasOverride && 0 != Convert.ToInt32( setting( band.Override ) ) )
+			if ( null != band && band.HasOverride && ! Equals( setting( band.Override ), default( T ) ) )
 				return setting( band.Override );
 
 			UltraGridLayout layout = null == band ? null : band.Layout;
 
-			if ( null != layout && layout.HasOverride && 0 != Convert.ToInt32( setting( layout.Override ) ) )
+			if ( null != layout && layout.HasOverride && ! Equals( setting( layout.Override ), default( T ) ) )
 				return setting( layout.Override );
 
 			return defaultValue;
@@ -331,6 +376,63 @@ namespace Infragistics.Win.UltraWinGrid
 		internal MergedCellStyle MergedCellStyleResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.mergedCellStyle, MergedCellStyle.Never );
+		}
+
+		/// <summary>The template the rows are edited in, offered as RowEditTemplateUIType says.</summary>
+		public UltraGridRowEditTemplate RowEditTemplate
+		{
+			get { return this.rowEditTemplate; }
+			set
+			{
+				if ( this.rowEditTemplate != value )
+				{
+					this.rowEditTemplate = value;
+					this.NotifyPropChange( PropertyIds.RowEditTemplate );
+				}
+			}
+		}
+
+		internal UltraGridRowEditTemplate RowEditTemplateResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.rowEditTemplate, null );
+		}
+
+		/// <summary>How the row edit template is offered; by default not at all.</summary>
+		public RowEditTemplateUIType RowEditTemplateUIType
+		{
+			get { return this.rowEditTemplateUIType; }
+			set
+			{
+				if ( this.rowEditTemplateUIType != value )
+				{
+					this.rowEditTemplateUIType = value;
+					this.NotifyPropChange( PropertyIds.RowEditTemplateUIType );
+				}
+			}
+		}
+
+		internal RowEditTemplateUIType RowEditTemplateUITypeResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.rowEditTemplateUIType, RowEditTemplateUIType.None );
+		}
+
+		/// <summary>Where each rows collection shows a template add-row, which adds an item to the list when typed into; Hidden shows none.</summary>
+		public TemplateAddRowLocation TemplateAddRowLocation
+		{
+			get { return this.templateAddRowLocation; }
+			set
+			{
+				if ( this.templateAddRowLocation != value )
+				{
+					this.templateAddRowLocation = value;
+					this.NotifyPropChange( PropertyIds.TemplateAddRowLocation );
+				}
+			}
+		}
+
+		internal TemplateAddRowLocation TemplateAddRowLocationResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.templateAddRowLocation, TemplateAddRowLocation.Hidden );
 		}
 	}
 }
