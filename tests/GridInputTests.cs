@@ -176,6 +176,13 @@ namespace Tests
 			List<GroupByRowConnectorUIElement> connectors = GridDrawTests.All<GroupByRowConnectorUIElement>(grid);
 			Assert.Equal(new[] { groupByRows[0].Rect.X, groupByRows[1].Rect.X }, connectors.Select(c => c.Rect.X).OrderBy(x => x));
 			Assert.True(connectors.TrueForAll(c => c.Rect.Top >= groupByRows[0].Rect.Bottom && c.Rect.Bottom <= groupByRows[3].Rect.Top));
+
+			// A row added through the add-new box goes into its own group, expanded to show it.
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			Drawn(grid).Dispose();
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.True(grid.ActiveRow.ParentRow.Expanded && grid.ActiveRow.ParentRow.ParentRow.Expanded);
 		}
 
 		[Fact]

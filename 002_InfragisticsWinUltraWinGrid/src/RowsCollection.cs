@@ -266,8 +266,9 @@ namespace Infragistics.Win.UltraWinGrid
 			UltraGridRow row = this.DataRows.Find(r => r.ListObject == listObject);
 			row.isAddRow = true;
 
-			if (null != this.parentRow)
-				this.parentRow.Expanded = true;
+			// The row's parent rows, and the group-by rows it falls under, expand to show it.
+			for (UltraGridRow parent = row.ParentRow; null != parent; parent = parent.ParentRow)
+				parent.Expanded = true;
 
 			row.Activate();
 			this.Layout.ActiveRowScrollRegion.ScrollRowIntoView(row);
