@@ -26,6 +26,15 @@ namespace Tests
 			return grid;
 		}
 
+		/// <summary>The grid of MakeGrid computing through the calc manager, with a Total summary summing the prices.</summary>
+		private static UltraGrid MakeCalcGrid(Form form, UltraCalcManager manager)
+		{
+			UltraGrid grid = MakeGrid(form);
+			grid.CalcManager = manager;
+			grid.DisplayLayout.Bands[0].Summaries.Add("Total", SummaryType.Sum, grid.DisplayLayout.Bands[0].Columns["Price"]);
+			return grid;
+		}
+
 		private static void Collect<T>(UIElement element, List<T> found) where T : UIElement
 		{
 			if (element is T)
@@ -161,10 +170,8 @@ namespace Tests
 			using (Form form = new Form())
 			using (UltraCalcManager manager = new UltraCalcManager())
 			{
-				UltraGrid grid = MakeGrid(form);
-				grid.CalcManager = manager;
+				UltraGrid grid = MakeCalcGrid(form, manager);
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
-				band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]);
 				band.Summaries.Add("Twice", SummaryType.Formula, band.Columns["Price"]).Formula = "[Total]*2 + median([Price])";
 
 				Assert.Equal(27m, System.Convert.ToDecimal(grid.Rows.SummaryValues["Twice"].Value));
@@ -184,12 +191,10 @@ namespace Tests
 			using (Form form = new Form())
 			using (UltraCalcManager manager = new UltraCalcManager())
 			{
-				UltraGrid grid = MakeGrid(form);
-				grid.CalcManager = manager;
+				UltraGrid grid = MakeCalcGrid(form, manager);
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
 				grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
 				band.SortedColumns.Add(band.Columns["Name"], false, true);
-				band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]);
 				band.Summaries.Add("Median", SummaryType.Formula, band.Columns["Price"]).Formula = "median([Price])";
 
 				Assert.True(grid.Rows[0].IsGroupByRow);
