@@ -61,7 +61,8 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines and an add-new box for adding rows, an edit template and a fixing pin for the orders, and a column chooser.
+		/// below each order's lines and an add-new box for adding rows, an edit template and a fixing pin for the orders, a group-by box
+		/// to group the orders by a column dragged into it, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -103,6 +104,8 @@ namespace Example
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplate = orderTemplate;
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
 			grid.DisplayLayout.Bands[0].Override.FixedRowIndicator = FixedRowIndicator.Button;
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			grid.DisplayLayout.GroupByBox.Prompt = "Drag a column header here to group by that column";
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;
