@@ -272,8 +272,9 @@ namespace Infragistics.Win.UltraWinGrid
 			if (row.IsSpecialRow && !row.IsPlaceHolderRow && !row.ParentCollection.GetTopSpecialRows().Contains(row))
 				return false;
 
+			// On each break: below a row of another band, or a data row below a group-by row.
 			if (HeaderPlacement.OncePerRowIsland != placement && HeaderPlacement.OncePerGroupedRowIsland != placement)
-				return above.Band != row.Band;
+				return above.Band != row.Band || above.IsGroupByRow && !row.IsGroupByRow;
 
 			// Once per island: above its first row; a grouped island starts with its top group-by rows.
 			return !row.HasPrevSibling(false, true, IncludeRowTypes.SpecialRows) && (HeaderPlacement.OncePerRowIsland == placement || !(row.ParentRow is UltraGridGroupByRow));

@@ -1135,10 +1135,11 @@ namespace Infragistics.Win.UltraWinGrid {
 		private bool allowCancelAsyncExport = true;
 
 		private AddNewBox addNewBox;
+		private GroupByBox groupByBox;
+		private ViewStyleBand viewStyleBand;
 
-		// Sub-objects of later issues (group-by box, value lists, scroll bar look, filter operators,
-		// row selector images): none is made yet, so their changes never arrive.
-		private object groupByBox;
+		// Sub-objects of later issues (value lists, scroll bar look, filter operators, row selector
+		// images): none is made yet, so their changes never arrive.
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
 		private AppearancesCollection appearances;
 		private object scrollbarLook;
@@ -1711,9 +1712,41 @@ namespace Infragistics.Win.UltraWinGrid {
 			return this.GetColScrollRegions(initializeMetrics)[0];
 		}
 
+		/// <summary>How the bands are laid out; OutlookGroupBy shows the group-by box above the rows and groups rows under group-by rows. A change regroups the rows.</summary>
 		public ViewStyleBand ViewStyleBand
 		{
-			get { return ViewStyleBand.Vertical; }
+			get { return this.viewStyleBand; }
+			set
+			{
+				if (this.viewStyleBand == value)
+					return;
+
+				this.viewStyleBand = value;
+				this.NotifyPropChange(PropertyIds.ViewStyleBand);
+
+				foreach (UltraGridBand band in this.bands)
+				{
+					if (band.HasGroupBySortColumns)
+						band.SortRows();
+				}
+
+				this.BumpScrollableRowCountVersion();
+			}
+		}
+
+		/// <summary>The box above the rows in the Outlook group-by view.</summary>
+		public GroupByBox GroupByBox
+		{
+			get
+			{
+				if (null == this.groupByBox)
+				{
+					this.groupByBox = new GroupByBox();
+					this.groupByBox.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.groupByBox;
+			}
 		}
 
 		internal NewBandLoadStyle NewBandLoadStyleInEffect

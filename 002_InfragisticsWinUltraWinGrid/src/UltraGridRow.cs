@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Member Variables
 
 		private UltraGridBand band;
-		private RowsCollection parentCollection;
+		internal RowsCollection parentCollection;
 		private object listObject;
 		private CellsCollection cells;
 		internal ChildBandsCollection childBands;
@@ -532,7 +532,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>Text the row shows as its description (auto preview, accessible value).</summary>
-		public string Description { get; set; }
+		public virtual string Description { get; set; }
 
 		/// <summary>True for a row added through the grid until it is committed (left).</summary>
 		public virtual bool IsAddRow
