@@ -61,7 +61,8 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, and a column chooser.
+		/// below each order's lines and an add-new box for adding rows, bold headers, tinted alternate and hot-tracked rows, an edit template and a fixing pin
+		/// for the orders, a group-by box to group the orders by a column dragged into it, and a column chooser.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -96,12 +97,21 @@ namespace Example
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			linesBand.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
 			grid.DisplayLayout.AddNewBox.Hidden = false;
+			UltraGridOverride look = grid.DisplayLayout.Override;
+			look.HeaderAppearance.FontData = new Infragistics.Win.FontData { Bold = Infragistics.Win.DefaultableBoolean.True };
+			look.RowAlternateAppearance.BackColor = Color.AliceBlue;
+			look.HotTrackRowAppearance.BackColor = Color.LightYellow;
+			look.ActiveCellBorderThickness = 2;
+			look.ActiveCellAppearance.BorderColor = Color.DarkBlue;
 			grid.Rows[0].Expanded = true;
 			UltraGridRowEditTemplate orderTemplate = new UltraGridRowEditTemplate();
 			orderTemplate.AddColumn("Customer");
 			orderTemplate.AddColumn("Date");
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplate = orderTemplate;
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
+			grid.DisplayLayout.Bands[0].Override.FixedRowIndicator = FixedRowIndicator.Button;
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			grid.DisplayLayout.GroupByBox.Prompt = "Drag a column header here to group by that column";
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -23,6 +25,15 @@ namespace Tests
 			public void Move(Point point)
 			{
 				this.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, point.X, point.Y, 0));
+			}
+
+			/// <summary>Moves the mouse over the point with no button held, or out of the grid where point is null.</summary>
+			public void Hover(Point? point)
+			{
+				if (null == point)
+					this.OnMouseLeave(EventArgs.Empty);
+				else
+					this.OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, point.Value.X, point.Value.Y, 0));
 			}
 
 			public void Release(Point point)
@@ -121,6 +132,99 @@ namespace Tests
 			return null;
 		}
 
+		/// <summary>The grid of ShownGrid with a second Alder order, in the Outlook group-by view.</summary>
+		private static UserGrid OutlookGrid()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Rows.Add("Alder", 5);
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			Drawn(grid).Dispose();
+			return grid;
+		}
+
+		[Fact]
+		public void GroupByColumnsGroupTheRowsUnderIndentedNestedGroupByRowsJoinedByConnectors()
+		{
+			UserGrid grid = OutlookGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.SortedColumns.Add(band.Columns["Customer"], false, true);
+			band.SortedColumns.Add(band.Columns["Qty"], true, true);
+
+			Assert.Equal(new[] { "Customer : Alder (2 items)", "Customer : Birch (1 item)", "Customer : Cedar (1 item)" },
+				grid.Rows.Cast<UltraGridRow>().Select(row => row.Description));
+			UltraGridGroupByRow alder = (UltraGridGroupByRow)grid.Rows[0];
+			UltraGridGroupByRow five = (UltraGridGroupByRow)alder.Rows[0];
+			Assert.Equal(new[] { "Qty : 5 (1 item)", "Qty : 1 (1 item)" }, alder.Rows.Cast<UltraGridRow>().Select(row => row.Description));
+			Assert.Equal(5, five.Rows[0].Cells["Qty"].Value);
+			Assert.Same(five, five.Rows[0].ParentRow);
+
+			// The grouped Customer column hides; Qty, the last group-by column, stays as no other column shows.
+			Assert.Equal(new[] { "Qty" }, GridDrawTests.All<HeaderUIElement>(grid).Select(header => header.Header.Caption));
+			Assert.Equal(3, GridDrawTests.All<GroupByRowUIElement>(grid).Count);
+
+			// The down arrow makes the first group-by row the active row; it has no cell to activate.
+			KeyDown(grid, Keys.Down);
+			Assert.Same(alder, grid.ActiveRow);
+			Assert.Null(grid.ActiveCell);
+
+			grid.Click(Center(Find<ExpansionIndicatorUIElement>(grid, e => e.Row == alder)));
+			five.Expanded = true;
+			Drawn(grid).Dispose();
+
+			List<GroupByRowUIElement> groupByRows = GridDrawTests.All<GroupByRowUIElement>(grid);
+			RowUIElement dataRow = GridDrawTests.All<RowUIElement>(grid).Single();
+			Assert.Equal(new[] { "Customer : Alder (2 items)", "Qty : 5 (1 item)", "Qty : 1 (1 item)", "Customer : Birch (1 item)", "Customer : Cedar (1 item)" },
+				groupByRows.Select(row => row.Row.Description));
+			Assert.Same(five.Rows[0], dataRow.Row);
+			Assert.Equal(groupByRows[0].Rect.X + 16, groupByRows[1].Rect.X);
+			Assert.Equal(groupByRows[1].Rect.X + 16, dataRow.Rect.X);
+			Assert.True(dataRow.Rect.Top > groupByRows[1].Rect.Bottom, "the data row has its headers above it");
+
+			// A line runs down from each expanded group-by row along its rows, in the indent before them.
+			List<GroupByRowConnectorUIElement> connectors = GridDrawTests.All<GroupByRowConnectorUIElement>(grid);
+			Assert.Equal(new[] { groupByRows[0].Rect.X, groupByRows[1].Rect.X }, connectors.Select(c => c.Rect.X).OrderBy(x => x));
+			Assert.True(connectors.TrueForAll(c => c.Rect.Top >= groupByRows[0].Rect.Bottom && c.Rect.Bottom <= groupByRows[3].Rect.Top));
+
+			// A row added through the add-new box goes into its own group, expanded to show it.
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			Drawn(grid).Dispose();
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.True(grid.ActiveRow.ParentRow.Expanded && grid.ActiveRow.ParentRow.ParentRow.Expanded);
+		}
+
+		[Fact]
+		public void HeaderDraggedIntoTheGroupByBoxGroupsTheRowsWhoseButtonFlipsAndUngroupsThem()
+		{
+			UserGrid grid = OutlookGrid();
+			grid.DisplayLayout.GroupByBox.Prompt = "Drop a header here";
+			GroupByBoxUIElement box = Find<GroupByBoxUIElement>(grid, e => true);
+			Assert.Equal("Drop a header here", ((TextUIElement)box.GetDescendant(typeof(TextUIElement))).Text);
+			Assert.True(box.Rect.Bottom <= GridDrawTests.All<HeaderUIElement>(grid)[0].Rect.Top);
+
+			Point header = Center(Find<HeaderUIElement>(grid, e => e.Header.Caption == "Customer"));
+			grid.Press(header);
+			grid.Move(new Point(header.X, header.Y - 10));
+			grid.Move(Center(box));
+			grid.Release(Center(box));
+
+			Assert.Equal(new[] { "Alder", "Birch", "Cedar" }, grid.Rows.Cast<UltraGridGroupByRow>().Select(row => row.Value));
+			GroupByButtonUIElement button = Find<GroupByButtonUIElement>(grid, e => true);
+			Assert.Equal("Customer", ((TextUIElement)button.GetDescendant(typeof(TextUIElement))).Text);
+
+			grid.Click(Center(button));
+			Assert.Equal(new[] { "Cedar", "Birch", "Alder" }, grid.Rows.Cast<UltraGridGroupByRow>().Select(row => row.Value));
+
+			Point rows = Center(Find<GroupByRowUIElement>(grid, e => true));
+			grid.Press(Center(Find<GroupByButtonUIElement>(grid, e => true)));
+			grid.Move(rows);
+			grid.Release(rows);
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.True(grid.Rows[0].IsDataRow);
+			Assert.Null(Find<GroupByButtonUIElement>(grid, e => true));
+		}
+
 		[Fact]
 		public void HeaderClickSortsAndEdgeDragSizesTheColumn()
 		{
@@ -174,8 +278,10 @@ namespace Tests
 			grid.Click(Center(CellElement(grid, 1, "Qty")));
 			Assert.Null(EditBox(grid));
 			Assert.Equal(1, grid.ActiveCell.Row.Index);
+			grid.DisplayLayout.Override.EditCellAppearance.BackColor = Color.Yellow;
 			grid.Type('x');
 			Assert.Equal("x", EditBox(grid).Text);
+			Assert.Equal(Color.Yellow, EditBox(grid).BackColor);
 
 			// Text that isn't a number is refused: the editor stays open and the table keeps its value; Escape drops the text.
 			KeyDown(EditBox(grid), Keys.Enter);
@@ -243,7 +349,7 @@ namespace Tests
 
 			Assert.Equal(height + 15, row.Height);
 			Assert.Equal(selector.Height + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
-			Assert.Equal(selector.Bottom + 15, CellElement(grid, 1, "Qty").Rect.Top);
+			Assert.Equal(selector.Bottom + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1]).Rect.Top);
 		}
 
 		[Fact]
@@ -391,7 +497,7 @@ namespace Tests
 			grid.DisplayLayout.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
 
 			// The template row shows below the rows; a click into it and a typed value add an item holding the value.
-			Assert.Equal(CellElement(grid, 2, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+			Assert.Equal(CellElement(grid, 2, "Customer").Parent.Rect.Bottom, TemplateCell(grid, "Customer").Parent.Rect.Top);
 			Assert.Equal("AccessibleName_TemplateAddRow", grid.AccessibilityObject.GetChild(0).GetChild(4).Name);
 			grid.Click(Center(TemplateCell(grid, "Customer")));
 			EditBox(grid).SelectedText = "Dogwood";
@@ -404,7 +510,7 @@ namespace Tests
 			Assert.Equal(3, added.Index);
 			Assert.Equal("Dogwood", ((TextUIElement)CellElement(grid, 3, "Customer").GetDescendant(typeof(TextUIElement))).Text);
 			Assert.Equal(3, table.Rows.Count);
-			Assert.Equal(CellElement(grid, 3, "Customer").Rect.Bottom, TemplateCell(grid, "Customer").Rect.Top);
+			Assert.Equal(CellElement(grid, 3, "Customer").Parent.Rect.Bottom, TemplateCell(grid, "Customer").Parent.Rect.Top);
 
 			// Leaving the row commits the item to the table.
 			grid.Click(Center(CellElement(grid, 0, "Qty")));
@@ -466,6 +572,45 @@ namespace Tests
 			Assert.Equal(4, grid.Rows.Count);
 			Assert.Same(grid.Rows[3], grid.ActiveRow);
 			Assert.Equal(1, lines.Rows.Count);
+		}
+
+		[Fact]
+		public void TheHotTrackAppearancesFollowTheMouseOverRowsCellsAndHeaders()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridOverride settings = grid.DisplayLayout.Override;
+			settings.HotTrackRowAppearance.BackColor = Color.Yellow;
+			settings.HotTrackCellAppearance.BackColor = Color.Red;
+			settings.HotTrackRowSelectorAppearance.BackColor = Color.Blue;
+			settings.HotTrackHeaderAppearance.BackColor = Color.Lime;
+			HeaderUIElement header = Find<HeaderUIElement>(grid, e => "Qty" == e.Header.Caption);
+			Func<UIElement, Color> colour = element => GridDrawTests.ColourAt(grid, element);
+			Func<int, UIElement> selector = row => Find<RowSelectorUIElement>(grid, e => e.Row == grid.Rows[row]);
+			GridDrawTests.Painted(grid);
+
+			grid.Hover(Center(CellElement(grid, 0, "Qty")));
+			GridDrawTests.Painted(grid);
+			Assert.Equal(Color.Red.ToArgb(), colour(CellElement(grid, 0, "Qty")).ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), colour(CellElement(grid, 0, "Customer")).ToArgb());
+			Assert.Equal(Color.Blue.ToArgb(), colour(selector(0)).ToArgb());
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+
+			grid.Hover(Center(CellElement(grid, 1, "Customer")));
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 0, "Qty")).ToArgb());
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(selector(0)).ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), colour(CellElement(grid, 1, "Qty")).ToArgb());
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(header).ToArgb());
+
+			grid.Hover(Center(header));
+			Assert.Equal(Color.Lime.ToArgb(), colour(header).ToArgb());
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+
+			GridDrawTests.Painted(grid);
+			grid.Hover(null);
+			GridDrawTests.Painted(grid);
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(header).ToArgb());
 		}
 	}
 }

@@ -36,14 +36,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public override UIElementBorderStyle BorderStyle
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.MergedCell.Column.Band.BorderStyleCellResolved; }
 		}
 
+		/// <summary>The override's MergedCellAppearance, then the look of the cell of the merged cell's first row, over the window colours.</summary>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			appearance.BackColor = SystemColors.Window;
-			appearance.ForeColor = SystemColors.WindowText;
-			requestedProps &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
+			UltraGridColumn column = this.MergedCell.Column;
+			UltraGridOverride.ResolveAppearance( column.Band, PropertyIds.MergedCellAppearance, ref appearance, ref requestedProps );
+
+			if ( 0 < this.rowElements.Count )
+				this.rowElements[0].Row.ResolveCellAppearance( column, ref appearance, ref requestedProps, false, false, ForceActive.None, false, false, false, false );
+
+			GridUtils.ResolveColors( ref appearance, ref requestedProps, SystemColors.Window, SystemColors.WindowText );
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 

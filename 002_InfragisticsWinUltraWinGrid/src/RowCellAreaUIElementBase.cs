@@ -27,11 +27,11 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ChildElements.Clear( );
 			Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection dims = row.Band.UseRowLayoutResolved ? row.GetLayoutItemDimensions( ) : null;
 
+			// A card shows its cells one below the other, leaving out those its style doesn't show.
+			bool card = this.Parent.Parent is CardAreaUIElement;
+
 			foreach ( ColumnHeader header in row.Band.OrderedColumnHeaders )
 			{
-				// A card shows its cells one below the other, leaving out those its style doesn't show.
-				bool card = this.Parent.Parent is CardAreaUIElement;
-
 				if ( card && !header.Column.ShouldCellValueBeDisplayedInCard( row ) )
 					continue;
 
@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( card )
 					cell.Rect = new Rectangle( this.Rect.Left, this.Rect.Top + top, this.Rect.Width, row.Band.RowHeightResolved );
 				else if ( null == dims )
-					cell.Rect = new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height );
+					cell.Rect = GetCellRect( header.Column, row, new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height ) );
 				else if ( dims.TryGetValue( header.Column, out itemRect ) )
 					cell.Rect = new Rectangle( this.Rect.Left + itemRect.X, this.Rect.Top + itemRect.Y, itemRect.Width, itemRect.Height );
 				else
@@ -61,6 +61,15 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			oldElems.DisposeElements( );
+		}
+
+		/// <summary>The cell's part of the column's slice of the row: inside the row's borders, at the column's level, less the cell spacing.</summary>
+		private static Rectangle GetCellRect( UltraGridColumn column, UltraGridRow row, Rectangle rect )
+		{
+			column.AdjustForRowBorders( ref rect );
+			column.AdjustForCellLevel( ref rect, row );
+			column.AdjustForCellSpacing( ref rect );
+			return rect;
 		}
 
 		/// <summary>How far right of the cell area the column's cell starts.</summary>
@@ -91,13 +100,15 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.RectInsideBorders.Size;
 		}
 
-		/// <summary>Redraws the row the mouse enters or leaves, so its hot-tracked look follows the mouse.</summary>
+		/// <summary>Redraws the element the mouse enters or leaves where its band hot-tracks, so that the hot-tracked look follows the mouse.</summary>
 		internal static void OnMouseEnterLeaveHelper( UIElement element, bool enter )
 		{
-			UIElement row = element.GetAncestor( typeof( RowUIElementBase ) );
+			HeaderBase header = element.GetContext( typeof( HeaderBase ) ) as HeaderBase;
+			UltraGridRow row = element.GetContext( typeof( UltraGridRow ) ) as UltraGridRow;
+			UltraGridBand band = null != header ? header.Band : null != row ? row.Band : null;
 
-			if ( null != row && GridUtils.IsRowHotTracking( element ) )
-				row.Invalidate( );
+			if ( null != band && UltraGridOverride.HotTracks( band ) )
+				element.Invalidate( );
 		}
 	}
 }

@@ -376,22 +376,22 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UIElementBorderStyle BorderStyleCellResolved
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Override.BorderStyleCellResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleRowResolved
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Override.BorderStyleRowResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleHeaderResolved
 		{
-			get { return UIElementBorderStyle.RaisedSoft; }
+			get { return this.Override.BorderStyleHeaderResolved(this); }
 		}
 
 		internal UIElementBorderStyle BorderStyleSummaryValueResolved
 		{
-			get { return UIElementBorderStyle.Solid; }
+			get { return this.Override.BorderStyleSummaryValueResolved(this); }
 		}
 
 		internal HeaderStyle HeaderStyleResolved
@@ -416,12 +416,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int CellPaddingResolved
 		{
-			get { return 0; }
+			get { return this.Override.CellPaddingResolved(this); }
 		}
 
 		internal int CellSpacingResolved
 		{
-			get { return 0; }
+			get { return this.Override.CellSpacingResolved(this); }
 		}
 
 		/// <summary>The width every column of the band takes by default; 0 leaves each column its own.</summary>
@@ -433,7 +433,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The width of the band's row selectors, widened for the row numbers and the data error icon they show.</summary>
 		internal int RowSelectorExtent
 		{
-			get { return 15 + this.GetRowSelectorNumberWidth() + (this.SupportsRowDataErrors ? 16 : 0); }
+			get { return 15 + this.GetRowSelectorNumberWidth() + (this.SupportsRowDataErrors ? 16 : 0) + (FixedRowIndicator.Button == this.FixedRowIndicatorResolved ? 2 + this.layout.FixedRowIndicatorWidth : 0); }
 		}
 
 		internal int SwapDropDownButtonWidth
@@ -526,10 +526,21 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The default height of the band's rows; in row layout, the height its cells prefer.</summary>
+		/// <summary>The default height of the band's rows: 20, or more where a cell's text with its border, padding and spacing (under the row's top border) needs it; in row layout, the height its cells prefer.</summary>
 		internal int RowHeightResolved
 		{
-			get { return this.UseRowLayoutResolved ? this.RowLayoutPreferredHeight : 20; }
+			get
+			{
+				if (this.UseRowLayoutResolved)
+					return this.RowLayoutPreferredHeight;
+
+				int height = 20;
+
+				foreach (HeaderBase header in this.OrderedColumnHeaders)
+					height = Math.Max(height, header.Column.CellSizeDefault.Height + this.layout.GetBorderThickness(this.BorderStyleRowResolved));
+
+				return height;
+			}
 		}
 
 		internal Size AdjustForTouchMode(Size size)
@@ -553,8 +564,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Resolved settings
 
+		/// <summary>Drops the cell sizes the columns measured, so the rows are sized anew.</summary>
 		internal void ClearCachedHeightValues()
 		{
+			foreach (UltraGridColumn column in this.Columns)
+				column.ClearFontCache();
 		}
 
 		internal void DirtyRowLayoutCachedInfo()
@@ -718,18 +732,20 @@ namespace Infragistics.Win.UltraWinGrid
 					return;
 			}
 
+			// The rows stay grouped by the group-by columns.
 			if (clearOtherSortedColumns)
 			{
 				foreach (UltraGridColumn other in this.columns)
 				{
 					if (other != column && !other.IsGroupByColumn)
+					{
+						sorted.Remove(other);
 						other.sortIndicator = SortIndicator.None;
+					}
 				}
-
-				sorted.Clear();
 			}
-			else
-				sorted.Remove(column);
+
+			sorted.Remove(column);
 
 			column.sortIndicator = sortIndicator;
 
@@ -743,7 +759,10 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void SortRows()
 		{
 			if (null != this.layout && this.layout.HasRows)
+			{
 				this.layout.Rows.SortBand(this);
+				this.layout.BumpScrollableRowCountVersion();
+			}
 
 			this.NotifyPropChange(PropertyIds.SortedColumns);
 		}
@@ -768,7 +787,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void AddRows(RowsCollection from, ArrayList rows)
 		{
-			foreach (UltraGridRow row in from)
+			foreach (UltraGridRow row in from.DataRows)
 			{
 				if (this == row.Band)
 					rows.Add(row);
@@ -818,9 +837,19 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null == this.Override.RowEditTemplateResolved( this ) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved( this ); }
 		}
 
+		internal FixedRowIndicator FixedRowIndicatorResolved
+		{
+			get { return this.Override.FixedRowIndicatorResolved(this); }
+		}
+
+		internal FixedRowStyle FixedRowStyleResolved
+		{
+			get { return this.Override.FixedRowStyleResolved(this); }
+		}
+
 		internal UIElementBorderStyle BorderStyleRowSelectorResolved
 		{
-			get { return UIElementBorderStyle.Raised; }
+			get { return this.Override.BorderStyleRowSelectorResolved(this); }
 		}
 
 		internal HeaderStyle RowSelectorStyleResolved
@@ -938,10 +967,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.GetOrigin(BandOrigin.PreRowArea);
 		}
 
-		/// <summary>The left of a part of the band's rows from the left of band 0's.</summary>
+		/// <summary>The left of a part of the band's rows from the left of band 0's, right of the band's group-by connectors.</summary>
 		internal int GetOrigin(BandOrigin origin)
 		{
-			int x = null == this.parentBand ? 0 : this.parentBand.GetOrigin(BandOrigin.RowSelector);
+			int x = (null == this.parentBand ? 0 : this.parentBand.GetOrigin(BandOrigin.RowSelector)) + this.layout.ViewStyleImpl.CalcGroupByConnectorsExtent(this);
 
 			if (BandOrigin.PreRowArea != origin)
 				x += this.PreRowAreaExtent;
@@ -1042,10 +1071,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return height;
 		}
 
-		/// <summary>Headers repeat above the band's rows wherever the rows of another band come between, as the row scroll region places them.</summary>
+		/// <summary>Where the band's headers show, as its override or the layout's says; by default above each break in its rows.</summary>
 		internal HeaderPlacement HeaderPlacementResolved
 		{
-			get { return HeaderPlacement.RepeatOnBreak; }
+			get { return this.Override.HeaderPlacementResolved(this); }
 		}
 
 		internal bool HasGroupBySortColumns
@@ -1092,10 +1121,9 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0;
 		}
 
-		/// <summary>The active cell's border is one pixel thick.</summary>
 		internal int ActiveCellBorderThicknessResolved
 		{
-			get { return 1; }
+			get { return this.Override.ActiveCellBorderThicknessResolved(this); }
 		}
 
 		internal bool HasSummaries
@@ -1105,7 +1133,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved
 		{
-			get { return this.BorderStyleHeaderResolved; }
+			get { return this.Override.BorderStyleSummaryFooterCaptionResolved(this); }
 		}
 
 		internal UIElementBorderStyle GetBorderStyleSummaryFooterResolved(SummaryDisplayAreaContext context)

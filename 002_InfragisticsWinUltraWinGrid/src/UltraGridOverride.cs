@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
@@ -12,7 +14,10 @@ namespace Infragistics.Win.UltraWinGrid
 		private AllowColSwapping allowColSwapping;
 		private CellClickAction cellClickAction;
 		private FixedHeaderIndicator fixedHeaderIndicator;
+		private FixedRowIndicator fixedRowIndicator;
+		private FixedRowStyle fixedRowStyle;
 		private HeaderClickAction headerClickAction;
+		private HeaderPlacement headerPlacement;
 		private DefaultableBoolean hiddenWhenGroupBy;
 		private SortDirection initialSortDirection;
 		private RowSelectorNumberStyle rowSelectorNumberStyle;
@@ -23,6 +28,16 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRowEditTemplate rowEditTemplate;
 		private RowEditTemplateUIType rowEditTemplateUIType;
 		private TemplateAddRowLocation templateAddRowLocation;
+		private int cellPadding = -1;
+		private int cellSpacing = -1;
+		private UIElementBorderStyle borderStyleCell;
+		private UIElementBorderStyle borderStyleRow;
+		private UIElementBorderStyle borderStyleHeader;
+		private UIElementBorderStyle borderStyleRowSelector;
+		private UIElementBorderStyle borderStyleSummaryValue;
+		private UIElementBorderStyle borderStyleSummaryFooterCaption;
+		private int activeCellBorderThickness;
+		private readonly Dictionary<PropertyIds, AppearanceHolder> appearanceHolders = new Dictionary<PropertyIds, AppearanceHolder>( );
 
 		public UltraGridOverride( )
 		{
@@ -43,8 +58,17 @@ namespace Infragistics.Win.UltraWinGrid
 					case "FixedHeaderIndicator":
 						this.fixedHeaderIndicator = (FixedHeaderIndicator)Utils.DeserializeProperty( entry, typeof( FixedHeaderIndicator ), this.fixedHeaderIndicator );
 						break;
+					case "FixedRowIndicator":
+						this.fixedRowIndicator = (FixedRowIndicator)Utils.DeserializeProperty( entry, typeof( FixedRowIndicator ), this.fixedRowIndicator );
+						break;
+					case "FixedRowStyle":
+						this.fixedRowStyle = (FixedRowStyle)Utils.DeserializeProperty( entry, typeof( FixedRowStyle ), this.fixedRowStyle );
+						break;
 					case "HeaderClickAction":
 						this.headerClickAction = (HeaderClickAction)Utils.DeserializeProperty( entry, typeof( HeaderClickAction ), this.headerClickAction );
+						break;
+					case "HeaderPlacement":
+						this.headerPlacement = (HeaderPlacement)Utils.DeserializeProperty( entry, typeof( HeaderPlacement ), this.headerPlacement );
 						break;
 					case "HiddenWhenGroupBy":
 						this.hiddenWhenGroupBy = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.hiddenWhenGroupBy );
@@ -73,6 +97,33 @@ namespace Infragistics.Win.UltraWinGrid
 					case "TemplateAddRowLocation":
 						this.templateAddRowLocation = (TemplateAddRowLocation)Utils.DeserializeProperty( entry, typeof( TemplateAddRowLocation ), this.templateAddRowLocation );
 						break;
+					case "CellPadding":
+						this.cellPadding = (int)Utils.DeserializeProperty( entry, typeof( int ), this.cellPadding );
+						break;
+					case "CellSpacing":
+						this.cellSpacing = (int)Utils.DeserializeProperty( entry, typeof( int ), this.cellSpacing );
+						break;
+					case "BorderStyleCell":
+						this.borderStyleCell = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleCell );
+						break;
+					case "BorderStyleRow":
+						this.borderStyleRow = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleRow );
+						break;
+					case "BorderStyleHeader":
+						this.borderStyleHeader = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleHeader );
+						break;
+					case "BorderStyleRowSelector":
+						this.borderStyleRowSelector = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleRowSelector );
+						break;
+					case "BorderStyleSummaryValue":
+						this.borderStyleSummaryValue = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleSummaryValue );
+						break;
+					case "BorderStyleSummaryFooterCaption":
+						this.borderStyleSummaryFooterCaption = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleSummaryFooterCaption );
+						break;
+					case "ActiveCellBorderThickness":
+						this.activeCellBorderThickness = (int)Utils.DeserializeProperty( entry, typeof( int ), 0 );
+						break;
 				}
 			}
 		}
@@ -88,8 +139,17 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( 0 != (int)this.fixedHeaderIndicator )
 				Utils.SerializeProperty( info, "FixedHeaderIndicator", this.fixedHeaderIndicator );
 
+			if ( 0 != (int)this.fixedRowIndicator )
+				Utils.SerializeProperty( info, "FixedRowIndicator", this.fixedRowIndicator );
+
+			if ( 0 != (int)this.fixedRowStyle )
+				Utils.SerializeProperty( info, "FixedRowStyle", this.fixedRowStyle );
+
 			if ( 0 != (int)this.headerClickAction )
 				Utils.SerializeProperty( info, "HeaderClickAction", this.headerClickAction );
+
+			if ( 0 != (int)this.headerPlacement )
+				Utils.SerializeProperty( info, "HeaderPlacement", this.headerPlacement );
 
 			if ( 0 != (int)this.hiddenWhenGroupBy )
 				Utils.SerializeProperty( info, "HiddenWhenGroupBy", this.hiddenWhenGroupBy );
@@ -117,6 +177,33 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.templateAddRowLocation )
 				Utils.SerializeProperty( info, "TemplateAddRowLocation", this.templateAddRowLocation );
+
+			if ( -1 != this.cellPadding )
+				Utils.SerializeProperty( info, "CellPadding", this.cellPadding );
+
+			if ( -1 != this.cellSpacing )
+				Utils.SerializeProperty( info, "CellSpacing", this.cellSpacing );
+
+			if ( 0 != (int)this.borderStyleCell )
+				Utils.SerializeProperty( info, "BorderStyleCell", this.borderStyleCell );
+
+			if ( 0 != (int)this.borderStyleRow )
+				Utils.SerializeProperty( info, "BorderStyleRow", this.borderStyleRow );
+
+			if ( 0 != (int)this.borderStyleHeader )
+				Utils.SerializeProperty( info, "BorderStyleHeader", this.borderStyleHeader );
+
+			if ( 0 != (int)this.borderStyleRowSelector )
+				Utils.SerializeProperty( info, "BorderStyleRowSelector", this.borderStyleRowSelector );
+
+			if ( 0 != (int)this.borderStyleSummaryValue )
+				Utils.SerializeProperty( info, "BorderStyleSummaryValue", this.borderStyleSummaryValue );
+
+			if ( 0 != (int)this.borderStyleSummaryFooterCaption )
+				Utils.SerializeProperty( info, "BorderStyleSummaryFooterCaption", this.borderStyleSummaryFooterCaption );
+
+			if ( 0 != this.activeCellBorderThickness )
+				Utils.SerializeProperty( info, "ActiveCellBorderThickness", this.activeCellBorderThickness );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -173,6 +260,44 @@ namespace Infragistics.Win.UltraWinGrid
 			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.None );
 		}
 
+		/// <summary>Whether the row selectors of the top rows show a button that fixes or unfixes the row; by default none.</summary>
+		public FixedRowIndicator FixedRowIndicator
+		{
+			get { return this.fixedRowIndicator; }
+			set
+			{
+				if ( this.fixedRowIndicator != value )
+				{
+					this.fixedRowIndicator = value;
+					this.NotifyPropChange( PropertyIds.FixedRowIndicator );
+				}
+			}
+		}
+
+		internal FixedRowIndicator FixedRowIndicatorResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.fixedRowIndicator, FixedRowIndicator.None );
+		}
+
+		/// <summary>Where the fixed rows stay while the others scroll: at the top of the rows area (by default) or at the bottom.</summary>
+		public FixedRowStyle FixedRowStyle
+		{
+			get { return this.fixedRowStyle; }
+			set
+			{
+				if ( this.fixedRowStyle != value )
+				{
+					this.fixedRowStyle = value;
+					this.NotifyPropChange( PropertyIds.FixedRowStyle );
+				}
+			}
+		}
+
+		internal FixedRowStyle FixedRowStyleResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.fixedRowStyle, FixedRowStyle.Top );
+		}
+
 		public HeaderClickAction HeaderClickAction
 		{
 			get { return this.headerClickAction; }
@@ -189,6 +314,25 @@ namespace Infragistics.Win.UltraWinGrid
 		internal HeaderClickAction HeaderClickActionResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.headerClickAction, HeaderClickAction.SortSingle );
+		}
+
+		/// <summary>Where the band headers show: above each break in the band's rows (by default), once per rows island or grouped island, or fixed at the top of the rows area.</summary>
+		public HeaderPlacement HeaderPlacement
+		{
+			get { return this.headerPlacement; }
+			set
+			{
+				if ( this.headerPlacement != value )
+				{
+					this.headerPlacement = value;
+					this.NotifyPropChange( PropertyIds.HeaderPlacement );
+				}
+			}
+		}
+
+		internal HeaderPlacement HeaderPlacementResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerPlacement, HeaderPlacement.RepeatOnBreak );
 		}
 
 		public DefaultableBoolean HiddenWhenGroupBy
@@ -304,7 +448,10 @@ namespace Infragistics.Win.UltraWinGrid
 			this.allowColSwapping = source.allowColSwapping;
 			this.cellClickAction = source.cellClickAction;
 			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
+			this.fixedRowIndicator = source.fixedRowIndicator;
+			this.fixedRowStyle = source.fixedRowStyle;
 			this.headerClickAction = source.headerClickAction;
+			this.headerPlacement = source.headerPlacement;
 			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;
 			this.initialSortDirection = source.initialSortDirection;
 			this.rowSelectorNumberStyle = source.rowSelectorNumberStyle;
@@ -315,18 +462,27 @@ namespace Infragistics.Win.UltraWinGrid
 			this.rowEditTemplate = source.rowEditTemplate;
 			this.rowEditTemplateUIType = source.rowEditTemplateUIType;
 			this.templateAddRowLocation = source.templateAddRowLocation;
+			this.cellPadding = source.cellPadding;
+			this.cellSpacing = source.cellSpacing;
+			this.borderStyleCell = source.borderStyleCell;
+			this.borderStyleRow = source.borderStyleRow;
+			this.borderStyleHeader = source.borderStyleHeader;
+			this.borderStyleRowSelector = source.borderStyleRowSelector;
+			this.borderStyleSummaryValue = source.borderStyleSummaryValue;
+			this.borderStyleSummaryFooterCaption = source.borderStyleSummaryFooterCaption;
+			this.activeCellBorderThickness = source.activeCellBorderThickness;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
-		/// <summary>The band's setting, else the layout's, else defaultValue; a setting whose value is 0 (Default) or null is unset.</summary>
-		private static T Resolve<T>( UltraGridBand band, Func<UltraGridOverride, T> setting, T defaultValue )
+		/// <summary>The band's setting, else the layout's, else defaultValue; a setting whose value is unset (by default 0, Default or null) is skipped.</summary>
+		private static T Resolve<T>( UltraGridBand band, Func<UltraGridOverride, T> setting, T defaultValue, T unset = default( T ) )
 		{
-			if ( null != band && band.HasOverride && ! Equals( setting( band.Override ), default( T ) ) )
+			if ( null != band && band.HasOverride && ! Equals( setting( band.Override ), unset ) )
 				return setting( band.Override );
 
 			UltraGridLayout layout = null == band ? null : band.Layout;
 
-			if ( null != layout && layout.HasOverride && ! Equals( setting( layout.Override ), default( T ) ) )
+			if ( null != layout && layout.HasOverride && ! Equals( setting( layout.Override ), unset ) )
 				return setting( layout.Override );
 
 			return defaultValue;
@@ -407,5 +563,249 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			return Resolve( band, o => o.templateAddRowLocation, TemplateAddRowLocation.Hidden );
 		}
+
+		/// <summary>The space in pixels between a cell's border and its text; -1 leaves it to the layout, else 0.</summary>
+		public int CellPadding
+		{
+			get { return this.cellPadding; }
+			set
+			{
+				if ( this.cellPadding != value )
+				{
+					this.cellPadding = value;
+					this.NotifyPropChange( PropertyIds.CellPadding );
+				}
+			}
+		}
+
+		internal int CellPaddingResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.cellPadding, 0, -1 );
+		}
+
+		/// <summary>The space in pixels around each cell, inside its row; -1 leaves it to the layout, else 0.</summary>
+		public int CellSpacing
+		{
+			get { return this.cellSpacing; }
+			set
+			{
+				if ( this.cellSpacing != value )
+				{
+					this.cellSpacing = value;
+					this.NotifyPropChange( PropertyIds.CellSpacing );
+				}
+			}
+		}
+
+		internal int CellSpacingResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.cellSpacing, 0, -1 );
+		}
+
+		public UIElementBorderStyle BorderStyleCell
+		{
+			get { return this.borderStyleCell; }
+			set { this.SetBorderStyle( ref this.borderStyleCell, value ); }
+		}
+
+		public UIElementBorderStyle BorderStyleRow
+		{
+			get { return this.borderStyleRow; }
+			set { this.SetBorderStyle( ref this.borderStyleRow, value ); }
+		}
+
+		public UIElementBorderStyle BorderStyleHeader
+		{
+			get { return this.borderStyleHeader; }
+			set { this.SetBorderStyle( ref this.borderStyleHeader, value ); }
+		}
+
+		public UIElementBorderStyle BorderStyleRowSelector
+		{
+			get { return this.borderStyleRowSelector; }
+			set { this.SetBorderStyle( ref this.borderStyleRowSelector, value ); }
+		}
+
+		public UIElementBorderStyle BorderStyleSummaryValue
+		{
+			get { return this.borderStyleSummaryValue; }
+			set { this.SetBorderStyle( ref this.borderStyleSummaryValue, value ); }
+		}
+
+		/// <summary>The border of the summary footer's caption; by default the headers'.</summary>
+		public UIElementBorderStyle BorderStyleSummaryFooterCaption
+		{
+			get { return this.borderStyleSummaryFooterCaption; }
+			set { this.SetBorderStyle( ref this.borderStyleSummaryFooterCaption, value ); }
+		}
+
+		/// <summary>Sets one of the border styles, all of which the layout hears of as a BorderStyle change.</summary>
+		private void SetBorderStyle( ref UIElementBorderStyle field, UIElementBorderStyle value )
+		{
+			if ( field != value )
+			{
+				field = value;
+				this.NotifyPropChange( PropertyIds.BorderStyle );
+			}
+		}
+
+		internal UIElementBorderStyle BorderStyleCellResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleCell, UIElementBorderStyle.Solid );
+		}
+
+		internal UIElementBorderStyle BorderStyleRowResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleRow, UIElementBorderStyle.Solid );
+		}
+
+		internal UIElementBorderStyle BorderStyleHeaderResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleHeader, UIElementBorderStyle.RaisedSoft );
+		}
+
+		internal UIElementBorderStyle BorderStyleRowSelectorResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleRowSelector, UIElementBorderStyle.Raised );
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryValueResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleSummaryValue, UIElementBorderStyle.Solid );
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.borderStyleSummaryFooterCaption, this.BorderStyleHeaderResolved( band ) );
+		}
+
+		/// <summary>The thickness in pixels of the border drawn around the active cell, in the border colour of the active cell's appearance; 0 takes the default, 1.</summary>
+		public int ActiveCellBorderThickness
+		{
+			get { return this.activeCellBorderThickness; }
+			set
+			{
+				if ( this.activeCellBorderThickness != value )
+				{
+					this.activeCellBorderThickness = value;
+					this.NotifyPropChange( PropertyIds.ActiveCellBorderThickness );
+				}
+			}
+		}
+
+		internal int ActiveCellBorderThicknessResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.activeCellBorderThickness, 1 );
+		}
+
+		#region Appearances
+
+		/// <summary>The look of the active cell.</summary>
+		public Appearance ActiveCellAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellAppearance, value ); } }
+
+		/// <summary>The look of the header of the active cell's column.</summary>
+		public Appearance ActiveCellColumnHeaderAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance, value ); } }
+
+		/// <summary>The look of the row selector of the active cell's row.</summary>
+		public Appearance ActiveCellRowSelectorAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellRowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellRowSelectorAppearance, value ); } }
+
+		/// <summary>The look of the cells of the active row.</summary>
+		public Appearance ActiveRowCellAppearance { get { return this.GetAppearance( PropertyIds.ActiveRowCellAppearance ); } set { this.SetAppearance( PropertyIds.ActiveRowCellAppearance, value ); } }
+
+		public Appearance CellAppearance { get { return this.GetAppearance( PropertyIds.CellAppearance ); } set { this.SetAppearance( PropertyIds.CellAppearance, value ); } }
+
+		/// <summary>The look of the cell being edited, in its edit box.</summary>
+		public Appearance EditCellAppearance { get { return this.GetAppearance( PropertyIds.EditCellAppearance ); } set { this.SetAppearance( PropertyIds.EditCellAppearance, value ); } }
+
+		public Appearance HeaderAppearance { get { return this.GetAppearance( PropertyIds.HeaderAppearance ); } set { this.SetAppearance( PropertyIds.HeaderAppearance, value ); } }
+
+		/// <summary>The look of the cell under the mouse.</summary>
+		public Appearance HotTrackCellAppearance { get { return this.GetAppearance( PropertyIds.HotTrackCellAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackCellAppearance, value ); } }
+
+		/// <summary>The look of the column header under the mouse.</summary>
+		public Appearance HotTrackHeaderAppearance { get { return this.GetAppearance( PropertyIds.HotTrackHeaderAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackHeaderAppearance, value ); } }
+
+		/// <summary>The look of the cells of the row under the mouse.</summary>
+		public Appearance HotTrackRowAppearance { get { return this.GetAppearance( PropertyIds.HotTrackRowAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackRowAppearance, value ); } }
+
+		/// <summary>The look of the row selector of the row under the mouse.</summary>
+		public Appearance HotTrackRowSelectorAppearance { get { return this.GetAppearance( PropertyIds.HotTrackRowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackRowSelectorAppearance, value ); } }
+
+		public Appearance MergedCellAppearance { get { return this.GetAppearance( PropertyIds.MergedCellAppearance ); } set { this.SetAppearance( PropertyIds.MergedCellAppearance, value ); } }
+
+		/// <summary>The look of the cells that can't be edited.</summary>
+		public Appearance ReadOnlyCellAppearance { get { return this.GetAppearance( PropertyIds.ReadOnlyCellAppearance ); } set { this.SetAppearance( PropertyIds.ReadOnlyCellAppearance, value ); } }
+
+		/// <summary>The look of every second row, over RowAppearance.</summary>
+		public Appearance RowAlternateAppearance { get { return this.GetAppearance( PropertyIds.RowAlternateAppearance ); } set { this.SetAppearance( PropertyIds.RowAlternateAppearance, value ); } }
+
+		public Appearance RowAppearance { get { return this.GetAppearance( PropertyIds.RowAppearance ); } set { this.SetAppearance( PropertyIds.RowAppearance, value ); } }
+
+		public Appearance RowSelectorAppearance { get { return this.GetAppearance( PropertyIds.RowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.RowSelectorAppearance, value ); } }
+
+		public Appearance SummaryFooterCaptionAppearance { get { return this.GetAppearance( PropertyIds.SummaryFooterCaptionAppearance ); } set { this.SetAppearance( PropertyIds.SummaryFooterCaptionAppearance, value ); } }
+
+		public Appearance SummaryValueAppearance { get { return this.GetAppearance( PropertyIds.SummaryValueAppearance ); } set { this.SetAppearance( PropertyIds.SummaryValueAppearance, value ); } }
+
+		private static readonly PropertyIds[] HotTrackAppearanceIds = { PropertyIds.HotTrackCellAppearance, PropertyIds.HotTrackHeaderAppearance, PropertyIds.HotTrackRowAppearance, PropertyIds.HotTrackRowSelectorAppearance };
+
+		/// <summary>The holder of the id's appearance, made on first use; the appearance's changes are told as a change of the id.</summary>
+		private AppearanceHolder GetHolder( PropertyIds id )
+		{
+			AppearanceHolder holder;
+
+			if ( ! this.appearanceHolders.TryGetValue( id, out holder ) )
+				this.appearanceHolders[ id ] = holder = new AppearanceHolder( ( sender, e ) => this.NotifyPropChange( id, e.ChangeInfo ) );
+
+			return holder;
+		}
+
+		private Appearance GetAppearance( PropertyIds id )
+		{
+			return this.GetHolder( id ).Appearance;
+		}
+
+		private void SetAppearance( PropertyIds id, Appearance value )
+		{
+			this.GetHolder( id ).Appearance = value;
+			this.NotifyPropChange( id );
+		}
+
+		/// <summary>The id's appearance, or null where none has been made.</summary>
+		private Appearance GetAppearanceIfSet( PropertyIds id )
+		{
+			AppearanceHolder holder;
+			return this.appearanceHolders.TryGetValue( id, out holder ) ? holder.RootAppearance : null;
+		}
+
+		/// <summary>The id's appearance on the band's override, then on the layout's, where each has one.</summary>
+		private static IEnumerable<Appearance> GetAppearances( UltraGridBand band, PropertyIds id )
+		{
+			UltraGridLayout layout = band.Layout;
+			Appearance appearance = band.HasOverride ? band.Override.GetAppearanceIfSet( id ) : null;
+
+			if ( null != appearance )
+				yield return appearance;
+
+			appearance = null != layout && layout.HasOverride ? layout.Override.GetAppearanceIfSet( id ) : null;
+
+			if ( null != appearance )
+				yield return appearance;
+		}
+
+		/// <summary>Merges into appData the id's appearance on the band's override, then on the layout's.</summary>
+		internal static void ResolveAppearance( UltraGridBand band, PropertyIds id, ref AppearanceData appData, ref AppearancePropFlags flags )
+		{
+			foreach ( Appearance appearance in GetAppearances( band, id ) )
+				appearance.MergeData( ref appData, ref flags );
+		}
+
+		/// <summary>True when the band's override or the layout's has a hot-track appearance, so that elements are redrawn as the mouse enters and leaves them.</summary>
+		internal static bool HotTracks( UltraGridBand band )
+		{
+			return Array.Exists( HotTrackAppearanceIds, id => GetAppearances( band, id ).Any( ) );
+		}
+
+		#endregion // Appearances
 	}
 }

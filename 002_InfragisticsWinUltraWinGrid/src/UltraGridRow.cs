@@ -11,13 +11,14 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Member Variables
 
 		private UltraGridBand band;
-		private RowsCollection parentCollection;
+		internal RowsCollection parentCollection;
 		private object listObject;
 		private CellsCollection cells;
 		internal ChildBandsCollection childBands;
 		private bool hidden;
 		private int height;
 		private bool expanded;
+		private bool isFixed;
 		private UltraGridRowDataErrorInfo dataErrorInfo;
 		private ResolvedUltraGridRowDataErrorInfo resolvedUltraGridRowDataErrorInfo;
 		private AccessibleObject accessibilityObject;
@@ -156,6 +157,20 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if (null != grid)
 					grid.FireEvent(value ? GridEventIds.AfterRowExpanded : GridEventIds.AfterRowCollapsed, new RowEventArgs(this));
+			}
+		}
+
+		/// <summary>True for a fixed row: a top row stays at the top or bottom of the rows area, as its band's FixedRowStyle says, while the others scroll.</summary>
+		public bool Fixed
+		{
+			get { return this.isFixed; }
+			set
+			{
+				if (this.isFixed == value)
+					return;
+
+				this.isFixed = value;
+				this.Layout.BumpScrollableRowCountVersion();
 			}
 		}
 
@@ -444,13 +459,13 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.HasChild();
 		}
 
-		/// <summary>True when the row shows an expansion indicator: always or never as the band's override says, by default when it has child rows.</summary>
+		/// <summary>True when the row shows an expansion indicator: always or never as the band's override says, by default when it has child rows; a row fixed in place shows none, as its child rows don't show.</summary>
 		internal bool HasExpansionIndicator
 		{
 			get
 			{
 				ShowExpansionIndicator show = this.band.ExpansionIndicatorResolved;
-				return ShowExpansionIndicator.Always == show || (ShowExpansionIndicator.Never != show && this.HasChild());
+				return FixedRowStyle.Default == this.FixedResolvedLocation && (ShowExpansionIndicator.Always == show || (ShowExpansionIndicator.Never != show && this.HasChild()));
 			}
 		}
 
@@ -517,7 +532,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>Text the row shows as its description (auto preview, accessible value).</summary>
-		public string Description { get; set; }
+		public virtual string Description { get; set; }
 
 		/// <summary>True for a row added through the grid until it is committed (left).</summary>
 		public virtual bool IsAddRow
@@ -648,14 +663,40 @@ namespace Infragistics.Win.UltraWinGrid
 			return dataErrorImage;
 		}
 
+		/// <summary>The look of the column's cell in no particular state.</summary>
 		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData)
 		{
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
+			this.ResolveCellAppearance(column, ref appData, ref flags, false, false, ForceActive.None, false, false, false, false);
 		}
 
-		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags flags, bool cellActive, bool rowActive, ForceActive forceActive, bool selected, bool hotTracked, bool cardCaption, bool dataError)
+		/// <summary>The look of the column's cell: the highlight colours where selected, the override's active, hot-track (hotTracked: the cell is under the mouse, rowHotTracked: the row) and read-only cell appearances, then the column's.</summary>
+		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags flags, bool cellActive, bool rowActive, ForceActive forceActive, bool selected, bool hotTracked, bool cardCaption, bool dataError, bool rowHotTracked = false)
 		{
-			this.ResolveCellAppearance(column, ref appData);
+			if (selected)
+				GridUtils.ResolveColors(ref appData, ref flags, System.Drawing.SystemColors.Highlight, System.Drawing.SystemColors.HighlightText);
+
+			if (cellActive)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveCellAppearance, ref appData, ref flags);
+
+			if (rowActive)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveRowCellAppearance, ref appData, ref flags);
+
+			if (hotTracked)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.HotTrackCellAppearance, ref appData, ref flags);
+
+			if (rowHotTracked)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.HotTrackRowAppearance, ref appData, ref flags);
+
+			if (Activation.AllowEdit != this.GetCellActivationResolved(column))
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ReadOnlyCellAppearance, ref appData, ref flags);
+
+			ResolveAppearanceContext context = new ResolveAppearanceContext(typeof(UltraGridCell), flags);
+			context.Row = this;
+			column.ResolveAppearance(ref appData, ref context);
+			flags = context.UnresolvedProps;
 		}
+
 
 		internal int HeightInsideRowBorders
 		{
@@ -738,10 +779,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Row selector
 
-		/// <summary>Rows show no fixed row button until fixed rows come in.</summary>
+		/// <summary>The fixed-row button the band's override gives the top data rows; other rows show none.</summary>
 		internal FixedRowIndicator FixedRowIndicatorResolved
 		{
-			get { return FixedRowIndicator.None; }
+			get { return this.IsDataRow && this.parentCollection.IsTopLevel ? this.band.FixedRowIndicatorResolved : FixedRowIndicator.None; }
 		}
 
 		/// <summary>The number the row selector shows, from 1: the row's position in its collection or its item's in the list; -1 for none.</summary>
@@ -763,23 +804,25 @@ namespace Infragistics.Win.UltraWinGrid
 				grid.InternalSelectItem(this, true, true);
 		}
 
-		/// <summary>The row selector's look: selected selectors are drawn in the highlight colours.</summary>
+		/// <summary>The row selector's look: the highlight colours where selected, the override's row selector appearances of the active cell's row, of the row under the mouse, and of all rows, then the layout's; the defaults pass adds nothing.</summary>
 		internal void ResolveRowSelectorAppearance(ref AppearanceData appData, ref AppearancePropFlags flags, bool defaults, bool hotTracking)
 		{
-			if (defaults || !this.Selected)
+			if (defaults)
 				return;
 
-			if (0 != (flags & AppearancePropFlags.BackColor))
-			{
-				appData.BackColor = System.Drawing.SystemColors.Highlight;
-				flags &= ~AppearancePropFlags.BackColor;
-			}
+			if (this.Selected)
+				GridUtils.ResolveColors(ref appData, ref flags, System.Drawing.SystemColors.Highlight, System.Drawing.SystemColors.HighlightText);
 
-			if (0 != (flags & AppearancePropFlags.ForeColor))
-			{
-				appData.ForeColor = System.Drawing.SystemColors.HighlightText;
-				flags &= ~AppearancePropFlags.ForeColor;
-			}
+			UltraGridCell activeCell = null == this.Layout.Grid ? null : this.Layout.Grid.ActiveCell;
+
+			if (null != activeCell && activeCell.Row == this)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveCellRowSelectorAppearance, ref appData, ref flags);
+
+			if (hotTracking)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.HotTrackRowSelectorAppearance, ref appData, ref flags);
+
+			UltraGridOverride.ResolveAppearance(this.band, PropertyIds.RowSelectorAppearance, ref appData, ref flags);
+			this.Layout.ResolveAppearance(ref appData, ref flags, false);
 		}
 
 		#endregion // Row selector
@@ -837,10 +880,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private Hashtable elementClipRects;
 
-		/// <summary>Where the row stays while others scroll; data rows can't be fixed, so they scroll.</summary>
+		/// <summary>Where the row stays while others scroll: a fixed top row where its band's FixedRowStyle says; below the top rows fixed rows scroll, as fixed footers do.</summary>
 		internal virtual FixedRowStyle FixedResolvedLocation
 		{
-			get { return FixedRowStyle.Default; }
+			get { return this.isFixed && this.parentCollection.IsTopLevel ? this.band.FixedRowStyleResolved : FixedRowStyle.Default; }
 		}
 
 		internal int RowSpacingAfterResolved
