@@ -61,7 +61,8 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, and a column chooser.
+		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, and a column chooser; the
+		/// lines' Product column stays while the others scroll.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -106,6 +107,8 @@ namespace Example
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;
 			chooser.CurrentBand = linesBand;
+			grid.DisplayLayout.UseFixedHeaders = true;
+			linesBand.Columns["Product"].Header.Fixed = true;
 			return page;
 		}
 

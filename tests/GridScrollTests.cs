@@ -235,5 +235,50 @@ namespace Tests
 				Assert.Equal(-csr.Position, rowLeft());
 			}
 		}
+
+		[Fact]
+		public void FixedColumnsStayLeftOrRightWhileTheOthersScrollAndTheirPinsFixAndUnfixThem()
+		{
+			DataTable table = new DataTable("Wide");
+			for (int c = 0; c < 8; c++)
+				table.Columns.Add("C" + c, typeof(int));
+			table.Rows.Add(0, 1, 2, 3, 4, 5, 6, 7);
+
+			using (Form form = new Form())
+			{
+				UltraGrid grid = new UltraGrid();
+				grid.Bounds = new Rectangle(0, 0, 300, 200);
+				form.Controls.Add(grid);
+				grid.DataSource = table;
+				form.Show();
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				ColScrollRegion csr = grid.DisplayLayout.ColScrollRegions[0];
+				grid.DisplayLayout.UseFixedHeaders = true;
+				band.Columns["C3"].Header.Fixed = true;
+				band.Columns["C7"].Header.Fixed = true;
+				band.Columns["C7"].Header.FixOnRight = true;
+				UIElement main = grid.DisplayLayout.GetUIElement(true);
+				Func<string, Rectangle> cell = key => { grid.Refresh(); return main.GetDescendant(typeof(RowUIElementBase)).GetDescendant(typeof(CellUIElement), band.Columns[key]).Rect; };
+				Func<string, UIElement> pin = key => main.GetDescendant(typeof(HeaderUIElement), band.Columns[key].Header).GetDescendant(typeof(FixedHeaderIndicatorUIElement));
+
+				// C3 shows first, after the row selectors, and C7 at the right of the region; scrolled, both stay while C0 moves left.
+				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
+				Assert.Equal(csr.ClippedExtent, cell("C7").Right);
+				int c0 = cell("C0").X;
+				csr.Position = 60;
+				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
+				Assert.Equal(csr.ClippedExtent, cell("C7").Right);
+				Assert.Equal(c0 - 60, cell("C0").X);
+				Assert.Same(band.Columns["C3"].Header, ((HeaderUIElement)main.ElementFromPoint(new Point(band.RowSelectorExtent + 5, 5)).GetAncestor(typeof(HeaderUIElement))).Header);
+
+				// A click on C3's pin unfixes it and it scrolls back into its place; one on C0's fixes C0 at the left.
+				Click(grid, new Point(pin("C3").Rect.X + 6, pin("C3").Rect.Y + 8));
+				Assert.False(band.Columns["C3"].Header.Fixed);
+				Assert.Equal(cell("C2").Right, cell("C3").X);
+				Click(grid, new Point(pin("C0").Rect.X + 6, pin("C0").Rect.Y + 8));
+				Assert.True(band.Columns["C0"].Header.Fixed);
+				Assert.Equal(band.RowSelectorExtent, cell("C0").X);
+			}
+		}
 	}
 }

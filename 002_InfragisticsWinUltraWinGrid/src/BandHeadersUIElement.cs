@@ -111,17 +111,22 @@ namespace Infragistics.Win.UltraWinGrid
 			oldElems.DisposeElements( );
 		}
 
-		/// <summary>Places the headers side by side from the left, between the top and bottom given.</summary>
+		/// <summary>Places the headers side by side from the left (the first over the row selectors), between the top and bottom given.</summary>
 		private void AddHeaders( UIElementsCollection oldElems, HeadersCollection headers, int top, int bottom )
 		{
-			int left = this.Rect.Left;
+			int left = this.Rect.Left + ( 0 == headers.Count ? 0 : headers[0].RowSelectorExtent );
 
-			foreach ( HeaderBase header in headers )
+			foreach ( KeyValuePair<HeaderBase, int> placed in this.Band.GetHeadersInDrawOrder( (ColScrollRegion)this.GetContext( typeof( ColScrollRegion ), true ), headers ) )
 			{
-				int width = header.RowSelectorExtent + header.Extent;
-				this.AddHeader( oldElems, header, new Rectangle( left, top, width, bottom - top ) );
-				left += width;
+				HeaderBase header = placed.Key;
+				this.AddHeader( oldElems, header, new Rectangle( left + placed.Value - header.RowSelectorExtent, top, header.RowSelectorExtent + header.Extent, bottom - top ) );
 			}
+		}
+
+		/// <summary>Under fixed headers the unfixed headers scroll, cut off at the element's edges.</summary>
+		protected override bool ClipChildren
+		{
+			get { return this.Band.UseFixedHeaders; }
 		}
 
 		private void AddHeader( UIElementsCollection oldElems, HeaderBase header, Rectangle rect )

@@ -164,7 +164,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach (Tuple<HeaderBase, int, int> span in this.GetHeaderSpans())
 			{
-				if (span.Item2 < right && span.Item3 > this.position)
+				if (span.Item2 < right && span.Item3 > this.position || FixedState.None != span.Item1.FixedState)
 					this.visibleHeaders.list.Add(new VisibleHeader(span.Item1));
 			}
 		}
@@ -233,7 +233,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			foreach (Tuple<HeaderBase, int, int> span in this.GetHeaderSpans())
 			{
-				if (span.Item1 != header)
+				if (span.Item1 != header || FixedState.None != header.FixedState)
 					continue;
 
 				if (alignLeft || span.Item2 < this.position)

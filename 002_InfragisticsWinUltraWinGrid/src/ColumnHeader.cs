@@ -107,10 +107,9 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.column.Width; }
 		}
 
-		/// <summary>Columns scroll with the region: none is fixed.</summary>
-		internal FixedState FixedState
+		internal override HeaderBase FixingHeader
 		{
-			get { return FixedState.None; }
+			get { return null != this.Band && this.Band.GroupsDisplayed && null != this.column.GroupResolved ? this.column.GroupResolved.Header : this; }
 		}
 
 		/// <summary>True when the column is among the grid's selected columns.</summary>

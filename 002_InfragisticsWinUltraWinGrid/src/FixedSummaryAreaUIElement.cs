@@ -14,16 +14,13 @@ namespace Infragistics.Win.UltraWinGrid
 			SummaryFooterUIElement footer = (SummaryFooterUIElement)this.Parent;
 			UltraGridBand band = footer.Rows.Band;
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
-			int left = footer.Rect.Left + band.RowSelectorExtent;
+			ColScrollRegion csr = (ColScrollRegion)this.GetContext( typeof( ColScrollRegion ), true );
 
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
 
-			foreach ( ColumnHeader header in band.OrderedColumnHeaders )
-			{
-				AddSummaryValueElements( this, oldElems, footer, SummaryPosition.UseSummaryPositionColumn, header.Column, left, this.Rect.Top, header.Column.Width );
-				left += header.Column.Width;
-			}
+			foreach ( System.Collections.Generic.KeyValuePair<HeaderBase, int> placed in band.GetHeadersInDrawOrder( csr, band.OrderedColumnHeaders ) )
+				AddSummaryValueElements( this, oldElems, footer, SummaryPosition.UseSummaryPositionColumn, placed.Key.Column, footer.Rect.Left + band.RowSelectorExtent + placed.Value, this.Rect.Top, placed.Key.Extent );
 
 			oldElems.DisposeElements( );
 		}

@@ -13,6 +13,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private string caption;
 		private bool hidden;
 		private FixedHeaderIndicator fixedHeaderIndicator = FixedHeaderIndicator.Default;
+		private bool isFixed;
+		private bool fixOnRight;
 
 		protected HeaderBase( )
 		{
@@ -33,6 +35,12 @@ namespace Infragistics.Win.UltraWinGrid
 					case "FixedHeaderIndicator":
 						this.fixedHeaderIndicator = (FixedHeaderIndicator)Utils.DeserializeProperty( entry, typeof( FixedHeaderIndicator ), this.fixedHeaderIndicator );
 						break;
+					case "Fixed":
+						this.isFixed = (bool)Utils.DeserializeProperty( entry, typeof( bool ), false );
+						break;
+					case "FixOnRight":
+						this.fixOnRight = (bool)Utils.DeserializeProperty( entry, typeof( bool ), false );
+						break;
 					case "Tag":
 						this.DeserializeTag( entry );
 						break;
@@ -50,6 +58,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( FixedHeaderIndicator.Default != this.fixedHeaderIndicator )
 				Utils.SerializeProperty( info, "FixedHeaderIndicator", this.fixedHeaderIndicator );
+
+			if ( this.isFixed )
+				Utils.SerializeProperty( info, "Fixed", this.isFixed );
+
+			if ( this.fixOnRight )
+				Utils.SerializeProperty( info, "FixOnRight", this.fixOnRight );
 
 			this.SerializeTag( info );
 		}
@@ -210,10 +224,49 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The header's width.</summary>
 		public abstract int Extent { get; }
 
-		/// <summary>Headers are not fixed, so none is fixed on the right.</summary>
+		/// <summary>Under the layout's UseFixedHeaders, keeps the header's column (or group) in view while the others scroll: at the left, or at the right with FixOnRight.</summary>
+		public bool Fixed
+		{
+			get { return this.isFixed; }
+			set
+			{
+				if ( this.isFixed != value )
+				{
+					this.isFixed = value;
+					this.NotifyPropChange( PropertyIds.Fixed );
+				}
+			}
+		}
+
+		/// <summary>Keeps a fixed header at the right of the region instead of the left.</summary>
+		public bool FixOnRight
+		{
+			get { return this.fixOnRight; }
+			set
+			{
+				if ( this.fixOnRight != value )
+				{
+					this.fixOnRight = value;
+					this.NotifyPropChange( PropertyIds.FixOnRight );
+				}
+			}
+		}
+
+		/// <summary>The header whose Fixed and FixOnRight apply: a column's group header where groups show, else this one.</summary>
+		internal virtual HeaderBase FixingHeader
+		{
+			get { return this; }
+		}
+
 		internal bool FixOnRightResolved
 		{
-			get { return false; }
+			get { return this.FixingHeader.fixOnRight; }
+		}
+
+		/// <summary>Where the header stays under fixed headers; None where it scrolls.</summary>
+		internal FixedState FixedState
+		{
+			get { return null == this.Band || ! this.Band.IsHeaderFixed( null, this ) ? FixedState.None : this.FixOnRightResolved ? FixedState.Right : FixedState.Left; }
 		}
 
 		/// <summary>How the header may be used; a column header follows its column's cell activation.</summary>
@@ -225,7 +278,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The header's left in the grid's client area, less its row selector where it has one and that is asked for.</summary>
 		internal int GetOnScreenOrigin( ColScrollRegion csr, bool includeRowSelector )
 		{
-			int x = csr.Origin - csr.Position + this.Band.GetOrigin( BandOrigin.RowCellArea );
+			int x = csr.Origin - csr.Position + this.Band.GetOrigin( BandOrigin.RowCellArea ) + this.Band.GetFixedHeaders_OriginDelta( csr ) - this.Band.GetFixedHeaders_HeaderDelta( csr, this );
 
 			foreach ( HeaderBase header in this.Band.OrderedHeaders )
 			{

@@ -108,44 +108,77 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected override void PositionChildElements( )
 		{
-			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( TextUIElement ), true );
-			SortIndicatorUIElement sortIndicator = (SortIndicatorUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( SortIndicatorUIElement ), true );
-			UIElement filterButton = UIElement.ExtractExistingElement( this.childElementsCollection, typeof( FilterDropDownButtonUIElement ), true );
+			HeaderBase header = this.Header;
+			UltraGridBand band = header.Band;
+			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
 			Rectangle rect = this.RectInsideBorders;
 
+			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
 
 			// The first header also spans the row selectors.
-			rect.X += this.Header.RowSelectorExtent;
-			rect.Width -= this.Header.RowSelectorExtent;
+			rect.X += header.RowSelectorExtent;
+			rect.Width -= header.RowSelectorExtent;
 
-			SortIndicator sort = this.Header.SortIndicator;
+			if ( SortIndicator.Ascending == header.SortIndicator || SortIndicator.Descending == header.SortIndicator )
+				this.AddChild( oldElems, typeof( SortIndicatorUIElement ), ref rect, HeaderCheckBoxAlignment.Right, SortIndicatorUIElement.SORTIND_WIDTH );
 
-			if ( SortIndicator.Ascending == sort || SortIndicator.Descending == sort )
-			{
-				if ( null == sortIndicator )
-					sortIndicator = new SortIndicatorUIElement( this );
+			if ( header.HasFilterIcons )
+				this.AddChild( oldElems, typeof( FilterDropDownButtonUIElement ), ref rect, HeaderCheckBoxAlignment.Right, band.FilterDropdownButtonWidth );
 
-				rect.Width -= SortIndicatorUIElement.SORTIND_WIDTH;
-				sortIndicator.Rect = new Rectangle( rect.Right, rect.Y, SortIndicatorUIElement.SORTIND_WIDTH, rect.Height );
-				this.ChildElements.Add( sortIndicator );
-			}
+			if ( band.UseFixedHeaders && FixedHeaderIndicator.Button == header.FixedHeaderIndicatorResolved )
+				this.AddChild( oldElems, typeof( FixedHeaderIndicatorUIElement ), ref rect, HeaderCheckBoxAlignment.Right, header.Column == null ? SortIndicatorUIElement.SORTIND_WIDTH : header.Column.FixedHeaderIndicatorWidth );
 
-			if ( this.Header.HasFilterIcons )
-			{
-				int width = this.Header.Band.FilterDropdownButtonWidth;
-				rect.Width -= width;
-				filterButton = filterButton ?? new FilterDropDownButtonUIElement( this );
-				filterButton.Rect = new Rectangle( rect.Right, rect.Y, width, rect.Height );
-				this.ChildElements.Add( filterButton );
-			}
-
-			if ( null == text )
-				text = new TextUIElement( this, null );
-
-			text.Text = this.Header.Caption;
+			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( oldElems, typeof( TextUIElement ), true ) ?? new TextUIElement( this, null );
+			text.Text = header.Caption;
 			text.Rect = Rectangle.Inflate( rect, -1, 0 );
 			this.ChildElements.Add( text );
+			oldElems.DisposeElements( );
+		}
+
+		/// <summary>Under fixed headers an unfixed header scrolling left is cut off at the row selectors, which stay in place.</summary>
+		protected override bool ClipSelf
+		{
+			get { return this.Parent is BandHeadersUIElement && this.Header.Band.UseFixedHeaders && FixedState.None == this.Header.FixedState; }
+		}
+
+		public override Region Region
+		{
+			get { return new Region( Rectangle.FromLTRB( this.Parent.Rect.Left + this.Header.Band.RowSelectorExtent, this.Rect.Top, this.Rect.Right, this.Rect.Bottom ) ); }
+		}
+
+		/// <summary>Adds the element of the type (the one shown before, else a new one) in a strip of the size cut from the side of rect given.</summary>
+		private void AddChild( UIElementsCollection oldElems, System.Type type, ref Rectangle rect, HeaderCheckBoxAlignment side, int size )
+		{
+			UIElement element = UIElement.ExtractExistingElement( oldElems, type, true ) ?? (UIElement)System.Activator.CreateInstance( type, this );
+			Rectangle strip = rect;
+
+			switch ( side )
+			{
+				case HeaderCheckBoxAlignment.Left:
+					strip.Width = size;
+					rect.X += size;
+					rect.Width -= size;
+					break;
+				case HeaderCheckBoxAlignment.Right:
+					rect.Width -= size;
+					strip.X = rect.Right;
+					strip.Width = size;
+					break;
+				case HeaderCheckBoxAlignment.Top:
+					strip.Height = size;
+					rect.Y += size;
+					rect.Height -= size;
+					break;
+				default:
+					rect.Height -= size;
+					strip.Y = rect.Bottom;
+					strip.Height = size;
+					break;
+			}
+
+			element.Rect = strip;
+			this.ChildElements.Add( element );
 		}
 
 		protected override void OnClick( )

@@ -20,7 +20,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.PrimaryContext = mergedCell;
 			this.rowElements.Clear( );
-			this.Rect = new Rectangle( csr.Origin - csr.Position + csr.GetBandOrigin( band ) + band.PreRowAreaExtent + band.RowSelectorExtent + RowCellAreaUIElementBase.GetCellOffset( mergedCell.Column ), top, mergedCell.Column.Width, height );
+			int fixedDelta = band.GetFixedHeaders_OriginDelta( csr ) - band.GetFixedHeaders_HeaderDelta( csr, mergedCell.Column.Header );
+			this.Rect = new Rectangle( csr.Origin - csr.Position + fixedDelta + csr.GetBandOrigin( band ) + band.PreRowAreaExtent + band.RowSelectorExtent + RowCellAreaUIElementBase.GetCellOffset( mergedCell.Column ), top, mergedCell.Column.Width, height );
 		}
 
 		public MergedCell MergedCell

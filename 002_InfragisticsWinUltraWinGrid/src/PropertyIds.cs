@@ -122,6 +122,8 @@ namespace Infragistics.Win.UltraWinGrid
 		FilterOperatorsValueList,
 		FilterUIProvider,
 		FilterUIType,
+		FixOnRight,
+		Fixed,
 		FixedHeaderIndicator,
 		FixedRowAnimationStyle,
 		FixedRowIndicator,

@@ -20,19 +20,21 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UltraGridRow row = this.Row;
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
-			int left = this.Rect.Left;
+			ColScrollRegion csr = (ColScrollRegion)this.GetContext( typeof( ColScrollRegion ), true );
 			int top = 0;
 
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
 			Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection dims = row.Band.UseRowLayoutResolved ? row.GetLayoutItemDimensions( ) : null;
 
-			foreach ( ColumnHeader header in row.Band.OrderedColumnHeaders )
+			foreach ( System.Collections.Generic.KeyValuePair<HeaderBase, int> placed in row.Band.GetHeadersInDrawOrder( csr, row.Band.OrderedColumnHeaders ) )
 			{
+				HeaderBase header = placed.Key;
+				int left = this.Rect.Left + placed.Value;
+
 				// A merged cell's element shows alone over the cells of its rows.
 				if ( null != header.Column.GetMergedCell( row ) )
 				{
-					left += header.Column.Width;
 					top += row.Band.RowHeightResolved;
 					continue;
 				}
@@ -50,11 +52,16 @@ namespace Infragistics.Win.UltraWinGrid
 					continue;
 				cell.DirtyChildElements( );
 				this.ChildElements.Add( cell );
-				left += header.Column.Width;
 				top += row.Band.RowHeightResolved;
 			}
 
 			oldElems.DisposeElements( );
+		}
+
+		/// <summary>Under fixed headers the unfixed cells scroll, cut off at the area's edges.</summary>
+		protected override bool ClipChildren
+		{
+			get { return this.Row.Band.UseFixedHeaders; }
 		}
 
 		/// <summary>How far right of the cell area the column's cell starts.</summary>

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Shared;
 
@@ -225,8 +227,28 @@ namespace Infragistics.Win.UltraWinGrid
 					}
 				}
 
-				return headers;
+				return this.InFixedOrder(headers);
 			}
+		}
+
+		/// <summary>The headers with, under fixed headers, those fixed on the left first and those fixed on the right last.</summary>
+		private HeadersCollection InFixedOrder(HeadersCollection headers)
+		{
+			if (!this.UseFixedHeaders)
+				return headers;
+
+			HeadersCollection ordered = new HeadersCollection();
+
+			foreach (FixedState state in new FixedState[] { FixedState.Left, FixedState.None, FixedState.Right })
+			{
+				foreach (HeaderBase header in headers)
+				{
+					if (state == header.FixedState)
+						ordered.Add(header);
+				}
+			}
+
+			return ordered;
 		}
 
 		/// <summary>True when the band shows column headers above its rows.</summary>
@@ -445,9 +467,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 0; }
 		}
 
+		/// <summary>The layout's UseFixedHeaders, outside cards and row layout.</summary>
 		internal bool UseFixedHeaders
 		{
-			get { return false; }
+			get { return this.layout.UseFixedHeaders && !this.CardView && !this.UseRowLayoutResolved; }
 		}
 
 		internal bool AreFixedHeadersAllowed(ColScrollRegion csr)
@@ -457,7 +480,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool IsHeaderFixed(ColScrollRegion csr, HeaderBase header)
 		{
-			return false;
+			return this.UseFixedHeaders && header.FixingHeader.Fixed;
 		}
 
 		/// <summary>Row layout lays the headers out in the band's headers area, apart from the cells.</summary>
@@ -537,7 +560,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.layout.BumpFixedHeadersVerifyVersion();
 		}
 
-		/// <summary>Adds the fix/unfix items of a header to its swap drop-down; fixed headers are not written yet.</summary>
+		/// <summary>Adds the fix/unfix items of a header to its swap drop-down; the swap drop-down is not written yet.</summary>
 		internal void AddSwapDropdownFixUnfixItem(ValueList swapDropDown, HeaderBase header)
 		{
 		}
@@ -1000,7 +1023,7 @@ namespace Infragistics.Win.UltraWinGrid
 						headers.Add(group.Header);
 				}
 
-				return headers;
+				return this.InFixedOrder(headers);
 			}
 		}
 
@@ -1061,21 +1084,45 @@ namespace Infragistics.Win.UltraWinGrid
 			return level * this.IndentationGroupByRowResolved;
 		}
 
-		/// <summary>Fixed headers are not offered (nothing fixes a header), so no band uses them.</summary>
 		internal bool UseFixedHeadersResolved(ColScrollRegion csr)
 		{
 			return this.UseFixedHeaders;
 		}
 
-		/// <summary>How far fixed headers move the band's headers right: not at all, as none are fixed.</summary>
+		/// <summary>How far fixed headers move the band's rows and headers right: by the scroll position, so that the band stays while its unfixed columns scroll within it.</summary>
 		internal int GetFixedHeaders_OriginDelta(ColScrollRegion csr)
 		{
-			return 0;
+			return this.UseFixedHeaders ? csr.Position : 0;
 		}
 
+		/// <summary>How much narrower fixed headers show the band: by its part past the region's right.</summary>
 		internal int GetFixedHeaders_ExtentDelta(ColScrollRegion csr)
 		{
-			return 0;
+			return this.UseFixedHeaders ? Math.Max(0, csr.GetBandOrigin(this) + csr.GetBandExtent(this) - csr.ClippedExtent) : 0;
+		}
+
+		/// <summary>How far left of its place in the band a header shows under fixed headers: an unfixed one by the scroll position, one fixed on the right by the band's part past the region.</summary>
+		internal int GetFixedHeaders_HeaderDelta(ColScrollRegion csr, HeaderBase header)
+		{
+			if (null == csr || !this.UseFixedHeaders)
+				return 0;
+
+			return FixedState.None == header.FixedState ? csr.Position : FixedState.Right == header.FixedState ? this.GetFixedHeaders_ExtentDelta(csr) : 0;
+		}
+
+		/// <summary>Each header with its left from the first's, shifted as fixed headers place it; the unfixed first, so that fixed ones draw over (and are hit before) the columns scrolling under them.</summary>
+		internal List<KeyValuePair<HeaderBase, int>> GetHeadersInDrawOrder(ColScrollRegion csr, HeadersCollection headers)
+		{
+			List<KeyValuePair<HeaderBase, int>> placed = new List<KeyValuePair<HeaderBase, int>>();
+			int left = 0;
+
+			foreach (HeaderBase header in headers)
+			{
+				placed.Add(new KeyValuePair<HeaderBase, int>(header, left - this.GetFixedHeaders_HeaderDelta(csr, header)));
+				left += header.Extent;
+			}
+
+			return placed.OrderBy(item => FixedState.None != item.Key.FixedState).ToList();
 		}
 
 		internal int GetFixedHeaders_BandHeader_SummaryFooter_RightDelta(ColScrollRegion csr)

@@ -1461,8 +1461,10 @@ namespace Infragistics.Win.UltraWinGrid {
 		{
 		}
 
+		/// <summary>The headers are placed anew.</summary>
 		internal void BumpFixedHeadersVerifyVersion()
 		{
+			this.DirtyGridElement(true);
 		}
 
 		internal void BumpFixedRowsCollectionsVersion()
@@ -1790,6 +1792,23 @@ namespace Infragistics.Win.UltraWinGrid {
 		}
 
 		private RowConnectorStyle rowConnectorStyle;
+
+		/// <summary>Lets headers be Fixed: fixed columns (and the row selectors) stay in view while the others scroll.</summary>
+		public bool UseFixedHeaders
+		{
+			get { return this.useFixedHeaders; }
+			set
+			{
+				if (this.useFixedHeaders != value)
+				{
+					this.useFixedHeaders = value;
+					this.NotifyPropChange(PropertyIds.UseFixedHeaders);
+					this.DirtyGridElement(true);
+				}
+			}
+		}
+
+		private bool useFixedHeaders;
 
 		internal RowConnectorStyle RowConnectorStyleResolved
 		{

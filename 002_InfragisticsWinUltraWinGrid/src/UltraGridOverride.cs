@@ -170,7 +170,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal FixedHeaderIndicator FixedHeaderIndicatorResolved( UltraGridBand band )
 		{
-			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.None );
+			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.Button );
 		}
 
 		public HeaderClickAction HeaderClickAction

@@ -112,11 +112,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.GetTopInClient() + this.GetTotalHeight(); }
 		}
 
-		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region over the pre-row area, row selector and cells.</summary>
+		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region (kept in place under fixed headers) over the pre-row area, row selector and cells.</summary>
 		internal System.Drawing.Rectangle GetDimensions(ColScrollRegion csr, VisibleRowDimensions dimensions, DimOriginBase origin)
 		{
-			return new System.Drawing.Rectangle(csr.Origin - csr.Position + csr.GetBandOrigin(this.Band),
-				this.GetTopInClient() + this.HeaderHeight, csr.GetBandExtent(this.Band), this.RowHeight);
+			return new System.Drawing.Rectangle(csr.Origin - csr.Position + csr.GetBandOrigin(this.Band) + this.Band.GetFixedHeaders_OriginDelta(csr),
+				this.GetTopInClient() + this.HeaderHeight, csr.GetBandExtent(this.Band) - this.Band.GetFixedHeaders_ExtentDelta(csr), this.RowHeight);
 		}
 
 		/// <summary>Rows are placed edge to edge here, so none skips its top border.</summary>
