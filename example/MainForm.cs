@@ -62,7 +62,7 @@ namespace Example
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
 		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, and a column chooser; the
-		/// lines' Product column stays while the others scroll.
+		/// lines' Product column stays while the others scroll, and their headers swap columns.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -109,6 +109,7 @@ namespace Example
 			chooser.CurrentBand = linesBand;
 			grid.DisplayLayout.UseFixedHeaders = true;
 			linesBand.Columns["Product"].Header.Fixed = true;
+			linesBand.Override.AllowColSwapping = AllowColSwapping.WithinBand;
 			return page;
 		}
 

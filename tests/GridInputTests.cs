@@ -445,5 +445,54 @@ namespace Tests
 			Assert.Same(grid.Rows[3], grid.ActiveRow);
 			Assert.Equal(1, lines.Rows.Count);
 		}
+
+		[Fact]
+		public void PickingAColumnInTheSwapDropDownSwapsTheTwoThroughTheColPosEvents()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			Infragistics.Win.UltraWinGrid.ColumnHeader customer = band.Columns["Customer"].Header;
+			band.Override.AllowColSwapping = AllowColSwapping.WithinBand;
+			BeforeColPosChangedEventArgs before = null;
+			bool cancel = true;
+			int after = 0;
+			grid.BeforeColPosChanged += (s, e) => { before = e; e.Cancel = cancel; };
+			grid.AfterColPosChanged += (s, e) => { after++; Assert.Equal(PosChangedType.Swapped, e.ColumnPosChangedType); };
+
+			// The drop-down lists the other column; picking it goes to BeforeColPosChanged, which cancels first, then lets the swap through.
+			Func<ListBox> dropDown = () =>
+			{
+				Drawn(grid).Dispose();
+				grid.Press(Center(Find<SwapDropDownButtonUIElement>(grid, e => e.Parent.PrimaryContext == customer)));
+				Application.DoEvents();
+				ToolStripDropDown open = (ToolStripDropDown)typeof(DropDownManager).GetField("currentDropDown", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+				return (ListBox)((ToolStripControlHost)open.Items[0]).Control;
+			};
+			ListBox list = dropDown();
+			Assert.Equal(new[] { "Qty" }, list.Items.Cast<ValueListItem>().Select(i => i.DisplayText));
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.Equal(PosChangedType.Swapped, before.ColumnPosChangedType);
+			Assert.Same(customer, band.Columns[0].Header);
+
+			cancel = false;
+			list = dropDown();
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.Equal(new[] { customer, band.Columns["Qty"].Header }, before.ColumnHeaders);
+			Assert.Same(band.Columns["Qty"], band.Columns[0]);
+			Assert.Equal(1, after);
+
+			// Where fixing is offered in the swap drop-down, its first item fixes the column.
+			grid.DisplayLayout.UseFixedHeaders = true;
+			band.Override.FixedHeaderIndicator = FixedHeaderIndicator.InSwapDropDown;
+			list = dropDown();
+			Assert.Equal("SwapDropDownFixHeader", ((ValueListItem)list.Items[0]).DisplayText);
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.True(customer.Fixed);
+			Assert.Same(customer, band.OrderedColumnHeaders[0]);
+		}
 	}
 }

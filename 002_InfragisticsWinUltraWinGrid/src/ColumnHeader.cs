@@ -63,11 +63,28 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>Raises BeforeColPosChanged for a move or size of this column; false when a handler cancels it.</summary>
-		internal bool FireBeforePosChanged( PosChangedType type )
+		/// <summary>Trades places with the other column (and its fixing) after a BeforeColPosChanged that may cancel.</summary>
+		internal void Swap( ColumnHeader other )
+		{
+			if ( ! this.FireBeforePosChanged( PosChangedType.Swapped, other ) )
+				return;
+
+			System.Collections.ArrayList list = this.Band.Columns.listInternal;
+			int index = list.IndexOf( this.column );
+			list[list.IndexOf( other.column )] = this.column;
+			list[index] = other.column;
+			bool isFixed = this.Fixed;
+			this.Fixed = other.Fixed;
+			other.Fixed = isFixed;
+			this.Band.Layout.DirtyGridElement( true );
+			this.FireAfterPosChanged( PosChangedType.Swapped, other );
+		}
+
+		/// <summary>Raises BeforeColPosChanged for a move or size of this column (a swap with the other); false when a handler cancels it.</summary>
+		internal bool FireBeforePosChanged( PosChangedType type, ColumnHeader other = null )
 		{
 			UltraGridBase grid = this.Band.Layout.Grid;
-			BeforeColPosChangedEventArgs e = new BeforeColPosChangedEventArgs( type, new ColumnHeader[] { this } );
+			BeforeColPosChangedEventArgs e = new BeforeColPosChangedEventArgs( type, this.WithOther( other ) );
 
 			if ( null != grid )
 				grid.FireEvent( GridEventIds.BeforeColPosChanged, e );
@@ -75,12 +92,17 @@ namespace Infragistics.Win.UltraWinGrid
 			return ! e.Cancel;
 		}
 
-		internal void FireAfterPosChanged( PosChangedType type )
+		internal void FireAfterPosChanged( PosChangedType type, ColumnHeader other = null )
 		{
 			UltraGridBase grid = this.Band.Layout.Grid;
 
 			if ( null != grid )
-				grid.FireEvent( GridEventIds.AfterColPosChanged, new AfterColPosChangedEventArgs( type, new ColumnHeader[] { this } ) );
+				grid.FireEvent( GridEventIds.AfterColPosChanged, new AfterColPosChangedEventArgs( type, this.WithOther( other ) ) );
+		}
+
+		private ColumnHeader[] WithOther( ColumnHeader other )
+		{
+			return null == other ? new ColumnHeader[] { this } : new ColumnHeader[] { this, other };
 		}
 
 		public override bool FirstItem

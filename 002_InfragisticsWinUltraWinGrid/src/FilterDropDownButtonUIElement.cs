@@ -83,35 +83,43 @@ namespace Infragistics.Win.UltraWinGrid
 			BeforeRowFilterDropDownEventArgs e = new BeforeRowFilterDropDownEventArgs( column, rows, valueList );
 			grid.FireEvent( GridEventIds.BeforeRowFilterDropDown, e );
 
-			if ( e.Cancel )
-				return;
+			if ( ! e.Cancel )
+				DropDownList( this.Parent, valueList, this.Pick );
+		}
 
+		/// <summary>Drops the value list's items down under the header, handing the one picked (by a click or Enter) to pick once the list has closed.</summary>
+		internal static void DropDownList( UIElement header, ValueList valueList, Action<ValueListItem> pick )
+		{
+			Control grid = header.Control;
 			ListBox list = new ListBox( );
 			list.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			list.IntegralHeight = false;
+			list.Font = grid.Font;
 			foreach ( ValueListItem item in valueList.ValueListItems )
 				list.Items.Add( item );
 
-			list.Size = new Size( Math.Max( this.Parent.Rect.Width, 100 ), list.ItemHeight * Math.Min( 8, list.Items.Count ) + 4 );
-			list.MouseClick += delegate { this.Pick( list ); };
+			list.Size = new Size( Math.Max( header.Rect.Width, 100 ), list.ItemHeight * Math.Min( 8, list.Items.Count ) + 6 );
+			Action picked = delegate
+			{
+				ValueListItem item = list.SelectedItem as ValueListItem;
+				DropDownManager.CloseDropDown( list );
+
+				if ( null != item )
+					pick( item );
+			};
+			list.MouseClick += delegate { picked( ); };
 			list.KeyDown += delegate( object sender, KeyEventArgs args )
 			{
 				if ( Keys.Enter == args.KeyCode )
-					this.Pick( list );
+					picked( );
 			};
 
-			DropDownManager.DropDown( grid, list, grid.RectangleToScreen( this.Parent.Rect ) );
+			DropDownManager.DropDown( grid, list, grid.RectangleToScreen( header.Rect ) );
 		}
 
 		/// <summary>Filters the band's rows by the picked value: equal to it, or all rows for the first item.</summary>
-		private void Pick( ListBox list )
+		private void Pick( ValueListItem item )
 		{
-			ValueListItem item = list.SelectedItem as ValueListItem;
-			DropDownManager.CloseDropDown( list );
-
-			if ( null == item )
-				return;
-
 			FilterConditionsCollection conditions = this.Column.Band.ColumnFilters[this.Column].FilterConditions;
 			conditions.Clear( );
 

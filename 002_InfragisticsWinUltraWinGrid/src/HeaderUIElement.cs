@@ -126,6 +126,9 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( header.HasFilterIcons )
 				this.AddChild( oldElems, typeof( FilterDropDownButtonUIElement ), ref rect, HeaderCheckBoxAlignment.Right, band.FilterDropdownButtonWidth );
 
+			if ( header.AllowSwapping && header is ColumnHeader )
+				this.AddChild( oldElems, typeof( SwapDropDownButtonUIElement ), ref rect, HeaderCheckBoxAlignment.Right, band.SwapDropDownButtonWidth );
+
 			if ( band.UseFixedHeaders && FixedHeaderIndicator.Button == header.FixedHeaderIndicatorResolved )
 				this.AddChild( oldElems, typeof( FixedHeaderIndicatorUIElement ), ref rect, HeaderCheckBoxAlignment.Right, header.Column == null ? SortIndicatorUIElement.SORTIND_WIDTH : header.Column.FixedHeaderIndicatorWidth );
 

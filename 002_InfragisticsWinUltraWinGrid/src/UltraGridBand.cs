@@ -452,9 +452,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 15 + this.GetRowSelectorNumberWidth() + (this.SupportsRowDataErrors ? 16 : 0); }
 		}
 
+		/// <summary>The swap button is as wide as the filter button.</summary>
 		internal int SwapDropDownButtonWidth
 		{
-			get { return 0; }
+			get { return this.FilterDropdownButtonWidth; }
 		}
 
 		internal int FilterDropdownButtonWidth
@@ -560,9 +561,13 @@ namespace Infragistics.Win.UltraWinGrid
 			this.layout.BumpFixedHeadersVerifyVersion();
 		}
 
-		/// <summary>Adds the fix/unfix items of a header to its swap drop-down; the swap drop-down is not written yet.</summary>
+		/// <summary>Where the header offers its fixing in the swap drop-down, adds the item that fixes or unfixes it (the header its value).</summary>
 		internal void AddSwapDropdownFixUnfixItem(ValueList swapDropDown, HeaderBase header)
 		{
+			header = header.FixingHeader;
+
+			if (this.UseFixedHeaders && FixedHeaderIndicator.InSwapDropDown == header.FixedHeaderIndicatorResolved)
+				swapDropDown.ValueListItems.Add(header, SR.GetString(header.Fixed ? "SwapDropDownUnfixHeader" : "SwapDropDownFixHeader"));
 		}
 
 		#endregion // Resolved settings
