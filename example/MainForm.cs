@@ -62,7 +62,7 @@ namespace Example
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
 		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, and a column chooser; the
-		/// lines' Product column stays while the others scroll, and their headers swap columns.
+		/// orders' Paid header checks them all, the lines' Product column stays while the others scroll, and their headers swap columns.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -72,15 +72,16 @@ namespace Example
 			orders.Columns.Add("OrderID", typeof(int));
 			orders.Columns.Add("Customer", typeof(string));
 			orders.Columns.Add("Date", typeof(System.DateTime));
+			orders.Columns.Add("Paid", typeof(bool));
 			DataTable lines = data.Tables.Add("Lines");
 			lines.Columns.Add("OrderID", typeof(int));
 			lines.Columns.Add("Product", typeof(string));
 			lines.Columns.Add("Price", typeof(decimal));
 			lines.Columns.Add("Qty", typeof(int));
 			data.Relations.Add("OrderLines", orders.Columns["OrderID"], lines.Columns["OrderID"]);
-			orders.Rows.Add(1, "Alder & Sons", new System.DateTime(2024, 3, 1));
-			orders.Rows.Add(2, "Birch Ltd", new System.DateTime(2024, 3, 4));
-			orders.Rows.Add(3, "Cedar Co", new System.DateTime(2024, 3, 9));
+			orders.Rows.Add(1, "Alder & Sons", new System.DateTime(2024, 3, 1), true);
+			orders.Rows.Add(2, "Birch Ltd", new System.DateTime(2024, 3, 4), false);
+			orders.Rows.Add(3, "Cedar Co", new System.DateTime(2024, 3, 9), false);
 			lines.Rows.Add(1, "Hinges", 2.5m, 40);
 			lines.Rows.Add(1, "Screws", 0.1m, 500);
 			lines.Rows.Add(2, "Panels", 18m, 6);
@@ -110,6 +111,7 @@ namespace Example
 			grid.DisplayLayout.UseFixedHeaders = true;
 			linesBand.Columns["Product"].Header.Fixed = true;
 			linesBand.Override.AllowColSwapping = AllowColSwapping.WithinBand;
+			grid.DisplayLayout.Bands[0].Columns["Paid"].HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
 			return page;
 		}
 

@@ -494,5 +494,39 @@ namespace Tests
 			Assert.True(customer.Fixed);
 			Assert.Same(customer, band.OrderedColumnHeaders[0]);
 		}
+
+		[Fact]
+		public void TheHeaderCheckBoxChecksOrUnchecksTheColumnsCells()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Columns.Add("Paid", typeof(bool));
+			table.Rows[1]["Paid"] = true;
+			grid.DataSource = null;
+			grid.DataSource = table;
+			UltraGridColumn paid = grid.DisplayLayout.Bands[0].Columns["Paid"];
+
+			// The column's setting wins over the band's, which wins over the layout's.
+			grid.DisplayLayout.Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+			grid.DisplayLayout.Bands[0].Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Never;
+			Drawn(grid).Dispose();
+			Assert.Null(Find<HeaderCheckBoxUIElement>(grid, e => true));
+			paid.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+			Drawn(grid).Dispose();
+			HeaderCheckBoxUIElement box = Find<HeaderCheckBoxUIElement>(grid, e => true);
+			Assert.Equal(CheckState.Indeterminate, box.CheckState);
+
+			grid.Click(Center(box));
+			Assert.Equal(new object[] { true, true, true }, table.Rows.Cast<DataRow>().Select(r => r["Paid"]));
+			grid.Click(Center(box));
+			Assert.Equal(new object[] { false, false, false }, table.Rows.Cast<DataRow>().Select(r => r["Paid"]));
+			Assert.Equal(CheckState.Unchecked, box.CheckState);
+
+			// Above the caption, the box makes the headers taller.
+			int height = paid.Header.Height;
+			paid.HeaderCheckBoxAlignment = HeaderCheckBoxAlignment.Top;
+			Assert.Equal(height + 13, paid.Header.Height);
+			Assert.Equal(height + 13, grid.DisplayLayout.Bands[0].Columns["Qty"].Header.Height);
+		}
 	}
 }

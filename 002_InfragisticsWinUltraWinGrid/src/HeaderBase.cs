@@ -137,7 +137,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>True for the first header that shows in its band.</summary>
 		public abstract bool FirstItem { get; }
 
-		/// <summary>The height of the header's caption with its borders; 0 outside a band.</summary>
+		/// <summary>The height of the header's caption with its borders (and a column's with the band's check boxes above or below captions); 0 outside a band.</summary>
 		public int Height
 		{
 			get
@@ -147,7 +147,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 				AppearanceData appData = new AppearanceData( );
 				this.ResolveAppearance( ref appData );
-				return this.Band.Layout.CalculateFontSize( ref appData, this.Caption, this.TextOrientationResolved ).Height + 2 * this.Band.HeaderBorderThickness;
+				int checkBoxHeight = null != this.Column && this.Band.ContainsColumnWithVisibleHeaderCheckBoxOnTopOrBottom ? this.Band.GetHeaderCheckBoxSize( GlyphType.None, null ).Height : 0;
+				return this.Band.Layout.CalculateFontSize( ref appData, this.Caption, this.TextOrientationResolved ).Height + 2 * this.Band.HeaderBorderThickness + checkBoxHeight;
 			}
 		}
 

@@ -120,6 +120,13 @@ namespace Infragistics.Win.UltraWinGrid
 			rect.X += header.RowSelectorExtent;
 			rect.Width -= header.RowSelectorExtent;
 
+			if ( null != header.Column && header.Column.HeaderCheckBoxVisible )
+			{
+				Size size = band.GetHeaderCheckBoxSize( GlyphType.None, this );
+				HeaderCheckBoxAlignment alignment = header.Column.HeaderCheckBoxAlignmentResolved;
+				this.AddChild( oldElems, typeof( HeaderCheckBoxUIElement ), ref rect, alignment, HeaderCheckBoxAlignment.Top == alignment || HeaderCheckBoxAlignment.Bottom == alignment ? size.Height : size.Width + 3 );
+			}
+
 			if ( SortIndicator.Ascending == header.SortIndicator || SortIndicator.Descending == header.SortIndicator )
 				this.AddChild( oldElems, typeof( SortIndicatorUIElement ), ref rect, HeaderCheckBoxAlignment.Right, SortIndicatorUIElement.SORTIND_WIDTH );
 

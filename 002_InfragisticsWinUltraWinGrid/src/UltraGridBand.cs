@@ -490,9 +490,19 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return true; }
 		}
 
+		/// <summary>True when a visible column's header shows its check box above or below the caption.</summary>
 		internal bool ContainsColumnWithVisibleHeaderCheckBoxOnTopOrBottom
 		{
-			get { return false; }
+			get
+			{
+				foreach (HeaderBase header in this.OrderedColumnHeaders)
+				{
+					if (header.Column.HeaderCheckBoxVisible && !header.Column.ContainsVisibleHeaderCheckBoxOnLeftOrRight)
+						return true;
+				}
+
+				return false;
+			}
 		}
 
 		internal Size GetHeaderCheckBoxSize(GlyphType glyphType, UIElement element)

@@ -1965,10 +1965,78 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return SortIndicatorUIElement.SORTIND_WIDTH; }
 		}
 
-		/// <summary>Header check boxes come in a later issue; no header shows one yet.</summary>
+		/// <summary>True when the header shows its check box beside the caption.</summary>
 		internal bool ContainsVisibleHeaderCheckBoxOnLeftOrRight
 		{
-			get { return false; }
+			get { return this.HeaderCheckBoxVisible && ( HeaderCheckBoxAlignment.Left == this.HeaderCheckBoxAlignmentResolved || HeaderCheckBoxAlignment.Right == this.HeaderCheckBoxAlignmentResolved ); }
+		}
+
+		internal bool HeaderCheckBoxVisible
+		{
+			get { return HeaderCheckBoxVisibility.Always == this.HeaderCheckBoxVisibilityResolved; }
+		}
+
+		private HeaderCheckBoxAlignment headerCheckBoxAlignment;
+
+		/// <summary>Where the header shows its check box; Default takes the override's.</summary>
+		public HeaderCheckBoxAlignment HeaderCheckBoxAlignment
+		{
+			get { return this.headerCheckBoxAlignment; }
+			set
+			{
+				if ( this.headerCheckBoxAlignment != value )
+				{
+					this.headerCheckBoxAlignment = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxAlignment );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxAlignment HeaderCheckBoxAlignmentResolved
+		{
+			get { return HeaderCheckBoxAlignment.Default != this.headerCheckBoxAlignment ? this.headerCheckBoxAlignment : this.band.Override.HeaderCheckBoxAlignmentResolved( this.band ); }
+		}
+
+		private HeaderCheckBoxSynchronization headerCheckBoxSynchronization;
+
+		/// <summary>Which rows the header's check box checks; Default takes the override's.</summary>
+		public HeaderCheckBoxSynchronization HeaderCheckBoxSynchronization
+		{
+			get { return this.headerCheckBoxSynchronization; }
+			set
+			{
+				if ( this.headerCheckBoxSynchronization != value )
+				{
+					this.headerCheckBoxSynchronization = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxSynchronization );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxSynchronization HeaderCheckBoxSynchronizationResolved
+		{
+			get { return HeaderCheckBoxSynchronization.Default != this.headerCheckBoxSynchronization ? this.headerCheckBoxSynchronization : this.band.Override.HeaderCheckBoxSynchronizationResolved( this.band ); }
+		}
+
+		private HeaderCheckBoxVisibility headerCheckBoxVisibility;
+
+		/// <summary>Whether the header shows a check box that checks or unchecks the column's cells; Default takes the override's.</summary>
+		public HeaderCheckBoxVisibility HeaderCheckBoxVisibility
+		{
+			get { return this.headerCheckBoxVisibility; }
+			set
+			{
+				if ( this.headerCheckBoxVisibility != value )
+				{
+					this.headerCheckBoxVisibility = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxVisibility );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxVisibility HeaderCheckBoxVisibilityResolved
+		{
+			get { return HeaderCheckBoxVisibility.Default != this.headerCheckBoxVisibility ? this.headerCheckBoxVisibility : this.band.Override.HeaderCheckBoxVisibilityResolved( this.band ); }
 		}
 
 		internal FilterOperatorLocation FilterOperatorLocationResolved

@@ -12,6 +12,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private AllowColSwapping allowColSwapping;
 		private CellClickAction cellClickAction;
 		private FixedHeaderIndicator fixedHeaderIndicator;
+		private HeaderCheckBoxAlignment headerCheckBoxAlignment;
+		private HeaderCheckBoxSynchronization headerCheckBoxSynchronization;
+		private HeaderCheckBoxVisibility headerCheckBoxVisibility;
 		private HeaderClickAction headerClickAction;
 		private DefaultableBoolean hiddenWhenGroupBy;
 		private SortDirection initialSortDirection;
@@ -42,6 +45,15 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case "FixedHeaderIndicator":
 						this.fixedHeaderIndicator = (FixedHeaderIndicator)Utils.DeserializeProperty( entry, typeof( FixedHeaderIndicator ), this.fixedHeaderIndicator );
+						break;
+					case "HeaderCheckBoxAlignment":
+						this.headerCheckBoxAlignment = (HeaderCheckBoxAlignment)Utils.DeserializeProperty( entry, typeof( HeaderCheckBoxAlignment ), this.headerCheckBoxAlignment );
+						break;
+					case "HeaderCheckBoxSynchronization":
+						this.headerCheckBoxSynchronization = (HeaderCheckBoxSynchronization)Utils.DeserializeProperty( entry, typeof( HeaderCheckBoxSynchronization ), this.headerCheckBoxSynchronization );
+						break;
+					case "HeaderCheckBoxVisibility":
+						this.headerCheckBoxVisibility = (HeaderCheckBoxVisibility)Utils.DeserializeProperty( entry, typeof( HeaderCheckBoxVisibility ), this.headerCheckBoxVisibility );
 						break;
 					case "HeaderClickAction":
 						this.headerClickAction = (HeaderClickAction)Utils.DeserializeProperty( entry, typeof( HeaderClickAction ), this.headerClickAction );
@@ -87,6 +99,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.fixedHeaderIndicator )
 				Utils.SerializeProperty( info, "FixedHeaderIndicator", this.fixedHeaderIndicator );
+
+			if ( 0 != (int)this.headerCheckBoxAlignment )
+				Utils.SerializeProperty( info, "HeaderCheckBoxAlignment", this.headerCheckBoxAlignment );
+
+			if ( 0 != (int)this.headerCheckBoxSynchronization )
+				Utils.SerializeProperty( info, "HeaderCheckBoxSynchronization", this.headerCheckBoxSynchronization );
+
+			if ( 0 != (int)this.headerCheckBoxVisibility )
+				Utils.SerializeProperty( info, "HeaderCheckBoxVisibility", this.headerCheckBoxVisibility );
 
 			if ( 0 != (int)this.headerClickAction )
 				Utils.SerializeProperty( info, "HeaderClickAction", this.headerClickAction );
@@ -171,6 +192,63 @@ namespace Infragistics.Win.UltraWinGrid
 		internal FixedHeaderIndicator FixedHeaderIndicatorResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.Button );
+		}
+
+		/// <summary>Where each column header shows its check box.</summary>
+		public HeaderCheckBoxAlignment HeaderCheckBoxAlignment
+		{
+			get { return this.headerCheckBoxAlignment; }
+			set
+			{
+				if ( this.headerCheckBoxAlignment != value )
+				{
+					this.headerCheckBoxAlignment = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxAlignment );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxAlignment HeaderCheckBoxAlignmentResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerCheckBoxAlignment, HeaderCheckBoxAlignment.Left );
+		}
+
+		/// <summary>Which rows a header check box checks: those under the header, or all the band's.</summary>
+		public HeaderCheckBoxSynchronization HeaderCheckBoxSynchronization
+		{
+			get { return this.headerCheckBoxSynchronization; }
+			set
+			{
+				if ( this.headerCheckBoxSynchronization != value )
+				{
+					this.headerCheckBoxSynchronization = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxSynchronization );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxSynchronization HeaderCheckBoxSynchronizationResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerCheckBoxSynchronization, HeaderCheckBoxSynchronization.RowsCollection );
+		}
+
+		/// <summary>Whether column headers show a check box that checks or unchecks their column's cells.</summary>
+		public HeaderCheckBoxVisibility HeaderCheckBoxVisibility
+		{
+			get { return this.headerCheckBoxVisibility; }
+			set
+			{
+				if ( this.headerCheckBoxVisibility != value )
+				{
+					this.headerCheckBoxVisibility = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxVisibility );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxVisibility HeaderCheckBoxVisibilityResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerCheckBoxVisibility, HeaderCheckBoxVisibility.Never );
 		}
 
 		public HeaderClickAction HeaderClickAction
@@ -304,6 +382,9 @@ namespace Infragistics.Win.UltraWinGrid
 			this.allowColSwapping = source.allowColSwapping;
 			this.cellClickAction = source.cellClickAction;
 			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
+			this.headerCheckBoxAlignment = source.headerCheckBoxAlignment;
+			this.headerCheckBoxSynchronization = source.headerCheckBoxSynchronization;
+			this.headerCheckBoxVisibility = source.headerCheckBoxVisibility;
 			this.headerClickAction = source.headerClickAction;
 			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;
 			this.initialSortDirection = source.initialSortDirection;
