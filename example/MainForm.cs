@@ -61,8 +61,9 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines and an add-new box for adding rows, an edit template for the orders, and a column chooser; the
-		/// orders' Paid header checks them all, the lines' Product column stays while the others scroll, and their headers swap columns.
+		/// below each order's lines and an add-new box for adding rows, an edit template and a fixing pin for the orders, a group-by box
+		/// to group the orders by a column dragged into it, and a column chooser; the orders' Paid header checks them all, the lines'
+		/// Product column stays while the others scroll, and their headers swap columns.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -104,6 +105,9 @@ namespace Example
 			orderTemplate.AddColumn("Date");
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplate = orderTemplate;
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
+			grid.DisplayLayout.Bands[0].Override.FixedRowIndicator = FixedRowIndicator.Button;
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			grid.DisplayLayout.GroupByBox.Prompt = "Drag a column header here to group by that column";
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;

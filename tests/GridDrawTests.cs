@@ -11,8 +11,8 @@ namespace Tests
 {
 	public class GridDrawTests
 	{
-		/// <summary>A shown grid bound to two orders, the first with two lines, through a relation.</summary>
-		private static UltraGrid ShownGrid()
+		/// <summary>A shown grid bound to two orders, the first with two lines, through a relation; more tables and relations may be added before it binds.</summary>
+		private static UltraGrid ShownGrid(Action<DataSet> addData = null)
 		{
 			DataSet data = new DataSet();
 			DataTable orders = data.Tables.Add("Orders");
@@ -26,6 +26,7 @@ namespace Tests
 			lines.Rows.Add(1, "Nails");
 			lines.Rows.Add(1, "Glue");
 			data.Relations.Add("OrderLines", orders.Columns["Id"], lines.Columns["OrderId"]);
+			addData?.Invoke(data);
 
 			Form form = new Form { ClientSize = new Size(400, 300) };
 			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
@@ -144,6 +145,12 @@ namespace Tests
 			Assert.Equal(new[] { "Id", "Customer", "OrderId", "Item", "Id", "Customer" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
 			Assert.True(rows[1].Rect.Left > rows[0].Rect.Left, "child rows are indented");
 
+			// A fixed row shows neither its child rows nor the indicator.
+			grid.Rows[0].Fixed = true;
+			Assert.Equal(2, All<RowUIElement>(grid).Count);
+			Assert.Empty(All<ExpansionIndicatorUIElement>(grid));
+			grid.Rows[0].Fixed = false;
+
 			// The override's ExpansionIndicator: Never hides them, Always (a band's own setting wins) gives each row one.
 			grid.DisplayLayout.Override.ExpansionIndicator = ShowExpansionIndicator.Never;
 			Assert.Empty(All<ExpansionIndicatorUIElement>(grid));
@@ -184,6 +191,65 @@ namespace Tests
 
 			grid.DisplayLayout.RowConnectorStyle = RowConnectorStyle.None;
 			Assert.Empty(All<SiblingRowConnectorUIElement>(grid));
+		}
+
+		[Fact]
+		public void TheOverridesHeaderPlacementDecidesWhereBandHeadersShowAndFixedOnTopKeepsThemAtTheTop()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Expanded = true;
+			Func<string[]> bandHeaders = () => All<BandHeadersUIElement>(grid).ConvertAll(h => Text(h)).ToArray();
+
+			// By default headers repeat below each break in a band's rows; OncePerRowIsland shows them above each island once.
+			Assert.Equal(new[] { "Id", "OrderId", "Id" }, bandHeaders());
+			Assert.Empty(All<ChildBandExpansionIndicatorHeaderUIElement>(grid));
+			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.OncePerRowIsland;
+			Assert.Equal(new[] { "Id", "OrderId" }, bandHeaders());
+
+			// FixedOnTop: the headers of the bands in view stay at the top of the rows area, the rows scrolling below them.
+			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.FixedOnTop;
+			grid.FindForm().ClientSize = new Size(400, 100);
+			grid.DisplayLayout.RowScrollRegions[0].ScrollPosition = 1;
+			List<BandHeadersUIElement> fixedHeaders = All<BandHeadersUIElement>(grid);
+			Assert.Equal(new[] { "Id", "OrderId" }, bandHeaders());
+			Assert.Equal(All<RowColRegionIntersectionUIElement>(grid)[0].Rect.Top, fixedHeaders[0].Rect.Top);
+			Assert.Equal(fixedHeaders[0].Rect.Bottom, fixedHeaders[1].Rect.Top);
+			List<RowUIElement> rows = All<RowUIElement>(grid);
+			Assert.Equal("Nails", Text(All(rows[0], new List<CellUIElement>())[1]));
+			Assert.Equal(fixedHeaders[1].Rect.Bottom, rows[0].Rect.Top);
+		}
+
+		[Fact]
+		public void EachOfARowsTwoChildBandsCollapsesAloneByItsHeadersIndicatorAndAnEmptyOneShowsAPlaceholderRow()
+		{
+			UltraGrid grid = ShownGrid(data =>
+			{
+				DataTable notes = data.Tables.Add("Notes");
+				notes.Columns.Add("OrderId", typeof(int));
+				notes.Columns.Add("Text", typeof(string));
+				notes.Rows.Add(2, "Urgent");
+				data.Relations.Add("OrderNotes", data.Tables["Orders"].Columns["Id"], notes.Columns["OrderId"]);
+			});
+			grid.Rows[0].Expanded = true;
+			Func<string[]> rowTexts = () => All<RowUIElement>(grid).ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])).ToArray();
+			Func<string[]> headerTexts = () => All<HeaderUIElement>(grid).ConvertAll(h => Text(h)).ToArray();
+			string[] headers = { "Id", "Customer", "OrderId", "Item", "OrderId", "Text", "Id", "Customer" };
+			Assert.Equal(headers, headerTexts());
+			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, rowTexts());
+			Assert.Equal("OrderNotes", Assert.Single(All<PlaceholderRowUIElement>(grid)).PlaceholderRow.Band.Key);
+
+			List<ChildBandExpansionIndicatorHeaderUIElement> indicators = All<ChildBandExpansionIndicatorHeaderUIElement>(grid);
+			Assert.Equal(2, indicators.Count);
+			Point linesIndicator = new Point(indicators[0].Rect.X + indicators[0].Rect.Width / 2, indicators[0].Rect.Y + indicators[0].Rect.Height / 2);
+			GridScrollTests.Click(grid, linesIndicator);
+			Assert.False(grid.Rows[0].ChildBands["OrderLines"].Expanded);
+			Assert.True(grid.Rows[0].ChildBands["OrderNotes"].Expanded);
+			Assert.Equal(new[] { "Cedar", "Alder" }, rowTexts());
+			Assert.Equal(2, All<PlaceholderRowUIElement>(grid).Count);
+			Assert.Equal(headers, headerTexts());
+
+			GridScrollTests.Click(grid, linesIndicator);
+			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, rowTexts());
 		}
 
 		[Fact]
@@ -307,6 +373,62 @@ namespace Tests
 			grid.DisplayLayout.Override.MergedCellStyle = MergedCellStyle.Never;
 			Assert.Empty(All<MergedCellUIElement>(grid));
 			form.Close();
+		}
+
+		[Fact]
+		public void CellPaddingAndSpacingSizeTheCellsInsideTheRowBorders()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.DisplayLayout.Override.CellPadding = 4;
+			grid.DisplayLayout.Bands[0].Override.CellSpacing = 3;
+			grid.DisplayLayout.Bands[0].Override.BorderStyleRow = UIElementBorderStyle.Raised;
+
+			RowUIElement row = All<RowUIElement>(grid)[0];
+			Rectangle area = All(row, new List<RowCellAreaUIElement>())[0].Rect;
+			CellUIElement cell = All(row, new List<CellUIElement>())[0];
+			Assert.Equal(new Point(area.Left + 2 + 3, row.Rect.Top + 2 + 3), cell.Rect.Location);
+			Assert.Equal(row.Rect.Bottom - 3, cell.Rect.Bottom);
+			Assert.Equal(new Size(4, 4), All(cell, new List<TextUIElement>())[0].Padding);
+			Assert.True(cell.RectInsideBorders.Height - 2 * 4 >= grid.Font.Height, "the row grows to fit the padded text");
+
+			// A band's 0 is a setting of its own, which wins over the layout's.
+			grid.DisplayLayout.Bands[1].Override.CellPadding = 0;
+			Assert.Equal(0, grid.DisplayLayout.Bands[1].CellPaddingResolved);
+		}
+
+		[Fact]
+		public void TheOverridesBorderStylesDrawTheRowsAndCells()
+		{
+			UltraGrid grid = ShownGrid();
+			Assert.Equal(Border3DSide.Left | Border3DSide.Right | Border3DSide.Bottom, All<RowUIElement>(grid)[1].BorderSides);
+
+			grid.DisplayLayout.Override.BorderStyleCell = UIElementBorderStyle.None;
+			grid.DisplayLayout.Bands[0].Override.BorderStyleRow = UIElementBorderStyle.Raised;
+			Assert.Equal(Border3DSide.All, All<RowUIElement>(grid)[1].BorderSides);
+
+			Rectangle cell = All<CellUIElement>(grid)[1].Rect;
+			using (Bitmap bitmap = Draw(grid))
+				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Left, cell.Top + cell.Height / 2).ToArgb());
+		}
+
+		[Fact]
+		public void TheSelectionOverlayIsDrawnOverTheSelectedRow()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Selected = true;
+			grid.DisplayLayout.SelectionOverlayColor = Color.FromArgb(128, Color.Red);
+			grid.DisplayLayout.SelectionOverlayBorderColor = Color.Blue;
+
+			Rectangle area = All<RowCellAreaUIElement>(grid)[0].Rect;
+			Rectangle cell = All<CellUIElement>(grid)[1].Rect;
+			using (Bitmap bitmap = Draw(grid))
+			{
+				Color filled = bitmap.GetPixel(cell.Right - 4, cell.Top + 4);
+				int red = (255 * 128 + SystemColors.Highlight.R * 127) / 255;
+				Assert.InRange(filled.R, red - 3, red + 3);
+				Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(area.Left, area.Top + area.Height / 2).ToArgb());
+				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Right - 4, cell.Bottom + 4).ToArgb());
+			}
 		}
 
 		[Fact]

@@ -51,7 +51,7 @@ namespace Tests
 			Send(control, 0x101, (int)key, 0);
 		}
 
-		private static void Click(Control control, Point point)
+		internal static void Click(Control control, Point point)
 		{
 			Send(control, 0x201, 1, point.Y << 16 | point.X);
 			Send(control, 0x202, 0, point.Y << 16 | point.X);
@@ -259,15 +259,17 @@ namespace Tests
 				band.Columns["C7"].Header.FixOnRight = true;
 				UIElement main = grid.DisplayLayout.GetUIElement(true);
 				Func<string, Rectangle> cell = key => { grid.Refresh(); return main.GetDescendant(typeof(RowUIElementBase)).GetDescendant(typeof(CellUIElement), band.Columns[key]).Rect; };
-				Func<string, UIElement> pin = key => main.GetDescendant(typeof(HeaderUIElement), band.Columns[key].Header).GetDescendant(typeof(FixedHeaderIndicatorUIElement));
+				Func<string, UIElement> header = key => main.GetDescendant(typeof(HeaderUIElement), band.Columns[key].Header);
+				Func<string, UIElement> pin = key => header(key).GetDescendant(typeof(FixedHeaderIndicatorUIElement));
 
 				// C3 shows first, after the row selectors, and C7 at the right of the region; scrolled, both stay while C0 moves left.
 				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
-				Assert.Equal(csr.ClippedExtent, cell("C7").Right);
-				int c0 = cell("C0").X;
+				Assert.Equal(csr.ClippedExtent, header("C7").Rect.Right);
+				int c0 = cell("C0").X, c7 = cell("C7").X;
 				csr.Position = 60;
 				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
-				Assert.Equal(csr.ClippedExtent, cell("C7").Right);
+				Assert.Equal(csr.ClippedExtent, header("C7").Rect.Right);
+				Assert.Equal(c7, cell("C7").X);
 				Assert.Equal(c0 - 60, cell("C0").X);
 				Assert.Same(band.Columns["C3"].Header, ((HeaderUIElement)main.ElementFromPoint(new Point(band.RowSelectorExtent + 5, 5)).GetAncestor(typeof(HeaderUIElement))).Header);
 
@@ -278,6 +280,65 @@ namespace Tests
 				Click(grid, new Point(pin("C0").Rect.X + 6, pin("C0").Rect.Y + 8));
 				Assert.True(band.Columns["C0"].Header.Fixed);
 				Assert.Equal(band.RowSelectorExtent, cell("C0").X);
+			}
+		}
+
+		/// <summary>The row's element as the grid draws it now, or null where the row isn't shown.</summary>
+		private static UIElement RowElement(UltraGrid grid, UltraGridRow row)
+		{
+			grid.Refresh();
+			return row.GetUIElement();
+		}
+
+		[Fact]
+		public void AFixedRowStaysAtTheTopOrBottomWhileTheOthersScroll()
+		{
+			UltraGrid grid;
+
+			using (Shown(40, out grid))
+			{
+				int top = RowElement(grid, grid.Rows[0]).Rect.Top;
+				int bottom = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowColRegionIntersectionUIElement)).Rect.Bottom;
+				grid.Rows[5].Fixed = true;
+				Assert.Equal(top, RowElement(grid, grid.Rows[5]).Rect.Top);
+				Assert.True(RowElement(grid, grid.Rows[0]).Rect.Top > top);
+
+				grid.ActiveRowScrollRegion.Scroll(RowScrollAction.PageDown);
+				Assert.Null(RowElement(grid, grid.Rows[0]));
+				Assert.Equal(top, RowElement(grid, grid.Rows[5]).Rect.Top);
+
+				// The layout's FixedRowStyle Bottom moves it to the bottom; the band's own Top wins over the layout's.
+				grid.DisplayLayout.Override.FixedRowStyle = FixedRowStyle.Bottom;
+				Assert.Equal(bottom, RowElement(grid, grid.Rows[5]).Rect.Bottom);
+				grid.DisplayLayout.Bands[0].Override.FixedRowStyle = FixedRowStyle.Top;
+				Assert.Equal(top, RowElement(grid, grid.Rows[5]).Rect.Top);
+
+				grid.Rows[5].Fixed = false;
+				Assert.Null(RowElement(grid, grid.Rows[5]));
+			}
+		}
+
+		[Fact]
+		public void AClickOnTheFixedRowIndicatorPinsAndUnpinsTheRow()
+		{
+			UltraGrid grid;
+
+			using (Shown(40, out grid))
+			{
+				Assert.Null(RowElement(grid, grid.Rows[3]).GetDescendant(typeof(FixedRowIndicatorUIElement)));
+				grid.DisplayLayout.Override.FixedRowIndicator = FixedRowIndicator.Button;
+				Func<Point> indicator = () => { Rectangle rect = RowElement(grid, grid.Rows[3]).GetDescendant(typeof(FixedRowIndicatorUIElement)).Rect; return new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2); };
+				int top = RowElement(grid, grid.Rows[0]).Rect.Top;
+
+				Click(grid, indicator());
+				Assert.True(grid.Rows[3].Fixed);
+				Assert.Equal(top, RowElement(grid, grid.Rows[3]).Rect.Top);
+				grid.ActiveRowScrollRegion.Scroll(RowScrollAction.PageDown);
+				Assert.Equal(top, RowElement(grid, grid.Rows[3]).Rect.Top);
+
+				Click(grid, indicator());
+				Assert.False(grid.Rows[3].Fixed);
+				Assert.Null(RowElement(grid, grid.Rows[3]));
 			}
 		}
 	}

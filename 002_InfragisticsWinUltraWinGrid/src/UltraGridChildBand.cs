@@ -40,12 +40,28 @@ namespace Infragistics.Win.UltraWinGrid
 			set { }
 		}
 
+		private bool expanded = true;
+
+		/// <summary>Whether the child band's rows show under the expanded parent row, where child bands collapse on their own.</summary>
+		public bool Expanded
+		{
+			get { return this.expanded; }
+			set
+			{
+				if (this.expanded == value)
+					return;
+
+				this.expanded = value;
+				this.band.Layout.BumpScrollableRowCountVersion();
+			}
+		}
+
 		public RowsCollection Rows
 		{
 			get
 			{
 				if (null == this.rows)
-					this.rows = new RowsCollection(this.band, this.parentRow, GetList(this.parentRow.GetCellValue(this.band.ParentColumn)));
+					this.rows = new RowsCollection(this.band, this.parentRow, this.parentRow.IsGroupByRow ? this.parentRow.ParentCollection.List : GetList(this.parentRow.GetCellValue(this.band.ParentColumn)));
 
 				return this.rows;
 			}

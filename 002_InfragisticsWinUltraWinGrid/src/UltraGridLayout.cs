@@ -203,6 +203,7 @@ namespace Infragistics.Win.UltraWinGrid {
                         break;
 
                     case PropertyIds.CellPadding:
+                    case PropertyIds.CellSpacing:
                     case PropertyIds.RowPadding:
                     case PropertyIds.ColPadding:
                     case PropertyIds.BorderStyle:
@@ -1134,10 +1135,11 @@ namespace Infragistics.Win.UltraWinGrid {
 		private bool allowCancelAsyncExport = true;
 
 		private AddNewBox addNewBox;
+		private GroupByBox groupByBox;
+		private ViewStyleBand viewStyleBand;
 
-		// Sub-objects of later issues (group-by box, value lists, appearances, scroll bar look,
+		// Sub-objects of later issues (value lists, appearances, scroll bar look,
 		// filter operators, row selector images): none is made yet, so their changes never arrive.
-		private object groupByBox;
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
 		private object appearances;
 		private object scrollbarLook;
@@ -1670,9 +1672,41 @@ namespace Infragistics.Win.UltraWinGrid {
 			return this.GetColScrollRegions(initializeMetrics)[0];
 		}
 
+		/// <summary>How the bands are laid out; OutlookGroupBy shows the group-by box above the rows and groups rows under group-by rows. A change regroups the rows.</summary>
 		public ViewStyleBand ViewStyleBand
 		{
-			get { return ViewStyleBand.Vertical; }
+			get { return this.viewStyleBand; }
+			set
+			{
+				if (this.viewStyleBand == value)
+					return;
+
+				this.viewStyleBand = value;
+				this.NotifyPropChange(PropertyIds.ViewStyleBand);
+
+				foreach (UltraGridBand band in this.bands)
+				{
+					if (band.HasGroupBySortColumns)
+						band.SortRows();
+				}
+
+				this.BumpScrollableRowCountVersion();
+			}
+		}
+
+		/// <summary>The box above the rows in the Outlook group-by view.</summary>
+		public GroupByBox GroupByBox
+		{
+			get
+			{
+				if (null == this.groupByBox)
+				{
+					this.groupByBox = new GroupByBox();
+					this.groupByBox.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.groupByBox;
+			}
 		}
 
 		internal NewBandLoadStyle NewBandLoadStyleInEffect
@@ -1815,15 +1849,39 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return RowConnectorStyle.Default == this.rowConnectorStyle ? RowConnectorStyle.Dotted : this.rowConnectorStyle; }
 		}
 
-		/// <summary>Selected rows and cells show in their selected colours, with no overlay drawn over them.</summary>
+		private Color selectionOverlayColor = Color.Empty;
+		private Color selectionOverlayBorderColor = Color.Empty;
+
+		/// <summary>A colour, best half transparent, filled over the selected rows, cells or columns; empty draws none.</summary>
+		public Color SelectionOverlayColor
+		{
+			get { return this.selectionOverlayColor; }
+			set
+			{
+				this.selectionOverlayColor = value;
+				this.DirtyGridElement();
+			}
+		}
+
+		/// <summary>The colour of the line drawn around the selected rows, cells or columns; empty draws none.</summary>
+		public Color SelectionOverlayBorderColor
+		{
+			get { return this.selectionOverlayBorderColor; }
+			set
+			{
+				this.selectionOverlayBorderColor = value;
+				this.DirtyGridElement();
+			}
+		}
+
 		internal Color SelectionOverlayColorResolved
 		{
-			get { return Color.Empty; }
+			get { return this.selectionOverlayColor; }
 		}
 
 		internal Color SelectionOverlayBorderColorResolved
 		{
-			get { return Color.Empty; }
+			get { return this.selectionOverlayBorderColor; }
 		}
 
 		internal int SelectionOverlayBorderThicknessResolved

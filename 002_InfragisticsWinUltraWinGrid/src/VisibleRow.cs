@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.hasHeader ? this.Band.GetTotalHeaderHeight() : 0; }
 		}
 
-		/// <summary>The row whose headers are drawn with this one's though it isn't shown; none as the headers scroll with their rows.</summary>
+		/// <summary>The row whose headers are drawn with this one's though it isn't shown; none: each row shows its own headers, and fixed headers stand at the top of the rows area.</summary>
 		internal VisibleRow AttachedHeadersRow
 		{
 			get { return null; }
@@ -112,17 +112,24 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.GetTopInClient() + this.GetTotalHeight(); }
 		}
 
-		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region (kept in place under fixed headers) over the pre-row area, row selector and cells.</summary>
+		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region (kept in place under fixed headers) over the pre-row area, row selector and cells; a group-by row from its indent among the group-by connectors at least to the region's right.</summary>
 		internal System.Drawing.Rectangle GetDimensions(ColScrollRegion csr, VisibleRowDimensions dimensions, DimOriginBase origin)
 		{
-			return new System.Drawing.Rectangle(csr.Origin - csr.Position + csr.GetBandOrigin(this.Band) + this.Band.GetFixedHeaders_OriginDelta(csr),
-				this.GetTopInClient() + this.HeaderHeight, csr.GetBandExtent(this.Band) - this.Band.GetFixedHeaders_ExtentDelta(csr), this.RowHeight);
+			UltraGridGroupByRow groupByRow = this.row as UltraGridGroupByRow;
+			int indent = null == groupByRow ? 0 : this.Band.CalcGroupByRowIndent(groupByRow) - this.Band.Layout.ViewStyleImpl.CalcGroupByConnectorsExtent(this.Band);
+			int x = csr.Origin - csr.Position + csr.GetBandOrigin(this.Band) + indent + this.Band.GetFixedHeaders_OriginDelta(csr);
+			int width = csr.GetBandExtent(this.Band) - indent - this.Band.GetFixedHeaders_ExtentDelta(csr);
+
+			if (null != groupByRow)
+				width = System.Math.Max(width, csr.Origin + csr.ClippedExtent - x);
+
+			return new System.Drawing.Rectangle(x, this.GetTopInClient() + this.HeaderHeight, width, this.RowHeight);
 		}
 
-		/// <summary>Rows are placed edge to edge here, so none skips its top border.</summary>
+		/// <summary>True when the band's row borders merge, so the row leaves out its top border, which would double the bottom border of the row or headers above it.</summary>
 		internal bool SkipDblTopBorderDisplay()
 		{
-			return false;
+			return this.Band.Layout.CanMergeAdjacentBorders(this.Band.BorderStyleRowResolved);
 		}
 
 		/// <summary>Lets go of the row once the visible row is no longer used.</summary>
