@@ -22,6 +22,22 @@ namespace Tests
 			for (int i = 0; i < rowCount; i++)
 				table.Rows.Add(i, "Item " + i, i * 2);
 
+			return Shown(table, out grid);
+		}
+
+		/// <summary>A shown form with a 300 x 200 grid bound to one row of eight columns (C0 to C7), wider than the grid.</summary>
+		private static Form ShownWide(out UltraGrid grid)
+		{
+			DataTable table = new DataTable("Wide");
+			for (int c = 0; c < 8; c++)
+				table.Columns.Add("C" + c, typeof(int));
+			table.Rows.Add(0, 1, 2, 3, 4, 5, 6, 7);
+
+			return Shown(table, out grid);
+		}
+
+		private static Form Shown(DataTable table, out UltraGrid grid)
+		{
 			Form form = new Form();
 			form.ClientSize = new Size(320, 220);
 			grid = new UltraGrid();
@@ -176,19 +192,10 @@ namespace Tests
 		[Fact]
 		public void ColumnsWiderThanTheGridScrollByTheBarTheKeysAndAMiddlePanWithTheRegionScrollEvents()
 		{
-			DataTable table = new DataTable("Wide");
-			for (int c = 0; c < 8; c++)
-				table.Columns.Add("C" + c, typeof(int));
-			table.Rows.Add(0, 1, 2, 3, 4, 5, 6, 7);
+			UltraGrid grid;
 
-			using (Form form = new Form())
+			using (ShownWide(out grid))
 			{
-				UltraGrid grid = new UltraGrid();
-				grid.Bounds = new Rectangle(0, 0, 300, 200);
-				form.Controls.Add(grid);
-				grid.DataSource = table;
-				form.Show();
-				grid.Focus();
 				ColScrollRegion csr = grid.DisplayLayout.ColScrollRegions[0];
 				bool cancel = true;
 				int before = 0, after = 0;
@@ -239,18 +246,10 @@ namespace Tests
 		[Fact]
 		public void FixedColumnsStayLeftOrRightWhileTheOthersScrollAndTheirPinsFixAndUnfixThem()
 		{
-			DataTable table = new DataTable("Wide");
-			for (int c = 0; c < 8; c++)
-				table.Columns.Add("C" + c, typeof(int));
-			table.Rows.Add(0, 1, 2, 3, 4, 5, 6, 7);
+			UltraGrid grid;
 
-			using (Form form = new Form())
+			using (ShownWide(out grid))
 			{
-				UltraGrid grid = new UltraGrid();
-				grid.Bounds = new Rectangle(0, 0, 300, 200);
-				form.Controls.Add(grid);
-				grid.DataSource = table;
-				form.Show();
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
 				ColScrollRegion csr = grid.DisplayLayout.ColScrollRegions[0];
 				grid.DisplayLayout.UseFixedHeaders = true;
