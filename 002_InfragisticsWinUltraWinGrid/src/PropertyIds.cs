@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		Activation,
 		ActiveAppearancesEnabled,
+		ActiveCellAppearance,
 		ActiveCellBorderThickness,
 		ActiveCellColumnHeaderAppearance,
 		ActiveCellRowSelectorAppearance,
@@ -166,6 +167,10 @@ namespace Infragistics.Win.UltraWinGrid
 		HiddenWhenGroupBy,
 		HiddenWhenGroupByOverride,
 		HiddenWhenParentGroupCollapsed,
+		HotTrackCellAppearance,
+		HotTrackHeaderAppearance,
+		HotTrackRowAppearance,
+		HotTrackRowSelectorAppearance,
 		IgnoreMultiCellOperation,
 		ImeMode,
 		InitialSortDirection,
