@@ -1505,8 +1505,10 @@ namespace Infragistics.Win.UltraWinGrid {
 		{
 		}
 
+		/// <summary>The headers are placed anew.</summary>
 		internal void BumpFixedHeadersVerifyVersion()
 		{
+			this.DirtyGridElement(true);
 		}
 
 		internal void BumpFixedRowsCollectionsVersion()
@@ -1866,6 +1868,23 @@ namespace Infragistics.Win.UltraWinGrid {
 		}
 
 		private RowConnectorStyle rowConnectorStyle;
+
+		/// <summary>Lets headers be Fixed: fixed columns (and the row selectors) stay in view while the others scroll.</summary>
+		public bool UseFixedHeaders
+		{
+			get { return this.useFixedHeaders; }
+			set
+			{
+				if (this.useFixedHeaders != value)
+				{
+					this.useFixedHeaders = value;
+					this.NotifyPropChange(PropertyIds.UseFixedHeaders);
+					this.DirtyGridElement(true);
+				}
+			}
+		}
+
+		private bool useFixedHeaders;
 
 		internal RowConnectorStyle RowConnectorStyleResolved
 		{

@@ -112,13 +112,13 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.GetTopInClient() + this.GetTotalHeight(); }
 		}
 
-		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region over the pre-row area, row selector and cells; a group-by row from its indent among the group-by connectors at least to the region's right.</summary>
+		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region (kept in place under fixed headers) over the pre-row area, row selector and cells; a group-by row from its indent among the group-by connectors at least to the region's right.</summary>
 		internal System.Drawing.Rectangle GetDimensions(ColScrollRegion csr, VisibleRowDimensions dimensions, DimOriginBase origin)
 		{
 			UltraGridGroupByRow groupByRow = this.row as UltraGridGroupByRow;
 			int indent = null == groupByRow ? 0 : this.Band.CalcGroupByRowIndent(groupByRow) - this.Band.Layout.ViewStyleImpl.CalcGroupByConnectorsExtent(this.Band);
-			int x = csr.Origin - csr.Position + csr.GetBandOrigin(this.Band) + indent;
-			int width = csr.GetBandExtent(this.Band) - indent;
+			int x = csr.Origin - csr.Position + csr.GetBandOrigin(this.Band) + indent + this.Band.GetFixedHeaders_OriginDelta(csr);
+			int width = csr.GetBandExtent(this.Band) - indent - this.Band.GetFixedHeaders_ExtentDelta(csr);
 
 			if (null != groupByRow)
 				width = System.Math.Max(width, csr.Origin + csr.ClippedExtent - x);
