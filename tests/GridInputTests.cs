@@ -575,6 +575,89 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PickingAColumnInTheSwapDropDownSwapsTheTwoThroughTheColPosEvents()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			Infragistics.Win.UltraWinGrid.ColumnHeader customer = band.Columns["Customer"].Header;
+			band.Override.AllowColSwapping = AllowColSwapping.WithinBand;
+			BeforeColPosChangedEventArgs before = null;
+			bool cancel = true;
+			int after = 0;
+			grid.BeforeColPosChanged += (s, e) => { before = e; e.Cancel = cancel; };
+			grid.AfterColPosChanged += (s, e) => { after++; Assert.Equal(PosChangedType.Swapped, e.ColumnPosChangedType); };
+
+			// The drop-down lists the other column; picking it goes to BeforeColPosChanged, which cancels first, then lets the swap through.
+			Func<ListBox> dropDown = () =>
+			{
+				Drawn(grid).Dispose();
+				grid.Press(Center(Find<SwapDropDownButtonUIElement>(grid, e => e.Parent.PrimaryContext == customer)));
+				Application.DoEvents();
+				ToolStripDropDown open = (ToolStripDropDown)typeof(DropDownManager).GetField("currentDropDown", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+				return (ListBox)((ToolStripControlHost)open.Items[0]).Control;
+			};
+			ListBox list = dropDown();
+			Assert.Equal(new[] { "Qty" }, list.Items.Cast<ValueListItem>().Select(i => i.DisplayText));
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.Equal(PosChangedType.Swapped, before.ColumnPosChangedType);
+			Assert.Same(customer, band.Columns[0].Header);
+
+			cancel = false;
+			list = dropDown();
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.Equal(new[] { customer, band.Columns["Qty"].Header }, before.ColumnHeaders);
+			Assert.Same(band.Columns["Qty"], band.Columns[0]);
+			Assert.Equal(1, after);
+
+			// Where fixing is offered in the swap drop-down, its first item fixes the column.
+			grid.DisplayLayout.UseFixedHeaders = true;
+			band.Override.FixedHeaderIndicator = FixedHeaderIndicator.InSwapDropDown;
+			list = dropDown();
+			Assert.Equal("SwapDropDownFixHeader", ((ValueListItem)list.Items[0]).DisplayText);
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.True(customer.Fixed);
+			Assert.Same(customer, band.OrderedColumnHeaders[0]);
+		}
+
+		[Fact]
+		public void TheHeaderCheckBoxChecksOrUnchecksTheColumnsCells()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Columns.Add("Paid", typeof(bool));
+			table.Rows[1]["Paid"] = true;
+			grid.DataSource = null;
+			grid.DataSource = table;
+			UltraGridColumn paid = grid.DisplayLayout.Bands[0].Columns["Paid"];
+
+			// The column's setting wins over the band's, which wins over the layout's.
+			grid.DisplayLayout.Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+			grid.DisplayLayout.Bands[0].Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Never;
+			Drawn(grid).Dispose();
+			Assert.Null(Find<HeaderCheckBoxUIElement>(grid, e => true));
+			paid.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+			Drawn(grid).Dispose();
+			HeaderCheckBoxUIElement box = Find<HeaderCheckBoxUIElement>(grid, e => true);
+			Assert.Equal(CheckState.Indeterminate, box.CheckState);
+
+			grid.Click(Center(box));
+			Assert.Equal(new object[] { true, true, true }, table.Rows.Cast<DataRow>().Select(r => r["Paid"]));
+			grid.Click(Center(box));
+			Assert.Equal(new object[] { false, false, false }, table.Rows.Cast<DataRow>().Select(r => r["Paid"]));
+			Assert.Equal(CheckState.Unchecked, box.CheckState);
+
+			// Above the caption, the box makes the headers taller.
+			int height = paid.Header.Height;
+			paid.HeaderCheckBoxAlignment = HeaderCheckBoxAlignment.Top;
+			Assert.Equal(height + 13, paid.Header.Height);
+			Assert.Equal(height + 13, grid.DisplayLayout.Bands[0].Columns["Qty"].Header.Height);
+		}
+
+		[Fact]
 		public void TheHotTrackAppearancesFollowTheMouseOverRowsCellsAndHeaders()
 		{
 			DataTable table;

@@ -22,6 +22,22 @@ namespace Tests
 			for (int i = 0; i < rowCount; i++)
 				table.Rows.Add(i, "Item " + i, i * 2);
 
+			return Shown(table, out grid);
+		}
+
+		/// <summary>A shown form with a 300 x 200 grid bound to one row of eight columns (C0 to C7), wider than the grid.</summary>
+		private static Form ShownWide(out UltraGrid grid)
+		{
+			DataTable table = new DataTable("Wide");
+			for (int c = 0; c < 8; c++)
+				table.Columns.Add("C" + c, typeof(int));
+			table.Rows.Add(0, 1, 2, 3, 4, 5, 6, 7);
+
+			return Shown(table, out grid);
+		}
+
+		private static Form Shown(DataTable table, out UltraGrid grid)
+		{
 			Form form = new Form();
 			form.ClientSize = new Size(320, 220);
 			grid = new UltraGrid();
@@ -195,19 +211,10 @@ namespace Tests
 		[Fact]
 		public void ColumnsWiderThanTheGridScrollByTheBarTheKeysAndAMiddlePanWithTheRegionScrollEvents()
 		{
-			DataTable table = new DataTable("Wide");
-			for (int c = 0; c < 8; c++)
-				table.Columns.Add("C" + c, typeof(int));
-			table.Rows.Add(0, 1, 2, 3, 4, 5, 6, 7);
+			UltraGrid grid;
 
-			using (Form form = new Form())
+			using (ShownWide(out grid))
 			{
-				UltraGrid grid = new UltraGrid();
-				grid.Bounds = new Rectangle(0, 0, 300, 200);
-				form.Controls.Add(grid);
-				grid.DataSource = table;
-				form.Show();
-				grid.Focus();
 				ColScrollRegion csr = grid.DisplayLayout.ColScrollRegions[0];
 				bool cancel = true;
 				int before = 0, after = 0;
@@ -252,6 +259,45 @@ namespace Tests
 				Send(grid, 0x208, 0, point.Y << 16 | point.X + 60);
 				Assert.True(csr.Position > start);
 				Assert.Equal(-csr.Position, rowLeft());
+			}
+		}
+
+		[Fact]
+		public void FixedColumnsStayLeftOrRightWhileTheOthersScrollAndTheirPinsFixAndUnfixThem()
+		{
+			UltraGrid grid;
+
+			using (ShownWide(out grid))
+			{
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				ColScrollRegion csr = grid.DisplayLayout.ColScrollRegions[0];
+				grid.DisplayLayout.UseFixedHeaders = true;
+				band.Columns["C3"].Header.Fixed = true;
+				band.Columns["C7"].Header.Fixed = true;
+				band.Columns["C7"].Header.FixOnRight = true;
+				UIElement main = grid.DisplayLayout.GetUIElement(true);
+				Func<string, Rectangle> cell = key => { grid.Refresh(); return main.GetDescendant(typeof(RowUIElementBase)).GetDescendant(typeof(CellUIElement), band.Columns[key]).Rect; };
+				Func<string, UIElement> header = key => main.GetDescendant(typeof(HeaderUIElement), band.Columns[key].Header);
+				Func<string, UIElement> pin = key => header(key).GetDescendant(typeof(FixedHeaderIndicatorUIElement));
+
+				// C3 shows first, after the row selectors, and C7 at the right of the region; scrolled, both stay while C0 moves left.
+				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
+				Assert.Equal(csr.ClippedExtent, header("C7").Rect.Right);
+				int c0 = cell("C0").X, c7 = cell("C7").X;
+				csr.Position = 60;
+				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
+				Assert.Equal(csr.ClippedExtent, header("C7").Rect.Right);
+				Assert.Equal(c7, cell("C7").X);
+				Assert.Equal(c0 - 60, cell("C0").X);
+				Assert.Same(band.Columns["C3"].Header, ((HeaderUIElement)main.ElementFromPoint(new Point(band.RowSelectorExtent + 5, 5)).GetAncestor(typeof(HeaderUIElement))).Header);
+
+				// A click on C3's pin unfixes it and it scrolls back into its place; one on C0's fixes C0 at the left.
+				Click(grid, new Point(pin("C3").Rect.X + 6, pin("C3").Rect.Y + 8));
+				Assert.False(band.Columns["C3"].Header.Fixed);
+				Assert.Equal(cell("C2").Right, cell("C3").X);
+				Click(grid, new Point(pin("C0").Rect.X + 6, pin("C0").Rect.Y + 8));
+				Assert.True(band.Columns["C0"].Header.Fixed);
+				Assert.Equal(band.RowSelectorExtent, cell("C0").X);
 			}
 		}
 

@@ -124,6 +124,8 @@ namespace Infragistics.Win.UltraWinGrid
 		FilterOperatorsValueList,
 		FilterUIProvider,
 		FilterUIType,
+		FixOnRight,
+		Fixed,
 		FixedHeaderIndicator,
 		FixedRowAnimationStyle,
 		FixedRowIndicator,

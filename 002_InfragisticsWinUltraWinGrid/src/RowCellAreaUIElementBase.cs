@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UltraGridRow row = this.Row;
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
-			int left = this.Rect.Left;
+			ColScrollRegion csr = (ColScrollRegion)this.GetContext( typeof( ColScrollRegion ), true );
 			int top = 0;
 
 			oldElems.AddRange( this.ChildElements );
@@ -30,15 +30,17 @@ namespace Infragistics.Win.UltraWinGrid
 			// A card shows its cells one below the other, leaving out those its style doesn't show.
 			bool card = this.Parent.Parent is CardAreaUIElement;
 
-			foreach ( ColumnHeader header in row.Band.OrderedColumnHeaders )
+			foreach ( System.Collections.Generic.KeyValuePair<HeaderBase, int> placed in row.Band.GetHeadersInDrawOrder( csr, row.Band.OrderedColumnHeaders ) )
 			{
+				HeaderBase header = placed.Key;
+				int left = this.Rect.Left + placed.Value;
+
 				if ( card && !header.Column.ShouldCellValueBeDisplayedInCard( row ) )
 					continue;
 
 				// A merged cell's element shows alone over the cells of its rows.
 				if ( null != header.Column.GetMergedCell( row ) )
 				{
-					left += header.Column.Width;
 					top += row.Band.RowHeightResolved;
 					continue;
 				}
@@ -56,11 +58,16 @@ namespace Infragistics.Win.UltraWinGrid
 					continue;
 				cell.DirtyChildElements( );
 				this.ChildElements.Add( cell );
-				left += header.Column.Width;
 				top += row.Band.RowHeightResolved;
 			}
 
 			oldElems.DisposeElements( );
+		}
+
+		/// <summary>Under fixed headers the unfixed cells scroll, cut off at the area's edges.</summary>
+		protected override bool ClipChildren
+		{
+			get { return this.Row.Band.UseFixedHeaders; }
 		}
 
 		/// <summary>The cell's part of the column's slice of the row: inside the row's borders, at the column's level, less the cell spacing.</summary>

@@ -16,6 +16,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private FixedHeaderIndicator fixedHeaderIndicator;
 		private FixedRowIndicator fixedRowIndicator;
 		private FixedRowStyle fixedRowStyle;
+		private HeaderCheckBoxAlignment headerCheckBoxAlignment;
+		private HeaderCheckBoxSynchronization headerCheckBoxSynchronization;
+		private HeaderCheckBoxVisibility headerCheckBoxVisibility;
 		private HeaderClickAction headerClickAction;
 		private HeaderPlacement headerPlacement;
 		private DefaultableBoolean hiddenWhenGroupBy;
@@ -63,6 +66,15 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case "FixedRowStyle":
 						this.fixedRowStyle = (FixedRowStyle)Utils.DeserializeProperty( entry, typeof( FixedRowStyle ), this.fixedRowStyle );
+						break;
+					case "HeaderCheckBoxAlignment":
+						this.headerCheckBoxAlignment = (HeaderCheckBoxAlignment)Utils.DeserializeProperty( entry, typeof( HeaderCheckBoxAlignment ), this.headerCheckBoxAlignment );
+						break;
+					case "HeaderCheckBoxSynchronization":
+						this.headerCheckBoxSynchronization = (HeaderCheckBoxSynchronization)Utils.DeserializeProperty( entry, typeof( HeaderCheckBoxSynchronization ), this.headerCheckBoxSynchronization );
+						break;
+					case "HeaderCheckBoxVisibility":
+						this.headerCheckBoxVisibility = (HeaderCheckBoxVisibility)Utils.DeserializeProperty( entry, typeof( HeaderCheckBoxVisibility ), this.headerCheckBoxVisibility );
 						break;
 					case "HeaderClickAction":
 						this.headerClickAction = (HeaderClickAction)Utils.DeserializeProperty( entry, typeof( HeaderClickAction ), this.headerClickAction );
@@ -144,6 +156,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.fixedRowStyle )
 				Utils.SerializeProperty( info, "FixedRowStyle", this.fixedRowStyle );
+
+			if ( 0 != (int)this.headerCheckBoxAlignment )
+				Utils.SerializeProperty( info, "HeaderCheckBoxAlignment", this.headerCheckBoxAlignment );
+
+			if ( 0 != (int)this.headerCheckBoxSynchronization )
+				Utils.SerializeProperty( info, "HeaderCheckBoxSynchronization", this.headerCheckBoxSynchronization );
+
+			if ( 0 != (int)this.headerCheckBoxVisibility )
+				Utils.SerializeProperty( info, "HeaderCheckBoxVisibility", this.headerCheckBoxVisibility );
 
 			if ( 0 != (int)this.headerClickAction )
 				Utils.SerializeProperty( info, "HeaderClickAction", this.headerClickAction );
@@ -257,7 +278,64 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal FixedHeaderIndicator FixedHeaderIndicatorResolved( UltraGridBand band )
 		{
-			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.None );
+			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.Button );
+		}
+
+		/// <summary>Where each column header shows its check box.</summary>
+		public HeaderCheckBoxAlignment HeaderCheckBoxAlignment
+		{
+			get { return this.headerCheckBoxAlignment; }
+			set
+			{
+				if ( this.headerCheckBoxAlignment != value )
+				{
+					this.headerCheckBoxAlignment = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxAlignment );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxAlignment HeaderCheckBoxAlignmentResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerCheckBoxAlignment, HeaderCheckBoxAlignment.Left );
+		}
+
+		/// <summary>Which rows a header check box checks: those under the header, or all the band's.</summary>
+		public HeaderCheckBoxSynchronization HeaderCheckBoxSynchronization
+		{
+			get { return this.headerCheckBoxSynchronization; }
+			set
+			{
+				if ( this.headerCheckBoxSynchronization != value )
+				{
+					this.headerCheckBoxSynchronization = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxSynchronization );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxSynchronization HeaderCheckBoxSynchronizationResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerCheckBoxSynchronization, HeaderCheckBoxSynchronization.RowsCollection );
+		}
+
+		/// <summary>Whether column headers show a check box that checks or unchecks their column's cells.</summary>
+		public HeaderCheckBoxVisibility HeaderCheckBoxVisibility
+		{
+			get { return this.headerCheckBoxVisibility; }
+			set
+			{
+				if ( this.headerCheckBoxVisibility != value )
+				{
+					this.headerCheckBoxVisibility = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxVisibility );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxVisibility HeaderCheckBoxVisibilityResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerCheckBoxVisibility, HeaderCheckBoxVisibility.Never );
 		}
 
 		/// <summary>Whether the row selectors of the top rows show a button that fixes or unfixes the row; by default none.</summary>
@@ -450,6 +528,9 @@ namespace Infragistics.Win.UltraWinGrid
 			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
 			this.fixedRowIndicator = source.fixedRowIndicator;
 			this.fixedRowStyle = source.fixedRowStyle;
+			this.headerCheckBoxAlignment = source.headerCheckBoxAlignment;
+			this.headerCheckBoxSynchronization = source.headerCheckBoxSynchronization;
+			this.headerCheckBoxVisibility = source.headerCheckBoxVisibility;
 			this.headerClickAction = source.headerClickAction;
 			this.headerPlacement = source.headerPlacement;
 			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;
