@@ -27,10 +27,16 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ChildElements.Clear( );
 			Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection dims = row.Band.UseRowLayoutResolved ? row.GetLayoutItemDimensions( ) : null;
 
+			// A card shows its cells one below the other, leaving out those its style doesn't show.
+			bool card = this.Parent.Parent is CardAreaUIElement;
+
 			foreach ( System.Collections.Generic.KeyValuePair<HeaderBase, int> placed in row.Band.GetHeadersInDrawOrder( csr, row.Band.OrderedColumnHeaders ) )
 			{
 				HeaderBase header = placed.Key;
 				int left = this.Rect.Left + placed.Value;
+
+				if ( card && !header.Column.ShouldCellValueBeDisplayedInCard( row ) )
+					continue;
 
 				// A merged cell's element shows alone over the cells of its rows.
 				if ( null != header.Column.GetMergedCell( row ) )
@@ -42,7 +48,7 @@ namespace Infragistics.Win.UltraWinGrid
 				CellUIElementBase cell = this.CreateCellUIElement( oldElems );
 				cell.InitializeCell( header.Column, row );
 				Rectangle itemRect;
-				if ( row.Band.CardView )
+				if ( card )
 					cell.Rect = new Rectangle( this.Rect.Left, this.Rect.Top + top, this.Rect.Width, row.Band.RowHeightResolved );
 				else if ( null == dims )
 					cell.Rect = GetCellRect( header.Column, row, new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height ) );

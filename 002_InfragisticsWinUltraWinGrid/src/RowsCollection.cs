@@ -57,6 +57,9 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band.Layout; }
 		}
 
+		/// <summary>The first card the rows' card area shows, where its card scroll bar stands.</summary>
+		internal int FirstCardIndex { get; set; }
+
 		/// <summary>The rows shown: the group-by rows where the band's rows are grouped, else the data rows.</summary>
 		private List<UltraGridRow> Rows
 		{
