@@ -65,6 +65,13 @@ namespace Tests
 			return bitmap;
 		}
 
+		/// <summary>The colour the grid draws just inside the element's top right corner.</summary>
+		internal static Color ColourAt(UltraGrid grid, UIElement element)
+		{
+			using (Bitmap bitmap = Draw(grid))
+				return bitmap.GetPixel(element.Rect.Right - 3, element.Rect.Top + 3);
+		}
+
 		/// <summary>How many pixels of the rectangle are darker than the control colour.</summary>
 		private static int DarkPixels(Bitmap bitmap, Rectangle rect)
 		{
@@ -280,6 +287,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void MergedLabelsStandOnceBeforeTheCardsAndVariableHeightCardsLeaveOutEmptyCells()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			((DataSet)grid.DataSource).Tables["Orders"].Rows[1]["Customer"] = DBNull.Value;
+			band.RowLayoutStyle = RowLayoutStyle.CardView;
+			band.CardSettings.Style = CardStyle.MergedLabels;
+			band.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+
+			// The template add-row is a row of its own below the cards, not a second card area.
+			CardAreaUIElement area = Assert.Single(All<CardAreaUIElement>(grid));
+			CardLabelAreaUIElement labels = Assert.Single(All(area, new List<CardLabelAreaUIElement>()));
+			List<RowUIElement> cards = All(area, new List<RowUIElement>());
+			Assert.Equal(new[] { "Id", "Customer" }, Texts<HeaderUIElement>(labels));
+			Assert.True(labels.Rect.Right <= cards[0].Rect.Left && cards[0].Rect.Height == cards[1].Rect.Height);
+			Assert.True(cards[0].Rect.Bottom <= Assert.Single(All<RowUIElement>(grid).FindAll(r => r.Row.IsTemplateAddRow)).Rect.Top);
+
+			// Each card has its labels again, and the card whose Customer is empty shows neither its cell nor its label.
+			band.CardSettings.Style = CardStyle.VariableHeight;
+			cards = All(Painted(grid), new List<RowUIElement>());
+			Assert.Equal(new[] { "Id", "Customer", "1", "Cedar" }, Texts<TextUIElement>(cards[0]));
+			Assert.Equal(new[] { "Id", "2" }, Texts<TextUIElement>(cards[1]));
+			Assert.True(cards[1].Rect.Height < cards[0].Rect.Height);
+		}
+
+		[Fact]
 		public void ACardViewBandWithASummaryAndEmptyRowsDrawsItsCardsAboveTheFooter()
 		{
 			UltraGrid grid = ShownGrid();
@@ -373,6 +406,66 @@ namespace Tests
 			grid.DisplayLayout.Override.MergedCellStyle = MergedCellStyle.Never;
 			Assert.Empty(All<MergedCellUIElement>(grid));
 			form.Close();
+		}
+
+		[Fact]
+		public void AppearancesShowFromTheColumnOverTheBandsAndLayoutsOverridesAndAChangeRepaints()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridLayout layout = grid.DisplayLayout;
+			UltraGridBand orders = layout.Bands[0];
+			layout.Appearance.BackColor = Color.Navy;
+			layout.Override.CellAppearance = layout.Appearances.Add("Shared");
+			layout.Appearances["shared"].BackColor = Color.Yellow;
+			orders.Override.CellAppearance.BackColor = Color.Lime;
+			orders.Columns["Customer"].CellAppearance.BackColor = Color.Red;
+			grid.Rows[0].Expanded = true;
+			Func<string, Color> cellColour = key => ColourAt(grid, All<CellUIElement>(grid).Find(c => key == c.Column.Key));
+
+			Assert.Equal(Color.Lime.ToArgb(), cellColour("Id").ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), cellColour("Customer").ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), cellColour("Item").ToArgb());
+			using (Bitmap bitmap = Draw(grid))
+				Assert.Equal(Color.Navy.ToArgb(), bitmap.GetPixel(grid.Width / 2, grid.Height - 5).ToArgb());
+
+			Painted(grid);
+			layout.Appearances["Shared"].BackColor = Color.Orange;
+			Painted(grid);
+			Assert.Equal(Color.Orange.ToArgb(), cellColour("Item").ToArgb());
+			orders.Columns["Customer"].CellAppearance.BackColor = Color.Purple;
+			Painted(grid);
+			Assert.Equal(Color.Purple.ToArgb(), cellColour("Customer").ToArgb());
+
+			int height = All<HeaderUIElement>(grid)[0].Rect.Height;
+			layout.Appearance.FontData = new FontData { SizeInPoints = 20 };
+			Assert.True(All(Painted(grid), new List<HeaderUIElement>())[0].Rect.Height > height, "the headers take the layout's larger font");
+		}
+
+		[Fact]
+		public void TheActiveCellIsFramedAtTheOverridesThicknessInTheActiveCellAppearancesBorderColour()
+		{
+			UltraGrid grid = ShownGrid();
+			Func<string, int> redPixels = key =>
+			{
+				Rectangle rect = All<CellUIElement>(grid).Find(c => grid.Rows[0] == c.Row && key == c.Column.Key).Rect;
+				int red = 0;
+
+				using (Bitmap bitmap = Draw(grid))
+					for (int x = rect.Left; x < rect.Right; x++)
+						for (int y = rect.Top; y < rect.Bottom; y++)
+							red += Color.Red.ToArgb() == bitmap.GetPixel(x, y).ToArgb() ? 1 : 0;
+
+				return red;
+			};
+
+			grid.DisplayLayout.Override.ActiveCellAppearance.BorderColor = Color.Red;
+			grid.ActiveCell = grid.Rows[0].Cells["Customer"];
+			int thin = redPixels("Customer");
+			Assert.True(thin > 40, "a one pixel frame in the border colour");
+
+			grid.DisplayLayout.Bands[0].Override.ActiveCellBorderThickness = 3;
+			Assert.True(redPixels("Customer") > 2 * thin, "a three pixel frame");
+			Assert.Equal(0, redPixels("Id"));
 		}
 
 		[Fact]

@@ -13,6 +13,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private string caption;
 		private bool hidden;
 		private FixedHeaderIndicator fixedHeaderIndicator = FixedHeaderIndicator.Default;
+		private bool isFixed;
+		private bool fixOnRight;
+		private AppearanceHolder appearanceHolder;
 
 		protected HeaderBase( )
 		{
@@ -33,6 +36,12 @@ namespace Infragistics.Win.UltraWinGrid
 					case "FixedHeaderIndicator":
 						this.fixedHeaderIndicator = (FixedHeaderIndicator)Utils.DeserializeProperty( entry, typeof( FixedHeaderIndicator ), this.fixedHeaderIndicator );
 						break;
+					case "Fixed":
+						this.isFixed = (bool)Utils.DeserializeProperty( entry, typeof( bool ), false );
+						break;
+					case "FixOnRight":
+						this.fixOnRight = (bool)Utils.DeserializeProperty( entry, typeof( bool ), false );
+						break;
 					case "Tag":
 						this.DeserializeTag( entry );
 						break;
@@ -50,6 +59,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( FixedHeaderIndicator.Default != this.fixedHeaderIndicator )
 				Utils.SerializeProperty( info, "FixedHeaderIndicator", this.fixedHeaderIndicator );
+
+			if ( this.isFixed )
+				Utils.SerializeProperty( info, "Fixed", this.isFixed );
+
+			if ( this.fixOnRight )
+				Utils.SerializeProperty( info, "FixOnRight", this.fixOnRight );
 
 			this.SerializeTag( info );
 		}
@@ -123,7 +138,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>True for the first header that shows in its band.</summary>
 		public abstract bool FirstItem { get; }
 
-		/// <summary>The height of the header's caption with its borders; 0 outside a band.</summary>
+		/// <summary>The height of the header's caption with its borders (and a column's with the band's check boxes above or below captions); 0 outside a band.</summary>
 		public int Height
 		{
 			get
@@ -133,7 +148,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 				AppearanceData appData = new AppearanceData( );
 				this.ResolveAppearance( ref appData );
-				return this.Band.Layout.CalculateFontSize( ref appData, this.Caption, this.TextOrientationResolved ).Height + 2 * this.Band.HeaderBorderThickness;
+				int checkBoxHeight = null != this.Column && this.Band.ContainsColumnWithVisibleHeaderCheckBoxOnTopOrBottom ? this.Band.GetHeaderCheckBoxSize( GlyphType.None, null ).Height : 0;
+				return this.Band.Layout.CalculateFontSize( ref appData, this.Caption, this.TextOrientationResolved ).Height + 2 * this.Band.HeaderBorderThickness + checkBoxHeight;
 			}
 		}
 
@@ -143,9 +159,39 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.FirstItem && !this.Band.CardView && !this.Band.UseRowLayoutResolved ? this.Band.RowSelectorExtent : 0; }
 		}
 
-		/// <summary>Headers have no appearance of their own until appearances come in, so the grid's font applies.</summary>
+		/// <summary>The header's look: the override's ActiveCellColumnHeaderAppearance on the active cell's column, the header's Appearance, the override's HeaderAppearance, then the layout's.</summary>
 		internal void ResolveAppearance( ref AppearanceData appData, AppearancePropFlags flags )
 		{
+			UltraGridBand band = this.Band;
+			UltraGridCell activeCell = null == band || null == band.Layout.Grid ? null : band.Layout.Grid.ActiveCell;
+
+			if ( null != activeCell && null != this.Column && activeCell.Column == this.Column )
+				UltraGridOverride.ResolveAppearance( band, PropertyIds.ActiveCellColumnHeaderAppearance, ref appData, ref flags );
+
+			if ( null != this.appearanceHolder && this.appearanceHolder.HasAppearance )
+				this.appearanceHolder.RootAppearance.MergeData( ref appData, ref flags );
+
+			if ( null == band )
+				return;
+
+			UltraGridOverride.ResolveAppearance( band, PropertyIds.HeaderAppearance, ref appData, ref flags );
+			band.Layout.ResolveAppearance( ref appData, ref flags, false );
+		}
+
+		/// <summary>The header's look, over the override's HeaderAppearance.</summary>
+		public Appearance Appearance
+		{
+			get { return this.AppearanceHolder.Appearance; }
+			set
+			{
+				this.AppearanceHolder.Appearance = value;
+				this.NotifyPropChange( PropertyIds.Appearance );
+			}
+		}
+
+		private AppearanceHolder AppearanceHolder
+		{
+			get { return this.appearanceHolder ?? ( this.appearanceHolder = new AppearanceHolder( ( sender, e ) => this.NotifyPropChange( PropertyIds.Appearance, e.ChangeInfo ) ) ); }
 		}
 
 		internal void ResolveAppearance( ref AppearanceData appData )
@@ -210,10 +256,49 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The header's width.</summary>
 		public abstract int Extent { get; }
 
-		/// <summary>Headers are not fixed, so none is fixed on the right.</summary>
+		/// <summary>Under the layout's UseFixedHeaders, keeps the header's column (or group) in view while the others scroll: at the left, or at the right with FixOnRight.</summary>
+		public bool Fixed
+		{
+			get { return this.isFixed; }
+			set
+			{
+				if ( this.isFixed != value )
+				{
+					this.isFixed = value;
+					this.NotifyPropChange( PropertyIds.Fixed );
+				}
+			}
+		}
+
+		/// <summary>Keeps a fixed header at the right of the region instead of the left.</summary>
+		public bool FixOnRight
+		{
+			get { return this.fixOnRight; }
+			set
+			{
+				if ( this.fixOnRight != value )
+				{
+					this.fixOnRight = value;
+					this.NotifyPropChange( PropertyIds.FixOnRight );
+				}
+			}
+		}
+
+		/// <summary>The header whose Fixed and FixOnRight apply: a column's group header where groups show, else this one.</summary>
+		internal virtual HeaderBase FixingHeader
+		{
+			get { return this; }
+		}
+
 		internal bool FixOnRightResolved
 		{
-			get { return false; }
+			get { return this.FixingHeader.fixOnRight; }
+		}
+
+		/// <summary>Where the header stays under fixed headers; None where it scrolls.</summary>
+		internal FixedState FixedState
+		{
+			get { return null == this.Band || ! this.Band.IsHeaderFixed( null, this ) ? FixedState.None : this.FixOnRightResolved ? FixedState.Right : FixedState.Left; }
 		}
 
 		/// <summary>How the header may be used; a column header follows its column's cell activation.</summary>
@@ -225,7 +310,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The header's left in the grid's client area, less its row selector where it has one and that is asked for.</summary>
 		internal int GetOnScreenOrigin( ColScrollRegion csr, bool includeRowSelector )
 		{
-			int x = csr.Origin - csr.Position + this.Band.GetOrigin( BandOrigin.RowCellArea );
+			int x = csr.Origin - csr.Position + this.Band.GetOrigin( BandOrigin.RowCellArea ) + this.Band.GetFixedHeaders_OriginDelta( csr ) - this.Band.GetFixedHeaders_HeaderDelta( csr, this );
 
 			foreach ( HeaderBase header in this.Band.OrderedHeaders )
 			{

@@ -22,8 +22,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 0 != ( this.HeaderState & UIElementButtonState.MouseDown ) || null == this.Header.Band ? base.BorderStyle : this.Header.Band.BorderStyleHeaderResolved; }
 		}
 
+		/// <summary>The header's look: the override's HotTrackHeaderAppearance while the mouse is over it, then the header's own.</summary>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
+			HeaderUIElement hot = GridUtils.GetHotTrackedElement( this, typeof( HeaderUIElement ) ) as HeaderUIElement;
+
+			if ( null != hot && hot.Header == this.Header && null != this.Header.Band )
+				UltraGridOverride.ResolveAppearance( this.Header.Band, PropertyIds.HotTrackHeaderAppearance, ref appearance, ref requestedProps );
+
 			this.Header.ResolveAppearance( ref appearance, requestedProps );
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
@@ -48,6 +54,18 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>Set when a drag of the header has been started from elsewhere.</summary>
 		internal bool startDragging;
+
+		protected override void OnMouseEnter( )
+		{
+			base.OnMouseEnter( );
+			RowCellAreaUIElementBase.OnMouseEnterLeaveHelper( this, true );
+		}
+
+		protected override void OnMouseLeave( )
+		{
+			base.OnMouseLeave( );
+			RowCellAreaUIElementBase.OnMouseEnterLeaveHelper( this, false );
+		}
 
 		internal void InternalInitAppearance( ref AppearanceData appData, ref AppearancePropFlags flags )
 		{
@@ -114,44 +132,87 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected override void PositionChildElements( )
 		{
-			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( TextUIElement ), true );
-			SortIndicatorUIElement sortIndicator = (SortIndicatorUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( SortIndicatorUIElement ), true );
-			UIElement filterButton = UIElement.ExtractExistingElement( this.childElementsCollection, typeof( FilterDropDownButtonUIElement ), true );
+			HeaderBase header = this.Header;
+			UltraGridBand band = header.Band;
+			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
 			Rectangle rect = this.RectInsideBorders;
 
+			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
 
 			// The first header also spans the row selectors.
-			rect.X += this.Header.RowSelectorExtent;
-			rect.Width -= this.Header.RowSelectorExtent;
+			rect.X += header.RowSelectorExtent;
+			rect.Width -= header.RowSelectorExtent;
 
-			SortIndicator sort = this.Header.SortIndicator;
-
-			if ( SortIndicator.Ascending == sort || SortIndicator.Descending == sort )
+			if ( null != header.Column && header.Column.HeaderCheckBoxVisible )
 			{
-				if ( null == sortIndicator )
-					sortIndicator = new SortIndicatorUIElement( this );
-
-				rect.Width -= SortIndicatorUIElement.SORTIND_WIDTH;
-				sortIndicator.Rect = new Rectangle( rect.Right, rect.Y, SortIndicatorUIElement.SORTIND_WIDTH, rect.Height );
-				this.ChildElements.Add( sortIndicator );
+				Size size = band.GetHeaderCheckBoxSize( GlyphType.None, this );
+				HeaderCheckBoxAlignment alignment = header.Column.HeaderCheckBoxAlignmentResolved;
+				this.AddChild( oldElems, typeof( HeaderCheckBoxUIElement ), ref rect, alignment, HeaderCheckBoxAlignment.Top == alignment || HeaderCheckBoxAlignment.Bottom == alignment ? size.Height : size.Width + 3 );
 			}
 
-			if ( this.Header.HasFilterIcons )
-			{
-				int width = this.Header.Band.FilterDropdownButtonWidth;
-				rect.Width -= width;
-				filterButton = filterButton ?? new FilterDropDownButtonUIElement( this );
-				filterButton.Rect = new Rectangle( rect.Right, rect.Y, width, rect.Height );
-				this.ChildElements.Add( filterButton );
-			}
+			if ( SortIndicator.Ascending == header.SortIndicator || SortIndicator.Descending == header.SortIndicator )
+				this.AddChild( oldElems, typeof( SortIndicatorUIElement ), ref rect, HeaderCheckBoxAlignment.Right, SortIndicatorUIElement.SORTIND_WIDTH );
 
-			if ( null == text )
-				text = new TextUIElement( this, null );
+			if ( header.HasFilterIcons )
+				this.AddChild( oldElems, typeof( FilterDropDownButtonUIElement ), ref rect, HeaderCheckBoxAlignment.Right, band.FilterDropdownButtonWidth );
 
-			text.Text = this.Header.Caption;
+			if ( header.AllowSwapping && header is ColumnHeader )
+				this.AddChild( oldElems, typeof( SwapDropDownButtonUIElement ), ref rect, HeaderCheckBoxAlignment.Right, band.SwapDropDownButtonWidth );
+
+			if ( band.UseFixedHeaders && FixedHeaderIndicator.Button == header.FixedHeaderIndicatorResolved )
+				this.AddChild( oldElems, typeof( FixedHeaderIndicatorUIElement ), ref rect, HeaderCheckBoxAlignment.Right, header.Column == null ? SortIndicatorUIElement.SORTIND_WIDTH : header.Column.FixedHeaderIndicatorWidth );
+
+			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( oldElems, typeof( TextUIElement ), true ) ?? new TextUIElement( this, null );
+			text.Text = header.Caption;
 			text.Rect = Rectangle.Inflate( rect, -1, 0 );
 			this.ChildElements.Add( text );
+			oldElems.DisposeElements( );
+		}
+
+		/// <summary>Under fixed headers an unfixed header scrolling left is cut off at the row selectors, which stay in place.</summary>
+		protected override bool ClipSelf
+		{
+			get { return this.Parent is BandHeadersUIElement && this.Header.Band.UseFixedHeaders && FixedState.None == this.Header.FixedState; }
+		}
+
+		public override Region Region
+		{
+			get { return new Region( Rectangle.FromLTRB( this.Parent.Rect.Left + this.Header.Band.RowSelectorExtent, this.Rect.Top, this.Rect.Right, this.Rect.Bottom ) ); }
+		}
+
+		/// <summary>Adds the element of the type (the one shown before, else a new one) in a strip of the size cut from the side of rect given.</summary>
+		private void AddChild( UIElementsCollection oldElems, System.Type type, ref Rectangle rect, HeaderCheckBoxAlignment side, int size )
+		{
+			UIElement element = UIElement.ExtractExistingElement( oldElems, type, true ) ?? (UIElement)System.Activator.CreateInstance( type, this );
+			Rectangle strip = rect;
+
+			switch ( side )
+			{
+				case HeaderCheckBoxAlignment.Left:
+					strip.Width = size;
+					rect.X += size;
+					rect.Width -= size;
+					break;
+				case HeaderCheckBoxAlignment.Right:
+					rect.Width -= size;
+					strip.X = rect.Right;
+					strip.Width = size;
+					break;
+				case HeaderCheckBoxAlignment.Top:
+					strip.Height = size;
+					rect.Y += size;
+					rect.Height -= size;
+					break;
+				default:
+					rect.Height -= size;
+					strip.Y = rect.Bottom;
+					strip.Height = size;
+					break;
+			}
+
+			element.Rect = strip;
+			this.ChildElements.Add( element );
 		}
 
 		protected override void OnClick( )
@@ -159,19 +220,43 @@ namespace Infragistics.Win.UltraWinGrid
 			this.sortClickPending = true;
 		}
 
-		/// <summary>A left press on a column chooser's header keeps the mouse, so that a drag can carry its column to the source grid.</summary>
+		/// <summary>Where the last left press on the header was.</summary>
+		private Point pressPoint;
+
+		/// <summary>A left press on a column chooser's header, or on a grid's column header off its edge, keeps the mouse, so that a drag can carry its column.</summary>
 		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
-			if ( this.IsColumnChooserHeader && MouseButtons.Left == e.Button )
+			if ( MouseButtons.Left == e.Button && ( this.IsColumnChooserHeader || ! adjustableArea && this.Header is ColumnHeader ) )
+			{
 				captureMouseForElement = this;
+				this.pressPoint = e.Location;
+			}
 
 			return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
 		}
 
-		/// <summary>Dragging a column chooser's header carries its column (or the drag the chooser started) to the source grid's header under the mouse.</summary>
+		/// <summary>Dragging a column chooser's header carries its column (or the drag the chooser started) to the source grid's header under the mouse; a grid's own header, once moved a few pixels, to a header or the group-by box of its grid.</summary>
 		protected override void OnMouseMove( MouseEventArgs e )
 		{
 			ColumnChooserGrid chooser = this.Control as ColumnChooserGrid;
+			UltraGrid owner = this.Control as UltraGrid;
+
+			if ( null == chooser && null != owner && MouseButtons.Left == e.Button && this.HasCapture && this.Header is ColumnHeader )
+			{
+				if ( this.sortClickPending && ( System.Math.Abs( e.X - this.pressPoint.X ) > 3 || System.Math.Abs( e.Y - this.pressPoint.Y ) > 3 ) )
+				{
+					DragStrategyColumn drag = new DragStrategyColumn( this.Header.Band, owner );
+					drag.DragItems.Add( (ColumnHeader)this.Header );
+					owner.DragEffect.Setup( drag );
+					this.sortClickPending = false;
+					this.startDragging = true;
+				}
+
+				if ( this.startDragging )
+					owner.DragEffect.DragMove( e.Location );
+
+				return;
+			}
 
 			if ( null == chooser || ! this.IsColumnChooserHeader || MouseButtons.Left != e.Button )
 				return;

@@ -1395,7 +1395,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private XsdConstraintFlags xsdSuppliedConstraints = XsdConstraintFlags.None;
 
 		// Appearances are a later issue's; saved layouts carry them through these holders.
-		private object cellAppearanceHolder;
+		private AppearanceHolder cellAppearanceHolder;
 		private object cellButtonAppearanceHolder;
 		private object maskLiteralsAppearanceHolder;
 		private object formulaErrorAppearanceHolder;
@@ -1501,7 +1501,7 @@ namespace Infragistics.Win.UltraWinGrid
 						this.mergedCellEvaluator = entry.Value;
 						break;
 					case "CellAppearanceHolder":
-						this.cellAppearanceHolder = entry.Value;
+						this.CellAppearanceHolder.Appearance = ((AppearanceHolder)entry.Value).RootAppearance;
 						break;
 					case "CellButtonAppearanceHolder":
 						this.cellButtonAppearanceHolder = entry.Value;
@@ -1965,10 +1965,78 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return SortIndicatorUIElement.SORTIND_WIDTH; }
 		}
 
-		/// <summary>Header check boxes come in a later issue; no header shows one yet.</summary>
+		/// <summary>True when the header shows its check box beside the caption.</summary>
 		internal bool ContainsVisibleHeaderCheckBoxOnLeftOrRight
 		{
-			get { return false; }
+			get { return this.HeaderCheckBoxVisible && ( HeaderCheckBoxAlignment.Left == this.HeaderCheckBoxAlignmentResolved || HeaderCheckBoxAlignment.Right == this.HeaderCheckBoxAlignmentResolved ); }
+		}
+
+		internal bool HeaderCheckBoxVisible
+		{
+			get { return HeaderCheckBoxVisibility.Always == this.HeaderCheckBoxVisibilityResolved; }
+		}
+
+		private HeaderCheckBoxAlignment headerCheckBoxAlignment;
+
+		/// <summary>Where the header shows its check box; Default takes the override's.</summary>
+		public HeaderCheckBoxAlignment HeaderCheckBoxAlignment
+		{
+			get { return this.headerCheckBoxAlignment; }
+			set
+			{
+				if ( this.headerCheckBoxAlignment != value )
+				{
+					this.headerCheckBoxAlignment = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxAlignment );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxAlignment HeaderCheckBoxAlignmentResolved
+		{
+			get { return HeaderCheckBoxAlignment.Default != this.headerCheckBoxAlignment ? this.headerCheckBoxAlignment : this.band.Override.HeaderCheckBoxAlignmentResolved( this.band ); }
+		}
+
+		private HeaderCheckBoxSynchronization headerCheckBoxSynchronization;
+
+		/// <summary>Which rows the header's check box checks; Default takes the override's.</summary>
+		public HeaderCheckBoxSynchronization HeaderCheckBoxSynchronization
+		{
+			get { return this.headerCheckBoxSynchronization; }
+			set
+			{
+				if ( this.headerCheckBoxSynchronization != value )
+				{
+					this.headerCheckBoxSynchronization = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxSynchronization );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxSynchronization HeaderCheckBoxSynchronizationResolved
+		{
+			get { return HeaderCheckBoxSynchronization.Default != this.headerCheckBoxSynchronization ? this.headerCheckBoxSynchronization : this.band.Override.HeaderCheckBoxSynchronizationResolved( this.band ); }
+		}
+
+		private HeaderCheckBoxVisibility headerCheckBoxVisibility;
+
+		/// <summary>Whether the header shows a check box that checks or unchecks the column's cells; Default takes the override's.</summary>
+		public HeaderCheckBoxVisibility HeaderCheckBoxVisibility
+		{
+			get { return this.headerCheckBoxVisibility; }
+			set
+			{
+				if ( this.headerCheckBoxVisibility != value )
+				{
+					this.headerCheckBoxVisibility = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxVisibility );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxVisibility HeaderCheckBoxVisibilityResolved
+		{
+			get { return HeaderCheckBoxVisibility.Default != this.headerCheckBoxVisibility ? this.headerCheckBoxVisibility : this.band.Override.HeaderCheckBoxVisibilityResolved( this.band ); }
 		}
 
 		internal FilterOperatorLocation FilterOperatorLocationResolved
@@ -2401,9 +2469,42 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Appearance holders
 
-		/// <summary>Columns have no appearance of their own until appearances come in, so the grid's font applies.</summary>
+		/// <summary>The look of the column's cells in no particular state: the column's CellAppearance, the override's, the rows' (unless context.IsCellOnly), then the layout's.</summary>
 		internal void ResolveAppearance( ref AppearanceData appData, ref ResolveAppearanceContext context )
 		{
+			if ( null != this.cellAppearanceHolder && this.cellAppearanceHolder.HasAppearance )
+				this.cellAppearanceHolder.RootAppearance.MergeData( ref appData, ref context.UnresolvedProps );
+
+			if ( null == this.band )
+				return;
+
+			UltraGridOverride.ResolveAppearance( this.band, PropertyIds.CellAppearance, ref appData, ref context.UnresolvedProps );
+
+			if ( ! context.IsCellOnly )
+			{
+				if ( null != context.Row && context.Row.IsAlternate )
+					UltraGridOverride.ResolveAppearance( this.band, PropertyIds.RowAlternateAppearance, ref appData, ref context.UnresolvedProps );
+
+				UltraGridOverride.ResolveAppearance( this.band, PropertyIds.RowAppearance, ref appData, ref context.UnresolvedProps );
+			}
+
+			this.band.Layout.ResolveAppearance( ref appData, ref context.UnresolvedProps, false );
+		}
+
+		/// <summary>The look of the column's cells, over the override's CellAppearance.</summary>
+		public Appearance CellAppearance
+		{
+			get { return this.CellAppearanceHolder.Appearance; }
+			set
+			{
+				this.CellAppearanceHolder.Appearance = value;
+				this.NotifyPropChange( PropertyIds.CellAppearance );
+			}
+		}
+
+		private AppearanceHolder CellAppearanceHolder
+		{
+			get { return this.cellAppearanceHolder ?? ( this.cellAppearanceHolder = new AppearanceHolder( ( sender, e ) => this.NotifyPropChange( PropertyIds.CellAppearance, e.ChangeInfo ) ) ); }
 		}
 
 		protected bool ShouldSerializeCellAppearance() { return null != this.cellAppearanceHolder; }

@@ -1135,12 +1135,13 @@ namespace Infragistics.Win.UltraWinGrid {
 		private bool allowCancelAsyncExport = true;
 
 		private AddNewBox addNewBox;
+		private GroupByBox groupByBox;
+		private ViewStyleBand viewStyleBand;
 
-		// Sub-objects of later issues (group-by box, value lists, appearances, scroll bar look,
-		// filter operators, row selector images): none is made yet, so their changes never arrive.
-		private object groupByBox;
+		// Sub-objects of later issues (value lists, scroll bar look, filter operators, row selector
+		// images): none is made yet, so their changes never arrive.
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
-		private object appearances;
+		private AppearancesCollection appearances;
 		private object scrollbarLook;
 		private object filterOperatorValueListAll;
 		private EmptyRowSettings emptyRowSettings;
@@ -1156,6 +1157,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			this.bands = new BandsCollection(this);
 			this.bands.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.sortedBands = this.bands;
+			this.appearanceHolders = new AppearanceHolder[] { new AppearanceHolder(this.SubObjectPropChangeHandler) };
 		}
 
 		internal void InitGrid(UltraGridBase grid)
@@ -1210,6 +1212,47 @@ namespace Infragistics.Win.UltraWinGrid {
 
 				return this.emptyRowSettings;
 			}
+		}
+
+		/// <summary>The look of the grid: its font and fore colour for every element that sets none, its back colour behind the rows.</summary>
+		public Infragistics.Win.Appearance Appearance
+		{
+			get { return this.appearanceHolders[0].Appearance; }
+			set
+			{
+				this.appearanceHolders[0].Appearance = value;
+				this.OnBaseFontChanged();
+				this.NotifyPropChange(PropertyIds.Appearance);
+			}
+		}
+
+		/// <summary>Appearances kept by key, to be shared by the layout's objects.</summary>
+		public AppearancesCollection Appearances
+		{
+			get
+			{
+				if (null == this.appearances)
+				{
+					this.appearances = new AppearancesCollection();
+					this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.appearances;
+			}
+		}
+
+		/// <summary>Merges the layout's Appearance into appData; its back colours and background image only where background is true.</summary>
+		internal void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags flags, bool background)
+		{
+			Infragistics.Win.Appearance appearance = this.appearanceHolders[0].RootAppearance;
+			AppearancePropFlags backFlags = background ? 0 : flags & (AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.ImageBackground);
+
+			if (null == appearance)
+				return;
+
+			flags &= ~backFlags;
+			appearance.MergeData(ref appData, ref flags);
+			flags |= backFlags;
 		}
 
 		internal bool HasEmptyRowSettings
@@ -1462,8 +1505,10 @@ namespace Infragistics.Win.UltraWinGrid {
 		{
 		}
 
+		/// <summary>The headers are placed anew.</summary>
 		internal void BumpFixedHeadersVerifyVersion()
 		{
+			this.DirtyGridElement(true);
 		}
 
 		internal void BumpFixedRowsCollectionsVersion()
@@ -1669,9 +1714,41 @@ namespace Infragistics.Win.UltraWinGrid {
 			return this.GetColScrollRegions(initializeMetrics)[0];
 		}
 
+		/// <summary>How the bands are laid out; OutlookGroupBy shows the group-by box above the rows and groups rows under group-by rows. A change regroups the rows.</summary>
 		public ViewStyleBand ViewStyleBand
 		{
-			get { return ViewStyleBand.Vertical; }
+			get { return this.viewStyleBand; }
+			set
+			{
+				if (this.viewStyleBand == value)
+					return;
+
+				this.viewStyleBand = value;
+				this.NotifyPropChange(PropertyIds.ViewStyleBand);
+
+				foreach (UltraGridBand band in this.bands)
+				{
+					if (band.HasGroupBySortColumns)
+						band.SortRows();
+				}
+
+				this.BumpScrollableRowCountVersion();
+			}
+		}
+
+		/// <summary>The box above the rows in the Outlook group-by view.</summary>
+		public GroupByBox GroupByBox
+		{
+			get
+			{
+				if (null == this.groupByBox)
+				{
+					this.groupByBox = new GroupByBox();
+					this.groupByBox.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.groupByBox;
+			}
 		}
 
 		internal NewBandLoadStyle NewBandLoadStyleInEffect
@@ -1791,6 +1868,23 @@ namespace Infragistics.Win.UltraWinGrid {
 		}
 
 		private RowConnectorStyle rowConnectorStyle;
+
+		/// <summary>Lets headers be Fixed: fixed columns (and the row selectors) stay in view while the others scroll.</summary>
+		public bool UseFixedHeaders
+		{
+			get { return this.useFixedHeaders; }
+			set
+			{
+				if (this.useFixedHeaders != value)
+				{
+					this.useFixedHeaders = value;
+					this.NotifyPropChange(PropertyIds.UseFixedHeaders);
+					this.DirtyGridElement(true);
+				}
+			}
+		}
+
+		private bool useFixedHeaders;
 
 		internal RowConnectorStyle RowConnectorStyleResolved
 		{
