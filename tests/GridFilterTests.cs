@@ -119,6 +119,12 @@ namespace Tests
 			GridInputTests.EditBox(grid).Text = "";
 			GridInputTests.KeyDown(GridInputTests.EditBox(grid), Keys.Enter);
 			Assert.Equal(0, grid.DisplayLayout.Bands[0].ColumnFilters["Name"].FilterConditions.Count);
+
+			// Grouped, the filter row shows above the group-by rows, not in each group.
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			grid.DisplayLayout.Bands[0].SortedColumns.Add(grid.DisplayLayout.Bands[0].Columns["Price"], false, true);
+			Assert.NotNull(grid.Rows.FilterRow);
+			Assert.Null(((UltraGridGroupByRow)grid.Rows[0]).Rows.FilterRow);
 		}
 
 		[Fact]

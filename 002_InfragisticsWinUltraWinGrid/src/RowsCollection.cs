@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The filter row shown under the band's headers where its override's FilterUIType is FilterRow, else null.</summary>
+		/// <summary>The filter row shown under the band's headers where its override's FilterUIType is FilterRow (above group-by rows, not in each group), else null.</summary>
 		public UltraGridRow FilterRow
 		{
 			get { return this.IsFilterRowVisibleHelper ? this.filterRow ?? (this.filterRow = new UltraGridFilterRow(this)) : null; }
@@ -113,7 +113,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool IsFilterRowVisibleHelper
 		{
-			get { return FilterUIType.FilterRow == this.band.Override.FilterUITypeResolved(this.band); }
+			get { return FilterUIType.FilterRow == this.band.Override.FilterUITypeResolved(this.band) && !(this.parentRow is UltraGridGroupByRow); }
 		}
 
 		/// <summary>Walks these rows and, for the band's rows under them, their descendants: each rows collection of the band goes to the rows callback, each row to the row callback.</summary>
