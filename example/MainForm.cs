@@ -60,7 +60,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
+		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order (a summary button in each
+		/// line header adds or removes the column's summaries), a template row
 		/// below each order's lines and an add-new box for adding rows, an edit template and a fixing pin for the orders, a group-by box
 		/// to group the orders by a column dragged into it, and a column chooser.
 		/// </summary>
@@ -96,6 +97,7 @@ namespace Example
 			linesBand.SummaryFooterCaption = "Order total";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			linesBand.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+			linesBand.Override.AllowRowSummaries = AllowRowSummaries.BasedOnDataType;
 			grid.DisplayLayout.AddNewBox.Hidden = false;
 			grid.Rows[0].Expanded = true;
 			UltraGridRowEditTemplate orderTemplate = new UltraGridRowEditTemplate();

@@ -207,5 +207,56 @@ namespace Tests
 				Assert.Equal(10m, grid.Rows.SummaryValues["Total"].Value);
 			}
 		}
+		/// <summary>Presses and releases the left button over the element's centre, as the grid's mouse handlers pass them on.</summary>
+		private static void Click(UltraGrid grid, UIElement element)
+		{
+			Rectangle rect = element.Rect;
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, rect.X + rect.Width / 2, rect.Y + rect.Height / 2, 0);
+			grid.ControlUIElement.ProcessMouseDown(e);
+			grid.ControlUIElement.ProcessMouseUp(e);
+		}
+
+		[Fact]
+		public void TheSummaryButtonRaisesBeforeSummaryDialogWhoseDialogAddsAndRemovesTheColumnsSummaries()
+		{
+			using (Form form = new Form())
+			{
+				UltraGrid grid = MakeGrid(form);
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				band.Summaries.Add("Count", SummaryType.Count, band.Columns["Price"]);
+				grid.DisplayLayout.Override.AllowRowSummaries = AllowRowSummaries.True;
+				band.Columns["Name"].AllowRowSummaries = AllowRowSummaries.BasedOnDataType;
+				form.Show();
+
+				BeforeSummaryDialogEventArgs raised = null;
+				string offered = null;
+				grid.BeforeSummaryDialog += (sender, e) =>
+				{
+					raised = e;
+					offered = string.Join(",", e.SummaryDialog.Controls.OfType<CheckBox>().Select(c => c.Text));
+					e.Cancel = e.Column.Key == "Name";
+					e.SummaryDialog.Shown += delegate
+					{
+						// Count is checked as the band has it; Sum replaces it.
+						CheckBox count = e.SummaryDialog.Controls.OfType<CheckBox>().Single(c => c.Text == "Count");
+						Assert.True(count.Checked);
+						count.Checked = false;
+						e.SummaryDialog.Controls.OfType<CheckBox>().Single(c => c.Text == "Sum").Checked = true;
+						e.SummaryDialog.Controls.OfType<Button>().Single(c => c.Text == "OK").PerformClick();
+					};
+				};
+
+				// Canceled, the dialog doesn't show; with BasedOnDataType a text column offers no Average or Sum.
+				List<SummaryButtonUIElement> buttons = Find<SummaryButtonUIElement>(grid);
+				Click(grid, buttons[0]);
+				Assert.Equal("Count,Maximum,Minimum", offered);
+				Assert.Equal(new[] { "Count" }, band.Summaries.Cast<SummarySettings>().Select(s => s.Key));
+
+				Click(grid, buttons[1]);
+				Assert.Same(band.Columns["Price"], raised.Column);
+				Assert.Equal(new[] { "PriceSum" }, band.Summaries.Cast<SummarySettings>().Select(s => s.Key));
+				Assert.Equal(new[] { "12" }, FooterTexts(grid));
+			}
+		}
 	}
 }

@@ -99,7 +99,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal override bool AllowRowSummaries
 		{
-			get { return UltraWinGrid.AllowRowSummaries.True == this.column.AllowRowSummaries || UltraWinGrid.AllowRowSummaries.BasedOnDataType == this.column.AllowRowSummaries; }
+			get { return UltraWinGrid.AllowRowSummaries.True == this.column.AllowRowSummariesResolved || UltraWinGrid.AllowRowSummaries.BasedOnDataType == this.column.AllowRowSummariesResolved; }
 		}
 
 		public override int Extent

@@ -46,5 +46,6 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeGroupPosChanged,
 		AfterGroupPosChanged,
 		BeforeRowInsert,
+		BeforeSummaryDialog,
 	}
 }

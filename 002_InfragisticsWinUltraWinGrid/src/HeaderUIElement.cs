@@ -117,6 +117,7 @@ namespace Infragistics.Win.UltraWinGrid
 			TextUIElement text = (TextUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( TextUIElement ), true );
 			SortIndicatorUIElement sortIndicator = (SortIndicatorUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( SortIndicatorUIElement ), true );
 			UIElement filterButton = UIElement.ExtractExistingElement( this.childElementsCollection, typeof( FilterDropDownButtonUIElement ), true );
+			UIElement summaryButton = UIElement.ExtractExistingElement( this.childElementsCollection, typeof( SummaryButtonUIElement ), true );
 			Rectangle rect = this.RectInsideBorders;
 
 			this.ChildElements.Clear( );
@@ -144,6 +145,15 @@ namespace Infragistics.Win.UltraWinGrid
 				filterButton = filterButton ?? new FilterDropDownButtonUIElement( this );
 				filterButton.Rect = new Rectangle( rect.Right, rect.Y, width, rect.Height );
 				this.ChildElements.Add( filterButton );
+			}
+
+			if ( this.Header.AllowRowSummaries )
+			{
+				int width = this.Header.Band.RowSummariesButtonWidth;
+				rect.Width -= width;
+				summaryButton = summaryButton ?? new SummaryButtonUIElement( this );
+				summaryButton.Rect = new Rectangle( rect.Right, rect.Y, width, rect.Height );
+				this.ChildElements.Add( summaryButton );
 			}
 
 			if ( null == text )

@@ -32,6 +32,12 @@ namespace Infragistics.Win.UltraWinGrid
 			return summary;
 		}
 
+		public void Remove(SummarySettings summary)
+		{
+			this.list.Remove(summary);
+			this.Changed();
+		}
+
 		/// <summary>True when a summary of the footer shows under a column.</summary>
 		internal bool HasFixedSummaries(SummaryDisplayAreaContext context)
 		{

@@ -442,7 +442,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int RowSummariesButtonWidth
 		{
-			get { return 0; }
+			get { return SystemInformation.VerticalScrollBarWidth; }
 		}
 
 		internal bool UseFixedHeaders

@@ -640,6 +640,12 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
 		}
 
+		public event EventHandler<BeforeSummaryDialogEventArgs> BeforeSummaryDialog
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeSummaryDialog], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeSummaryDialog], value); }
+		}
+
 		#endregion // Events
 	}
 }

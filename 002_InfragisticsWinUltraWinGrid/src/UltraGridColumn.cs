@@ -2548,6 +2548,18 @@ namespace Infragistics.Win.UltraWinGrid
 			return AllowRowSummaries.Default != this.allowRowSummaries;
 		}
 
+		/// <summary>The column's AllowRowSummaries, else its band's override's, else the layout's; False by default.</summary>
+		internal AllowRowSummaries AllowRowSummariesResolved
+		{
+			get
+			{
+				if ( AllowRowSummaries.Default != this.allowRowSummaries )
+					return this.allowRowSummaries;
+
+				return null == this.band ? AllowRowSummaries.False : this.band.Override.AllowRowSummariesResolved( this.band );
+			}
+		}
+
 		public System.Windows.Forms.AutoCompleteMode AutoCompleteMode
 		{
 			get { return this.autoCompleteMode; }

@@ -34,6 +34,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private UIElementBorderStyle borderStyleRowSelector;
 		private UIElementBorderStyle borderStyleSummaryValue;
 		private UIElementBorderStyle borderStyleSummaryFooterCaption;
+		private AllowRowSummaries allowRowSummaries;
+		private DefaultableBoolean allowHeaderEdit;
 
 		public UltraGridOverride( )
 		{
@@ -117,6 +119,12 @@ namespace Infragistics.Win.UltraWinGrid
 					case "BorderStyleSummaryFooterCaption":
 						this.borderStyleSummaryFooterCaption = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleSummaryFooterCaption );
 						break;
+					case "AllowRowSummaries":
+						this.allowRowSummaries = (AllowRowSummaries)Utils.DeserializeProperty( entry, typeof( AllowRowSummaries ), this.allowRowSummaries );
+						break;
+					case "AllowHeaderEdit":
+						this.allowHeaderEdit = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.allowHeaderEdit );
+						break;
 				}
 			}
 		}
@@ -194,6 +202,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.borderStyleSummaryFooterCaption )
 				Utils.SerializeProperty( info, "BorderStyleSummaryFooterCaption", this.borderStyleSummaryFooterCaption );
+
+			if ( 0 != (int)this.allowRowSummaries )
+				Utils.SerializeProperty( info, "AllowRowSummaries", this.allowRowSummaries );
+
+			if ( 0 != (int)this.allowHeaderEdit )
+				Utils.SerializeProperty( info, "AllowHeaderEdit", this.allowHeaderEdit );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -460,6 +474,8 @@ namespace Infragistics.Win.UltraWinGrid
 			this.borderStyleRowSelector = source.borderStyleRowSelector;
 			this.borderStyleSummaryValue = source.borderStyleSummaryValue;
 			this.borderStyleSummaryFooterCaption = source.borderStyleSummaryFooterCaption;
+			this.allowRowSummaries = source.allowRowSummaries;
+			this.allowHeaderEdit = source.allowHeaderEdit;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -666,6 +682,44 @@ namespace Infragistics.Win.UltraWinGrid
 		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.borderStyleSummaryFooterCaption, this.BorderStyleHeaderResolved( band ) );
+		}
+
+		/// <summary>Whether a column's header shows the summary button, whose dialog adds and removes the column's summaries; a column's own setting wins.</summary>
+		public AllowRowSummaries AllowRowSummaries
+		{
+			get { return this.allowRowSummaries; }
+			set
+			{
+				if ( this.allowRowSummaries != value )
+				{
+					this.allowRowSummaries = value;
+					this.NotifyPropChange( PropertyIds.AllowRowSummaries );
+				}
+			}
+		}
+
+		internal AllowRowSummaries AllowRowSummariesResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.allowRowSummaries, AllowRowSummaries.False );
+		}
+
+		/// <summary>Whether a click on a header's caption edits the caption in place.</summary>
+		public DefaultableBoolean AllowHeaderEdit
+		{
+			get { return this.allowHeaderEdit; }
+			set
+			{
+				if ( this.allowHeaderEdit != value )
+				{
+					this.allowHeaderEdit = value;
+					this.NotifyPropChange( PropertyIds.Header );
+				}
+			}
+		}
+
+		internal DefaultableBoolean AllowHeaderEditResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.allowHeaderEdit, DefaultableBoolean.False );
 		}
 	}
 }
