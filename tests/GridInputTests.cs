@@ -248,6 +248,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WithAllowHeaderEditAClickOnTheCaptionEditsItAndEnterSetsIt()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridColumn qty = grid.DisplayLayout.Bands[0].Columns["Qty"];
+			grid.DisplayLayout.Override.AllowHeaderEdit = DefaultableBoolean.True;
+
+			// The click edits the caption in place instead of sorting.
+			grid.Click(Center(Find<HeaderUIElement>(grid, e => e.Header == qty.Header).GetDescendant(typeof(TextUIElement))));
+			TextBox box = EditBox(grid);
+			Assert.Equal("Qty", box.Text);
+			Assert.Equal(SortIndicator.None, qty.SortIndicator);
+
+			box.SelectedText = "Amount";
+			KeyDown(box, Keys.Enter);
+			Assert.Null(EditBox(grid));
+			Assert.Equal("Amount", qty.Header.Caption);
+			Assert.Equal("Amount", ((TextUIElement)Find<HeaderUIElement>(GridDrawTests.Painted(grid), e => e.Header == qty.Header).GetDescendant(typeof(TextUIElement))).Text);
+		}
+
+		[Fact]
 		public void TypedValueIsWrittenOnEnterAndARefusedOneLeavesTheOldValue()
 		{
 			DataTable table;

@@ -168,15 +168,16 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return false; }
 		}
 
-		/// <summary>Headers host no editor of their own; their caption is text.</summary>
+		/// <summary>True where the override's AllowHeaderEdit lets a click edit the caption in place.</summary>
 		internal bool CanEnterEditMode
 		{
-			get { return false; }
+			get { return null != this.Band && DefaultableBoolean.True == this.Band.Override.AllowHeaderEditResolved( this.Band ); }
 		}
 
+		/// <summary>The text editor of the layout's header captions.</summary>
 		internal EmbeddableEditorBase Editor
 		{
-			get { return null; }
+			get { return null == this.Band ? null : this.Band.Layout.HeaderEditor; }
 		}
 
 		/// <summary>Repaints the header wherever it shows.</summary>

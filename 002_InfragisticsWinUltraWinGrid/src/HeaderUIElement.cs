@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinGrid
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 
-		/// <summary>A click on a column header sorts by its column, as the band's HeaderClickAction says.</summary>
+		/// <summary>A click on a column header sorts by its column, as the band's HeaderClickAction says, or edits its caption.</summary>
 		protected override bool OnMouseUp( MouseEventArgs e )
 		{
 			ColumnHeader header = this.Header as ColumnHeader;
@@ -40,6 +40,12 @@ namespace Infragistics.Win.UltraWinGrid
 				return false;
 
 			this.sortClickPending = false;
+			UIElement caption = this.GetDescendant( typeof( TextUIElement ) );
+
+			// Where captions are edited, a click on the caption edits it instead of sorting.
+			if ( this.CanEnterEditMode && null != caption && caption.Rect.Contains( e.Location ) )
+				return header.Band.Layout.ExitEditModeHelper( true, false ) && header.Editor.EnterEditMode( header.Band.Layout.HeaderEditorOwner, header, caption.Rect );
+
 			return header.Column.ClickSortIndicator( );
 		}
 

@@ -1238,10 +1238,14 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return null != this.addNewBox; }
 		}
 
-		/// <summary>Ends the edit of the cell in edit mode, writing its value where applyChanges; a refused value is dropped where forceExit. True when no cell is left in edit mode.</summary>
+		/// <summary>Ends the edit of the header or cell in edit mode, writing its value where applyChanges; a refused value is dropped where forceExit. True when no cell is left in edit mode.</summary>
 		internal bool ExitEditModeHelper(bool applyChanges, bool forceExit)
 		{
 			UltraGridCell cell = null == this.grid ? null : this.grid.CellInEditMode;
+
+			// A header's caption, being text, always converts.
+			if (null != this.headerEditor)
+				this.headerEditor.ExitEditMode(applyChanges);
 
 			if (null == cell || cell.ExitEditMode(!applyChanges))
 				return true;
@@ -1653,10 +1657,18 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return this.grandVerifyVersion; }
 		}
 
-		/// <summary>The editor owner of the headers' editors; header editors are not written yet.</summary>
+		private HeaderEditorOwnerInfo headerEditorOwner;
+		private EditorWithText headerEditor;
+
+		/// <summary>The editor owner of the headers' captions, which HeaderEditor edits in place.</summary>
 		internal EmbeddableEditorOwnerBase HeaderEditorOwner
 		{
-			get { return null; }
+			get { return this.headerEditorOwner ?? ( this.headerEditorOwner = new HeaderEditorOwnerInfo( ) ); }
+		}
+
+		internal EmbeddableEditorBase HeaderEditor
+		{
+			get { return this.headerEditor ?? ( this.headerEditor = new EditorWithText( ) ); }
 		}
 
 		/// <summary>The value lists of the layout that columns can show.</summary>
