@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Automation.Provider;
@@ -217,6 +218,36 @@ namespace Tests
 				// The grouped Name column hides, so the row is named by its Qty.
 				Assert.Equal("1", Property(row, AutomationPropertyIds.Name));
 				Assert.Same(group, island.Navigate(NavigateDirection.Parent));
+			}
+		}
+		[Fact]
+		public void TheRowsAreaTellsUIAutomationClientsOfAnExpandedRowTheActiveRowAndACellsValue()
+		{
+			UltraGrid grid;
+
+			using (Shown(2, out grid))
+			{
+				IRawElementProviderFragment area = Find<RowColRegionIntersectionUIElement>(grid).UIAutomationProvider;
+				List<string> received = new List<string>();
+				System.Action<IRawElementProviderSimple, int, object, object> handler = (provider, id, oldValue, newValue) =>
+				{
+					if (provider == area)
+						received.Add(id + " " + oldValue + " " + newValue);
+				};
+
+				AutomationInteropProvider.AutomationEvent += handler;
+				try
+				{
+					grid.Rows[1].Expanded = true;
+					grid.ActiveRow = grid.Rows[1];
+					grid.Rows[1].Cells["Qty"].Value = 7;
+				}
+				finally
+				{
+					AutomationInteropProvider.AutomationEvent -= handler;
+				}
+
+				Assert.Equal(new[] { "30070 Collapsed Expanded", "20005  ", "30045 1 7" }, received);
 			}
 		}
 	}

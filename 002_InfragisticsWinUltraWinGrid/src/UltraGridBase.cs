@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Infragistics.Win.UIAutomation;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -95,6 +96,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				this.activeRow = value;
 				this.layout.DirtyGridElement();
+				this.RaiseRowsAreaUIAutomation(area => area.RaiseUIAutomationEventInternal(AutomationEventIds.AutomationFocusChanged));
 
 				CurrencyManager cm = null == value || null == value.Band.BindingManager ? null : value.Band.BindingManager as CurrencyManager;
 				if (null != cm && value.ParentCollection.List == cm.List && value.ListIndex >= 0 && value.ListIndex < cm.Count)
@@ -317,6 +319,21 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 
 				return this.controlUIElement;
+			}
+		}
+
+		/// <summary>Hands a UI Automation event to each rows area, which raises it to the clients of its provider.</summary>
+		internal void RaiseRowsAreaUIAutomation(Action<RowColRegionIntersectionUIElement> raise)
+		{
+			UIElement dataArea = null == this.controlUIElement ? null : this.controlUIElement.GetDescendant(typeof(DataAreaUIElement));
+
+			if (null == dataArea)
+				return;
+
+			foreach (UIElement element in dataArea.ChildElements)
+			{
+				if (element is RowColRegionIntersectionUIElement)
+					raise((RowColRegionIntersectionUIElement)element);
 			}
 		}
 

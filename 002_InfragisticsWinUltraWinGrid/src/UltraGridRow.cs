@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Windows.Automation;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.UIAutomation;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -155,8 +157,12 @@ namespace Infragistics.Win.UltraWinGrid
 				this.expanded = value;
 				this.Layout.BumpScrollableRowCountVersion();
 
-				if (null != grid)
-					grid.FireEvent(value ? GridEventIds.AfterRowExpanded : GridEventIds.AfterRowCollapsed, new RowEventArgs(this));
+				if (null == grid)
+					return;
+
+				grid.RaiseRowsAreaUIAutomation(area => area.RaiseUIAutomationPropertyChangedEventInternal(AutomationPropertyIds.ExpandCollapseExpandCollapseState,
+					value ? ExpandCollapseState.Collapsed : ExpandCollapseState.Expanded, value ? ExpandCollapseState.Expanded : ExpandCollapseState.Collapsed));
+				grid.FireEvent(value ? GridEventIds.AfterRowExpanded : GridEventIds.AfterRowCollapsed, new RowEventArgs(this));
 			}
 		}
 
@@ -328,6 +334,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			UltraGridBase grid = this.Layout.Grid;
 			object[] summaries = this.parentCollection.SummaryValues.GetValues();
+			string oldText = column.GetCellText(this);
 
 			try
 			{
@@ -349,6 +356,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.NotifyCalcManager(column, false);
 			this.parentCollection.SummaryValues.FireValuesChanged(summaries);
+
+			if (null != grid)
+				grid.RaiseRowsAreaUIAutomation(area => area.RaiseUIAutomationPropertyChangedEventInternal(AutomationPropertyIds.ValueValue, oldText, column.GetCellText(this)));
+
 			return true;
 		}
 

@@ -5,5 +5,6 @@ namespace Infragistics.Win.UIAutomation
 	/// </summary>
 	public enum AutomationEventIds
 	{
+		AutomationFocusChanged = 20005,
 	}
 }

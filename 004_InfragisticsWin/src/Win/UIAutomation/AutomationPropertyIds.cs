@@ -13,5 +13,7 @@ namespace Infragistics.Win.UIAutomation
 		AutomationId = 30011,
 		IsPassword = 30019,
 		IsOffscreen = 30022,
+		ValueValue = 30045,
+		ExpandCollapseExpandCollapseState = 30070,
 	}
 }
