@@ -20,6 +20,13 @@ namespace Tests
 			return list.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), row).GetDescendant(type);
 		}
 
+		/// <summary>The header element that a chooser row shows for its column.</summary>
+		private static UIElement HeaderElement(ColumnChooserGrid list, int row)
+		{
+			return list.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), list.Rows[row]).ChildElements
+				.Cast<UIElement>().SelectMany(c => c.ChildElements.Cast<UIElement>().Prepend(c)).First(c => c.GetType().Name == "GridHeaderElement");
+		}
+
 		private static MouseEventArgs At(UIElement element)
 		{
 			Rectangle rect = element.Rect;
@@ -77,8 +84,7 @@ namespace Tests
 			Assert.False(price.Hidden);
 
 			// A double click on a row's header hides its column too, and the row's check box follows.
-			UIElement header = list.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), list.Rows[1]).ChildElements
-				.Cast<UIElement>().SelectMany(c => c.ChildElements.Cast<UIElement>().Prepend(c)).First(c => c.GetType().Name == "GridHeaderElement");
+			UIElement header = HeaderElement(list, 1);
 			list.ControlUIElement.ProcessDoubleClick(At(header));
 			Assert.True(price.Hidden);
 			Assert.Equal(CheckState.Unchecked, ((CheckBoxUIElement)RowElement(list, "Price", typeof(CheckBoxUIElement))).CheckState);
@@ -131,8 +137,7 @@ namespace Tests
 			UIElement name = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(HeaderUIElement), grid.DisplayLayout.Bands[0].Columns["Name"].Header);
 			Point drop = list.PointToClient(grid.PointToScreen(new Point(name.Rect.X + name.Rect.Width / (rightHalf ? 4 : 2) * (rightHalf ? 3 : 1) - 2, name.Rect.Y + 5)));
 			MouseEventArgs over = new MouseEventArgs(MouseButtons.Left, 0, drop.X, drop.Y, 0);
-			UIElement header = list.DisplayLayout.GetUIElement(true).GetDescendant(typeof(RowUIElement), list.Rows[1]).ChildElements
-				.Cast<UIElement>().SelectMany(c => c.ChildElements.Cast<UIElement>().Prepend(c)).First(c => c.GetType().Name == "GridHeaderElement");
+			UIElement header = HeaderElement(list, 1);
 			Send(list, "OnMouseDown", At(header));
 			Send(list, "OnMouseMove", At(header));
 			Send(list, "OnMouseMove", over);
@@ -153,6 +158,22 @@ namespace Tests
 			Assert.False(price.Hidden);
 			Assert.Equal(1, price.Header.VisiblePosition);
 			Assert.Equal(2, list.Selected.Rows.Count);
+			grid.FindForm().Dispose();
+		}
+		[Fact]
+		public void WithMultiSelectAClickOnAHeaderSelectsItsRowAndOneOnABoxLeavesTheSelection()
+		{
+			UltraGrid grid = ShownGrid(true, out ColumnChooserGrid list);
+			MouseEventArgs e = At(HeaderElement(list, 0));
+			Send(list, "OnMouseDown", e);
+			Send(list, "OnMouseUp", e);
+			Assert.Equal(new[] { list.Rows[0] }, list.Selected.Rows.Cast<UltraGridRow>());
+
+			// The box's cell gives no item to select, so Price alone hides and Name's row stays selected.
+			SendClick(list, "Price");
+			Assert.True(grid.DisplayLayout.Bands[0].Columns["Price"].Hidden);
+			Assert.False(grid.DisplayLayout.Bands[0].Columns["Name"].Hidden);
+			Assert.Equal(new[] { list.Rows[0] }, list.Selected.Rows.Cast<UltraGridRow>());
 			grid.FindForm().Dispose();
 		}
 	}

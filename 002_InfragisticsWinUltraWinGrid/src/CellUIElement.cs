@@ -33,6 +33,12 @@ namespace Infragistics.Win.UltraWinGrid
 			return new UltraGridCell[] { this.Cell };
 		}
 
+		/// <summary>With the band's CellClickAction RowSelect a click on the cell selects its row.</summary>
+		public override Infragistics.Shared.ISelectableItem SelectableItem
+		{
+			get { return CellClickAction.RowSelect == this.Row.Band.Override.CellClickActionResolved( this.Row.Band ) ? this.Row : null; }
+		}
+
 		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			if ( MouseButtons.Left != e.Button || adjustableArea )

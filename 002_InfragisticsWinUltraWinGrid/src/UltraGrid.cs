@@ -358,22 +358,42 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.ContainsFocus; }
 		}
 
+		/// <summary>The item the selection manager picks under the point: from the element there up, the first that OverrideSelectableItem gives in place of the element's own, or the element's SelectableItem.</summary>
+		private ISelectableItem SelectableItemFromPoint(Point point)
+		{
+			for (UIElement element = this.ControlUIElement.ElementFromPoint(point); null != element; element = element.Parent)
+			{
+				ISelectableItem item = this.OverrideSelectableItem(element) ?? element.SelectableItem;
+
+				if (null != item)
+					return item;
+			}
+
+			return null;
+		}
+
+		/// <summary>A left press on a row's selectable element selects the row alone, unless it is selected already; with Ctrl it adds or removes the row.</summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			UltraGridRow row = MouseButtons.Left == e.Button ? this.SelectableItemFromPoint(e.Location) as UltraGridRow : null;
+
+			if (null != row && Keys.Control == Control.ModifierKeys)
+				this.InternalSelectItem(row, false, !row.Selected);
+			else if (null != row && !row.Selected)
+				this.InternalSelectItem(row, true, true);
+
+			base.OnMouseDown(e);
+		}
+
 		/// <summary>A move with the left button held over an element of a selectable item starts the selection manager's drag of it.</summary>
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
 
-			if (MouseButtons.Left != e.Button || null != this.ControlUIElement.CaptureElement)
-				return;
+			ISelectableItem item = MouseButtons.Left != e.Button || null != this.ControlUIElement.CaptureElement ? null : this.SelectableItemFromPoint(e.Location);
 
-			for (UIElement element = this.ControlUIElement.ElementFromPoint(e.Location); null != element; element = element.Parent)
-			{
-				if (null != element.SelectableItem)
-				{
-					((ISelectionManager)this).OnDragStart(element.SelectableItem, e.Location);
-					return;
-				}
-			}
+			if (null != item)
+				((ISelectionManager)this).OnDragStart(item, e.Location);
 		}
 	}
 }

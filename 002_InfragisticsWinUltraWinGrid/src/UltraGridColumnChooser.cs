@@ -97,8 +97,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.grid.DataSource = rows;
 
-			// With multi-select the chooser grid's click toggles the selected rows' boxes, so a box does not toggle itself.
+			// With multi-select the chooser grid's click toggles the selected rows' boxes, so a box does not toggle itself, and a click selects a row.
 			this.grid.DisplayLayout.Bands[ 0 ].Columns[ "Visible" ].CellActivation = this.multiSelectEnabled ? Activation.NoEdit : Activation.AllowEdit;
+			this.grid.DisplayLayout.Override.CellClickAction = this.multiSelectEnabled ? CellClickAction.RowSelect : CellClickAction.Default;
 		}
 
 		#endregion // VerifyInitialized
