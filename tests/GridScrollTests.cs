@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -294,5 +295,116 @@ namespace Tests
 				Assert.Null(RowElement(grid, grid.Rows[3]));
 			}
 		}
-	}
+
+		/// <summary>Presses the left button at from, moves to and releases it at to.</summary>
+		private static void Drag(Control control, Point from, Point to)
+		{
+			Send(control, 0x201, 1, from.Y << 16 | from.X);
+			Send(control, 0x200, 1, to.Y << 16 | to.X);
+			Send(control, 0x202, 0, to.Y << 16 | to.X);
+		}
+
+		/// <summary>The first row element of each rows area the grid draws, one area for each pair of a row and a column scroll region.</summary>
+		private static RowUIElementBase[] FirstRowElements(UltraGrid grid)
+		{
+			grid.Refresh();
+			return grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(DataAreaUIElement)).ChildElements.OfType<RowColRegionIntersectionUIElement>().Select(area => (RowUIElementBase)area.GetDescendant(typeof(RowUIElementBase))).ToArray();
+		}
+
+		private static UltraGridRow[] FirstRows(UltraGrid grid)
+		{
+			return FirstRowElements(grid).Select(element => element.Row).ToArray();
+		}
+
+		[Fact]
+		public void RowRegionsSplitSizeAndGoByTheirSplittersEachScrollingOnItsOwn()
+		{
+			UltraGrid grid;
+
+			using (Shown(40, out grid))
+			{
+				RowScrollRegionsCollection regions = grid.DisplayLayout.RowScrollRegions;
+				RowScrollRegion top = regions[0];
+				string events = "";
+				bool cancel = true;
+				grid.BeforeRowRegionSplit += (s, e) => { events += "split " + e.OriginalRowScrollRegion.Index + e.NewRowScrollRegion.Index + ";"; e.Cancel = cancel; };
+				grid.BeforeRowRegionSize += (s, e) => events += "size " + e.Region1.Index + e.Region2.Index + ";";
+				grid.BeforeRowRegionRemoved += (s, e) => events += "removed " + e.RowScrollRegion.Index + ";";
+				FirstRows(grid);
+				Assert.Null(top.Split(80));
+				Assert.Equal(1, regions.Count);
+
+				// Let through, the split gives a second region below, drawn as a second rows area, each scrolling on its own.
+				cancel = false;
+				RowScrollRegion bottom = top.Split(80);
+				Assert.Same(bottom, regions[1]);
+				Assert.Equal(new[] { grid.Rows[0], grid.Rows[0] }, FirstRows(grid));
+				bottom.ScrollPosition = 10;
+				Assert.Equal(new[] { grid.Rows[0], grid.Rows[10] }, FirstRows(grid));
+
+				// A press in the lower rows area makes its region the active one, which the keys and the wheel scroll.
+				Click(grid, new Point(100, bottom.Origin + 30));
+				Assert.Same(bottom, grid.ActiveRowScrollRegion);
+
+				// Dragging the splitter bar down sizes the two; dragging it to the top removes the upper region.
+				Point bar = new Point(100, top.Origin + 82);
+				Drag(grid, bar, new Point(100, bar.Y + 20));
+				Assert.Equal(100, top.Extent);
+				Drag(grid, new Point(100, bar.Y + 20), new Point(100, 0));
+				Assert.Same(bottom, regions[0]);
+				Assert.Equal(new[] { grid.Rows[10] }, FirstRows(grid));
+
+				// The splitter box on top of the scroll bar, dragged down, splits the region where it is dropped.
+				UIElement box = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(SplitterUIElement));
+				Drag(grid, new Point(box.Rect.X + 3, box.Rect.Y + 3), new Point(box.Rect.X + 3, box.Rect.Y + 63));
+				Assert.Equal(2, regions.Count);
+				Assert.Equal(60, bottom.Extent);
+				Assert.Equal("split 0-1;split 0-1;size 01;removed 0;split 0-1;", events);
+			}
+		}
+	
+		[Fact]
+		public void ColRegionsSplitSizeAndGoByTheirSplittersEachScrollingOnItsOwn()
+		{
+			UltraGrid grid;
+
+			using (Shown(3, out grid))
+			{
+				ColScrollRegionsCollection regions = grid.DisplayLayout.ColScrollRegions;
+				string events = "";
+				bool cancel = true;
+				grid.BeforeColRegionSplit += (s, e) => events += "split " + e.OriginalColScrollRegion.Index + e.NewColScrollRegion.Index + ";";
+				grid.BeforeColRegionSize += (s, e) => events += "size " + e.Region1.Index + e.Region2.Index + ";";
+				grid.BeforeColRegionRemoved += (s, e) => { events += "removed " + e.ColScrollRegion.Index + ";"; e.Cancel = cancel; };
+				grid.DisplayLayout.Bands[0].Columns["Name"].Width = 400;
+				grid.Refresh();
+
+				// The splitter box left of the scroll bar, dragged right, splits the region in two side by side, each scrolling on its own.
+				UIElement box = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(SplitterUIElement));
+				Drag(grid, new Point(box.Rect.X + 3, box.Rect.Y + 3), new Point(box.Rect.X + 123, box.Rect.Y + 3));
+				ColScrollRegion left = regions[0], right = regions[1];
+				Assert.Equal(120, left.Extent);
+				right.Position = 50;
+				Assert.Equal(new[] { 0, 76 }, FirstRowElements(grid).Select(element => element.Rect.X));
+
+				// A cell clicked in the right rows area is edited there.
+				Click(grid, new Point(200, FirstRowElements(grid)[1].Rect.Y + 5));
+				Assert.True(grid.ActiveCell.EnterEditMode());
+				Assert.True(grid.Controls[0].Left > right.Origin);
+				grid.ActiveCell.ExitEditMode(true);
+
+				// The splitter bar between them, dragged right, sizes them; dragged to the right edge it removes the right one, unless cancelled.
+				Drag(grid, new Point(122, 50), new Point(142, 50));
+				Assert.Equal(140, left.Extent);
+				Drag(grid, new Point(142, 50), new Point(299, 50));
+				Assert.Equal(2, regions.Count);
+				cancel = false;
+				Drag(grid, new Point(142, 50), new Point(299, 50));
+				Assert.Same(left, regions[0]);
+				Assert.Equal(1, regions.Count);
+				Assert.Single(FirstRowElements(grid));
+				Assert.Equal("split 0-1;size 01;removed 1;removed 1;", events);
+			}
+		}
+}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinScrollBar;
 
@@ -69,13 +70,18 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The width the columns show in: the extent, less the vertical scroll bar where the rows show one.</summary>
+		/// <summary>True for the rightmost region, beside which the rows' vertical scroll bars sit.</summary>
+		private bool IsLast
+		{
+			get { return this.Index == this.Layout.ColScrollRegions.Count - 1; }
+		}
+
+		/// <summary>The width the columns show in: the extent, less the vertical scroll bar where it is the last and the rows show one.</summary>
 		internal int ClippedExtent
 		{
 			get
 			{
-				RowScrollRegionsCollection rowRegions = this.Layout.RowScrollRegions;
-				bool verticalBar = rowRegions.Count > 0 && rowRegions[0].WillScrollbarBeShown();
+				bool verticalBar = this.IsLast && this.Layout.RowScrollRegions.Cast<RowScrollRegion>().Any(rsr => rsr.WillScrollbarBeShown());
 				return Math.Max(0, this.Extent - (verticalBar ? this.Layout.VerticalScrollBarWidthResolved : 0));
 			}
 		}
@@ -149,7 +155,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (total > this.Extent)
 				return this.Extent > 0;
 
-			if (0 == rowRegions.Count || total <= this.Extent - this.Layout.VerticalScrollBarWidthResolved)
+			if (0 == rowRegions.Count || !this.IsLast || total <= this.Extent - this.Layout.VerticalScrollBarWidthResolved)
 				return false;
 
 			RowScrollRegion last = rowRegions[rowRegions.Count - 1];
@@ -226,6 +232,24 @@ namespace Infragistics.Win.UltraWinGrid
 					this.Position = int.MaxValue;
 					break;
 			}
+		}
+
+		/// <summary>Splits the region in two: it keeps its left splitPosition pixels, and a new region to the right, scrolled as this one, takes the rest; null where that leaves a part too small or BeforeColRegionSplit cancels.</summary>
+		public ColScrollRegion Split(int splitPosition)
+		{
+			ColScrollRegion region = new ColScrollRegion(this.Layout);
+			region.position = this.position;
+			return this.Split(splitPosition, region, GridEventIds.BeforeColRegionSplit, new BeforeColRegionSplitEventArgs(this, region)) ? region : null;
+		}
+
+		internal override bool BeforeRemoved()
+		{
+			return this.FireCancelled(GridEventIds.BeforeColRegionRemoved, new BeforeColRegionRemovedEventArgs(this));
+		}
+
+		internal override bool BeforeSize(ScrollRegionBase next)
+		{
+			return this.FireCancelled(GridEventIds.BeforeColRegionSize, new BeforeColRegionSizeEventArgs(this, (ColScrollRegion)next));
 		}
 
 		/// <summary>Scrolls the least that shows the header's column whole, or puts it at the left.</summary>

@@ -24,13 +24,13 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return false; }
 		}
 
-		/// <summary>Sets the regions' extents from the grid's width; the one region spans it.</summary>
+		/// <summary>Sets the regions' extents from the grid's width; the last region takes what the others leave.</summary>
 		internal void InitializeMetrics()
 		{
 			if (this.list.Count > 0)
 			{
-				ColScrollRegion region = this[0];
-				region.Extent = null == region.Layout.Grid ? 0 : region.Layout.Grid.ControlForGridDisplay.ClientSize.Width;
+				UltraGridBase grid = this[0].Layout.Grid;
+				ScrollRegionBase.Arrange(this.list, 0, null == grid ? 0 : grid.ControlForGridDisplay.ClientSize.Width);
 			}
 		}
 

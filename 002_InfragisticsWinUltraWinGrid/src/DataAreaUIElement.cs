@@ -25,12 +25,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.ChildElements.Clear();
 
-			if (1 == layout.ColScrollRegions.Count && 1 == layout.RowScrollRegions.Count)
-			{
-				layout.ColScrollRegions[0].Origin = rect.X;
-				layout.ColScrollRegions[0].Extent = rect.Width;
-				layout.RowScrollRegions[0].Origin = rect.Y;
-			}
+			ScrollRegionBase.Arrange(layout.ColScrollRegions.list, rect.X, rect.Right);
+			ScrollRegionBase.Arrange(layout.RowScrollRegions.list, rect.Y, rect.Bottom);
 
 			foreach (ColScrollRegion csr in layout.ColScrollRegions)
 				csr.InitializeScrollBar();
@@ -61,16 +57,25 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 
 				rsr.AddScrollbarElement(this, oldElements);
+
+				if (rsr.Index < layout.RowScrollRegions.Count - 1)
+					SplitterUIElement.Add(this, oldElements, rsr, false, new Rectangle(rect.X, rsr.Origin + rsr.Extent, rect.Width, ScrollRegionBase.SplitterWidth));
 			}
 
+			// Each column region's scroll bar goes below the rows with its splitter box at its left; a splitter bar follows each region but the last.
 			foreach (ColScrollRegion csr in layout.ColScrollRegions)
 			{
+				if (csr.Index < layout.ColScrollRegions.Count - 1)
+					SplitterUIElement.Add(this, oldElements, csr, false, new Rectangle(csr.Origin + csr.Extent, rect.Y, ScrollRegionBase.SplitterWidth, rect.Height));
+
 				if (!csr.WillScrollbarBeShown())
 					continue;
 
 				int height = layout.HorizontalScrollBarHeightResolved;
+				int box = ScrollRegionBase.SplitterWidth;
 				UIElement bar = UIElement.ExtractExistingElement(oldElements, typeof(ColScrollbarUIElement), true, csr) ?? new ColScrollbarUIElement(this, csr);
-				bar.Rect = new Rectangle(csr.Origin, rect.Bottom - height, csr.ClippedExtent, height);
+				SplitterUIElement.Add(this, oldElements, csr, true, new Rectangle(csr.Origin, rect.Bottom - height, box, height));
+				bar.Rect = new Rectangle(csr.Origin + box, rect.Bottom - height, csr.ClippedExtent - box, height);
 				this.ChildElements.Add(bar);
 			}
 

@@ -46,5 +46,11 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeGroupPosChanged,
 		AfterGroupPosChanged,
 		BeforeRowInsert,
+		BeforeRowRegionSplit,
+		BeforeRowRegionSize,
+		BeforeRowRegionRemoved,
+		BeforeColRegionSplit,
+		BeforeColRegionSize,
+		BeforeColRegionRemoved,
 	}
 }

@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				RowScrollRegionsCollection regions = this.Layout.RowScrollRegions;
-				bool horizontalBar = regions[regions.Count - 1] == this && this.Layout.ActiveColScrollRegion.WillScrollbarBeShown();
+				bool horizontalBar = regions[regions.Count - 1] == this && this.Layout.ColScrollRegions.Cast<ColScrollRegion>().Any(csr => csr.WillScrollbarBeShown());
 				return this.GetAvailableHeight() - (horizontalBar ? this.Layout.HorizontalScrollBarHeightResolved : 0);
 			}
 		}
@@ -337,9 +337,30 @@ namespace Infragistics.Win.UltraWinGrid
 				element.initialize(this, this.ScrollBarInfo);
 			}
 
+			// The splitter box sits on top of the bar.
 			int width = this.Layout.VerticalScrollBarWidthResolved;
-			element.Rect = new Rectangle(parent.Rect.Right - width, this.Origin, width, this.ClippedExtent);
+			Rectangle rect = new Rectangle(parent.Rect.Right - width, this.Origin, width, this.ClippedExtent);
+			SplitterUIElement.Add(parent, oldElements, this, true, new Rectangle(rect.X, rect.Y, width, SplitterWidth));
+			element.Rect = new Rectangle(rect.X, rect.Y + SplitterWidth, width, rect.Height - SplitterWidth);
 			parent.ChildElements.Add(element);
+		}
+
+		/// <summary>Splits the region in two: it keeps its top splitPosition pixels, and a new region below, scrolled as this one, takes the rest; null where that leaves a part too small or BeforeRowRegionSplit cancels.</summary>
+		public RowScrollRegion Split(int splitPosition)
+		{
+			RowScrollRegion region = new RowScrollRegion(this.Layout);
+			region.scrollPosition = this.scrollPosition;
+			return this.Split(splitPosition, region, GridEventIds.BeforeRowRegionSplit, new BeforeRowRegionSplitEventArgs(this, region)) ? region : null;
+		}
+
+		internal override bool BeforeRemoved()
+		{
+			return this.FireCancelled(GridEventIds.BeforeRowRegionRemoved, new BeforeRowRegionRemovedEventArgs(this));
+		}
+
+		internal override bool BeforeSize(ScrollRegionBase next)
+		{
+			return this.FireCancelled(GridEventIds.BeforeRowRegionSize, new BeforeRowRegionSizeEventArgs(this, (RowScrollRegion)next));
 		}
 
 		/// <summary>Scrolls by a line, a page, or to the top or bottom.</summary>

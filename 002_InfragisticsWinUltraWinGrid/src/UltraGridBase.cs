@@ -339,6 +339,17 @@ namespace Infragistics.Win.UltraWinGrid
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
+
+			// A press in a rows area makes its scroll regions the active ones, which the keys, the wheel and the editor follow.
+			UIElement element = this.ControlUIElement.ElementFromPoint(e.Location);
+			RowColRegionIntersectionUIElement area = null == element ? null : element.GetAncestor(typeof(RowColRegionIntersectionUIElement)) as RowColRegionIntersectionUIElement;
+
+			if (null != area)
+			{
+				this.ActiveRowScrollRegion = area.RowScrollRegion;
+				this.ActiveColScrollRegion = area.ColScrollRegion;
+			}
+
 			this.ControlUIElement.ProcessMouseDown(e);
 		}
 
@@ -487,6 +498,42 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterColRegionScroll], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterColRegionScroll], value); }
+		}
+
+		public event EventHandler<BeforeRowRegionSplitEventArgs> BeforeRowRegionSplit
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowRegionSplit], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowRegionSplit], value); }
+		}
+
+		public event EventHandler<BeforeRowRegionSizeEventArgs> BeforeRowRegionSize
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowRegionSize], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowRegionSize], value); }
+		}
+
+		public event EventHandler<BeforeRowRegionRemovedEventArgs> BeforeRowRegionRemoved
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowRegionRemoved], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowRegionRemoved], value); }
+		}
+
+		public event EventHandler<BeforeColRegionSplitEventArgs> BeforeColRegionSplit
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColRegionSplit], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColRegionSplit], value); }
+		}
+
+		public event EventHandler<BeforeColRegionSizeEventArgs> BeforeColRegionSize
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColRegionSize], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColRegionSize], value); }
+		}
+
+		public event EventHandler<BeforeColRegionRemovedEventArgs> BeforeColRegionRemoved
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColRegionRemoved], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColRegionRemoved], value); }
 		}
 
 		public event EventHandler<BeforeColPosChangedEventArgs> BeforeColPosChanged

@@ -186,7 +186,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == grid || null == editor || !this.column.CanCellEnterEditMode(this.row) || !this.Activate())
 				return false;
 
-			UIElement element = this.GetUIElement(null, null);
+			UIElement element = this.GetUIElement(grid.ActiveRowScrollRegion, grid.ActiveColScrollRegion);
 
 			if (null == element || !editor.EnterEditMode(this.row.GetEditorOwnerInfo(this.column), this.row, element.RectInsideBorders))
 				return false;
