@@ -95,10 +95,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return bands.Sum( band => band.GetTotalHeaderHeight( ) );
 		}
 
-		/// <summary>The width of the group-by connectors to the left of the band's rows: one indent for each group-by column.</summary>
+		/// <summary>The width of the group-by connectors to the left of the band's rows: one indent for each group-by column where group-by rows show.</summary>
 		internal int CalcGroupByConnectorsExtent( UltraGridBand band )
 		{
-			return band.HasSortedColumns ? band.SortedColumns.GroupBySortColumnsCount * band.IndentationGroupByRowResolved : 0;
+			return this.SupportsGroupByRows && band.HasSortedColumns ? band.SortedColumns.GroupBySortColumnsCount * band.IndentationGroupByRowResolved : 0;
 		}
 
 		/// <summary>In the vertical multi-band view where a band has more than one child band, each child band collapses on its own under its headers.</summary>
