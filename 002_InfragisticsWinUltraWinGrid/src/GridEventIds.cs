@@ -47,5 +47,11 @@ namespace Infragistics.Win.UltraWinGrid
 		AfterGroupPosChanged,
 		BeforeRowInsert,
 		BeforeSummaryDialog,
+		BeforeRowRegionSplit,
+		BeforeRowRegionSize,
+		BeforeRowRegionRemoved,
+		BeforeColRegionSplit,
+		BeforeColRegionSize,
+		BeforeColRegionRemoved,
 	}
 }

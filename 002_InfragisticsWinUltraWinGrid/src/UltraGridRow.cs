@@ -566,13 +566,27 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band.CardView; }
 		}
 
+		/// <summary>True when the band's cards have the Compressed style.</summary>
 		internal bool IsCardStyleCompressed
 		{
-			get { return false; }
+			get { return this.IsCard && CardStyle.Compressed == this.band.CardSettings.StyleResolved; }
 		}
 
-		/// <summary>True when the row's card shows only its caption.</summary>
-		internal bool IsCardCompressed { get; set; }
+		/// <summary>True when the row's card of the Compressed style shows only its caption, as it does until it is expanded.</summary>
+		internal bool IsCardCompressed
+		{
+			get { return this.IsCardStyleCompressed && !this.cardExpanded; }
+			set
+			{
+				if (value != this.IsCardCompressed)
+				{
+					this.cardExpanded = !value;
+					this.Layout.BumpScrollableRowCountVersion();
+				}
+			}
+		}
+
+		private bool cardExpanded;
 
 		/// <summary>The layout manager that places the cells of a row-layout band.</summary>
 		internal object LayoutManager
@@ -660,14 +674,40 @@ namespace Infragistics.Win.UltraWinGrid
 			return dataErrorImage;
 		}
 
+		/// <summary>The look of the column's cell in no particular state.</summary>
 		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData)
 		{
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
+			this.ResolveCellAppearance(column, ref appData, ref flags, false, false, ForceActive.None, false, false, false, false);
 		}
 
-		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags flags, bool cellActive, bool rowActive, ForceActive forceActive, bool selected, bool hotTracked, bool cardCaption, bool dataError)
+		/// <summary>The look of the column's cell: the highlight colours where selected, the override's active, hot-track (hotTracked: the cell is under the mouse, rowHotTracked: the row) and read-only cell appearances, then the column's.</summary>
+		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags flags, bool cellActive, bool rowActive, ForceActive forceActive, bool selected, bool hotTracked, bool cardCaption, bool dataError, bool rowHotTracked = false)
 		{
-			this.ResolveCellAppearance(column, ref appData);
+			if (selected)
+				GridUtils.ResolveColors(ref appData, ref flags, System.Drawing.SystemColors.Highlight, System.Drawing.SystemColors.HighlightText);
+
+			if (cellActive)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveCellAppearance, ref appData, ref flags);
+
+			if (rowActive)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveRowCellAppearance, ref appData, ref flags);
+
+			if (hotTracked)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.HotTrackCellAppearance, ref appData, ref flags);
+
+			if (rowHotTracked)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.HotTrackRowAppearance, ref appData, ref flags);
+
+			if (Activation.AllowEdit != this.GetCellActivationResolved(column))
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ReadOnlyCellAppearance, ref appData, ref flags);
+
+			ResolveAppearanceContext context = new ResolveAppearanceContext(typeof(UltraGridCell), flags);
+			context.Row = this;
+			column.ResolveAppearance(ref appData, ref context);
+			flags = context.UnresolvedProps;
 		}
+
 
 		internal int HeightInsideRowBorders
 		{
@@ -712,7 +752,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal virtual UIElement CreateRowUIElement(UIElement parent)
 		{
-			return this.band.CardView ? (UIElement)new CardAreaUIElement(parent) : new RowUIElement(parent);
+			return this.band.CardView && !this.IsSpecialRow ? (UIElement)new CardAreaUIElement(parent) : new RowUIElement(parent);
 		}
 
 		internal virtual void InitializeUIElement(UIElement elem)
@@ -775,23 +815,25 @@ namespace Infragistics.Win.UltraWinGrid
 				grid.InternalSelectItem(this, true, true);
 		}
 
-		/// <summary>The row selector's look: selected selectors are drawn in the highlight colours.</summary>
+		/// <summary>The row selector's look: the highlight colours where selected, the override's row selector appearances of the active cell's row, of the row under the mouse, and of all rows, then the layout's; the defaults pass adds nothing.</summary>
 		internal void ResolveRowSelectorAppearance(ref AppearanceData appData, ref AppearancePropFlags flags, bool defaults, bool hotTracking)
 		{
-			if (defaults || !this.Selected)
+			if (defaults)
 				return;
 
-			if (0 != (flags & AppearancePropFlags.BackColor))
-			{
-				appData.BackColor = System.Drawing.SystemColors.Highlight;
-				flags &= ~AppearancePropFlags.BackColor;
-			}
+			if (this.Selected)
+				GridUtils.ResolveColors(ref appData, ref flags, System.Drawing.SystemColors.Highlight, System.Drawing.SystemColors.HighlightText);
 
-			if (0 != (flags & AppearancePropFlags.ForeColor))
-			{
-				appData.ForeColor = System.Drawing.SystemColors.HighlightText;
-				flags &= ~AppearancePropFlags.ForeColor;
-			}
+			UltraGridCell activeCell = null == this.Layout.Grid ? null : this.Layout.Grid.ActiveCell;
+
+			if (null != activeCell && activeCell.Row == this)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.ActiveCellRowSelectorAppearance, ref appData, ref flags);
+
+			if (hotTracking)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.HotTrackRowSelectorAppearance, ref appData, ref flags);
+
+			UltraGridOverride.ResolveAppearance(this.band, PropertyIds.RowSelectorAppearance, ref appData, ref flags);
+			this.Layout.ResolveAppearance(ref appData, ref flags, false);
 		}
 
 		#endregion // Row selector

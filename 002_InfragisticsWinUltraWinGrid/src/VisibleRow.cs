@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.top + this.rsr.Origin;
 		}
 
-		/// <summary>The row's height; for a card area, the height of its cards (a label or cell a column) with the spacing around them.</summary>
+		/// <summary>The row's height; for a card area, the height of its cards with the spacing around them and its card scroll bar where the cards are wider than the column region.</summary>
 		private int RowHeight
 		{
 			get
@@ -96,7 +96,8 @@ namespace Infragistics.Win.UltraWinGrid
 				if (!this.IsCardArea)
 					return this.row.Height;
 
-				return this.Band.OrderedColumnHeaders.Count * this.Band.RowHeightResolved + 2 * CardAreaUIElement.CardSpacing;
+				ColScrollRegion csr = this.Band.Layout.ColScrollRegions[0];
+				return CardAreaUIElement.GetCardAreaHeight(this.row.ParentCollection, csr.Extent - csr.GetBandOrigin(this.Band));
 			}
 		}
 
@@ -112,13 +113,13 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.GetTopInClient() + this.GetTotalHeight(); }
 		}
 
-		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region over the pre-row area, row selector and cells; a group-by row from its indent among the group-by connectors at least to the region's right.</summary>
+		/// <summary>The row's rectangle on the grid, below its headers: from its band's origin in the column region (kept in place under fixed headers) over the pre-row area, row selector and cells; a group-by row from its indent among the group-by connectors at least to the region's right.</summary>
 		internal System.Drawing.Rectangle GetDimensions(ColScrollRegion csr, VisibleRowDimensions dimensions, DimOriginBase origin)
 		{
 			UltraGridGroupByRow groupByRow = this.row as UltraGridGroupByRow;
 			int indent = null == groupByRow ? 0 : this.Band.CalcGroupByRowIndent(groupByRow) - this.Band.Layout.ViewStyleImpl.CalcGroupByConnectorsExtent(this.Band);
-			int x = csr.Origin - csr.Position + csr.GetBandOrigin(this.Band) + indent;
-			int width = csr.GetBandExtent(this.Band) - indent;
+			int x = csr.Origin - csr.Position + csr.GetBandOrigin(this.Band) + indent + this.Band.GetFixedHeaders_OriginDelta(csr);
+			int width = csr.GetBandExtent(this.Band) - indent - this.Band.GetFixedHeaders_ExtentDelta(csr);
 
 			if (null != groupByRow)
 				width = System.Math.Max(width, csr.Origin + csr.ClippedExtent - x);
