@@ -46,6 +46,7 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeGroupPosChanged,
 		AfterGroupPosChanged,
 		BeforeRowInsert,
+		BeforeSummaryDialog,
 		BeforeRowRegionSplit,
 		BeforeRowRegionSize,
 		BeforeRowRegionRemoved,

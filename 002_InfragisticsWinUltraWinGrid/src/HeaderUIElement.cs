@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinGrid
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 
-		/// <summary>A click on a column header sorts by its column, as the band's HeaderClickAction says.</summary>
+		/// <summary>A click on a column header sorts by its column, as the band's HeaderClickAction says, or edits its caption.</summary>
 		protected override bool OnMouseUp( MouseEventArgs e )
 		{
 			ColumnHeader header = this.Header as ColumnHeader;
@@ -46,6 +46,12 @@ namespace Infragistics.Win.UltraWinGrid
 				return false;
 
 			this.sortClickPending = false;
+			UIElement caption = this.GetDescendant( typeof( TextUIElement ) );
+
+			// Where captions are edited, a click on the caption edits it instead of sorting.
+			if ( this.CanEnterEditMode && null != caption && caption.Rect.Contains( e.Location ) )
+				return header.Band.Layout.ExitEditModeHelper( true, false ) && header.Editor.EnterEditMode( header.Band.Layout.HeaderEditorOwner, header, caption.Rect );
+
 			return header.Column.ClickSortIndicator( );
 		}
 
@@ -156,6 +162,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( header.HasFilterIcons )
 				this.AddChild( oldElems, typeof( FilterDropDownButtonUIElement ), ref rect, HeaderCheckBoxAlignment.Right, band.FilterDropdownButtonWidth );
+
+			if ( header.AllowRowSummaries )
+				this.AddChild( oldElems, typeof( SummaryButtonUIElement ), ref rect, HeaderCheckBoxAlignment.Right, band.RowSummariesButtonWidth );
 
 			if ( header.AllowSwapping && header is ColumnHeader )
 				this.AddChild( oldElems, typeof( SwapDropDownButtonUIElement ), ref rect, HeaderCheckBoxAlignment.Right, band.SwapDropDownButtonWidth );

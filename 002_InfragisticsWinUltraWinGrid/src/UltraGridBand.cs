@@ -471,7 +471,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int RowSummariesButtonWidth
 		{
-			get { return 0; }
+			get { return SystemInformation.VerticalScrollBarWidth; }
 		}
 
 		/// <summary>The layout's UseFixedHeaders, outside cards and row layout.</summary>

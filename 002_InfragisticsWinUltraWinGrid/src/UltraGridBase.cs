@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Infragistics.Win.UIAutomation;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -95,6 +96,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				this.activeRow = value;
 				this.layout.DirtyGridElement();
+				this.RaiseRowsAreaUIAutomation(area => area.RaiseUIAutomationEventInternal(AutomationEventIds.AutomationFocusChanged));
 
 				CurrencyManager cm = null == value || null == value.Band.BindingManager ? null : value.Band.BindingManager as CurrencyManager;
 				if (null != cm && value.ParentCollection.List == cm.List && value.ListIndex >= 0 && value.ListIndex < cm.Count)
@@ -317,6 +319,21 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 
 				return this.controlUIElement;
+			}
+		}
+
+		/// <summary>Hands a UI Automation event to each rows area, which raises it to the clients of its provider.</summary>
+		internal void RaiseRowsAreaUIAutomation(Action<RowColRegionIntersectionUIElement> raise)
+		{
+			UIElement dataArea = null == this.controlUIElement ? null : this.controlUIElement.GetDescendant(typeof(DataAreaUIElement));
+
+			if (null == dataArea)
+				return;
+
+			foreach (UIElement element in dataArea.ChildElements)
+			{
+				if (element is RowColRegionIntersectionUIElement)
+					raise((RowColRegionIntersectionUIElement)element);
 			}
 		}
 
@@ -685,6 +702,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
+		}
+
+		public event EventHandler<BeforeSummaryDialogEventArgs> BeforeSummaryDialog
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeSummaryDialog], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeSummaryDialog], value); }
 		}
 
 		#endregion // Events
