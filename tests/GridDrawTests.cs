@@ -220,6 +220,55 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheHorizontalViewShowsAnExpandedRowsChildRowsToItsRightUnderTheirOwnHeaders()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.Horizontal;
+			grid.Rows[0].Expanded = true;
+			List<Rectangle> rows = All(Painted(grid), new List<RowUIElement>()).ConvertAll(r => r.Rect);
+
+			// Cedar's first line stands on its line, right of it, the second below; Alder comes below the lines under its repeated headers.
+			Assert.Equal(new[] { "Cedar", "Nails", "Glue", "Alder" }, All<RowUIElement>(grid).ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])));
+			Assert.Equal(rows[0].Top, rows[1].Top);
+			Assert.True(rows[1].Left >= rows[0].Right, "the child rows stand right of their parent");
+			Assert.Equal(new[] { rows[1].Left, rows[1].Bottom }, new[] { rows[2].Left, rows[2].Top });
+			List<BandHeadersUIElement> headers = All<BandHeadersUIElement>(grid);
+			Assert.Equal(new[] { "Id", "OrderId", "Id" }, headers.ConvertAll(h => Text(h)));
+			Assert.Equal(new[] { rows[0].Top, rows[1].Top, rows[3].Top }, headers.ConvertAll(h => h.Rect.Bottom));
+			Assert.True(headers[1].Rect.Left > rows[0].Right, "the lines' headers stand over their column");
+			Assert.Equal(rows[0].Left, rows[3].Left);
+
+			// Collapsing Cedar (the click paints) brings Alder up under it.
+			ExpansionIndicatorUIElement indicator = All<ExpansionIndicatorUIElement>(grid)[0];
+			GridScrollTests.Click(grid, new Point(indicator.Rect.X + 4, indicator.Rect.Y + 4));
+			rows = All(grid.DisplayLayout.GetUIElement(false), new List<RowUIElement>()).ConvertAll(r => r.Rect);
+			Assert.Equal(2, rows.Count);
+			Assert.Equal(rows[0].Bottom, rows[1].Top);
+		}
+
+		[Fact]
+		public void TheHorizontalViewLinesARowUpWithItsFirstChildRowAndShowsTheParentsHeadersOverTheFirstRowShown()
+		{
+			UltraGrid grid = ShownGrid(data => data.Tables["Lines"].Rows.Add(2, "Tape"));
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.Horizontal;
+			Func<List<RowUIElement>> rows = () => All<RowUIElement>(grid);
+
+			// Alder, below Cedar without headers of its own, lines up with Tape under Tape's headers.
+			grid.Rows[1].Expanded = true;
+			Assert.Equal(rows()[1].Rect.Top, rows()[2].Rect.Top);
+			Assert.Equal(rows()[0].Rect.Bottom + grid.DisplayLayout.Bands[1].GetTotalHeaderHeight(), rows()[1].Rect.Top);
+
+			// Scrolled a row down, Nails shows first: Cedar's headers stay on its line, over Cedar's column.
+			grid.Rows[0].Expanded = true;
+			grid.FindForm().ClientSize = new Size(400, 100);
+			grid.DisplayLayout.RowScrollRegions[0].ScrollPosition = 1;
+			Assert.Equal("Nails", rows()[0].Row.Cells["Item"].Text);
+			List<BandHeadersUIElement> headers = All<BandHeadersUIElement>(grid);
+			Assert.Equal(new[] { "Id", "OrderId" }, headers.ConvertAll(h => Text(h)).GetRange(0, 2));
+			Assert.Equal(new[] { rows()[0].Rect.Top, rows()[0].Rect.Top }, new[] { headers[0].Rect.Bottom, headers[1].Rect.Bottom });
+		}
+
+		[Fact]
 		public void EachOfARowsTwoChildBandsCollapsesAloneByItsHeadersIndicatorAndAnEmptyOneShowsAPlaceholderRow()
 		{
 			UltraGrid grid = ShownGrid(data =>

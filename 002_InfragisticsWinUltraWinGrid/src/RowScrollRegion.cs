@@ -213,6 +213,8 @@ namespace Infragistics.Win.UltraWinGrid
 			rows.AddRange(this.GetScrollableRows());
 			List<UltraGridRow> fixedBottom = this.GetFixedRows(FixedRowStyle.Bottom);
 			int top = 0;
+			int lineTop = 0;
+			int lineStart = 0;
 			int fixedHeaders = 0;
 			int fullyVisible = 0;
 			ViewStyleBase viewStyle = this.Layout.ViewStyleImpl;
@@ -222,33 +224,48 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach (UltraGridRow row in rows.Take(fixedTopCount).Concat(rows.Skip(fixedTopCount + position)))
 			{
-				if (top + fixedHeaders >= scrollBottom)
+				VisibleRow above = 0 == list.Count ? null : (VisibleRow)list[list.Count - 1];
+
+				// With multi-row tiers a row's first child row stands on its line, right of it; any other row starts a line below the rows so far.
+				if (!viewStyle.HasMultiRowTiers || null == above || above.Row != row.ParentRow)
+				{
+					lineStart = list.Count;
+					lineTop = top;
+				}
+
+				if (lineTop + fixedHeaders >= scrollBottom)
 					break;
 
-				VisibleRow vr = this.AddVisibleRow(list, row, top);
-				vr.HasHeader = ShowsHeaders(row, 1 == list.Count ? null : ((VisibleRow)list[list.Count - 2]).Row);
+				VisibleRow vr = this.AddVisibleRow(list, row, lineTop);
+				vr.HasHeader = ShowsHeaders(row, null == above ? null : above.Row);
+
+				if (viewStyle.HasMultiRowTiers && vr.HasHeader && fixedTopCount + 1 == list.Count)
+					vr.AttachParentHeaders();
 
 				// The fixed headers of the bands in view go above the rows: a row whose band adds to them so that they reach the bottom is left out.
 				int withRow = viewStyle.GetFixedHeadersExtent(list);
 
-				if (withRow > fixedHeaders && top + withRow >= scrollBottom)
+				if (withRow > fixedHeaders && lineTop + withRow >= scrollBottom)
 				{
 					list.RemoveAt(list.Count - 1);
 					break;
 				}
 
 				fixedHeaders = withRow;
-				top += vr.GetTotalHeight();
-
-				// A row that runs into the rows fixed at the bottom is cut off there.
-				if (top + fixedHeaders > scrollBottom)
-					vr.ClipBottomTo = scrollBottom - fixedHeaders - vr.GetTop();
-				else if (FixedRowStyle.Default == row.FixedResolvedLocation)
-					fullyVisible++;
+				top = Math.Max(top, AlignLine(list, lineStart, lineTop));
 			}
 
 			foreach (VisibleRow vr in list)
-				vr.SetTop(vr.GetTop() + fixedHeaders);
+			{
+				// A row that runs into the rows fixed at the bottom is cut off there.
+				if (vr.GetTop() + vr.GetTotalHeight() + fixedHeaders > scrollBottom)
+					vr.ClipBottomTo = scrollBottom - fixedHeaders - vr.GetTop();
+				else if (FixedRowStyle.Default == vr.Row.FixedResolvedLocation)
+					fullyVisible++;
+
+				for (VisibleRow headed = vr; null != headed; headed = headed.AttachedHeadersRow)
+					headed.SetTop(headed.GetTop() + fixedHeaders);
+			}
 
 			top = scrollBottom;
 
@@ -256,6 +273,23 @@ namespace Infragistics.Win.UltraWinGrid
 				top += this.AddVisibleRow(list, row, top).GetTotalHeight();
 
 			return fullyVisible;
+		}
+
+		/// <summary>Lines up the rows of a line (from lineStart to the last) under its tallest headers, those attached to its rows among them; returns the line's bottom.</summary>
+		private static int AlignLine(ArrayList list, int lineStart, int lineTop)
+		{
+			List<VisibleRow> line = list.Cast<VisibleRow>().Skip(lineStart).ToList();
+			List<VisibleRow> headed = new List<VisibleRow>();
+
+			foreach (VisibleRow vr in line)
+			{
+				for (VisibleRow attached = vr; null != attached; attached = attached.AttachedHeadersRow)
+					headed.Add(attached);
+			}
+
+			int rowTop = lineTop + headed.Max(vr => vr.HeaderHeight);
+			headed.ForEach(vr => vr.SetTop(rowTop - vr.HeaderHeight));
+			return line.Max(vr => vr.GetTop() + vr.GetTotalHeight());
 		}
 
 		/// <summary>True when the row shows its band's headers, below the row above (null when it shows first), as the band's HeaderPlacement says; a bottom special row only when first.</summary>

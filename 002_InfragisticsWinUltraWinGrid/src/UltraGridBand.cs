@@ -952,16 +952,17 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.PreRowAreaExtent / 2 - 1; }
 		}
 
-		/// <summary>The left of the band's rows from the left of band 0's: a child band starts where its parent's row selectors do.</summary>
+		/// <summary>The left of the band's rows from the left of band 0's.</summary>
 		internal int GetOrigin()
 		{
 			return this.GetOrigin(BandOrigin.PreRowArea);
 		}
 
-		/// <summary>The left of a part of the band's rows from the left of band 0's, right of the band's group-by connectors.</summary>
+		/// <summary>The left of a part of the band's rows from the left of band 0's, right of the band's group-by connectors; with multi-row tiers a child band stands right of its parent band.</summary>
 		internal int GetOrigin(BandOrigin origin)
 		{
-			int x = (null == this.parentBand ? 0 : this.parentBand.GetOrigin(BandOrigin.RowSelector)) + this.layout.ViewStyleImpl.CalcGroupByConnectorsExtent(this);
+			UltraGridBand parent = this.parentBand;
+			int x = (null == parent ? 0 : this.layout.ViewStyleImpl.HasMultiRowTiers ? parent.GetOrigin() + parent.GetExtent(BandOrigin.PreRowArea) : parent.GetOrigin(BandOrigin.RowSelector)) + this.layout.ViewStyleImpl.CalcGroupByConnectorsExtent(this);
 
 			if (BandOrigin.PreRowArea != origin)
 				x += this.PreRowAreaExtent;

@@ -7,6 +7,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		private readonly RowScrollRegion rsr;
 		private VisibleRow parentVisibleRow;
+		private VisibleRow attachedHeadersRow;
 		private UltraGridRow row;
 		private int top;
 		private bool hasHeader;
@@ -52,10 +53,20 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.hasHeader ? this.Band.GetTotalHeaderHeight() : 0; }
 		}
 
-		/// <summary>The row whose headers are drawn with this one's though it isn't shown; none: each row shows its own headers, and fixed headers stand at the top of the rows area.</summary>
+		/// <summary>The row whose headers are drawn with this one's though it isn't shown: with multi-row tiers, the parent of the first row shown, so that each band of its line has its headers.</summary>
 		internal VisibleRow AttachedHeadersRow
 		{
-			get { return null; }
+			get { return this.attachedHeadersRow; }
+		}
+
+		/// <summary>Draws the headers of the row's parent rows, which are out of view, with the row's, each on the row's line.</summary>
+		internal void AttachParentHeaders()
+		{
+			for (VisibleRow vr = this; null != vr.parentVisibleRow; vr = vr.parentVisibleRow)
+			{
+				vr.attachedHeadersRow = vr.parentVisibleRow;
+				vr.parentVisibleRow.hasHeader = true;
+			}
 		}
 
 		/// <summary>Where the row is cut off, from its top; -1 for a row shown whole.</summary>
