@@ -27,6 +27,15 @@ namespace Tests
 				this.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, point.X, point.Y, 0));
 			}
 
+			/// <summary>Moves the mouse over the point with no button held, or out of the grid where point is null.</summary>
+			public void Hover(Point? point)
+			{
+				if (null == point)
+					this.OnMouseLeave(EventArgs.Empty);
+				else
+					this.OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, point.Value.X, point.Value.Y, 0));
+			}
+
 			public void Release(Point point)
 			{
 				this.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
@@ -269,8 +278,10 @@ namespace Tests
 			grid.Click(Center(CellElement(grid, 1, "Qty")));
 			Assert.Null(EditBox(grid));
 			Assert.Equal(1, grid.ActiveCell.Row.Index);
+			grid.DisplayLayout.Override.EditCellAppearance.BackColor = Color.Yellow;
 			grid.Type('x');
 			Assert.Equal("x", EditBox(grid).Text);
+			Assert.Equal(Color.Yellow, EditBox(grid).BackColor);
 
 			// Text that isn't a number is refused: the editor stays open and the table keeps its value; Escape drops the text.
 			KeyDown(EditBox(grid), Keys.Enter);
@@ -409,6 +420,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AClickOnACompressedCardsCaptionExpandsTheCard()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			grid.Rows[1].Description = "Alder's order";
+			band.RowLayoutStyle = RowLayoutStyle.CardView;
+			band.CardSettings.Style = CardStyle.Compressed;
+
+			CardCaptionUIElement caption = Find<CardCaptionUIElement>(grid, e => e.Row == grid.Rows[1]);
+			Assert.Equal("Alder's order", ((TextUIElement)caption.GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Null(CellElement(grid, 1, "Qty"));
+			Assert.Equal(AccessibleStates.Collapsed, grid.Rows[1].AccessibilityObject.State & AccessibleStates.Collapsed);
+
+			grid.Click(Center(caption));
+
+			Assert.Equal("1", ((TextUIElement)CellElement(grid, 1, "Qty").GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Null(CellElement(grid, 0, "Qty"));
+			Assert.Equal(AccessibleStates.Expanded, grid.Rows[1].AccessibilityObject.State & AccessibleStates.Expanded);
+		}
+
+		[Fact]
 		public void RowSelectorsTemplateButtonEditsTheRowAndOkWritesItsCells()
 		{
 			DataTable table;
@@ -539,6 +572,128 @@ namespace Tests
 			Assert.Equal(4, grid.Rows.Count);
 			Assert.Same(grid.Rows[3], grid.ActiveRow);
 			Assert.Equal(1, lines.Rows.Count);
+		}
+
+		[Fact]
+		public void PickingAColumnInTheSwapDropDownSwapsTheTwoThroughTheColPosEvents()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			Infragistics.Win.UltraWinGrid.ColumnHeader customer = band.Columns["Customer"].Header;
+			band.Override.AllowColSwapping = AllowColSwapping.WithinBand;
+			BeforeColPosChangedEventArgs before = null;
+			bool cancel = true;
+			int after = 0;
+			grid.BeforeColPosChanged += (s, e) => { before = e; e.Cancel = cancel; };
+			grid.AfterColPosChanged += (s, e) => { after++; Assert.Equal(PosChangedType.Swapped, e.ColumnPosChangedType); };
+
+			// The drop-down lists the other column; picking it goes to BeforeColPosChanged, which cancels first, then lets the swap through.
+			Func<ListBox> dropDown = () =>
+			{
+				Drawn(grid).Dispose();
+				grid.Press(Center(Find<SwapDropDownButtonUIElement>(grid, e => e.Parent.PrimaryContext == customer)));
+				Application.DoEvents();
+				ToolStripDropDown open = (ToolStripDropDown)typeof(DropDownManager).GetField("currentDropDown", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+				return (ListBox)((ToolStripControlHost)open.Items[0]).Control;
+			};
+			ListBox list = dropDown();
+			Assert.Equal(new[] { "Qty" }, list.Items.Cast<ValueListItem>().Select(i => i.DisplayText));
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.Equal(PosChangedType.Swapped, before.ColumnPosChangedType);
+			Assert.Same(customer, band.Columns[0].Header);
+
+			cancel = false;
+			list = dropDown();
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.Equal(new[] { customer, band.Columns["Qty"].Header }, before.ColumnHeaders);
+			Assert.Same(band.Columns["Qty"], band.Columns[0]);
+			Assert.Equal(1, after);
+
+			// Where fixing is offered in the swap drop-down, its first item fixes the column.
+			grid.DisplayLayout.UseFixedHeaders = true;
+			band.Override.FixedHeaderIndicator = FixedHeaderIndicator.InSwapDropDown;
+			list = dropDown();
+			Assert.Equal("SwapDropDownFixHeader", ((ValueListItem)list.Items[0]).DisplayText);
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.True(customer.Fixed);
+			Assert.Same(customer, band.OrderedColumnHeaders[0]);
+		}
+
+		[Fact]
+		public void TheHeaderCheckBoxChecksOrUnchecksTheColumnsCells()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Columns.Add("Paid", typeof(bool));
+			table.Rows[1]["Paid"] = true;
+			grid.DataSource = null;
+			grid.DataSource = table;
+			UltraGridColumn paid = grid.DisplayLayout.Bands[0].Columns["Paid"];
+
+			// The column's setting wins over the band's, which wins over the layout's.
+			grid.DisplayLayout.Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+			grid.DisplayLayout.Bands[0].Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Never;
+			Drawn(grid).Dispose();
+			Assert.Null(Find<HeaderCheckBoxUIElement>(grid, e => true));
+			paid.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+			Drawn(grid).Dispose();
+			HeaderCheckBoxUIElement box = Find<HeaderCheckBoxUIElement>(grid, e => true);
+			Assert.Equal(CheckState.Indeterminate, box.CheckState);
+
+			grid.Click(Center(box));
+			Assert.Equal(new object[] { true, true, true }, table.Rows.Cast<DataRow>().Select(r => r["Paid"]));
+			grid.Click(Center(box));
+			Assert.Equal(new object[] { false, false, false }, table.Rows.Cast<DataRow>().Select(r => r["Paid"]));
+			Assert.Equal(CheckState.Unchecked, box.CheckState);
+
+			// Above the caption, the box makes the headers taller.
+			int height = paid.Header.Height;
+			paid.HeaderCheckBoxAlignment = HeaderCheckBoxAlignment.Top;
+			Assert.Equal(height + 13, paid.Header.Height);
+			Assert.Equal(height + 13, grid.DisplayLayout.Bands[0].Columns["Qty"].Header.Height);
+		}
+
+		[Fact]
+		public void TheHotTrackAppearancesFollowTheMouseOverRowsCellsAndHeaders()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridOverride settings = grid.DisplayLayout.Override;
+			settings.HotTrackRowAppearance.BackColor = Color.Yellow;
+			settings.HotTrackCellAppearance.BackColor = Color.Red;
+			settings.HotTrackRowSelectorAppearance.BackColor = Color.Blue;
+			settings.HotTrackHeaderAppearance.BackColor = Color.Lime;
+			HeaderUIElement header = Find<HeaderUIElement>(grid, e => "Qty" == e.Header.Caption);
+			Func<UIElement, Color> colour = element => GridDrawTests.ColourAt(grid, element);
+			Func<int, UIElement> selector = row => Find<RowSelectorUIElement>(grid, e => e.Row == grid.Rows[row]);
+			GridDrawTests.Painted(grid);
+
+			grid.Hover(Center(CellElement(grid, 0, "Qty")));
+			GridDrawTests.Painted(grid);
+			Assert.Equal(Color.Red.ToArgb(), colour(CellElement(grid, 0, "Qty")).ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), colour(CellElement(grid, 0, "Customer")).ToArgb());
+			Assert.Equal(Color.Blue.ToArgb(), colour(selector(0)).ToArgb());
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+
+			grid.Hover(Center(CellElement(grid, 1, "Customer")));
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 0, "Qty")).ToArgb());
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(selector(0)).ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), colour(CellElement(grid, 1, "Qty")).ToArgb());
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(header).ToArgb());
+
+			grid.Hover(Center(header));
+			Assert.Equal(Color.Lime.ToArgb(), colour(header).ToArgb());
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+
+			GridDrawTests.Painted(grid);
+			grid.Hover(null);
+			GridDrawTests.Painted(grid);
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(header).ToArgb());
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -22,6 +23,22 @@ namespace Tests
 			for (int i = 0; i < rowCount; i++)
 				table.Rows.Add(i, "Item " + i, i * 2);
 
+			return Shown(table, out grid);
+		}
+
+		/// <summary>A shown form with a 300 x 200 grid bound to one row of eight columns (C0 to C7), wider than the grid.</summary>
+		private static Form ShownWide(out UltraGrid grid)
+		{
+			DataTable table = new DataTable("Wide");
+			for (int c = 0; c < 8; c++)
+				table.Columns.Add("C" + c, typeof(int));
+			table.Rows.Add(0, 1, 2, 3, 4, 5, 6, 7);
+
+			return Shown(table, out grid);
+		}
+
+		private static Form Shown(DataTable table, out UltraGrid grid)
+		{
 			Form form = new Form();
 			form.ClientSize = new Size(320, 220);
 			grid = new UltraGrid();
@@ -111,6 +128,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CardsThatDontFitScrollACardAtATimeThroughTheCardScrollBar()
+		{
+			UltraGrid grid;
+
+			using (Shown(6, out grid))
+			{
+				grid.DisplayLayout.Bands[0].RowLayoutStyle = RowLayoutStyle.CardView;
+				grid.Refresh();
+				UIElement area = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(CardAreaUIElement));
+				UIElement bar = area.GetDescendant(typeof(Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement));
+				Assert.Same(grid.Rows[0], FirstVisibleRow(grid));
+				Assert.True(bar.Rect.Top > area.GetDescendant(typeof(RowUIElement)).Rect.Bottom, "the bar is below the cards");
+
+				Click(grid, new Point(bar.Rect.Right - 3, bar.Rect.Y + bar.Rect.Height / 2));
+				Assert.Same(grid.Rows[1], FirstVisibleRow(grid));
+			}
+		}
+
+		[Fact]
 		public void KeysMoveTheActiveCellAndScrollItIntoView()
 		{
 			UltraGrid grid;
@@ -176,19 +212,10 @@ namespace Tests
 		[Fact]
 		public void ColumnsWiderThanTheGridScrollByTheBarTheKeysAndAMiddlePanWithTheRegionScrollEvents()
 		{
-			DataTable table = new DataTable("Wide");
-			for (int c = 0; c < 8; c++)
-				table.Columns.Add("C" + c, typeof(int));
-			table.Rows.Add(0, 1, 2, 3, 4, 5, 6, 7);
+			UltraGrid grid;
 
-			using (Form form = new Form())
+			using (ShownWide(out grid))
 			{
-				UltraGrid grid = new UltraGrid();
-				grid.Bounds = new Rectangle(0, 0, 300, 200);
-				form.Controls.Add(grid);
-				grid.DataSource = table;
-				form.Show();
-				grid.Focus();
 				ColScrollRegion csr = grid.DisplayLayout.ColScrollRegions[0];
 				bool cancel = true;
 				int before = 0, after = 0;
@@ -233,6 +260,45 @@ namespace Tests
 				Send(grid, 0x208, 0, point.Y << 16 | point.X + 60);
 				Assert.True(csr.Position > start);
 				Assert.Equal(-csr.Position, rowLeft());
+			}
+		}
+
+		[Fact]
+		public void FixedColumnsStayLeftOrRightWhileTheOthersScrollAndTheirPinsFixAndUnfixThem()
+		{
+			UltraGrid grid;
+
+			using (ShownWide(out grid))
+			{
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				ColScrollRegion csr = grid.DisplayLayout.ColScrollRegions[0];
+				grid.DisplayLayout.UseFixedHeaders = true;
+				band.Columns["C3"].Header.Fixed = true;
+				band.Columns["C7"].Header.Fixed = true;
+				band.Columns["C7"].Header.FixOnRight = true;
+				UIElement main = grid.DisplayLayout.GetUIElement(true);
+				Func<string, Rectangle> cell = key => { grid.Refresh(); return main.GetDescendant(typeof(RowUIElementBase)).GetDescendant(typeof(CellUIElement), band.Columns[key]).Rect; };
+				Func<string, UIElement> header = key => main.GetDescendant(typeof(HeaderUIElement), band.Columns[key].Header);
+				Func<string, UIElement> pin = key => header(key).GetDescendant(typeof(FixedHeaderIndicatorUIElement));
+
+				// C3 shows first, after the row selectors, and C7 at the right of the region; scrolled, both stay while C0 moves left.
+				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
+				Assert.Equal(csr.ClippedExtent, header("C7").Rect.Right);
+				int c0 = cell("C0").X, c7 = cell("C7").X;
+				csr.Position = 60;
+				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
+				Assert.Equal(csr.ClippedExtent, header("C7").Rect.Right);
+				Assert.Equal(c7, cell("C7").X);
+				Assert.Equal(c0 - 60, cell("C0").X);
+				Assert.Same(band.Columns["C3"].Header, ((HeaderUIElement)main.ElementFromPoint(new Point(band.RowSelectorExtent + 5, 5)).GetAncestor(typeof(HeaderUIElement))).Header);
+
+				// A click on C3's pin unfixes it and it scrolls back into its place; one on C0's fixes C0 at the left.
+				Click(grid, new Point(pin("C3").Rect.X + 6, pin("C3").Rect.Y + 8));
+				Assert.False(band.Columns["C3"].Header.Fixed);
+				Assert.Equal(cell("C2").Right, cell("C3").X);
+				Click(grid, new Point(pin("C0").Rect.X + 6, pin("C0").Rect.Y + 8));
+				Assert.True(band.Columns["C0"].Header.Fixed);
+				Assert.Equal(band.RowSelectorExtent, cell("C0").X);
 			}
 		}
 
@@ -294,5 +360,116 @@ namespace Tests
 				Assert.Null(RowElement(grid, grid.Rows[3]));
 			}
 		}
-	}
+
+		/// <summary>Presses the left button at from, moves to and releases it at to.</summary>
+		private static void Drag(Control control, Point from, Point to)
+		{
+			Send(control, 0x201, 1, from.Y << 16 | from.X);
+			Send(control, 0x200, 1, to.Y << 16 | to.X);
+			Send(control, 0x202, 0, to.Y << 16 | to.X);
+		}
+
+		/// <summary>The first row element of each rows area the grid draws, one area for each pair of a row and a column scroll region.</summary>
+		private static RowUIElementBase[] FirstRowElements(UltraGrid grid)
+		{
+			grid.Refresh();
+			return grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(DataAreaUIElement)).ChildElements.OfType<RowColRegionIntersectionUIElement>().Select(area => (RowUIElementBase)area.GetDescendant(typeof(RowUIElementBase))).ToArray();
+		}
+
+		private static UltraGridRow[] FirstRows(UltraGrid grid)
+		{
+			return FirstRowElements(grid).Select(element => element.Row).ToArray();
+		}
+
+		[Fact]
+		public void RowRegionsSplitSizeAndGoByTheirSplittersEachScrollingOnItsOwn()
+		{
+			UltraGrid grid;
+
+			using (Shown(40, out grid))
+			{
+				RowScrollRegionsCollection regions = grid.DisplayLayout.RowScrollRegions;
+				RowScrollRegion top = regions[0];
+				string events = "";
+				bool cancel = true;
+				grid.BeforeRowRegionSplit += (s, e) => { events += "split " + e.OriginalRowScrollRegion.Index + e.NewRowScrollRegion.Index + ";"; e.Cancel = cancel; };
+				grid.BeforeRowRegionSize += (s, e) => events += "size " + e.Region1.Index + e.Region2.Index + ";";
+				grid.BeforeRowRegionRemoved += (s, e) => events += "removed " + e.RowScrollRegion.Index + ";";
+				FirstRows(grid);
+				Assert.Null(top.Split(80));
+				Assert.Equal(1, regions.Count);
+
+				// Let through, the split gives a second region below, drawn as a second rows area, each scrolling on its own.
+				cancel = false;
+				RowScrollRegion bottom = top.Split(80);
+				Assert.Same(bottom, regions[1]);
+				Assert.Equal(new[] { grid.Rows[0], grid.Rows[0] }, FirstRows(grid));
+				bottom.ScrollPosition = 10;
+				Assert.Equal(new[] { grid.Rows[0], grid.Rows[10] }, FirstRows(grid));
+
+				// A press in the lower rows area makes its region the active one, which the keys and the wheel scroll.
+				Click(grid, new Point(100, bottom.Origin + 30));
+				Assert.Same(bottom, grid.ActiveRowScrollRegion);
+
+				// Dragging the splitter bar down sizes the two; dragging it to the top removes the upper region.
+				Point bar = new Point(100, top.Origin + 82);
+				Drag(grid, bar, new Point(100, bar.Y + 20));
+				Assert.Equal(100, top.Extent);
+				Drag(grid, new Point(100, bar.Y + 20), new Point(100, 0));
+				Assert.Same(bottom, regions[0]);
+				Assert.Equal(new[] { grid.Rows[10] }, FirstRows(grid));
+
+				// The splitter box on top of the scroll bar, dragged down, splits the region where it is dropped.
+				UIElement box = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(SplitterUIElement));
+				Drag(grid, new Point(box.Rect.X + 3, box.Rect.Y + 3), new Point(box.Rect.X + 3, box.Rect.Y + 63));
+				Assert.Equal(2, regions.Count);
+				Assert.Equal(60, bottom.Extent);
+				Assert.Equal("split 0-1;split 0-1;size 01;removed 0;split 0-1;", events);
+			}
+		}
+	
+		[Fact]
+		public void ColRegionsSplitSizeAndGoByTheirSplittersEachScrollingOnItsOwn()
+		{
+			UltraGrid grid;
+
+			using (Shown(3, out grid))
+			{
+				ColScrollRegionsCollection regions = grid.DisplayLayout.ColScrollRegions;
+				string events = "";
+				bool cancel = true;
+				grid.BeforeColRegionSplit += (s, e) => events += "split " + e.OriginalColScrollRegion.Index + e.NewColScrollRegion.Index + ";";
+				grid.BeforeColRegionSize += (s, e) => events += "size " + e.Region1.Index + e.Region2.Index + ";";
+				grid.BeforeColRegionRemoved += (s, e) => { events += "removed " + e.ColScrollRegion.Index + ";"; e.Cancel = cancel; };
+				grid.DisplayLayout.Bands[0].Columns["Name"].Width = 400;
+				grid.Refresh();
+
+				// The splitter box left of the scroll bar, dragged right, splits the region in two side by side, each scrolling on its own.
+				UIElement box = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(SplitterUIElement));
+				Drag(grid, new Point(box.Rect.X + 3, box.Rect.Y + 3), new Point(box.Rect.X + 123, box.Rect.Y + 3));
+				ColScrollRegion left = regions[0], right = regions[1];
+				Assert.Equal(120, left.Extent);
+				right.Position = 50;
+				Assert.Equal(new[] { 0, 76 }, FirstRowElements(grid).Select(element => element.Rect.X));
+
+				// A cell clicked in the right rows area is edited there.
+				Click(grid, new Point(200, FirstRowElements(grid)[1].Rect.Y + 5));
+				Assert.True(grid.ActiveCell.EnterEditMode());
+				Assert.True(grid.Controls[0].Left > right.Origin);
+				grid.ActiveCell.ExitEditMode(true);
+
+				// The splitter bar between them, dragged right, sizes them; dragged to the right edge it removes the right one, unless cancelled.
+				Drag(grid, new Point(122, 50), new Point(142, 50));
+				Assert.Equal(140, left.Extent);
+				Drag(grid, new Point(142, 50), new Point(299, 50));
+				Assert.Equal(2, regions.Count);
+				cancel = false;
+				Drag(grid, new Point(142, 50), new Point(299, 50));
+				Assert.Same(left, regions[0]);
+				Assert.Equal(1, regions.Count);
+				Assert.Single(FirstRowElements(grid));
+				Assert.Equal("split 0-1;size 01;removed 1;removed 1;", events);
+			}
+		}
+}
 }

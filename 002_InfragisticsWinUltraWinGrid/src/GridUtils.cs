@@ -84,10 +84,31 @@ namespace Infragistics.Win.UltraWinGrid
 			} );
 		}
 
-		/// <summary>True when the element's row is drawn hot-tracked; rows are not hot-tracked until an override's hot tracking comes in.</summary>
+		/// <summary>The element of the type that the mouse is over in the element's control (the one under the mouse or its ancestor), or null.</summary>
+		internal static UIElement GetHotTrackedElement( UIElement element, System.Type type )
+		{
+			ControlUIElementBase control = element.ControlElement;
+			UIElement mouse = null == control ? null : control.MouseElement;
+			return null == mouse ? null : mouse.GetAncestor( type );
+		}
+
+		/// <summary>Sets the back and fore colours where flags still requests them, taking them out of flags.</summary>
+		internal static void ResolveColors( ref AppearanceData appData, ref AppearancePropFlags flags, System.Drawing.Color backColor, System.Drawing.Color foreColor )
+		{
+			if ( 0 != ( flags & AppearancePropFlags.BackColor ) )
+				appData.BackColor = backColor;
+
+			if ( 0 != ( flags & AppearancePropFlags.ForeColor ) )
+				appData.ForeColor = foreColor;
+
+			flags &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
+		}
+
+		/// <summary>True when the element's row is drawn hot-tracked: the mouse is over the row.</summary>
 		internal static bool IsRowHotTracking( UIElement element )
 		{
-			return false;
+			UIElement row = GetHotTrackedElement( element, typeof( RowUIElementBase ) );
+			return null != row && row.GetContext( typeof( UltraGridRow ) ) == element.GetContext( typeof( UltraGridRow ) );
 		}
 	}
 }

@@ -20,19 +20,27 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UltraGridRow row = this.Row;
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
-			int left = this.Rect.Left;
+			ColScrollRegion csr = (ColScrollRegion)this.GetContext( typeof( ColScrollRegion ), true );
 			int top = 0;
 
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
 			Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection dims = row.Band.UseRowLayoutResolved ? row.GetLayoutItemDimensions( ) : null;
 
-			foreach ( ColumnHeader header in row.Band.OrderedColumnHeaders )
+			// A card shows its cells one below the other, leaving out those its style doesn't show.
+			bool card = this.Parent.Parent is CardAreaUIElement;
+
+			foreach ( System.Collections.Generic.KeyValuePair<HeaderBase, int> placed in row.Band.GetHeadersInDrawOrder( csr, row.Band.OrderedColumnHeaders ) )
 			{
+				HeaderBase header = placed.Key;
+				int left = this.Rect.Left + placed.Value;
+
+				if ( card && !header.Column.ShouldCellValueBeDisplayedInCard( row ) )
+					continue;
+
 				// A merged cell's element shows alone over the cells of its rows.
 				if ( null != header.Column.GetMergedCell( row ) )
 				{
-					left += header.Column.Width;
 					top += row.Band.RowHeightResolved;
 					continue;
 				}
@@ -40,7 +48,7 @@ namespace Infragistics.Win.UltraWinGrid
 				CellUIElementBase cell = this.CreateCellUIElement( oldElems );
 				cell.InitializeCell( header.Column, row );
 				Rectangle itemRect;
-				if ( row.Band.CardView )
+				if ( card )
 					cell.Rect = new Rectangle( this.Rect.Left, this.Rect.Top + top, this.Rect.Width, row.Band.RowHeightResolved );
 				else if ( null == dims )
 					cell.Rect = GetCellRect( header.Column, row, new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height ) );
@@ -50,11 +58,16 @@ namespace Infragistics.Win.UltraWinGrid
 					continue;
 				cell.DirtyChildElements( );
 				this.ChildElements.Add( cell );
-				left += header.Column.Width;
 				top += row.Band.RowHeightResolved;
 			}
 
 			oldElems.DisposeElements( );
+		}
+
+		/// <summary>Under fixed headers the unfixed cells scroll, cut off at the area's edges.</summary>
+		protected override bool ClipChildren
+		{
+			get { return this.Row.Band.UseFixedHeaders; }
 		}
 
 		/// <summary>The cell's part of the column's slice of the row: inside the row's borders, at the column's level, less the cell spacing.</summary>
@@ -94,13 +107,15 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.RectInsideBorders.Size;
 		}
 
-		/// <summary>Redraws the row the mouse enters or leaves, so its hot-tracked look follows the mouse.</summary>
+		/// <summary>Redraws the element the mouse enters or leaves where its band hot-tracks, so that the hot-tracked look follows the mouse.</summary>
 		internal static void OnMouseEnterLeaveHelper( UIElement element, bool enter )
 		{
-			UIElement row = element.GetAncestor( typeof( RowUIElementBase ) );
+			HeaderBase header = element.GetContext( typeof( HeaderBase ) ) as HeaderBase;
+			UltraGridRow row = element.GetContext( typeof( UltraGridRow ) ) as UltraGridRow;
+			UltraGridBand band = null != header ? header.Band : null != row ? row.Band : null;
 
-			if ( null != row && GridUtils.IsRowHotTracking( element ) )
-				row.Invalidate( );
+			if ( null != band && UltraGridOverride.HotTracks( band ) )
+				element.Invalidate( );
 		}
 	}
 }

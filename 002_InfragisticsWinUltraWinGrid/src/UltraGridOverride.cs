@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
@@ -14,6 +16,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private FixedHeaderIndicator fixedHeaderIndicator;
 		private FixedRowIndicator fixedRowIndicator;
 		private FixedRowStyle fixedRowStyle;
+		private HeaderCheckBoxAlignment headerCheckBoxAlignment;
+		private HeaderCheckBoxSynchronization headerCheckBoxSynchronization;
+		private HeaderCheckBoxVisibility headerCheckBoxVisibility;
 		private HeaderClickAction headerClickAction;
 		private HeaderPlacement headerPlacement;
 		private DefaultableBoolean hiddenWhenGroupBy;
@@ -34,6 +39,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private UIElementBorderStyle borderStyleRowSelector;
 		private UIElementBorderStyle borderStyleSummaryValue;
 		private UIElementBorderStyle borderStyleSummaryFooterCaption;
+		private int activeCellBorderThickness;
+		private readonly Dictionary<PropertyIds, AppearanceHolder> appearanceHolders = new Dictionary<PropertyIds, AppearanceHolder>( );
 
 		public UltraGridOverride( )
 		{
@@ -59,6 +66,15 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case "FixedRowStyle":
 						this.fixedRowStyle = (FixedRowStyle)Utils.DeserializeProperty( entry, typeof( FixedRowStyle ), this.fixedRowStyle );
+						break;
+					case "HeaderCheckBoxAlignment":
+						this.headerCheckBoxAlignment = (HeaderCheckBoxAlignment)Utils.DeserializeProperty( entry, typeof( HeaderCheckBoxAlignment ), this.headerCheckBoxAlignment );
+						break;
+					case "HeaderCheckBoxSynchronization":
+						this.headerCheckBoxSynchronization = (HeaderCheckBoxSynchronization)Utils.DeserializeProperty( entry, typeof( HeaderCheckBoxSynchronization ), this.headerCheckBoxSynchronization );
+						break;
+					case "HeaderCheckBoxVisibility":
+						this.headerCheckBoxVisibility = (HeaderCheckBoxVisibility)Utils.DeserializeProperty( entry, typeof( HeaderCheckBoxVisibility ), this.headerCheckBoxVisibility );
 						break;
 					case "HeaderClickAction":
 						this.headerClickAction = (HeaderClickAction)Utils.DeserializeProperty( entry, typeof( HeaderClickAction ), this.headerClickAction );
@@ -117,6 +133,9 @@ namespace Infragistics.Win.UltraWinGrid
 					case "BorderStyleSummaryFooterCaption":
 						this.borderStyleSummaryFooterCaption = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyleSummaryFooterCaption );
 						break;
+					case "ActiveCellBorderThickness":
+						this.activeCellBorderThickness = (int)Utils.DeserializeProperty( entry, typeof( int ), 0 );
+						break;
 				}
 			}
 		}
@@ -137,6 +156,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.fixedRowStyle )
 				Utils.SerializeProperty( info, "FixedRowStyle", this.fixedRowStyle );
+
+			if ( 0 != (int)this.headerCheckBoxAlignment )
+				Utils.SerializeProperty( info, "HeaderCheckBoxAlignment", this.headerCheckBoxAlignment );
+
+			if ( 0 != (int)this.headerCheckBoxSynchronization )
+				Utils.SerializeProperty( info, "HeaderCheckBoxSynchronization", this.headerCheckBoxSynchronization );
+
+			if ( 0 != (int)this.headerCheckBoxVisibility )
+				Utils.SerializeProperty( info, "HeaderCheckBoxVisibility", this.headerCheckBoxVisibility );
 
 			if ( 0 != (int)this.headerClickAction )
 				Utils.SerializeProperty( info, "HeaderClickAction", this.headerClickAction );
@@ -194,6 +222,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.borderStyleSummaryFooterCaption )
 				Utils.SerializeProperty( info, "BorderStyleSummaryFooterCaption", this.borderStyleSummaryFooterCaption );
+
+			if ( 0 != this.activeCellBorderThickness )
+				Utils.SerializeProperty( info, "ActiveCellBorderThickness", this.activeCellBorderThickness );
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -247,7 +278,64 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal FixedHeaderIndicator FixedHeaderIndicatorResolved( UltraGridBand band )
 		{
-			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.None );
+			return Resolve( band, o => o.fixedHeaderIndicator, FixedHeaderIndicator.Button );
+		}
+
+		/// <summary>Where each column header shows its check box.</summary>
+		public HeaderCheckBoxAlignment HeaderCheckBoxAlignment
+		{
+			get { return this.headerCheckBoxAlignment; }
+			set
+			{
+				if ( this.headerCheckBoxAlignment != value )
+				{
+					this.headerCheckBoxAlignment = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxAlignment );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxAlignment HeaderCheckBoxAlignmentResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerCheckBoxAlignment, HeaderCheckBoxAlignment.Left );
+		}
+
+		/// <summary>Which rows a header check box checks: those under the header, or all the band's.</summary>
+		public HeaderCheckBoxSynchronization HeaderCheckBoxSynchronization
+		{
+			get { return this.headerCheckBoxSynchronization; }
+			set
+			{
+				if ( this.headerCheckBoxSynchronization != value )
+				{
+					this.headerCheckBoxSynchronization = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxSynchronization );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxSynchronization HeaderCheckBoxSynchronizationResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerCheckBoxSynchronization, HeaderCheckBoxSynchronization.RowsCollection );
+		}
+
+		/// <summary>Whether column headers show a check box that checks or unchecks their column's cells.</summary>
+		public HeaderCheckBoxVisibility HeaderCheckBoxVisibility
+		{
+			get { return this.headerCheckBoxVisibility; }
+			set
+			{
+				if ( this.headerCheckBoxVisibility != value )
+				{
+					this.headerCheckBoxVisibility = value;
+					this.NotifyPropChange( PropertyIds.HeaderCheckBoxVisibility );
+				}
+			}
+		}
+
+		internal HeaderCheckBoxVisibility HeaderCheckBoxVisibilityResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.headerCheckBoxVisibility, HeaderCheckBoxVisibility.Never );
 		}
 
 		/// <summary>Whether the row selectors of the top rows show a button that fixes or unfixes the row; by default none.</summary>
@@ -440,6 +528,9 @@ namespace Infragistics.Win.UltraWinGrid
 			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
 			this.fixedRowIndicator = source.fixedRowIndicator;
 			this.fixedRowStyle = source.fixedRowStyle;
+			this.headerCheckBoxAlignment = source.headerCheckBoxAlignment;
+			this.headerCheckBoxSynchronization = source.headerCheckBoxSynchronization;
+			this.headerCheckBoxVisibility = source.headerCheckBoxVisibility;
 			this.headerClickAction = source.headerClickAction;
 			this.headerPlacement = source.headerPlacement;
 			this.hiddenWhenGroupBy = source.hiddenWhenGroupBy;
@@ -460,6 +551,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.borderStyleRowSelector = source.borderStyleRowSelector;
 			this.borderStyleSummaryValue = source.borderStyleSummaryValue;
 			this.borderStyleSummaryFooterCaption = source.borderStyleSummaryFooterCaption;
+			this.activeCellBorderThickness = source.activeCellBorderThickness;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 
@@ -667,5 +759,134 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			return Resolve( band, o => o.borderStyleSummaryFooterCaption, this.BorderStyleHeaderResolved( band ) );
 		}
+
+		/// <summary>The thickness in pixels of the border drawn around the active cell, in the border colour of the active cell's appearance; 0 takes the default, 1.</summary>
+		public int ActiveCellBorderThickness
+		{
+			get { return this.activeCellBorderThickness; }
+			set
+			{
+				if ( this.activeCellBorderThickness != value )
+				{
+					this.activeCellBorderThickness = value;
+					this.NotifyPropChange( PropertyIds.ActiveCellBorderThickness );
+				}
+			}
+		}
+
+		internal int ActiveCellBorderThicknessResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.activeCellBorderThickness, 1 );
+		}
+
+		#region Appearances
+
+		/// <summary>The look of the active cell.</summary>
+		public Appearance ActiveCellAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellAppearance, value ); } }
+
+		/// <summary>The look of the header of the active cell's column.</summary>
+		public Appearance ActiveCellColumnHeaderAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance, value ); } }
+
+		/// <summary>The look of the row selector of the active cell's row.</summary>
+		public Appearance ActiveCellRowSelectorAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellRowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellRowSelectorAppearance, value ); } }
+
+		/// <summary>The look of the cells of the active row.</summary>
+		public Appearance ActiveRowCellAppearance { get { return this.GetAppearance( PropertyIds.ActiveRowCellAppearance ); } set { this.SetAppearance( PropertyIds.ActiveRowCellAppearance, value ); } }
+
+		public Appearance CellAppearance { get { return this.GetAppearance( PropertyIds.CellAppearance ); } set { this.SetAppearance( PropertyIds.CellAppearance, value ); } }
+
+		/// <summary>The look of the cell being edited, in its edit box.</summary>
+		public Appearance EditCellAppearance { get { return this.GetAppearance( PropertyIds.EditCellAppearance ); } set { this.SetAppearance( PropertyIds.EditCellAppearance, value ); } }
+
+		public Appearance HeaderAppearance { get { return this.GetAppearance( PropertyIds.HeaderAppearance ); } set { this.SetAppearance( PropertyIds.HeaderAppearance, value ); } }
+
+		/// <summary>The look of the cell under the mouse.</summary>
+		public Appearance HotTrackCellAppearance { get { return this.GetAppearance( PropertyIds.HotTrackCellAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackCellAppearance, value ); } }
+
+		/// <summary>The look of the column header under the mouse.</summary>
+		public Appearance HotTrackHeaderAppearance { get { return this.GetAppearance( PropertyIds.HotTrackHeaderAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackHeaderAppearance, value ); } }
+
+		/// <summary>The look of the cells of the row under the mouse.</summary>
+		public Appearance HotTrackRowAppearance { get { return this.GetAppearance( PropertyIds.HotTrackRowAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackRowAppearance, value ); } }
+
+		/// <summary>The look of the row selector of the row under the mouse.</summary>
+		public Appearance HotTrackRowSelectorAppearance { get { return this.GetAppearance( PropertyIds.HotTrackRowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackRowSelectorAppearance, value ); } }
+
+		public Appearance MergedCellAppearance { get { return this.GetAppearance( PropertyIds.MergedCellAppearance ); } set { this.SetAppearance( PropertyIds.MergedCellAppearance, value ); } }
+
+		/// <summary>The look of the cells that can't be edited.</summary>
+		public Appearance ReadOnlyCellAppearance { get { return this.GetAppearance( PropertyIds.ReadOnlyCellAppearance ); } set { this.SetAppearance( PropertyIds.ReadOnlyCellAppearance, value ); } }
+
+		/// <summary>The look of every second row, over RowAppearance.</summary>
+		public Appearance RowAlternateAppearance { get { return this.GetAppearance( PropertyIds.RowAlternateAppearance ); } set { this.SetAppearance( PropertyIds.RowAlternateAppearance, value ); } }
+
+		public Appearance RowAppearance { get { return this.GetAppearance( PropertyIds.RowAppearance ); } set { this.SetAppearance( PropertyIds.RowAppearance, value ); } }
+
+		public Appearance RowSelectorAppearance { get { return this.GetAppearance( PropertyIds.RowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.RowSelectorAppearance, value ); } }
+
+		public Appearance SummaryFooterCaptionAppearance { get { return this.GetAppearance( PropertyIds.SummaryFooterCaptionAppearance ); } set { this.SetAppearance( PropertyIds.SummaryFooterCaptionAppearance, value ); } }
+
+		public Appearance SummaryValueAppearance { get { return this.GetAppearance( PropertyIds.SummaryValueAppearance ); } set { this.SetAppearance( PropertyIds.SummaryValueAppearance, value ); } }
+
+		private static readonly PropertyIds[] HotTrackAppearanceIds = { PropertyIds.HotTrackCellAppearance, PropertyIds.HotTrackHeaderAppearance, PropertyIds.HotTrackRowAppearance, PropertyIds.HotTrackRowSelectorAppearance };
+
+		/// <summary>The holder of the id's appearance, made on first use; the appearance's changes are told as a change of the id.</summary>
+		private AppearanceHolder GetHolder( PropertyIds id )
+		{
+			AppearanceHolder holder;
+
+			if ( ! this.appearanceHolders.TryGetValue( id, out holder ) )
+				this.appearanceHolders[ id ] = holder = new AppearanceHolder( ( sender, e ) => this.NotifyPropChange( id, e.ChangeInfo ) );
+
+			return holder;
+		}
+
+		private Appearance GetAppearance( PropertyIds id )
+		{
+			return this.GetHolder( id ).Appearance;
+		}
+
+		private void SetAppearance( PropertyIds id, Appearance value )
+		{
+			this.GetHolder( id ).Appearance = value;
+			this.NotifyPropChange( id );
+		}
+
+		/// <summary>The id's appearance, or null where none has been made.</summary>
+		private Appearance GetAppearanceIfSet( PropertyIds id )
+		{
+			AppearanceHolder holder;
+			return this.appearanceHolders.TryGetValue( id, out holder ) ? holder.RootAppearance : null;
+		}
+
+		/// <summary>The id's appearance on the band's override, then on the layout's, where each has one.</summary>
+		private static IEnumerable<Appearance> GetAppearances( UltraGridBand band, PropertyIds id )
+		{
+			UltraGridLayout layout = band.Layout;
+			Appearance appearance = band.HasOverride ? band.Override.GetAppearanceIfSet( id ) : null;
+
+			if ( null != appearance )
+				yield return appearance;
+
+			appearance = null != layout && layout.HasOverride ? layout.Override.GetAppearanceIfSet( id ) : null;
+
+			if ( null != appearance )
+				yield return appearance;
+		}
+
+		/// <summary>Merges into appData the id's appearance on the band's override, then on the layout's.</summary>
+		internal static void ResolveAppearance( UltraGridBand band, PropertyIds id, ref AppearanceData appData, ref AppearancePropFlags flags )
+		{
+			foreach ( Appearance appearance in GetAppearances( band, id ) )
+				appearance.MergeData( ref appData, ref flags );
+		}
+
+		/// <summary>True when the band's override or the layout's has a hot-track appearance, so that elements are redrawn as the mouse enters and leaves them.</summary>
+		internal static bool HotTracks( UltraGridBand band )
+		{
+			return Array.Exists( HotTrackAppearanceIds, id => GetAppearances( band, id ).Any( ) );
+		}
+
+		#endregion // Appearances
 	}
 }
