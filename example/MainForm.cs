@@ -60,7 +60,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
+		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order (a summary button in each
+		/// line header adds or removes the column's summaries), a template row
 		/// below each order's lines and an add-new box for adding rows, bold headers, tinted alternate and hot-tracked rows, an edit template, a fixing pin
 		/// and a filter row for the orders, a group-by box to group the orders by a column dragged into it, and a column chooser; the orders' Paid header
 		/// checks them all, the lines' Product column stays while the others scroll and has a filter button, and their headers swap columns.
@@ -98,6 +99,7 @@ namespace Example
 			linesBand.SummaryFooterCaption = "Order total";
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			linesBand.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
+			linesBand.Override.AllowRowSummaries = AllowRowSummaries.BasedOnDataType;
 			grid.DisplayLayout.AddNewBox.Hidden = false;
 			UltraGridOverride look = grid.DisplayLayout.Override;
 			look.HeaderAppearance.FontData = new Infragistics.Win.FontData { Bold = Infragistics.Win.DefaultableBoolean.True };

@@ -47,5 +47,12 @@ namespace Infragistics.Win.UltraWinGrid
 		AfterGroupPosChanged,
 		BeforeRowInsert,
 		BeforeCustomRowFilterDialog,
+		BeforeSummaryDialog,
+		BeforeRowRegionSplit,
+		BeforeRowRegionSize,
+		BeforeRowRegionRemoved,
+		BeforeColRegionSplit,
+		BeforeColRegionSize,
+		BeforeColRegionRemoved,
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Infragistics.Win.UIAutomation;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -95,6 +96,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				this.activeRow = value;
 				this.layout.DirtyGridElement();
+				this.RaiseRowsAreaUIAutomation(area => area.RaiseUIAutomationEventInternal(AutomationEventIds.AutomationFocusChanged));
 
 				CurrencyManager cm = null == value || null == value.Band.BindingManager ? null : value.Band.BindingManager as CurrencyManager;
 				if (null != cm && value.ParentCollection.List == cm.List && value.ListIndex >= 0 && value.ListIndex < cm.Count)
@@ -320,6 +322,21 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>Hands a UI Automation event to each rows area, which raises it to the clients of its provider.</summary>
+		internal void RaiseRowsAreaUIAutomation(Action<RowColRegionIntersectionUIElement> raise)
+		{
+			UIElement dataArea = null == this.controlUIElement ? null : this.controlUIElement.GetDescendant(typeof(DataAreaUIElement));
+
+			if (null == dataArea)
+				return;
+
+			foreach (UIElement element in dataArea.ChildElements)
+			{
+				if (element is RowColRegionIntersectionUIElement)
+					raise((RowColRegionIntersectionUIElement)element);
+			}
+		}
+
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
@@ -339,6 +356,17 @@ namespace Infragistics.Win.UltraWinGrid
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
+
+			// A press in a rows area makes its scroll regions the active ones, which the keys, the wheel and the editor follow.
+			UIElement element = this.ControlUIElement.ElementFromPoint(e.Location);
+			RowColRegionIntersectionUIElement area = null == element ? null : element.GetAncestor(typeof(RowColRegionIntersectionUIElement)) as RowColRegionIntersectionUIElement;
+
+			if (null != area)
+			{
+				this.ActiveRowScrollRegion = area.RowScrollRegion;
+				this.ActiveColScrollRegion = area.ColScrollRegion;
+			}
+
 			this.ControlUIElement.ProcessMouseDown(e);
 		}
 
@@ -487,6 +515,42 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.AfterColRegionScroll], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.AfterColRegionScroll], value); }
+		}
+
+		public event EventHandler<BeforeRowRegionSplitEventArgs> BeforeRowRegionSplit
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowRegionSplit], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowRegionSplit], value); }
+		}
+
+		public event EventHandler<BeforeRowRegionSizeEventArgs> BeforeRowRegionSize
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowRegionSize], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowRegionSize], value); }
+		}
+
+		public event EventHandler<BeforeRowRegionRemovedEventArgs> BeforeRowRegionRemoved
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowRegionRemoved], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowRegionRemoved], value); }
+		}
+
+		public event EventHandler<BeforeColRegionSplitEventArgs> BeforeColRegionSplit
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColRegionSplit], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColRegionSplit], value); }
+		}
+
+		public event EventHandler<BeforeColRegionSizeEventArgs> BeforeColRegionSize
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColRegionSize], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColRegionSize], value); }
+		}
+
+		public event EventHandler<BeforeColRegionRemovedEventArgs> BeforeColRegionRemoved
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeColRegionRemoved], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeColRegionRemoved], value); }
 		}
 
 		public event EventHandler<BeforeColPosChangedEventArgs> BeforeColPosChanged
@@ -644,6 +708,12 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeRowInsert], value); }
+		}
+
+		public event EventHandler<BeforeSummaryDialogEventArgs> BeforeSummaryDialog
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.BeforeSummaryDialog], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.BeforeSummaryDialog], value); }
 		}
 
 		#endregion // Events

@@ -41,6 +41,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private UIElementBorderStyle borderStyleSummaryFooterCaption;
 		private FilterUIType filterUIType;
 		private FilterOperatorDefaultValue filterOperatorDefaultValue;
+		private AllowRowSummaries allowRowSummaries;
+		private DefaultableBoolean allowHeaderEdit;
 		private int activeCellBorderThickness;
 		private readonly Dictionary<PropertyIds, AppearanceHolder> appearanceHolders = new Dictionary<PropertyIds, AppearanceHolder>( );
 
@@ -141,6 +143,12 @@ namespace Infragistics.Win.UltraWinGrid
 					case "FilterOperatorDefaultValue":
 						this.filterOperatorDefaultValue = (FilterOperatorDefaultValue)Utils.DeserializeProperty( entry, typeof( FilterOperatorDefaultValue ), this.filterOperatorDefaultValue );
 						break;
+					case "AllowRowSummaries":
+						this.allowRowSummaries = (AllowRowSummaries)Utils.DeserializeProperty( entry, typeof( AllowRowSummaries ), this.allowRowSummaries );
+						break;
+					case "AllowHeaderEdit":
+						this.allowHeaderEdit = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.allowHeaderEdit );
+						break;
 					case "ActiveCellBorderThickness":
 						this.activeCellBorderThickness = (int)Utils.DeserializeProperty( entry, typeof( int ), 0 );
 						break;
@@ -236,6 +244,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.filterOperatorDefaultValue )
 				Utils.SerializeProperty( info, "FilterOperatorDefaultValue", this.filterOperatorDefaultValue );
+
+			if ( 0 != (int)this.allowRowSummaries )
+				Utils.SerializeProperty( info, "AllowRowSummaries", this.allowRowSummaries );
+
+			if ( 0 != (int)this.allowHeaderEdit )
+				Utils.SerializeProperty( info, "AllowHeaderEdit", this.allowHeaderEdit );
 
 			if ( 0 != this.activeCellBorderThickness )
 				Utils.SerializeProperty( info, "ActiveCellBorderThickness", this.activeCellBorderThickness );
@@ -567,6 +581,8 @@ namespace Infragistics.Win.UltraWinGrid
 			this.borderStyleSummaryFooterCaption = source.borderStyleSummaryFooterCaption;
 			this.filterUIType = source.filterUIType;
 			this.filterOperatorDefaultValue = source.filterOperatorDefaultValue;
+			this.allowRowSummaries = source.allowRowSummaries;
+			this.allowHeaderEdit = source.allowHeaderEdit;
 			this.activeCellBorderThickness = source.activeCellBorderThickness;
 			this.NotifyPropChange( PropertyIds.Override );
 		}
@@ -831,6 +847,44 @@ namespace Infragistics.Win.UltraWinGrid
 		internal int ActiveCellBorderThicknessResolved( UltraGridBand band )
 		{
 			return Resolve( band, o => o.activeCellBorderThickness, 1 );
+		}
+
+		/// <summary>Whether a column's header shows the summary button, whose dialog adds and removes the column's summaries; a column's own setting wins.</summary>
+		public AllowRowSummaries AllowRowSummaries
+		{
+			get { return this.allowRowSummaries; }
+			set
+			{
+				if ( this.allowRowSummaries != value )
+				{
+					this.allowRowSummaries = value;
+					this.NotifyPropChange( PropertyIds.AllowRowSummaries );
+				}
+			}
+		}
+
+		internal AllowRowSummaries AllowRowSummariesResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.allowRowSummaries, AllowRowSummaries.False );
+		}
+
+		/// <summary>Whether a click on a header's caption edits the caption in place.</summary>
+		public DefaultableBoolean AllowHeaderEdit
+		{
+			get { return this.allowHeaderEdit; }
+			set
+			{
+				if ( this.allowHeaderEdit != value )
+				{
+					this.allowHeaderEdit = value;
+					this.NotifyPropChange( PropertyIds.Header );
+				}
+			}
+		}
+
+		internal DefaultableBoolean AllowHeaderEditResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.allowHeaderEdit, DefaultableBoolean.False );
 		}
 
 		#region Appearances
