@@ -61,7 +61,8 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines and an add-new box for adding rows, an edit template and a fixing pin for the orders, and a column chooser.
+		/// below each order's lines and an add-new box for adding rows, an edit template and a fixing pin for the orders, a column chooser,
+		/// and above them a combo of customers.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -107,6 +108,22 @@ namespace Example
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;
 			chooser.CurrentBand = linesBand;
+
+			DataTable customers = new DataTable("Customers");
+			customers.Columns.Add("CustomerID", typeof(int));
+			customers.Columns.Add("Name", typeof(string));
+			customers.Columns.Add("City", typeof(string));
+			customers.Rows.Add(1, "Alder & Sons", "Leeds");
+			customers.Rows.Add(2, "Birch Ltd", "York");
+			customers.Rows.Add(3, "Cedar Co", "Hull");
+			Panel customerBar = new Panel { Dock = DockStyle.Top, Height = 28 };
+			page.Controls.Add(customerBar);
+			UltraCombo customerCombo = new UltraCombo { Name = "customerCombo", Location = new Point(4, 3), Size = new Size(200, 22) };
+			customerBar.Controls.Add(customerCombo);
+			customerCombo.DataSource = customers;
+			customerCombo.ValueMember = "CustomerID";
+			customerCombo.DisplayMember = "Name";
+			customerCombo.Value = 2;
 			return page;
 		}
 

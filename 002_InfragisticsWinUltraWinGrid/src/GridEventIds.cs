@@ -46,5 +46,8 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeGroupPosChanged,
 		AfterGroupPosChanged,
 		BeforeRowInsert,
+		BeforeDropDown,
+		AfterDropDown,
+		AfterCloseUp,
 	}
 }

@@ -34,6 +34,7 @@ namespace Infragistics.Win.UltraWinGrid
 					return;
 
 				this.selectedRow = value;
+				this.Invalidate();
 				this.FireEvent(GridEventIds.RowSelected, new RowSelectedEventArgs(this, value));
 			}
 		}
@@ -54,12 +55,12 @@ namespace Infragistics.Win.UltraWinGrid
 			return GridUtils.IsEmpty( key ) || ! columns.Exists( key ) ? columns[0] : columns[key];
 		}
 
-		private UltraGridColumn ValueColumn
+		internal UltraGridColumn ValueColumn
 		{
 			get { return this.GetColumn( this.valueMember ); }
 		}
 
-		private UltraGridColumn DisplayColumn
+		internal UltraGridColumn DisplayColumn
 		{
 			get { return GridUtils.IsEmpty( this.displayMember ) ? this.ValueColumn : this.GetColumn( this.displayMember ); }
 		}

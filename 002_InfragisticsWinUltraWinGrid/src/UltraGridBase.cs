@@ -29,6 +29,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.layout = new UltraGridLayout();
 			this.layout.InitGrid(this);
 			this.layout.SubObjectPropChanged += this.OnLayoutPropChanged;
+			this.ShowElementsOn(this.ControlForGridDisplay);
 		}
 
 		/// <summary>A change of the layout's bands, their columns or headers: the rows and their elements are laid out anew.</summary>
@@ -320,50 +321,26 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		protected override void OnPaint(PaintEventArgs e)
+		/// <summary>Draws the grid's elements on the control that shows them, lays them out anew when it is resized, and hands them its mouse.</summary>
+		private void ShowElementsOn(Control control)
 		{
-			base.OnPaint(e);
-			this.layout.EnsureUIElementRectInitialized();
-			this.ControlUIElement.Draw(e.Graphics, e.ClipRectangle);
-		}
-
-		protected override void OnResize(EventArgs e)
-		{
-			base.OnResize(e);
-			this.layout.GetColScrollRegions(true);
-			this.layout.RowScrollRegions.DirtyAllVisibleRows();
-			this.layout.GetUIElement(false, true);
-			this.layout.DirtyGridElement(true);
-		}
-
-		protected override void OnMouseDown(MouseEventArgs e)
-		{
-			base.OnMouseDown(e);
-			this.ControlUIElement.ProcessMouseDown(e);
-		}
-
-		protected override void OnMouseMove(MouseEventArgs e)
-		{
-			base.OnMouseMove(e);
-			this.ControlUIElement.ProcessMouseMove(e);
-		}
-
-		protected override void OnMouseUp(MouseEventArgs e)
-		{
-			base.OnMouseUp(e);
-			this.ControlUIElement.ProcessMouseUp(e);
-		}
-
-		protected override void OnMouseDoubleClick(MouseEventArgs e)
-		{
-			base.OnMouseDoubleClick(e);
-			this.ControlUIElement.ProcessDoubleClick(e);
-		}
-
-		protected override void OnMouseLeave(EventArgs e)
-		{
-			base.OnMouseLeave(e);
-			this.ControlUIElement.ProcessMouseLeave();
+			control.Paint += (sender, e) =>
+			{
+				this.layout.EnsureUIElementRectInitialized();
+				this.ControlUIElement.Draw(e.Graphics, e.ClipRectangle);
+			};
+			control.Resize += (sender, e) =>
+			{
+				this.layout.GetColScrollRegions(true);
+				this.layout.RowScrollRegions.DirtyAllVisibleRows();
+				this.layout.GetUIElement(false, true);
+				this.layout.DirtyGridElement(true);
+			};
+			control.MouseDown += (sender, e) => this.ControlUIElement.ProcessMouseDown(e);
+			control.MouseMove += (sender, e) => this.ControlUIElement.ProcessMouseMove(e);
+			control.MouseUp += (sender, e) => this.ControlUIElement.ProcessMouseUp(e);
+			control.MouseDoubleClick += (sender, e) => this.ControlUIElement.ProcessDoubleClick(e);
+			control.MouseLeave += (sender, e) => this.ControlUIElement.ProcessMouseLeave();
 		}
 
 		#endregion // Elements

@@ -513,6 +513,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				UltraGrid grid = this.Layout.Grid as UltraGrid;
+				UltraDropDownBase dropDown = this.Layout.Grid as UltraDropDownBase;
+
+				if (null != dropDown)
+					return dropDown.SelectedRow == this;
+
 				return null != grid && grid.HasSelectedBeenAllocated && grid.Selected.Rows.Contains(this);
 			}
 			set

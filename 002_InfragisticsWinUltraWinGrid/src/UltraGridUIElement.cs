@@ -8,7 +8,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		private readonly UltraGridBase grid;
 
-		public UltraGridUIElement(UltraGridBase grid) : base(grid)
+		public UltraGridUIElement(UltraGridBase grid) : base(grid.ControlForGridDisplay)
 		{
 			this.grid = grid;
 		}

@@ -15,9 +15,9 @@ namespace Infragistics.Win
 		private static Control currentOwner;
 
 		/// <summary>
-		/// Shows content in a drop-down under screenRect, for owner, after closing the one open.
+		/// Shows content in a drop-down under screenRect, for owner, after closing the one open; returns the drop-down's window.
 		/// </summary>
-		public static void DropDown(Control owner, Control content, Rectangle screenRect)
+		public static ToolStripDropDown DropDown(Control owner, Control content, Rectangle screenRect)
 		{
 			CloseDropDown(owner);
 
@@ -42,6 +42,7 @@ namespace Infragistics.Win
 			currentDropDown = dropDown;
 			currentOwner = owner;
 			dropDown.Show(new Point(screenRect.Left, screenRect.Bottom));
+			return dropDown;
 		}
 
 		/// <summary>
