@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.Touch;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -107,6 +108,24 @@ namespace Tests
 			Assert.Equal("Cedar", combo.Text);
 			Assert.True(combo.Rows[2].Selected);
 			Assert.False(combo.IsDroppedDown);
+		}
+
+		[Fact]
+		public void APanOverTheDroppedDownRowsScrollsThemAndKeepsThemDown()
+		{
+			UltraCombo combo = ShownCombo();
+			for (int id = 4; id <= 12; id++)
+				((DataTable)combo.DataSource).Rows.Add(id, "Customer " + id);
+
+			Press(combo, Keys.F4);
+			Point point = combo.Rows[0].GetUIElement().Rect.Location + new Size(20, 5);
+			MethodInfo onGesture = typeof(UltraCombo).GetMethod("OnGesture", BindingFlags.Instance | BindingFlags.NonPublic);
+
+			onGesture.Invoke(combo, new object[] { new GestureEventArgs(GestureEventIds.GestureStarting, point, Point.Empty) });
+			onGesture.Invoke(combo, new object[] { new GestureEventArgs(GestureEventIds.Pan, point, new Point(0, -2 * combo.Rows[0].Height)) });
+
+			Assert.Equal(2, combo.DisplayLayout.ActiveRowScrollRegion.ScrollPosition);
+			Assert.True(combo.IsDroppedDown);
 		}
 	}
 }

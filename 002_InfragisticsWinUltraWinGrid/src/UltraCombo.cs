@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win.Touch;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -226,6 +227,27 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Input and drawing
+
+		#region Touch
+
+		/// <summary>A touch gesture over the drop-down, by the combo's event ids: its start closes another control's drop-down, a pan scrolls the rows.</summary>
+		protected virtual void OnGesture(GestureEventArgs e)
+		{
+			if (!GestureConsumer.SupportsGestures(this) || GestureConsumer.PerformDefaultAction(e))
+				return;
+
+			switch (GestureConsumer.ToComboEventId(e.GestureEventId))
+			{
+				case ComboEventIds.GestureStarting:
+					GestureConsumer.StartGesture(this, this.ControlForGridDisplay, null, null);
+					break;
+				case ComboEventIds.PanGesture:
+					this.PanRows(GestureConsumer.GetGestureInfo(this.DisplayLayout, e.Location), e);
+					break;
+			}
+		}
+
+		#endregion // Touch
 
 		#region Events
 

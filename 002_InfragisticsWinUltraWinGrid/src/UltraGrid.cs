@@ -336,8 +336,7 @@ namespace Infragistics.Win.UltraWinGrid
 					GestureConsumer.StartGesture(this, null, this.ActiveCell, null);
 					break;
 				case GestureEventIds.Pan:
-					if (0 != (info.AllowedGestures & GestureModes.Pan) && 0 != (GestureConsumer.GetSupportedPanningActions(info.ContainerElement, e.Location) & SupportedPanningActions.Vertical))
-						((RowScrollRegion)info.ContainerElement.GetContext(typeof(RowScrollRegion))).ScrollPosition -= GestureConsumer.ConvertPixelsToScrollUnits(this.DisplayLayout, info.ContainerElement, Orientation.Vertical, e.Delta.Y);
+					this.PanRows(info, e);
 					break;
 				case GestureEventIds.PressAndHold:
 					UltraGridRow row = null == info.ContainerElement ? null : this.ControlUIElement.ElementFromPoint(e.Location).GetContext(typeof(UltraGridRow)) as UltraGridRow;

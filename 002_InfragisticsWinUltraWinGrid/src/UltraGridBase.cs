@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Infragistics.Win.Touch;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -384,6 +385,13 @@ namespace Infragistics.Win.UltraWinGrid
 		internal virtual bool ExternalOnMousePanVertical(int delta)
 		{
 			return false;
+		}
+
+		/// <summary>A touch pan over the rows scrolls them a row for each row's height the finger moves.</summary>
+		internal void PanRows(GestureInfo info, GestureEventArgs e)
+		{
+			if (0 != (info.AllowedGestures & GestureModes.Pan) && 0 != (GestureConsumer.GetSupportedPanningActions(info.ContainerElement, e.Location) & SupportedPanningActions.Vertical))
+				((RowScrollRegion)info.ContainerElement.GetContext(typeof(RowScrollRegion))).ScrollPosition -= GestureConsumer.ConvertPixelsToScrollUnits(this.layout, info.ContainerElement, Orientation.Vertical, e.Delta.Y);
 		}
 
 		#endregion // Touch
