@@ -61,8 +61,9 @@ namespace Example
 
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template row
-		/// below each order's lines and an add-new box for adding rows, an edit template and a fixing pin for the orders, a column chooser,
-		/// and above them a combo of customers.
+		/// below each order's lines and an add-new box for adding rows, bold headers, tinted alternate and hot-tracked rows, an edit template and a fixing pin
+		/// for the orders, a group-by box to group the orders by a column dragged into it, and a column chooser, with a combo of customers above them;
+		/// the orders' Paid header checks them all, the lines' Product column stays while the others scroll, and their headers swap columns.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -72,15 +73,16 @@ namespace Example
 			orders.Columns.Add("OrderID", typeof(int));
 			orders.Columns.Add("Customer", typeof(string));
 			orders.Columns.Add("Date", typeof(System.DateTime));
+			orders.Columns.Add("Paid", typeof(bool));
 			DataTable lines = data.Tables.Add("Lines");
 			lines.Columns.Add("OrderID", typeof(int));
 			lines.Columns.Add("Product", typeof(string));
 			lines.Columns.Add("Price", typeof(decimal));
 			lines.Columns.Add("Qty", typeof(int));
 			data.Relations.Add("OrderLines", orders.Columns["OrderID"], lines.Columns["OrderID"]);
-			orders.Rows.Add(1, "Alder & Sons", new System.DateTime(2024, 3, 1));
-			orders.Rows.Add(2, "Birch Ltd", new System.DateTime(2024, 3, 4));
-			orders.Rows.Add(3, "Cedar Co", new System.DateTime(2024, 3, 9));
+			orders.Rows.Add(1, "Alder & Sons", new System.DateTime(2024, 3, 1), true);
+			orders.Rows.Add(2, "Birch Ltd", new System.DateTime(2024, 3, 4), false);
+			orders.Rows.Add(3, "Cedar Co", new System.DateTime(2024, 3, 9), false);
 			lines.Rows.Add(1, "Hinges", 2.5m, 40);
 			lines.Rows.Add(1, "Screws", 0.1m, 500);
 			lines.Rows.Add(2, "Panels", 18m, 6);
@@ -97,6 +99,12 @@ namespace Example
 			linesBand.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 1);
 			linesBand.Override.TemplateAddRowLocation = TemplateAddRowLocation.Bottom;
 			grid.DisplayLayout.AddNewBox.Hidden = false;
+			UltraGridOverride look = grid.DisplayLayout.Override;
+			look.HeaderAppearance.FontData = new Infragistics.Win.FontData { Bold = Infragistics.Win.DefaultableBoolean.True };
+			look.RowAlternateAppearance.BackColor = Color.AliceBlue;
+			look.HotTrackRowAppearance.BackColor = Color.LightYellow;
+			look.ActiveCellBorderThickness = 2;
+			look.ActiveCellAppearance.BorderColor = Color.DarkBlue;
 			grid.Rows[0].Expanded = true;
 			UltraGridRowEditTemplate orderTemplate = new UltraGridRowEditTemplate();
 			orderTemplate.AddColumn("Customer");
@@ -104,10 +112,16 @@ namespace Example
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplate = orderTemplate;
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
 			grid.DisplayLayout.Bands[0].Override.FixedRowIndicator = FixedRowIndicator.Button;
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			grid.DisplayLayout.GroupByBox.Prompt = "Drag a column header here to group by that column";
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };
 			page.Controls.Add(chooser);
 			chooser.SourceGrid = grid;
 			chooser.CurrentBand = linesBand;
+			grid.DisplayLayout.UseFixedHeaders = true;
+			linesBand.Columns["Product"].Header.Fixed = true;
+			linesBand.Override.AllowColSwapping = AllowColSwapping.WithinBand;
+			grid.DisplayLayout.Bands[0].Columns["Paid"].HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
 
 			DataTable customers = new DataTable("Customers");
 			customers.Columns.Add("CustomerID", typeof(int));

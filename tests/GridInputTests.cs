@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -23,6 +25,15 @@ namespace Tests
 			public void Move(Point point)
 			{
 				this.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, point.X, point.Y, 0));
+			}
+
+			/// <summary>Moves the mouse over the point with no button held, or out of the grid where point is null.</summary>
+			public void Hover(Point? point)
+			{
+				if (null == point)
+					this.OnMouseLeave(EventArgs.Empty);
+				else
+					this.OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, point.Value.X, point.Value.Y, 0));
 			}
 
 			public void Release(Point point)
@@ -121,6 +132,99 @@ namespace Tests
 			return null;
 		}
 
+		/// <summary>The grid of ShownGrid with a second Alder order, in the Outlook group-by view.</summary>
+		private static UserGrid OutlookGrid()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Rows.Add("Alder", 5);
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			Drawn(grid).Dispose();
+			return grid;
+		}
+
+		[Fact]
+		public void GroupByColumnsGroupTheRowsUnderIndentedNestedGroupByRowsJoinedByConnectors()
+		{
+			UserGrid grid = OutlookGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.SortedColumns.Add(band.Columns["Customer"], false, true);
+			band.SortedColumns.Add(band.Columns["Qty"], true, true);
+
+			Assert.Equal(new[] { "Customer : Alder (2 items)", "Customer : Birch (1 item)", "Customer : Cedar (1 item)" },
+				grid.Rows.Cast<UltraGridRow>().Select(row => row.Description));
+			UltraGridGroupByRow alder = (UltraGridGroupByRow)grid.Rows[0];
+			UltraGridGroupByRow five = (UltraGridGroupByRow)alder.Rows[0];
+			Assert.Equal(new[] { "Qty : 5 (1 item)", "Qty : 1 (1 item)" }, alder.Rows.Cast<UltraGridRow>().Select(row => row.Description));
+			Assert.Equal(5, five.Rows[0].Cells["Qty"].Value);
+			Assert.Same(five, five.Rows[0].ParentRow);
+
+			// The grouped Customer column hides; Qty, the last group-by column, stays as no other column shows.
+			Assert.Equal(new[] { "Qty" }, GridDrawTests.All<HeaderUIElement>(grid).Select(header => header.Header.Caption));
+			Assert.Equal(3, GridDrawTests.All<GroupByRowUIElement>(grid).Count);
+
+			// The down arrow makes the first group-by row the active row; it has no cell to activate.
+			KeyDown(grid, Keys.Down);
+			Assert.Same(alder, grid.ActiveRow);
+			Assert.Null(grid.ActiveCell);
+
+			grid.Click(Center(Find<ExpansionIndicatorUIElement>(grid, e => e.Row == alder)));
+			five.Expanded = true;
+			Drawn(grid).Dispose();
+
+			List<GroupByRowUIElement> groupByRows = GridDrawTests.All<GroupByRowUIElement>(grid);
+			RowUIElement dataRow = GridDrawTests.All<RowUIElement>(grid).Single();
+			Assert.Equal(new[] { "Customer : Alder (2 items)", "Qty : 5 (1 item)", "Qty : 1 (1 item)", "Customer : Birch (1 item)", "Customer : Cedar (1 item)" },
+				groupByRows.Select(row => row.Row.Description));
+			Assert.Same(five.Rows[0], dataRow.Row);
+			Assert.Equal(groupByRows[0].Rect.X + 16, groupByRows[1].Rect.X);
+			Assert.Equal(groupByRows[1].Rect.X + 16, dataRow.Rect.X);
+			Assert.True(dataRow.Rect.Top > groupByRows[1].Rect.Bottom, "the data row has its headers above it");
+
+			// A line runs down from each expanded group-by row along its rows, in the indent before them.
+			List<GroupByRowConnectorUIElement> connectors = GridDrawTests.All<GroupByRowConnectorUIElement>(grid);
+			Assert.Equal(new[] { groupByRows[0].Rect.X, groupByRows[1].Rect.X }, connectors.Select(c => c.Rect.X).OrderBy(x => x));
+			Assert.True(connectors.TrueForAll(c => c.Rect.Top >= groupByRows[0].Rect.Bottom && c.Rect.Bottom <= groupByRows[3].Rect.Top));
+
+			// A row added through the add-new box goes into its own group, expanded to show it.
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			Drawn(grid).Dispose();
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.True(grid.ActiveRow.ParentRow.Expanded && grid.ActiveRow.ParentRow.ParentRow.Expanded);
+		}
+
+		[Fact]
+		public void HeaderDraggedIntoTheGroupByBoxGroupsTheRowsWhoseButtonFlipsAndUngroupsThem()
+		{
+			UserGrid grid = OutlookGrid();
+			grid.DisplayLayout.GroupByBox.Prompt = "Drop a header here";
+			GroupByBoxUIElement box = Find<GroupByBoxUIElement>(grid, e => true);
+			Assert.Equal("Drop a header here", ((TextUIElement)box.GetDescendant(typeof(TextUIElement))).Text);
+			Assert.True(box.Rect.Bottom <= GridDrawTests.All<HeaderUIElement>(grid)[0].Rect.Top);
+
+			Point header = Center(Find<HeaderUIElement>(grid, e => e.Header.Caption == "Customer"));
+			grid.Press(header);
+			grid.Move(new Point(header.X, header.Y - 10));
+			grid.Move(Center(box));
+			grid.Release(Center(box));
+
+			Assert.Equal(new[] { "Alder", "Birch", "Cedar" }, grid.Rows.Cast<UltraGridGroupByRow>().Select(row => row.Value));
+			GroupByButtonUIElement button = Find<GroupByButtonUIElement>(grid, e => true);
+			Assert.Equal("Customer", ((TextUIElement)button.GetDescendant(typeof(TextUIElement))).Text);
+
+			grid.Click(Center(button));
+			Assert.Equal(new[] { "Cedar", "Birch", "Alder" }, grid.Rows.Cast<UltraGridGroupByRow>().Select(row => row.Value));
+
+			Point rows = Center(Find<GroupByRowUIElement>(grid, e => true));
+			grid.Press(Center(Find<GroupByButtonUIElement>(grid, e => true)));
+			grid.Move(rows);
+			grid.Release(rows);
+			Assert.Equal(4, grid.Rows.Count);
+			Assert.True(grid.Rows[0].IsDataRow);
+			Assert.Null(Find<GroupByButtonUIElement>(grid, e => true));
+		}
+
 		[Fact]
 		public void HeaderClickSortsAndEdgeDragSizesTheColumn()
 		{
@@ -174,8 +278,10 @@ namespace Tests
 			grid.Click(Center(CellElement(grid, 1, "Qty")));
 			Assert.Null(EditBox(grid));
 			Assert.Equal(1, grid.ActiveCell.Row.Index);
+			grid.DisplayLayout.Override.EditCellAppearance.BackColor = Color.Yellow;
 			grid.Type('x');
 			Assert.Equal("x", EditBox(grid).Text);
+			Assert.Equal(Color.Yellow, EditBox(grid).BackColor);
 
 			// Text that isn't a number is refused: the editor stays open and the table keeps its value; Escape drops the text.
 			KeyDown(EditBox(grid), Keys.Enter);
@@ -314,6 +420,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AClickOnACompressedCardsCaptionExpandsTheCard()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			grid.Rows[1].Description = "Alder's order";
+			band.RowLayoutStyle = RowLayoutStyle.CardView;
+			band.CardSettings.Style = CardStyle.Compressed;
+
+			CardCaptionUIElement caption = Find<CardCaptionUIElement>(grid, e => e.Row == grid.Rows[1]);
+			Assert.Equal("Alder's order", ((TextUIElement)caption.GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Null(CellElement(grid, 1, "Qty"));
+			Assert.Equal(AccessibleStates.Collapsed, grid.Rows[1].AccessibilityObject.State & AccessibleStates.Collapsed);
+
+			grid.Click(Center(caption));
+
+			Assert.Equal("1", ((TextUIElement)CellElement(grid, 1, "Qty").GetDescendant(typeof(TextUIElement))).Text);
+			Assert.Null(CellElement(grid, 0, "Qty"));
+			Assert.Equal(AccessibleStates.Expanded, grid.Rows[1].AccessibilityObject.State & AccessibleStates.Expanded);
+		}
+
+		[Fact]
 		public void RowSelectorsTemplateButtonEditsTheRowAndOkWritesItsCells()
 		{
 			DataTable table;
@@ -444,6 +572,128 @@ namespace Tests
 			Assert.Equal(4, grid.Rows.Count);
 			Assert.Same(grid.Rows[3], grid.ActiveRow);
 			Assert.Equal(1, lines.Rows.Count);
+		}
+
+		[Fact]
+		public void PickingAColumnInTheSwapDropDownSwapsTheTwoThroughTheColPosEvents()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			Infragistics.Win.UltraWinGrid.ColumnHeader customer = band.Columns["Customer"].Header;
+			band.Override.AllowColSwapping = AllowColSwapping.WithinBand;
+			BeforeColPosChangedEventArgs before = null;
+			bool cancel = true;
+			int after = 0;
+			grid.BeforeColPosChanged += (s, e) => { before = e; e.Cancel = cancel; };
+			grid.AfterColPosChanged += (s, e) => { after++; Assert.Equal(PosChangedType.Swapped, e.ColumnPosChangedType); };
+
+			// The drop-down lists the other column; picking it goes to BeforeColPosChanged, which cancels first, then lets the swap through.
+			Func<ListBox> dropDown = () =>
+			{
+				Drawn(grid).Dispose();
+				grid.Press(Center(Find<SwapDropDownButtonUIElement>(grid, e => e.Parent.PrimaryContext == customer)));
+				Application.DoEvents();
+				ToolStripDropDown open = (ToolStripDropDown)typeof(DropDownManager).GetField("currentDropDown", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+				return (ListBox)((ToolStripControlHost)open.Items[0]).Control;
+			};
+			ListBox list = dropDown();
+			Assert.Equal(new[] { "Qty" }, list.Items.Cast<ValueListItem>().Select(i => i.DisplayText));
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.Equal(PosChangedType.Swapped, before.ColumnPosChangedType);
+			Assert.Same(customer, band.Columns[0].Header);
+
+			cancel = false;
+			list = dropDown();
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.Equal(new[] { customer, band.Columns["Qty"].Header }, before.ColumnHeaders);
+			Assert.Same(band.Columns["Qty"], band.Columns[0]);
+			Assert.Equal(1, after);
+
+			// Where fixing is offered in the swap drop-down, its first item fixes the column.
+			grid.DisplayLayout.UseFixedHeaders = true;
+			band.Override.FixedHeaderIndicator = FixedHeaderIndicator.InSwapDropDown;
+			list = dropDown();
+			Assert.Equal("SwapDropDownFixHeader", ((ValueListItem)list.Items[0]).DisplayText);
+			list.SelectedIndex = 0;
+			KeyDown(list, Keys.Enter);
+			Assert.True(customer.Fixed);
+			Assert.Same(customer, band.OrderedColumnHeaders[0]);
+		}
+
+		[Fact]
+		public void TheHeaderCheckBoxChecksOrUnchecksTheColumnsCells()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Columns.Add("Paid", typeof(bool));
+			table.Rows[1]["Paid"] = true;
+			grid.DataSource = null;
+			grid.DataSource = table;
+			UltraGridColumn paid = grid.DisplayLayout.Bands[0].Columns["Paid"];
+
+			// The column's setting wins over the band's, which wins over the layout's.
+			grid.DisplayLayout.Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+			grid.DisplayLayout.Bands[0].Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Never;
+			Drawn(grid).Dispose();
+			Assert.Null(Find<HeaderCheckBoxUIElement>(grid, e => true));
+			paid.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+			Drawn(grid).Dispose();
+			HeaderCheckBoxUIElement box = Find<HeaderCheckBoxUIElement>(grid, e => true);
+			Assert.Equal(CheckState.Indeterminate, box.CheckState);
+
+			grid.Click(Center(box));
+			Assert.Equal(new object[] { true, true, true }, table.Rows.Cast<DataRow>().Select(r => r["Paid"]));
+			grid.Click(Center(box));
+			Assert.Equal(new object[] { false, false, false }, table.Rows.Cast<DataRow>().Select(r => r["Paid"]));
+			Assert.Equal(CheckState.Unchecked, box.CheckState);
+
+			// Above the caption, the box makes the headers taller.
+			int height = paid.Header.Height;
+			paid.HeaderCheckBoxAlignment = HeaderCheckBoxAlignment.Top;
+			Assert.Equal(height + 13, paid.Header.Height);
+			Assert.Equal(height + 13, grid.DisplayLayout.Bands[0].Columns["Qty"].Header.Height);
+		}
+
+		[Fact]
+		public void TheHotTrackAppearancesFollowTheMouseOverRowsCellsAndHeaders()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridOverride settings = grid.DisplayLayout.Override;
+			settings.HotTrackRowAppearance.BackColor = Color.Yellow;
+			settings.HotTrackCellAppearance.BackColor = Color.Red;
+			settings.HotTrackRowSelectorAppearance.BackColor = Color.Blue;
+			settings.HotTrackHeaderAppearance.BackColor = Color.Lime;
+			HeaderUIElement header = Find<HeaderUIElement>(grid, e => "Qty" == e.Header.Caption);
+			Func<UIElement, Color> colour = element => GridDrawTests.ColourAt(grid, element);
+			Func<int, UIElement> selector = row => Find<RowSelectorUIElement>(grid, e => e.Row == grid.Rows[row]);
+			GridDrawTests.Painted(grid);
+
+			grid.Hover(Center(CellElement(grid, 0, "Qty")));
+			GridDrawTests.Painted(grid);
+			Assert.Equal(Color.Red.ToArgb(), colour(CellElement(grid, 0, "Qty")).ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), colour(CellElement(grid, 0, "Customer")).ToArgb());
+			Assert.Equal(Color.Blue.ToArgb(), colour(selector(0)).ToArgb());
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+
+			grid.Hover(Center(CellElement(grid, 1, "Customer")));
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 0, "Qty")).ToArgb());
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(selector(0)).ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), colour(CellElement(grid, 1, "Qty")).ToArgb());
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(header).ToArgb());
+
+			grid.Hover(Center(header));
+			Assert.Equal(Color.Lime.ToArgb(), colour(header).ToArgb());
+			Assert.Equal(SystemColors.Window.ToArgb(), colour(CellElement(grid, 1, "Customer")).ToArgb());
+
+			GridDrawTests.Painted(grid);
+			grid.Hover(null);
+			GridDrawTests.Painted(grid);
+			Assert.Equal(SystemColors.Control.ToArgb(), colour(header).ToArgb());
 		}
 	}
 }

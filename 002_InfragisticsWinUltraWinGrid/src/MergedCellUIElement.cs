@@ -20,7 +20,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.PrimaryContext = mergedCell;
 			this.rowElements.Clear( );
-			this.Rect = new Rectangle( csr.Origin - csr.Position + csr.GetBandOrigin( band ) + band.PreRowAreaExtent + band.RowSelectorExtent + RowCellAreaUIElementBase.GetCellOffset( mergedCell.Column ), top, mergedCell.Column.Width, height );
+			int fixedDelta = band.GetFixedHeaders_OriginDelta( csr ) - band.GetFixedHeaders_HeaderDelta( csr, mergedCell.Column.Header );
+			this.Rect = new Rectangle( csr.Origin - csr.Position + fixedDelta + csr.GetBandOrigin( band ) + band.PreRowAreaExtent + band.RowSelectorExtent + RowCellAreaUIElementBase.GetCellOffset( mergedCell.Column ), top, mergedCell.Column.Width, height );
 		}
 
 		public MergedCell MergedCell
@@ -39,11 +40,16 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.MergedCell.Column.Band.BorderStyleCellResolved; }
 		}
 
+		/// <summary>The override's MergedCellAppearance, then the look of the cell of the merged cell's first row, over the window colours.</summary>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			appearance.BackColor = SystemColors.Window;
-			appearance.ForeColor = SystemColors.WindowText;
-			requestedProps &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
+			UltraGridColumn column = this.MergedCell.Column;
+			UltraGridOverride.ResolveAppearance( column.Band, PropertyIds.MergedCellAppearance, ref appearance, ref requestedProps );
+
+			if ( 0 < this.rowElements.Count )
+				this.rowElements[0].Row.ResolveCellAppearance( column, ref appearance, ref requestedProps, false, false, ForceActive.None, false, false, false, false );
+
+			GridUtils.ResolveColors( ref appearance, ref requestedProps, SystemColors.Window, SystemColors.WindowText );
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 
