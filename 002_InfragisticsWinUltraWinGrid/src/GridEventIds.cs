@@ -53,5 +53,8 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeColRegionSplit,
 		BeforeColRegionSize,
 		BeforeColRegionRemoved,
+		BeforeDropDown,
+		AfterDropDown,
+		AfterCloseUp,
 	}
 }
