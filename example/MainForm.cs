@@ -63,8 +63,9 @@ namespace Example
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order (a summary button in each
 		/// line header adds or removes the column's summaries), a template row
 		/// below each order's lines and an add-new box for adding rows, bold headers, tinted alternate and hot-tracked rows, an edit template, a fixing pin
-		/// and a filter row for the orders, a group-by box to group the orders by a column dragged into it, and a column chooser; the orders' Paid header
-		/// checks them all, the lines' Product column stays while the others scroll and has a filter button, and their headers swap columns.
+		/// and a filter row for the orders, a group-by box to group the orders by a column dragged into it, and a column chooser, with a combo of customers
+		/// above them; the orders' Paid header checks them all, the lines' Product column stays while the others scroll and has a filter button, and their
+		/// headers swap columns.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -127,6 +128,22 @@ namespace Example
 			linesBand.Columns["Product"].Header.Fixed = true;
 			linesBand.Override.AllowColSwapping = AllowColSwapping.WithinBand;
 			grid.DisplayLayout.Bands[0].Columns["Paid"].HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+
+			DataTable customers = new DataTable("Customers");
+			customers.Columns.Add("CustomerID", typeof(int));
+			customers.Columns.Add("Name", typeof(string));
+			customers.Columns.Add("City", typeof(string));
+			customers.Rows.Add(1, "Alder & Sons", "Leeds");
+			customers.Rows.Add(2, "Birch Ltd", "York");
+			customers.Rows.Add(3, "Cedar Co", "Hull");
+			Panel customerBar = new Panel { Dock = DockStyle.Top, Height = 28 };
+			page.Controls.Add(customerBar);
+			UltraCombo customerCombo = new UltraCombo { Name = "customerCombo", Location = new Point(4, 3), Size = new Size(200, 22) };
+			customerBar.Controls.Add(customerCombo);
+			customerCombo.DataSource = customers;
+			customerCombo.ValueMember = "CustomerID";
+			customerCombo.DisplayMember = "Name";
+			customerCombo.Value = 2;
 			return page;
 		}
 

@@ -54,5 +54,8 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeColRegionSplit,
 		BeforeColRegionSize,
 		BeforeColRegionRemoved,
+		BeforeDropDown,
+		AfterDropDown,
+		AfterCloseUp,
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Infragistics.Win.Touch;
 using Infragistics.Win.UIAutomation;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -30,6 +31,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.layout = new UltraGridLayout();
 			this.layout.InitGrid(this);
 			this.layout.SubObjectPropChanged += this.OnLayoutPropChanged;
+			this.ShowElementsOn(this.ControlForGridDisplay);
 		}
 
 		/// <summary>A change of the layout's bands, their columns or headers: the rows and their elements are laid out anew.</summary>
@@ -337,61 +339,39 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		protected override void OnPaint(PaintEventArgs e)
+		/// <summary>Draws the grid's elements on the control that shows them, lays them out anew when it is resized, and hands them its mouse.</summary>
+		private void ShowElementsOn(Control control)
 		{
-			base.OnPaint(e);
-			this.layout.EnsureUIElementRectInitialized();
-			this.ControlUIElement.Draw(e.Graphics, e.ClipRectangle);
-		}
-
-		protected override void OnResize(EventArgs e)
-		{
-			base.OnResize(e);
-			this.layout.GetColScrollRegions(true);
-			this.layout.RowScrollRegions.DirtyAllVisibleRows();
-			this.layout.GetUIElement(false, true);
-			this.layout.DirtyGridElement(true);
-		}
-
-		protected override void OnMouseDown(MouseEventArgs e)
-		{
-			base.OnMouseDown(e);
-
-			// A press in a rows area makes its scroll regions the active ones, which the keys, the wheel and the editor follow.
-			UIElement element = this.ControlUIElement.ElementFromPoint(e.Location);
-			RowColRegionIntersectionUIElement area = null == element ? null : element.GetAncestor(typeof(RowColRegionIntersectionUIElement)) as RowColRegionIntersectionUIElement;
-
-			if (null != area)
+			control.Paint += (sender, e) =>
 			{
-				this.ActiveRowScrollRegion = area.RowScrollRegion;
-				this.ActiveColScrollRegion = area.ColScrollRegion;
-			}
+				this.layout.EnsureUIElementRectInitialized();
+				this.ControlUIElement.Draw(e.Graphics, e.ClipRectangle);
+			};
+			control.Resize += (sender, e) =>
+			{
+				this.layout.GetColScrollRegions(true);
+				this.layout.RowScrollRegions.DirtyAllVisibleRows();
+				this.layout.GetUIElement(false, true);
+				this.layout.DirtyGridElement(true);
+			};
+			control.MouseDown += (sender, e) =>
+			{
+				// A press in a rows area makes its scroll regions the active ones, which the keys, the wheel and the editor follow.
+				UIElement element = this.ControlUIElement.ElementFromPoint(e.Location);
+				RowColRegionIntersectionUIElement area = null == element ? null : element.GetAncestor(typeof(RowColRegionIntersectionUIElement)) as RowColRegionIntersectionUIElement;
 
-			this.ControlUIElement.ProcessMouseDown(e);
-		}
+				if (null != area)
+				{
+					this.ActiveRowScrollRegion = area.RowScrollRegion;
+					this.ActiveColScrollRegion = area.ColScrollRegion;
+				}
 
-		protected override void OnMouseMove(MouseEventArgs e)
-		{
-			base.OnMouseMove(e);
-			this.ControlUIElement.ProcessMouseMove(e);
-		}
-
-		protected override void OnMouseUp(MouseEventArgs e)
-		{
-			base.OnMouseUp(e);
-			this.ControlUIElement.ProcessMouseUp(e);
-		}
-
-		protected override void OnMouseDoubleClick(MouseEventArgs e)
-		{
-			base.OnMouseDoubleClick(e);
-			this.ControlUIElement.ProcessDoubleClick(e);
-		}
-
-		protected override void OnMouseLeave(EventArgs e)
-		{
-			base.OnMouseLeave(e);
-			this.ControlUIElement.ProcessMouseLeave();
+				this.ControlUIElement.ProcessMouseDown(e);
+			};
+			control.MouseMove += (sender, e) => this.ControlUIElement.ProcessMouseMove(e);
+			control.MouseUp += (sender, e) => this.ControlUIElement.ProcessMouseUp(e);
+			control.MouseDoubleClick += (sender, e) => this.ControlUIElement.ProcessDoubleClick(e);
+			control.MouseLeave += (sender, e) => this.ControlUIElement.ProcessMouseLeave();
 		}
 
 		#endregion // Elements
@@ -435,6 +415,13 @@ namespace Infragistics.Win.UltraWinGrid
 		internal virtual bool ExternalOnMousePanVertical(int delta)
 		{
 			return false;
+		}
+
+		/// <summary>A touch pan over the rows scrolls them a row for each row's height the finger moves.</summary>
+		internal void PanRows(GestureInfo info, GestureEventArgs e)
+		{
+			if (0 != (info.AllowedGestures & GestureModes.Pan) && 0 != (GestureConsumer.GetSupportedPanningActions(info.ContainerElement, e.Location) & SupportedPanningActions.Vertical))
+				((RowScrollRegion)info.ContainerElement.GetContext(typeof(RowScrollRegion))).ScrollPosition -= GestureConsumer.ConvertPixelsToScrollUnits(this.layout, info.ContainerElement, Orientation.Vertical, e.Delta.Y);
 		}
 
 		#endregion // Touch
