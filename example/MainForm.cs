@@ -62,9 +62,10 @@ namespace Example
 		/// <summary>
 		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order (a summary button in each
 		/// line header adds or removes the column's summaries), a template row
-		/// below each order's lines and an add-new box for adding rows, bold headers, tinted alternate and hot-tracked rows, an edit template and a fixing pin
-		/// for the orders, a group-by box to group the orders by a column dragged into it, and a column chooser, with a combo of customers above them;
-		/// the orders' Paid header checks them all, the lines' Product column stays while the others scroll, and their headers swap columns.
+		/// below each order's lines and an add-new box for adding rows, bold headers, tinted alternate and hot-tracked rows, an edit template, a fixing pin
+		/// and a filter row for the orders, a group-by box to group the orders by a column dragged into it, and a column chooser, with a combo of customers
+		/// above them; the orders' Paid header checks them all, the lines' Product column stays while the others scroll and has a filter button, and their
+		/// headers swap columns.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -114,6 +115,9 @@ namespace Example
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplate = orderTemplate;
 			grid.DisplayLayout.Bands[0].Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
 			grid.DisplayLayout.Bands[0].Override.FixedRowIndicator = FixedRowIndicator.Button;
+			grid.DisplayLayout.Bands[0].Override.FilterUIType = FilterUIType.FilterRow;
+			grid.DisplayLayout.Bands[0].Columns["Customer"].FilterOperatorDefaultValue = FilterOperatorDefaultValue.Contains;
+			linesBand.Columns["Product"].AllowRowFiltering = Infragistics.Win.DefaultableBoolean.True;
 			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
 			grid.DisplayLayout.GroupByBox.Prompt = "Drag a column header here to group by that column";
 			UltraGridColumnChooser chooser = new UltraGridColumnChooser { Dock = DockStyle.Right, Width = 160 };

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
@@ -11,7 +12,7 @@ namespace Tests
 	public class GridFilterTests
 	{
 		/// <summary>A grid on a form, bound to a table of five products (one with no name).</summary>
-		private static UltraGrid BoundGrid()
+		private static GridInputTests.UserGrid BoundGrid()
 		{
 			DataTable table = new DataTable("Products");
 			table.Columns.Add("Name", typeof(string));
@@ -24,7 +25,7 @@ namespace Tests
 
 			Form form = new Form();
 			form.ClientSize = new System.Drawing.Size(400, 300);
-			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
+			GridInputTests.UserGrid grid = new GridInputTests.UserGrid { Dock = DockStyle.Fill };
 			form.Controls.Add(grid);
 			grid.DataSource = table;
 			return grid;
@@ -80,12 +81,104 @@ namespace Tests
 			UltraGridColumn price = grid.DisplayLayout.Bands[0].Columns["Price"];
 			price.AllowRowFiltering = DefaultableBoolean.True;
 			string items = null;
-			grid.BeforeRowFilterDropDown += (s, e) => { items = string.Join(",", e.ValueList.ValueListItems.Skip(1).Select(i => i.DisplayText)); e.Cancel = true; };
+			grid.BeforeRowFilterDropDown += (s, e) => { items = string.Join(",", e.ValueList.ValueListItems.Skip(2).Select(i => i.DisplayText)); e.Cancel = true; };
 			grid.FindForm().Show();
 
 			UIElement button = grid.DisplayLayout.GetUIElement(true).GetDescendant(typeof(FilterDropDownButtonUIElement));
 			grid.ControlUIElement.ProcessMouseDown(new MouseEventArgs(MouseButtons.Left, 1, button.Rect.X + button.Rect.Width / 2, button.Rect.Y + button.Rect.Height / 2, 0));
 			Assert.Equal("2,5,7,12,30", items);
+		}
+
+		[Fact]
+		public void TypingIntoTheFilterRowFiltersByTheColumnsOperator()
+		{
+			GridInputTests.UserGrid grid = BoundGrid();
+			grid.DisplayLayout.Override.FilterUIType = FilterUIType.FilterRow;
+			grid.DisplayLayout.Bands[0].Columns["Name"].FilterOperatorDefaultValue = FilterOperatorDefaultValue.StartsWith;
+			grid.FindForm().Show();
+			UltraGridRow filterRow = grid.Rows.FilterRow;
+			Func<string, CellUIElement> filterCell = key => GridInputTests.Find<CellUIElement>(grid, e => e.Row == filterRow && e.Column.Key == key);
+
+			// The filter row shows under the headers, above the first row.
+			Assert.Equal(GridInputTests.Find<HeaderUIElement>(grid, e => true).Rect.Bottom, filterCell("Name").Parent.Rect.Top);
+			Assert.Equal(filterCell("Name").Parent.Rect.Bottom, GridInputTests.CellElement(grid, 0, "Name").Parent.Rect.Top);
+			Assert.Equal("AccessibleName_FilterRow", filterRow.AccessibilityObject.Name);
+
+			grid.Click(GridInputTests.Center(filterCell("Name")));
+			GridInputTests.EditBox(grid).SelectedText = "ap";
+			GridInputTests.KeyDown(GridInputTests.EditBox(grid), Keys.Enter);
+			Assert.Equal("12,30", Shown(grid));
+			Assert.Equal("ap", filterRow.Cells["Name"].Text);
+
+			// Price filters with the default operator, Equals; an emptied cell clears its column's filter.
+			grid.Click(GridInputTests.Center(filterCell("Price")));
+			GridInputTests.EditBox(grid).SelectedText = "30";
+			GridInputTests.KeyDown(GridInputTests.EditBox(grid), Keys.Enter);
+			Assert.Equal("30", Shown(grid));
+			grid.Click(GridInputTests.Center(filterCell("Name")));
+			GridInputTests.EditBox(grid).Text = "";
+			GridInputTests.KeyDown(GridInputTests.EditBox(grid), Keys.Enter);
+			Assert.Equal(0, grid.DisplayLayout.Bands[0].ColumnFilters["Name"].FilterConditions.Count);
+
+			// Grouped, the filter row shows above the group-by rows, not in each group.
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			grid.DisplayLayout.Bands[0].SortedColumns.Add(grid.DisplayLayout.Bands[0].Columns["Price"], false, true);
+			Assert.NotNull(grid.Rows.FilterRow);
+			Assert.Null(((UltraGridGroupByRow)grid.Rows[0]).Rows.FilterRow);
+		}
+
+		[Fact]
+		public void TheCustomItemRaisesItsEventAndTheDialogsOKSetsTheConditions()
+		{
+			UltraGrid grid = BoundGrid();
+			grid.DisplayLayout.Bands[0].Columns["Price"].AllowRowFiltering = DefaultableBoolean.True;
+			BeforeCustomRowFilterDialogEventArgs args = null;
+			grid.BeforeCustomRowFilterDialog += (s, e) => { args = e; e.Cancel = true; };
+			grid.FindForm().Show();
+			Action pickCustom = () =>
+			{
+				UIElement button = GridInputTests.Find<FilterDropDownButtonUIElement>(grid, e => true);
+				grid.ControlUIElement.ProcessMouseDown(new MouseEventArgs(MouseButtons.Left, 1, button.Rect.X + 2, button.Rect.Y + 2, 0));
+				ToolStripDropDown dropDown = (ToolStripDropDown)typeof(DropDownManager).GetField("currentDropDown", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+				ListBox list = (ListBox)((ToolStripControlHost)dropDown.Items[0]).Control;
+				list.SelectedIndex = 1;
+				GridInputTests.KeyDown(list, Keys.Enter);
+			};
+
+			// Canceled, the dialog stays closed and the filter as it was.
+			pickCustom();
+			Assert.Equal("Price", args.Column.Key);
+			Assert.Same(grid.Rows, args.Rows);
+			Assert.False(args.CustomRowFiltersDialog.Visible);
+			Assert.Equal("12,2,5,30,7", Shown(grid));
+
+			// The user picks an operator and operand a row, adds a row, chooses Or and presses OK; a bad pattern keeps the dialog open.
+			bool keptOpen = false;
+			grid.BeforeCustomRowFilterDialog += (s, e) =>
+			{
+				e.Cancel = false;
+				e.CustomRowFiltersDialog.Shown += delegate
+				{
+					Control.ControlCollection controls = e.CustomRowFiltersDialog.Controls;
+					Button ok = controls.OfType<Button>().First(b => b.Text == "OK");
+					controls.OfType<Button>().First(b => b.Text == "Add").PerformClick();
+					ComboBox[] combos = controls.OfType<ComboBox>().ToArray();
+					TextBox[] boxes = controls.OfType<TextBox>().ToArray();
+					combos[0].SelectedItem = FilterLogicalOperator.Or;
+					combos[1].SelectedItem = FilterComparisionOperator.Like;
+					boxes[0].Text = "[1";
+					ok.PerformClick();
+					keptOpen = DialogResult.None == e.CustomRowFiltersDialog.DialogResult && 0 == grid.DisplayLayout.Bands[0].ColumnFilters["Price"].FilterConditions.Count;
+					combos[1].SelectedItem = FilterComparisionOperator.GreaterThan;
+					boxes[0].Text = "10";
+					boxes[1].Text = "2";
+					ok.PerformClick();
+				};
+			};
+			pickCustom();
+			Assert.True(keptOpen);
+			Assert.Equal("12,2,30", Shown(grid));
+			Assert.Equal(2, grid.DisplayLayout.Bands[0].ColumnFilters["Price"].FilterConditions.Count);
 		}
 
 		[Fact]
