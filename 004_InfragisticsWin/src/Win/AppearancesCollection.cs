@@ -1,23 +1,12 @@
-using System.Collections;
 using System.Collections.Generic;
 using Infragistics.Shared;
 
 namespace Infragistics.Win
 {
 	/// <summary>Appearances kept by key, which the objects of a control can share; tells its owner of their changes.</summary>
-	public class AppearancesCollection : SubObjectBase, IEnumerable
+	public class AppearancesCollection : SubObjectBase
 	{
 		private readonly List<Appearance> list = new List<Appearance>();
-
-		public int Count
-		{
-			get { return this.list.Count; }
-		}
-
-		public Appearance this[int index]
-		{
-			get { return this.list[index]; }
-		}
 
 		/// <summary>The appearance of the key (in any case), or null.</summary>
 		public Appearance this[string key]
@@ -38,11 +27,6 @@ namespace Infragistics.Win
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
 			this.NotifyPropChange(AppearancePropIds.Appearances, propChange);
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return this.list.GetEnumerator();
 		}
 	}
 }
