@@ -15,31 +15,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return ( (HeaderBase)this.Parent.PrimaryContext ).FixingHeader; }
 		}
 
-		/// <summary>A pin: its head above its point while fixed, beside it while not.</summary>
+		/// <summary>A pin, upright while the header is fixed, lying on its side while not.</summary>
 		protected override void DrawForeground( ref UIElementDrawParams drawParams )
 		{
-			Rectangle rect = this.Rect;
-			drawParams.AdjustForDrawing( ref rect );
-
-			int x = rect.X + rect.Width / 2;
-			int y = rect.Y + rect.Height / 2;
-			Graphics g = drawParams.Graphics;
-
-			using ( Pen pen = new Pen( SystemColors.ControlText ) )
-			{
-				if ( this.Header.Fixed )
-				{
-					g.DrawRectangle( pen, x - 2, y - 6, 4, 5 );
-					g.DrawLine( pen, x - 4, y - 1, x + 4, y - 1 );
-					g.DrawLine( pen, x, y, x, y + 5 );
-				}
-				else
-				{
-					g.DrawRectangle( pen, x, y - 2, 5, 4 );
-					g.DrawLine( pen, x, y - 4, x, y + 4 );
-					g.DrawLine( pen, x - 5, y, x - 1, y );
-				}
-			}
+			FixedRowIndicatorUIElement.DrawPin( ref drawParams, this.Rect, this.Header.Fixed );
 		}
 
 		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )

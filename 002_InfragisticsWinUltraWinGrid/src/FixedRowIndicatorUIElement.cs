@@ -21,17 +21,22 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return UIElementBorderStyle.Raised; }
 		}
 
-		/// <summary>A pin: head, bar and needle; lying on its side while the row scrolls.</summary>
+		/// <summary>A pin, upright while the row is fixed, lying on its side while it scrolls.</summary>
 		protected override void DrawForeground( ref UIElementDrawParams drawParams )
 		{
-			Rectangle rect = this.Rect;
+			DrawPin( ref drawParams, this.Rect, this.Row.Fixed );
+		}
+
+		/// <summary>Draws a pin (head, bar and needle) in the middle of rect: upright, or lying on its side.</summary>
+		internal static void DrawPin( ref UIElementDrawParams drawParams, Rectangle rect, bool upright )
+		{
 			drawParams.AdjustForDrawing( ref rect );
 
 			Graphics graphics = drawParams.Graphics;
 			GraphicsState state = graphics.Save( );
 			graphics.TranslateTransform( rect.X + rect.Width / 2, rect.Y + rect.Height / 2 );
 
-			if ( ! this.Row.Fixed )
+			if ( ! upright )
 				graphics.RotateTransform( 90 );
 
 			using ( Pen pen = new Pen( drawParams.AppearanceData.ForeColor ) )
