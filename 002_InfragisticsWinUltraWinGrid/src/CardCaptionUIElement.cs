@@ -22,9 +22,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			appearance.BackColor = SystemColors.Control;
-			appearance.ForeColor = SystemColors.ControlText;
-			requestedProps &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
+			GridUtils.ResolveColors( ref appearance, ref requestedProps, SystemColors.Control, SystemColors.ControlText );
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 

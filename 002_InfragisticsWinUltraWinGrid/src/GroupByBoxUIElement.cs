@@ -21,13 +21,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The box is dark, its prompt light.</summary>
 		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
-			if (0 != (requestedProps & AppearancePropFlags.BackColor))
-				appearance.BackColor = SystemColors.ControlDark;
-
-			if (0 != (requestedProps & AppearancePropFlags.ForeColor))
-				appearance.ForeColor = SystemColors.ControlLightLight;
-
-			requestedProps &= ~(AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor);
+			GridUtils.ResolveColors(ref appearance, ref requestedProps, SystemColors.ControlDark, SystemColors.ControlLightLight);
 			base.InitAppearance(ref appearance, ref requestedProps);
 		}
 
