@@ -160,8 +160,8 @@ namespace Tests
 				e.CustomRowFiltersDialog.Shown += delegate
 				{
 					Control.ControlCollection controls = e.CustomRowFiltersDialog.Controls;
-					Button ok = controls.OfType<Button>().First(b => b.Text == "OK");
-					controls.OfType<Button>().First(b => b.Text == "Add").PerformClick();
+					Button ok = controls.OfType<Button>().First(b => b.Text == "CustomRowFiltersDialogOkCaption");
+					controls.OfType<Button>().First(b => b.Text == "CustomRowFiltersDialogAddCaption").PerformClick();
 					ComboBox[] combos = controls.OfType<ComboBox>().ToArray();
 					TextBox[] boxes = controls.OfType<TextBox>().ToArray();
 					combos[0].SelectedItem = FilterLogicalOperator.Or;

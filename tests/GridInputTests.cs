@@ -486,19 +486,19 @@ namespace Tests
 			grid.Click(Center(CellElement(grid, 1, "Customer")));
 			Assert.Null(EditBox(grid));
 			control("1").Text = "x";
-			((Button)control("OK")).PerformClick();
+			((Button)control("RowEditTemplateOkCaption")).PerformClick();
 			Assert.True(template.IsShown);
 			Assert.Equal(1, table.Rows[1]["Qty"]);
 
 			control("x").Text = "12";
-			((Button)control("OK")).PerformClick();
+			((Button)control("RowEditTemplateOkCaption")).PerformClick();
 			Assert.False(template.IsShown);
 			Assert.Equal(12, written);
 			Assert.Equal(12, table.Rows[1]["Qty"]);
 
 			grid.Click(Center(Find<RowSelectorEditTemplateUIElement>(grid, e => ((RowSelectorUIElementBase)e.Parent).Row == row)));
 			control("12").Text = "40";
-			((Button)control("Cancel")).PerformClick();
+			((Button)control("RowEditTemplateCancelCaption")).PerformClick();
 			Assert.False(template.IsShown);
 			Assert.Equal(12, table.Rows[1]["Qty"]);
 		}

@@ -242,7 +242,7 @@ namespace Tests
 						Assert.True(count.Checked);
 						count.Checked = false;
 						e.SummaryDialog.Controls.OfType<CheckBox>().Single(c => c.Text == "Sum").Checked = true;
-						e.SummaryDialog.Controls.OfType<Button>().Single(c => c.Text == "OK").PerformClick();
+						e.SummaryDialog.Controls.OfType<Button>().Single(c => c.Text == "SummaryDialogOkCaption").PerformClick();
 					};
 				};
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -12,9 +13,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private readonly ComboBox logicalOperator = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = new Rectangle( 8, 8, 80, 21 ) };
 		private readonly List<ComboBox> operators = new List<ComboBox>( );
 		private readonly List<TextBox> operands = new List<TextBox>( );
-		private readonly Button addButton = new Button { Text = "Add" };
-		private readonly Button okButton = new Button { Text = "OK", DialogResult = DialogResult.OK };
-		private readonly Button cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+		private readonly Button addButton = new Button { Text = SR.GetString( "CustomRowFiltersDialogAddCaption" ) };
+		private readonly Button okButton = new Button { Text = SR.GetString( "CustomRowFiltersDialogOkCaption" ), DialogResult = DialogResult.OK };
+		private readonly Button cancelButton = new Button { Text = SR.GetString( "CustomRowFiltersDialogCancelCaption" ), DialogResult = DialogResult.Cancel };
 
 		/// <summary>A row for each of the filter's conditions and an empty one.</summary>
 		internal CustomRowFiltersDialog( ColumnFilter columnFilter )

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -30,8 +31,8 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 
-			Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Bounds = new Rectangle( 12, top + 8, 75, 23 ) };
-			Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Bounds = new Rectangle( 93, top + 8, 75, 23 ) };
+			Button ok = new Button { Text = SR.GetString( "SummaryDialogOkCaption" ), DialogResult = DialogResult.OK, Bounds = new Rectangle( 12, top + 8, 75, 23 ) };
+			Button cancel = new Button { Text = SR.GetString( "SummaryDialogCancelCaption" ), DialogResult = DialogResult.Cancel, Bounds = new Rectangle( 93, top + 8, 75, 23 ) };
 			ok.Click += delegate { this.Apply( ); };
 			this.Controls.Add( ok );
 			this.Controls.Add( cancel );

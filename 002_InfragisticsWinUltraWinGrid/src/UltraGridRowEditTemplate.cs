@@ -1,13 +1,14 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>A form-like template that edits a row's cells: a caption and a text box for each column added, with OK and Cancel.</summary>
 	public class UltraGridRowEditTemplate : ContainerControl
 	{
-		private readonly Button okButton = new Button { Text = "OK" };
-		private readonly Button cancelButton = new Button { Text = "Cancel" };
+		private readonly Button okButton = new Button { Text = SR.GetString( "RowEditTemplateOkCaption" ) };
+		private readonly Button cancelButton = new Button { Text = SR.GetString( "RowEditTemplateCancelCaption" ) };
 		private UltraGridRow row;
 
 		public UltraGridRowEditTemplate( )
