@@ -127,24 +127,12 @@ namespace Infragistics.Win.UltraWinGrid
 			ColumnFilter filter = column.Band.ColumnFilters[column];
 
 			if ( CustomItemValue == item.DataValue )
-				ShowCustomDialog( filter, rows );
+			{
+				CustomRowFiltersDialog dialog = new CustomRowFiltersDialog( filter );
+				GridUtils.ShowDialog( column.Layout.Grid, dialog, GridEventIds.BeforeCustomRowFilterDialog, new BeforeCustomRowFilterDialogEventArgs( column, rows, dialog ) );
+			}
 			else
 				filter.SetCondition( FilterComparisionOperator.Equals, item.DataValue );
-		}
-
-		/// <summary>Raises BeforeCustomRowFilterDialog and, unless a handler cancels, shows the column's custom filter dialog over the grid.</summary>
-		private static void ShowCustomDialog( ColumnFilter filter, RowsCollection rows )
-		{
-			UltraGridBase grid = filter.Column.Layout.Grid;
-
-			using ( CustomRowFiltersDialog dialog = new CustomRowFiltersDialog( filter ) )
-			{
-				BeforeCustomRowFilterDialogEventArgs e = new BeforeCustomRowFilterDialogEventArgs( filter.Column, rows, dialog );
-				grid.FireEvent( GridEventIds.BeforeCustomRowFilterDialog, e );
-
-				if ( ! e.Cancel )
-					dialog.ShowDialog( grid );
-			}
 		}
 	}
 }

@@ -92,6 +92,18 @@ namespace Infragistics.Win.UltraWinGrid
 			return null == mouse ? null : mouse.GetAncestor( type );
 		}
 
+		/// <summary>Raises the dialog's cancelable Before event and, unless a handler cancels, shows the dialog over the grid; the dialog is disposed after.</summary>
+		internal static void ShowDialog( UltraGridBase grid, System.Windows.Forms.Form dialog, GridEventIds id, System.ComponentModel.CancelEventArgs args )
+		{
+			using ( dialog )
+			{
+				grid.FireEvent( id, args );
+
+				if ( ! args.Cancel )
+					dialog.ShowDialog( grid );
+			}
+		}
+
 		/// <summary>Sets the back and fore colours where flags still requests them, taking them out of flags.</summary>
 		internal static void ResolveColors( ref AppearanceData appData, ref AppearancePropFlags flags, System.Drawing.Color backColor, System.Drawing.Color foreColor )
 		{

@@ -38,17 +38,8 @@ namespace Infragistics.Win.UltraWinGrid
 				return false;
 
 			UltraGridColumn column = ( (HeaderBase)this.Parent.PrimaryContext ).Column;
-			UltraGridBase grid = column.Layout.Grid;
-
-			using ( SummaryDialog dialog = new SummaryDialog( column ) )
-			{
-				BeforeSummaryDialogEventArgs args = new BeforeSummaryDialogEventArgs( column, dialog );
-				grid.FireEvent( GridEventIds.BeforeSummaryDialog, args );
-
-				if ( ! args.Cancel )
-					dialog.ShowDialog( grid );
-			}
-
+			SummaryDialog dialog = new SummaryDialog( column );
+			GridUtils.ShowDialog( column.Layout.Grid, dialog, GridEventIds.BeforeSummaryDialog, new BeforeSummaryDialogEventArgs( column, dialog ) );
 			return true;
 		}
 	}
