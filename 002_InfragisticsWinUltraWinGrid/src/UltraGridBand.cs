@@ -797,10 +797,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void SortRows()
 		{
 			if (null != this.layout && this.layout.HasRows)
-			{
 				this.layout.Rows.SortBand(this);
-				this.layout.BumpScrollableRowCountVersion();
-			}
 
 			this.NotifyPropChange(PropertyIds.SortedColumns);
 		}
