@@ -237,8 +237,8 @@ namespace Tests
 
 				IRawElementProviderFragment area = Find<RowColRegionIntersectionUIElement>(grid).UIAutomationProvider;
 				IRawElementProviderFragment group = area.Navigate(NavigateDirection.FirstChild).Navigate(NavigateDirection.NextSibling);
-				Assert.Equal("Name : Item 1 (1 item)", Property(group, AutomationPropertyIds.Name));
-				Assert.Equal("Name : Item 0 (1 item)", Property(group.Navigate(NavigateDirection.NextSibling), AutomationPropertyIds.Name));
+				Assert.Equal("GroupByRowDescription Name Item 1 1", Property(group, AutomationPropertyIds.Name));
+				Assert.Equal("GroupByRowDescription Name Item 0 1", Property(group.Navigate(NavigateDirection.NextSibling), AutomationPropertyIds.Name));
 
 				IRawElementProviderFragment island = group.Navigate(NavigateDirection.FirstChild);
 				IRawElementProviderFragment row = island.Navigate(NavigateDirection.LastChild);

@@ -151,11 +151,11 @@ namespace Tests
 			band.SortedColumns.Add(band.Columns["Customer"], false, true);
 			band.SortedColumns.Add(band.Columns["Qty"], true, true);
 
-			Assert.Equal(new[] { "Customer : Alder (2 items)", "Customer : Birch (1 item)", "Customer : Cedar (1 item)" },
+			Assert.Equal(new[] { "GroupByRowDescription Customer Alder 2", "GroupByRowDescription Customer Birch 1", "GroupByRowDescription Customer Cedar 1" },
 				grid.Rows.Cast<UltraGridRow>().Select(row => row.Description));
 			UltraGridGroupByRow alder = (UltraGridGroupByRow)grid.Rows[0];
 			UltraGridGroupByRow five = (UltraGridGroupByRow)alder.Rows[0];
-			Assert.Equal(new[] { "Qty : 5 (1 item)", "Qty : 1 (1 item)" }, alder.Rows.Cast<UltraGridRow>().Select(row => row.Description));
+			Assert.Equal(new[] { "GroupByRowDescription Qty 5 1", "GroupByRowDescription Qty 1 1" }, alder.Rows.Cast<UltraGridRow>().Select(row => row.Description));
 			Assert.Equal(5, five.Rows[0].Cells["Qty"].Value);
 			Assert.Same(five, five.Rows[0].ParentRow);
 
@@ -174,7 +174,7 @@ namespace Tests
 
 			List<GroupByRowUIElement> groupByRows = GridDrawTests.All<GroupByRowUIElement>(grid);
 			RowUIElement dataRow = GridDrawTests.All<RowUIElement>(grid).Single();
-			Assert.Equal(new[] { "Customer : Alder (2 items)", "Qty : 5 (1 item)", "Qty : 1 (1 item)", "Customer : Birch (1 item)", "Customer : Cedar (1 item)" },
+			Assert.Equal(new[] { "GroupByRowDescription Customer Alder 2", "GroupByRowDescription Qty 5 1", "GroupByRowDescription Qty 1 1", "GroupByRowDescription Customer Birch 1", "GroupByRowDescription Customer Cedar 1" },
 				groupByRows.Select(row => row.Row.Description));
 			Assert.Same(five.Rows[0], dataRow.Row);
 			Assert.Equal(groupByRows[0].Rect.X + 16, groupByRows[1].Rect.X);

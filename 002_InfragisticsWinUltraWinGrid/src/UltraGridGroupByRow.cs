@@ -1,3 +1,5 @@
+using Infragistics.Shared;
+
 namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>A row that heads the rows sharing a value of a group-by column; its one child band island holds them.</summary>
@@ -46,8 +48,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				int count = this.Rows.DataRows.Count;
-				return base.Description ?? string.Format("{0} : {1} ({2} {3})", this.column.Header.Caption, this.column.GetCellText(this.Rows.DataRows[0]), count, 1 == count ? "item" : "items");
+				return base.Description ?? SR.GetString("GroupByRowDescription", this.column.Header.Caption, this.column.GetCellText(this.Rows.DataRows[0]), this.Rows.DataRows.Count);
 			}
 		}
 
