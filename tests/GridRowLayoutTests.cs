@@ -134,6 +134,14 @@ namespace Tests
 			name.PerformAutoResize();
 			Assert.InRange(name.Width, widest, widest + 20);
 
+			// Plain text beside an image widens the cell by the cell's height.
+			name.CellDisplayStyle = CellDisplayStyle.PlainText;
+			name.PerformAutoResize();
+			int textOnly = name.Width;
+			name.CellAppearance.Image = new Bitmap(16, 16);
+			name.PerformAutoResize();
+			Assert.InRange(name.Width - textOnly, 14, grid.Rows[1].Height);
+
 			grid.Rows[1].Cells["Name"].Value = "Pen";
 			name.PerformAutoResize();
 			Assert.True(name.Width < widest / 2, name.Width.ToString());

@@ -71,7 +71,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>The cell's part of the column's slice of the row: inside the row's borders, at the column's level, less the cell spacing.</summary>
-		private static Rectangle GetCellRect( UltraGridColumn column, UltraGridRow row, Rectangle rect )
+		internal static Rectangle GetCellRect( UltraGridColumn column, UltraGridRow row, Rectangle rect )
 		{
 			column.AdjustForRowBorders( ref rect );
 			column.AdjustForCellLevel( ref rect, row );

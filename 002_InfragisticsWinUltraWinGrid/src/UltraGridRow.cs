@@ -729,9 +729,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0;
 		}
 
-		/// <summary>The cell's rectangle within the row; read only for a cell image, which no cell has until appearances come in.</summary>
+		/// <summary>The cell's rectangle within the row, as the row's cell area places it in the column's slice.</summary>
 		internal void GetCellRect(UltraGridColumn column, ref System.Drawing.Rectangle rect, ref AppearanceData appData)
 		{
+			rect = RowCellAreaUIElementBase.GetCellRect(column, this, new System.Drawing.Rectangle(0, 0, column.Width, this.Height));
 		}
 
 		/// <summary>The template the row is edited in, as its band's override or the layout's says.</summary>
