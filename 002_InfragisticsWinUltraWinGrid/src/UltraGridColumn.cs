@@ -1394,7 +1394,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private object valueBasedAppearance;
 		private XsdConstraintFlags xsdSuppliedConstraints = XsdConstraintFlags.None;
 
-		// Appearances are a later issue's; saved layouts carry them through these holders.
+		// The cells' appearance aside, appearances are a later issue's; saved layouts carry them through these holders.
 		private AppearanceHolder cellAppearanceHolder;
 		private object cellButtonAppearanceHolder;
 		private object maskLiteralsAppearanceHolder;

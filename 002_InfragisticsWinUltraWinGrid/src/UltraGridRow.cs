@@ -713,7 +713,6 @@ namespace Infragistics.Win.UltraWinGrid
 			flags = context.UnresolvedProps;
 		}
 
-
 		internal int HeightInsideRowBorders
 		{
 			get { return Math.Max(0, this.Height - 2 * this.Layout.GetBorderThickness(this.band.BorderStyleRowResolved)); }
