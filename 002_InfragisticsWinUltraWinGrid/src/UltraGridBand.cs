@@ -869,7 +869,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>How the band's rows offer their edit template, as the override says; not at all without a template.</summary>
 		internal RowEditTemplateUIType RowEditTemplateUITypeResolved
 		{
-			get { return null == this.Override.RowEditTemplateResolved( this ) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved( this ); }
+			get { return null == this.Override.RowEditTemplateResolved(this) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved(this); }
 		}
 
 		internal FixedRowIndicator FixedRowIndicatorResolved

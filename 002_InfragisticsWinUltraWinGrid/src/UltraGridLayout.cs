@@ -1707,12 +1707,12 @@ namespace Infragistics.Win.UltraWinGrid {
 		/// <summary>The editor owner of the headers' captions, which HeaderEditor edits in place.</summary>
 		internal EmbeddableEditorOwnerBase HeaderEditorOwner
 		{
-			get { return this.headerEditorOwner ?? ( this.headerEditorOwner = new HeaderEditorOwnerInfo( ) ); }
+			get { return this.headerEditorOwner ?? (this.headerEditorOwner = new HeaderEditorOwnerInfo()); }
 		}
 
 		internal EmbeddableEditorBase HeaderEditor
 		{
-			get { return this.headerEditor ?? ( this.headerEditor = new EditorWithText( ) ); }
+			get { return this.headerEditor ?? (this.headerEditor = new EditorWithText()); }
 		}
 
 		/// <summary>The value lists of the layout that columns can show.</summary>
