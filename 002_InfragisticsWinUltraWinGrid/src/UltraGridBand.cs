@@ -797,10 +797,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void SortRows()
 		{
 			if (null != this.layout && this.layout.HasRows)
-			{
 				this.layout.Rows.SortBand(this);
-				this.layout.BumpScrollableRowCountVersion();
-			}
 
 			this.NotifyPropChange(PropertyIds.SortedColumns);
 		}
@@ -872,7 +869,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>How the band's rows offer their edit template, as the override says; not at all without a template.</summary>
 		internal RowEditTemplateUIType RowEditTemplateUITypeResolved
 		{
-			get { return null == this.Override.RowEditTemplateResolved( this ) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved( this ); }
+			get { return null == this.Override.RowEditTemplateResolved(this) ? RowEditTemplateUIType.None : this.Override.RowEditTemplateUITypeResolved(this); }
 		}
 
 		internal FixedRowIndicator FixedRowIndicatorResolved
