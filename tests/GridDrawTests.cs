@@ -485,6 +485,17 @@ namespace Tests
 			Painted(grid);
 			Assert.Equal(Color.Purple.ToArgb(), cellColour("Customer").ToArgb());
 
+			// An image shows at the cell's left, the text beside it.
+			Bitmap image = new Bitmap(16, 16);
+			using (Graphics g = Graphics.FromImage(image))
+				g.Clear(Color.Blue);
+			orders.Columns["Customer"].CellAppearance.Image = image;
+			CellUIElement customer = All(Painted(grid), new List<CellUIElement>()).Find(c => "Customer" == c.Column.Key);
+			ImageUIElement shown = (ImageUIElement)customer.GetDescendant(typeof(ImageUIElement));
+			Assert.True(shown.Rect.Right <= customer.GetDescendant(typeof(TextUIElement)).Rect.Left);
+			using (Bitmap bitmap = Draw(grid))
+				Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(shown.Rect.X + shown.Rect.Width / 2, shown.Rect.Y + shown.Rect.Height / 2).ToArgb());
+
 			int height = All<HeaderUIElement>(grid)[0].Rect.Height;
 			layout.Appearance.FontData = new FontData { SizeInPoints = 20 };
 			Assert.True(All(Painted(grid), new List<HeaderUIElement>())[0].Rect.Height > height, "the headers take the layout's larger font");
