@@ -13,30 +13,11 @@ namespace Tests
 {
 	public class GridEventTests
 	{
-		/// <summary>A shown form holding a grid bound to three orders.</summary>
-		private static UltraGrid ShownGrid(out DataTable table)
-		{
-			table = new DataTable("Orders");
-			table.Columns.Add("Customer", typeof(string));
-			table.Columns.Add("Qty", typeof(int));
-			table.Rows.Add("Cedar", 3);
-			table.Rows.Add("Alder", 1);
-			table.Rows.Add("Birch", 2);
-
-			Form form = new Form { ClientSize = new Size(400, 300) };
-			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
-			form.Controls.Add(grid);
-			grid.DataSource = table;
-			form.Show();
-			grid.Refresh();
-			return grid;
-		}
-
 		[Fact]
 		public void MovingAColumnRaisesBeforeAndAfterColPosChanged()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
 			Infragistics.Win.UltraWinGrid.ColumnHeader qty = band.Columns["Qty"].Header;
 			bool cancel = true;
@@ -70,7 +51,7 @@ namespace Tests
 		public void MovingAGroupRaisesBeforeAndAfterGroupPosChangedAndItsColumnsFollow()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
 			band.Columns["Customer"].Group = band.Groups.Add("Who");
 			band.Columns["Qty"].Group = band.Groups.Add("HowMany");
@@ -97,7 +78,7 @@ namespace Tests
 		public void DraggingAHeaderEdgeInRowLayoutRaisesBeforeAndAfterRowLayoutItemResized()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
 			for (int i = 0; i < 2; i++)
 			{
@@ -130,7 +111,7 @@ namespace Tests
 		public void PressingAFilterButtonRaisesTheFilterDropDownEvents()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			UltraGridColumn customer = grid.DisplayLayout.Bands[0].Columns["Customer"];
 			customer.AllowRowFiltering = DefaultableBoolean.True;
 			string items = null;
@@ -159,7 +140,7 @@ namespace Tests
 		public void HidingABandRaisesBeforeAndAfterBandHiddenChanged()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
 			bool cancel = true;
 			int after = 0;
@@ -179,7 +160,7 @@ namespace Tests
 		public void EditingACellRaisesBeforeCellUpdateWithTheNewValue()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			UltraGridCell cell = grid.Rows[0].Cells["Qty"];
 			object newValue = null;
 			bool cancel = true;
@@ -187,7 +168,7 @@ namespace Tests
 
 			cell.Activate();
 			cell.EnterEditMode();
-			EditBox(grid).Text = "75";
+			GridInputTests.EditBox(grid).Text = "75";
 			cell.ExitEditMode(false);
 			Assert.Equal("75", newValue.ToString());
 			Assert.Equal(3, table.Rows[0]["Qty"]);
@@ -207,7 +188,7 @@ namespace Tests
 		public void APressAndHoldSelectsTheRowUnderItUnlessACellIsBeingEdited()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			grid.Rows[0].Selected = true;
 			Rectangle second = grid.Rows[1].GetUIElement().Rect;
 			Point point = new Point(second.X + 50, second.Y + second.Height / 2);
@@ -226,7 +207,7 @@ namespace Tests
 		public void AVerticalPanOfThreeRowsHeightScrollsThreeRows()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			for (int i = 0; i < 40; i++)
 				table.Rows.Add("Oak", i);
 			grid.Refresh();
@@ -262,7 +243,7 @@ namespace Tests
 		public void UnselectingRowsAndDeletingASelectedRowsItemGoThroughTheSelectChangeEvents()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			UltraGridRow first = grid.Rows[0];
 			string events = "";
 			bool cancel = false;
@@ -291,7 +272,7 @@ namespace Tests
 		public void ScrollingARowRegionRaisesBeforeAndAfterRowRegionScroll()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			for (int i = 0; i < 40; i++)
 				table.Rows.Add("Oak", i);
 			grid.Refresh();
@@ -316,7 +297,7 @@ namespace Tests
 		public void ClickingAHeaderRaisesBeforeSortChangeWithTheNewSort()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
 			UltraGridColumn qty = band.Columns["Qty"];
 			SortedColumnsCollection newSort = null;
@@ -372,7 +353,7 @@ namespace Tests
 		public void FilterRowDecidesWhetherEachRowIsFilteredOut()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			grid.FilterRow += (s, e) =>
 			{
 				string customer = (string)e.Row.Cells["Customer"].Value;
@@ -399,7 +380,7 @@ namespace Tests
 		public void EditingASummedCellRaisesSummaryValueChanged()
 		{
 			DataTable table;
-			UltraGrid grid = ShownGrid(out table);
+			UltraGrid grid = GridInputTests.ShownGrid(out table);
 			grid.DisplayLayout.Bands[0].Summaries.Add("Total", SummaryType.Sum, grid.DisplayLayout.Bands[0].Columns["Qty"]);
 			SummaryValue changed = null;
 			object value = null;
@@ -408,14 +389,14 @@ namespace Tests
 			UltraGridCell cell = grid.Rows[0].Cells["Customer"];
 			cell.Activate();
 			cell.EnterEditMode();
-			EditBox(grid).Text = "Elm";
+			GridInputTests.EditBox(grid).Text = "Elm";
 			cell.ExitEditMode(false);
 			Assert.Null(changed);
 
 			cell = grid.Rows[0].Cells["Qty"];
 			cell.Activate();
 			cell.EnterEditMode();
-			EditBox(grid).Text = "10";
+			GridInputTests.EditBox(grid).Text = "10";
 			cell.ExitEditMode(false);
 			Assert.Same(grid.Rows.SummaryValues["Total"], changed);
 			Assert.Equal(13m, value);
@@ -446,17 +427,6 @@ namespace Tests
 			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, element.Rect.X + element.Rect.Width / 2, element.Rect.Y + element.Rect.Height / 2, 0);
 			typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
 			typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
-		}
-
-		private static TextBox EditBox(UltraGrid grid)
-		{
-			foreach (Control control in grid.Controls)
-			{
-				if (control is TextBox)
-					return (TextBox)control;
-			}
-
-			return null;
 		}
 	}
 }

@@ -54,7 +54,7 @@ namespace Tests
 		}
 
 		/// <summary>A shown form holding a grid bound to three orders.</summary>
-		private static UserGrid ShownGrid(out DataTable table)
+		internal static UserGrid ShownGrid(out DataTable table)
 		{
 			table = new DataTable("Orders");
 			table.Columns.Add("Customer", typeof(string));
