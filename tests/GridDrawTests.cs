@@ -58,7 +58,8 @@ namespace Tests
 			return null == text ? null : text.Text;
 		}
 
-		private static Bitmap Draw(UltraGrid grid)
+		/// <summary>The grid as it draws itself.</summary>
+		internal static Bitmap Draw(UltraGrid grid)
 		{
 			Bitmap bitmap = new Bitmap(grid.Width, grid.Height);
 			grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));

@@ -68,16 +68,8 @@ namespace Tests
 			form.Controls.Add(grid);
 			grid.DataSource = table;
 			form.Show();
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			return grid;
-		}
-
-		/// <summary>The grid as it draws itself.</summary>
-		private static Bitmap Drawn(UltraGrid grid)
-		{
-			Bitmap bitmap = new Bitmap(grid.Width, grid.Height);
-			grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
-			return bitmap;
 		}
 
 		internal static T Find<T>(UltraGrid grid, Predicate<T> match) where T : UIElement
@@ -139,7 +131,7 @@ namespace Tests
 			UserGrid grid = ShownGrid(out table);
 			table.Rows.Add("Alder", 5);
 			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			return grid;
 		}
 
@@ -170,7 +162,7 @@ namespace Tests
 
 			grid.Click(Center(Find<ExpansionIndicatorUIElement>(grid, e => e.Row == alder)));
 			five.Expanded = true;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 
 			List<GroupByRowUIElement> groupByRows = GridDrawTests.All<GroupByRowUIElement>(grid);
 			RowUIElement dataRow = GridDrawTests.All<RowUIElement>(grid).Single();
@@ -188,7 +180,7 @@ namespace Tests
 
 			// A row added through the add-new box goes into its own group, expanded to show it.
 			grid.DisplayLayout.AddNewBox.Hidden = false;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
 			Assert.Equal(4, grid.Rows.Count);
 			Assert.True(grid.ActiveRow.ParentRow.Expanded && grid.ActiveRow.ParentRow.ParentRow.Expanded);
@@ -363,7 +355,7 @@ namespace Tests
 			Assert.Equal(height, row.Height);
 
 			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			grid.Press(edge);
 			grid.Move(new Point(edge.X, edge.Y + 15));
 			grid.Release(new Point(edge.X, edge.Y + 15));
@@ -379,7 +371,7 @@ namespace Tests
 			DataTable table;
 			UserGrid grid = ShownGrid(out table);
 			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			UltraGridRow row = grid.Rows[0];
 			int height = row.Height;
 			bool cancel = true;
@@ -431,7 +423,7 @@ namespace Tests
 			Assert.Equal(new[] { row }, new System.Collections.Generic.List<UltraGridRow>(System.Linq.Enumerable.Cast<UltraGridRow>(grid.Selected.Rows)));
 			Assert.Same(row, grid.ActiveRow);
 
-			using (Bitmap bitmap = Drawn(grid))
+			using (Bitmap bitmap = GridDrawTests.Draw(grid))
 			{
 				Rectangle selected = CellElement(grid, 1, "Customer").Rect;
 				Rectangle other = CellElement(grid, 0, "Customer").Rect;
@@ -471,7 +463,7 @@ namespace Tests
 			template.AddColumn("Qty");
 			grid.DisplayLayout.Override.RowEditTemplate = template;
 			grid.DisplayLayout.Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			object written = null;
 			grid.BeforeCellUpdate += (sender, e) => written = e.NewValue;
 			UltraGridRow row = grid.Rows[1];
@@ -612,7 +604,7 @@ namespace Tests
 			// The drop-down lists the other column; picking it goes to BeforeColPosChanged, which cancels first, then lets the swap through.
 			Func<ListBox> dropDown = () =>
 			{
-				Drawn(grid).Dispose();
+				GridDrawTests.Draw(grid).Dispose();
 				grid.Press(Center(Find<SwapDropDownButtonUIElement>(grid, e => e.Parent.PrimaryContext == customer)));
 				Application.DoEvents();
 				ToolStripDropDown open = (ToolStripDropDown)typeof(DropDownManager).GetField("currentDropDown", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
@@ -658,10 +650,10 @@ namespace Tests
 			// The column's setting wins over the band's, which wins over the layout's.
 			grid.DisplayLayout.Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
 			grid.DisplayLayout.Bands[0].Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Never;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			Assert.Null(Find<HeaderCheckBoxUIElement>(grid, e => true));
 			paid.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			HeaderCheckBoxUIElement box = Find<HeaderCheckBoxUIElement>(grid, e => true);
 			Assert.Equal(CheckState.Indeterminate, box.CheckState);
 
