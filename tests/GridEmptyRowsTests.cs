@@ -10,23 +10,6 @@ namespace Tests
 {
 	public class GridEmptyRowsTests
 	{
-		private static void Collect(UIElement element, List<UIElement> found)
-		{
-			if (element is EmptyRowUIElement)
-				found.Add(element);
-
-			foreach (UIElement child in element.ChildElements)
-				Collect(child, found);
-		}
-
-		private static List<UIElement> EmptyRows(UltraGrid grid)
-		{
-			List<UIElement> found = new List<UIElement>();
-			grid.Refresh();
-			Collect(grid.DisplayLayout.GetUIElement(true), found);
-			return found;
-		}
-
 		[Fact]
 		public void ShowEmptyRowsFillsTheSpaceBelowTheLastRow()
 		{
@@ -41,10 +24,10 @@ namespace Tests
 			grid.DataSource = table;
 			form.Show();
 
-			Assert.Empty(EmptyRows(grid));
+			Assert.Empty(GridDrawTests.All<EmptyRowUIElement>(grid));
 
 			grid.DisplayLayout.EmptyRowSettings.ShowEmptyRows = true;
-			List<UIElement> empty = EmptyRows(grid);
+			List<EmptyRowUIElement> empty = GridDrawTests.All<EmptyRowUIElement>(grid);
 			Rectangle last = grid.Rows[1].GetUIElement().Rect;
 
 			Assert.True(empty.Count > 2);

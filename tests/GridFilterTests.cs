@@ -37,16 +37,6 @@ namespace Tests
 				.Where(r => !r.HiddenResolved).Select(r => r.Cells["Price"].Value.ToString()));
 		}
 
-		/// <summary>The number of row elements the grid shows.</summary>
-		private static int Drawn(UIElement element)
-		{
-			int count = element is RowUIElement ? 1 : 0;
-			foreach (UIElement child in element.ChildElements)
-				count += Drawn(child);
-
-			return count;
-		}
-
 		[Fact]
 		public void PriceConditionsHideRowsAndOrShowsThemAgain()
 		{
@@ -59,7 +49,7 @@ namespace Tests
 			grid.FindForm().Show();
 			price.FilterConditions.Add(FilterComparisionOperator.GreaterThan, 10);
 			Assert.Equal("12,30", Shown(grid));
-			Assert.Equal(2, Drawn(grid.DisplayLayout.GetUIElement(true)));
+			Assert.Equal(2, GridDrawTests.All<RowUIElement>(grid).Count);
 
 			price.LogicalOperator = FilterLogicalOperator.Or;
 			price.FilterConditions.Add(FilterComparisionOperator.Equals, 2);

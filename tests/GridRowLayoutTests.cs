@@ -46,8 +46,7 @@ namespace Tests
 			band.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
 			grid.FindForm().Show();
 
-			List<CellUIElement> cells = new List<CellUIElement>();
-			Cells(grid.DisplayLayout.GetUIElement(true), cells);
+			List<CellUIElement> cells = GridDrawTests.All<CellUIElement>(grid).FindAll(c => c.Row.Index == 0);
 			Rectangle name = cells.Find(c => c.Column.Key == "Name").Rect;
 			Rectangle price = cells.Find(c => c.Column.Key == "Price").Rect;
 			Rectangle note = cells.Find(c => c.Column.Key == "Note").Rect;
@@ -83,8 +82,7 @@ namespace Tests
 			band.RowLayoutStyle = RowLayoutStyle.GroupLayout;
 			grid.FindForm().Show();
 
-			List<CellUIElement> cells = new List<CellUIElement>();
-			Cells(grid.DisplayLayout.GetUIElement(true), cells);
+			List<CellUIElement> cells = GridDrawTests.All<CellUIElement>(grid).FindAll(c => c.Row.Index == 0);
 			List<HeaderUIElement> headers = GridDrawTests.All<HeaderUIElement>(grid);
 			Func<string, Rectangle> cell = key => cells.Find(c => c.Column.Key == key).Rect;
 			Func<string, Rectangle> header = caption => headers.Find(h => GridDrawTests.Text(h) == caption).Rect;
@@ -110,15 +108,6 @@ namespace Tests
 			column.RowLayoutColumnInfo.OriginY = y;
 			column.RowLayoutColumnInfo.SpanX = 1;
 			column.RowLayoutColumnInfo.SpanY = spanY;
-		}
-
-		private static void Cells(UIElement element, List<CellUIElement> found)
-		{
-			if (element is CellUIElement && ((CellUIElement)element).Row.Index == 0)
-				found.Add((CellUIElement)element);
-
-			foreach (UIElement child in element.ChildElements)
-				Cells(child, found);
 		}
 
 		[Fact]

@@ -35,32 +35,15 @@ namespace Tests
 			return grid;
 		}
 
-		private static void Collect<T>(UIElement element, List<T> found) where T : UIElement
-		{
-			if (element is T)
-				found.Add((T)element);
-
-			foreach (UIElement child in element.ChildElements)
-				Collect(child, found);
-		}
-
-		private static List<T> Find<T>(UltraGrid grid) where T : UIElement
-		{
-			List<T> found = new List<T>();
-			grid.Refresh();
-			Collect(grid.DisplayLayout.GetUIElement(true), found);
-			return found;
-		}
-
 		/// <summary>The texts the footer's value elements show, left to right, then top to bottom.</summary>
 		private static string[] FooterTexts(UltraGrid grid)
 		{
-			SummaryFooterUIElement footer = Find<SummaryFooterUIElement>(grid).Single();
+			SummaryFooterUIElement footer = GridDrawTests.All<SummaryFooterUIElement>(grid).Single();
 			List<TextUIElement> texts = new List<TextUIElement>();
-			foreach (SummaryValueUIElement value in Find<SummaryValueUIElement>(grid).OrderBy(e => e.Rect.X).ThenBy(e => e.Rect.Y))
+			foreach (SummaryValueUIElement value in GridDrawTests.All<SummaryValueUIElement>(grid).OrderBy(e => e.Rect.X).ThenBy(e => e.Rect.Y))
 			{
 				Assert.True(footer.Rect.Contains(value.Rect));
-				Collect(value, texts);
+				GridDrawTests.All(value, texts);
 			}
 
 			return texts.Select(t => t.Text).ToArray();
@@ -102,12 +85,12 @@ namespace Tests
 			band.Summaries.Add("Mean", SummaryType.Average, band.Columns["Price"]).DisplayFormat = "Avg = {0}";
 
 			Assert.Equal(new[] { "Sum = 12", "Avg = 4" }, FooterTexts(grid));
-			SummaryFooterUIElement footer = Find<SummaryFooterUIElement>(grid).Single();
+			SummaryFooterUIElement footer = GridDrawTests.All<SummaryFooterUIElement>(grid).Single();
 			Assert.Equal(grid.Rows[2].GetUIElement().Rect.Bottom, footer.Rect.Top);
 
 			// The values sit under the Price cells.
 			Rectangle price = grid.Rows[0].GetUIElement().GetDescendant(typeof(CellUIElement), band.Columns["Price"]).Rect;
-			Assert.All(Find<SummaryValueUIElement>(grid), v => Assert.Equal(price.Left, v.Rect.Left));
+			Assert.All(GridDrawTests.All<SummaryValueUIElement>(grid), v => Assert.Equal(price.Left, v.Rect.Left));
 
 			grid.Rows[1].Cells["Price"].Value = 10m;
 			Assert.Equal(new[] { "Sum = 15", "Avg = 5" }, FooterTexts(grid));
@@ -115,7 +98,7 @@ namespace Tests
 			// The band's footer caption shows above the values.
 			band.SummaryFooterCaption = "Totals";
 			List<TextUIElement> caption = new List<TextUIElement>();
-			Collect(Find<SummaryFooterCaptionUIElement>(grid).Single(), caption);
+			GridDrawTests.All(GridDrawTests.All<SummaryFooterCaptionUIElement>(grid).Single(), caption);
 			Assert.Equal("Totals", caption.Single().Text);
 			form.Dispose();
 		}
@@ -133,17 +116,17 @@ namespace Tests
 			band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]).SummaryDisplayArea = SummaryDisplayAreas.Top;
 			band.Summaries.Add("Count", SummaryType.Count, band.Columns["Name"]).SummaryDisplayArea = SummaryDisplayAreas.BottomFixed;
 
-			int rowsBottom = Find<RowColRegionIntersectionUIElement>(grid).Single().Rect.Bottom;
-			SummaryFooterUIElement[] footers = Find<SummaryFooterUIElement>(grid).OrderBy(f => f.Rect.Y).ToArray();
+			int rowsBottom = GridDrawTests.All<RowColRegionIntersectionUIElement>(grid).Single().Rect.Bottom;
+			SummaryFooterUIElement[] footers = GridDrawTests.All<SummaryFooterUIElement>(grid).OrderBy(f => f.Rect.Y).ToArray();
 			Assert.Equal(2, footers.Length);
 			Assert.Equal(grid.Rows[0].GetUIElement().Rect.Top, footers[0].Rect.Bottom);
 			Assert.Equal(rowsBottom, footers[1].Rect.Bottom);
 
 			grid.ActiveRowScrollRegion.Scroll(RowScrollAction.PageDown);
 			Assert.Null(grid.Rows[0].GetUIElement());
-			SummaryFooterUIElement footer = Find<SummaryFooterUIElement>(grid).Single();
+			SummaryFooterUIElement footer = GridDrawTests.All<SummaryFooterUIElement>(grid).Single();
 			Assert.Equal(rowsBottom, footer.Rect.Bottom);
-			Assert.Equal("23", Find<SummaryValueUIElement>(grid).Single().SummaryValue.SummaryText);
+			Assert.Equal("23", GridDrawTests.All<SummaryValueUIElement>(grid).Single().SummaryValue.SummaryText);
 			form.Dispose();
 		}
 
@@ -247,7 +230,7 @@ namespace Tests
 				};
 
 				// Canceled, the dialog doesn't show; with BasedOnDataType a text column offers no Average or Sum.
-				List<SummaryButtonUIElement> buttons = Find<SummaryButtonUIElement>(grid);
+				List<SummaryButtonUIElement> buttons = GridDrawTests.All<SummaryButtonUIElement>(grid);
 				Click(grid, buttons[0]);
 				Assert.Equal("Count,Maximum,Minimum", offered);
 				Assert.Equal(new[] { "Count" }, band.Summaries.Cast<SummarySettings>().Select(s => s.Key));
