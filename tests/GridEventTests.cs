@@ -422,7 +422,7 @@ namespace Tests
 		}
 
 		/// <summary>Presses and releases the left button at the middle of the element.</summary>
-		private static void Click(Control control, UIElement element)
+		internal static void Click(Control control, UIElement element)
 		{
 			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, element.Rect.X + element.Rect.Width / 2, element.Rect.Y + element.Rect.Height / 2, 0);
 			typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });

@@ -190,14 +190,6 @@ namespace Tests
 				Assert.Equal(10m, grid.Rows.SummaryValues["Total"].Value);
 			}
 		}
-		/// <summary>Presses and releases the left button over the element's centre, as the grid's mouse handlers pass them on.</summary>
-		private static void Click(UltraGrid grid, UIElement element)
-		{
-			Rectangle rect = element.Rect;
-			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, rect.X + rect.Width / 2, rect.Y + rect.Height / 2, 0);
-			grid.ControlUIElement.ProcessMouseDown(e);
-			grid.ControlUIElement.ProcessMouseUp(e);
-		}
 
 		[Fact]
 		public void TheSummaryButtonRaisesBeforeSummaryDialogWhoseDialogAddsAndRemovesTheColumnsSummaries()
@@ -231,11 +223,11 @@ namespace Tests
 
 				// Canceled, the dialog doesn't show; with BasedOnDataType a text column offers no Average or Sum.
 				List<SummaryButtonUIElement> buttons = GridDrawTests.All<SummaryButtonUIElement>(grid);
-				Click(grid, buttons[0]);
+				GridEventTests.Click(grid, buttons[0]);
 				Assert.Equal("Count,Maximum,Minimum", offered);
 				Assert.Equal(new[] { "Count" }, band.Summaries.Cast<SummarySettings>().Select(s => s.Key));
 
-				Click(grid, buttons[1]);
+				GridEventTests.Click(grid, buttons[1]);
 				Assert.Same(band.Columns["Price"], raised.Column);
 				Assert.Equal(new[] { "PriceSum" }, band.Summaries.Cast<SummarySettings>().Select(s => s.Key));
 				Assert.Equal(new[] { "12" }, FooterTexts(grid));
