@@ -340,52 +340,36 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DraggingARowSelectorsBottomEdgeSizesTheRowWhereRowSizingAllows()
+		public void DraggingARowSelectorsBottomEdgeSizesTheRowWhereRowSizingAllowsAfterBeforeRowResize()
 		{
 			DataTable table;
 			UserGrid grid = ShownGrid(out table);
-			UltraGridRow row = grid.Rows[0];
-			int height = row.Height;
-			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
-			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
-
-			grid.Press(edge);
-			grid.Move(new Point(edge.X, edge.Y + 15));
-			grid.Release(new Point(edge.X, edge.Y + 15));
-			Assert.Equal(height, row.Height);
-
-			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
-			GridDrawTests.Draw(grid).Dispose();
-			grid.Press(edge);
-			grid.Move(new Point(edge.X, edge.Y + 15));
-			grid.Release(new Point(edge.X, edge.Y + 15));
-
-			Assert.Equal(height + 15, row.Height);
-			Assert.Equal(selector.Height + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
-			Assert.Equal(selector.Bottom + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1]).Rect.Top);
-		}
-
-		[Fact]
-		public void DraggingARowSelectorsEdgeRaisesBeforeRowResizeWhoseHandlerMayCancelOrChangeTheHeight()
-		{
-			DataTable table;
-			UserGrid grid = ShownGrid(out table);
-			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
-			GridDrawTests.Draw(grid).Dispose();
 			UltraGridRow row = grid.Rows[0];
 			int height = row.Height;
 			bool cancel = true;
 			grid.BeforeRowResize += (s, e) => { Assert.Same(row, e.Row); Assert.Equal(height + 15, e.NewHeight); e.Cancel = cancel; e.NewHeight += 5; };
 			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
 			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
-
-			for (int i = 0; i < 2; i++, cancel = false)
+			Action drag = () =>
 			{
 				grid.Press(edge);
 				grid.Move(new Point(edge.X, edge.Y + 15));
 				grid.Release(new Point(edge.X, edge.Y + 15));
-				Assert.Equal(cancel ? height : height + 20, row.Height);
-			}
+			};
+
+			// Without RowSizing the edge doesn't size the row; with it, a BeforeRowResize that cancels keeps the height, and one that lets it through may change it.
+			drag();
+			Assert.Equal(height, row.Height);
+			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
+			GridDrawTests.Draw(grid).Dispose();
+			drag();
+			Assert.Equal(height, row.Height);
+			cancel = false;
+			drag();
+
+			Assert.Equal(height + 20, row.Height);
+			Assert.Equal(selector.Height + 20, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
+			Assert.Equal(selector.Bottom + 20, Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1]).Rect.Top);
 		}
 
 		[Fact]
