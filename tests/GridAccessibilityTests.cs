@@ -247,6 +247,7 @@ namespace Tests
 				Assert.Same(group, island.Navigate(NavigateDirection.Parent));
 			}
 		}
+
 		[Fact]
 		public void TheRowsAreaTellsUIAutomationClientsOfAnExpandedRowTheActiveRowAndACellsValue()
 		{

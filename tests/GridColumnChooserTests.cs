@@ -160,6 +160,7 @@ namespace Tests
 			Assert.Equal(2, list.Selected.Rows.Count);
 			grid.FindForm().Dispose();
 		}
+
 		[Fact]
 		public void WithMultiSelectAClickOnAHeaderSelectsItsRowAndOneOnABoxLeavesTheSelection()
 		{

@@ -471,5 +471,5 @@ namespace Tests
 				Assert.Equal("split 0-1;size 01;removed 1;removed 1;", events);
 			}
 		}
-}
+	}
 }
