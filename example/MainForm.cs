@@ -60,12 +60,7 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order (a summary button in each
-		/// line header adds or removes the column's summaries), a template row
-		/// below each order's lines and an add-new box for adding rows, bold headers, tinted alternate and hot-tracked rows, an edit template, a fixing pin
-		/// and a filter row for the orders, a group-by box to group the orders by a column dragged into it, and a column chooser, with a combo of customers
-		/// above them; the orders' Paid header checks them all, the lines' Product column stays while the others scroll and has a filter button, and their
-		/// headers swap columns.
+		/// Orders and their lines (two bands), the lines over a Price of 1 with a computed Total summed below each order, a template add-row under each order's lines, the group-by box, a column chooser and a combo of customers above them; the other settings each show one more of the grid's features.
 		/// </summary>
 		private TabPage CreateGridTab()
 		{
@@ -103,7 +98,6 @@ namespace Example
 			linesBand.Override.AllowRowSummaries = AllowRowSummaries.BasedOnDataType;
 			grid.DisplayLayout.AddNewBox.Hidden = false;
 			UltraGridOverride look = grid.DisplayLayout.Override;
-			look.HeaderAppearance.FontData = new Infragistics.Win.FontData { Bold = Infragistics.Win.DefaultableBoolean.True };
 			look.RowAlternateAppearance.BackColor = Color.AliceBlue;
 			look.HotTrackRowAppearance.BackColor = Color.LightYellow;
 			look.ActiveCellBorderThickness = 2;
