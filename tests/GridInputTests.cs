@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Linq;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -54,7 +53,7 @@ namespace Tests
 		}
 
 		/// <summary>A shown form holding a grid bound to three orders.</summary>
-		private static UserGrid ShownGrid(out DataTable table)
+		internal static UserGrid ShownGrid(out DataTable table)
 		{
 			table = new DataTable("Orders");
 			table.Columns.Add("Customer", typeof(string));
@@ -68,16 +67,8 @@ namespace Tests
 			form.Controls.Add(grid);
 			grid.DataSource = table;
 			form.Show();
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			return grid;
-		}
-
-		/// <summary>The grid as it draws itself.</summary>
-		private static Bitmap Drawn(UltraGrid grid)
-		{
-			Bitmap bitmap = new Bitmap(grid.Width, grid.Height);
-			grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
-			return bitmap;
 		}
 
 		internal static T Find<T>(UltraGrid grid, Predicate<T> match) where T : UIElement
@@ -139,7 +130,7 @@ namespace Tests
 			UserGrid grid = ShownGrid(out table);
 			table.Rows.Add("Alder", 5);
 			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			return grid;
 		}
 
@@ -170,7 +161,7 @@ namespace Tests
 
 			grid.Click(Center(Find<ExpansionIndicatorUIElement>(grid, e => e.Row == alder)));
 			five.Expanded = true;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 
 			List<GroupByRowUIElement> groupByRows = GridDrawTests.All<GroupByRowUIElement>(grid);
 			RowUIElement dataRow = GridDrawTests.All<RowUIElement>(grid).Single();
@@ -188,7 +179,7 @@ namespace Tests
 
 			// A row added through the add-new box goes into its own group, expanded to show it.
 			grid.DisplayLayout.AddNewBox.Hidden = false;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
 			Assert.Equal(4, grid.Rows.Count);
 			Assert.True(grid.ActiveRow.ParentRow.Expanded && grid.ActiveRow.ParentRow.ParentRow.Expanded);
@@ -348,52 +339,36 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DraggingARowSelectorsBottomEdgeSizesTheRowWhereRowSizingAllows()
+		public void DraggingARowSelectorsBottomEdgeSizesTheRowWhereRowSizingAllowsAfterBeforeRowResize()
 		{
 			DataTable table;
 			UserGrid grid = ShownGrid(out table);
-			UltraGridRow row = grid.Rows[0];
-			int height = row.Height;
-			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
-			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
-
-			grid.Press(edge);
-			grid.Move(new Point(edge.X, edge.Y + 15));
-			grid.Release(new Point(edge.X, edge.Y + 15));
-			Assert.Equal(height, row.Height);
-
-			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
-			Drawn(grid).Dispose();
-			grid.Press(edge);
-			grid.Move(new Point(edge.X, edge.Y + 15));
-			grid.Release(new Point(edge.X, edge.Y + 15));
-
-			Assert.Equal(height + 15, row.Height);
-			Assert.Equal(selector.Height + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
-			Assert.Equal(selector.Bottom + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1]).Rect.Top);
-		}
-
-		[Fact]
-		public void DraggingARowSelectorsEdgeRaisesBeforeRowResizeWhoseHandlerMayCancelOrChangeTheHeight()
-		{
-			DataTable table;
-			UserGrid grid = ShownGrid(out table);
-			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
-			Drawn(grid).Dispose();
 			UltraGridRow row = grid.Rows[0];
 			int height = row.Height;
 			bool cancel = true;
 			grid.BeforeRowResize += (s, e) => { Assert.Same(row, e.Row); Assert.Equal(height + 15, e.NewHeight); e.Cancel = cancel; e.NewHeight += 5; };
 			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
 			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
-
-			for (int i = 0; i < 2; i++, cancel = false)
+			Action drag = () =>
 			{
 				grid.Press(edge);
 				grid.Move(new Point(edge.X, edge.Y + 15));
 				grid.Release(new Point(edge.X, edge.Y + 15));
-				Assert.Equal(cancel ? height : height + 20, row.Height);
-			}
+			};
+
+			// Without RowSizing the edge doesn't size the row; with it, a BeforeRowResize that cancels keeps the height, and one that lets it through may change it.
+			drag();
+			Assert.Equal(height, row.Height);
+			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
+			GridDrawTests.Draw(grid).Dispose();
+			drag();
+			Assert.Equal(height, row.Height);
+			cancel = false;
+			drag();
+
+			Assert.Equal(height + 20, row.Height);
+			Assert.Equal(selector.Height + 20, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
+			Assert.Equal(selector.Bottom + 20, Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1]).Rect.Top);
 		}
 
 		[Fact]
@@ -431,7 +406,7 @@ namespace Tests
 			Assert.Equal(new[] { row }, new System.Collections.Generic.List<UltraGridRow>(System.Linq.Enumerable.Cast<UltraGridRow>(grid.Selected.Rows)));
 			Assert.Same(row, grid.ActiveRow);
 
-			using (Bitmap bitmap = Drawn(grid))
+			using (Bitmap bitmap = GridDrawTests.Draw(grid))
 			{
 				Rectangle selected = CellElement(grid, 1, "Customer").Rect;
 				Rectangle other = CellElement(grid, 0, "Customer").Rect;
@@ -471,7 +446,7 @@ namespace Tests
 			template.AddColumn("Qty");
 			grid.DisplayLayout.Override.RowEditTemplate = template;
 			grid.DisplayLayout.Override.RowEditTemplateUIType = RowEditTemplateUIType.RowSelectorImage;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			object written = null;
 			grid.BeforeCellUpdate += (sender, e) => written = e.NewValue;
 			UltraGridRow row = grid.Rows[1];
@@ -612,7 +587,7 @@ namespace Tests
 			// The drop-down lists the other column; picking it goes to BeforeColPosChanged, which cancels first, then lets the swap through.
 			Func<ListBox> dropDown = () =>
 			{
-				Drawn(grid).Dispose();
+				GridDrawTests.Draw(grid).Dispose();
 				grid.Press(Center(Find<SwapDropDownButtonUIElement>(grid, e => e.Parent.PrimaryContext == customer)));
 				Application.DoEvents();
 				ToolStripDropDown open = (ToolStripDropDown)typeof(DropDownManager).GetField("currentDropDown", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
@@ -658,10 +633,10 @@ namespace Tests
 			// The column's setting wins over the band's, which wins over the layout's.
 			grid.DisplayLayout.Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
 			grid.DisplayLayout.Bands[0].Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Never;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			Assert.Null(Find<HeaderCheckBoxUIElement>(grid, e => true));
 			paid.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
-			Drawn(grid).Dispose();
+			GridDrawTests.Draw(grid).Dispose();
 			HeaderCheckBoxUIElement box = Find<HeaderCheckBoxUIElement>(grid, e => true);
 			Assert.Equal(CheckState.Indeterminate, box.CheckState);
 
