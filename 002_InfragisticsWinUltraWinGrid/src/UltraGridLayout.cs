@@ -1137,16 +1137,16 @@ namespace Infragistics.Win.UltraWinGrid {
 		private AddNewBox addNewBox;
 		private GroupByBox groupByBox;
 		private ViewStyleBand viewStyleBand;
+		private AppearancesCollection appearances;
+		private EmptyRowSettings emptyRowSettings;
+		private AppearanceHolder[] appearanceHolders;
 
 		// Sub-objects of later issues (value lists, scroll bar look, filter operators, row selector
 		// images): none is made yet, so their changes never arrive.
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
-		private AppearancesCollection appearances;
 		private object scrollbarLook;
 		private object filterOperatorValueListAll;
-		private EmptyRowSettings emptyRowSettings;
 		private object rowSelectorImages;
-		private AppearanceHolder[] appearanceHolders;
 		private static readonly PropertyIds[] AppearancePropIds = { PropertyIds.Appearance };
 
 		// Versions that the grid's elements compare with the ones they were built at.
