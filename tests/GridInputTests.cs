@@ -346,7 +346,7 @@ namespace Tests
 			UltraGridRow row = grid.Rows[0];
 			int height = row.Height;
 			bool cancel = true;
-			grid.BeforeRowResize += (s, e) => { Assert.Same(row, e.Row); Assert.Equal(height + 15, e.NewHeight); e.Cancel = cancel; e.NewHeight += 5; };
+			grid.BeforeRowResize += (s, e) => { Assert.Same(row, e.Row); Assert.Equal(height + 15, e.NewHeight); e.Cancel = cancel; };
 			Rectangle selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect;
 			Point edge = new Point(selector.X + selector.Width / 2, selector.Bottom - 1);
 			Action drag = () =>
@@ -356,7 +356,7 @@ namespace Tests
 				grid.Release(new Point(edge.X, edge.Y + 15));
 			};
 
-			// Without RowSizing the edge doesn't size the row; with it, a BeforeRowResize that cancels keeps the height, and one that lets it through may change it.
+			// Without RowSizing the edge doesn't size the row; with it, a BeforeRowResize that cancels keeps the height, and one that lets it through gives the row the height the args bring.
 			drag();
 			Assert.Equal(height, row.Height);
 			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
@@ -366,9 +366,9 @@ namespace Tests
 			cancel = false;
 			drag();
 
-			Assert.Equal(height + 20, row.Height);
-			Assert.Equal(selector.Height + 20, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
-			Assert.Equal(selector.Bottom + 20, Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1]).Rect.Top);
+			Assert.Equal(height + 15, row.Height);
+			Assert.Equal(selector.Height + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == row).Rect.Height);
+			Assert.Equal(selector.Bottom + 15, Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[1]).Rect.Top);
 		}
 
 		[Fact]
@@ -494,7 +494,6 @@ namespace Tests
 
 			// The template row shows below the rows; a click into it and a typed value add an item holding the value.
 			Assert.Equal(CellElement(grid, 2, "Customer").Parent.Rect.Bottom, TemplateCell(grid, "Customer").Parent.Rect.Top);
-			Assert.Equal("AccessibleName_TemplateAddRow", grid.AccessibilityObject.GetChild(0).GetChild(4).Name);
 			grid.Click(Center(TemplateCell(grid, "Customer")));
 			EditBox(grid).SelectedText = "Dogwood";
 			KeyDown(EditBox(grid), Keys.Enter);

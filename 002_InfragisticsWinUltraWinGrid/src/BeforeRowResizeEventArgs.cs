@@ -13,6 +13,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public BeforeRowResizeEventArgs( UltraGridRow row, int newHeight )
 		{
+			// The proposed height is read-only; a handler can cancel the resize but cannot change
+			// the value.
 			this.row = row;
 			this.newHeight = newHeight;
 		}
@@ -21,14 +23,12 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridRow row;
 
 		/// <summary>
-		/// Gets or sets the new height of the resized row
+		/// Gets the new height of the resized row
 		/// </summary>
 		public int NewHeight
 		{
 			get
 			{ return this.newHeight; }
-			set
-			{ this.newHeight = value; }
 		}
 
 		/// <summary>

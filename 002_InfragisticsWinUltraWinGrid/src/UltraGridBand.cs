@@ -907,7 +907,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return RowSizing.Fixed == this.RowSizingResolved; }
 		}
 
-		/// <summary>Sets the row's height after BeforeRowResize, whose handler may cancel or change the new height.</summary>
+		/// <summary>Sets the row's height after BeforeRowResize, whose handler may cancel it.</summary>
 		internal void ResizeRow(UltraGridRow row, int height, bool userAction)
 		{
 			BeforeRowResizeEventArgs e = new BeforeRowResizeEventArgs(row, Math.Max(row.MinRowHeight, height));
@@ -916,7 +916,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.Layout.Grid.FireEvent(GridEventIds.BeforeRowResize, e);
 
 			if (!e.Cancel)
-				row.Height = Math.Max(row.MinRowHeight, e.NewHeight);
+				row.Height = e.NewHeight;
 		}
 
 		/// <summary>Sizes a row layout item by the drag's delta after BeforeRowLayoutItemResized (which may cancel or change the size), then raises AfterRowLayoutItemResized.</summary>
