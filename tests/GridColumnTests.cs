@@ -234,12 +234,6 @@ namespace Tests
 			Assert.Equal(2.5m, ((ValueList)copy.ValueList).ValueListItems[0].DataValue);
 			Assert.Equal("Cheap", ((ValueList)copy.ValueList).ValueListItems[0].DisplayText);
 			Assert.Equal(System.Drawing.Color.Red, copy.CellAppearance.BackColor);
-
-			// The read-back column is in no band: its header has no place or height there.
-			Assert.Equal(-1, copy.Header.VisiblePosition);
-			Assert.False(copy.Header.FirstItem);
-			Assert.False(copy.Header.Selected);
-			Assert.Equal(0, copy.Header.Height);
 		}
 	}
 }

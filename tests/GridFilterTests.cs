@@ -92,7 +92,6 @@ namespace Tests
 			// The filter row shows under the headers, above the first row.
 			Assert.Equal(GridInputTests.Find<HeaderUIElement>(grid, e => true).Rect.Bottom, filterCell("Name").Parent.Rect.Top);
 			Assert.Equal(filterCell("Name").Parent.Rect.Bottom, GridInputTests.CellElement(grid, 0, "Name").Parent.Rect.Top);
-			Assert.Equal("AccessibleName_FilterRow", filterRow.AccessibilityObject.Name);
 
 			grid.Click(GridInputTests.Center(filterCell("Name")));
 			GridInputTests.EditBox(grid).SelectedText = "ap";

@@ -1394,7 +1394,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private object valueBasedAppearance;
 		private XsdConstraintFlags xsdSuppliedConstraints = XsdConstraintFlags.None;
 
-		// The cells' appearance aside, appearances are a later issue's; saved layouts carry them through these holders.
+		// Only the cells' appearance is made and drawn; a saved column carries the others through these holders.
 		private AppearanceHolder cellAppearanceHolder;
 		private object cellButtonAppearanceHolder;
 		private object maskLiteralsAppearanceHolder;
@@ -2064,7 +2064,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>Masks are parsed when edited, in a later issue; nothing is cached yet.</summary>
+		/// <summary>Masks are kept and saved, not applied while editing, so no parsed mask is cached to clear.</summary>
 		internal void ClearCachedParsedMask( )
 		{
 		}

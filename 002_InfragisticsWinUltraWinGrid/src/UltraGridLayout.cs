@@ -1141,8 +1141,8 @@ namespace Infragistics.Win.UltraWinGrid {
 		private EmptyRowSettings emptyRowSettings;
 		private AppearanceHolder[] appearanceHolders;
 
-		// Sub-objects of later issues (value lists, scroll bar look, filter operators, row selector
-		// images): none is made yet, so their changes never arrive.
+		// The value lists (a plain list), and the scroll bar look, filter operators' list and row
+		// selector images, which the grid never makes: none of them tells of changes.
 		private readonly System.Collections.ArrayList valuelists = new System.Collections.ArrayList();
 		private object scrollbarLook;
 		private object filterOperatorValueListAll;

@@ -890,51 +890,130 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Appearances
 
 		/// <summary>The look of the active cell.</summary>
-		public Appearance ActiveCellAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellAppearance, value ); } }
+		public Appearance ActiveCellAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.ActiveCellAppearance ); }
+			set { this.SetAppearance( PropertyIds.ActiveCellAppearance, value ); }
+		}
 
 		/// <summary>The look of the header of the active cell's column.</summary>
-		public Appearance ActiveCellColumnHeaderAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance, value ); } }
+		public Appearance ActiveCellColumnHeaderAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance ); }
+			set { this.SetAppearance( PropertyIds.ActiveCellColumnHeaderAppearance, value ); }
+		}
 
 		/// <summary>The look of the row selector of the active cell's row.</summary>
-		public Appearance ActiveCellRowSelectorAppearance { get { return this.GetAppearance( PropertyIds.ActiveCellRowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.ActiveCellRowSelectorAppearance, value ); } }
+		public Appearance ActiveCellRowSelectorAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.ActiveCellRowSelectorAppearance ); }
+			set { this.SetAppearance( PropertyIds.ActiveCellRowSelectorAppearance, value ); }
+		}
 
 		/// <summary>The look of the cells of the active row.</summary>
-		public Appearance ActiveRowCellAppearance { get { return this.GetAppearance( PropertyIds.ActiveRowCellAppearance ); } set { this.SetAppearance( PropertyIds.ActiveRowCellAppearance, value ); } }
+		public Appearance ActiveRowCellAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.ActiveRowCellAppearance ); }
+			set { this.SetAppearance( PropertyIds.ActiveRowCellAppearance, value ); }
+		}
 
-		public Appearance CellAppearance { get { return this.GetAppearance( PropertyIds.CellAppearance ); } set { this.SetAppearance( PropertyIds.CellAppearance, value ); } }
+		/// <summary>The look of the cells.</summary>
+		public Appearance CellAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.CellAppearance ); }
+			set { this.SetAppearance( PropertyIds.CellAppearance, value ); }
+		}
 
 		/// <summary>The look of the cell being edited, in its edit box.</summary>
-		public Appearance EditCellAppearance { get { return this.GetAppearance( PropertyIds.EditCellAppearance ); } set { this.SetAppearance( PropertyIds.EditCellAppearance, value ); } }
+		public Appearance EditCellAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.EditCellAppearance ); }
+			set { this.SetAppearance( PropertyIds.EditCellAppearance, value ); }
+		}
 
-		public Appearance HeaderAppearance { get { return this.GetAppearance( PropertyIds.HeaderAppearance ); } set { this.SetAppearance( PropertyIds.HeaderAppearance, value ); } }
+		/// <summary>The look of the column headers.</summary>
+		public Appearance HeaderAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.HeaderAppearance ); }
+			set { this.SetAppearance( PropertyIds.HeaderAppearance, value ); }
+		}
 
 		/// <summary>The look of the cell under the mouse.</summary>
-		public Appearance HotTrackCellAppearance { get { return this.GetAppearance( PropertyIds.HotTrackCellAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackCellAppearance, value ); } }
+		public Appearance HotTrackCellAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.HotTrackCellAppearance ); }
+			set { this.SetAppearance( PropertyIds.HotTrackCellAppearance, value ); }
+		}
 
 		/// <summary>The look of the column header under the mouse.</summary>
-		public Appearance HotTrackHeaderAppearance { get { return this.GetAppearance( PropertyIds.HotTrackHeaderAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackHeaderAppearance, value ); } }
+		public Appearance HotTrackHeaderAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.HotTrackHeaderAppearance ); }
+			set { this.SetAppearance( PropertyIds.HotTrackHeaderAppearance, value ); }
+		}
 
 		/// <summary>The look of the cells of the row under the mouse.</summary>
-		public Appearance HotTrackRowAppearance { get { return this.GetAppearance( PropertyIds.HotTrackRowAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackRowAppearance, value ); } }
+		public Appearance HotTrackRowAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.HotTrackRowAppearance ); }
+			set { this.SetAppearance( PropertyIds.HotTrackRowAppearance, value ); }
+		}
 
 		/// <summary>The look of the row selector of the row under the mouse.</summary>
-		public Appearance HotTrackRowSelectorAppearance { get { return this.GetAppearance( PropertyIds.HotTrackRowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.HotTrackRowSelectorAppearance, value ); } }
+		public Appearance HotTrackRowSelectorAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.HotTrackRowSelectorAppearance ); }
+			set { this.SetAppearance( PropertyIds.HotTrackRowSelectorAppearance, value ); }
+		}
 
-		public Appearance MergedCellAppearance { get { return this.GetAppearance( PropertyIds.MergedCellAppearance ); } set { this.SetAppearance( PropertyIds.MergedCellAppearance, value ); } }
+		/// <summary>The look of cells merged into one.</summary>
+		public Appearance MergedCellAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.MergedCellAppearance ); }
+			set { this.SetAppearance( PropertyIds.MergedCellAppearance, value ); }
+		}
 
 		/// <summary>The look of the cells that can't be edited.</summary>
-		public Appearance ReadOnlyCellAppearance { get { return this.GetAppearance( PropertyIds.ReadOnlyCellAppearance ); } set { this.SetAppearance( PropertyIds.ReadOnlyCellAppearance, value ); } }
+		public Appearance ReadOnlyCellAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.ReadOnlyCellAppearance ); }
+			set { this.SetAppearance( PropertyIds.ReadOnlyCellAppearance, value ); }
+		}
 
 		/// <summary>The look of every second row, over RowAppearance.</summary>
-		public Appearance RowAlternateAppearance { get { return this.GetAppearance( PropertyIds.RowAlternateAppearance ); } set { this.SetAppearance( PropertyIds.RowAlternateAppearance, value ); } }
+		public Appearance RowAlternateAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.RowAlternateAppearance ); }
+			set { this.SetAppearance( PropertyIds.RowAlternateAppearance, value ); }
+		}
 
-		public Appearance RowAppearance { get { return this.GetAppearance( PropertyIds.RowAppearance ); } set { this.SetAppearance( PropertyIds.RowAppearance, value ); } }
+		/// <summary>The look of the rows.</summary>
+		public Appearance RowAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.RowAppearance ); }
+			set { this.SetAppearance( PropertyIds.RowAppearance, value ); }
+		}
 
-		public Appearance RowSelectorAppearance { get { return this.GetAppearance( PropertyIds.RowSelectorAppearance ); } set { this.SetAppearance( PropertyIds.RowSelectorAppearance, value ); } }
+		/// <summary>The look of the row selectors.</summary>
+		public Appearance RowSelectorAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.RowSelectorAppearance ); }
+			set { this.SetAppearance( PropertyIds.RowSelectorAppearance, value ); }
+		}
 
-		public Appearance SummaryFooterCaptionAppearance { get { return this.GetAppearance( PropertyIds.SummaryFooterCaptionAppearance ); } set { this.SetAppearance( PropertyIds.SummaryFooterCaptionAppearance, value ); } }
+		/// <summary>The look of the summary footer's caption.</summary>
+		public Appearance SummaryFooterCaptionAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.SummaryFooterCaptionAppearance ); }
+			set { this.SetAppearance( PropertyIds.SummaryFooterCaptionAppearance, value ); }
+		}
 
-		public Appearance SummaryValueAppearance { get { return this.GetAppearance( PropertyIds.SummaryValueAppearance ); } set { this.SetAppearance( PropertyIds.SummaryValueAppearance, value ); } }
+		/// <summary>The look of the summary values.</summary>
+		public Appearance SummaryValueAppearance
+		{
+			get { return this.GetAppearance( PropertyIds.SummaryValueAppearance ); }
+			set { this.SetAppearance( PropertyIds.SummaryValueAppearance, value ); }
+		}
 
 		private static readonly PropertyIds[] HotTrackAppearanceIds = { PropertyIds.HotTrackCellAppearance, PropertyIds.HotTrackHeaderAppearance, PropertyIds.HotTrackRowAppearance, PropertyIds.HotTrackRowSelectorAppearance };
 
