@@ -503,6 +503,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AColumnsCellColourSetBackToEmptyShowsTheBandsColourAgain()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridBand orders = grid.DisplayLayout.Bands[0];
+			orders.Override.CellAppearance.BackColor = Color.Lime;
+			orders.Columns["Customer"].CellAppearance.BackColor = Color.Red;
+			Painted(grid);
+			orders.Columns["Customer"].CellAppearance.BackColor = Color.Empty;
+
+			Assert.Equal(Color.Lime.ToArgb(), ColourAt(grid, All(Painted(grid), new List<CellUIElement>()).Find(c => "Customer" == c.Column.Key)).ToArgb());
+		}
+
+		[Fact]
 		public void TheActiveCellIsFramedAtTheOverridesThicknessInTheActiveCellAppearancesBorderColour()
 		{
 			UltraGrid grid = ShownGrid();

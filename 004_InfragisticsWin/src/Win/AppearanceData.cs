@@ -33,26 +33,26 @@ namespace Infragistics.Win
 		public Color ForeColor
 		{
 			get { return this.foreColor; }
-			set { this.foreColor = value; this.setFlags |= AppearancePropFlags.ForeColor; }
+			set { this.foreColor = value; this.SetColorFlag(AppearancePropFlags.ForeColor, value); }
 		}
 
 		public Color BackColor
 		{
 			get { return this.backColor; }
-			set { this.backColor = value; this.setFlags |= AppearancePropFlags.BackColor; }
+			set { this.backColor = value; this.SetColorFlag(AppearancePropFlags.BackColor, value); }
 		}
 
 		/// <summary>The colour the back colour fades to, top to bottom; empty for a plain fill.</summary>
 		public Color BackColor2
 		{
 			get { return this.backColor2; }
-			set { this.backColor2 = value; this.setFlags |= AppearancePropFlags.BackColor2; }
+			set { this.backColor2 = value; this.SetColorFlag(AppearancePropFlags.BackColor2, value); }
 		}
 
 		public Color BorderColor
 		{
 			get { return this.borderColor; }
-			set { this.borderColor = value; this.setFlags |= AppearancePropFlags.BorderColor; }
+			set { this.borderColor = value; this.SetColorFlag(AppearancePropFlags.BorderColor, value); }
 		}
 
 		/// <summary>An Image, or the index or key of an image in an image list.</summary>
@@ -106,6 +106,15 @@ namespace Infragistics.Win
 		#endregion //Properties
 
 		#region Methods
+
+		/// <summary>Marks the colour's property set, or unset where the colour is empty, so that an empty colour leaves the next level's to show.</summary>
+		private void SetColorFlag(AppearancePropFlags flag, Color value)
+		{
+			if (value.IsEmpty)
+				this.setFlags &= ~flag;
+			else
+				this.setFlags |= flag;
+		}
 
 		/// <summary>
 		/// True if any of the properties named has been set.
