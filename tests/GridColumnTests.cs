@@ -216,6 +216,7 @@ namespace Tests
 			price.ValueList = new ValueList();
 			((ValueList)price.ValueList).ValueListItems.Add(2.5m, "Cheap");
 			price.CellAppearance.BackColor = System.Drawing.Color.Red;
+			price.Header.Appearance.ForeColor = System.Drawing.Color.Blue;
 
 			BinaryFormatter formatter = new BinaryFormatter();
 			MemoryStream stream = new MemoryStream();
@@ -234,6 +235,7 @@ namespace Tests
 			Assert.Equal(2.5m, ((ValueList)copy.ValueList).ValueListItems[0].DataValue);
 			Assert.Equal("Cheap", ((ValueList)copy.ValueList).ValueListItems[0].DisplayText);
 			Assert.Equal(System.Drawing.Color.Red, copy.CellAppearance.BackColor);
+			Assert.Equal(System.Drawing.Color.Blue, copy.Header.Appearance.ForeColor);
 		}
 	}
 }

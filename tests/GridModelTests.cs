@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -162,6 +166,47 @@ namespace Tests
 
 				band.SetSortedColumn(band.Columns["Price"], SortIndicator.None, true);
 				Assert.Equal("tea", grid.Rows[0].Cells["Name"].Value);
+			}
+		}
+
+		[Fact]
+		public void ALayoutsCloneKeepsItsSettingsAndACopyPutsThemBackOnTheGrid()
+		{
+			using (Form form = new Form())
+			{
+				UltraGrid grid = Bind(form, Products());
+				UltraGridLayout layout = grid.DisplayLayout;
+				UltraGridColumn price = layout.Bands[0].Columns["Price"];
+				layout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+				layout.UseFixedHeaders = true;
+				layout.Appearance.BackColor = Color.Navy;
+				layout.Override.RowAppearance.BackColor = Color.Lime;
+				price.ValueList = new ValueList();
+				price.Header.Appearance.ForeColor = Color.Red;
+
+				UltraGridLayout saved = layout.Clone();
+				Assert.Equal(ViewStyleBand.OutlookGroupBy, saved.ViewStyleBand);
+				Assert.True(saved.UseFixedHeaders);
+				Assert.Equal(Color.Navy, saved.Appearance.BackColor);
+				Assert.Same(price.ValueList, saved.Bands[0].Columns["Price"].ValueList);
+				Assert.Equal(Color.Red, saved.Bands[0].Columns["Price"].Header.Appearance.ForeColor);
+				Assert.Null(layout.Clone(0).Bands[0].Columns["Price"].ValueList);
+
+				// The clone's appearances are its own; a copy puts its settings back on the grid's bands and columns.
+				layout.Override.RowAppearance.BackColor = Color.Red;
+				price.Header.Appearance.ForeColor = Color.Blue;
+				layout.ViewStyleBand = ViewStyleBand.Vertical;
+				layout.CopyFrom(saved);
+				Assert.Equal(Color.Lime, layout.Override.RowAppearance.BackColor);
+				Assert.Equal(Color.Red, price.Header.Appearance.ForeColor);
+				Assert.Equal(ViewStyleBand.OutlookGroupBy, layout.ViewStyleBand);
+
+				// A saved and read-back override keeps its appearances.
+				BinaryFormatter formatter = new BinaryFormatter();
+				MemoryStream stream = new MemoryStream();
+				formatter.Serialize(stream, layout.Override);
+				stream.Position = 0;
+				Assert.Equal(Color.Lime, ((UltraGridOverride)formatter.Deserialize(stream)).RowAppearance.BackColor);
 			}
 		}
 

@@ -42,6 +42,9 @@ namespace Infragistics.Win.UltraWinGrid
 					case "FixOnRight":
 						this.fixOnRight = (bool)Utils.DeserializeProperty( entry, typeof( bool ), false );
 						break;
+					case "Appearance":
+						this.AppearanceHolder.Appearance = (Appearance)entry.Value;
+						break;
 					case "Tag":
 						this.DeserializeTag( entry );
 						break;
@@ -66,7 +69,21 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( this.fixOnRight )
 				Utils.SerializeProperty( info, "FixOnRight", this.fixOnRight );
 
+			if ( null != this.appearanceHolder && this.appearanceHolder.HasAppearance )
+				Utils.SerializeProperty( info, "Appearance", this.appearanceHolder.RootAppearance );
+
 			this.SerializeTag( info );
+		}
+
+		/// <summary>Takes the source header's settings, with a copy of its appearance.</summary>
+		internal void InitializeFrom( HeaderBase source )
+		{
+			this.caption = source.caption;
+			this.hidden = source.hidden;
+			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
+			this.isFixed = source.isFixed;
+			this.fixOnRight = source.fixOnRight;
+			this.Appearance = (Appearance)Utils.Clone( null == source.appearanceHolder ? null : source.appearanceHolder.RootAppearance );
 		}
 
 		/// <summary>The band the header belongs to.</summary>
@@ -237,7 +254,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool ShouldSerialize( )
 		{
-			return null != this.caption || this.hidden || FixedHeaderIndicator.Default != this.fixedHeaderIndicator;
+			return null != this.caption || this.hidden || FixedHeaderIndicator.Default != this.fixedHeaderIndicator || this.isFixed || this.fixOnRight
+				|| ( null != this.appearanceHolder && this.appearanceHolder.HasAppearance );
 		}
 
 		internal void Reset( )

@@ -662,6 +662,25 @@ namespace Infragistics.Win.UltraWinGrid
 			this.columnsVersion++;
 		}
 
+		/// <summary>Takes the source band's settings, its header's and override's, and those of its columns that this band has by key; where addColumns, it adds the columns it lacks.</summary>
+		internal void InitializeFrom(UltraGridBand source, PropertyCategories propertyCategories, bool addColumns)
+		{
+			this.Hidden = source.Hidden;
+			this.RowLayoutStyle = source.RowLayoutStyle;
+			this.SummaryFooterCaption = source.summaryFooterCaption;
+			this.CardSettings.Style = source.CardSettings.Style;
+			this.Header.InitializeFrom(source.Header);
+			this.Override.InitializeFrom(source.Override, propertyCategories);
+
+			foreach (UltraGridColumn column in source.Columns)
+			{
+				if (this.columns.Exists(column.Key))
+					this.columns[column.Key].InitializeFrom(column, propertyCategories);
+				else if (addColumns)
+					this.columns.Add(column.Key).InitializeFrom(column, propertyCategories);
+			}
+		}
+
 		internal void BumpColumnsVersion()
 		{
 			this.columnsVersion++;

@@ -1419,6 +1419,39 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Reads a column saved by GetObjectData.</summary>
 		protected UltraGridColumn( SerializationInfo info, StreamingContext context )
 		{
+			this.Deserialize( info );
+		}
+
+		/// <summary>Takes the source's header and cells' appearance, the other settings that GetObjectData saves for it (a sub-object as a copy), and its value list where the categories hold ValueLists; the source's defaults reset only Hidden, HiddenWhenGroupBy, Width and Format.</summary>
+		internal void InitializeFrom( UltraGridColumn source, PropertyCategories propertyCategories )
+		{
+			SerializationInfo saved = new SerializationInfo( typeof( UltraGridColumn ), new FormatterConverter( ) );
+			SerializationInfo settings = new SerializationInfo( typeof( UltraGridColumn ), new FormatterConverter( ) );
+			( (ISerializable)source ).GetObjectData( saved, new StreamingContext( StreamingContextStates.Clone, propertyCategories & ~PropertyCategories.ValueLists ) );
+
+			// The header and the cells' appearance are taken whole below; other sub-objects are copied.
+			foreach ( SerializationEntry entry in saved )
+			{
+				if ( ! ( entry.Value is ColumnHeader || entry.Value is AppearanceHolder ) )
+					settings.AddValue( entry.Name, entry.Value is SubObjectBase ? Utils.Clone( entry.Value ) : entry.Value );
+			}
+
+			// The settings a user most often changes start from their defaults, as the source leaves out those it holds at theirs.
+			this.ResetHidden( );
+			this.ResetHiddenWhenGroupBy( );
+			this.ResetWidth( );
+			this.ResetFormat( );
+			this.Deserialize( settings );
+			this.Header.InitializeFrom( source.Header );
+			this.CellAppearance = (Appearance)Utils.Clone( null == source.cellAppearanceHolder ? null : source.cellAppearanceHolder.RootAppearance );
+
+			if ( 0 != ( propertyCategories & PropertyCategories.ValueLists ) )
+				this.ValueList = source.ValueList;
+		}
+
+		/// <summary>Takes the settings saved in info.</summary>
+		private void Deserialize( SerializationInfo info )
+		{
 			foreach ( SerializationEntry entry in info )
 			{
 				switch ( entry.Name )

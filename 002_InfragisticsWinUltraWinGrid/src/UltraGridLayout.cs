@@ -1569,13 +1569,61 @@ namespace Infragistics.Win.UltraWinGrid {
 		{
 		}
 
-		/// <summary>Copies the source layout's key and settings; the override is the category copied now.</summary>
+		/// <summary>Copies the source layout's key and settings, its override's, and its bands' and columns' matched by key (a layout of no grid adds those it lacks); its value lists where the categories hold ValueLists.</summary>
 		internal void InitializeFrom(UltraGridLayout source, PropertyCategories propertyCategories)
 		{
 			this.Key = source.Key;
+			this.ViewStyleBand = source.ViewStyleBand;
+			this.RowConnectorStyle = source.RowConnectorStyle;
+			this.UseFixedHeaders = source.UseFixedHeaders;
+			this.SelectionOverlayColor = source.SelectionOverlayColor;
+			this.SelectionOverlayBorderColor = source.SelectionOverlayBorderColor;
+			this.AllowCancelAsyncExport = source.AllowCancelAsyncExport;
+			this.AsyncExportCompleteImage = source.AsyncExportCompleteImage;
+			this.AddNewBox.Hidden = source.AddNewBox.Hidden;
+			this.GroupByBox.Prompt = source.GroupByBox.Prompt;
+			this.EmptyRowSettings.ShowEmptyRows = source.EmptyRowSettings.ShowEmptyRows;
+			this.EmptyRowSettings.Style = source.EmptyRowSettings.Style;
+			this.EmptyRowSettings.EmptyAreaAppearance = (Infragistics.Win.Appearance)Shared.Serialization.Utils.Clone(source.EmptyRowSettings.EmptyAreaAppearance);
 
-			if (source.HasOverride)
-				this.Override.InitializeFrom(source.Override, propertyCategories);
+			if (0 != (propertyCategories & PropertyCategories.ValueLists))
+			{
+				this.valuelists.Clear();
+				this.valuelists.AddRange(source.valuelists);
+			}
+
+			this.Override.InitializeFrom(source.Override, propertyCategories);
+
+			foreach (UltraGridBand sourceBand in source.Bands)
+			{
+				UltraGridBand band = this.GetMatchingBand(sourceBand);
+
+				if (null == band && null == this.grid)
+				{
+					UltraGridBand parent = null == sourceBand.ParentBand ? null : this.GetMatchingBand(sourceBand.ParentBand);
+					bool created;
+					band = this.bands.InternalAdd(parent, null == parent ? null : parent.Columns[sourceBand.ParentColumn.Key], null, out created);
+					band.Key = sourceBand.Key;
+				}
+
+				if (null != band)
+					band.InitializeFrom(sourceBand, propertyCategories, null == this.grid);
+			}
+
+			// The appearance comes last: setting it has the bands measure their cells again.
+			this.Appearance = (Infragistics.Win.Appearance)Shared.Serialization.Utils.Clone(source.appearanceHolders[0].RootAppearance);
+		}
+
+		/// <summary>The band of the same key under a parent of the same key as the other layout's band (band 0 for its band 0), or null.</summary>
+		private UltraGridBand GetMatchingBand(UltraGridBand other)
+		{
+			foreach (UltraGridBand band in this.bands)
+			{
+				if (null == other.ParentBand ? null == band.ParentBand : band.KeyMatches(other.Key) && null != band.ParentBand && band.ParentBand.KeyMatches(other.ParentBand.Key))
+					return band;
+			}
+
+			return null;
 		}
 
 		#endregion // Dirtying

@@ -152,6 +152,11 @@ namespace Infragistics.Win.UltraWinGrid
 					case "ActiveCellBorderThickness":
 						this.activeCellBorderThickness = (int)Utils.DeserializeProperty( entry, typeof( int ), 0 );
 						break;
+					default:
+						// An appearance is saved under its PropertyIds name.
+						if ( entry.Value is Appearance )
+							this.GetHolder( (PropertyIds)Enum.Parse( typeof( PropertyIds ), entry.Name ) ).Appearance = (Appearance)entry.Value;
+						break;
 				}
 			}
 		}
@@ -253,6 +258,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != this.activeCellBorderThickness )
 				Utils.SerializeProperty( info, "ActiveCellBorderThickness", this.activeCellBorderThickness );
+
+			foreach ( KeyValuePair<PropertyIds, AppearanceHolder> pair in this.appearanceHolders )
+			{
+				if ( pair.Value.HasAppearance )
+					Utils.SerializeProperty( info, pair.Key.ToString( ), pair.Value.RootAppearance );
+			}
 		}
 
 		public AllowColSwapping AllowColSwapping
@@ -548,7 +559,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return Resolve( band, o => o.expansionIndicator, ShowExpansionIndicator.Default );
 		}
 
-		/// <summary>Takes every setting of the source.</summary>
+		/// <summary>Takes every setting of the source, with copies of its appearances.</summary>
 		internal void InitializeFrom( UltraGridOverride source, PropertyCategories propertyCategories )
 		{
 			this.allowColSwapping = source.allowColSwapping;
@@ -584,6 +595,10 @@ namespace Infragistics.Win.UltraWinGrid
 			this.allowRowSummaries = source.allowRowSummaries;
 			this.allowHeaderEdit = source.allowHeaderEdit;
 			this.activeCellBorderThickness = source.activeCellBorderThickness;
+
+			foreach ( PropertyIds id in this.appearanceHolders.Keys.Union( source.appearanceHolders.Keys ).ToArray( ) )
+				this.GetHolder( id ).Appearance = (Appearance)Utils.Clone( source.GetAppearanceIfSet( id ) );
+
 			this.NotifyPropChange( PropertyIds.Override );
 		}
 

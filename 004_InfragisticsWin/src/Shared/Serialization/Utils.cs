@@ -1,6 +1,8 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Infragistics.Shared.Serialization
 {
@@ -55,6 +57,24 @@ namespace Infragistics.Shared.Serialization
 		public static object DeserializeObjectProperty(SerializationEntry entry)
 		{
 			return entry.Value;
+		}
+
+		/// <summary>
+		/// A copy of value made by saving and reading it, its ISerializable members seeing context; null for null.
+		/// </summary>
+		internal static object Clone(object value, StreamingContext context = default(StreamingContext))
+		{
+			if (value == null)
+				return null;
+
+			BinaryFormatter formatter = new BinaryFormatter(null, context);
+
+			using (MemoryStream stream = new MemoryStream())
+			{
+				formatter.Serialize(stream, value);
+				stream.Position = 0;
+				return formatter.Deserialize(stream);
+			}
 		}
 
 		/// <summary>
