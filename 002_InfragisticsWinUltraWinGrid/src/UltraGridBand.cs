@@ -662,6 +662,25 @@ namespace Infragistics.Win.UltraWinGrid
 			this.columnsVersion++;
 		}
 
+		/// <summary>Takes the source band's settings, its header's and override's, and those of its columns that this band has by key; where addColumns, it adds the columns it lacks.</summary>
+		internal void InitializeFrom(UltraGridBand source, PropertyCategories propertyCategories, bool addColumns)
+		{
+			this.Hidden = source.Hidden;
+			this.RowLayoutStyle = source.RowLayoutStyle;
+			this.SummaryFooterCaption = source.summaryFooterCaption;
+			this.CardSettings.Style = source.CardSettings.Style;
+			this.Header.InitializeFrom(source.Header);
+			this.Override.InitializeFrom(source.Override, propertyCategories);
+
+			foreach (UltraGridColumn column in source.Columns)
+			{
+				if (this.columns.Exists(column.Key))
+					this.columns[column.Key].InitializeFrom(column, propertyCategories);
+				else if (addColumns)
+					this.columns.Add(column.Key).InitializeFrom(column, propertyCategories);
+			}
+		}
+
 		internal void BumpColumnsVersion()
 		{
 			this.columnsVersion++;
@@ -907,7 +926,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return RowSizing.Fixed == this.RowSizingResolved; }
 		}
 
-		/// <summary>Sets the row's height after BeforeRowResize, whose handler may cancel or change the new height.</summary>
+		/// <summary>Sets the row's height after BeforeRowResize, whose handler may cancel it.</summary>
 		internal void ResizeRow(UltraGridRow row, int height, bool userAction)
 		{
 			BeforeRowResizeEventArgs e = new BeforeRowResizeEventArgs(row, Math.Max(row.MinRowHeight, height));
@@ -916,7 +935,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.Layout.Grid.FireEvent(GridEventIds.BeforeRowResize, e);
 
 			if (!e.Cancel)
-				row.Height = Math.Max(row.MinRowHeight, e.NewHeight);
+				row.Height = e.NewHeight;
 		}
 
 		/// <summary>Sizes a row layout item by the drag's delta after BeforeRowLayoutItemResized (which may cancel or change the size), then raises AfterRowLayoutItemResized.</summary>
