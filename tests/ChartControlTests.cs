@@ -194,6 +194,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PointAShorterSeriesLacksIsDrawnAsAMissingValue()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				chart.DataSource = null;
+				chart.DataBind();
+				NumericSeries longer = new NumericSeries(), shorter = new NumericSeries();
+				chart.Series.Add(longer);
+				chart.Series.Add(shorter);
+				foreach (double v in new double[] { 7, 9, 8 })
+					longer.Points.Add(new NumericDataPoint(v, "", false));
+				shorter.Points.Add(new NumericDataPoint(5, "", false));
+				shorter.Points.Add(new NumericDataPoint(6, "", false));
+				Paint(chart);
+				DataPoint missing = chart.ChartCore.SceneGraph.OfType<Polyline>().SelectMany(p => p.points).Single(p => p.Row == 1 && p.Column == 2);
+				Assert.Equal((int)Axis(chart, "Y").MapMinimum, missing.point.Y);
+				chart.SaveTo(new MemoryStream(), ImageFormat.Png, new Size(600, 400), new SizeF(96, 96));
+			}
+		}
+
+		[Fact]
 		public void ChartNeverShownSavesAtAnotherSizeAndResolution()
 		{
 			using (UltraChart chart = new UltraChart { Size = new Size(400, 300), ChartType = ChartType.LineChart })

@@ -240,7 +240,8 @@ namespace Infragistics.UltraChart.Core.Layers {
 					NumericDataPoint numPoint = null;
 					NumericTimeDataPoint numTimePoint = null;
 					
-					if (points != null)
+					// A column past the end of a shorter series is read from the data, as a missing value.
+					if (points != null && j < points.Count)
 					{
 						numPoint = points[j] as NumericDataPoint;
 						numTimePoint = points[j] as NumericTimeDataPoint;
