@@ -194,6 +194,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ChangingAPointsValueOrASeriesLabelRepaintsTheChart()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				chart.DataSource = null;
+				chart.DataBind();
+				chart.Legend.Visible = true;
+				NumericSeries series = new NumericSeries();
+				series.Points.Add(new NumericDataPoint(7, "a", false));
+				series.Points.Add(new NumericDataPoint(9, "b", false));
+				chart.Series.Add(series);
+				Paint(chart);
+				series.Points[0].Value = 1;
+				Assert.True(chart.ChartCore.Dirty);
+				Paint(chart);
+				Assert.Equal(1d, chart.ChartCore.SceneGraph.OfType<Polyline>().Single().points[0].Value);
+				series.Label = "North";
+				Assert.True(chart.ChartCore.Dirty);
+				Paint(chart);
+				Assert.Contains(chart.ChartCore.SceneGraph.OfType<Text>(), t => t.text == "North");
+			}
+		}
+
+		[Fact]
 		public void PointAShorterSeriesLacksIsDrawnAsAMissingValue()
 		{
 			Form form;

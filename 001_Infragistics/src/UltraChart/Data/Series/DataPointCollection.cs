@@ -52,12 +52,17 @@ namespace Infragistics.UltraChart.Data.Series
 			return index;
 		}
 
-		protected void OnListChanged(ListChangedType type, int index)
+		protected internal void OnListChanged(ListChangedType type, int index)
 		{
 			if (this.ListChanged != null)
 				this.ListChanged(this, new ListChangedEventArgs(type, index));
 			if (this.chartComponent != null)
 				this.chartComponent.Invalidate(CacheLevel.LayerLevelCache);
+		}
+
+		protected override void OnInsertComplete(int index, object value)
+		{
+			((DataPointBase)value).owner = this;
 		}
 
 		protected override void OnRemoveComplete(int index, object value)
@@ -67,6 +72,7 @@ namespace Infragistics.UltraChart.Data.Series
 
 		protected override void OnSetComplete(int index, object oldValue, object newValue)
 		{
+			((DataPointBase)newValue).owner = this;
 			this.OnListChanged(ListChangedType.ItemChanged, index);
 		}
 

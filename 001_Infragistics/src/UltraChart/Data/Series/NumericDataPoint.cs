@@ -21,7 +21,13 @@ namespace Infragistics.UltraChart.Data.Series
 		public double Value
 		{
 			get { return this.value; }
-			set { this.value = value; }
+			set
+			{
+				if (this.value == value)
+					return;
+				this.value = value;
+				this.OnChanged();
+			}
 		}
 	}
 }

@@ -20,7 +20,13 @@ namespace Infragistics.UltraChart.Data.Series
 		public double NumericValue
 		{
 			get { return this.numericValue; }
-			set { this.numericValue = value; }
+			set
+			{
+				if (this.numericValue == value)
+					return;
+				this.numericValue = value;
+				this.OnChanged();
+			}
 		}
 	}
 }

@@ -46,7 +46,12 @@ namespace Infragistics.UltraChart.Data.Series
 		public string Label
 		{
 			get { return this.label; }
-			set { this.label = value; }
+			set
+			{
+				this.label = value;
+				if (this.chartComponent != null)
+					this.chartComponent.Invalidate(CacheLevel.LayerLevelCache);
+			}
 		}
 
 		public bool Visible

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Infragistics.UltraChart.Data.Series;
 
 namespace Infragistics.UltraChart.Resources.Appearance
@@ -12,6 +13,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		private bool empty;
 		private bool dataBound;
 		private PaintElement pe = new PaintElement();
+		/// <summary>The collection that holds the point, through which a change of its value redraws the chart.</summary>
+		internal DataPointCollection owner;
 
 		protected DataPointBase() : this("", false)
 		{
@@ -49,10 +52,18 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			set { this.pe = value; }
 		}
 
+		/// <summary>Announces a change of the point through the collection that holds it.</summary>
+		protected void OnChanged()
+		{
+			if (this.owner != null)
+				this.owner.OnListChanged(ListChangedType.ItemChanged, this.owner.IndexOf(this));
+		}
+
 		/// <summary>A copy of the point.</summary>
 		protected virtual DataPointBase OnClone()
 		{
 			DataPointBase clone = (DataPointBase)this.MemberwiseClone();
+			clone.owner = null;
 			if (this.pe != null)
 				clone.pe = this.pe.Clone();
 			return clone;
