@@ -189,7 +189,7 @@ namespace Example
 		}
 
 		/// <summary>
-		/// A line chart of a small table of monthly sales, and beside it a histogram of a table of test scores.
+		/// A line chart of a small table of monthly sales, and beside it a histogram of a table of test scores with the X2 and Y2 axes of its curve.
 		/// </summary>
 		private TabPage CreateChartTab()
 		{
@@ -213,6 +213,7 @@ namespace Example
 			histogram.TitleTop.Text = "Test scores";
 			histogram.DataSource = scores;
 			histogram.DataBind();
+			histogram.Axis.X2.Visible = histogram.Axis.Y2.Visible = true;
 
 			page.Controls.AddRange(new Control[] { lines, histogram });
 			return page;

@@ -337,6 +337,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AxisIsDrawnWhileVisibleAndASecondAxisOnALineChartToo()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				Func<string, bool> labelled = name => chart.ChartCore.SceneGraph.OfType<Text>().Any(t => t.Layer == Axis(chart, name));
+				Paint(chart);
+				Assert.True(labelled("Y"));
+				Assert.False(labelled("Y2"));
+				chart.Axis.Y.Visible = false;
+				chart.Axis.Y2.Visible = true;
+				Paint(chart);
+				Assert.False(labelled("Y"));
+				Assert.True(labelled("Y2"));
+				chart.Axis.Y2.NumericAxisType = NumericAxisType.Logarithmic;
+				Assert.True(chart.ChartCore.Dirty);
+			}
+		}
+
+		[Fact]
 		public void DraggingAnAxisScrollBarScrollsAndScalesThePartOfTheRangeShown()
 		{
 			Form form;

@@ -39,7 +39,7 @@ namespace Infragistics.UltraChart.Core
 		private Hashtable labelHash = new Hashtable();
 		private string dataBindNotCalledMessage = SR.GetString("Win_SR_31");
 		private object chartColorModel;
-		private readonly AxisAppearance[] defaultAxes = { new AxisAppearance(), new AxisAppearance(), new AxisAppearance(), new AxisAppearance() };
+		private readonly AxesAppearance defaultAxes = new AxesAppearance(null);
 		private readonly ArrayList scrollScaleBars = new ArrayList();
 
 		/// <summary>Raised while a line's missing values are interpolated; handlers may change the values.</summary>
@@ -264,13 +264,11 @@ namespace Infragistics.UltraChart.Core
 			}
 
 			HistogramLayer histogram = layer as HistogramLayer;
-			AxisNumber[] numbers = histogram != null
-				? new AxisNumber[] { AxisNumber.X_Axis, AxisNumber.Y_Axis, AxisNumber.X2_Axis, AxisNumber.Y2_Axis }
-				: new AxisNumber[] { AxisNumber.X_Axis, AxisNumber.Y_Axis };
+			AxisNumber[] numbers = { AxisNumber.X_Axis, AxisNumber.Y_Axis, AxisNumber.X2_Axis, AxisNumber.Y2_Axis };
 			Rectangle plot = bounds;
 			foreach (AxisNumber number in numbers)
 			{
-				int extent = this.GetAxisAppearance(number).Extent;
+				int extent = this.IsAxisVisible(number) ? this.GetAxisAppearance(number).Extent : 0;
 				if (number == AxisNumber.X_Axis)
 					plot.Height -= extent;
 				else if (number == AxisNumber.Y_Axis)
@@ -288,7 +286,7 @@ namespace Infragistics.UltraChart.Core
 			for (int i = 0; i < numbers.Length; i++)
 			{
 				AxisNumber number = numbers[i];
-				axes[i] = number == AxisNumber.X_Axis && stringAxis
+				axes[i] = number == AxisNumber.X_Axis && stringAxis || number == AxisNumber.X2_Axis && histogram == null
 					? (Axis)new SetLabelAxis(this.component, this, number, SetLabelAxisType.ContinuousData)
 					: new NumericAxis(this.component, this, number, LinearAxisType.NumericData);
 				this.PlaceAxis(axes[i], number, bounds, plot);
@@ -317,15 +315,21 @@ namespace Infragistics.UltraChart.Core
 			}
 			else
 			{
-				axes[0].SetData(data);
-				this.SetRange(axes[0], 0d, Math.Max(0, data.GetColumnCount() - 1));
 				double min, max;
 				this.GetValueRange(data, layer, out min, out max);
-				this.SetRange(axes[1], min, max);
+				for (int i = 0; i < axes.Length; i += 2)
+				{
+					axes[i].SetData(data);
+					this.SetRange(axes[i], 0d, Math.Max(0, data.GetColumnCount() - 1));
+					this.SetRange(axes[i + 1], min, max);
+				}
 			}
 
-			foreach (Axis axis in axes)
+			for (int i = 0; i < axes.Length; i++)
 			{
+				Axis axis = axes[i];
+				if (!this.IsAxisVisible(numbers[i]))
+					continue;
 				axis.FillSceneGraph(this.sceneGraph);
 				ScrollScaleAppearance scrollScale = ((AxisAppearance)axis.GetAppearance()).ScrollScale;
 				if (scrollScale.Visible)
@@ -392,7 +396,14 @@ namespace Infragistics.UltraChart.Core
 		private AxisAppearance GetAxisAppearance(AxisNumber number)
 		{
 			AxisAppearance appearance = this.component.GetChartAppearance(ChartAppearanceTypes.AxisX + (int)number) as AxisAppearance;
-			return appearance ?? this.defaultAxes[(int)number];
+			return appearance ?? this.defaultAxes[number];
+		}
+
+		/// <summary>False for an axis item whose Visible is off: it takes no room and is not drawn.</summary>
+		private bool IsAxisVisible(AxisNumber number)
+		{
+			AxisItem item = this.GetAxisAppearance(number) as AxisItem;
+			return item == null || item.Visible;
 		}
 
 		private void PlaceAxis(Axis axis, AxisNumber number, Rectangle bounds, Rectangle plot)

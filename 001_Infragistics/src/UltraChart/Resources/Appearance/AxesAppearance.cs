@@ -1,10 +1,11 @@
 using System.ComponentModel;
+using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.Win.UltraWinChart;
 
 namespace Infragistics.UltraChart.Resources.Appearance
 {
 	/// <summary>
-	/// The four axes of a chart that is not composite, laid out as a chart area lays out its axis items.
+	/// The four axes of a chart that is not composite, laid out as a chart area lays out its axis items; X2 and Y2 start hidden.
 	/// </summary>
 	public class AxesAppearance : ChartAppearance
 	{
@@ -14,6 +15,13 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		{
 			foreach (AxisItem axis in this.axes)
 				axis.SetComponent(component);
+			this.X2.Visible = this.Y2.Visible = false;
+		}
+
+		/// <summary>The axis on the side the number names.</summary>
+		internal AxisItem this[AxisNumber number]
+		{
+			get { return this.axes[(int)number]; }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), PersistenceMode(PersistenceMode.InnerProperty)]

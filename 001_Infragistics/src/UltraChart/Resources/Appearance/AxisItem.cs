@@ -16,7 +16,9 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		private readonly StripLinesAppearance stripLines = new StripLinesAppearance();
 		private readonly AxisMargins margin = new AxisMargins();
 		private bool visible = true;
+		private NumericAxisType numericAxisType;
 		private double logBase = 10;
+		private LogNegativeHandling logNegativeHandling;
 
 		public AxisItem()
 		{
@@ -43,16 +45,36 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
 		public SetLabelAxisType SetLabelAxisType { get; set; }
 
-		public NumericAxisType NumericAxisType { get; set; }
+		public NumericAxisType NumericAxisType
+		{
+			get { return this.numericAxisType; }
+			set
+			{
+				this.numericAxisType = value;
+				this.UpdateParentProperty();
+			}
+		}
 
 		[DefaultValue(10.0)]
 		public double LogBase
 		{
 			get { return this.logBase; }
-			set { this.logBase = value; }
+			set
+			{
+				this.logBase = value;
+				this.UpdateParentProperty();
+			}
 		}
 
-		public LogNegativeHandling LogNegativeHandling { get; set; }
+		public LogNegativeHandling LogNegativeHandling
+		{
+			get { return this.logNegativeHandling; }
+			set
+			{
+				this.logNegativeHandling = value;
+				this.UpdateParentProperty();
+			}
+		}
 
 		[DefaultValue(true)]
 		public bool Visible
