@@ -250,13 +250,24 @@ namespace Tests
 				chart.DataSource = Sales();
 				chart.DataBind();
 				chart.TitleTop.Text = "Sales";
+				float dpi = 0;
+				int axisExtent = 0;
+				chart.ChartDrawItem += (s, e) =>
+				{
+					dpi = Math.Max(dpi, e.Graphics.DpiX);
+					axisExtent = Math.Max(axisExtent, chart.Axis.X.Extent);
+				};
 				MemoryStream png = new MemoryStream();
 				chart.SaveTo(png, ImageFormat.Png, new Size(800, 600), new SizeF(192, 192));
 				Assert.Equal(new Size(800, 600), new Bitmap(png).Size);
+				Assert.Equal(192f, dpi);
+				Assert.Equal(80, axisExtent);
 
 				int extent = chart.TitleTop.Extent;
 				chart.SaveTo(new MemoryStream(), ImageFormat.Png, new Size(800, 600), new SizeF(192, 192), true);
+				Assert.Equal(160, axisExtent);
 				Assert.Equal(extent, chart.TitleTop.Extent);
+				Assert.Equal(80, chart.Axis.X.Extent);
 			}
 		}
 

@@ -598,10 +598,20 @@ namespace Infragistics.Win.UltraWinChart {
 
             try {
                 this.IsScalingExtents = true;
+                // The control's own axes are scaled as the axes of one more chart area.
+                ChartAreaCollection chartAreas = new ChartAreaCollection(this);
+                foreach (ChartArea area in this.CompositeChart.ChartAreas) {
+                    chartAreas.Add(area);
+                }
+                ChartArea axes = new ChartArea(this);
+                foreach (AxisItem axis in new AxisItem[] { this.Axis.X, this.Axis.Y, this.Axis.X2, this.Axis.Y2 }) {
+                    axes.Axes.Add(axis);
+                }
+                chartAreas.Add(axes);
                 // A title is passed only when it holds non-default settings. Titles left at their
                 // defaults are passed as null and are not scaled.
                 ChartArea.ScaleExtents(normalDPI, targetDPI,
-                                       this.CompositeChart.ChartAreas,
+                                       chartAreas,
                                        ShouldSerializeTitleLeft() ? this.TitleLeft : null,
                                        ShouldSerializeTitleTop() ? this.TitleTop : null,
                                        ShouldSerializeTitleBottom() ? this.TitleBottom : null,

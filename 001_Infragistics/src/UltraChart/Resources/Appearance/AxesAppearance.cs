@@ -13,8 +13,11 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
 		public AxesAppearance(IChartComponent component) : base(component)
 		{
-			foreach (AxisItem axis in this.axes)
-				axis.SetComponent(component);
+			for (int i = 0; i < this.axes.Length; i++)
+			{
+				this.axes[i].axisNumber = (AxisNumber)i;
+				this.axes[i].SetComponent(component);
+			}
 			this.X2.Visible = this.Y2.Visible = false;
 		}
 
