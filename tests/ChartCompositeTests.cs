@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Infragistics.UltraChart.Core.Layers;
@@ -118,6 +120,36 @@ namespace Tests
 					Near(inner.Bottom - inner.Height * (i + 1) / 3, polyline.points[i].point.Y);
 				string[] labels = chart.ChartCore.SceneGraph.OfType<Text>().Select(t => t.text).ToArray();
 				Assert.Equal(new[] { "0", "1", "2", "1.0", "10.0", "100.0", "1000.0" }, labels);
+			}
+		}
+
+		[Fact]
+		public void DraggingAnAreaAxisScrollBarScrollsThePartOfTheRangeShown()
+		{
+			using (ChartControlTests.MouseChart chart = new ChartControlTests.MouseChart())
+			{
+				chart.Size = new Size(500, 400);
+				chart.ChartType = ChartType.Composite;
+				ChartArea area = new ChartArea();
+				chart.CompositeChart.ChartAreas.Add(area);
+				Layer(chart, area, ChartType.LineChart, Axis(area, "x", AxisNumber.X_Axis, AxisDataType.String, 0, 0), Axis(area, "y", AxisNumber.Y_Axis, AxisDataType.Numeric, 0, 100), 10, 20, 30, 40, 50, 60, 70, 80);
+				AxisItem x = area.Axes.Cast<AxisItem>().First();
+				x.ScrollScale.Visible = true;
+				x.ScrollScale.Scale = 0.5;
+				List<string> events = new List<string>();
+				chart.Scrolling += (s, e) => events.Add("scroll");
+				Func<IEnumerable<string>> items = () => chart.ChartCore.SceneGraph.OfType<Text>().Select(t => t.text).Where(t => t.StartsWith("p"));
+				chart.ChartCore.DrawChart();
+				Assert.Equal(new[] { "p0", "p1", "p2", "p3" }, items());
+
+				Box thumb = chart.ChartCore.SceneGraph.OfType<Box>().Single(b => b.PE.Fill == Color.DarkGray);
+				Point middle = new Point(thumb.rect.Left + thumb.rect.Width / 2, thumb.rect.Top + 2);
+				chart.DragMouse(middle, middle + new Size(thumb.rect.Width / 2, 0));
+				Assert.Equal(0.25, x.ScrollScale.Scroll, 2);
+				Assert.Equal(new[] { "scroll" }, events);
+				Assert.True(chart.ChartCore.Dirty);
+				chart.ChartCore.DrawChart();
+				Assert.Equal(new[] { "p2", "p3", "p4", "p5" }, items());
 			}
 		}
 	}

@@ -28,7 +28,7 @@ namespace Tests
 	public class ChartControlTests
 	{
 		/// <summary>A chart whose mouse can be moved and clicked, as the window system does.</summary>
-		private class MouseChart : UltraChart
+		internal class MouseChart : UltraChart
 		{
 			public void MoveMouse(Point p)
 			{

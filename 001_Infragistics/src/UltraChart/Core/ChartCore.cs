@@ -327,17 +327,8 @@ namespace Infragistics.UltraChart.Core
 
 			for (int i = 0; i < axes.Length; i++)
 			{
-				Axis axis = axes[i];
-				if (!this.IsAxisVisible(numbers[i]))
-					continue;
-				axis.FillSceneGraph(this.sceneGraph);
-				ScrollScaleAppearance scrollScale = ((AxisAppearance)axis.GetAppearance()).ScrollScale;
-				if (scrollScale.Visible)
-				{
-					ScrollScaleBar bar = new ScrollScaleBar(axis, scrollScale, bounds);
-					bar.FillSceneGraph(this.sceneGraph);
-					this.scrollScaleBars.Add(bar);
-				}
+				if (this.IsAxisVisible(numbers[i]))
+					this.FillAxis(axes[i], bounds, this.sceneGraph);
 			}
 
 			GraphicsContext clip = new GraphicsContext();
@@ -442,10 +433,34 @@ namespace Infragistics.UltraChart.Core
 				min = appearance.RangeMin;
 				max = appearance.RangeMax;
 			}
-			ScrollScaleAppearance shown = appearance.ScrollScale;
+			axis.Minimum = min;
+			axis.Maximum = max;
+			ShowScrollScale(axis);
+		}
+
+		/// <summary>Narrows the axis's range, when it runs between numbers, to the part its ScrollScale shows, its ticks stepped from the range's start.</summary>
+		internal static void ShowScrollScale(Axis axis)
+		{
+			ScrollScaleAppearance shown = ((AxisAppearance)axis.GetAppearance()).ScrollScale;
+			if (!(axis.Minimum is double) || !(axis.Maximum is double))
+				return;
+			double min = (double)axis.Minimum, max = (double)axis.Maximum;
 			axis.tickOrigin = min;
 			axis.Minimum = min + shown.Scroll * (max - min);
 			axis.Maximum = min + (shown.Scroll + shown.Scale) * (max - min);
+		}
+
+		/// <summary>Adds the axis to the scene, and when its ScrollScale is visible the scroll bar along it at the outer edge of the bounds.</summary>
+		internal void FillAxis(Axis axis, Rectangle bounds, SceneGraph scene)
+		{
+			axis.FillSceneGraph(scene);
+			ScrollScaleAppearance scrollScale = ((AxisAppearance)axis.GetAppearance()).ScrollScale;
+			if (scrollScale.Visible)
+			{
+				ScrollScaleBar bar = new ScrollScaleBar(axis, scrollScale, bounds);
+				bar.FillSceneGraph(scene);
+				this.scrollScaleBars.Add(bar);
+			}
 		}
 
 		private void AddMessage(string message, Rectangle bounds)

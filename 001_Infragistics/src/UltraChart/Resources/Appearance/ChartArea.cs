@@ -1178,7 +1178,10 @@ namespace Infragistics.UltraChart.Resources.Appearance
 				// which is <= zero when Log axis is in use.
 				TwoDGridLayer.FixMinimumForLogAxis( thisAxis, axis );
 
-				thisAxis.FillSceneGraph (scene);
+				// The axis shows the part of its range that its ScrollScale chooses, with the
+				// scroll bar along it when that is visible.
+				ChartCore.ShowScrollScale (thisAxis);
+				core.FillAxis (thisAxis, bounds, scene);
 			} // foreach axis
 
 			// Each axis line is removed and re-added so it sits after the primitives that every
