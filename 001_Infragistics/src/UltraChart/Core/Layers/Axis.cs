@@ -45,7 +45,7 @@ namespace Infragistics.UltraChart.Core.Layers
 		public Point axisLineStart;
 		public Point axisLineEnd;
 		/// <summary>The value the ticks are stepped from, when the axis shows part of a longer range; NaN steps them from Minimum.</summary>
-		public double tickOrigin = double.NaN;
+		internal double tickOrigin = double.NaN;
 
 		protected Axis(IChartComponent component, ChartCore core, AxisNumber axisNumber)
 			: base(component, core)

@@ -9,7 +9,7 @@ namespace Infragistics.UltraChart.Core.Layers
 	/// <summary>
 	/// The scroll bar along an axis whose ScrollScale is visible: a thumb over the shown part of the range with a grip at each end; dragging the thumb scrolls, dragging a grip scales.
 	/// </summary>
-	public class ScrollScaleBar
+	internal class ScrollScaleBar
 	{
 		private readonly ScrollScaleAppearance appearance;
 		private readonly Rectangle track;

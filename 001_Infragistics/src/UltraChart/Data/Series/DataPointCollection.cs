@@ -22,7 +22,7 @@ namespace Infragistics.UltraChart.Data.Series
 		}
 
 		/// <summary>Sets the chart that a change of the points redraws.</summary>
-		public void SetComponent(IChartComponent chartComponent)
+		internal void SetComponent(IChartComponent chartComponent)
 		{
 			this.chartComponent = chartComponent;
 		}
