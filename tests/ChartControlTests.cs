@@ -171,7 +171,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PointsAddedToASeriesTheChartHoldsRepaintIt()
+		public void PointsAddedToOrChangedInASeriesTheChartHoldsRepaintIt()
 		{
 			Form form;
 			UltraChart chart = OnForm<UltraChart>(out form);
@@ -179,6 +179,7 @@ namespace Tests
 			{
 				chart.DataSource = null;
 				chart.DataBind();
+				chart.Legend.Visible = true;
 				NumericSeries series = new NumericSeries();
 				chart.Series.Add(series);
 				series.Points.Add(new NumericDataPoint(7, "a", false));
@@ -190,28 +191,11 @@ namespace Tests
 				Assert.Equal(3, chart.ChartCore.SceneGraph.OfType<Polyline>().Single().points.Length);
 				series.Points[0] = new NumericDataPoint(1, "a", false);
 				Assert.True(chart.ChartCore.Dirty);
-			}
-		}
-
-		[Fact]
-		public void ChangingAPointsValueOrASeriesLabelRepaintsTheChart()
-		{
-			Form form;
-			UltraChart chart = OnForm<UltraChart>(out form);
-			using (form)
-			{
-				chart.DataSource = null;
-				chart.DataBind();
-				chart.Legend.Visible = true;
-				NumericSeries series = new NumericSeries();
-				series.Points.Add(new NumericDataPoint(7, "a", false));
-				series.Points.Add(new NumericDataPoint(9, "b", false));
-				chart.Series.Add(series);
 				Paint(chart);
-				series.Points[0].Value = 1;
+				series.Points[0].Value = 2;
 				Assert.True(chart.ChartCore.Dirty);
 				Paint(chart);
-				Assert.Equal(1d, chart.ChartCore.SceneGraph.OfType<Polyline>().Single().points[0].Value);
+				Assert.Equal(2d, chart.ChartCore.SceneGraph.OfType<Polyline>().Single().points[0].Value);
 				series.Label = "North";
 				Assert.True(chart.ChartCore.Dirty);
 				Paint(chart);
