@@ -28,7 +28,7 @@ namespace Tests
 	public class ChartControlTests
 	{
 		/// <summary>A chart whose mouse can be moved and clicked, as the window system does.</summary>
-		private class MouseChart : UltraChart
+		internal class MouseChart : UltraChart
 		{
 			public void MoveMouse(Point p)
 			{
@@ -171,7 +171,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PointsAddedToASeriesTheChartHoldsRepaintIt()
+		public void PointsAddedToOrChangedInASeriesTheChartHoldsRepaintIt()
 		{
 			Form form;
 			UltraChart chart = OnForm<UltraChart>(out form);
@@ -179,6 +179,7 @@ namespace Tests
 			{
 				chart.DataSource = null;
 				chart.DataBind();
+				chart.Legend.Visible = true;
 				NumericSeries series = new NumericSeries();
 				chart.Series.Add(series);
 				series.Points.Add(new NumericDataPoint(7, "a", false));
@@ -190,6 +191,38 @@ namespace Tests
 				Assert.Equal(3, chart.ChartCore.SceneGraph.OfType<Polyline>().Single().points.Length);
 				series.Points[0] = new NumericDataPoint(1, "a", false);
 				Assert.True(chart.ChartCore.Dirty);
+				Paint(chart);
+				series.Points[0].Value = 2;
+				Assert.True(chart.ChartCore.Dirty);
+				Paint(chart);
+				Assert.Equal(2d, chart.ChartCore.SceneGraph.OfType<Polyline>().Single().points[0].Value);
+				series.Label = "North";
+				Assert.True(chart.ChartCore.Dirty);
+				Paint(chart);
+				Assert.Contains(chart.ChartCore.SceneGraph.OfType<Text>(), t => t.text == "North");
+			}
+		}
+
+		[Fact]
+		public void PointAShorterSeriesLacksIsDrawnAsAMissingValue()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				chart.DataSource = null;
+				chart.DataBind();
+				NumericSeries longer = new NumericSeries(), shorter = new NumericSeries();
+				chart.Series.Add(longer);
+				chart.Series.Add(shorter);
+				foreach (double v in new double[] { 7, 9, 8 })
+					longer.Points.Add(new NumericDataPoint(v, "", false));
+				shorter.Points.Add(new NumericDataPoint(5, "", false));
+				shorter.Points.Add(new NumericDataPoint(6, "", false));
+				Paint(chart);
+				DataPoint missing = chart.ChartCore.SceneGraph.OfType<Polyline>().SelectMany(p => p.points).Single(p => p.Row == 1 && p.Column == 2);
+				Assert.Equal((int)Axis(chart, "Y").MapMinimum, missing.point.Y);
+				chart.SaveTo(new MemoryStream(), ImageFormat.Png, new Size(600, 400), new SizeF(96, 96));
 			}
 		}
 
@@ -201,13 +234,24 @@ namespace Tests
 				chart.DataSource = Sales();
 				chart.DataBind();
 				chart.TitleTop.Text = "Sales";
+				float dpi = 0;
+				int axisExtent = 0;
+				chart.ChartDrawItem += (s, e) =>
+				{
+					dpi = Math.Max(dpi, e.Graphics.DpiX);
+					axisExtent = Math.Max(axisExtent, chart.Axis.X.Extent);
+				};
 				MemoryStream png = new MemoryStream();
 				chart.SaveTo(png, ImageFormat.Png, new Size(800, 600), new SizeF(192, 192));
 				Assert.Equal(new Size(800, 600), new Bitmap(png).Size);
+				Assert.Equal(192f, dpi);
+				Assert.Equal(80, axisExtent);
 
 				int extent = chart.TitleTop.Extent;
 				chart.SaveTo(new MemoryStream(), ImageFormat.Png, new Size(800, 600), new SizeF(192, 192), true);
+				Assert.Equal(160, axisExtent);
 				Assert.Equal(extent, chart.TitleTop.Extent);
+				Assert.Equal(80, chart.Axis.X.Extent);
 			}
 		}
 
@@ -284,6 +328,27 @@ namespace Tests
 				Bitmap crossed = Paint(chart);
 				Assert.True(CountColor(crossed.Clone(new Rectangle(199, 0, 3, 300), crossed.PixelFormat), Color.Gray) > 200);
 				Assert.True(CountColor(crossed.Clone(new Rectangle(0, 149, 400, 3), crossed.PixelFormat), Color.Gray) > 300);
+			}
+		}
+
+		[Fact]
+		public void AxisIsDrawnWhileVisibleAndASecondAxisOnALineChartToo()
+		{
+			Form form;
+			UltraChart chart = OnForm<UltraChart>(out form);
+			using (form)
+			{
+				Func<string, bool> labelled = name => chart.ChartCore.SceneGraph.OfType<Text>().Any(t => t.Layer == Axis(chart, name));
+				Paint(chart);
+				Assert.True(labelled("Y"));
+				Assert.False(labelled("Y2"));
+				chart.Axis.Y.Visible = false;
+				chart.Axis.Y2.Visible = true;
+				Paint(chart);
+				Assert.False(labelled("Y"));
+				Assert.True(labelled("Y2"));
+				chart.Axis.Y2.NumericAxisType = NumericAxisType.Logarithmic;
+				Assert.True(chart.ChartCore.Dirty);
 			}
 		}
 
