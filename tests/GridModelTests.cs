@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
@@ -89,6 +90,32 @@ namespace Tests
 				Assert.Equal("a2", childRows[1].Cells["Name"].Value);
 				Assert.Same(grid.Rows[0], childRows[0].ParentRow);
 				Assert.Equal(0, grid.Rows[1].ChildBands[0].Rows.Count);
+			}
+		}
+
+		[Fact]
+		public void EmptyParentTableGivesTheRelationsBandTheChildTablesColumns()
+		{
+			DataSet data = new DataSet();
+			DataTable orders = data.Tables.Add("Orders");
+			orders.Columns.Add("Id", typeof(int));
+			DataTable lines = data.Tables.Add("Lines");
+			lines.Columns.Add("OrderId", typeof(int));
+			lines.Columns.Add("Item", typeof(string));
+			data.Relations.Add("OrderLines", orders.Columns["Id"], lines.Columns["OrderId"]);
+
+			using (Form form = new Form())
+			{
+				UltraGrid grid = new UltraGrid();
+				form.Controls.Add(grid);
+				grid.SetDataBinding(data, "Orders");
+
+				Assert.Equal(2, grid.DisplayLayout.Bands.Count);
+				Assert.Equal(new[] { "OrderId", "Item" }, grid.DisplayLayout.Bands[1].Columns.Cast<UltraGridColumn>().Select(c => c.Key));
+
+				orders.Rows.Add(1);
+				Assert.Equal(1, grid.Rows.Count);
+				Assert.Equal(0, grid.Rows[0].ChildBands["OrderLines"].Rows.Count);
 			}
 		}
 

@@ -646,8 +646,18 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			else if (null != this.parentColumn)
 			{
-				// No manager for the child list: the properties come from the list's item type.
-				props = ListBindingHelper.GetListItemProperties(this.parentColumn.PropertyDescriptor.PropertyType);
+				// No manager for the child list (its parent list is empty): a typed list above, such as a data view,
+				// gives the properties through the list properties that lead down; other lists through the last one's type.
+				List<PropertyDescriptor> accessors = new List<PropertyDescriptor>();
+				UltraGridBand band = this;
+
+				for (; null == band.List && null != band.parentColumn; band = band.parentBand)
+					accessors.Insert(0, band.parentColumn.PropertyDescriptor);
+
+				if (!(band.List is ITypedList))
+					accessors.RemoveRange(0, accessors.Count - 1);
+
+				props = ListBindingHelper.GetListItemProperties(band.List, accessors.ToArray());
 			}
 
 			if (null == props)
