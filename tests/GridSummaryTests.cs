@@ -104,6 +104,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ShownFooterTakesTheSummariesOfDataBoundInPlaceOfItsOwn()
+		{
+			Form form = new Form { ClientSize = new Size(400, 300) };
+			UltraGrid grid = MakeGrid(form);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Summaries.Add("Total", SummaryType.Sum, band.Columns["Price"]);
+			form.Show();
+			Application.DoEvents();
+
+			DataTable other = ((DataTable)grid.DataSource).Copy();
+			other.Rows[0]["Price"] = 10m;
+			grid.DataSource = other;
+			GridDrawTests.Draw(grid).Dispose();
+			Assert.Equal(new[] { "20" }, FooterTexts(grid));
+			form.Dispose();
+		}
+
+		[Fact]
 		public void TopFooterShowsAboveTheRowsAndABottomFixedOneStaysAtTheBottomWhileTheRowsScroll()
 		{
 			Form form = new Form { ClientSize = new Size(400, 200) };

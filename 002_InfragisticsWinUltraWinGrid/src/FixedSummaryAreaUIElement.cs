@@ -34,15 +34,17 @@ namespace Infragistics.Win.UltraWinGrid
 			base.VerifyChildElements( controlElement, recursive );
 		}
 
-		/// <summary>True when a value element of the area shows another text than its value's.</summary>
+		/// <summary>True when a value element of the area shows another text than its value's, or a value of rows the footer no longer shows.</summary>
 		internal static bool SummaryTextsChanged( UIElement area )
 		{
+			RowsCollection rows = ( (SummaryFooterUIElement)area.Parent ).Rows;
+
 			foreach ( UIElement child in area.ChildElements )
 			{
 				SummaryValueUIElement value = child as SummaryValueUIElement;
 				TextUIElement text = null == value ? null : (TextUIElement)value.GetDescendant( typeof( TextUIElement ) );
 
-				if ( null != text && text.Text != value.SummaryValue.SummaryText )
+				if ( null != text && ( value.SummaryValue.ParentRows != rows || text.Text != value.SummaryValue.SummaryText ) )
 					return true;
 			}
 

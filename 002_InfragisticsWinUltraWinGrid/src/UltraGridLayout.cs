@@ -1344,9 +1344,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			}
 
 			this.BumpGrandVerifyVersion();
-
-			if (null != this.grid)
-				this.grid.Invalidate();
+			this.DirtyGridElement(true);
 		}
 
 		internal void BumpGrandVerifyVersion()
