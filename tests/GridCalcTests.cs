@@ -90,6 +90,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RowReferencesFindTheirRowAgainWhenTheCellsOrRowsChange()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				Label qtyTwo = FormulaLabel(form, manager, "[//grid(Qty=2)/Price]"), fourth = FormulaLabel(form, manager, "[//grid(3)/Price]");
+				Assert.Equal("4", qtyTwo.Text);
+				Assert.StartsWith("#", fourth.Text);
+
+				grid.Rows[2].Cells["Qty"].Value = 7;
+				grid.Rows[0].Cells["Qty"].Value = 2;
+				Assert.Equal("2", qtyTwo.Text);
+
+				((DataTable)grid.DataSource).Rows.Add(9m, 1);
+				Assert.Equal("9", fourth.Text);
+			}
+		}
+
+		[Fact]
 		public void FormulaColumnAndItsSummaryFollowRowsAndItemsChangedInTheList()
 		{
 			using (Form form = new Form())
@@ -108,6 +128,25 @@ namespace Tests
 				table.Rows[2]["Price"] = 7m;
 				Assert.Equal("14", grid.Rows[2].Cells["Total"].Text);
 				Assert.Equal("34", label.Text);
+			}
+		}
+
+		[Fact]
+		public void RowRemovedFromTheListRecalculatesTheFormulasThatReadItsSummary()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				band.Columns.Add("Total").Formula = "[Price]*[Qty]";
+				band.Summaries.Add("TotalSum", SummaryType.Sum, band.Columns["Total"]);
+				band.Summaries.Add("Plus", SummaryType.Formula, band.Columns["Price"]).Formula = "[TotalSum]+1000";
+				Label label = FormulaLabel(form, manager, "[//grid/TotalSum]*2");
+
+				((DataTable)grid.DataSource).Rows.RemoveAt(0);
+				Assert.Equal(1013m, System.Convert.ToDecimal(grid.Rows.SummaryValues["Plus"].Value));
+				Assert.Equal("26", label.Text);
 			}
 		}
 

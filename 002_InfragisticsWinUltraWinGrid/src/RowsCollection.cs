@@ -395,7 +395,13 @@ namespace Infragistics.Win.UltraWinGrid
 				row.FireInitializeRow();
 
 				if (null != oldRows)
-					row.NotifyCalcManager(null, true);
+					row.NotifyCalcManager(null, UltraWinCalcManager.ValueDirtiedAction.RowReferenceAdded);
+			}
+
+			if (null != oldRows)
+			{
+				foreach (UltraGridRow removed in oldRows)
+					removed.NotifyCalcManager(null, UltraWinCalcManager.ValueDirtiedAction.RowReferenceRemoved);
 			}
 		}
 
@@ -428,7 +434,7 @@ namespace Infragistics.Win.UltraWinGrid
 					UltraGridRow changed = null == this.rows ? null : this.rows.Find(row => row.ListObject == this.list[e.NewIndex]);
 
 					if (null != changed)
-						changed.NotifyCalcManager(null, false);
+						changed.NotifyCalcManager(null, UltraWinCalcManager.ValueDirtiedAction.ValueChanged);
 					break;
 			}
 

@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return new UltraCalcReferenceError( name, Shared.SR.GetString( "LER_Calc_ColumnNotFound", this.ElementName, name ) );
 		}
 
-		/// <summary>The column's cell on the top row at the index.</summary>
+		/// <summary>The column's cell on the top row at the index, found again each time it is read.</summary>
 		public override IUltraCalcReference FindItem( string name, int index, bool isRelative )
 		{
 			UltraGridColumnReference column = this.FindItem( name ) as UltraGridColumnReference;
@@ -52,13 +52,10 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( isRelative || null == column )
 				return this.FindItem( name );
 
-			if ( index < 0 || index >= this.Grid.Rows.DataRows.Count )
-				return new UltraCalcReferenceError( name, Shared.SR.GetString( "LER_Calc_InvalidReference", name ) );
-
-			return (IUltraCalcReference)this.Grid.Rows.DataRows[index].Cells[column.Column].CalcReference;
+			return new UltraGridScopedCellReference( column.Column, index.ToString( ), ( ) => index >= 0 && index < this.Grid.Rows.DataRows.Count ? this.Grid.Rows.DataRows[index] : null );
 		}
 
-		/// <summary>The column's cell on the first top row whose cells hold the criteria's values, as Qty=3.</summary>
+		/// <summary>The column's cell on the first top row whose cells hold the criteria's values, as Qty=3, found again each time it is read.</summary>
 		public override IUltraCalcReference FindItem( string name, string index )
 		{
 			UltraGridColumnReference column = this.FindItem( name ) as UltraGridColumnReference;
@@ -67,11 +64,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( null != column && null == remainingText && System.Array.TrueForAll( criteria, pair => this.Band.Columns.Exists( pair.Name ) ) )
 			{
-				foreach ( UltraGridRow row in this.Grid.Rows.DataRows )
-				{
-					if ( UltraWinCalcManager.DataGridViewReferenceManager.DoesRowMatchCriteria( key => row.GetCellValue( this.Band.Columns[key] ), criteria ) )
-						return (IUltraCalcReference)row.Cells[column.Column].CalcReference;
-				}
+				return new UltraGridScopedCellReference( column.Column, index, ( ) => this.Grid.Rows.DataRows.Find( row =>
+					UltraWinCalcManager.DataGridViewReferenceManager.DoesRowMatchCriteria( key => row.GetCellValue( this.Band.Columns[key] ), criteria ) ),
+					System.Array.ConvertAll( criteria, pair => this.Band.Columns[pair.Name] ) );
 			}
 
 			return new UltraCalcReferenceError( name, Shared.SR.GetString( "LER_Calc_InvalidReference", name ) );

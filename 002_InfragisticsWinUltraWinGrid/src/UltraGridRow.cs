@@ -354,7 +354,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.NotifyPropChange(PropertyIds.Cell);
 			this.Layout.BumpRowFiltersVersion();
 
-			this.NotifyCalcManager(column, false);
+			this.NotifyCalcManager(column, UltraWinCalcManager.ValueDirtiedAction.ValueChanged);
 			this.parentCollection.SummaryValues.FireValuesChanged(summaries);
 
 			if (null != grid)
@@ -363,8 +363,8 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
-		/// <summary>Has the grid's calc manager recompute what reads the row's cell of the column (with no column, each of its cells), those of a new row as added.</summary>
-		internal void NotifyCalcManager(UltraGridColumn column, bool added)
+		/// <summary>Has the grid's calc manager recompute what reads the row's cell of the column (with no column, each of its cells), as changed, added or removed.</summary>
+		internal void NotifyCalcManager(UltraGridColumn column, UltraWinCalcManager.ValueDirtiedAction action)
 		{
 			UltraGridBase grid = this.Layout.Grid;
 
@@ -375,8 +375,10 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				Infragistics.Win.CalcEngine.IUltraCalcReference cell = (Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[each].CalcReference;
 
-				if (added)
+				if (UltraWinCalcManager.ValueDirtiedAction.RowReferenceAdded == action)
 					grid.CalcManager.AddRowReference(cell);
+				else if (UltraWinCalcManager.ValueDirtiedAction.RowReferenceRemoved == action)
+					grid.CalcManager.RemoveRowReference(cell);
 				else
 					grid.CalcManager.NotifyValueChanged(cell);
 			}
