@@ -571,6 +571,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WithAGroupByRowActiveTheGridPaintsAndAChildBandsAddNewButtonAddsNothing()
+		{
+			DataTable orders;
+			UserGrid grid = ShownGrid(out orders);
+			DataSet set = new DataSet();
+			set.Tables.Add(orders);
+			set.Relations.Add("Lines", orders.Columns["Customer"], set.Tables.Add("Lines").Columns.Add("Customer", typeof(string)));
+			grid.SetDataBinding(set, "Orders");
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			grid.DisplayLayout.Bands[0].SortedColumns.Add(grid.DisplayLayout.Bands[0].Columns["Customer"], false, true);
+			bool inserted = false;
+			grid.BeforeRowInsert += (sender, e) => inserted = true;
+
+			// Up from a group's data cell makes its group-by row active.
+			GridDrawTests.Draw(grid).Dispose();
+			grid.Rows[1].Expanded = true;
+			grid.Click(Center(Find<CellUIElement>(grid, e => e.Row.ParentRow == grid.Rows[1])));
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Up, 0);
+			Assert.Same(grid.Rows[1], grid.ActiveRow);
+
+			GridDrawTests.Draw(grid).Dispose();
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Lines")));
+			Assert.False(inserted);
+		}
+
+		[Fact]
 		public void PickingAColumnInTheSwapDropDownSwapsTheTwoThroughTheColPosEvents()
 		{
 			DataTable table;

@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.PrimaryContext = band;
 		}
 
-		/// <summary>The rows a click adds to: the active row's where it is of the band, its child rows of the band where it is of the parent band; else, for band 0, the grid's rows.</summary>
+		/// <summary>The rows a click adds to: the active row's where it is of the band, its child rows of the band where it is a data row of the parent band (none where a group-by row); else, for band 0, the grid's rows.</summary>
 		private RowsCollection Rows
 		{
 			get
@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinGrid
 						return row.ParentCollection;
 
 					if (row.Band == band.ParentBand)
-						return row.ChildBands[band].Rows;
+						return row.IsGroupByRow ? null : row.ChildBands[band].Rows;
 				}
 
 				return null == band.ParentBand ? band.Layout.Rows : null;
