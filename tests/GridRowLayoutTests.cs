@@ -111,6 +111,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnOriginOrSpanSetOnAShownGridShowsOnTheNextPaint()
+		{
+			UltraGrid grid = BoundGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			foreach (UltraGridColumn column in band.Columns)
+				Place(column, column.Index, 0, 1);
+			band.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
+			grid.FindForm().Show();
+			GridDrawTests.Painted(grid);
+
+			// Qty moves under Name, and Note spans both rows.
+			band.Columns["Qty"].RowLayoutColumnInfo.OriginX = 0;
+			band.Columns["Qty"].RowLayoutColumnInfo.OriginY = 1;
+			band.Columns["Note"].RowLayoutColumnInfo.SpanY = 2;
+			List<CellUIElement> cells = GridDrawTests.All(GridDrawTests.Painted(grid), new List<CellUIElement>()).FindAll(c => c.Row.Index == 0);
+			Func<string, Rectangle> cell = key => cells.Find(c => c.Column.Key == key).Rect;
+
+			Assert.Equal(new[] { cell("Name").Left, cell("Name").Bottom }, new[] { cell("Qty").Left, cell("Qty").Top });
+			Assert.Equal(cell("Qty").Bottom, cell("Note").Bottom);
+		}
+
+		[Fact]
 		public void AutoResizeFitsTheWidestText()
 		{
 			UltraGrid grid = BoundGrid();

@@ -230,6 +230,7 @@ namespace Infragistics.Win.UltraWinGrid
 		RowEditTemplateUIType,
 		RowHeight,
 		RowLayoutCellPadding,
+		RowLayoutColumnInfo,
 		RowLayoutDefaultCellDataType,
 		RowLayoutLabelPosition,
 		RowLayoutLabelSpacing,

@@ -18,6 +18,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private float weightY;
 		private Size preferredCellSize = Size.Empty;
 		private Size preferredLabelSize = Size.Empty;
+		private UltraGridGroup parentGroup;
 
 		internal RowLayoutColumnInfo( )
 		{
@@ -67,13 +68,13 @@ namespace Infragistics.Win.UltraWinGrid
 				|| ! this.preferredCellSize.IsEmpty || ! this.preferredLabelSize.IsEmpty;
 		}
 
-		public int OriginX { get { return this.originX; } set { this.originX = value; } }
+		public int OriginX { get { return this.originX; } set { this.originX = value; this.NotifyPropChange( PropertyIds.RowLayoutColumnInfo ); } }
 
-		public int OriginY { get { return this.originY; } set { this.originY = value; } }
+		public int OriginY { get { return this.originY; } set { this.originY = value; this.NotifyPropChange( PropertyIds.RowLayoutColumnInfo ); } }
 
-		public int SpanX { get { return this.spanX; } set { this.spanX = value; } }
+		public int SpanX { get { return this.spanX; } set { this.spanX = value; this.NotifyPropChange( PropertyIds.RowLayoutColumnInfo ); } }
 
-		public int SpanY { get { return this.spanY; } set { this.spanY = value; } }
+		public int SpanY { get { return this.spanY; } set { this.spanY = value; this.NotifyPropChange( PropertyIds.RowLayoutColumnInfo ); } }
 
 		public float WeightX { get { return this.weightX; } set { this.weightX = value; } }
 
@@ -92,7 +93,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>The group the column sits in under the group layout.</summary>
-		public UltraGridGroup ParentGroup { get; set; }
+		public UltraGridGroup ParentGroup { get { return this.parentGroup; } set { this.parentGroup = value; this.NotifyPropChange( PropertyIds.RowLayoutColumnInfo ); } }
 
 		/// <summary>The header's rectangle the row layout last worked out: none is kept, so a header wraps in its column's width.</summary>
 		internal Rectangle CachedItemRectHeader

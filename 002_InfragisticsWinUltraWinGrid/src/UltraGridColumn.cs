@@ -218,10 +218,10 @@ namespace Infragistics.Win.UltraWinGrid
 				this.header.Reset();
 		}
 
-		/// <summary>A change of the header reaches the band as a change of the column.</summary>
+		/// <summary>A change of the header or of the row layout info reaches the band as a change of the column.</summary>
 		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
 		{
-			this.NotifyPropChange( PropertyIds.Header, propChange );
+			this.NotifyPropChange( propChange.Source == this.header ? PropertyIds.Header : PropertyIds.RowLayoutColumnInfo, propChange );
 		}
 		#endregion
 
@@ -2372,7 +2372,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if ( null == this.rowLayoutColumnInfo )
+				{
 					this.rowLayoutColumnInfo = new RowLayoutColumnInfo( ) { Column = this };
+					this.rowLayoutColumnInfo.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 
 				return this.rowLayoutColumnInfo;
 			}
