@@ -112,6 +112,25 @@ namespace Tests
 			typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(key) });
 		}
 
+		/// <summary>Runs the action with the modifier keys held, as Mono's keyboard state holds them.</summary>
+		internal static void HoldKeys(Keys keys, Action action)
+		{
+			object driver = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetField("driver", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			object keyboard = driver.GetType().GetField("Keyboard", BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).GetValue(driver);
+			byte[] state = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keyboard);
+			state[(int)Keys.ControlKey] = (byte)(0 == (keys & Keys.Control) ? 0 : 0x80);
+			state[(int)Keys.ShiftKey] = (byte)(0 == (keys & Keys.Shift) ? 0 : 0x80);
+
+			try
+			{
+				action();
+			}
+			finally
+			{
+				state[(int)Keys.ControlKey] = state[(int)Keys.ShiftKey] = 0;
+			}
+		}
+
 		internal static TextBox EditBox(UltraGrid grid)
 		{
 			foreach (Control control in grid.Controls)
@@ -435,6 +454,38 @@ namespace Tests
 			Assert.Equal("1", ((TextUIElement)CellElement(grid, 1, "Qty").GetDescendant(typeof(TextUIElement))).Text);
 			Assert.Null(CellElement(grid, 0, "Qty"));
 			Assert.Equal(AccessibleStates.Expanded, grid.Rows[1].AccessibilityObject.State & AccessibleStates.Expanded);
+		}
+
+		[Fact]
+		public void RowSelectorClicksSelectAsSelectTypeRowSaysAndADeleteReportsTheSelectionLeft()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Rows.Add("Oak", 4);
+			GridDrawTests.Draw(grid).Dispose();
+			Action<int> click = i => grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[i])));
+			Func<int[]> selected = () => grid.Selected.Rows.Cast<UltraGridRow>().Select(row => row.Index).OrderBy(i => i).ToArray();
+
+			// Extended, the default: Ctrl toggles a row, Shift selects the range from the last row clicked without it.
+			click(0);
+			HoldKeys(Keys.Control, () => click(2));
+			Assert.Equal(new[] { 0, 2 }, selected());
+			HoldKeys(Keys.Shift, () => click(3));
+			Assert.Equal(new[] { 2, 3 }, selected());
+			HoldKeys(Keys.Control, () => click(3));
+			HoldKeys(Keys.Control, () => click(0));
+			Assert.Equal(new[] { 0, 2 }, selected());
+
+			// The item of a selected row goes: BeforeSelectChange lists the rows that stay selected.
+			Selected remaining = null;
+			grid.BeforeSelectChange += (sender, e) => remaining = e.NewSelections;
+			table.Rows[0].Delete();
+			Assert.Equal(new[] { "Birch" }, remaining.Rows.Cast<UltraGridRow>().Select(row => row.Cells["Customer"].Value));
+
+			// Single: Ctrl selects the row alone.
+			grid.DisplayLayout.Bands[0].Override.SelectTypeRow = SelectType.Single;
+			HoldKeys(Keys.Control, () => click(0));
+			Assert.Equal(new[] { 0 }, selected());
 		}
 
 		[Fact]

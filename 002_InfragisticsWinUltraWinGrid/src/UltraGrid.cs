@@ -94,10 +94,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
-		/// <summary>Selects the rows from the active row to this one, in the same collection.</summary>
+		/// <summary>Selects the rows from the pivot row (else the active row) to this one, in the same collection.</summary>
 		internal void InternalSelectRange(UltraGridRow row, bool clearExisting, bool select)
 		{
-			UltraGridRow pivot = this.ActiveRow;
+			UltraGridRow pivot = null != this.pivotRow && this.pivotRow.Index >= 0 ? this.pivotRow : this.ActiveRow;
 
 			if (null == pivot || pivot.ParentCollection != row.ParentCollection)
 			{
@@ -110,6 +110,28 @@ namespace Infragistics.Win.UltraWinGrid
 
 			for (int i = from; i <= to; i++)
 				this.InternalSelectItem(row.ParentCollection[i], clearExisting && i == from, select);
+		}
+
+		private UltraGridRow pivotRow;
+
+		/// <summary>Selects the row as a click with the keys held does, by its band's row selection strategy: with none nothing; with extended selection Ctrl toggles the row and Shift selects the range from the pivot row; else the row alone. A click without Shift makes the row the pivot.</summary>
+		internal void SelectRowByClick(UltraGridRow row)
+		{
+			ISelectionStrategy strategy = ((ISelectionManager)this).GetSelectionStrategy(row);
+			Keys keys = null == strategy || strategy.IsSingleSelect ? Keys.None : Control.ModifierKeys;
+			bool toggle = Keys.Control == (keys & Keys.Control);
+
+			if (null == strategy)
+				return;
+
+			if (Keys.Shift == (keys & Keys.Shift))
+			{
+				this.InternalSelectRange(row, !toggle, true);
+				return;
+			}
+
+			this.InternalSelectItem(row, !toggle, !toggle || !row.Selected);
+			((ISelectionManager)this).SetPivotItem(row, false);
 		}
 
 		/// <summary>Deletes the selected rows' items from their lists after BeforeRowsDeleted; its cancel, or No to the prompt its DisplayPromptMsg asks for, keeps them.</summary>
@@ -168,7 +190,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		ISelectionStrategy ISelectionManager.GetSelectionStrategy(ISelectableItem item)
 		{
-			return null;
+			UltraGridRow row = item as UltraGridRow;
+			return null == row ? null : ((ISelectionStrategyProvider)row.Band).SelectionStrategyRow;
 		}
 
 		bool ISelectionManager.IsItemSelectableWithCurrentSelection(ISelectableItem item)
@@ -183,6 +206,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		void ISelectionManager.SetPivotItem(ISelectableItem item, bool isRangeSelect)
 		{
+			this.pivotRow = item as UltraGridRow;
 		}
 
 		#endregion // ISelectionManager
@@ -371,15 +395,13 @@ namespace Infragistics.Win.UltraWinGrid
 			return null;
 		}
 
-		/// <summary>A left press on a row's selectable element selects the row alone, unless it is selected already; with Ctrl it adds or removes the row.</summary>
+		/// <summary>A left press on a row's selectable element selects the row as a click does, unless it is selected already and no key is held.</summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			UltraGridRow row = MouseButtons.Left == e.Button ? this.SelectableItemFromPoint(e.Location) as UltraGridRow : null;
 
-			if (null != row && Keys.Control == Control.ModifierKeys)
-				this.InternalSelectItem(row, false, !row.Selected);
-			else if (null != row && !row.Selected)
-				this.InternalSelectItem(row, true, true);
+			if (null != row && (Keys.None != Control.ModifierKeys || !row.Selected))
+				this.SelectRowByClick(row);
 
 			base.OnMouseDown(e);
 		}

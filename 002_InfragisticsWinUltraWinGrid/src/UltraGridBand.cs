@@ -152,9 +152,21 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null == this.bindingManager ? null : ((CurrencyManager)this.bindingManager).List; }
 		}
 
+		/// <summary>How the band's rows are selected, as the override's SelectTypeRow says; none where they aren't.</summary>
 		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyRow
 		{
-			get { return null; }
+			get
+			{
+				switch (this.Override.SelectTypeRowResolved(this))
+				{
+					case SelectType.None:
+						return null;
+					case SelectType.Single:
+						return new SelectionStrategySingle();
+					default:
+						return new SelectionStrategyExtended();
+				}
+			}
 		}
 
 		/// <summary>True when the band or a band above it is hidden.</summary>

@@ -25,6 +25,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private SortDirection initialSortDirection;
 		private RowSelectorNumberStyle rowSelectorNumberStyle;
 		private RowSizing rowSizing;
+		private SelectType selectTypeRow;
 		private SupportDataErrorInfo supportDataErrorInfo;
 		private ShowExpansionIndicator expansionIndicator;
 		private MergedCellStyle mergedCellStyle;
@@ -97,6 +98,9 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case "RowSizing":
 						this.rowSizing = (RowSizing)Utils.DeserializeProperty( entry, typeof( RowSizing ), this.rowSizing );
+						break;
+					case "SelectTypeRow":
+						this.selectTypeRow = (SelectType)Utils.DeserializeProperty( entry, typeof( SelectType ), this.selectTypeRow );
 						break;
 					case "SupportDataErrorInfo":
 						this.supportDataErrorInfo = (SupportDataErrorInfo)Utils.DeserializeProperty( entry, typeof( SupportDataErrorInfo ), this.supportDataErrorInfo );
@@ -199,6 +203,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( 0 != (int)this.rowSizing )
 				Utils.SerializeProperty( info, "RowSizing", this.rowSizing );
+
+			if ( 0 != (int)this.selectTypeRow )
+				Utils.SerializeProperty( info, "SelectTypeRow", this.selectTypeRow );
 
 			if ( 0 != (int)this.supportDataErrorInfo )
 				Utils.SerializeProperty( info, "SupportDataErrorInfo", this.supportDataErrorInfo );
@@ -524,6 +531,25 @@ namespace Infragistics.Win.UltraWinGrid
 			return Resolve( band, o => o.rowSizing, RowSizing.Fixed );
 		}
 
+		/// <summary>How a click selects the band's rows: none, one, or several (the default).</summary>
+		public SelectType SelectTypeRow
+		{
+			get { return this.selectTypeRow; }
+			set
+			{
+				if ( this.selectTypeRow != value )
+				{
+					this.selectTypeRow = value;
+					this.NotifyPropChange( PropertyIds.SelectTypeRow );
+				}
+			}
+		}
+
+		internal SelectType SelectTypeRowResolved( UltraGridBand band )
+		{
+			return Resolve( band, o => o.selectTypeRow, SelectType.Extended );
+		}
+
 		/// <summary>Whether the errors that rows' items report through IDataErrorInfo are shown.</summary>
 		public SupportDataErrorInfo SupportDataErrorInfo
 		{
@@ -565,6 +591,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.initialSortDirection = source.initialSortDirection;
 			this.rowSelectorNumberStyle = source.rowSelectorNumberStyle;
 			this.rowSizing = source.rowSizing;
+			this.selectTypeRow = source.selectTypeRow;
 			this.supportDataErrorInfo = source.supportDataErrorInfo;
 			this.expansionIndicator = source.expansionIndicator;
 			this.mergedCellStyle = source.mergedCellStyle;

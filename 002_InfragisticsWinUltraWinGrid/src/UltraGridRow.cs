@@ -811,13 +811,13 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>Activates the row and selects it alone, as a click on its selector does.</summary>
+		/// <summary>Activates the row and selects it as a click on its selector does.</summary>
 		internal void SetFocusAndActivate()
 		{
 			UltraGrid grid = this.Layout.Grid as UltraGrid;
 
 			if (this.Activate() && null != grid)
-				grid.InternalSelectItem(this, true, true);
+				grid.SelectRowByClick(this);
 		}
 
 		/// <summary>The row selector's look: the highlight colours where selected, the override's row selector appearances of the active cell's row, of the row under the mouse, and of all rows, then the layout's; the defaults pass adds nothing.</summary>
