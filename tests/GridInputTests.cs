@@ -52,7 +52,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>A shown form holding a grid bound to three orders.</summary>
+		/// <summary>A shown form holding a grid bound to three orders, whose data errors are taken without a message box.</summary>
 		internal static UserGrid ShownGrid(out DataTable table)
 		{
 			table = new DataTable("Orders");
@@ -64,6 +64,7 @@ namespace Tests
 
 			Form form = new Form { ClientSize = new Size(400, 300) };
 			UserGrid grid = new UserGrid { Dock = DockStyle.Fill };
+			grid.Error += (sender, e) => e.Cancel = true;
 			form.Controls.Add(grid);
 			grid.DataSource = table;
 			form.Show();
@@ -322,6 +323,35 @@ namespace Tests
 			KeyDown(EditBox(grid), Keys.Escape);
 			Assert.False(grid.ActiveCell.IsInEditMode);
 			Assert.Equal(1, table.Rows[1]["Qty"]);
+		}
+
+		[Fact]
+		public void ARefusedCellOrRowRaisesErrorWithItsDataErrorInfoAndStaysAsItIs()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.PrimaryKey = new[] { table.Columns["Customer"] };
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			List<DataErrorInfo> errors = new List<DataErrorInfo>();
+			grid.Error += (sender, e) => errors.Add(e.DataErrorInfo);
+			Point other = Center(CellElement(grid, 1, "Qty"));
+
+			// 12x in an int cell: a click on another cell leaves it editing, the focus in its box.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			EditBox(grid).SelectedText = "12x";
+			GridScrollTests.Send(grid, 0x201, 1, other.Y << 16 | other.X);
+			GridScrollTests.Send(grid, 0x202, 0, other.Y << 16 | other.X);
+			Assert.Equal(new object[] { DataErrorSource.CellUpdate, grid.Rows[0], grid.Rows[0].Cells["Qty"], "12x" }, new object[] { errors[0].Source, errors[0].Row, errors[0].Cell, errors[0].InvalidValue });
+			Assert.True(grid.Rows[0].Cells["Qty"].IsInEditMode);
+			Assert.True(EditBox(grid).Focused);
+			KeyDown(EditBox(grid), Keys.Escape);
+
+			// A new row its table refuses (no customer for the key) stays active when left.
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
+			UltraGridRow added = grid.ActiveRow;
+			grid.Click(other);
+			Assert.Equal(new object[] { DataErrorSource.RowUpdate, added, null, added }, new object[] { errors[1].Source, errors[1].Row, errors[1].Cell, grid.ActiveRow });
+			Assert.IsType<NoNullAllowedException>(errors[1].Exception);
 		}
 
 		[Fact]

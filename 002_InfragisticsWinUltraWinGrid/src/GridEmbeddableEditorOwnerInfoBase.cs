@@ -46,6 +46,15 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
+		/// <summary>Text that doesn't convert is a data error of the cell.</summary>
+		public override void OnInvalidValue( object ownerContext, object invalidValue, string error )
+		{
+			UltraGridRow row = ownerContext as UltraGridRow;
+
+			if ( null != row && null != row.Layout.Grid )
+				row.Layout.Grid.InternalHandleDataError( error, null, false, invalidValue, row, row.Cells[ this.column ], DataErrorSource.CellUpdate );
+		}
+
 		public override Control GetControl( object ownerContext )
 		{
 			return this.column.GetGrid( );

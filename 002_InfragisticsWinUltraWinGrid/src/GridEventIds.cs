@@ -57,5 +57,6 @@ namespace Infragistics.Win.UltraWinGrid
 		BeforeDropDown,
 		AfterDropDown,
 		AfterCloseUp,
+		Error,
 	}
 }

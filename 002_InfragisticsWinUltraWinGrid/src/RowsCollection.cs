@@ -261,6 +261,10 @@ namespace Infragistics.Win.UltraWinGrid
 			if (!this.CanAddNew)
 				return null;
 
+			// A row added before is committed first; while its list refuses it, no other is added.
+			if (null != grid && null != grid.ActiveRow && grid.ActiveRow.IsAddRow && !grid.ActiveRow.Update())
+				return null;
+
 			if (null != grid)
 				grid.FireEvent(GridEventIds.BeforeRowInsert, e);
 

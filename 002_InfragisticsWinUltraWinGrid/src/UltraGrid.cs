@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinGrid
 			BeforeRowsDeletedEventArgs e = new BeforeRowsDeletedEventArgs(rows, true);
 			this.FireEvent(GridEventIds.BeforeRowsDeleted, e);
 
-			if (e.Cancel || (e.DisplayPromptMsg && DialogResult.Yes != MessageBox.Show(this, SR.GetString("DeleteRowsPrompt", rows.Length), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question)))
+			if (e.Cancel || (e.DisplayPromptMsg && DialogResult.Yes != this.ShowMessage(SR.GetString("DeleteRowsPrompt", rows.Length), MessageBoxButtons.YesNo, MessageBoxIcon.Question)))
 				return;
 
 			foreach (UltraGridRow row in rows)

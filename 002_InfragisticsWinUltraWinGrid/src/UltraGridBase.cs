@@ -89,12 +89,12 @@ namespace Infragistics.Win.UltraWinGrid
 				if (this.activeRow == value)
 					return;
 
+				// A row added through the grid is committed to its list once it is left; one its list refuses stays active.
+				if (null != this.activeRow && this.activeRow.IsAddRow && !this.activeRow.Update())
+					return;
+
 				if (null != this.activeCell && this.activeCell.Row != value)
 					this.activeCell = null;
-
-				// A row added through the grid is committed to its list once it is left.
-				if (null != this.activeRow && this.activeRow.IsAddRow)
-					this.activeRow.Update();
 
 				this.activeRow = value;
 				this.layout.DirtyGridElement();
@@ -111,10 +111,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.activeCell; }
 			set
 			{
-				this.activeCell = value;
-
 				if (null != value)
 					this.ActiveRow = value.Row;
+
+				if (null == value || this.activeRow == value.Row)
+					this.activeCell = value;
 			}
 		}
 
@@ -594,11 +595,27 @@ namespace Infragistics.Win.UltraWinGrid
 				handler.DynamicInvoke(this, e);
 		}
 
-		/// <summary>Reports a data error; shows the message unless told not to.</summary>
-		internal void InternalHandleDataError(string message, Exception exception, bool suppressErrorMessagePrompt)
+		public event EventHandler<ErrorEventArgs> Error
 		{
-			if (!suppressErrorMessagePrompt)
-				MessageBox.Show(this, message + Environment.NewLine + exception.Message);
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.Error], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.Error], value); }
+		}
+
+		/// <summary>Raises Error with the data error's DataErrorInfo; unless a handler cancels it or the prompt is suppressed, shows its text.</summary>
+		internal void InternalHandleDataError(string message, Exception exception, bool suppressErrorMessagePrompt, object invalidValue = null, UltraGridRow row = null, UltraGridCell cell = null, DataErrorSource source = DataErrorSource.Unspecified)
+		{
+			string text = null == exception ? message : message + Environment.NewLine + exception.Message;
+			ErrorEventArgs e = new ErrorEventArgs(new DataErrorInfo(exception, invalidValue, row, cell, source, text));
+			this.FireEvent(GridEventIds.Error, e);
+
+			if (!e.Cancel && !suppressErrorMessagePrompt)
+				this.ShowMessage(text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
+		/// <summary>Shows the text in a message box over the grid, under the grid's text.</summary>
+		internal DialogResult ShowMessage(string text, MessageBoxButtons buttons, MessageBoxIcon icon)
+		{
+			return MessageBox.Show(this, text, this.Text, buttons, icon);
 		}
 
 		public event EventHandler<RowEventArgs> InitializeRow

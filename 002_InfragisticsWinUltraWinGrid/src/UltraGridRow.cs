@@ -346,7 +346,7 @@ namespace Infragistics.Win.UltraWinGrid
 					throw;
 
 				if (null != grid)
-					grid.InternalHandleDataError(Shared.SR.GetString("DataErrorCellUpdateUnableToConvert"), e, suppressErrorMessagePrompt);
+					grid.InternalHandleDataError(Shared.SR.GetString("DataErrorCellUpdateUnableToConvert"), e, suppressErrorMessagePrompt, val, this, this.Cells[column], DataErrorSource.CellUpdate);
 
 				return false;
 			}
@@ -398,17 +398,27 @@ namespace Infragistics.Win.UltraWinGrid
 			return Convert.ChangeType(val, target, System.Globalization.CultureInfo.CurrentCulture);
 		}
 
-		/// <summary>Commits the pending changes of the row to its data source; an item added through the grid stays in its list.</summary>
+		/// <summary>Commits the pending changes of the row to its data source; an item added through the grid stays in its list. Changes the data source refuses are a data error, and the row stays as it is.</summary>
 		public virtual bool Update()
 		{
 			IEditableObject editable = this.listObject as IEditableObject;
 			ICancelAddNew addNew = this.parentCollection.List as ICancelAddNew;
 
-			if (null != editable)
-				editable.EndEdit();
+			try
+			{
+				if (null != editable)
+					editable.EndEdit();
 
-			if (this.isAddRow && null != addNew)
-				addNew.EndNew(this.ListIndex);
+				if (this.isAddRow && null != addNew)
+					addNew.EndNew(this.ListIndex);
+			}
+			catch (Exception e)
+			{
+				if (null != this.Layout.Grid)
+					this.Layout.Grid.InternalHandleDataError(Shared.SR.GetString("DataErrorRowUpdateUnableToUpdateRow"), e, false, null, this, null, DataErrorSource.RowUpdate);
+
+				return false;
+			}
 
 			this.isAddRow = false;
 			return true;

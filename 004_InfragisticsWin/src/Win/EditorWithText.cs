@@ -187,8 +187,9 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// Leaves edit mode; with applyChanges the text's value is committed to the owner first, and edit mode stays where the text
-		/// doesn't convert or the owner refuses the value. The focus the text box had goes back to the owner's control.
+		/// Leaves edit mode; with applyChanges the text's value is committed to the owner first, and edit mode stays, the text box taking
+		/// the focus, where the text doesn't convert (the owner is told) or the owner refuses the value. The focus the text box had goes
+		/// back to the owner's control.
 		/// </summary>
 		public override bool ExitEditMode(bool applyChanges)
 		{
@@ -200,9 +201,16 @@ namespace Infragistics.Win
 				object value;
 				string error;
 
-				if (!this.TryConvertTextToOwnerValue(this.textBox.Text, this.editOwner, this.editContext, out value, out error)
-					|| !this.editOwner.SetValue(this.editContext, value))
+				bool converted = this.TryConvertTextToOwnerValue(this.textBox.Text, this.editOwner, this.editContext, out value, out error);
+
+				if (!converted)
+					this.editOwner.OnInvalidValue(this.editContext, this.textBox.Text, error);
+
+				if (!converted || !this.editOwner.SetValue(this.editContext, value))
+				{
+					this.textBox.Focus();
 					return false;
+				}
 			}
 
 			Control control = this.textBox.Parent;

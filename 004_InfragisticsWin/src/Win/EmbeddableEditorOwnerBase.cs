@@ -18,6 +18,11 @@ namespace Infragistics.Win
 		/// <summary>Takes the value an editor commits for the context; false where the owner refuses it.</summary>
 		public abstract bool SetValue(object ownerContext, object value);
 
+		/// <summary>Told of a value an editor can't convert for the context, with why; the edit goes on.</summary>
+		public virtual void OnInvalidValue(object ownerContext, object invalidValue, string error)
+		{
+		}
+
 		/// <summary>The control the context is shown on, over which the editor places its edit control.</summary>
 		public abstract Control GetControl(object ownerContext);
 
