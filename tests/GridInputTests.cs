@@ -615,18 +615,26 @@ namespace Tests
 			Assert.Null(TemplateCell(grid, "Qty"));
 		}
 
-		[Fact]
-		public void AnAddNewBoxButtonAddsARowToItsBandsActiveRows()
+		/// <summary>The grid of ShownGrid with each order's lines (by customer) in a child band, and the add-new box shown.</summary>
+		private static UserGrid LinesGrid(out DataTable lines)
 		{
 			DataTable orders;
 			UserGrid grid = ShownGrid(out orders);
 			DataSet set = new DataSet();
 			set.Tables.Add(orders);
-			DataTable lines = set.Tables.Add("Lines");
+			lines = set.Tables.Add("Lines");
 			lines.Columns.Add("Customer", typeof(string));
 			set.Relations.Add("Lines", orders.Columns["Customer"], lines.Columns["Customer"]);
 			grid.SetDataBinding(set, "Orders");
 			grid.DisplayLayout.AddNewBox.Hidden = false;
+			return grid;
+		}
+
+		[Fact]
+		public void AnAddNewBoxButtonAddsARowToItsBandsActiveRows()
+		{
+			DataTable lines;
+			UserGrid grid = LinesGrid(out lines);
 			BeforeRowInsertEventArgs insert = null;
 			grid.BeforeRowInsert += (sender, e) => insert = e;
 
@@ -654,14 +662,9 @@ namespace Tests
 		[Fact]
 		public void WithAGroupByRowActiveTheGridPaintsAndAChildBandsAddNewButtonAddsNothing()
 		{
-			DataTable orders;
-			UserGrid grid = ShownGrid(out orders);
-			DataSet set = new DataSet();
-			set.Tables.Add(orders);
-			set.Relations.Add("Lines", orders.Columns["Customer"], set.Tables.Add("Lines").Columns.Add("Customer", typeof(string)));
-			grid.SetDataBinding(set, "Orders");
+			DataTable lines;
+			UserGrid grid = LinesGrid(out lines);
 			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
-			grid.DisplayLayout.AddNewBox.Hidden = false;
 			grid.DisplayLayout.Bands[0].SortedColumns.Add(grid.DisplayLayout.Bands[0].Columns["Customer"], false, true);
 			bool inserted = false;
 			grid.BeforeRowInsert += (sender, e) => inserted = true;
