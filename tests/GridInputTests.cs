@@ -52,7 +52,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>A shown form holding a grid bound to three orders.</summary>
+		/// <summary>A shown form holding a grid bound to three orders, whose data errors are taken without a message box.</summary>
 		internal static UserGrid ShownGrid(out DataTable table)
 		{
 			table = new DataTable("Orders");
@@ -64,6 +64,7 @@ namespace Tests
 
 			Form form = new Form { ClientSize = new Size(400, 300) };
 			UserGrid grid = new UserGrid { Dock = DockStyle.Fill };
+			grid.Error += (sender, e) => e.Cancel = true;
 			form.Controls.Add(grid);
 			grid.DataSource = table;
 			form.Show();
@@ -110,6 +111,25 @@ namespace Tests
 		internal static void KeyDown(Control control, Keys key)
 		{
 			typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(key) });
+		}
+
+		/// <summary>Runs the action with the modifier keys held, as Mono's keyboard state holds them.</summary>
+		internal static void HoldKeys(Keys keys, Action action)
+		{
+			object driver = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetField("driver", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			object keyboard = driver.GetType().GetField("Keyboard", BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).GetValue(driver);
+			byte[] state = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keyboard);
+			state[(int)Keys.ControlKey] = (byte)(0 == (keys & Keys.Control) ? 0 : 0x80);
+			state[(int)Keys.ShiftKey] = (byte)(0 == (keys & Keys.Shift) ? 0 : 0x80);
+
+			try
+			{
+				action();
+			}
+			finally
+			{
+				state[(int)Keys.ControlKey] = state[(int)Keys.ShiftKey] = 0;
+			}
 		}
 
 		internal static TextBox EditBox(UltraGrid grid)
@@ -306,6 +326,35 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ARefusedCellOrRowRaisesErrorWithItsDataErrorInfoAndStaysAsItIs()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.PrimaryKey = new[] { table.Columns["Customer"] };
+			grid.DisplayLayout.AddNewBox.Hidden = false;
+			List<DataErrorInfo> errors = new List<DataErrorInfo>();
+			grid.Error += (sender, e) => errors.Add(e.DataErrorInfo);
+			Point other = Center(CellElement(grid, 1, "Qty"));
+
+			// 12x in an int cell: a click on another cell leaves it editing, the focus in its box.
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			EditBox(grid).SelectedText = "12x";
+			GridScrollTests.Send(grid, 0x201, 1, other.Y << 16 | other.X);
+			GridScrollTests.Send(grid, 0x202, 0, other.Y << 16 | other.X);
+			Assert.Equal(new object[] { DataErrorSource.CellUpdate, grid.Rows[0], grid.Rows[0].Cells["Qty"], "12x" }, new object[] { errors[0].Source, errors[0].Row, errors[0].Cell, errors[0].InvalidValue });
+			Assert.True(grid.Rows[0].Cells["Qty"].IsInEditMode);
+			Assert.True(EditBox(grid).Focused);
+			KeyDown(EditBox(grid), Keys.Escape);
+
+			// A new row its table refuses (no customer for the key) stays active when left.
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Orders")));
+			UltraGridRow added = grid.ActiveRow;
+			grid.Click(other);
+			Assert.Equal(new object[] { DataErrorSource.RowUpdate, added, null, added }, new object[] { errors[1].Source, errors[1].Row, errors[1].Cell, grid.ActiveRow });
+			Assert.IsType<NoNullAllowedException>(errors[1].Exception);
+		}
+
+		[Fact]
 		public void NavigationKeysEndAnEditAsEnterDoesAndTheGridKeepsTheFocus()
 		{
 			DataTable table;
@@ -438,6 +487,38 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RowSelectorClicksSelectAsSelectTypeRowSaysAndADeleteReportsTheSelectionLeft()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Rows.Add("Oak", 4);
+			GridDrawTests.Draw(grid).Dispose();
+			Action<int> click = i => grid.Click(Center(Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[i])));
+			Func<int[]> selected = () => grid.Selected.Rows.Cast<UltraGridRow>().Select(row => row.Index).OrderBy(i => i).ToArray();
+
+			// Extended, the default: Ctrl toggles a row, Shift selects the range from the last row clicked without it.
+			click(0);
+			HoldKeys(Keys.Control, () => click(2));
+			Assert.Equal(new[] { 0, 2 }, selected());
+			HoldKeys(Keys.Shift, () => click(3));
+			Assert.Equal(new[] { 2, 3 }, selected());
+			HoldKeys(Keys.Control, () => click(3));
+			HoldKeys(Keys.Control, () => click(0));
+			Assert.Equal(new[] { 0, 2 }, selected());
+
+			// The item of a selected row goes: BeforeSelectChange lists the rows that stay selected.
+			Selected remaining = null;
+			grid.BeforeSelectChange += (sender, e) => remaining = e.NewSelections;
+			table.Rows[0].Delete();
+			Assert.Equal(new[] { "Birch" }, remaining.Rows.Cast<UltraGridRow>().Select(row => row.Cells["Customer"].Value));
+
+			// Single: Ctrl selects the row alone.
+			grid.DisplayLayout.Bands[0].Override.SelectTypeRow = SelectType.Single;
+			HoldKeys(Keys.Control, () => click(0));
+			Assert.Equal(new[] { 0 }, selected());
+		}
+
+		[Fact]
 		public void RowSelectorsTemplateButtonEditsTheRowAndOkWritesItsCells()
 		{
 			DataTable table;
@@ -533,18 +614,26 @@ namespace Tests
 			Assert.Null(TemplateCell(grid, "Qty"));
 		}
 
-		[Fact]
-		public void AnAddNewBoxButtonAddsARowToItsBandsActiveRows()
+		/// <summary>The grid of ShownGrid with each order's lines (by customer) in a child band, and the add-new box shown.</summary>
+		private static UserGrid LinesGrid(out DataTable lines)
 		{
 			DataTable orders;
 			UserGrid grid = ShownGrid(out orders);
 			DataSet set = new DataSet();
 			set.Tables.Add(orders);
-			DataTable lines = set.Tables.Add("Lines");
+			lines = set.Tables.Add("Lines");
 			lines.Columns.Add("Customer", typeof(string));
 			set.Relations.Add("Lines", orders.Columns["Customer"], lines.Columns["Customer"]);
 			grid.SetDataBinding(set, "Orders");
 			grid.DisplayLayout.AddNewBox.Hidden = false;
+			return grid;
+		}
+
+		[Fact]
+		public void AnAddNewBoxButtonAddsARowToItsBandsActiveRows()
+		{
+			DataTable lines;
+			UserGrid grid = LinesGrid(out lines);
 			BeforeRowInsertEventArgs insert = null;
 			grid.BeforeRowInsert += (sender, e) => insert = e;
 
@@ -567,6 +656,28 @@ namespace Tests
 			Assert.Equal(4, grid.Rows.Count);
 			Assert.Same(grid.Rows[3], grid.ActiveRow);
 			Assert.Equal(1, lines.Rows.Count);
+		}
+
+		[Fact]
+		public void WithAGroupByRowActiveTheGridPaintsAndAChildBandsAddNewButtonAddsNothing()
+		{
+			DataTable lines;
+			UserGrid grid = LinesGrid(out lines);
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			grid.DisplayLayout.Bands[0].SortedColumns.Add(grid.DisplayLayout.Bands[0].Columns["Customer"], false, true);
+			bool inserted = false;
+			grid.BeforeRowInsert += (sender, e) => inserted = true;
+
+			// Up from a group's data cell makes its group-by row active.
+			GridDrawTests.Draw(grid).Dispose();
+			grid.Rows[1].Expanded = true;
+			grid.Click(Center(Find<CellUIElement>(grid, e => e.Row.ParentRow == grid.Rows[1])));
+			GridScrollTests.Send(EditBox(grid), 0x100, (int)Keys.Up, 0);
+			Assert.Same(grid.Rows[1], grid.ActiveRow);
+
+			GridDrawTests.Draw(grid).Dispose();
+			grid.Click(Center(Find<AddNewRowButtonUIElement>(grid, e => e.Text == "Lines")));
+			Assert.False(inserted);
 		}
 
 		[Fact]
