@@ -560,9 +560,15 @@ namespace Tests
 			grid.DisplayLayout.Bands[0].Override.BorderStyleRow = UIElementBorderStyle.Raised;
 			Assert.Equal(Border3DSide.All, All<RowUIElement>(grid)[1].BorderSides);
 
+			// The row's raised border shows around its cells.
 			Rectangle cell = All<CellUIElement>(grid)[1].Rect;
+			Rectangle area = All<RowCellAreaUIElement>(grid)[0].Rect;
 			using (Bitmap bitmap = Draw(grid))
+			{
 				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Left, cell.Top + cell.Height / 2).ToArgb());
+				Assert.Equal(SystemColors.ControlLightLight.ToArgb(), bitmap.GetPixel(area.Left + 30, area.Top + 1).ToArgb());
+				Assert.Equal(SystemColors.ControlDarkDark.ToArgb(), bitmap.GetPixel(area.Right - 1, area.Top + area.Height / 2).ToArgb());
+			}
 		}
 
 		[Fact]

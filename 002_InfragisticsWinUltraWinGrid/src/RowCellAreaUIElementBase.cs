@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -15,6 +16,17 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		protected abstract CellUIElementBase CreateCellUIElement( UIElementsCollection oldElems );
+
+		/// <summary>The row's border, drawn around its cells.</summary>
+		public override UIElementBorderStyle BorderStyle
+		{
+			get { return this.Parent.BorderStyle; }
+		}
+
+		public override Border3DSide BorderSides
+		{
+			get { return this.Parent.BorderSides; }
+		}
 
 		protected override void PositionChildElements( )
 		{
