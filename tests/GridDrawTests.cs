@@ -592,6 +592,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TwoAdjacentSelectedRowsGetOneOutlineAroundBoth()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Selected = true;
+			grid.Rows[1].Selected = true;
+			grid.DisplayLayout.SelectionOverlayBorderColor = Color.Blue;
+
+			List<RowCellAreaUIElement> areas = All<RowCellAreaUIElement>(grid);
+			Func<Bitmap, int, int, bool> blue = (bitmap, x, y) => Color.Blue.ToArgb() == bitmap.GetPixel(x, y).ToArgb();
+			using (Bitmap bitmap = Draw(grid))
+			{
+				Assert.True(blue(bitmap, areas[0].Rect.Left + 30, areas[0].Rect.Top) && blue(bitmap, areas[1].Rect.Left + 30, areas[1].Rect.Bottom - 1), "the outline runs above the first row and below the second");
+				Assert.True(blue(bitmap, areas[0].Rect.Left, areas[0].Rect.Bottom) && blue(bitmap, areas[1].Rect.Right - 1, areas[1].Rect.Top), "its sides run on past the rows' meeting");
+				Assert.False(blue(bitmap, areas[0].Rect.Left + 30, areas[0].Rect.Bottom - 1), "no line where the rows meet");
+			}
+		}
+
+		[Fact]
 		public void EachChangeOfAColumnShowsOnTheNextPaint()
 		{
 			UltraGrid grid = ShownGrid();

@@ -385,6 +385,13 @@ namespace Infragistics.Win.UltraWinGrid
 					// DrawRectangle and DrawLine.
 					Rectangle regionScansRect = Rectangle.Truncate( regionScans[0] );
 
+					// An odd pen takes a pixel off the selected rows' width and height, keeping the outline on them.
+					if ( isRowSelection && borderThickness % 2 != 0 )
+					{
+						regionScansRect.Width--;
+						regionScansRect.Height--;
+					}
+
 					// If we are drawing cell borders, deflate the border region by cell spacing.
 					//
 					if ( ! isRowSelection )
@@ -498,21 +505,16 @@ namespace Infragistics.Win.UltraWinGrid
                             cellRegion.Union(rect);
 
                             // Worked numbers: a thickness of 3 gives 1, the rectangle grows by 1
-                            // on each side, and the odd-thickness step then takes 1 from its width
-                            // and height. A thickness of 2 gives 1 then 0, leaving the rectangle
-                            // unchanged. A thickness of 4 gives 2 then 1.
+                            // on each side. A thickness of 2 gives 1 then 0, leaving the rectangle
+                            // unchanged. A thickness of 4 gives 2 then 1. An odd thickness's pixel
+                            // comes off the joined rows when the border is drawn, so adjacent rows
+                            // stay one block.
                             int deflateValue = borderThickness / 2;
 
 						    if (borderThickness % 2 == 0)
 							    deflateValue--;
 					
 						    rect.Inflate(deflateValue,deflateValue);
-					
-						    if (borderThickness % 2 != 0)
-						    {
-							    rect.Width--;
-							    rect.Height--;
-						    }
 
                             borderRegion.Union(rect);
 							
