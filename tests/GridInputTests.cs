@@ -654,6 +654,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnOverridesHeaderCheckBoxShowsOnBoolColumnsAlone()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			table.Columns.Add("Paid", typeof(bool));
+			grid.DataSource = null;
+			grid.DataSource = table;
+			grid.DisplayLayout.Override.HeaderCheckBoxVisibility = HeaderCheckBoxVisibility.Always;
+			GridDrawTests.Draw(grid).Dispose();
+
+			HeaderCheckBoxUIElement box = Assert.Single(GridDrawTests.All<HeaderCheckBoxUIElement>(grid));
+			Assert.Equal("Paid", ((HeaderBase)box.Parent.PrimaryContext).Column.Key);
+		}
+
+		[Fact]
 		public void TheHotTrackAppearancesFollowTheMouseOverRowsCellsAndHeaders()
 		{
 			DataTable table;

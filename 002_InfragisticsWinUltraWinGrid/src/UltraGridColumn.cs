@@ -1971,9 +1971,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.HeaderCheckBoxVisible && ( HeaderCheckBoxAlignment.Left == this.HeaderCheckBoxAlignmentResolved || HeaderCheckBoxAlignment.Right == this.HeaderCheckBoxAlignmentResolved ); }
 		}
 
+		/// <summary>True when the header of a bool column, whose cells show check boxes, shows its check box.</summary>
 		internal bool HeaderCheckBoxVisible
 		{
-			get { return HeaderCheckBoxVisibility.Always == this.HeaderCheckBoxVisibilityResolved; }
+			get { return HeaderCheckBoxVisibility.Always == this.HeaderCheckBoxVisibilityResolved && typeof( bool ) == this.DataType; }
 		}
 
 		private HeaderCheckBoxAlignment headerCheckBoxAlignment;
