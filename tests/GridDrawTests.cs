@@ -503,6 +503,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AHeadersImageShowsBeforeItsCaptionAndAutoSizeMakesRoomForIt()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridColumn customer = grid.DisplayLayout.Bands[0].Columns["Customer"];
+			int width = customer.CalculateAutoResizeWidth(PerformAutoSizeType.None, true);
+			Bitmap red = new Bitmap(16, 16);
+			using (Graphics g = Graphics.FromImage(red))
+				g.Clear(Color.Red);
+			grid.DisplayLayout.Override.HeaderAppearance.Image = new Bitmap(16, 16);
+			customer.Header.Appearance.Image = red;
+
+			HeaderUIElement header = All(Painted(grid), new List<HeaderUIElement>()).Find(h => "Customer" == Text(h));
+			ImageUIElement shown = (ImageUIElement)header.GetDescendant(typeof(ImageUIElement));
+			Assert.Same(red, shown.Image);
+			Assert.True(shown.Rect.Right <= header.GetDescendant(typeof(TextUIElement)).Rect.Left);
+			Assert.Equal(2, All<ImageUIElement>(grid).Count);
+			using (Bitmap bitmap = Draw(grid))
+				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(shown.Rect.X + shown.Rect.Width / 2, shown.Rect.Y + shown.Rect.Height / 2).ToArgb());
+			Assert.Equal(width + shown.Rect.Width + 1, customer.CalculateAutoResizeWidth(PerformAutoSizeType.None, true));
+		}
+
+		[Fact]
 		public void TheActiveCellIsFramedAtTheOverridesThicknessInTheActiveCellAppearancesBorderColour()
 		{
 			UltraGrid grid = ShownGrid();

@@ -99,26 +99,26 @@ namespace Infragistics.Win.UltraWinGrid
 			text.Rect = Rectangle.Inflate( this.RectInsideBorders, -1, 0 );
 			text.Padding = new Size( this.Column.Band.CellPaddingResolved, this.Column.Band.CellPaddingResolved );
 			this.ChildElements.Add( text );
-			this.AddImage( text );
-		}
-
-		/// <summary>The cell appearance's image, square as the cell is tall, at the side its ImageHAlign says (left by default), the text beside it; centered, over the text.</summary>
-		private void AddImage( TextUIElement text )
-		{
 			AppearanceData appData = new AppearanceData( );
 			this.Row.ResolveCellAppearance( this.Column, ref appData );
-			Image image = null == appData.Image ? null : appData.GetImage( this.Row.Layout.Grid.ImageList );
+			AddImage( this, this.childElementsCollection, text, appData, this.Row.Layout.Grid.ImageList );
+		}
+
+		/// <summary>The appearance's image in the element (a cell or a header), square as its text is tall, at the side its ImageHAlign says (left by default), the text beside it; centered, over the text.</summary>
+		internal static void AddImage( UIElement parent, UIElementsCollection oldElems, TextUIElement text, AppearanceData appData, System.Windows.Forms.ImageList imageList )
+		{
+			Image image = null == appData.Image ? null : appData.GetImage( imageList );
 
 			if ( null == image )
 				return;
 
 			Rectangle rect = text.Rect;
 			int side = rect.Height;
-			ImageUIElement element = (ImageUIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( ImageUIElement ), true ) ?? new ImageUIElement( this, image );
+			ImageUIElement element = (ImageUIElement)UIElement.ExtractExistingElement( oldElems, typeof( ImageUIElement ), true ) ?? new ImageUIElement( parent, image );
 			element.Image = image;
 			element.Scaled = true;
 			element.Rect = new Rectangle( HAlign.Right == appData.ImageHAlign ? rect.Right - side : HAlign.Center == appData.ImageHAlign ? rect.X + ( rect.Width - side ) / 2 : rect.X, rect.Y, side, side );
-			this.ChildElements.Add( element );
+			parent.ChildElements.Add( element );
 
 			if ( HAlign.Center != appData.ImageHAlign )
 				text.Rect = new Rectangle( HAlign.Right == appData.ImageHAlign ? rect.X : rect.X + side, rect.Y, rect.Width - side, rect.Height );

@@ -194,9 +194,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.appearanceHolder ?? ( this.appearanceHolder = new AppearanceHolder( ( sender, e ) => this.NotifyPropChange( PropertyIds.Appearance, e.ChangeInfo ) ) ); }
 		}
 
+		/// <summary>The header's font and image.</summary>
 		internal void ResolveAppearance( ref AppearanceData appData )
 		{
-			this.ResolveAppearance( ref appData, AppearancePropFlags.FontRender );
+			this.ResolveAppearance( ref appData, AppearancePropFlags.FontRender | AppearancePropFlags.Image );
 		}
 
 		internal bool AllowSwapping

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A column header: its caption, and the sort indicator when the column is sorted.</summary>
+	/// <summary>A column header: its caption with its appearance's image, and the sort indicator when the column is sorted.</summary>
 	public class HeaderUIElement : HeaderUIElementBase
 	{
 		public HeaderUIElement( UIElement parent, HeaderBase header ) : base( parent )
@@ -176,6 +176,9 @@ namespace Infragistics.Win.UltraWinGrid
 			text.Text = header.Caption;
 			text.Rect = Rectangle.Inflate( rect, -1, 0 );
 			this.ChildElements.Add( text );
+			AppearanceData appData = new AppearanceData( );
+			header.ResolveAppearance( ref appData );
+			CellUIElementBase.AddImage( this, oldElems, text, appData, band.Layout.Grid.ImageList );
 			oldElems.DisposeElements( );
 		}
 
