@@ -337,6 +337,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheCardSettingsWidthAndLabelWidthSizeTheCardsAndTheirLabelsAndAChangeRepaints()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridCardSettings settings = grid.DisplayLayout.Bands[0].CardSettings;
+			grid.DisplayLayout.Bands[0].RowLayoutStyle = RowLayoutStyle.CardView;
+			Func<UIElement, int[]> widths = drawn =>
+			{
+				RowUIElement card = All(drawn, new List<RowUIElement>())[0];
+				return new[] { card.Rect.Width, All(card, new List<CardLabelAreaUIElement>())[0].Rect.Width };
+			};
+			int[] fitted = widths(grid.DisplayLayout.GetUIElement(true));
+
+			settings.Width = fitted[0] + 50;
+			Assert.Equal(new[] { fitted[0] + 50, fitted[1] }, widths(Painted(grid)));
+			settings.LabelWidth = fitted[1] + 20;
+			Assert.Equal(new[] { fitted[0] + 50, fitted[1] + 20 }, widths(Painted(grid)));
+		}
+
+		[Fact]
 		public void MergedLabelsStandOnceBeforeTheCardsAndVariableHeightCardsLeaveOutEmptyCells()
 		{
 			UltraGrid grid = ShownGrid();

@@ -177,6 +177,7 @@ namespace Infragistics.Win.UltraWinGrid
 		InterBandSpacing,
 		InvalidValueBehavior,
 		Key,
+		LabelWidth,
 		Level,
 		LinkStyle,
 		LoadStyle,

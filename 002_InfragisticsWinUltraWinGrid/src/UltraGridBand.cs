@@ -531,9 +531,12 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The width of a card's labels: the widest column caption with the header's borders and padding (cards show no row selectors to add).</summary>
+		/// <summary>The width of a card's labels: the card settings' LabelWidth, else the widest column caption with the header's borders and padding (cards show no row selectors to add).</summary>
 		internal int CardLabelWidthResolvedHelper(bool includeRowSelector)
 		{
+			if (this.CardSettings.LabelWidth > 0)
+				return this.CardSettings.LabelWidth;
+
 			int width = 0;
 
 			foreach (HeaderBase header in this.OrderedColumnHeaders)
@@ -546,11 +549,14 @@ namespace Infragistics.Win.UltraWinGrid
 			return 0 == width ? 0 : width + 2 * this.HeaderBorderThickness + 4;
 		}
 
-		/// <summary>A card's width: its labels, then its widest cell.</summary>
+		/// <summary>A card's width: the card settings' Width, else its labels, then its widest cell.</summary>
 		internal int CardWidthResolved
 		{
 			get
 			{
+				if (this.CardSettings.Width > 0)
+					return this.CardSettings.Width;
+
 				int width = 0;
 
 				foreach (HeaderBase header in this.OrderedColumnHeaders)
