@@ -208,11 +208,9 @@ namespace Tests
 			grid.Rows[0].Expanded = true;
 			Func<string[]> bandHeaders = () => All<BandHeadersUIElement>(grid).ConvertAll(h => Text(h)).ToArray();
 
-			// By default headers repeat below each break in a band's rows; OncePerRowIsland shows them above each island once.
+			// By default headers repeat below each break in a band's rows.
 			Assert.Equal(new[] { "Id", "OrderId", "Id" }, bandHeaders());
 			Assert.Empty(All<ChildBandExpansionIndicatorHeaderUIElement>(grid));
-			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.OncePerRowIsland;
-			Assert.Equal(new[] { "Id", "OrderId" }, bandHeaders());
 
 			// FixedOnTop: the headers of the bands in view stay at the top of the rows area, the rows scrolling below them.
 			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.FixedOnTop;
@@ -225,6 +223,25 @@ namespace Tests
 			List<RowUIElement> rows = All<RowUIElement>(grid);
 			Assert.Equal("Nails", Text(All(rows[0], new List<CellUIElement>())[1]));
 			Assert.Equal(fixedHeaders[1].Rect.Bottom, rows[0].Rect.Top);
+		}
+
+		[Fact]
+		public void FixedOnBottomKeepsTheBandHeadersAtTheBottomWhileTheRowsScrollAbove()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Expanded = true;
+			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.FixedOnBottom;
+			grid.FindForm().ClientSize = new Size(400, 70);
+			grid.DisplayLayout.RowScrollRegions[0].ScrollPosition = 1;
+
+			Rectangle area = All<RowColRegionIntersectionUIElement>(grid)[0].Rect;
+			List<BandHeadersUIElement> headers = All<BandHeadersUIElement>(grid);
+			Assert.Equal(new[] { "Id", "OrderId" }, headers.ConvertAll(h => Text(h)));
+			Assert.Equal(new[] { headers[0].Rect.Bottom, area.Bottom }, new[] { headers[1].Rect.Top, headers[1].Rect.Bottom });
+			List<RowUIElement> rows = All<RowUIElement>(grid);
+			Assert.Equal(new[] { "Nails", "Glue" }, rows.ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])));
+			Assert.Equal(area.Top, rows[0].Rect.Top);
+			Assert.Equal(headers[0].Rect.Top, rows[1].GetResolvedClipSelfRect().Bottom);
 		}
 
 		[Fact]

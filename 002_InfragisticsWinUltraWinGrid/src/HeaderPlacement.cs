@@ -5,7 +5,6 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		Default,
 		RepeatOnBreak,
-		OncePerRowIsland,
 		OncePerGroupedRowIsland,
 		FixedOnTop,
 		FixedOnBottom,

@@ -57,12 +57,21 @@ namespace Infragistics.Win.UltraWinGrid
             viewStyleImpl.GetFixedHeaderBands(this.RowScrollRegion.VisibleRows, fixedBands, ref fixedBandCount);
             int fixedHeadersBottom = -1;
             int offsetFromRsrTop = 0;
+            // Headers fixed on the bottom stack down to the bottom of the region, below the rows.
+            int offsetFromRsrBottom = this.rsr.ClippedExtent - viewStyleImpl.GetFixedHeadersExtent(this.RowScrollRegion.VisibleRows, true);
             for (int i = 0; i < fixedBandCount; i++)
             {
                 UltraGridBand band = fixedBands[i];
                 if (band != null)
                 {
                     Rectangle headerRect;
+                    if (HeaderPlacement.FixedOnBottom == band.HeaderPlacementResolved)
+                    {
+                        this.AddBandHeaderHelper(oldElements, band, null, fixedHeaderHeight, forceAlignLeft, false, offsetFromRsrBottom, out headerRect);
+                        if (!viewStyleImpl.HasMultiRowTiers)
+                            offsetFromRsrBottom += headerRect.Height;
+                        continue;
+                    }
                     BandHeadersUIElement element = this.AddBandHeaderHelper(oldElements, band, null, fixedHeaderHeight, forceAlignLeft, false, offsetFromRsrTop, out headerRect);
                     if (!headerRect.IsEmpty)
                     {

@@ -242,8 +242,8 @@ namespace Infragistics.Win.UltraWinGrid
 				if (viewStyle.HasMultiRowTiers && vr.HasHeader && fixedTopCount + 1 == list.Count)
 					vr.AttachParentHeaders();
 
-				// The fixed headers of the bands in view go above the rows: a row whose band adds to them so that they reach the bottom is left out.
-				int withRow = viewStyle.GetFixedHeadersExtent(list);
+				// The fixed headers of the bands in view go above the rows or below them: a row whose band adds to them so that they reach the bottom is left out.
+				int withRow = viewStyle.GetFixedHeadersExtent(list, false) + viewStyle.GetFixedHeadersExtent(list, true);
 
 				if (withRow > fixedHeaders && lineTop + withRow >= scrollBottom)
 				{
@@ -255,19 +255,21 @@ namespace Infragistics.Win.UltraWinGrid
 				top = Math.Max(top, AlignLine(list, lineStart, lineTop));
 			}
 
+			int headersOnTop = viewStyle.GetFixedHeadersExtent(list, false);
+
 			foreach (VisibleRow vr in list)
 			{
-				// A row that runs into the rows fixed at the bottom is cut off there.
+				// A row that runs into the rows fixed at the bottom, or the headers fixed there, is cut off there.
 				if (vr.GetTop() + vr.GetTotalHeight() + fixedHeaders > scrollBottom)
 					vr.ClipBottomTo = scrollBottom - fixedHeaders - vr.GetTop();
 				else if (FixedRowStyle.Default == vr.Row.FixedResolvedLocation)
 					fullyVisible++;
 
 				for (VisibleRow headed = vr; null != headed; headed = headed.AttachedHeadersRow)
-					headed.SetTop(headed.GetTop() + fixedHeaders);
+					headed.SetTop(headed.GetTop() + headersOnTop);
 			}
 
-			top = scrollBottom;
+			top = scrollBottom - fixedHeaders + headersOnTop;
 
 			foreach (UltraGridRow row in fixedBottom)
 				top += this.AddVisibleRow(list, row, top).GetTotalHeight();
@@ -297,7 +299,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			HeaderPlacement placement = row.Band.HeaderPlacementResolved;
 
-			if (HeaderPlacement.FixedOnTop == placement)
+			if (row.Band.Layout.ViewStyleImpl.BandHasFixedHeaders(row.Band))
 				return false;
 
 			if (null == above)
@@ -307,11 +309,11 @@ namespace Infragistics.Win.UltraWinGrid
 				return false;
 
 			// On each break: below a row of another band, or a data row below a group-by row.
-			if (HeaderPlacement.OncePerRowIsland != placement && HeaderPlacement.OncePerGroupedRowIsland != placement)
+			if (HeaderPlacement.OncePerGroupedRowIsland != placement)
 				return above.Band != row.Band || above.IsGroupByRow && !row.IsGroupByRow;
 
-			// Once per island: above its first row; a grouped island starts with its top group-by rows.
-			return !row.HasPrevSibling(false, true, IncludeRowTypes.SpecialRows) && (HeaderPlacement.OncePerRowIsland == placement || !(row.ParentRow is UltraGridGroupByRow));
+			// Once per grouped island: above its first row, the island starting with its top group-by rows.
+			return !row.HasPrevSibling(false, true, IncludeRowTypes.SpecialRows) && !(row.ParentRow is UltraGridGroupByRow);
 		}
 
 		private VisibleRow AddVisibleRow(ArrayList list, UltraGridRow row, int top)

@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.IsOutlookGroupBy; }
 		}
 
-		/// <summary>True when the top band keeps its headers fixed at the top of the rows area.</summary>
+		/// <summary>True when the top band keeps its headers fixed at the top or bottom of the rows area.</summary>
 		internal bool HasFixedHeaders
 		{
 			get { return this.layout.Bands.Count > 0 && this.BandHasFixedHeaders( this.layout.Bands[0] ); }
@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool BandHasFixedHeaders( UltraGridBand band )
 		{
-			return HeaderPlacement.FixedOnTop == band.HeaderPlacementResolved;
+			return HeaderPlacement.FixedOnTop == band.HeaderPlacementResolved || HeaderPlacement.FixedOnBottom == band.HeaderPlacementResolved;
 		}
 
 		internal void GetFixedHeaderBands( VisibleRowsCollection visibleRows, UltraGridBand[] fixedBands, ref int fixedBandCount )
@@ -84,10 +84,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.layout.Bands.Cast<UltraGridBand>( ).Where( this.BandHasFixedHeaders ).Select( band => band.GetTotalHeaderHeight( ) ).DefaultIfEmpty( ).Max( );
 		}
 
-		/// <summary>The height the fixed headers of the visible rows' bands take above them: stacked, or in one line with multi-row tiers.</summary>
-		internal int GetFixedHeadersExtent( IEnumerable visibleRows )
+		/// <summary>The height the fixed headers of the visible rows' bands take above them, or below them where onBottom: stacked, or in one line with multi-row tiers.</summary>
+		internal int GetFixedHeadersExtent( IEnumerable visibleRows, bool onBottom )
 		{
-			List<UltraGridBand> bands = this.GetFixedHeaderBands( visibleRows );
+			List<UltraGridBand> bands = this.GetFixedHeaderBands( visibleRows ).FindAll( band => onBottom == ( HeaderPlacement.FixedOnBottom == band.HeaderPlacementResolved ) );
 
 			if ( this.HasMultiRowTiers )
 				return 0 == bands.Count ? 0 : this.GetFixedHeaderHeight( );
