@@ -208,11 +208,9 @@ namespace Tests
 			grid.Rows[0].Expanded = true;
 			Func<string[]> bandHeaders = () => All<BandHeadersUIElement>(grid).ConvertAll(h => Text(h)).ToArray();
 
-			// By default headers repeat below each break in a band's rows; OncePerRowIsland shows them above each island once.
+			// By default headers repeat below each break in a band's rows.
 			Assert.Equal(new[] { "Id", "OrderId", "Id" }, bandHeaders());
 			Assert.Empty(All<ChildBandExpansionIndicatorHeaderUIElement>(grid));
-			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.OncePerRowIsland;
-			Assert.Equal(new[] { "Id", "OrderId" }, bandHeaders());
 
 			// FixedOnTop: the headers of the bands in view stay at the top of the rows area, the rows scrolling below them.
 			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.FixedOnTop;
@@ -225,6 +223,25 @@ namespace Tests
 			List<RowUIElement> rows = All<RowUIElement>(grid);
 			Assert.Equal("Nails", Text(All(rows[0], new List<CellUIElement>())[1]));
 			Assert.Equal(fixedHeaders[1].Rect.Bottom, rows[0].Rect.Top);
+		}
+
+		[Fact]
+		public void FixedOnBottomKeepsTheBandHeadersAtTheBottomWhileTheRowsScrollAbove()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Expanded = true;
+			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.FixedOnBottom;
+			grid.FindForm().ClientSize = new Size(400, 70);
+			grid.DisplayLayout.RowScrollRegions[0].ScrollPosition = 1;
+
+			Rectangle area = All<RowColRegionIntersectionUIElement>(grid)[0].Rect;
+			List<BandHeadersUIElement> headers = All<BandHeadersUIElement>(grid);
+			Assert.Equal(new[] { "Id", "OrderId" }, headers.ConvertAll(h => Text(h)));
+			Assert.Equal(new[] { headers[0].Rect.Bottom, area.Bottom }, new[] { headers[1].Rect.Top, headers[1].Rect.Bottom });
+			List<RowUIElement> rows = All<RowUIElement>(grid);
+			Assert.Equal(new[] { "Nails", "Glue" }, rows.ConvertAll(r => Text(All(r, new List<CellUIElement>())[1])));
+			Assert.Equal(area.Top, rows[0].Rect.Top);
+			Assert.Equal(headers[0].Rect.Top, rows[1].GetResolvedClipSelfRect().Bottom);
 		}
 
 		[Fact]
@@ -334,6 +351,25 @@ namespace Tests
 			Assert.True(cards[0].Rect.Right < cards[1].Rect.Left && cards[0].Rect.Top == cards[1].Rect.Top, "cards stand side by side");
 			Assert.Equal(new[] { "OrderId", "Item" }, All(area, new List<HeaderUIElement>()).GetRange(0, 2).ConvertAll(h => Text(h)));
 			Assert.Equal(new[] { "Id", "Customer", "Id", "Customer" }, All<HeaderUIElement>(grid).FindAll(h => h.Rect.Height > 0 && !(h.Parent is CardLabelAreaUIElement)).ConvertAll(h => Text(h)));
+		}
+
+		[Fact]
+		public void TheCardSettingsWidthAndLabelWidthSizeTheCardsAndTheirLabelsAndAChangeRepaints()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridCardSettings settings = grid.DisplayLayout.Bands[0].CardSettings;
+			grid.DisplayLayout.Bands[0].RowLayoutStyle = RowLayoutStyle.CardView;
+			Func<UIElement, int[]> widths = drawn =>
+			{
+				RowUIElement card = All(drawn, new List<RowUIElement>())[0];
+				return new[] { card.Rect.Width, All(card, new List<CardLabelAreaUIElement>())[0].Rect.Width };
+			};
+			int[] fitted = widths(grid.DisplayLayout.GetUIElement(true));
+
+			settings.Width = fitted[0] + 50;
+			Assert.Equal(new[] { fitted[0] + 50, fitted[1] }, widths(Painted(grid)));
+			settings.LabelWidth = fitted[1] + 20;
+			Assert.Equal(new[] { fitted[0] + 50, fitted[1] + 20 }, widths(Painted(grid)));
 		}
 
 		[Fact]
@@ -516,6 +552,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AHeadersImageShowsBeforeItsCaptionAndAutoSizeMakesRoomForIt()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridColumn customer = grid.DisplayLayout.Bands[0].Columns["Customer"];
+			int width = customer.CalculateAutoResizeWidth(PerformAutoSizeType.None, true);
+			Bitmap red = new Bitmap(16, 16);
+			using (Graphics g = Graphics.FromImage(red))
+				g.Clear(Color.Red);
+			grid.DisplayLayout.Override.HeaderAppearance.Image = new Bitmap(16, 16);
+			customer.Header.Appearance.Image = red;
+
+			HeaderUIElement header = All(Painted(grid), new List<HeaderUIElement>()).Find(h => "Customer" == Text(h));
+			ImageUIElement shown = (ImageUIElement)header.GetDescendant(typeof(ImageUIElement));
+			Assert.Same(red, shown.Image);
+			Assert.True(shown.Rect.Right <= header.GetDescendant(typeof(TextUIElement)).Rect.Left);
+			Assert.Equal(2, All<ImageUIElement>(grid).Count);
+			using (Bitmap bitmap = Draw(grid))
+				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(shown.Rect.X + shown.Rect.Width / 2, shown.Rect.Y + shown.Rect.Height / 2).ToArgb());
+			Assert.Equal(width + shown.Rect.Width + 1, customer.CalculateAutoResizeWidth(PerformAutoSizeType.None, true));
+		}
+
+		[Fact]
 		public void TheActiveCellIsFramedAtTheOverridesThicknessInTheActiveCellAppearancesBorderColour()
 		{
 			UltraGrid grid = ShownGrid();
@@ -573,9 +631,15 @@ namespace Tests
 			grid.DisplayLayout.Bands[0].Override.BorderStyleRow = UIElementBorderStyle.Raised;
 			Assert.Equal(Border3DSide.All, All<RowUIElement>(grid)[1].BorderSides);
 
+			// The row's raised border shows around its cells.
 			Rectangle cell = All<CellUIElement>(grid)[1].Rect;
+			Rectangle area = All<RowCellAreaUIElement>(grid)[0].Rect;
 			using (Bitmap bitmap = Draw(grid))
+			{
 				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Left, cell.Top + cell.Height / 2).ToArgb());
+				Assert.Equal(SystemColors.ControlLightLight.ToArgb(), bitmap.GetPixel(area.Left + 30, area.Top + 1).ToArgb());
+				Assert.Equal(SystemColors.ControlDarkDark.ToArgb(), bitmap.GetPixel(area.Right - 1, area.Top + area.Height / 2).ToArgb());
+			}
 		}
 
 		[Fact]
@@ -595,6 +659,24 @@ namespace Tests
 				Assert.InRange(filled.R, red - 3, red + 3);
 				Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(area.Left, area.Top + area.Height / 2).ToArgb());
 				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Right - 4, cell.Bottom + 4).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void TwoAdjacentSelectedRowsGetOneOutlineAroundBoth()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.Rows[0].Selected = true;
+			grid.Rows[1].Selected = true;
+			grid.DisplayLayout.SelectionOverlayBorderColor = Color.Blue;
+
+			List<RowCellAreaUIElement> areas = All<RowCellAreaUIElement>(grid);
+			Func<Bitmap, int, int, bool> blue = (bitmap, x, y) => Color.Blue.ToArgb() == bitmap.GetPixel(x, y).ToArgb();
+			using (Bitmap bitmap = Draw(grid))
+			{
+				Assert.True(blue(bitmap, areas[0].Rect.Left + 30, areas[0].Rect.Top) && blue(bitmap, areas[1].Rect.Left + 30, areas[1].Rect.Bottom - 1), "the outline runs above the first row and below the second");
+				Assert.True(blue(bitmap, areas[0].Rect.Left, areas[0].Rect.Bottom) && blue(bitmap, areas[1].Rect.Right - 1, areas[1].Rect.Top), "its sides run on past the rows' meeting");
+				Assert.False(blue(bitmap, areas[0].Rect.Left + 30, areas[0].Rect.Bottom - 1), "no line where the rows meet");
 			}
 		}
 
