@@ -697,6 +697,8 @@ namespace Infragistics.Win.UltraWinGrid
 			this.RowLayoutStyle = source.RowLayoutStyle;
 			this.SummaryFooterCaption = source.summaryFooterCaption;
 			this.CardSettings.Style = source.CardSettings.Style;
+			this.CardSettings.Width = source.CardSettings.Width;
+			this.CardSettings.LabelWidth = source.CardSettings.LabelWidth;
 			this.Header.InitializeFrom(source.Header);
 			this.Override.InitializeFrom(source.Override, propertyCategories);
 
