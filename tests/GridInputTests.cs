@@ -248,6 +248,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AHeaderClickWhileACellIsEditedWritesTheEditThenSorts()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridColumn qty = grid.DisplayLayout.Bands[0].Columns["Qty"];
+
+			grid.Click(Center(CellElement(grid, 0, "Qty")));
+			EditBox(grid).SelectedText = "9";
+			grid.Click(Center(Find<HeaderUIElement>(grid, e => e.Header == qty.Header)));
+
+			Assert.Null(EditBox(grid));
+			Assert.Equal(9, table.Rows[0]["Qty"]);
+			Assert.Equal(9, grid.Rows[2].Cells["Qty"].Value);
+		}
+
+		[Fact]
 		public void WithAllowHeaderEditAClickOnTheCaptionEditsItAndEnterSetsIt()
 		{
 			DataTable table;
@@ -476,6 +492,23 @@ namespace Tests
 			((Button)control("RowEditTemplateCancelCaption")).PerformClick();
 			Assert.False(template.IsShown);
 			Assert.Equal(12, table.Rows[1]["Qty"]);
+		}
+
+		[Fact]
+		public void TheRowEditTemplatesTabOrderRunsThroughItsFieldsThenOkAndCancel()
+		{
+			UltraGridRowEditTemplate template = new UltraGridRowEditTemplate();
+			template.AddColumn("Customer");
+			template.AddColumn("Qty");
+			List<string> order = new List<string>();
+
+			for (Control control = template.GetNextControl(null, true); null != control; control = template.GetNextControl(control, true))
+			{
+				if (control.TabStop)
+					order.Add(control.Name + control.Text);
+			}
+
+			Assert.Equal(new[] { "Customer", "Qty", "RowEditTemplateOkCaption", "RowEditTemplateCancelCaption" }, order);
 		}
 
 		private static CellUIElement TemplateCell(UltraGrid grid, string key)

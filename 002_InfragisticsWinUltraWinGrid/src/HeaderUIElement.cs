@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinGrid
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 
-		/// <summary>A click on a column header sorts by its column, as the band's HeaderClickAction says, or edits its caption.</summary>
+		/// <summary>A click on a column header ends the edit in progress, then sorts by its column as the band's HeaderClickAction says, or edits its caption.</summary>
 		protected override bool OnMouseUp( MouseEventArgs e )
 		{
 			ColumnHeader header = this.Header as ColumnHeader;
@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( this.CanEnterEditMode && null != caption && caption.Rect.Contains( e.Location ) )
 				return header.Band.Layout.ExitEditModeHelper( true, false ) && header.Editor.EnterEditMode( header.Band.Layout.HeaderEditorOwner, header, caption.Rect );
 
-			return header.Column.ClickSortIndicator( );
+			return header.Band.Layout.ExitEditModeHelper( true, false ) && header.Column.ClickSortIndicator( );
 		}
 
 		/// <summary>Set by a press that may sort on release; cleared when the release is handled.</summary>

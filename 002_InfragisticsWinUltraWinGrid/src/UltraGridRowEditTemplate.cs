@@ -38,7 +38,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			int top = this.okButton.Top - 8;
 			this.Controls.Add( new Label { Name = key, Bounds = new Rectangle( 8, top + 3, 100, 20 ) } );
-			this.Controls.Add( new TextBox { Name = key, Bounds = new Rectangle( 112, top, 160, 20 ) } );
+			this.Controls.Add( new TextBox { Name = key, Bounds = new Rectangle( 112, top, 160, 20 ), TabIndex = this.Controls.Count } );
 			this.PlaceButtons( top + 26 );
 		}
 
