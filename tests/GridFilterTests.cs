@@ -118,6 +118,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EachValueTypedIntoTheFilterRowRaisesOneBeforeShowingItAndACancelKeepsTheFilter()
+		{
+			GridInputTests.UserGrid grid = BoundGrid();
+			grid.DisplayLayout.Override.FilterUIType = FilterUIType.FilterRow;
+			grid.FindForm().Show();
+			string events = "";
+			bool cancel = false;
+			grid.BeforeRowFilterChanged += (s, e) => { events += "before " + string.Join(",", e.NewColumnFilter.FilterConditions.Cast<FilterCondition>().Select(c => c.CompareValue)) + " "; e.Cancel = cancel; };
+			grid.AfterRowFilterChanged += (s, e) => events += "after ";
+			Action<string> type = text =>
+			{
+				grid.Click(GridInputTests.Center(GridInputTests.Find<CellUIElement>(grid, e => e.Row == grid.Rows.FilterRow && e.Column.Key == "Price")));
+				GridInputTests.EditBox(grid).Text = text;
+				GridInputTests.KeyDown(GridInputTests.EditBox(grid), Keys.Enter);
+			};
+
+			type("30");
+			cancel = true;
+			type("2");
+
+			Assert.Equal("before 30 after before 2 ", events);
+			Assert.Equal("30", Shown(grid));
+		}
+
+		[Fact]
 		public void TheCustomItemRaisesItsEventAndTheDialogsOKSetsTheConditions()
 		{
 			UltraGrid grid = BoundGrid();
@@ -142,7 +167,7 @@ namespace Tests
 			Assert.False(args.CustomRowFiltersDialog.Visible);
 			Assert.Equal("12,2,5,30,7", Shown(grid));
 
-			// The user picks an operator and operand a row, adds a row, chooses Or and presses OK; a bad pattern keeps the dialog open.
+			// The user picks an operator and operand a row, adds a row, chooses Or and presses OK; a bad pattern keeps the dialog shown.
 			bool keptOpen = false;
 			grid.BeforeCustomRowFilterDialog += (s, e) =>
 			{
@@ -155,14 +180,19 @@ namespace Tests
 					ComboBox[] combos = controls.OfType<ComboBox>().ToArray();
 					TextBox[] boxes = controls.OfType<TextBox>().ToArray();
 					combos[0].SelectedItem = FilterLogicalOperator.Or;
-					combos[1].SelectedItem = FilterComparisionOperator.Like;
-					boxes[0].Text = "[1";
+					combos[1].SelectedItem = FilterComparisionOperator.Match;
+					boxes[0].Text = "([";
 					ok.PerformClick();
-					keptOpen = DialogResult.None == e.CustomRowFiltersDialog.DialogResult && 0 == grid.DisplayLayout.Bands[0].ColumnFilters["Price"].FilterConditions.Count;
-					combos[1].SelectedItem = FilterComparisionOperator.GreaterThan;
-					boxes[0].Text = "10";
-					boxes[1].Text = "2";
-					ok.PerformClick();
+					Timer later = new Timer { Interval = 100, Enabled = true };
+					later.Tick += delegate
+					{
+						later.Stop();
+						keptOpen = e.CustomRowFiltersDialog.Visible && 0 == grid.DisplayLayout.Bands[0].ColumnFilters["Price"].FilterConditions.Count;
+						combos[1].SelectedItem = FilterComparisionOperator.GreaterThan;
+						boxes[0].Text = "10";
+						boxes[1].Text = "2";
+						ok.PerformClick();
+					};
 				};
 			};
 			pickCustom();

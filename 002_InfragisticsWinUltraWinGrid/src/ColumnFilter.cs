@@ -1,3 +1,5 @@
+using System.Collections;
+
 namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>The filter conditions on one column, joined by the logical operator.</summary>
@@ -28,11 +30,8 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.logicalOperator; }
 			set
 			{
-				if (value != this.logicalOperator && this.OnChanging())
-				{
-					this.logicalOperator = value;
-					this.OnChanged();
-				}
+				if (value != this.logicalOperator)
+					this.Change(value, this.filterConditions.list);
 			}
 		}
 
@@ -55,28 +54,38 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Makes a condition of the operator and value the filter's only one; a null or empty value clears the filter.</summary>
 		internal void SetCondition(FilterComparisionOperator comparisionOperator, object value)
 		{
-			this.filterConditions.Clear();
+			ArrayList conditions = new ArrayList();
 
 			if (!string.IsNullOrEmpty(System.Convert.ToString(value)))
-				this.filterConditions.Add(comparisionOperator, value);
+				conditions.Add(new FilterCondition(this.filterConditions, comparisionOperator, value));
+
+			this.Change(this.logicalOperator, conditions);
 		}
 
-		/// <summary>Raises BeforeRowFilterChanged; false when a handler cancels the change.</summary>
-		internal bool OnChanging()
-		{
-			UltraGridBase grid = this.column.Layout.Grid;
-			if (null == grid)
-				return true;
-
-			BeforeRowFilterChangedEventArgs e = new BeforeRowFilterChangedEventArgs(this);
-			grid.FireEvent(GridEventIds.BeforeRowFilterChanged, e);
-			return !e.Cancel;
-		}
-
-		/// <summary>Filters the rows again and raises AfterRowFilterChanged.</summary>
-		internal void OnChanged()
+		/// <summary>Raises BeforeRowFilterChanged with a filter of the operator and conditions; unless a handler cancels, this filter takes them, the rows are filtered again and AfterRowFilterChanged is raised.</summary>
+		internal void Change(FilterLogicalOperator logicalOperator, ICollection conditions)
 		{
 			UltraGridLayout layout = this.column.Layout;
+			ColumnFilter newFilter = new ColumnFilter(this.column);
+			newFilter.logicalOperator = logicalOperator;
+			newFilter.filterConditions.list.AddRange(conditions);
+			BeforeRowFilterChangedEventArgs e = new BeforeRowFilterChangedEventArgs(newFilter);
+
+			if (null != layout.Grid)
+				layout.Grid.FireEvent(GridEventIds.BeforeRowFilterChanged, e);
+
+			if (e.Cancel)
+				return;
+
+			foreach (FilterCondition condition in newFilter.filterConditions)
+			{
+				if (!this.filterConditions.list.Contains(condition))
+					condition.SubObjectPropChanged += (sender, args) => layout.BumpRowFiltersVersion();
+			}
+
+			this.logicalOperator = logicalOperator;
+			this.filterConditions.list.Clear();
+			this.filterConditions.list.AddRange(newFilter.filterConditions.list);
 			layout.BumpRowFiltersVersion();
 			layout.RowScrollRegions.DirtyAllVisibleRows();
 			layout.DirtyGridElement(true);

@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private readonly List<ComboBox> operators = new List<ComboBox>( );
 		private readonly List<TextBox> operands = new List<TextBox>( );
 		private readonly Button addButton = new Button { Text = SR.GetString( "CustomRowFiltersDialogAddCaption" ) };
-		private readonly Button okButton = new Button { Text = SR.GetString( "CustomRowFiltersDialogOkCaption" ), DialogResult = DialogResult.OK };
+		private readonly Button okButton = new Button { Text = SR.GetString( "CustomRowFiltersDialogOkCaption" ) };
 		private readonly Button cancelButton = new Button { Text = SR.GetString( "CustomRowFiltersDialogCancelCaption" ), DialogResult = DialogResult.Cancel };
 
 		/// <summary>A row for each of the filter's conditions and an empty one.</summary>
@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ClientSize = new Size( 322, top + 66 );
 		}
 
-		/// <summary>OK: the rows with an operand become the filter's conditions, joined as chosen; a pattern refused keeps the dialog open at its box.</summary>
+		/// <summary>OK: the rows with an operand become the filter's conditions, joined as chosen, and the dialog closes; a pattern refused keeps it open at its box.</summary>
 		private void Apply( )
 		{
 			List<FilterCondition> conditions = new List<FilterCondition>( );
@@ -82,7 +82,6 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 				catch ( ArgumentException )
 				{
-					this.DialogResult = DialogResult.None;
 					this.operands[i].Focus( );
 					return;
 				}
@@ -93,6 +92,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach ( FilterCondition condition in conditions )
 				this.columnFilter.FilterConditions.Add( condition );
+
+			this.DialogResult = DialogResult.OK;
 		}
 	}
 }

@@ -6,7 +6,7 @@ namespace Infragistics.Win.UltraWinGrid
 	public class FilterConditionsCollection : IEnumerable
 	{
 		private readonly ColumnFilter columnFilter;
-		private readonly ArrayList list = new ArrayList();
+		internal readonly ArrayList list = new ArrayList();
 
 		internal FilterConditionsCollection(ColumnFilter columnFilter)
 		{
@@ -36,24 +36,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public FilterCondition Add(FilterCondition condition)
 		{
-			if (this.columnFilter.OnChanging())
-			{
-				condition.Initialize(this);
-				condition.SubObjectPropChanged += (sender, e) => this.Column.Layout.BumpRowFiltersVersion();
-				this.list.Add(condition);
-				this.columnFilter.OnChanged();
-			}
-
+			condition.Initialize(this);
+			this.columnFilter.Change(this.columnFilter.LogicalOperator, new ArrayList(this.list) { condition });
 			return condition;
 		}
 
 		public void Clear()
 		{
-			if (this.columnFilter.OnChanging())
-			{
-				this.list.Clear();
-				this.columnFilter.OnChanged();
-			}
+			this.columnFilter.Change(this.columnFilter.LogicalOperator, new ArrayList());
 		}
 
 		public IEnumerator GetEnumerator()
