@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -37,8 +38,11 @@ namespace Tests
 		{
 			Control dropDown = combo.ControlForGridDisplay.Parent;
 
-			if (combo.IsDroppedDown && null != dropDown)
-				typeof(Control).GetMethod("OnPreviewKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dropDown, new object[] { new PreviewKeyDownEventArgs(keyData) });
+			if (combo.IsDroppedDown)
+			{
+				Message m = Message.Create(dropDown.Handle, 0x100, (IntPtr)(int)keyData, IntPtr.Zero);
+				dropDown.PreProcessControlMessage(ref m);
+			}
 			else
 				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(combo, new object[] { new KeyEventArgs(keyData) });
 		}
@@ -91,6 +95,41 @@ namespace Tests
 
 			Assert.False(combo.IsDroppedDown);
 			Assert.Equal("down up down up ", events);
+		}
+
+		[Fact]
+		public void ARefusedKeyLeavesTheKeysToTheFormAndAltDownOrAClickOnTheTextCloseTheRows()
+		{
+			UltraCombo combo = ShownCombo();
+			string events = "";
+			combo.AfterDropDown += (s, e) => events += "down ";
+			combo.AfterCloseUp += (s, e) => events += "up ";
+			Func<ToolStripDropDown> window = () => (ToolStripDropDown)combo.ControlForGridDisplay.Parent;
+			Action click = () => typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(combo, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0) });
+
+			// Down at the last row is refused; after Escape the combo has the focus and the window no longer holds the form's keys.
+			click();
+			Press(combo, Keys.End);
+			Press(combo, Keys.Down);
+			Press(combo, Keys.Escape);
+			Application.DoEvents();
+			Assert.True(combo.Focused);
+			Assert.Null(typeof(Application).GetProperty("KeyboardCapture", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
+
+			// Under Mono Alt, or a press on the text area, closes the rows before the combo gets that input, which leaves them closed.
+			Press(combo, Keys.F4);
+			window().Close(ToolStripDropDownCloseReason.Keyboard);
+			Press(combo, Keys.Alt | Keys.Down);
+			Press(combo, Keys.F4);
+			Cursor.Position = combo.PointToScreen(new Point(20, 10));
+			window().Close(ToolStripDropDownCloseReason.AppClicked);
+			click();
+
+			Assert.False(combo.IsDroppedDown);
+			Assert.Equal("down up down up down up ", events);
+			ComboKeyActionMappings mappings = new ComboKeyActionMappings();
+			mappings.LoadDefaultMappings();
+			Assert.Equal(18, mappings.Count);
 		}
 
 		[Fact]

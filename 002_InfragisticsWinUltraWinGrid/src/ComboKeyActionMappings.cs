@@ -418,6 +418,9 @@ namespace Infragistics.Win.UltraWinGrid
 					SpecialKeys.Alt),
             };
 
+            // Clearing first marks the table loaded, so the adds below don't load the defaults a second time.
+            this.Clear();
+
             // Add the mappings to our collection
             //
             for (int i = 0; i < mappings.Length; i++)

@@ -12,6 +12,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private DropDownDisplay dropDownDisplay;
 		private bool droppedDown;
 
+		/// <summary>Keys.LButton or Keys.Alt where a press on the text area or Alt closed the rows before the combo got that input, as under Mono; else None.</summary>
+		private Keys closingInput;
+
 		public UltraCombo()
 		{
 			this.BackColor = SystemColors.Window;
@@ -161,6 +164,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private void OnDropDownClosed(object sender, ToolStripDropDownClosedEventArgs e)
 		{
 			this.droppedDown = false;
+			this.closingInput = ToolStripDropDownCloseReason.AppClicked == e.CloseReason && this.ClientRectangle.Contains(this.PointToClient(Control.MousePosition)) ? Keys.LButton : ToolStripDropDownCloseReason.Keyboard == e.CloseReason ? Keys.Alt : Keys.None;
 			this.Invalidate();
 			this.FireEvent(GridEventIds.AfterCloseUp, new DropDownEventArgs(this));
 		}
@@ -174,21 +178,25 @@ namespace Infragistics.Win.UltraWinGrid
 			return null != this.GetMapping(keyData) || base.IsInputKey(keyData);
 		}
 
-		/// <summary>A key performs the action its mapping gives in the combo's state.</summary>
+		/// <summary>A key performs the action its mapping gives in the combo's state; a key pressed with the Alt that closed the rows performs none.</summary>
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
-			ComboKeyActionMapping mapping = e.Handled ? null : this.GetMapping(e.KeyData);
+			ComboKeyActionMapping mapping = e.Handled || (e.Alt && Keys.Alt == this.closingInput) ? null : this.GetMapping(e.KeyData);
+			this.closingInput = Keys.None;
 
 			if (null != mapping)
 				e.Handled = this.PerformAction(mapping.ActionCode);
 		}
 
-		/// <summary>While the rows are dropped down their window gets the keys: a key the combo performs is kept from the window's own handling.</summary>
+		/// <summary>While the rows are dropped down their window gets the keys: a key the combo maps is kept from the window's own handling, whether or not its action can be performed.</summary>
 		private void OnDropDownPreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
 		{
 			ComboKeyActionMapping mapping = this.GetMapping(e.KeyData);
-			e.IsInputKey = null != mapping && this.PerformAction(mapping.ActionCode);
+			e.IsInputKey = null != mapping;
+
+			if (e.IsInputKey)
+				this.PerformAction(mapping.ActionCode);
 		}
 
 		private ComboKeyActionMapping GetMapping(Keys keyData)
@@ -204,8 +212,10 @@ namespace Infragistics.Win.UltraWinGrid
 			base.OnMouseDown(e);
 			this.Focus();
 
-			if (MouseButtons.Left == e.Button)
+			if (MouseButtons.Left == e.Button && Keys.LButton != this.closingInput)
 				this.PerformAction(UltraComboAction.ToggleDropdown);
+
+			this.closingInput = Keys.None;
 		}
 
 		protected override void OnPaint(PaintEventArgs e)

@@ -27,7 +27,7 @@ namespace Infragistics.Win
 			host.Padding = Padding.Empty;
 			host.Size = content.Size;
 
-			ToolStripDropDown dropDown = new ToolStripDropDown();
+			ToolStripDropDown dropDown = new DropDownWindow();
 			dropDown.Padding = Padding.Empty;
 			dropDown.Items.Add(host);
 			dropDown.Closed += delegate
@@ -60,6 +60,18 @@ namespace Infragistics.Win
 		{
 			if (currentDropDown != null)
 				currentDropDown.Close(ToolStripDropDownCloseReason.CloseCalled);
+		}
+
+		/// <summary>
+		/// Under Mono a drop-down takes the form's keys while shown and gives them back only when it processes its Escape key: closed otherwise, it does so once the key or click that closed it has been handled.
+		/// </summary>
+		private sealed class DropDownWindow : ToolStripDropDown
+		{
+			protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
+			{
+				base.OnClosed(e);
+				this.BeginInvoke((MethodInvoker)delegate { this.ProcessDialogKey(Keys.Escape); });
+			}
 		}
 	}
 }
