@@ -121,9 +121,11 @@ namespace Tests
 			window().Close(ToolStripDropDownCloseReason.Keyboard);
 			Press(combo, Keys.Alt | Keys.Down);
 			Press(combo, Keys.F4);
+			Point pointer = Cursor.Position;
 			Cursor.Position = combo.PointToScreen(new Point(20, 10));
 			window().Close(ToolStripDropDownCloseReason.AppClicked);
 			click();
+			Cursor.Position = pointer;
 
 			Assert.False(combo.IsDroppedDown);
 			Assert.Equal("down up down up down up ", events);
