@@ -166,7 +166,7 @@ namespace Tests
 			Assert.False(args.CustomRowFiltersDialog.Visible);
 			Assert.Equal("12,2,5,30,7", Shown(grid));
 
-			// The user picks an operator and operand a row, adds a row, chooses Or and presses OK; a bad pattern keeps the dialog shown.
+			// The user picks an operator and operand a row, adds a row, chooses Or and presses OK, one filter change; a bad pattern keeps the dialog shown.
 			bool keptOpen = false;
 			grid.BeforeCustomRowFilterDialog += (s, e) =>
 			{
@@ -194,8 +194,11 @@ namespace Tests
 					};
 				};
 			};
+			int changes = 0;
+			grid.BeforeRowFilterChanged += (s, e) => changes++;
 			pickCustom();
 			Assert.True(keptOpen);
+			Assert.Equal(1, changes);
 			Assert.Equal("12,2,30", Shown(grid));
 			Assert.Equal(2, grid.DisplayLayout.Bands[0].ColumnFilters["Price"].FilterConditions.Count);
 		}

@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ClientSize = new Size( 322, top + 66 );
 		}
 
-		/// <summary>OK: the rows with an operand become the filter's conditions, joined as chosen, and the dialog closes; a pattern refused keeps it open at its box.</summary>
+		/// <summary>OK: the rows with an operand become the filter's conditions, joined as chosen, in one filter change, and the dialog closes; a pattern refused keeps it open at its box.</summary>
 		private void Apply( )
 		{
 			List<FilterCondition> conditions = new List<FilterCondition>( );
@@ -87,11 +87,10 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 
-			this.columnFilter.FilterConditions.Clear( );
-			this.columnFilter.LogicalOperator = (FilterLogicalOperator)this.logicalOperator.SelectedItem;
-
 			foreach ( FilterCondition condition in conditions )
-				this.columnFilter.FilterConditions.Add( condition );
+				condition.Initialize( this.columnFilter.FilterConditions );
+
+			this.columnFilter.Change( (FilterLogicalOperator)this.logicalOperator.SelectedItem, conditions );
 
 			this.DialogResult = DialogResult.OK;
 		}
