@@ -73,36 +73,25 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LabelFormulasReadATopRowsCellByIndexOrCriteria()
+		public void LabelFormulasReadATopRowsCellByIndexOrCriteriaAndFindTheRowAgainWhenTheRowsChange()
 		{
 			using (Form form = new Form())
 			using (UltraCalcManager manager = new UltraCalcManager())
 			{
 				UltraGrid grid = MakeGrid(form, manager);
-				Label second = FormulaLabel(form, manager, "[//grid(1)/Price]"), qtyTwo = FormulaLabel(form, manager, "[//grid(Qty=2)/Price]*10");
+				Label second = FormulaLabel(form, manager, "[//grid(1)/Price]"), qtyTwo = FormulaLabel(form, manager, "[//grid(Qty=2)/Price]*10"), fourth = FormulaLabel(form, manager, "[//grid(3)/Price]");
 
 				Assert.Equal("5", second.Text);
 				Assert.Equal("40", qtyTwo.Text);
+				Assert.StartsWith("#", fourth.Text);
 
 				grid.Rows[1].Cells["Price"].Value = 9m;
 				Assert.Equal("9", second.Text);
-			}
-		}
 
-		[Fact]
-		public void RowReferencesFindTheirRowAgainWhenTheCellsOrRowsChange()
-		{
-			using (Form form = new Form())
-			using (UltraCalcManager manager = new UltraCalcManager())
-			{
-				UltraGrid grid = MakeGrid(form, manager);
-				Label qtyTwo = FormulaLabel(form, manager, "[//grid(Qty=2)/Price]"), fourth = FormulaLabel(form, manager, "[//grid(3)/Price]");
-				Assert.Equal("4", qtyTwo.Text);
-				Assert.StartsWith("#", fourth.Text);
-
+				// The criteria pick another row as the cells change; the index, the row added.
 				grid.Rows[2].Cells["Qty"].Value = 7;
 				grid.Rows[0].Cells["Qty"].Value = 2;
-				Assert.Equal("2", qtyTwo.Text);
+				Assert.Equal("20", qtyTwo.Text);
 
 				((DataTable)grid.DataSource).Rows.Add(9m, 1);
 				Assert.Equal("9", fourth.Text);
