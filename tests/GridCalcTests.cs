@@ -99,29 +99,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void FormulaColumnAndItsSummaryFollowRowsAndItemsChangedInTheList()
-		{
-			using (Form form = new Form())
-			using (UltraCalcManager manager = new UltraCalcManager())
-			{
-				UltraGrid grid = MakeGrid(form, manager);
-				UltraGridBand band = grid.DisplayLayout.Bands[0];
-				band.Columns.Add("Total").Formula = "[Price]*[Qty]";
-				band.Summaries.Add("TotalSum", SummaryType.Sum, band.Columns["Total"]);
-				Label label = FormulaLabel(form, manager, "[//grid/TotalSum]");
-				DataTable table = (DataTable)grid.DataSource;
-
-				table.Rows.Add(3m, 3);
-				Assert.Equal("9", grid.Rows[3].Cells["Total"].Text);
-
-				table.Rows[2]["Price"] = 7m;
-				Assert.Equal("14", grid.Rows[2].Cells["Total"].Text);
-				Assert.Equal("34", label.Text);
-			}
-		}
-
-		[Fact]
-		public void RowRemovedFromTheListRecalculatesTheFormulasThatReadItsSummary()
+		public void FormulaColumnItsSummaryAndWhatReadsItFollowRowsAddedRemovedAndChangedInTheList()
 		{
 			using (Form form = new Form())
 			using (UltraCalcManager manager = new UltraCalcManager())
@@ -132,10 +110,18 @@ namespace Tests
 				band.Summaries.Add("TotalSum", SummaryType.Sum, band.Columns["Total"]);
 				band.Summaries.Add("Plus", SummaryType.Formula, band.Columns["Price"]).Formula = "[TotalSum]+1000";
 				Label label = FormulaLabel(form, manager, "[//grid/TotalSum]*2");
+				DataTable table = (DataTable)grid.DataSource;
 
-				((DataTable)grid.DataSource).Rows.RemoveAt(0);
-				Assert.Equal(1013m, System.Convert.ToDecimal(grid.Rows.SummaryValues["Plus"].Value));
-				Assert.Equal("26", label.Text);
+				table.Rows.Add(3m, 3);
+				Assert.Equal("9", grid.Rows[3].Cells["Total"].Text);
+
+				table.Rows[2]["Price"] = 7m;
+				Assert.Equal("14", grid.Rows[2].Cells["Total"].Text);
+				Assert.Equal("68", label.Text);
+
+				table.Rows.RemoveAt(0);
+				Assert.Equal(1028m, System.Convert.ToDecimal(grid.Rows.SummaryValues["Plus"].Value));
+				Assert.Equal("56", label.Text);
 			}
 		}
 
