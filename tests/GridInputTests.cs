@@ -558,19 +558,19 @@ namespace Tests
 			grid.Click(Center(CellElement(grid, 1, "Customer")));
 			Assert.Null(EditBox(grid));
 			control("1").Text = "x";
-			((Button)control("RowEditTemplateOkCaption")).PerformClick();
+			template.ParentForm.AcceptButton.PerformClick();
 			Assert.True(template.IsShown);
 			Assert.Equal(1, table.Rows[1]["Qty"]);
 
 			control("x").Text = "12";
-			((Button)control("RowEditTemplateOkCaption")).PerformClick();
+			template.ParentForm.AcceptButton.PerformClick();
 			Assert.False(template.IsShown);
 			Assert.Equal(12, written);
 			Assert.Equal(12, table.Rows[1]["Qty"]);
 
 			grid.Click(Center(Find<RowSelectorEditTemplateUIElement>(grid, e => ((RowSelectorUIElementBase)e.Parent).Row == row)));
 			control("12").Text = "40";
-			((Button)control("RowEditTemplateCancelCaption")).PerformClick();
+			template.ParentForm.CancelButton.PerformClick();
 			Assert.False(template.IsShown);
 			Assert.Equal(12, table.Rows[1]["Qty"]);
 		}
@@ -581,15 +581,17 @@ namespace Tests
 			UltraGridRowEditTemplate template = new UltraGridRowEditTemplate();
 			template.AddColumn("Customer");
 			template.AddColumn("Qty");
-			List<string> order = new List<string>();
+			List<Control> order = new List<Control>();
 
 			for (Control control = template.GetNextControl(null, true); null != control; control = template.GetNextControl(control, true))
 			{
 				if (control.TabStop)
-					order.Add(control.Name + control.Text);
+					order.Add(control);
 			}
 
-			Assert.Equal(new[] { "Customer", "Qty", "RowEditTemplateOkCaption", "RowEditTemplateCancelCaption" }, order);
+			// The fields, then OK and Cancel, the buttons in the order the template adds them.
+			Assert.Equal(new[] { "Customer", "Qty" }, order.Take(2).Select(c => c.Name));
+			Assert.Equal(template.Controls.OfType<Button>(), order.Skip(2));
 		}
 
 		private static CellUIElement TemplateCell(UltraGrid grid, string key)

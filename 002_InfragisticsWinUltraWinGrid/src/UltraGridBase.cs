@@ -583,6 +583,12 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.ExternalSummaryValue], value); }
 		}
 
+		public event EventHandler<ErrorEventArgs> Error
+		{
+			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.Error], value); }
+			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.Error], value); }
+		}
+
 		/// <summary>One boxed key per event id: the handler list tells keys apart by reference.</summary>
 		internal static readonly object[] EventKeys = new System.Collections.ArrayList(Enum.GetValues(typeof(GridEventIds))).ToArray();
 
@@ -593,12 +599,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if (null != handler)
 				handler.DynamicInvoke(this, e);
-		}
-
-		public event EventHandler<ErrorEventArgs> Error
-		{
-			add { this.Events.AddHandler(EventKeys[(int)GridEventIds.Error], value); }
-			remove { this.Events.RemoveHandler(EventKeys[(int)GridEventIds.Error], value); }
 		}
 
 		/// <summary>Raises Error with the data error's DataErrorInfo; unless a handler cancels it or the prompt is suppressed, shows its text.</summary>
