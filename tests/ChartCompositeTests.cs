@@ -124,6 +124,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnAreaAxisWhoseVisibleIsOffIsNotDrawnNorItsScrollBarButStillMapsItsLayer()
+		{
+			using (UltraChart chart = new UltraChart())
+			{
+				chart.Size = new Size(500, 400);
+				chart.ChartType = ChartType.Composite;
+				ChartArea area = new ChartArea();
+				chart.CompositeChart.ChartAreas.Add(area);
+				ChartLayerAppearance line = Layer(chart, area, ChartType.LineChart,
+					Axis(area, "x", AxisNumber.X_Axis, AxisDataType.String, 0, 0), Axis(area, "y", AxisNumber.Y_Axis, AxisDataType.Numeric, 0, 100), 10, 50, 90);
+				AxisItem y = area.Axes.Cast<AxisItem>().Last();
+				y.Visible = false;
+				y.ScrollScale.Visible = true;
+
+				chart.ChartCore.DrawChart();
+
+				Rectangle inner = area.InnerBounds;
+				Polyline polyline = chart.ChartCore.SceneGraph.OfType<Polyline>().Single(p => p.Layer == line.ChartLayer);
+				for (int i = 0; i < 3; i++)
+					Near(inner.Bottom - inner.Height * (10 + 40 * i) / 100, polyline.points[i].point.Y);
+				Assert.Equal(new[] { "p0", "p1", "p2" }, chart.ChartCore.SceneGraph.OfType<Text>().Select(t => t.text));
+				Assert.DoesNotContain(chart.ChartCore.SceneGraph.OfType<Primitive>(), p => p.Layer is Axis && ((Axis)p.Layer).AxisNumber == AxisNumber.Y_Axis);
+				Assert.DoesNotContain(chart.ChartCore.SceneGraph.OfType<Box>(), b => b.PE != null && b.PE.Fill == Color.DarkGray);
+			}
+		}
+
+		[Fact]
 		public void DraggingAnAreaAxisScrollBarScrollsThePartOfTheRangeShown()
 		{
 			using (ChartControlTests.MouseChart chart = new ChartControlTests.MouseChart())

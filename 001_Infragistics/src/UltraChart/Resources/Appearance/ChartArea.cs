@@ -1178,10 +1178,11 @@ namespace Infragistics.UltraChart.Resources.Appearance
 				// which is <= zero when Log axis is in use.
 				TwoDGridLayer.FixMinimumForLogAxis( thisAxis, axis );
 
-				// The axis shows the part of its range that its ScrollScale chooses, with the
-				// scroll bar along it when that is visible.
+				// The axis shows the part of its range that its ScrollScale chooses; a visible axis
+				// is drawn, with the scroll bar along it when that is visible.
 				ChartCore.ShowScrollScale (thisAxis);
-				core.FillAxis (thisAxis, bounds, scene);
+				if (axis.Visible)
+					core.FillAxis (thisAxis, bounds, scene);
 			} // foreach axis
 
 			// Each axis line is removed and re-added so it sits after the primitives that every
