@@ -339,6 +339,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AGridShownBeforeItIsBoundDrawsItsEmptyAreaAndItsRowsOnceBound()
+		{
+			Form form = new Form { ClientSize = new Size(400, 300) };
+			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
+			form.Controls.Add(grid);
+			form.Show();
+			Draw(grid).Dispose();
+
+			DataTable table = new DataTable("Orders");
+			table.Columns.Add("Customer");
+			table.Rows.Add("Cedar");
+			grid.SetDataBinding(table, null);
+			Assert.Equal(new[] { "Cedar" }, All<CellUIElement>(grid).ConvertAll(c => Text(c)));
+		}
+
+		[Fact]
 		public void ACardViewBandShowsItsRowsAsLabelledCardsSideBySide()
 		{
 			UltraGrid grid = ShownGrid();

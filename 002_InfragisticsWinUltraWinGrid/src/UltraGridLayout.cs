@@ -1184,7 +1184,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		internal UltraGridBand BandZero
 		{
-			get { return this.bands[0]; }
+			get { return this.bands.Count > 0 ? this.bands[0] : null; }
 		}
 
 		/// <summary>The rows of band 0.</summary>
