@@ -124,6 +124,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ADataMemberTheSourceLacksIsRefusedAndAGoodOneBindsAfterIt()
+		{
+			DataSet data = new DataSet();
+			data.Tables.Add(Products());
+
+			using (Form form = new Form())
+			{
+				UltraGrid grid = Bind(form, null);
+
+				Assert.Throws<ArgumentException>(() => grid.SetDataBinding(data, "NoSuchTable"));
+				grid.SetDataBinding(data, "Products");
+				Assert.Equal("coffee", grid.Rows[1].Cells["Name"].Value);
+			}
+		}
+
+		[Fact]
 		public void CellValueWritesTheSourceAndShowsItsChanges()
 		{
 			DataTable table = Products();

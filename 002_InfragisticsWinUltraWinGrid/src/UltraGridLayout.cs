@@ -1328,8 +1328,16 @@ namespace Infragistics.Win.UltraWinGrid {
 				return;
 
 			this.inListManagerUpdated = true;
-			BindingManagerBase bindingManager = null == this.grid ? null : this.grid.GetCurrencyManager(this.grid.DataMember);
-			this.inListManagerUpdated = false;
+			BindingManagerBase bindingManager;
+
+			try
+			{
+				bindingManager = null == this.grid ? null : this.grid.GetCurrencyManager(this.grid.DataMember);
+			}
+			finally
+			{
+				this.inListManagerUpdated = false;
+			}
 
 			UltraGridBand[] oldBands = this.bands.ToArray();
 
