@@ -355,6 +355,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DataBoundAnewWithOtherColumnsShowsThemAndKeepsTheUnboundColumns()
+		{
+			UltraGrid grid = ShownGrid(data => data.Tables.Add("Other").Columns.Add("Customer"));
+			DataSet data = (DataSet)grid.DataSource;
+			data.Tables["Other"].Rows.Add("Birch");
+			grid.DisplayLayout.Bands[0].Columns.Add("Note");
+
+			grid.SetDataBinding(data, "Other");
+			Assert.Equal(new[] { "Customer", "Note" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
+			Assert.Equal("Birch", Text(All<CellUIElement>(grid)[0]));
+			Draw(grid).Dispose();
+		}
+
+		[Fact]
 		public void ACardViewBandShowsItsRowsAsLabelledCardsSideBySide()
 		{
 			UltraGrid grid = ShownGrid();

@@ -681,6 +681,13 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == props)
 				return;
 
+			// Bound columns of properties the list lacks go; unbound columns stay.
+			for (int i = this.columns.Count - 1; i >= 0; i--)
+			{
+				if (this.columns[i].IsBound && null == props.Find(this.columns[i].Key, true))
+					this.columns.listInternal.RemoveAt(i);
+			}
+
 			foreach (PropertyDescriptor pd in props)
 			{
 				UltraGridColumn column = this.columns.Exists(pd.Name) ? this.columns[pd.Name] : this.columns.Add(pd.Name);
