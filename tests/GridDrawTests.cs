@@ -360,7 +360,10 @@ namespace Tests
 			UltraGrid grid = ShownGrid(data => data.Tables.Add("Other").Columns.Add("Customer"));
 			DataSet data = (DataSet)grid.DataSource;
 			data.Tables["Other"].Rows.Add("Birch");
-			grid.DisplayLayout.Bands[0].Columns.Add("Note");
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Columns.Add("Note");
+			band.SortedColumns.Add(band.Columns["Id"], true, true);
+			band.ColumnFilters["Id"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 0);
 
 			grid.SetDataBinding(data, "Other");
 			Assert.Equal(new[] { "Customer", "Note" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));

@@ -681,11 +681,17 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == props)
 				return;
 
-			// Bound columns of properties the list lacks go; unbound columns stay.
+			// Bound columns of properties the list lacks go, with their sort and filter; unbound columns stay.
 			for (int i = this.columns.Count - 1; i >= 0; i--)
 			{
-				if (this.columns[i].IsBound && null == props.Find(this.columns[i].Key, true))
+				UltraGridColumn column = this.columns[i];
+
+				if (column.IsBound && null == props.Find(column.Key, true))
+				{
 					this.columns.listInternal.RemoveAt(i);
+					this.SortedColumns.Remove(column);
+					this.ColumnFilters[column].FilterConditions.Clear();
+				}
 			}
 
 			foreach (PropertyDescriptor pd in props)
