@@ -339,6 +339,39 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AGridShownBeforeItIsBoundDrawsItsEmptyAreaAndItsRowsOnceBound()
+		{
+			Form form = new Form { ClientSize = new Size(400, 300) };
+			UltraGrid grid = new UltraGrid { Dock = DockStyle.Fill };
+			form.Controls.Add(grid);
+			form.Show();
+			Draw(grid).Dispose();
+
+			DataTable table = new DataTable("Orders");
+			table.Columns.Add("Customer");
+			table.Rows.Add("Cedar");
+			grid.SetDataBinding(table, null);
+			Assert.Equal(new[] { "Cedar" }, All<CellUIElement>(grid).ConvertAll(c => Text(c)));
+		}
+
+		[Fact]
+		public void DataBoundAnewWithOtherColumnsShowsThemAndKeepsTheUnboundColumns()
+		{
+			UltraGrid grid = ShownGrid(data => data.Tables.Add("Other").Columns.Add("Customer"));
+			DataSet data = (DataSet)grid.DataSource;
+			data.Tables["Other"].Rows.Add("Birch");
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Columns.Add("Note");
+			band.SortedColumns.Add(band.Columns["Id"], true, true);
+			band.ColumnFilters["Id"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 0);
+
+			grid.SetDataBinding(data, "Other");
+			Assert.Equal(new[] { "Customer", "Note" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
+			Assert.Equal("Birch", Text(All<CellUIElement>(grid)[0]));
+			Draw(grid).Dispose();
+		}
+
+		[Fact]
 		public void ACardViewBandShowsItsRowsAsLabelledCardsSideBySide()
 		{
 			UltraGrid grid = ShownGrid();

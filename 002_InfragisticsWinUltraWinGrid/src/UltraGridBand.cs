@@ -681,6 +681,19 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == props)
 				return;
 
+			// Bound columns of properties the list lacks go, with their sort and filter; unbound columns stay.
+			for (int i = this.columns.Count - 1; i >= 0; i--)
+			{
+				UltraGridColumn column = this.columns[i];
+
+				if (column.IsBound && null == props.Find(column.Key, true))
+				{
+					this.columns.listInternal.RemoveAt(i);
+					this.SortedColumns.Remove(column);
+					this.ColumnFilters[column].FilterConditions.Clear();
+				}
+			}
+
 			foreach (PropertyDescriptor pd in props)
 			{
 				UltraGridColumn column = this.columns.Exists(pd.Name) ? this.columns[pd.Name] : this.columns.Add(pd.Name);

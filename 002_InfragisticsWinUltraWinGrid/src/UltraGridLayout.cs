@@ -1184,7 +1184,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		internal UltraGridBand BandZero
 		{
-			get { return this.bands[0]; }
+			get { return this.bands.Count > 0 ? this.bands[0] : null; }
 		}
 
 		/// <summary>The rows of band 0.</summary>
@@ -1328,8 +1328,16 @@ namespace Infragistics.Win.UltraWinGrid {
 				return;
 
 			this.inListManagerUpdated = true;
-			BindingManagerBase bindingManager = null == this.grid ? null : this.grid.GetCurrencyManager(this.grid.DataMember);
-			this.inListManagerUpdated = false;
+			BindingManagerBase bindingManager;
+
+			try
+			{
+				bindingManager = null == this.grid ? null : this.grid.GetCurrencyManager(this.grid.DataMember);
+			}
+			finally
+			{
+				this.inListManagerUpdated = false;
+			}
 
 			UltraGridBand[] oldBands = this.bands.ToArray();
 
