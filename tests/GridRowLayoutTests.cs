@@ -111,7 +111,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AnOriginOrSpanSetOnAShownGridShowsOnTheNextPaint()
+		public void AnOriginSpanOrWeightSetOnAShownGridShowsOnTheNextPaint()
 		{
 			UltraGrid grid = BoundGrid();
 			UltraGridBand band = grid.DisplayLayout.Bands[0];
@@ -130,6 +130,12 @@ namespace Tests
 
 			Assert.Equal(new[] { cell("Name").Left, cell("Name").Bottom }, new[] { cell("Qty").Left, cell("Qty").Top });
 			Assert.Equal(cell("Qty").Bottom, cell("Note").Bottom);
+
+			// Weighted across, Note takes the room Qty left in the first row.
+			int width = cell("Note").Width;
+			band.Columns["Note"].RowLayoutColumnInfo.WeightX = 1;
+			cells = GridDrawTests.All(GridDrawTests.Painted(grid), new List<CellUIElement>()).FindAll(c => c.Row.Index == 0);
+			Assert.Equal(width + band.Columns["Qty"].Width, cell("Note").Width);
 		}
 
 		[Fact]

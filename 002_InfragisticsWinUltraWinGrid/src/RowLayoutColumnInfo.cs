@@ -76,9 +76,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public int SpanY { get { return this.spanY; } set { this.spanY = value; this.NotifyPropChange( PropertyIds.RowLayoutColumnInfo ); } }
 
-		public float WeightX { get { return this.weightX; } set { this.weightX = value; } }
+		public float WeightX { get { return this.weightX; } set { this.weightX = value; this.NotifyPropChange( PropertyIds.RowLayoutColumnInfo ); } }
 
-		public float WeightY { get { return this.weightY; } set { this.weightY = value; } }
+		public float WeightY { get { return this.weightY; } set { this.weightY = value; this.NotifyPropChange( PropertyIds.RowLayoutColumnInfo ); } }
 
 		public Size PreferredCellSize { get { return this.preferredCellSize; } set { this.preferredCellSize = value; } }
 
