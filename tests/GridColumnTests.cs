@@ -236,6 +236,12 @@ namespace Tests
 			Assert.Equal("Cheap", ((ValueList)copy.ValueList).ValueListItems[0].DisplayText);
 			Assert.Equal(System.Drawing.Color.Red, copy.CellAppearance.BackColor);
 			Assert.Equal(System.Drawing.Color.Blue, copy.Header.Appearance.ForeColor);
+
+			// A column whose one setting is its cells' appearance keeps that too.
+			Column(grid, "Name").CellAppearance.BackColor = System.Drawing.Color.Red;
+			formatter.Serialize(stream = new MemoryStream(), Column(grid, "Name"));
+			stream.Position = 0;
+			Assert.Equal(System.Drawing.Color.Red, ((UltraGridColumn)formatter.Deserialize(stream)).CellAppearance.BackColor);
 		}
 	}
 }

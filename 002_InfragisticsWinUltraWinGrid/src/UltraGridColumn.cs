@@ -1449,6 +1449,17 @@ namespace Infragistics.Win.UltraWinGrid
 				this.ValueList = source.ValueList;
 		}
 
+		/// <summary>Takes the cells' appearance from the saved holder, which the formatter has filled by now.</summary>
+		[OnDeserialized]
+		private void OnDeserialized( StreamingContext context )
+		{
+			AppearanceHolder saved = this.cellAppearanceHolder;
+			this.cellAppearanceHolder = null;
+
+			if ( null != saved )
+				this.CellAppearanceHolder.Appearance = saved.RootAppearance;
+		}
+
 		/// <summary>Takes the settings saved in info.</summary>
 		private void Deserialize( SerializationInfo info )
 		{
@@ -1534,7 +1545,8 @@ namespace Infragistics.Win.UltraWinGrid
 						this.mergedCellEvaluator = entry.Value;
 						break;
 					case "CellAppearanceHolder":
-						this.CellAppearanceHolder.Appearance = ((AppearanceHolder)entry.Value).RootAppearance;
+						// The formatter fills the saved holder after this; OnDeserialized takes its appearance.
+						this.cellAppearanceHolder = (AppearanceHolder)entry.Value;
 						break;
 					case "CellButtonAppearanceHolder":
 						this.cellButtonAppearanceHolder = entry.Value;
