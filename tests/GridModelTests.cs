@@ -219,13 +219,15 @@ namespace Tests
 				Assert.Equal(Color.Red, saved.Bands[0].Columns["Price"].Header.Appearance.ForeColor);
 				Assert.Null(layout.Clone(0).Bands[0].Columns["Price"].ValueList);
 
-				// The clone's appearances are its own; a copy puts its settings back on the grid's bands and columns.
+				// The clone's appearances are its own; a copy puts its settings back on the grid's bands and columns, defaults included.
 				layout.Override.RowAppearance.BackColor = Color.Red;
 				price.Header.Appearance.ForeColor = Color.Blue;
+				price.CellActivation = Activation.NoEdit;
 				layout.ViewStyleBand = ViewStyleBand.Vertical;
 				layout.CopyFrom(saved);
 				Assert.Equal(Color.Lime, layout.Override.RowAppearance.BackColor);
 				Assert.Equal(Color.Red, price.Header.Appearance.ForeColor);
+				Assert.Equal(Activation.AllowEdit, price.CellActivation);
 				Assert.Equal(ViewStyleBand.OutlookGroupBy, layout.ViewStyleBand);
 
 				// A saved and read-back override keeps its appearances.

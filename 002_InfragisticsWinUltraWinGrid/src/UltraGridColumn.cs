@@ -12,6 +12,7 @@ using System.Data;
 using System.Security.Permissions;
 using System.Diagnostics.CodeAnalysis;
 using System.ComponentModel.Design.Serialization;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
 
@@ -1422,31 +1423,41 @@ namespace Infragistics.Win.UltraWinGrid
 			this.Deserialize( info );
 		}
 
-		/// <summary>Takes the source's header and cells' appearance, the other settings that GetObjectData saves for it (a sub-object as a copy), and its value list where the categories hold ValueLists; the source's defaults reset only Hidden, HiddenWhenGroupBy, Width and Format.</summary>
+		/// <summary>Takes the source's header and cells' appearance, the other settings that GetObjectData saves for it (a sub-object as a copy), its defaults included, and its value list where the categories hold ValueLists.</summary>
 		internal void InitializeFrom( UltraGridColumn source, PropertyCategories propertyCategories )
+		{
+			// Each setting this column holds away from its default goes back to a new column's, as the source leaves out those it holds at theirs.
+			UltraGridColumn defaults = new UltraGridColumn( this.Key, this.band ), own = new UltraGridColumn( this.Key, this.band );
+			own.Deserialize( this.GetSettings( propertyCategories ) );
+
+			foreach ( FieldInfo field in typeof( UltraGridColumn ).GetFields( BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
+			{
+				if ( ! object.Equals( field.GetValue( own ), field.GetValue( defaults ) ) )
+					field.SetValue( this, field.GetValue( defaults ) );
+			}
+
+			this.Deserialize( source.GetSettings( propertyCategories ) );
+			this.Header.InitializeFrom( source.Header );
+			this.CellAppearance = (Appearance)Utils.Clone( null == source.cellAppearanceHolder ? null : source.cellAppearanceHolder.RootAppearance );
+
+			if ( 0 != ( propertyCategories & PropertyCategories.ValueLists ) )
+				this.ValueList = source.ValueList;
+		}
+
+		/// <summary>The settings GetObjectData saves for the categories but the value lists, without the header and the cells' appearance, a sub-object as a copy.</summary>
+		private SerializationInfo GetSettings( PropertyCategories propertyCategories )
 		{
 			SerializationInfo saved = new SerializationInfo( typeof( UltraGridColumn ), new FormatterConverter( ) );
 			SerializationInfo settings = new SerializationInfo( typeof( UltraGridColumn ), new FormatterConverter( ) );
-			( (ISerializable)source ).GetObjectData( saved, new StreamingContext( StreamingContextStates.Clone, propertyCategories & ~PropertyCategories.ValueLists ) );
+			( (ISerializable)this ).GetObjectData( saved, new StreamingContext( StreamingContextStates.Clone, propertyCategories & ~PropertyCategories.ValueLists ) );
 
-			// The header and the cells' appearance are taken whole below; other sub-objects are copied.
 			foreach ( SerializationEntry entry in saved )
 			{
 				if ( ! ( entry.Value is ColumnHeader || entry.Value is AppearanceHolder ) )
 					settings.AddValue( entry.Name, entry.Value is SubObjectBase ? Utils.Clone( entry.Value ) : entry.Value );
 			}
 
-			// The settings a user most often changes start from their defaults, as the source leaves out those it holds at theirs.
-			this.ResetHidden( );
-			this.ResetHiddenWhenGroupBy( );
-			this.ResetWidth( );
-			this.ResetFormat( );
-			this.Deserialize( settings );
-			this.Header.InitializeFrom( source.Header );
-			this.CellAppearance = (Appearance)Utils.Clone( null == source.cellAppearanceHolder ? null : source.cellAppearanceHolder.RootAppearance );
-
-			if ( 0 != ( propertyCategories & PropertyCategories.ValueLists ) )
-				this.ValueList = source.ValueList;
+			return settings;
 		}
 
 		/// <summary>Takes the cells' appearance from the saved holder, which the formatter has filled by now.</summary>
