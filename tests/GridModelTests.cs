@@ -239,8 +239,12 @@ namespace Tests
 				layout.Override.RowAppearance.BackColor = Color.Red;
 				price.Header.Appearance.ForeColor = Color.Blue;
 				price.CellActivation = Activation.NoEdit;
+				price.SortIndicator = SortIndicator.Descending;
 				layout.ViewStyleBand = ViewStyleBand.Vertical;
 				layout.CopyFrom(saved);
+				Assert.Equal(SortIndicator.None, price.SortIndicator);
+				Assert.Equal("tea", grid.Rows[0].Cells["Name"].Value);
+				Assert.Equal(0, layout.Bands[0].SortedColumns.Count);
 				Assert.Equal(Color.Lime, layout.Override.RowAppearance.BackColor);
 				Assert.Equal(Color.Red, price.Header.Appearance.ForeColor);
 				Assert.Equal(Activation.AllowEdit, price.CellActivation);

@@ -722,6 +722,14 @@ namespace Infragistics.Win.UltraWinGrid
 				else if (addColumns)
 					this.columns.Add(column.Key).InitializeFrom(column, propertyCategories);
 			}
+
+			// The rows sort and group by the columns the source's do.
+			this.SortedColumns.Clear();
+			foreach (UltraGridColumn column in source.SortedColumns)
+			{
+				if (this.columns.Exists(column.Key))
+					this.SortedColumns.Add(this.columns[column.Key], SortIndicator.Descending == column.SortIndicator, source.SortedColumns.IsGroupByColumn(column));
+			}
 		}
 
 		internal void BumpColumnsVersion()
