@@ -99,6 +99,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LabelFormulasReadingTheRowsFollowASortAndOtherDataBound()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
+				Label third = FormulaLabel(form, manager, "[//grid(2)/Qty]"), sum = FormulaLabel(form, manager, "[//grid/PriceSum]");
+
+				band.Columns["Price"].SortIndicator = SortIndicator.Descending;
+				Assert.Equal("3", third.Text);
+
+				DataTable other = ((DataTable)grid.DataSource).Clone();
+				other.Rows.Add(1m, 8);
+				grid.SetDataBinding(other, null);
+				Assert.Equal("1", sum.Text);
+			}
+		}
+
+		[Fact]
 		public void FormulaColumnItsSummaryAndWhatReadsItFollowRowsAddedRemovedAndChangedInTheList()
 		{
 			using (Form form = new Form())
@@ -126,7 +147,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void FormulaReadsAChildBandSummaryOverEachParentsRows()
+		public void FormulaReadsAChildBandSummaryOverEachParentsRowsAndLeavesOutARemovedParent()
 		{
 			DataSet data = new DataSet();
 			DataTable orders = data.Tables.Add("Orders");
@@ -137,9 +158,11 @@ namespace Tests
 			data.Relations.Add("OrderLines", orders.Columns["OrderID"], lines.Columns["OrderID"]);
 			orders.Rows.Add(1);
 			orders.Rows.Add(2);
+			orders.Rows.Add(3);
 			lines.Rows.Add(1, 2m);
 			lines.Rows.Add(1, 3m);
 			lines.Rows.Add(2, 7m);
+			lines.Rows.Add(3, 9m);
 
 			using (Form form = new Form())
 			using (UltraCalcManager manager = new UltraCalcManager())
@@ -152,10 +175,16 @@ namespace Tests
 				linesBand.Summaries.Add("LineSum", SummaryType.Sum, linesBand.Columns["Price"]);
 				Label label = FormulaLabel(form, manager, "median([//grid/LineSum])");
 
-				Assert.Equal("6", label.Text);
+				Assert.Equal("7", label.Text);
 
 				grid.Rows[1].ChildBands[0].Rows[0].Cells["Price"].Value = 1m;
-				Assert.Equal("3", label.Text);
+				Assert.Equal("5", label.Text);
+
+				// The removed order's lines go with it (a cascade delete), and its sum leaves the median.
+				grid.BeforeRowsDeleted += (s, e) => e.DisplayPromptMsg = false;
+				grid.Rows[1].Selected = true;
+				grid.DeleteSelectedRows();
+				Assert.Equal("7", label.Text);
 			}
 		}
 	}

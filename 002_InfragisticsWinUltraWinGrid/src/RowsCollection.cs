@@ -406,6 +406,13 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				foreach (UltraGridRow removed in oldRows)
 					removed.NotifyCalcManager(null, UltraWinCalcManager.ValueDirtiedAction.RowReferenceRemoved);
+
+				// The rows under the rows added or removed came or went with them.
+				foreach (UltraGridBand child in this.Layout.Bands)
+				{
+					if (child.IsDescendantOfBand(this.band))
+						child.NotifyCalcManager(false);
+				}
 			}
 		}
 

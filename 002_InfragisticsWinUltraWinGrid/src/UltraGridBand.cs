@@ -842,13 +842,33 @@ namespace Infragistics.Win.UltraWinGrid
 			this.SortRows();
 		}
 
-		/// <summary>Re-orders every rows collection of this band by the sorted columns.</summary>
+		/// <summary>Re-orders every rows collection of this band by the sorted columns, and recalculates what reads them.</summary>
 		internal void SortRows()
 		{
 			if (null != this.layout && this.layout.HasRows)
+			{
 				this.layout.Rows.SortBand(this);
+				this.NotifyCalcManager(true);
+			}
 
 			this.NotifyPropChange(PropertyIds.SortedColumns);
+		}
+
+		/// <summary>Has the grid's calc manager recalculate what reads the band's rows, once they are sorted or made anew.</summary>
+		internal void NotifyCalcManager(bool sorted)
+		{
+			Infragistics.Win.CalcEngine.IUltraCalcManager manager = null == this.layout || null == this.layout.Grid ? null : this.layout.Grid.CalcManager;
+
+			if (null == manager)
+				return;
+
+			foreach (UltraGridColumn column in this.Columns)
+			{
+				if (sorted)
+					manager.RowsCollectionReferenceSorted(column.FormulaHolder.Reference);
+				else
+					manager.RowsCollectionReferenceResynched(column.FormulaHolder.Reference);
+			}
 		}
 
 		#endregion // Sorting

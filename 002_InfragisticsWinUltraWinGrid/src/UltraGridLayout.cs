@@ -1320,7 +1320,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			get { return null != this.overrideObj; }
 		}
 
-		/// <summary>Rebuilds the bands and rows from the grid's data source (bands of the same keys are kept).</summary>
+		/// <summary>Rebuilds the bands and rows from the grid's data source (bands of the same keys are kept), and recalculates what reads the rows.</summary>
 		internal void ListManagerUpdated()
 		{
 			// Fetching the currency manager can give the grid its binding context, which binds again: that one is enough.
@@ -1341,6 +1341,9 @@ namespace Infragistics.Win.UltraWinGrid {
 				bool bandCreated;
 				UltraGridBand band = this.bands.InternalAdd(null, null, oldBands, out bandCreated);
 				band.InitListManager(bindingManager, this.grid.DataMember, oldBands);
+
+				foreach (UltraGridBand each in this.bands)
+					each.NotifyCalcManager(false);
 			}
 
 			this.BumpGrandVerifyVersion();
