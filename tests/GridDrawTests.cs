@@ -574,6 +574,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AHeadersImageTakesTheSideItsImageHAlignSays()
+		{
+			UltraGrid grid = ShownGrid();
+			Bitmap red = new Bitmap(16, 16);
+			using (Graphics g = Graphics.FromImage(red))
+				g.Clear(Color.Red);
+			UltraGridColumn customer = grid.DisplayLayout.Bands[0].Columns["Customer"];
+			customer.Header.Appearance.Image = red;
+			customer.Header.Appearance.ImageHAlign = HAlign.Right;
+
+			Rectangle header = All(Painted(grid), new List<HeaderUIElement>()).Find(h => "Customer" == Text(h)).Rect;
+			using (Bitmap bitmap = Draw(grid))
+			{
+				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(header.Right - 6, header.Top + header.Height / 2).ToArgb());
+				Assert.NotEqual(Color.Red.ToArgb(), bitmap.GetPixel(header.Left + 6, header.Top + header.Height / 2).ToArgb());
+			}
+		}
+
+		[Fact]
 		public void TheActiveCellIsFramedAtTheOverridesThicknessInTheActiveCellAppearancesBorderColour()
 		{
 			UltraGrid grid = ShownGrid();

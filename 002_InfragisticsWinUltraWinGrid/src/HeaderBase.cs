@@ -211,10 +211,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.appearanceHolder ?? ( this.appearanceHolder = new AppearanceHolder( ( sender, e ) => this.NotifyPropChange( PropertyIds.Appearance, e.ChangeInfo ) ) ); }
 		}
 
-		/// <summary>The header's font and image.</summary>
+		/// <summary>The header's font and image with its side.</summary>
 		internal void ResolveAppearance( ref AppearanceData appData )
 		{
-			this.ResolveAppearance( ref appData, AppearancePropFlags.FontRender | AppearancePropFlags.Image );
+			this.ResolveAppearance( ref appData, AppearancePropFlags.FontRender | AppearancePropFlags.Image | AppearancePropFlags.ImageHAlign );
 		}
 
 		internal bool AllowSwapping
