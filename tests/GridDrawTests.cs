@@ -631,7 +631,7 @@ namespace Tests
 			Rectangle area = All(row, new List<RowCellAreaUIElement>())[0].Rect;
 			CellUIElement cell = All(row, new List<CellUIElement>())[0];
 			Assert.Equal(new Point(area.Left + 2 + 3, row.Rect.Top + 2 + 3), cell.Rect.Location);
-			Assert.Equal(row.Rect.Bottom - 3, cell.Rect.Bottom);
+			Assert.Equal(row.Rect.Bottom - 2 - 3, cell.Rect.Bottom);
 			Assert.Equal(new Size(4, 4), All(cell, new List<TextUIElement>())[0].Padding);
 			Assert.True(cell.RectInsideBorders.Height - 2 * 4 >= grid.Font.Height, "the row grows to fit the padded text");
 
@@ -658,6 +658,25 @@ namespace Tests
 				Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(cell.Left, cell.Top + cell.Height / 2).ToArgb());
 				Assert.Equal(SystemColors.ControlLightLight.ToArgb(), bitmap.GetPixel(area.Left + 30, area.Top + 1).ToArgb());
 				Assert.Equal(SystemColors.ControlDarkDark.ToArgb(), bitmap.GetPixel(area.Right - 1, area.Top + area.Height / 2).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void ARowsDashedBorderShowsOnEachSideOfItsCellsAndBetweenRowsAsOneLine()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.DisplayLayout.Override.BorderStyleCell = UIElementBorderStyle.None;
+			grid.DisplayLayout.Override.BorderStyleRow = UIElementBorderStyle.Dashed;
+
+			Rectangle area = All(Painted(grid), new List<RowCellAreaUIElement>())[0].Rect;
+			int window = SystemColors.Window.ToArgb();
+			using (Bitmap bitmap = Draw(grid))
+			{
+				for (int x = area.Left; x < area.Right; x++)
+					Assert.NotEqual(window, bitmap.GetPixel(x, area.Bottom - 1).ToArgb());
+				for (int y = area.Top + 1; y < area.Bottom; y++)
+					Assert.NotEqual(window, bitmap.GetPixel(area.Left, y).ToArgb());
+				Assert.Equal(window, bitmap.GetPixel(area.Left + 30, area.Bottom).ToArgb());
 			}
 		}
 

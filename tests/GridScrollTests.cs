@@ -281,12 +281,12 @@ namespace Tests
 				Func<string, UIElement> header = key => main.GetDescendant(typeof(HeaderUIElement), band.Columns[key].Header);
 				Func<string, UIElement> pin = key => header(key).GetDescendant(typeof(FixedHeaderIndicatorUIElement));
 
-				// C3 shows first, after the row selectors, and C7 at the right of the region; scrolled, both stay while C0 moves left.
-				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
+				// C3 shows first, after the row selectors and the row's border, and C7 at the right of the region; scrolled, both stay while C0 moves left.
+				Assert.Equal(band.RowSelectorExtent + 1, cell("C3").X);
 				Assert.Equal(csr.ClippedExtent, header("C7").Rect.Right);
 				int c0 = cell("C0").X, c7 = cell("C7").X;
 				csr.Position = 60;
-				Assert.Equal(band.RowSelectorExtent, cell("C3").X);
+				Assert.Equal(band.RowSelectorExtent + 1, cell("C3").X);
 				Assert.Equal(csr.ClippedExtent, header("C7").Rect.Right);
 				Assert.Equal(c7, cell("C7").X);
 				Assert.Equal(c0 - 60, cell("C0").X);
@@ -298,7 +298,7 @@ namespace Tests
 				Assert.Equal(cell("C2").Right, cell("C3").X);
 				Click(grid, new Point(pin("C0").Rect.X + 6, pin("C0").Rect.Y + 8));
 				Assert.True(band.Columns["C0"].Header.Fixed);
-				Assert.Equal(band.RowSelectorExtent, cell("C0").X);
+				Assert.Equal(band.RowSelectorExtent + 1, cell("C0").X);
 			}
 		}
 

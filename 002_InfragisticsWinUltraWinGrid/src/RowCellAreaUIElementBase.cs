@@ -34,6 +34,8 @@ namespace Infragistics.Win.UltraWinGrid
 			UIElementsCollection oldElems = new UIElementsCollection( this.ChildElements.Count );
 			ColScrollRegion csr = (ColScrollRegion)this.GetContext( typeof( ColScrollRegion ), true );
 			int top = 0;
+			// A row that leaves out its top border lies on the border line above it, where its cells' slice starts.
+			int sharedLine = 0 == ( this.BorderSides & Border3DSide.Top ) ? 1 : 0;
 
 			oldElems.AddRange( this.ChildElements );
 			this.ChildElements.Clear( );
@@ -63,7 +65,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( card )
 					cell.Rect = new Rectangle( this.Rect.Left, this.Rect.Top + top, this.Rect.Width, row.Band.RowHeightResolved );
 				else if ( null == dims )
-					cell.Rect = GetCellRect( header.Column, row, new Rectangle( left, this.Rect.Top, header.Column.Width, this.Rect.Height ) );
+					cell.Rect = GetCellRect( header.Column, row, new Rectangle( left, this.Rect.Top - sharedLine, header.Column.Width, this.Rect.Height + sharedLine ) );
 				else if ( dims.TryGetValue( header.Column, out itemRect ) )
 					cell.Rect = new Rectangle( this.Rect.Left + itemRect.X, this.Rect.Top + itemRect.Y, itemRect.Width, itemRect.Height );
 				else

@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>The default height of the band's rows: 20, or more where a cell's text with its border, padding and spacing (under the row's top border) needs it; in row layout, the height its cells prefer.</summary>
+		/// <summary>The default height of the band's rows: 20, or more where a cell's text with its border, padding and spacing (inside the row's borders; a top border that merges lies on the line above) needs it; in row layout, the height its cells prefer.</summary>
 		internal int RowHeightResolved
 		{
 			get
@@ -587,9 +587,11 @@ namespace Infragistics.Win.UltraWinGrid
 					return this.RowLayoutPreferredHeight;
 
 				int height = 20;
+				UIElementBorderStyle border = this.BorderStyleRowResolved;
+				int borders = (this.layout.CanMergeAdjacentBorders(border) ? 1 : 2) * this.layout.GetBorderThickness(border);
 
 				foreach (HeaderBase header in this.OrderedColumnHeaders)
-					height = Math.Max(height, header.Column.CellSizeDefault.Height + this.layout.GetBorderThickness(this.BorderStyleRowResolved));
+					height = Math.Max(height, header.Column.CellSizeDefault.Height + borders);
 
 				return height;
 			}

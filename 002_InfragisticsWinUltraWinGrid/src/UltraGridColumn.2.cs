@@ -149,8 +149,8 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Shrinks a cell rectangle so it does not draw over the row's border. The top edge is
-		/// always trimmed; the left edge is trimmed only on the first item and the right edge only
+		/// Shrinks a cell rectangle so it does not draw over the row's border. The top and bottom
+		/// edges are always trimmed; the left edge only on the first item and the right edge only
 		/// on the last.
 		/// </summary>
 		internal void AdjustForRowBorders( ref Rectangle rect )
@@ -173,10 +173,9 @@ namespace Infragistics.Win.UltraWinGrid
 			int vBorderSize = Math.Max( 0, Math.Min( border3DSize, vBorder ) );
 			int hBorderSize = Math.Max( 0, Math.Min( border3DSize, hBorder ) );
 
-			// Only the top is moved down; the bottom border is not taken off the height here.
 			rect.Offset( 0, vBorderSize );
 
-			rect.Height = rect.Height - vBorderSize;
+			rect.Height = rect.Height - 2 * vBorderSize;
 
 			// When the rectangle is too narrow for any horizontal inset, the left and right edges
 			// are left alone.
@@ -185,14 +184,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( this.FirstItem )
 			{
-				// The left border is skipped when adjacent borders merge and a row selector is
-				// present, since the selector's border already sits on that edge.
-				if ( !this.Layout.CanMergeAdjacentBorders( this.band.BorderStyleRowResolved ) ||
-					this.band.RowSelectorExtent < 1 )
-				{
-					rect.X		 = rect.X + hBorderSize;
-					rect.Width	 = rect.Width - hBorderSize;
-				}
+				rect.X		 = rect.X + hBorderSize;
+				rect.Width	 = rect.Width - hBorderSize;
 			}
 
 			if ( this.LastItem )
