@@ -55,7 +55,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LabelFormulaReadsTheGridsSumSummary()
+		public void LabelFormulasReadTheGridsSumSummaryAndARowFollowingASortAndOtherDataBound()
 		{
 			using (Form form = new Form())
 			using (UltraCalcManager manager = new UltraCalcManager())
@@ -63,12 +63,20 @@ namespace Tests
 				UltraGrid grid = MakeGrid(form, manager);
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
 				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
-				Label label = FormulaLabel(form, manager, "[//grid/PriceSum]");
+				Label label = FormulaLabel(form, manager, "[//grid/PriceSum]"), third = FormulaLabel(form, manager, "[//grid(2)/Qty]");
 
 				Assert.Equal("11", label.Text);
 
 				grid.Rows[0].Cells["Price"].Value = 10m;
 				Assert.Equal("19", label.Text);
+
+				band.Columns["Price"].SortIndicator = SortIndicator.Ascending;
+				Assert.Equal("3", third.Text);
+
+				DataTable other = ((DataTable)grid.DataSource).Clone();
+				other.Rows.Add(1m, 8);
+				grid.SetDataBinding(other, null);
+				Assert.Equal("1", label.Text);
 			}
 		}
 
@@ -95,27 +103,6 @@ namespace Tests
 
 				((DataTable)grid.DataSource).Rows.Add(9m, 1);
 				Assert.Equal("9", fourth.Text);
-			}
-		}
-
-		[Fact]
-		public void LabelFormulasReadingTheRowsFollowASortAndOtherDataBound()
-		{
-			using (Form form = new Form())
-			using (UltraCalcManager manager = new UltraCalcManager())
-			{
-				UltraGrid grid = MakeGrid(form, manager);
-				UltraGridBand band = grid.DisplayLayout.Bands[0];
-				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
-				Label third = FormulaLabel(form, manager, "[//grid(2)/Qty]"), sum = FormulaLabel(form, manager, "[//grid/PriceSum]");
-
-				band.Columns["Price"].SortIndicator = SortIndicator.Descending;
-				Assert.Equal("3", third.Text);
-
-				DataTable other = ((DataTable)grid.DataSource).Clone();
-				other.Rows.Add(1m, 8);
-				grid.SetDataBinding(other, null);
-				Assert.Equal("1", sum.Text);
 			}
 		}
 
