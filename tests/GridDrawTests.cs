@@ -366,6 +366,7 @@ namespace Tests
 			band.ColumnFilters["Id"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 0);
 
 			grid.SetDataBinding(data, "Other");
+			Assert.Equal("Other", band.Key);
 			Assert.Equal(new[] { "Customer", "Note" }, All<HeaderUIElement>(grid).ConvertAll(h => Text(h)));
 			Assert.Equal("Birch", Text(All<CellUIElement>(grid)[0]));
 			Draw(grid).Dispose();

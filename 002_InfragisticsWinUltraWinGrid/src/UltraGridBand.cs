@@ -658,7 +658,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				props = bindingManager.GetItemProperties();
 
-				if (null == this.parentBand && this.Key.Length == 0)
+				if (null == this.parentBand)
 				{
 					IList list = ((CurrencyManager)bindingManager).List;
 					this.Key = list is ITypedList ? ((ITypedList)list).GetListName(null) : ListBindingHelper.GetListName(list, null);
