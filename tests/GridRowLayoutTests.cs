@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
@@ -136,6 +138,85 @@ namespace Tests
 			band.Columns["Note"].RowLayoutColumnInfo.WeightX = 1;
 			cells = GridDrawTests.All(GridDrawTests.Painted(grid), new List<CellUIElement>()).FindAll(c => c.Row.Index == 0);
 			Assert.Equal(width + band.Columns["Qty"].Width, cell("Note").Width);
+		}
+
+		[Fact]
+		public void AWeightInHeightLeavesRowsAtTheirCellsHeightAndSharesOutOnlyTheRoomBeyond()
+		{
+			UltraGrid grid = BoundGrid();
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			foreach (UltraGridColumn column in band.Columns)
+				Place(column, column.Index % 2, column.Index / 2, 1);
+			band.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
+			grid.FindForm().Show();
+			int height = grid.Rows[0].Height;
+			Func<string, Rectangle> header = key => GridDrawTests.All<HeaderUIElement>(grid).Find(h => h.Header.Column.Key == key).Rect;
+			int headerHeight = header("Note").Height;
+
+			band.Columns["Note"].RowLayoutColumnInfo.WeightY = 1;
+			Assert.Equal(height, grid.Rows[0].Height);
+			Assert.Equal(headerHeight, header("Note").Height);
+			Assert.Equal(3, GridDrawTests.All(GridDrawTests.Painted(grid), new List<RowUIElement>()).Count);
+
+			// A taller row gives its extra room to the weighted second line of cells.
+			grid.Rows[0].Height = height + 20;
+			List<CellUIElement> cells = GridDrawTests.All(GridDrawTests.Painted(grid), new List<CellUIElement>()).FindAll(c => c.Row.Index == 0);
+			Assert.Equal(cells.Find(c => c.Column.Key == "Name").Rect.Height + 20, cells.Find(c => c.Column.Key == "Note").Rect.Height);
+		}
+
+		[Fact]
+		public void ACopiedOrReadBackRowLayoutStillMovesItsColumnOnAChange()
+		{
+			UltraGrid source = BoundGrid(), grid = BoundGrid();
+			foreach (UltraGridColumn column in source.DisplayLayout.Bands[0].Columns)
+				Place(column, column.Index % 2, column.Index / 2, 1);
+			source.DisplayLayout.Bands[0].RowLayoutStyle = RowLayoutStyle.ColumnLayout;
+			grid.DisplayLayout.CopyFrom(source.DisplayLayout, PropertyCategories.All);
+			grid.FindForm().Show();
+			GridDrawTests.Painted(grid);
+			UltraGridColumn qty = grid.DisplayLayout.Bands[0].Columns["Qty"];
+			List<CellUIElement> cells = null;
+			Func<string, Rectangle> cell = key => cells.Find(c => c.Row.Index == 0 && c.Column.Key == key).Rect;
+
+			qty.RowLayoutColumnInfo.WeightX = 1;
+			cells = GridDrawTests.All(GridDrawTests.Painted(grid), new List<CellUIElement>());
+			Assert.True(cell("Qty").Width > grid.DisplayLayout.Bands[0].Columns["Price"].Width);
+			qty.RowLayoutColumnInfo.OriginX = 2;
+			cells = GridDrawTests.All(GridDrawTests.Painted(grid), new List<CellUIElement>());
+			Assert.Equal(cell("Price").Right, cell("Qty").Left);
+
+			// A read-back column hears its row layout info's changes.
+			BinaryFormatter formatter = new BinaryFormatter();
+			MemoryStream stream = new MemoryStream();
+			formatter.Serialize(stream, qty);
+			stream.Position = 0;
+			UltraGridColumn copy = (UltraGridColumn)formatter.Deserialize(stream);
+			int changes = 0;
+			copy.SubObjectPropChanged += (s, e) => changes++;
+			copy.RowLayoutColumnInfo.OriginX = 0;
+			Assert.Same(copy, copy.RowLayoutColumnInfo.Column);
+			Assert.Equal(1, changes);
+		}
+
+		[Fact]
+		public void ACopyOfAClonedLayoutKeepsTheColumnsWeights()
+		{
+			UltraGrid source = BoundGrid(), grid = BoundGrid();
+			UltraGridBand band = source.DisplayLayout.Bands[0];
+			foreach (string key in new[] { "Name", "Price", "Note" })
+				Place(band.Columns[key], band.Columns[key].Index % 2, band.Columns[key].Index / 2, 1);
+			band.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
+			// Qty holds only weights: it follows Note over two cells across and takes the room left beside Price.
+			band.Columns["Qty"].RowLayoutColumnInfo.WeightX = 1;
+			band.Columns["Qty"].RowLayoutColumnInfo.WeightY = 0.5f;
+			grid.DisplayLayout.CopyFrom(source.DisplayLayout.Clone());
+			source.FindForm().Show();
+			grid.FindForm().Show();
+			Func<UltraGrid, Rectangle> qty = g => GridDrawTests.All<CellUIElement>(g).Find(c => c.Row.Index == 0 && c.Column.Key == "Qty").Rect;
+
+			Assert.True(qty(source).Width > band.Columns["Price"].Width);
+			Assert.Equal(qty(source), qty(grid));
+			Assert.Equal(0.5f, grid.DisplayLayout.Bands[0].Columns["Qty"].RowLayoutColumnInfo.WeightY);
 		}
 
 		[Fact]

@@ -42,6 +42,12 @@ namespace Infragistics.Win.UltraWinGrid
 					case "SpanY":
 						this.spanY = (int)Utils.DeserializeProperty( entry, typeof( int ), this.spanY );
 						break;
+					case "WeightX":
+						this.weightX = (float)Utils.DeserializeProperty( entry, typeof( float ), this.weightX );
+						break;
+					case "WeightY":
+						this.weightY = (float)Utils.DeserializeProperty( entry, typeof( float ), this.weightY );
+						break;
 					case "PreferredCellSize":
 						this.preferredCellSize = (Size)entry.Value;
 						break;
@@ -58,13 +64,15 @@ namespace Infragistics.Win.UltraWinGrid
 			Utils.SerializeProperty( info, "OriginY", this.originY );
 			Utils.SerializeProperty( info, "SpanX", this.spanX );
 			Utils.SerializeProperty( info, "SpanY", this.spanY );
+			Utils.SerializeProperty( info, "WeightX", this.weightX );
+			Utils.SerializeProperty( info, "WeightY", this.weightY );
 			Utils.SerializeProperty( info, "PreferredCellSize", this.preferredCellSize );
 			Utils.SerializeProperty( info, "PreferredLabelSize", this.preferredLabelSize );
 		}
 
 		internal bool ShouldSerialize( )
 		{
-			return this.originX >= 0 || this.originY >= 0 || 2 != this.spanX || 2 != this.spanY
+			return this.originX >= 0 || this.originY >= 0 || 2 != this.spanX || 2 != this.spanY || 0 != this.weightX || 0 != this.weightY
 				|| ! this.preferredCellSize.IsEmpty || ! this.preferredLabelSize.IsEmpty;
 		}
 

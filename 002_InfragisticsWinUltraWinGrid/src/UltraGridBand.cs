@@ -351,7 +351,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 1; }
 		}
 
-		/// <summary>The height of the row layout at its cells' preferred sizes (laid out in ample room; rows weighted in height take the room).</summary>
+		/// <summary>The height of the row layout at its cells' preferred sizes; weights share out only room beyond it.</summary>
 		internal int RowLayoutPreferredHeight
 		{
 			get { return PreferredHeight(this.LayoutManager); }
@@ -360,7 +360,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private static int PreferredHeight(Infragistics.Win.Layout.GridBagLayoutManager manager)
 		{
 			int height = 0;
-			foreach (Rectangle rect in manager.GetLayoutItemDimensions(new LayoutContainerCalcSize(new Size(short.MaxValue, short.MaxValue)), null).Values)
+			foreach (Rectangle rect in manager.GetLayoutItemDimensions(new LayoutContainerCalcSize(new Size(-1, -1)), null).Values)
 				height = Math.Max(height, rect.Bottom);
 
 			return height;

@@ -1536,6 +1536,8 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case "RowLayoutColumnInfo":
 						this.rowLayoutColumnInfo = (RowLayoutColumnInfo)Utils.DeserializeObjectProperty( entry );
+						this.rowLayoutColumnInfo.Column = this;
+						this.rowLayoutColumnInfo.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 					case "XsdSuppliedConstraints":
 						this.xsdSuppliedConstraints = (XsdConstraintFlags)Utils.DeserializeProperty( entry, typeof( XsdConstraintFlags ), this.xsdSuppliedConstraints );
