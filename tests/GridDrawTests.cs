@@ -714,6 +714,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ARowsBorderTakesTheRowAppearancesColourAndEverySecondRowTheAlternateOnes()
+		{
+			UltraGrid grid = ShownGrid();
+			UltraGridOverride look = grid.DisplayLayout.Override;
+			look.BorderStyleCell = UIElementBorderStyle.None;
+			look.BorderStyleRow = UIElementBorderStyle.Solid;
+			look.RowAppearance.BorderColor = Color.Red;
+			look.RowAlternateAppearance.BorderColor = Color.Blue;
+
+			List<RowCellAreaUIElement> areas = All(Painted(grid), new List<RowCellAreaUIElement>());
+			using (Bitmap bitmap = Draw(grid))
+			{
+				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(areas[0].Rect.Left, areas[0].Rect.Top + areas[0].Rect.Height / 2).ToArgb());
+				Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(areas[1].Rect.Right - 1, areas[1].Rect.Top + areas[1].Rect.Height / 2).ToArgb());
+			}
+		}
+
+		[Fact]
 		public void TheSelectionOverlayIsDrawnOverTheSelectedRow()
 		{
 			UltraGrid grid = ShownGrid();

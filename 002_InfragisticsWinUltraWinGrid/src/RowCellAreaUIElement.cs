@@ -9,6 +9,13 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		/// <summary>The row's look, in which it draws the row's border around the cells, over the rows area's.</summary>
+		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			this.Row.ResolveAppearance( ref appearance, ref requestedProps );
+			base.InitAppearance( ref appearance, ref requestedProps );
+		}
+
 		protected override CellUIElementBase CreateCellUIElement( UIElementsCollection oldElems )
 		{
 			UIElement element = UIElement.ExtractExistingElement( (ArrayList)oldElems, typeof( CellUIElement ), true );

@@ -2529,7 +2529,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Appearance holders
 
-		/// <summary>The look of the column's cells in no particular state: the column's CellAppearance, the override's, the rows' (unless context.IsCellOnly), then the layout's.</summary>
+		/// <summary>The look of the column's cells in no particular state: the column's CellAppearance, the override's, its row's (unless context.IsCellOnly), then the layout's.</summary>
 		internal void ResolveAppearance( ref AppearanceData appData, ref ResolveAppearanceContext context )
 		{
 			if ( null != this.cellAppearanceHolder && this.cellAppearanceHolder.HasAppearance )
@@ -2540,13 +2540,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 			UltraGridOverride.ResolveAppearance( this.band, PropertyIds.CellAppearance, ref appData, ref context.UnresolvedProps );
 
-			if ( ! context.IsCellOnly )
-			{
-				if ( null != context.Row && context.Row.IsAlternate )
-					UltraGridOverride.ResolveAppearance( this.band, PropertyIds.RowAlternateAppearance, ref appData, ref context.UnresolvedProps );
-
-				UltraGridOverride.ResolveAppearance( this.band, PropertyIds.RowAppearance, ref appData, ref context.UnresolvedProps );
-			}
+			if ( ! context.IsCellOnly && null != context.Row )
+				context.Row.ResolveAppearance( ref appData, ref context.UnresolvedProps );
 
 			this.band.Layout.ResolveAppearance( ref appData, ref context.UnresolvedProps, false );
 		}

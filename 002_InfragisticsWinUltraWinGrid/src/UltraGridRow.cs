@@ -725,6 +725,15 @@ namespace Infragistics.Win.UltraWinGrid
 			flags = context.UnresolvedProps;
 		}
 
+		/// <summary>The row's look: the override's RowAlternateAppearance on every second row, then its RowAppearance.</summary>
+		internal void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags flags)
+		{
+			if (this.IsAlternate)
+				UltraGridOverride.ResolveAppearance(this.band, PropertyIds.RowAlternateAppearance, ref appData, ref flags);
+
+			UltraGridOverride.ResolveAppearance(this.band, PropertyIds.RowAppearance, ref appData, ref flags);
+		}
+
 		internal int HeightInsideRowBorders
 		{
 			get { return Math.Max(0, this.Height - 2 * this.Layout.GetBorderThickness(this.band.BorderStyleRowResolved)); }
