@@ -714,6 +714,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheFirstRowWithNoHeadersAboveDrawsItsOwnTopLineItsCellsBelowIt()
+		{
+			UltraGrid grid = ShownGrid();
+			grid.DisplayLayout.Override.BorderStyleCell = UIElementBorderStyle.None;
+			grid.DisplayLayout.Override.BorderStyleRow = UIElementBorderStyle.Dashed;
+			grid.DisplayLayout.Override.HeaderPlacement = HeaderPlacement.FixedOnBottom;
+
+			List<RowCellAreaUIElement> areas = All(Painted(grid), new List<RowCellAreaUIElement>());
+			Assert.Equal(All<RowColRegionIntersectionUIElement>(grid)[0].Rect.Top, areas[0].Rect.Top);
+			Assert.Equal(areas[0].Rect.Top + 1, All(areas[0], new List<CellUIElement>())[0].Rect.Top);
+			using (Bitmap bitmap = Draw(grid))
+			{
+				for (int x = areas[0].Rect.Left; x < areas[0].Rect.Right; x++)
+					Assert.NotEqual(SystemColors.Window.ToArgb(), bitmap.GetPixel(x, areas[0].Rect.Top).ToArgb());
+			}
+
+			// The second row still shares the first one's bottom line.
+			Assert.Equal(areas[1].Rect.Top, All(areas[1], new List<CellUIElement>())[0].Rect.Top);
+		}
+
+		[Fact]
 		public void ARowsBorderTakesTheRowAppearancesColourAndEverySecondRowTheAlternateOnes()
 		{
 			UltraGrid grid = ShownGrid();

@@ -138,10 +138,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return new System.Drawing.Rectangle(x, this.GetTopInClient() + this.HeaderHeight, width, this.RowHeight);
 		}
 
-		/// <summary>True when the band's row borders merge, so the row leaves out its top border, which would double the bottom border of the row or headers above it.</summary>
+		/// <summary>True when the band's row borders merge and the row starts below the region's top, under the bottom border of a row or headers, so the row leaves out its top border, which would double that one.</summary>
 		internal bool SkipDblTopBorderDisplay()
 		{
-			return this.Band.Layout.CanMergeAdjacentBorders(this.Band.BorderStyleRowResolved);
+			return this.top + this.HeaderHeight > 0 && this.Band.Layout.CanMergeAdjacentBorders(this.Band.BorderStyleRowResolved);
 		}
 
 		/// <summary>Lets go of the row once the visible row is no longer used.</summary>
