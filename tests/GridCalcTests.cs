@@ -63,6 +63,7 @@ namespace Tests
 				UltraGrid grid = MakeGrid(form, manager);
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
 				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
+				band.Columns.Add("Total").Formula = "[Price]*2";
 				Label label = FormulaLabel(form, manager, "[//grid/PriceSum]"), third = FormulaLabel(form, manager, "[//grid(2)/Qty]");
 
 				Assert.Equal("11", label.Text);
@@ -75,8 +76,13 @@ namespace Tests
 
 				DataTable other = ((DataTable)grid.DataSource).Clone();
 				other.Rows.Add(1m, 8);
+				// Bound anew on a shown grid whose footer shows the sum, the formula column's cells take the new rows.
+				grid.Dock = DockStyle.Fill;
+				form.Show();
+				grid.Refresh();
 				grid.SetDataBinding(other, null);
 				Assert.Equal("1", label.Text);
+				Assert.Equal("2", grid.Rows[0].Cells["Total"].Text);
 			}
 		}
 

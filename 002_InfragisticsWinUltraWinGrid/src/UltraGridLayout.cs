@@ -1349,13 +1349,14 @@ namespace Infragistics.Win.UltraWinGrid {
 				bool bandCreated;
 				UltraGridBand band = this.bands.InternalAdd(null, null, oldBands, out bandCreated);
 				band.InitListManager(bindingManager, this.grid.DataMember, oldBands);
-
-				foreach (UltraGridBand each in this.bands)
-					each.NotifyCalcManager(false);
 			}
 
 			this.BumpGrandVerifyVersion();
 			this.DirtyGridElement(true);
+
+			// Recalculated once the elements of the old rows are let go, as a formula cell written repaints.
+			foreach (UltraGridBand each in this.bands)
+				each.NotifyCalcManager(false);
 		}
 
 		internal void BumpGrandVerifyVersion()
