@@ -87,6 +87,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LabelFormulaReadingAColumnThatDataBoundAnewLacksShowsAnErrorAndFollowsTheColumnOnceItIsBack()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				Label label = FormulaLabel(form, manager, "[//grid(0)/Qty]");
+				DataTable table = (DataTable)grid.DataSource, other = table.Clone();
+
+				grid.SetDataBinding(table.DefaultView.ToTable(false, "Price"), null);
+				Assert.Equal("#REF!", label.Text);
+
+				other.Rows.Add(1m, 7);
+				other.Rows.Add(9m, 2);
+				grid.SetDataBinding(other, null);
+				Assert.Equal("7", label.Text);
+
+				grid.Rows[0].Cells["Qty"].Value = 5;
+				Assert.Equal("5", label.Text);
+
+				grid.DisplayLayout.Bands[0].Columns["Price"].SortIndicator = SortIndicator.Descending;
+				Assert.Equal("2", label.Text);
+			}
+		}
+
+		[Fact]
 		public void LabelFormulasReadATopRowsCellByIndexOrCriteriaAndFindTheRowAgainWhenTheRowsChange()
 		{
 			using (Form form = new Form())

@@ -7,6 +7,7 @@ namespace Infragistics.Win.UltraWinGrid {
     using System.Windows.Forms;
     using Infragistics.Shared;
     using Infragistics.Win.Layout;
+    using System.Linq;
     
     using System.Runtime.Serialization;
 
@@ -1340,6 +1341,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			}
 
 			UltraGridBand[] oldBands = this.bands.ToArray();
+			UltraGridColumn[] oldColumns = oldBands.SelectMany(b => b.Columns.Cast<UltraGridColumn>()).ToArray();
 
 			this.bands.InternalClear();
 			this.rows = null;
@@ -1354,7 +1356,16 @@ namespace Infragistics.Win.UltraWinGrid {
 			this.BumpGrandVerifyVersion();
 			this.DirtyGridElement(true);
 
-			// Recalculated once the elements of the old rows are let go, as a formula cell written repaints.
+			// Once the elements of the old rows are let go (a formula cell written repaints), columns that left take their
+			// references out of the calc network, columns made anew bring theirs in, and what reads the rows is recalculated.
+			UltraGridColumn[] columns = this.bands.Cast<UltraGridBand>().SelectMany(b => b.Columns.Cast<UltraGridColumn>()).ToArray();
+
+			foreach (UltraGridColumn column in oldColumns.Except(columns))
+				column.FormulaHolder.RemoveReferenceFromCalcNetwork();
+
+			foreach (UltraGridColumn column in columns.Except(oldColumns))
+				column.FormulaHolder.AddReferenceToCalcNetwork();
+
 			foreach (UltraGridBand each in this.bands)
 				each.NotifyCalcManager(false);
 		}

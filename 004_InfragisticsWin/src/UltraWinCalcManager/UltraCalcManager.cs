@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		}
 
 		/// <summary>
-		/// Drops the reference with its formulas; formulas that read it are compiled again, to a reference error until a reference of that name comes back.
+		/// Drops the reference with its formulas; formulas that read it or a part of it are compiled again, to a reference error until a reference of that name comes back.
 		/// </summary>
 		public void RemoveReference(IUltraCalcReference reference)
 		{
@@ -165,7 +165,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 				this.formulas.Remove(formula);
 
 			this.OnValueDirtied(ValueDirtiedAction.ReferenceRemoved, reference);
-			this.Recompile(r => r == reference);
+			this.Recompile(r => r.ContainsReference(reference));
 		}
 
 		public void AddRowReference(IUltraCalcReference reference)
