@@ -71,6 +71,9 @@ namespace Tests
 				grid.Rows[0].Cells["Price"].Value = 10m;
 				Assert.Equal("19", label.Text);
 
+				((DataTable)grid.DataSource).DefaultView.Sort = "Qty DESC";
+				Assert.Equal("1", third.Text);
+
 				band.Columns["Price"].SortIndicator = SortIndicator.Ascending;
 				Assert.Equal("3", third.Text);
 

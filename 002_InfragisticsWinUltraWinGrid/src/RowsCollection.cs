@@ -413,6 +413,10 @@ namespace Infragistics.Win.UltraWinGrid
 					if (child.IsDescendantOfBand(this.band))
 						child.NotifyCalcManager(false);
 				}
+
+				// Rows only put in another order, as by the list's sort, are read again as after the band's sort.
+				if (0 == madeRows.Count + oldRows.Count)
+					this.band.NotifyCalcManager(true);
 			}
 		}
 
