@@ -63,6 +63,7 @@ namespace Tests
 				UltraGrid grid = MakeGrid(form, manager);
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
 				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
+				band.Columns.Add("Total").Formula = "[Price]*2";
 				Label label = FormulaLabel(form, manager, "[//grid/PriceSum]"), third = FormulaLabel(form, manager, "[//grid(2)/Qty]");
 
 				Assert.Equal("11", label.Text);
@@ -70,13 +71,47 @@ namespace Tests
 				grid.Rows[0].Cells["Price"].Value = 10m;
 				Assert.Equal("19", label.Text);
 
+				((DataTable)grid.DataSource).DefaultView.Sort = "Qty DESC";
+				Assert.Equal("1", third.Text);
+
 				band.Columns["Price"].SortIndicator = SortIndicator.Ascending;
 				Assert.Equal("3", third.Text);
 
 				DataTable other = ((DataTable)grid.DataSource).Clone();
 				other.Rows.Add(1m, 8);
+				// Bound anew on a shown grid whose footer shows the sum, the formula column's cells take the new rows.
+				grid.Dock = DockStyle.Fill;
+				form.Show();
+				grid.Refresh();
 				grid.SetDataBinding(other, null);
 				Assert.Equal("1", label.Text);
+				Assert.Equal("2", grid.Rows[0].Cells["Total"].Text);
+			}
+		}
+
+		[Fact]
+		public void LabelFormulaReadingAColumnThatDataBoundAnewLacksShowsAnErrorAndFollowsTheColumnOnceItIsBack()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				Label label = FormulaLabel(form, manager, "[//grid(0)/Qty]");
+				DataTable table = (DataTable)grid.DataSource, other = table.Clone();
+
+				grid.SetDataBinding(table.DefaultView.ToTable(false, "Price"), null);
+				Assert.Equal("#REF!", label.Text);
+
+				other.Rows.Add(1m, 7);
+				other.Rows.Add(9m, 2);
+				grid.SetDataBinding(other, null);
+				Assert.Equal("7", label.Text);
+
+				grid.Rows[0].Cells["Qty"].Value = 5;
+				Assert.Equal("5", label.Text);
+
+				grid.DisplayLayout.Bands[0].Columns["Price"].SortIndicator = SortIndicator.Descending;
+				Assert.Equal("2", label.Text);
 			}
 		}
 

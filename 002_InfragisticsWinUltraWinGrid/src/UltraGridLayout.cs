@@ -7,6 +7,7 @@ namespace Infragistics.Win.UltraWinGrid {
     using System.Windows.Forms;
     using Infragistics.Shared;
     using Infragistics.Win.Layout;
+    using System.Linq;
     
     using System.Runtime.Serialization;
 
@@ -1340,6 +1341,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			}
 
 			UltraGridBand[] oldBands = this.bands.ToArray();
+			UltraGridColumn[] oldColumns = oldBands.SelectMany(b => b.Columns.Cast<UltraGridColumn>()).ToArray();
 
 			this.bands.InternalClear();
 			this.rows = null;
@@ -1349,13 +1351,23 @@ namespace Infragistics.Win.UltraWinGrid {
 				bool bandCreated;
 				UltraGridBand band = this.bands.InternalAdd(null, null, oldBands, out bandCreated);
 				band.InitListManager(bindingManager, this.grid.DataMember, oldBands);
-
-				foreach (UltraGridBand each in this.bands)
-					each.NotifyCalcManager(false);
 			}
 
 			this.BumpGrandVerifyVersion();
 			this.DirtyGridElement(true);
+
+			// Once the elements of the old rows are let go (a formula cell written repaints), columns that left take their
+			// references out of the calc network, columns made anew bring theirs in, and what reads the rows is recalculated.
+			UltraGridColumn[] columns = this.bands.Cast<UltraGridBand>().SelectMany(b => b.Columns.Cast<UltraGridColumn>()).ToArray();
+
+			foreach (UltraGridColumn column in oldColumns.Except(columns))
+				column.FormulaHolder.RemoveReferenceFromCalcNetwork();
+
+			foreach (UltraGridColumn column in columns.Except(oldColumns))
+				column.FormulaHolder.AddReferenceToCalcNetwork();
+
+			foreach (UltraGridBand each in this.bands)
+				each.NotifyCalcManager(false);
 		}
 
 		internal void BumpGrandVerifyVersion()
