@@ -97,10 +97,12 @@ namespace Tests
 			{
 				UltraGrid grid = MakeGrid(form, manager);
 				Label label = FormulaLabel(form, manager, "[//grid(0)/Qty]");
+				grid.DisplayLayout.Bands[0].Columns.Add("Total").Formula = "[Qty]*2";
 				DataTable table = (DataTable)grid.DataSource, other = table.Clone();
 
 				grid.SetDataBinding(table.DefaultView.ToTable(false, "Price"), null);
 				Assert.Equal("#REF!", label.Text);
+				Assert.Equal("#REF!", grid.Rows[0].Cells["Total"].Text);
 
 				other.Rows.Add(1m, 7);
 				other.Rows.Add(9m, 2);
@@ -109,6 +111,7 @@ namespace Tests
 
 				grid.Rows[0].Cells["Qty"].Value = 5;
 				Assert.Equal("5", label.Text);
+				Assert.Equal("10", grid.Rows[0].Cells["Total"].Text);
 
 				grid.DisplayLayout.Bands[0].Columns["Price"].SortIndicator = SortIndicator.Descending;
 				Assert.Equal("2", label.Text);
