@@ -342,6 +342,43 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnUnboundCellKeepsTheValueSetOrTypedInItsTypeForFormulasSummariesAndSorts()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Columns.Add("Note");
+			UltraGridColumn num = band.Columns.Add("Num");
+			num.DataType = typeof(int);
+			grid.CalcManager = new Infragistics.Win.UltraWinCalcManager.UltraCalcManager();
+			band.Columns.Add("Twice").Formula = "[Num]*2";
+			object updated = null;
+			grid.BeforeCellUpdate += (sender, e) => updated = e.NewValue;
+
+			grid.Rows[0].Cells["Note"].Value = "n0";
+			grid.Rows[1].Cells["Num"].Value = "5";
+			Assert.Equal("5", updated);
+			Assert.Equal("n0", grid.Rows[0].Cells["Note"].Value);
+			Assert.Equal(5, grid.Rows[1].Cells["Num"].Value);
+			Assert.Equal("n0", ((TextUIElement)Find<CellUIElement>(GridDrawTests.Painted(grid), e => e.Row == grid.Rows[0] && e.Column.Key == "Note").GetDescendant(typeof(TextUIElement))).Text);
+
+			// A click edits the unbound cell; the typed text is written as the column's type.
+			grid.Click(Center(CellElement(grid, 0, "Num")));
+			EditBox(grid).SelectedText = "7";
+			KeyDown(EditBox(grid), Keys.Enter);
+			Assert.Equal(7, grid.Rows[0].Cells["Num"].Value);
+			Assert.Equal("14", grid.Rows[0].Cells["Twice"].Text);
+			band.Summaries.Add("NumSum", SummaryType.Sum, num);
+			Assert.Equal(12m, grid.Rows.SummaryValues["NumSum"].Value);
+
+			// Sorted and with a row added, each value stays with its row.
+			table.Rows.Add("Elm", 4);
+			num.ClickSortIndicator();
+			Assert.Equal(new[] { "Birch", "Elm", "Alder", "Cedar" }, grid.Rows.Cast<UltraGridRow>().Select(r => (string)r.Cells["Customer"].Value).ToArray());
+			Assert.Equal("n0", grid.Rows[3].Cells["Note"].Value);
+		}
+
+		[Fact]
 		public void ARefusedCellOrRowRaisesErrorWithItsDataErrorInfoAndStaysAsItIs()
 		{
 			DataTable table;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.ComponentModel;
 using System.Windows.Forms;
 using Infragistics.Win;
 
@@ -67,14 +66,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.accessibilityObject ?? ( this.accessibilityObject = new CellAccessibleObject( this ) ); }
 		}
 
-		/// <summary>True when the cell's value may be changed: it allows edit and its column's property is not read-only.</summary>
+		/// <summary>True when the cell's value may be changed: it allows edit and its column is not read-only.</summary>
 		internal bool CanBeModified
 		{
-			get
-			{
-				PropertyDescriptor pd = this.column.PropertyDescriptor;
-				return Activation.AllowEdit == this.Activation && null != pd && !pd.IsReadOnly && !this.row.Band.IsBoundListReadOnly;
-			}
+			get { return Activation.AllowEdit == this.Activation && !this.column.IsReadOnly; }
 		}
 
 		private UltraGridCellReference calcReference;

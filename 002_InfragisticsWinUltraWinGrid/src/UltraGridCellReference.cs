@@ -2,7 +2,7 @@ using Infragistics.Win.CalcEngine;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	/// <summary>A cell's calc reference: a formula column's cell holds what the formula computed, another cell reads its value.</summary>
+	/// <summary>A cell's calc reference: a formula or unbound column's cell holds its value, another cell reads its row's.</summary>
 	internal class UltraGridCellReference : FormulaTargetRefBase
 	{
 		private UltraGridCell cell;
@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public override UltraCalcValue Value
 		{
-			get { return this.cell.Column.HasActiveFormula ? base.Value : new UltraCalcValue( this.cell.Row.GetCellValue( this.cell.Column ) ); }
+			get { return this.cell.Column.HasActiveFormula || ! this.cell.Column.IsBound ? base.Value : new UltraCalcValue( this.cell.Row.GetCellValue( this.cell.Column ) ); }
 			set
 			{
 				base.Value = value;

@@ -313,10 +313,13 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Cell values
 
-		/// <summary>The value of the column's property on the row's list object.</summary>
+		/// <summary>The value of the column's property on the row's list object; an unbound column's, the value its cell's calc reference holds.</summary>
 		public virtual object GetCellValue(UltraGridColumn column)
 		{
 			PropertyDescriptor pd = column.PropertyDescriptor;
+
+			if (!column.IsBound && null != this.listObject)
+				return ((Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[column].CalcReference).Value.GetResolvedValue();
 
 			if (null == pd || null == this.listObject)
 				return null;
@@ -324,12 +327,12 @@ namespace Infragistics.Win.UltraWinGrid
 			return pd.GetValue(this.listObject);
 		}
 
-		/// <summary>Writes the value to the column's property on the row's list object, converted to the column's type; false when refused.</summary>
+		/// <summary>Writes the value to the column's property on the row's list object (an unbound column's, without a formula, to its cell), converted to the column's type; false when refused.</summary>
 		internal virtual bool SetCellValue(UltraGridColumn column, object val, bool suppressErrorMessagePrompt, bool throwExceptionOnError)
 		{
 			PropertyDescriptor pd = column.PropertyDescriptor;
 
-			if (null == pd || pd.IsReadOnly || null == this.listObject)
+			if ((column.IsBound ? null == pd || pd.IsReadOnly : column.HasActiveFormula) || null == this.listObject)
 				return false;
 
 			UltraGridBase grid = this.Layout.Grid;
@@ -338,7 +341,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 			try
 			{
-				pd.SetValue(this.listObject, ConvertToType(val, pd.PropertyType));
+				if (null == pd)
+					((Infragistics.Win.CalcEngine.IUltraCalcReference)this.Cells[column].CalcReference).Value = new Infragistics.Win.CalcEngine.UltraCalcValue(ConvertToType(val, column.DataType));
+				else
+					pd.SetValue(this.listObject, ConvertToType(val, pd.PropertyType));
 			}
 			catch (Exception e)
 			{
