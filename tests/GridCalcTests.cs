@@ -62,9 +62,10 @@ namespace Tests
 			{
 				UltraGrid grid = MakeGrid(form, manager);
 				UltraGridBand band = grid.DisplayLayout.Bands[0];
-				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
 				band.Columns.Add("Total").Formula = "[Price]*2";
 				Label label = FormulaLabel(form, manager, "[//grid/PriceSum]"), third = FormulaLabel(form, manager, "[//grid(2)/Qty]");
+				// A summary added after the formula that names it.
+				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
 
 				Assert.Equal("11", label.Text);
 

@@ -29,6 +29,12 @@ namespace Infragistics.Win.UltraWinGrid
 			SummarySettings summary = new SummarySettings(this.band, key, summaryType, sourceColumn);
 			this.list.Add(summary);
 			this.Changed();
+
+			// Formulas that named the summary before it was added find it now.
+			UltraGridBase grid = this.band.Layout.Grid;
+			if (null != grid && null != grid.CalcManager)
+				grid.CalcManager.AddReference(grid.CalcReference);
+
 			return summary;
 		}
 
