@@ -106,6 +106,7 @@ namespace Tests
 
 			settings.Formula = "[a]*3";
 			Assert.Equal("3", bad.Text);
+			Assert.Equal("", icon.GetError(bad));
 		}
 
 		[Fact]

@@ -191,7 +191,10 @@ namespace Infragistics.Win.UltraWinCalcManager
 		public void Dispose()
 		{
 			if (this.errorProvider != null)
+			{
+				this.errorProvider.SetError(this.control, string.Empty);
 				this.errorProvider.Dispose();
+			}
 
 			this.errorProvider = null;
 		}
