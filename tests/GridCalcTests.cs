@@ -91,6 +91,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AFormulaColumnFindsASummaryAddedAfterItAndWhatReadsTheSummaryFollowsAFilter()
+		{
+			using (Form form = new Form())
+			using (UltraCalcManager manager = new UltraCalcManager())
+			{
+				UltraGrid grid = MakeGrid(form, manager);
+				UltraGridBand band = grid.DisplayLayout.Bands[0];
+				band.Columns.Add("Share").Formula = "[Price]*[//grid/PriceSum]";
+				Label label = FormulaLabel(form, manager, "[//grid/PriceSum]");
+				band.Summaries.Add("PriceSum", SummaryType.Sum, band.Columns["Price"]);
+				Assert.Equal("22", grid.Rows[0].Cells["Share"].Text);
+
+				band.ColumnFilters["Price"].FilterConditions.Add(FilterComparisionOperator.GreaterThan, 3m);
+				Assert.Equal("9", label.Text);
+				Assert.Equal("45", grid.Rows[1].Cells["Share"].Text);
+
+				// A condition's own change filters again too.
+				band.ColumnFilters["Price"].FilterConditions[0].CompareValue = 4m;
+				Assert.Equal("5", label.Text);
+			}
+		}
+
+		[Fact]
 		public void LabelFormulaReadingAColumnThatDataBoundAnewLacksShowsAnErrorAndFollowsTheColumnOnceItIsBack()
 		{
 			using (Form form = new Form())

@@ -474,6 +474,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DraggingARowSelectorsBottomEdgeInRowLayoutGivesTheBottomCellAndTheRowTheNewHeight()
+		{
+			DataTable table;
+			UserGrid grid = ShownGrid(out table);
+			UltraGridBand band = grid.DisplayLayout.Bands[0];
+			band.Columns["Qty"].RowLayoutColumnInfo.OriginY = 1;
+			band.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
+			grid.DisplayLayout.Override.RowSizing = RowSizing.Free;
+			GridDrawTests.Draw(grid).Dispose();
+			Func<Rectangle> qty = () => Find<CellUIElement>(grid, e => e.Row == grid.Rows[0] && e.Column == band.Columns["Qty"]).Rect;
+			Rectangle cell = qty(), selector = Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[0]).Rect;
+
+			// A second drag starts from the height the first gave.
+			for (int i = 1; i <= 2; i++)
+			{
+				Rectangle edge = Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[0]).Rect;
+				grid.Press(new Point(edge.X + edge.Width / 2, edge.Bottom - 1));
+				grid.Move(new Point(edge.X + edge.Width / 2, edge.Bottom + 19));
+				grid.Release(new Point(edge.X + edge.Width / 2, edge.Bottom + 19));
+				Assert.Equal(cell.Height + 20 * i, qty().Height);
+				Assert.Equal(selector.Height + 20 * i, Find<RowSelectorUIElementBase>(grid, e => e.Row == grid.Rows[0]).Rect.Height);
+			}
+		}
+
+		[Fact]
 		public void TheDeleteKeyDeletesTheSelectedRowsAfterBeforeRowsDeleted()
 		{
 			DataTable table;

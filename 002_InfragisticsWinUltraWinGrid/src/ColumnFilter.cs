@@ -80,19 +80,26 @@ namespace Infragistics.Win.UltraWinGrid
 			foreach (FilterCondition condition in newFilter.filterConditions)
 			{
 				if (!this.filterConditions.list.Contains(condition))
-					condition.SubObjectPropChanged += (sender, args) => layout.BumpRowFiltersVersion();
+					condition.SubObjectPropChanged += (sender, args) => this.Refilter(layout);
 			}
 
 			this.logicalOperator = logicalOperator;
 			this.filterConditions.list.Clear();
 			this.filterConditions.list.AddRange(newFilter.filterConditions.list);
-			layout.BumpRowFiltersVersion();
+			this.Refilter(layout);
 			layout.RowScrollRegions.DirtyAllVisibleRows();
 			layout.DirtyGridElement(true);
 			if (null != layout.Grid)
 			{
 				layout.Grid.FireEvent(GridEventIds.AfterRowFilterChanged, new AfterRowFilterChangedEventArgs(this.column, this));
 			}
+		}
+
+		/// <summary>The rows are filtered again, and what reads the band's rows is recalculated.</summary>
+		private void Refilter(UltraGridLayout layout)
+		{
+			layout.BumpRowFiltersVersion();
+			this.column.Band.NotifyCalcManager(UltraWinCalcManager.ValueDirtiedAction.RowsCollectionVisibilityChanged);
 		}
 	}
 }

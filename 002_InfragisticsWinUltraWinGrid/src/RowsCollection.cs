@@ -411,12 +411,12 @@ namespace Infragistics.Win.UltraWinGrid
 				foreach (UltraGridBand child in this.Layout.Bands)
 				{
 					if (child.IsDescendantOfBand(this.band))
-						child.NotifyCalcManager(false);
+						child.NotifyCalcManager(UltraWinCalcManager.ValueDirtiedAction.RowsCollectionReferenceResynched);
 				}
 
 				// Rows only put in another order, as by the list's sort, are read again as after the band's sort.
 				if (0 == madeRows.Count + oldRows.Count)
-					this.band.NotifyCalcManager(true);
+					this.band.NotifyCalcManager(UltraWinCalcManager.ValueDirtiedAction.RowsCollectionReferenceSorted);
 			}
 		}
 

@@ -871,14 +871,14 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null != this.layout && this.layout.HasRows)
 			{
 				this.layout.Rows.SortBand(this);
-				this.NotifyCalcManager(true);
+				this.NotifyCalcManager(UltraWinCalcManager.ValueDirtiedAction.RowsCollectionReferenceSorted);
 			}
 
 			this.NotifyPropChange(PropertyIds.SortedColumns);
 		}
 
-		/// <summary>Has the grid's calc manager recalculate what reads the band's rows, once they are sorted or made anew.</summary>
-		internal void NotifyCalcManager(bool sorted)
+		/// <summary>Has the grid's calc manager recalculate what reads the band's rows, once they are sorted, made anew or filtered.</summary>
+		internal void NotifyCalcManager(UltraWinCalcManager.ValueDirtiedAction action)
 		{
 			Infragistics.Win.CalcEngine.IUltraCalcManager manager = null == this.layout || null == this.layout.Grid ? null : this.layout.Grid.CalcManager;
 
@@ -887,8 +887,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 			foreach (UltraGridColumn column in this.Columns)
 			{
-				if (sorted)
+				if (UltraWinCalcManager.ValueDirtiedAction.RowsCollectionReferenceSorted == action)
 					manager.RowsCollectionReferenceSorted(column.FormulaHolder.Reference);
+				else if (UltraWinCalcManager.ValueDirtiedAction.RowsCollectionVisibilityChanged == action)
+					manager.RowsCollectionVisibilityChanged(column.FormulaHolder.Reference);
 				else
 					manager.RowsCollectionReferenceResynched(column.FormulaHolder.Reference);
 			}

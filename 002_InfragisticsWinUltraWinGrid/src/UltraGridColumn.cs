@@ -2445,9 +2445,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return null != this.rowLayoutColumnInfo && this.rowLayoutColumnInfo.ShouldSerialize( );
 		}
 
+		/// <summary>The column's width by the height its cell was given, such as by a drag, or else the default cell height.</summary>
 		Size Infragistics.Win.Layout.ILayoutItem.PreferredSize
 		{
-			get { return new Size( this.Width, this.CellSizeDefault.Height ); }
+			get { return new Size( this.Width, this.RowLayoutColumnInfo.PreferredCellSize.Height > 0 ? this.RowLayoutColumnInfo.PreferredCellSize.Height : this.CellSizeDefault.Height ); }
 		}
 
 		Size Infragistics.Win.Layout.ILayoutItem.MinimumSize

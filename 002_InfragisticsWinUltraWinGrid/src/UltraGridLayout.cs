@@ -1372,7 +1372,7 @@ namespace Infragistics.Win.UltraWinGrid {
 				this.grid.CompileFormulas();
 
 			foreach (UltraGridBand each in this.bands)
-				each.NotifyCalcManager(false);
+				each.NotifyCalcManager(UltraWinCalcManager.ValueDirtiedAction.RowsCollectionReferenceResynched);
 		}
 
 		internal void BumpGrandVerifyVersion()

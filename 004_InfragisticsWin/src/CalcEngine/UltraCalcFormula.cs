@@ -74,6 +74,14 @@ namespace Infragistics.Win.CalcEngine
 			return ret;
 		}
 
+		/// <summary>
+		/// Compiles the formula again against its reference, so the names it reads find the references there are now.
+		/// </summary>
+		internal void Recompile()
+		{
+			this.Compile(this.reference, this.FormulaString);
+		}
+
 		internal PerCederberg.Grammatica.Runtime.Node DebugRootNode
 		{
 			get

@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		}
 
 		/// <summary>
-		/// Compiles again the formulas that read a reference that matches.
+		/// Compiles again the formulas that read a reference that matches: a settings' formula through its settings, another, such as a grid column's, in place.
 		/// </summary>
 		private void Recompile(Func<IUltraCalcReference, bool> match)
 		{
@@ -347,8 +347,17 @@ namespace Infragistics.Win.UltraWinCalcManager
 			{
 				CalcSettingsReferenceProxy proxy = formula.Key.BaseReference as CalcSettingsReferenceProxy;
 
-				if (proxy != null && formula.Value.Cast<IUltraCalcReference>().Any(match))
+				if (!formula.Value.Cast<IUltraCalcReference>().Any(match))
+					continue;
+
+				if (proxy != null)
 					proxy.Settings.CompileFormula();
+				else
+				{
+					((UltraCalcFormula)formula.Key).Recompile();
+					this.formulas[formula.Key] = new UltraCalcFormulaReferenceCollection(formula.Key);
+					this.Recalculate(null, formula.Key);
+				}
 			}
 		}
 
