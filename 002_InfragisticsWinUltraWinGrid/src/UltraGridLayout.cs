@@ -1357,8 +1357,8 @@ namespace Infragistics.Win.UltraWinGrid {
 			this.DirtyGridElement(true);
 
 			// Once the elements of the old rows are let go (a formula cell written repaints), columns that left take their
-			// references out of the calc network, columns made anew bring theirs in, the formulas are compiled against them,
-			// and what reads the rows is recalculated.
+			// references out of the calc network, columns made anew bring theirs in (the manager compiles again the formulas
+			// that read them), and what reads the rows is recalculated.
 			UltraGridColumn[] columns = this.bands.Cast<UltraGridBand>().SelectMany(b => b.Columns.Cast<UltraGridColumn>()).ToArray();
 			UltraGridColumn[] left = oldColumns.Except(columns).ToArray(), made = columns.Except(oldColumns).ToArray();
 
@@ -1367,9 +1367,6 @@ namespace Infragistics.Win.UltraWinGrid {
 
 			foreach (UltraGridColumn column in made)
 				column.FormulaHolder.AddReferenceToCalcNetwork();
-
-			if (left.Length + made.Length > 0 && null != this.grid.CalcManager)
-				this.grid.CompileFormulas();
 
 			foreach (UltraGridBand each in this.bands)
 				each.NotifyCalcManager(UltraWinCalcManager.ValueDirtiedAction.RowsCollectionReferenceResynched);
