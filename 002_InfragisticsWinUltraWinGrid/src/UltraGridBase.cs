@@ -219,20 +219,14 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null != value )
 					value.AddReference( this.calcReference );
 
-				this.CompileFormulas( );
-			}
-		}
+				foreach ( UltraGridBand band in this.DisplayLayout.Bands )
+				{
+					foreach ( UltraGridColumn column in band.Columns )
+						column.FormulaHolder.CompileFormula( );
 
-		/// <summary>Compiles the columns' and summaries' formulas anew, against the columns the bands hold now.</summary>
-		internal void CompileFormulas( )
-		{
-			foreach ( UltraGridBand band in this.DisplayLayout.Bands )
-			{
-				foreach ( UltraGridColumn column in band.Columns )
-					column.FormulaHolder.CompileFormula( );
-
-				foreach ( SummarySettings summary in band.Summaries )
-					summary.CompileFormula( );
+					foreach ( SummarySettings summary in band.Summaries )
+						summary.CompileFormula( );
+				}
 			}
 		}
 
