@@ -197,6 +197,11 @@ namespace Tests
 			axisX.RangeMax = 10;
 			core.DrawChart();
 			Assert.Equal(new double[] { 5, 5, 3, 4 }, core.SceneGraph.OfType<Box>().Where(b => b.Layer is HistogramLayer).Select(b => (double)b.Value));
+
+			((HistogramChartAppearance)component.GetChartAppearance(ChartAppearanceTypes.Histogram)).ColumnIndex = 0;
+			core = Draw(component, ChartType.HistogramChart, new double[] { 4, 4, 4 });
+			Assert.Equal(new double[] { 0, 3, 0, 0 }, core.SceneGraph.OfType<Box>().Where(b => b.Layer is HistogramLayer).Select(b => (double)b.Value));
+			Assert.DoesNotContain(core.SceneGraph.OfType<Polyline>(), l => l.Layer is HistogramLayer);
 		}
 
 		[Fact]

@@ -291,7 +291,7 @@ namespace Infragistics.UltraChart.Core.Layers
             #region Bell Curve
 
             // Only work with the data if it has been loading in properly earlier in the method
-            if (appearance != null && appearance.LineAppearance != null && appearance.LineAppearance.Visible && this.Data.Count > 0)
+            if (appearance != null && appearance.LineAppearance != null && appearance.LineAppearance.Visible && this.Data.Count > 0 && this.LineData != null)
             {		        
                 if ( lineAxisX != null )
                 {
@@ -469,9 +469,9 @@ namespace Infragistics.UltraChart.Core.Layers
             //
             SeriesCollection seriesColl = this.component.GetChartAppearance( ChartAppearanceTypes.Series ) as SeriesCollection;
             // When ColumnIndex names a valid series, a clone is narrowed to that one series, so
-            // the shared collection is left untouched. A null series collection reaching this
-            // check would throw before the later null test.
-            if ( null != appearance && appearance.ColumnIndex >= 0 && appearance.ColumnIndex < seriesColl.Count )
+            // the shared collection is left untouched. A null series collection skips this
+            // check and is handled by the later null test.
+            if ( null != appearance && null != seriesColl && appearance.ColumnIndex >= 0 && appearance.ColumnIndex < seriesColl.Count )
             {
                 seriesColl = seriesColl.Clone( );
                 ISeries series = seriesColl[ appearance.ColumnIndex ];
