@@ -92,6 +92,9 @@ namespace Tests
 			Assert.Subset(new HashSet<string>(texts), new HashSet<string> { "Q1", "Q2", "Q3", "Q4" });
 			Assert.Equal(12, texts.Count(t => t.StartsWith("v")));
 			Assert.Contains("v8", texts);
+			List<Primitive> scene = core.SceneGraph.OfType<Primitive>().ToList();
+			GraphicsContext labelClip = scene.Take(scene.FindIndex(p => p is Text && ((Text)p).text == "v8")).OfType<GraphicsContext>().Last();
+			Assert.NotEqual(0, labelClip.GetClipBounds().Y);
 		}
 
 		[Theory]

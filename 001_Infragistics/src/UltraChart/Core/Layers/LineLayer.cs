@@ -457,7 +457,7 @@ namespace Infragistics.UltraChart.Core.Layers {
 							// top of the control, and clipContext is re-added afterwards so later
 							// primitives are clipped again; blit tracks which of the two is in
 							// effect.
-							if (  lineApp.ChartText[k].ClipText){
+							if (  !lineApp.ChartText[k].ClipText){
 								if ( false == blit ){
 									GraphicsContext primitive2 = new GraphicsContext ();
 									// ensure the gc doesn't clip the labels here - that will happen
