@@ -244,6 +244,8 @@ namespace Tests
 			GanttTimeEntry[] array = new GanttTimeEntry[3];
 			entries.CopyTo(array, 0);
 			Assert.Same(entries[1], array[1]);
+			entries.Insert(0, new GanttTimeEntry(start, start.AddHours(1)));
+			Assert.Equal(4, changes.Count);
 		}
 	}
 }

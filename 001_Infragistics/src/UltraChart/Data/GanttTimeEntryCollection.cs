@@ -19,8 +19,9 @@ namespace Infragistics.UltraChart.Data
 		/// <param name="timeEntry">The time range to insert.</param>
 		public virtual void Insert(int index, GanttTimeEntry timeEntry)
 		{
-			// Unlike Add, this raises no ListChanged notification.
+			// Like Add, this raises a ListChanged notification.
 			List.Insert(index, timeEntry);
+			OnListChanged(ListChangedType.ItemAdded, index);
 		}
 
 		/// <summary>
