@@ -89,6 +89,7 @@ namespace Tests
 			Assert.Equal(1, data.GetColumnCount());
 			Assert.Equal(DataConstString.DemoRowLabel + 2, data.GetRowLabel(2));
 			Assert.Equal(DataConstString.DemoColLabel + 0, data.GetColumnLabel(0));
+			Assert.True(data.IsColumnNumeric(2, 0));
 			Assert.Equal(-2, data.GetDataMin());
 			Assert.Equal(9, data.GetDataMax());
 

@@ -151,9 +151,10 @@ namespace Infragistics.UltraChart.Data
         /// <returns></returns>
         public override bool IsColumnNumeric(int row, int column)
         {
-            // Unlike the one-argument overload, only double counts here. An int at this row
-            // returns false.
-            return this.GetObjectValue(row, column).GetType() == typeof(double);
+            // Like the one-argument overload, double, float and int count here.
+            return this.GetObjectValue(row, column).GetType() == typeof(double) ||
+                   this.GetObjectValue(row, column).GetType() == typeof(float) ||
+                   this.GetObjectValue(row, column).GetType() == typeof(int);
         }
 	}
 }
