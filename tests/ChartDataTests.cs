@@ -121,7 +121,7 @@ namespace Tests
 			Assert.False(data.IsColumnNumeric(0));
 			Assert.Equal(0, data.GetDataMin());
 			Assert.Equal(0, data.GetDataMax());
-			Assert.Throws<NullReferenceException>(() => data.GetColumnLabel(0));
+			Assert.Null(data.GetColumnLabel(0));
 
 			IListToChartAdapter numbers = new IListToChartAdapter(new ArrayList());
 			Assert.Equal(0, numbers.GetRowCount());

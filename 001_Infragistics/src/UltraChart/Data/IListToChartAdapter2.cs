@@ -180,7 +180,9 @@ namespace Infragistics.UltraChart.Data
 		/// <returns></returns>
 		public override object GetColumnLabel(int column)
 		{
-			// Column names come from row 0 only, so this throws when there are no rows.
+			// Column names come from row 0 only, so there is no label when there are no rows.
+			if (internalNTV == null)
+				return null;
 			return internalNTV[0][column].Name;
 		}
 
