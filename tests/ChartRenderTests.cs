@@ -100,6 +100,14 @@ namespace Tests
 			Assert.True(Near(image.GetPixel(73, 93), Color.LightGreen));
 			Assert.True(Near(image.GetPixel(100, 114), Color.LightGreen), "the tail reaches toward the origin");
 			Assert.True(Near(image.GetPixel(120, 116), Color.White));
+
+			note.PE = null;
+			note.TextStyle = null;
+			note.RenderAnnotation(scene, new Point(50, 50));
+			Assert.Equal("Hi", Assert.IsType<Text>(scene[5]).text);
+			callout.TextStyle = null;
+			callout.RenderAnnotation(scene, new Point(100, 120));
+			Assert.Equal("Look", Assert.IsType<Text>(scene[7]).text);
 		}
 
 		[Fact]

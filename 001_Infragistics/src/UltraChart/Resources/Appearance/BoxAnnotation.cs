@@ -274,23 +274,23 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			Box boxOuter = new Box(new Rectangle(r, w));
 			// The current no-update state is saved and restored after the stroke settings, so the
 			// caller's setting survives the render.
-			bool noUpdateFillElement = PE.GetNoUpdate();
+			bool noUpdateFillElement = PE != null && PE.GetNoUpdate();
 			{
-				PE.SetNoUpdate(true);
 				if ( PE != null )
 				{
+					PE.SetNoUpdate(true);
 					// The box shares this annotation's PaintElement, so the stroke values written
 					// here stay on PE.
 					boxOuter.PE = PE;
 					if (Border != null)
 					{
 						boxOuter.PE.StrokeWidth = Border.Thickness;
+						boxOuter.PE.Stroke = Border.Color;
+						boxOuter.PE.StrokeOpacity = Border.Color.A;
 					}
 				}
 				if (Border != null)
 				{
-					boxOuter.PE.Stroke = Border.Color;
-					boxOuter.PE.StrokeOpacity = Border.Color.A;
 					boxOuter.Roundness = Border.CornerRadius;
 					if (boxOuter.lineStyle == null)
 					{
@@ -307,11 +307,11 @@ namespace Infragistics.UltraChart.Resources.Appearance
 					}
 				}
 			}
-			PE.SetNoUpdate(noUpdateFillElement);
+			if (PE != null) PE.SetNoUpdate(noUpdateFillElement);
 
 			// The text rectangle is taken before the Dx/Dy adjustment below, so only the box grows
 			// and the text keeps its measured rectangle.
-			Text text = new Text(boxOuter.rect, this.Text, this.TextStyle.Clone() );
+			Text text = new Text(boxOuter.rect, this.Text, this.TextStyle != null ? this.TextStyle.Clone() : null );
 			this.SetTextSetting(text);
 			if (text.labelStyle == null)
 			{
@@ -340,15 +340,15 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			}
 
 			int angle = 0;
-			if (this.TextStyle.Orientation == TextOrientation.VerticalUpward)
+			if (this.TextStyle != null && this.TextStyle.Orientation == TextOrientation.VerticalUpward)
 			{
 				angle = 90;
 			}
-			else if ( this.TextStyle.Orientation == TextOrientation.VerticalRightFacing )
+			else if ( this.TextStyle != null && this.TextStyle.Orientation == TextOrientation.VerticalRightFacing )
 			{
 				angle = -90;
 			}
-			else if ( this.TextStyle.Orientation == TextOrientation.Custom)
+			else if ( this.TextStyle != null && this.TextStyle.Orientation == TextOrientation.Custom)
 			{
 				// The custom angle is negated, as VerticalUpward maps to +90 and
 				// VerticalRightFacing to -90.
