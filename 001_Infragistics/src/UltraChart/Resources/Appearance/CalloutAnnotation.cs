@@ -346,7 +346,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 				callout.CornerRadius = Border.CornerRadius;
 			}
 
-			Text text = new Text(bubbleRect, this.Text , this.TextStyle.Clone() );
+			Text text = new Text(bubbleRect, this.Text , this.TextStyle != null ? this.TextStyle.Clone() : new LabelStyle() );
 			this.SetTextSetting(text);
 
 
@@ -388,11 +388,10 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		{
 			base.SetComponent(chartComponent);
 
-			// Unlike BoxAnnotation, this method does not check PE, TextStyle or Border for null
-			// before use.
-			this.PE.SetComponent(chartComponent);
-			this.TextStyle.SetComponent(chartComponent);
-			this.Border.SetComponent(chartComponent);
+			// PE, TextStyle and Border are each checked for null before use.
+			if (this.PE != null) this.PE.SetComponent(chartComponent);
+			if (this.TextStyle != null) this.TextStyle.SetComponent(chartComponent);
+			if (this.Border != null) this.Border.SetComponent(chartComponent);
 		}
 
 		#endregion //Methods
