@@ -214,6 +214,7 @@ namespace Tests
 			Assert.Equal(0, series.GetDataMinimumForOpenLowHighClose());
 			Assert.Equal(14, series.GetDataMaximumForOpenLowHighClose());
 			Assert.Equal(500, series.GetDataMaximumForVolume());
+			Assert.Equal("m", series.Clone().Points[0].Label);
 		}
 
 		[Fact]

@@ -31,7 +31,8 @@ namespace Infragistics.UltraChart.Data
                  LinkToID = this.LinkToID,
                  Owner = this.Owner,
                  PercentComplete = this.PercentComplete,
-                 Label = this.Label
+                 Label = this.Label,
+                 Empty = this.Empty
              };
         }
 		/// <summary>

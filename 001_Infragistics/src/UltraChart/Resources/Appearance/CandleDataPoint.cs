@@ -128,9 +128,9 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
        public CandleDataPoint Clone()
        {
-           // Label and Empty are not copied, so a cloned point keeps the constructor defaults of
-           // "" and false. PE must not be null, or this throws.
-           return new CandleDataPoint()
+           // Label and Empty are passed to the constructor so the copy keeps them.
+           // PE must not be null, or this throws.
+           return new CandleDataPoint(this.Date, this.Open, this.Close, this.High, this.Low, this.Volume, this.Label, this.Empty)
                {
                    DataBound = this.DataBound,
                    Date = this.Date,
