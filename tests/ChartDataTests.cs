@@ -215,6 +215,9 @@ namespace Tests
 			Assert.Equal(14, series.GetDataMaximumForOpenLowHighClose());
 			Assert.Equal(500, series.GetDataMaximumForVolume());
 			Assert.Equal("m", series.Clone().Points[0].Label);
+
+			series.DataBind(table, "C", "Day", "H", "L", "O", "V", "C");
+			Assert.Equal("n/a", series.Points[2].Label);
 		}
 
 		[Fact]

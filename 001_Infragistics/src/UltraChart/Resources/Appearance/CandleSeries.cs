@@ -128,6 +128,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
                     point.High = high;
                     point.Close = close;
                     point.Volume = volume;
+                    if (!string.IsNullOrEmpty(this.Data.LabelColumn))
+                        point.Label = data.Rows[i][this.Data.LabelColumn].ToString();
                     // Marked as bound, so the next DataBind removes it before the rows are read
                     // again.
                     point.DataBound = true;
