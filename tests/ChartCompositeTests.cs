@@ -151,6 +151,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnAutomaticAxisOverFlatNegativeDataKeepsItsLowestLabelAtTheBottom()
+		{
+			using (UltraChart chart = new UltraChart())
+			{
+				chart.Size = new Size(500, 400);
+				chart.ChartType = ChartType.Composite;
+				ChartArea area = new ChartArea();
+				chart.CompositeChart.ChartAreas.Add(area);
+				Layer(chart, area, ChartType.LineChart, Axis(area, "x", AxisNumber.X_Axis, AxisDataType.String, 0, 0), Axis(area, "y", AxisNumber.Y_Axis, AxisDataType.Numeric, 0, 0), -10, -10);
+
+				chart.ChartCore.DrawChart();
+
+				double[] values = chart.ChartCore.SceneGraph.OfType<Text>().Where(t => !t.text.StartsWith("p"))
+					.OrderByDescending(t => t.bounds.Y).Select(t => double.Parse(t.text)).ToArray();
+				Assert.True(values.Length > 1 && values.First() < -10 && values.Last() > -10, string.Join(" ", values));
+			}
+		}
+
+		[Fact]
 		public void DraggingAnAreaAxisScrollBarScrollsThePartOfTheRangeShown()
 		{
 			using (ChartControlTests.MouseChart chart = new ChartControlTests.MouseChart())

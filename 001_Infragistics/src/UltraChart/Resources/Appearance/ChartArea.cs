@@ -1120,8 +1120,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
 										thisAxis.Maximum = seriesAxis.GetDataMaximum( AxisDataType.Numeric );
 
 										// if min and max are equal and not equal to 0,
-										// set minimum to max - 5% of max
-										// set maximum to max + 5% of max
+										// set minimum to max - 5% of |max|
+										// set maximum to max + 5% of |max|
 										if( thisAxis.Minimum is double && thisAxis.Maximum is double &&
 											(double) thisAxis.Minimum == (double) thisAxis.Maximum )
 										{
@@ -1132,8 +1132,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
 											}
 											else
 											{
-												thisAxis.Minimum = (double) thisAxis.Minimum - ((double) thisAxis.Minimum * 0.05);
-												thisAxis.Maximum = (double) thisAxis.Maximum + ((double) thisAxis.Maximum * 0.05);
+												thisAxis.Minimum = (double) thisAxis.Minimum - Math.Abs((double) thisAxis.Minimum * 0.05);
+												thisAxis.Maximum = (double) thisAxis.Maximum + Math.Abs((double) thisAxis.Maximum * 0.05);
 											}
 										}
 									}
