@@ -71,7 +71,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		[ TypeConverter	  ( typeof(ExpandableObjectConverter) ),
 		  LocalizedCategory("Win_SR_1"),
 		  LocalizedDescription("Win_SR_17"),
-		  DesignerSerializationVisibility(DesignerSerializationVisibility.Visible),
+		  DesignerSerializationVisibility(DesignerSerializationVisibility.Content),
 		  NotifyParentProperty(true),
 		  PersistenceMode(PersistenceMode.InnerProperty) ]
 		public LineChartAppearance Line
