@@ -620,7 +620,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		[EditorBrowsable( EditorBrowsableState.Never )]
 		public void ResetOwnersLabelStyle()
 		{
-			OwnersLabelStyle = DefaultConstants.D_GanttChartOwnersLabelStyle;
+			OwnersLabelStyle = DefaultConstants.D_GanttChartOwnersLabelStyle.Clone();
 		}
 
 		#region GanttChart Stracture Members
