@@ -218,8 +218,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
         [EditorBrowsable(EditorBrowsableState.Never)]
         protected bool ShouldSerializeSplineTension()
         {
-            // The field has no initialiser and starts at 0, so a new object reports SplineTension
-            // as changed until it is set or reset to 0.3f.
+            // The field starts at 0.3f, so only another value counts as a change worth saving.
             return (splineTension != 0.3f);
         }
 
@@ -369,7 +368,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
         private Infragistics.UltraChart.Shared.Styles.LineDrawStyle drawStyle;
         private bool colorFill;
         private Infragistics.UltraChart.Shared.Styles.LineCapStyle endStyle;
-        private float splineTension;
+        private float splineTension = 0.3f;
         private int lineThickness = 1;
         private bool midPointAnchors = true;
 	}
