@@ -1,8 +1,11 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Text;
+using System.Xml;
 using Infragistics.UltraChart.Resources.Appearance;
+using Infragistics.Win.UltraWinChart;
 using Infragistics.Win.UltraWinChart.WinChartHelper;
 using Xunit;
 
@@ -88,6 +91,40 @@ namespace Tests
 			StringWriter writer = new StringWriter();
 			Serializer.SaveAsXml(target, writer);
 			return writer.ToString();
+		}
+
+		/// <summary>A component whose preset filter names a behaviour property it lacks.</summary>
+		public class Filtered : ISupportPresetSerialization
+		{
+			private readonly HistogramChartAppearance histogram = new HistogramChartAppearance();
+
+			[PersistenceMode(PersistenceMode.InnerProperty), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+			public HistogramChartAppearance Histogram { get { return this.histogram; } }
+
+			object ISupportPresetSerialization.FilterDocument
+			{
+				get
+				{
+					XmlDocument document = new XmlDocument();
+					XmlElement filter = document.CreateElement("Filtered");
+					filter.SetAttribute("BehaviorProperties", "Removed Histogram");
+					document.AppendChild(filter);
+					return document;
+				}
+			}
+		}
+
+		[Fact]
+		public void BehaviorPresetLoadsWithResetPastANameTheFilterCannotFind()
+		{
+			Filtered saved = new Filtered();
+			saved.Histogram.ColumnIndex = 3;
+			StringWriter writer = new StringWriter();
+			Serializer.SavePreset(saved, writer, "Behavior", null, PresetType.Behavior);
+
+			Filtered loaded = new Filtered();
+			Serializer.LoadPreset(loaded, new StringReader(writer.ToString()), true);
+			Assert.Equal(3, loaded.Histogram.ColumnIndex);
 		}
 	}
 }

@@ -647,9 +647,8 @@ namespace Infragistics.Win.UltraWinChart.WinChartHelper
 					appProps = new ArrayList();
 					for (int i = 0; i < appearanceProps.Length; i++)
 					{						
-						// Names that don't resolve on this component are dropped here, but the
-						// behavior list below keeps them as null entries, which the null check in
-						// WriteProperties skips.
+						// Names that don't resolve on this component are dropped here, as they
+						// are in the behavior list below.
 						PropertyDescriptor prop = propDescriptors[appearanceProps[i]];
 						if (prop != null)
 						{
@@ -664,7 +663,10 @@ namespace Infragistics.Win.UltraWinChart.WinChartHelper
 					for (int i = 0; i < behaviorProps.Length; i++)
 					{
 						PropertyDescriptor prop = propDescriptors[behaviorProps[i]];
-						behProps.Add(prop);
+						if (prop != null)
+						{
+							behProps.Add(prop);
+						}
 					}
 				}
 
