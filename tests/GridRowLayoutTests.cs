@@ -232,6 +232,10 @@ namespace Tests
 			name.PerformAutoResize();
 			Assert.InRange(name.Width, widest, widest + 20);
 
+			// Options that leave out the cells size the column by its header alone.
+			name.PerformAutoResize(PerformAutoSizeType.VisibleRows, AutoResizeColumnWidthOptions.IncludeHeader | AutoResizeColumnWidthOptions.IncludeSummaryRows);
+			Assert.True(name.Width < widest / 2, name.Width.ToString());
+
 			// Plain text beside an image widens the cell by the cell's height.
 			name.CellDisplayStyle = CellDisplayStyle.PlainText;
 			name.PerformAutoResize();

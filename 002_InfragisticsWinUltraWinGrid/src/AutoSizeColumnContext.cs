@@ -98,8 +98,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         /// <summary>
         /// Only the cell phases hold resources (cached graphics, the string format and GDI
-        /// measurement caching), so only they need clean-up on cancel; from
-        /// CellsAndSummaries_CleanUp onward clean-up has already run or is the next step.
+        /// measurement caching), so only they need clean-up on cancel; they are held from the end of
+        /// CellsAndSummaries_Initial until the CellsAndSummaries_CleanUp step has run.
         /// </summary>
         internal void Cancel()
         {
@@ -107,16 +107,16 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 case AutoSizePhase.Initial:
                 case AutoSizePhase.Header:
-                    break;
                 case AutoSizePhase.CellsAndSummaries_Initial:
+                    break;
                 case AutoSizePhase.CellsAndSummaries_ProcessRows:
+                case AutoSizePhase.CellsAndSummaries_CleanUp:
                     {
                         // Clean-up here also folds the traversal width into the cell width when
                         // nRows is 0, which is harmless when the result is being discarded.
                         this.ProcessCellsAndSummariesPhase_CleanUp();
                     }
                     break;
-                case AutoSizePhase.CellsAndSummaries_CleanUp:
                 case AutoSizePhase.Miscellaneous:
                 case AutoSizePhase.Complete:
                 default:
@@ -415,8 +415,13 @@ namespace Infragistics.Win.UltraWinGrid
         {
             RowScrollRegion rsr = this.layout.RowScrollRegions[this.rowScrollRegionIndex];
             VisibleRowsCollection visibleRows = rsr.VisibleRows;
-            // This assumes the current scroll region has at least one visible row at
-            // visibleRowIndex.
+            // A scroll region that shows no rows is skipped.
+            if (this.visibleRowIndex >= visibleRows.Count)
+            {
+                this.visibleRowIndex = 0;
+                this.rowScrollRegionIndex++;
+                return;
+            }
             UltraGridRow row = visibleRows[this.visibleRowIndex].Row;
 
             this.ProcessCellsAndSummariesPhase_ProcessRows_VisibleRow(row);
@@ -454,7 +459,7 @@ namespace Infragistics.Win.UltraWinGrid
             // largest one. Call GetPreferredSize on the calculated string
             // to find out total width
             // 
-            else if (!row.IsSummaryRow)
+            else if (!row.IsSummaryRow && this.includeCells)
             {
                 this.maxCellTextWidth = Math.Max(this.maxCellTextWidth, this.column.CalculateCellTextWidth(
                     row, this.gr, this.stringformat, this.maxAvailableCellTextWidth));

@@ -1047,7 +1047,7 @@ namespace Infragistics.Win.UltraWinGrid
 							{
 								maxWidth = Math.Max( maxWidth, this.CalculateMaxSummaryTextWidth( adjustedMax, row ) );
 							}
-							else if ( !row.IsSummaryRow )
+							else if ( !row.IsSummaryRow && 0 != ( options & AutoResizeColumnWidthOptions.IncludeCells ) )
 								maxWidth = Math.Max( maxWidth, this.CalculateCellTextWidth( row, gr, stringFormat, adjustedMax ) );
 						
 							// Filter-row buttons are added to the running maximum, not to that
