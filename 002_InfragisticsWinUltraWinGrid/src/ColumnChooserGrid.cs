@@ -183,9 +183,9 @@ namespace Infragistics.Win.UltraWinGrid
 
         private ColumnHeader[] GetDragColumns( SelectedRowsCollection selectedRows )
         {
-            // The array has one slot per selected row. Rows whose Value does not wrap a column,
-            // such as band rows, leave null entries.
-            ColumnHeader[] columns = new ColumnHeader[ selectedRows.Count ];
+            // The array holds one header per selected column row. Rows whose Value does not wrap
+            // a column, such as band rows, are skipped.
+            List<ColumnHeader> columns = new List<ColumnHeader>( selectedRows.Count );
 
             for ( int i = 0, count = selectedRows.Count; i < count; i++ )
             {
@@ -194,10 +194,10 @@ namespace Infragistics.Win.UltraWinGrid
                 UltraGridColumn column = null != columnBandHolder ? columnBandHolder.Value as UltraGridColumn : null;
             
                 if ( null != column )
-                    columns[i] = column.Header;
+                    columns.Add( column.Header );
             }
 
-            return columns;
+            return columns.ToArray( );
         }
 
         #endregion // ISelectionManager
