@@ -180,7 +180,7 @@ namespace Infragistics.Win.UltraWinGrid
 								// In the columns chooser, hide bands from underneath of the value column if
 								// the visible row is hidden otherwise focus rect won't be drawn
 								// 
-								if ( visibleCell.InternalHidden )
+								if ( visibleCell != null && visibleCell.InternalHidden )
 								{
 									rowCellAreaUIElement.ChildElements.Clear( );
 									// After Clear, the band header covers the whole row area
@@ -207,6 +207,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// Inserting at index 0 puts the background header first in z-order, so the cell's
 				// checkbox, which is added after it, paints on top.
 				parentCellElement.ChildElements.Insert( 0, this.visibleColumnGridHeaderElement );
+				this.visibleColumnGridHeaderElement = null;
 			}		
 		}
 		#endregion
