@@ -176,16 +176,6 @@ namespace Infragistics.Win.UltraWinGrid
 						if ( null == cellElement )
 							cellElement = new EmptyRowCellUIElement( this );
 
-						// If an existing cell element is found, use its column.
-						//
-						CellUIElementBase cell = (CellUIElementBase)UIElement.ExtractExistingElement(
-							this.childElementsCollection, typeof(CellUIElementBase), true );
-
-						// If an existing cell element already carries a column, that column
-						// replaces the one found above.
-						if ( null != cell && null != cell.Column )
-							column = cell.Column;
-
                         // Since we are dealing with empty rows here, we need to use the empty
                         // row borders rather than the row's border style.
                         //
