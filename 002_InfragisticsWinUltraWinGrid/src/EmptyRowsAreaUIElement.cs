@@ -196,7 +196,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// Make sure to dispose the last row if one was created.
 					// This is cruicial for object pools to function properly.
 					//
-					if ( null != vrLast )
+					if ( null != vrLast && vrLast != lastRowBeforeAddingEmptyRows )
 					{
 						vrLast.Dispose( );
 					}
