@@ -229,6 +229,15 @@ namespace Tests
 			name.Clear();
 			name.Add(new DataErrorFilterCondition(true));
 			Assert.Equal("5", Shown(grid));
+
+			// An unbound column's cells hold null: a substring operator, or one comparing with it, matches none of them.
+			name.Clear();
+			UltraGridColumn note = grid.DisplayLayout.Bands[0].Columns.Add("Note");
+			name.Add(FilterComparisionOperator.StartsWith, note);
+			Assert.Equal("", Shown(grid));
+			name.Clear();
+			grid.DisplayLayout.Bands[0].ColumnFilters["Note"].FilterConditions.Add(FilterComparisionOperator.Contains, "x");
+			Assert.Equal("", Shown(grid));
 		}
 
 		[Fact]

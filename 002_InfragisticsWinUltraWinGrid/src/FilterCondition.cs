@@ -386,7 +386,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// At this point compareValue could be a bool or any value.
 					//
 					if ( ! convertedValue )
-						compareValue = compareValue.ToString(); // This results in culture info specific string representation.
+						compareValue = ConvertToString( compareValue ); // This results in culture info specific string representation.
 				}
                 
                 if ( matchOnDisplayText )
@@ -414,9 +414,8 @@ namespace Infragistics.Win.UltraWinGrid
                 {
 					bool convertedValue = false;
                     object columnValue = UltraGridBand.GetValueForFilterComparision( row, column, ref convertedValue );
-                    // The cell value is assumed to be non-null here, because ToString is called on
-                    // it without a check.
-                    string columnValueAsString = columnValue.ToString();
+                    // A null cell value stays null here and is handled by Evaluate.
+                    string columnValueAsString = ConvertToString( columnValue );
 					matched = this.Evaluate( columnValueAsString, compareValue );
                 }
             }
