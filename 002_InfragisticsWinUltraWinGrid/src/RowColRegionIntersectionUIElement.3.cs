@@ -721,7 +721,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (grid != null)
                 {
                     // A non-null external answer overrides the scrollbar check.
-                    bool? externalSupportsVerticalMousePanning = grid.GetExternalSupportsVerticalMousePanning(grid.ActiveColScrollRegion);
+                    bool? externalSupportsVerticalMousePanning = grid.GetExternalSupportsVerticalMousePanning(grid.ActiveRowScrollRegion);
                     if (externalSupportsVerticalMousePanning != null)
                     {
                         return externalSupportsVerticalMousePanning.Value;

@@ -407,7 +407,7 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Touch
 
 		/// <summary>A grid that decides vertical mouse panning itself answers here; null leaves it to the rows' scroll bar.</summary>
-		internal virtual bool? GetExternalSupportsVerticalMousePanning(ColScrollRegion csr)
+		internal virtual bool? GetExternalSupportsVerticalMousePanning(RowScrollRegion rsr)
 		{
 			return null;
 		}
