@@ -776,7 +776,7 @@ namespace Tests
 		[Fact]
 		public void TwoAdjacentSelectedRowsGetOneOutlineAroundBoth()
 		{
-			UltraGrid grid = ShownGrid();
+			UltraGrid grid = ShownGrid(data => data.Tables["Orders"].Rows.Add(3, "Birch"));
 			grid.Rows[0].Selected = true;
 			grid.Rows[1].Selected = true;
 			grid.DisplayLayout.SelectionOverlayBorderColor = Color.Blue;
@@ -789,6 +789,13 @@ namespace Tests
 				Assert.True(blue(bitmap, areas[0].Rect.Left, areas[0].Rect.Bottom) && blue(bitmap, areas[1].Rect.Right - 1, areas[1].Rect.Top), "its sides run on past the rows' meeting");
 				Assert.False(blue(bitmap, areas[0].Rect.Left + 30, areas[0].Rect.Bottom - 1), "no line where the rows meet");
 			}
+
+			// Scrolled to the second row, the outline stays open above it, where the selection goes on.
+			grid.FindForm().ClientSize = new Size(400, 60);
+			grid.DisplayLayout.RowScrollRegions[0].ScrollPosition = 1;
+			RowCellAreaUIElement second = All<RowCellAreaUIElement>(grid)[0];
+			using (Bitmap bitmap = Draw(grid))
+				Assert.False(blue(bitmap, second.Rect.Left + 30, second.Rect.Top), "no line above the second row");
 		}
 
 		[Fact]

@@ -264,6 +264,9 @@ namespace Infragistics.Win.UltraWinGrid
 
         #region DrawSelectionOverlay
  
+        // Sides left by the last region calculation, used when the border is drawn.
+        private Border3DSide selectionOverlayBorders = Border3DSide.All;
+
         private void DrawSelectionOverlay( ref UIElementDrawParams drawParams, UltraGridBand band, bool isRowSelection, Color selectionColor, Color borderColor)
         {
             // This element's rectangle is adjusted to drawing coordinates once and shared by all
@@ -312,6 +315,8 @@ namespace Infragistics.Win.UltraWinGrid
 				cellRegion, borderRegion, borderThickness, isRowSelection,
 				ref borders, ref hasFoundSelection, clippingRegion, ( borders & Border3DSide.Right ) != 0, fixedState );
 
+			this.selectionOverlayBorders = borders;
+
 			return regionInfo;
 		}
 
@@ -337,7 +342,7 @@ namespace Infragistics.Win.UltraWinGrid
 				Region borderRegion = regionInfo.BorderRegion;
 				Region clippingRegion = regionInfo.ClippingRegion;
 
-				Border3DSide borders = Border3DSide.All;
+				Border3DSide borders = this.selectionOverlayBorders;
 
 				int borderThickness = band.Layout.SelectionOverlayBorderThicknessResolved;
 
@@ -619,7 +624,7 @@ namespace Infragistics.Win.UltraWinGrid
                                         {
                                             if (clipRect.Left != cellElementRect.Left)
                                                 // Exclude the left ClipRect
-                                                clippingRegion.Exclude(new Rectangle(this.Rect.X, this.Rect.Y, clipRect.Left - (cellElement.CanMergeBorderSide(Border3DSide.Left) ? 1 : 0), this.Rect.Height));
+                                                clippingRegion.Exclude(new Rectangle(this.Rect.X, this.Rect.Y, clipRect.Left - this.Rect.X - (cellElement.CanMergeBorderSide(Border3DSide.Left) ? 1 : 0), this.Rect.Height));
 
                                             if (clipRect.Top != cellElementRect.Top)
                                                 // Exclude the top ClipRect
