@@ -694,7 +694,7 @@ namespace Infragistics.Win.UltraWinGrid
                 RowUiaProviderStubBase attached;
                 bool found = this.RowUiaProviders.TryGetValue(row, out attached);
 
-                if (found)
+                if (found && null != attached)
                 {
                     int index = row.Index;
                     // A cached row stub is kept only while its automation id still equals the

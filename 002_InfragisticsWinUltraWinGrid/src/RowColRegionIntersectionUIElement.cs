@@ -249,7 +249,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // row's current index; after a reorder the stale stub is dropped and, when
                 // createIfNeeded is true, rebuilt, so clients never see an ID for the old
                 // position.
-                if (found && row.Index.ToString() != stub.GetAutomationIDInternal())
+                if (found && null != stub && row.Index.ToString() != stub.GetAutomationIDInternal())
                 {
                     this.RowUiaProviders.Remove(row);
                     found = false;
@@ -277,10 +277,11 @@ namespace Infragistics.Win.UltraWinGrid
                     UltraGridChildBand childBand = childRow.ParentChildBand;
                     ChildBandUiaProviderStub childBandStub = currentStub.GetChildBandUiaProviderStub(childBand, createIfNeeded);
 
-                    // If the child band stub is missing, currentStub is left unchanged and the
-                    // next popped row is looked up under the same stub.
-                    if (null != childBandStub)
-                        currentStub = childBandStub.GetRowUiaProviderStub(childRow, createIfNeeded);
+                    // If the child band stub is missing, currentStub becomes null and the walk
+                    // ends.
+                    currentStub = null != childBandStub
+                        ? childBandStub.GetRowUiaProviderStub(childRow, createIfNeeded)
+                        : null;
                 }
 
                 stub = currentStub;
