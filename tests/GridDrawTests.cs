@@ -385,6 +385,14 @@ namespace Tests
 			Assert.True(cards[0].Rect.Right < cards[1].Rect.Left && cards[0].Rect.Top == cards[1].Rect.Top, "cards stand side by side");
 			Assert.Equal(new[] { "OrderId", "Item" }, All(area, new List<HeaderUIElement>()).GetRange(0, 2).ConvertAll(h => Text(h)));
 			Assert.Equal(new[] { "Id", "Customer", "Id", "Customer" }, All<HeaderUIElement>(grid).FindAll(h => h.Rect.Height > 0 && !(h.Parent is CardLabelAreaUIElement)).ConvertAll(h => Text(h)));
+
+			// With more cards than fit, the card area's scroll bar is the rows' last accessible child.
+			for (int i = 0; i < 8; i++)
+				((DataSet)grid.DataSource).Tables["Lines"].Rows.Add(1, "Screw");
+			grid.Refresh();
+			AccessibleObject bar = grid.DisplayLayout.Bands[1].CardScrollbarAccessibilityObject;
+			AccessibleObject rows = grid.AccessibilityObject.GetChild(0);
+			Assert.Same(bar, rows.GetChild(rows.GetChildCount() - 1));
 		}
 
 		[Fact]

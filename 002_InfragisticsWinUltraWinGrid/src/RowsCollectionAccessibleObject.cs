@@ -173,11 +173,11 @@ namespace Infragistics.Win.UltraWinGrid
           
             int childBandsCount = this.rowsCollection.Layout.SortedBands.Count;
 
-            // Only one card scrollbar can be returned here, the one at SortedBands[0].
-            // GetChildCount, however, counts every band that has a card scrollbar.
-            if (childBandsCount > 0 && index >= 0 && index < childBandsCount)
+            // Every band that has a card scrollbar is one child, in SortedBands order,
+            // matching how GetChildCount counts them.
+            for (int i = 0; i < childBandsCount; i++)
             {
-                AccessibleObject cardScrollbarAccessibilityObject = this.rowsCollection.Layout.SortedBands[index].CardScrollbarAccessibilityObject;
+                AccessibleObject cardScrollbarAccessibilityObject = this.rowsCollection.Layout.SortedBands[i].CardScrollbarAccessibilityObject;
 
                 if (cardScrollbarAccessibilityObject != null)
                 {
