@@ -105,12 +105,12 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			// Formatting is only the fallback used when there is no editor or the editor gave no
-			// text. A null cell value then gives NullText, while DBNull reaches FormatDisplayText.
+			// text. A null or DBNull cell value then gives NullText.
 			if ( null == rv )
 			{
 				// If the editor provided no text, format the value ourselves.
 				//
-				rv = cellVal == null ? null : this.FormatDisplayText(cellVal);
+				rv = cellVal == null || System.DBNull.Value == cellVal ? null : this.FormatDisplayText(cellVal);
 			}
 
 			// If no text return NullText
