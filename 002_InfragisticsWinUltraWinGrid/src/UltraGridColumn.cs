@@ -500,10 +500,6 @@ namespace Infragistics.Win.UltraWinGrid
             bool columnHeaderHeightVersionNumberUnchanged = null != this.Layout
                 && this.verifiedColumnHeaderHeightVersionNumber == this.Layout.ColumnHeaderHeightVersionNumber;
 
-            // The version is recorded before the early returns below, so a changed version
-            // triggers only one remeasure.
-            this.verifiedColumnHeaderHeightVersionNumber = this.Layout.ColumnHeaderHeightVersionNumber;
-
             bool wrapHeaderText = null != this.Band && this.Band.WrapHeaderTextResolved;
             TextOrientationInfo headerTextOrientation = this.Header.TextOrientationResolved;
             bool isVerticalHeaderTextOrientation = null != headerTextOrientation && !headerTextOrientation.Equals( TextOrientationInfo.Horizontal );
@@ -518,8 +514,12 @@ namespace Infragistics.Win.UltraWinGrid
             if ( columnHeaderHeightVersionNumberUnchanged && dependsOnAvailableSpace )
                 return;
 
-            if ( null == this.Layout.Grid )
+            if ( null == this.Layout || null == this.Layout.Grid )
                 return;
+
+            // The version is recorded once a measurement is certain to happen, so a changed
+            // version triggers only one remeasure.
+            this.verifiedColumnHeaderHeightVersionNumber = this.Layout.ColumnHeaderHeightVersionNumber;
 
             AppearanceData appData = new AppearanceData( );
             
@@ -994,7 +994,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				if ( this.FirstItemInLevel && this.Band.RowSelectorExtent > 0 )
+				if ( this.FirstItemInLevel )
 				{
 					if ( null != this.GroupResolved )
 						return this.GroupResolved.FirstItem;
