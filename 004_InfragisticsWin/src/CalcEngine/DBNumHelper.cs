@@ -177,9 +177,12 @@ namespace Infragistics.Win.CalcEngine
 			// significant one; the text is built by inserting at the front.
 			int digit = 1;
             int lastFactorIndex = 0;
-			// Zero returns the single zero digit at once.
+			// Zero writes the single zero digit; the padding below may add more zeros.
 			if (number == 0)
-				return digits[0] == null ? "" : digits[0];
+			{
+				sb.Append(digits[0]);
+				digit++;
+			}
 
             bool tooBig = false;
 			while (number != 0)
@@ -216,7 +219,7 @@ namespace Infragistics.Win.CalcEngine
 							lastFactorIndex = factorIndex;
 						}
 						int factorsIndex = (digit - 5) % 4;
-						if (factorsIndex > 0 || next == 1)
+						if (factorsIndex > 0 || (next == 1 && omitLeadingOne))
 							sb.Insert(0, factors[factorsIndex]);
 					}
                     else if (digit == 2)
