@@ -11,6 +11,8 @@ namespace Tests
 		public void DateAndTimeFunctions()
 		{
 			Assert.Equal(new DateTime(2009, 2, 1), Eval(new UltraCalcFunctionDate(), 2008, 14, 1).ToDateTime());
+			Assert.Equal(new DateTime(2007, 12, 15), Eval(new UltraCalcFunctionDate(), 2008, 0, 15).ToDateTime());
+			Assert.Equal(new DateTime(2008, 2, 29), Eval(new UltraCalcFunctionDate(), 2008, 3, 0).ToDateTime());
 			Assert.Equal(60.0, Eval(new UltraCalcFunctionDays360(), new DateTime(2008, 1, 30), new DateTime(2008, 3, 31)).ToDouble());
 			Assert.Equal(76.0, Eval(new UltraCalcFunctionDays360(), new DateTime(2008, 1, 15), new DateTime(2008, 3, 31)).ToDouble());
 			Assert.Equal(75.0, Eval(new UltraCalcFunctionDays360(), new DateTime(2008, 1, 15), new DateTime(2008, 3, 31), true).ToDouble());

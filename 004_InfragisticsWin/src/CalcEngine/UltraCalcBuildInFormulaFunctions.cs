@@ -296,18 +296,36 @@ namespace Infragistics.Win.CalcEngine
 
                 // first adjust the year 
                 int adjustment = adjustedMonth / 12;
+                // Months below 1 roll back into earlier years, so the division must round down.
+                if (adjustedMonth < 0)
+                    adjustment = (adjustedMonth - 11) / 12;
                 // Months past 12 roll into years. Month 14 gives adjustedMonth 13 and adjustment
                 // 1, so the year goes up by 1 and the month becomes 2. Subtracting 1 first keeps
                 // month 12 as 12 instead of 0.
-                if (adjustment > 0)
+                if (adjustment != 0)
                 {
                     year += adjustment;
-                    month = (adjustedMonth % 12) + 1;
+                    month = adjustedMonth - adjustment * 12 + 1;
                 }
 
-                // make sure year does not exceed maximum
-                if (10000 <= year)
+                // make sure year stays within the supported range
+                if (10000 <= year || year < 1)
                     return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
+
+                // A day below 1 borrows the length of the previous month.
+                if (day < 1)
+                {
+                    month--;
+                    if (month < 1)
+                    {
+                        month = 12;
+                        year--;
+                        if (year < 1)
+                            return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
+                    }
+                    day += DateTime.DaysInMonth(year, month);
+                    continue;
+                }
 
                 // get the number of days in this month
                 int days = DateTime.DaysInMonth(year, month);
@@ -340,8 +358,8 @@ namespace Infragistics.Win.CalcEngine
                     return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
             }
 
-			// The loop leaves day no larger than the length of the month, so only a day below 1 or
-			// a month below 1 can still be out of range here.
+			// The loop leaves the month between 1 and 12 and the day between 1 and the length of
+			// the month, so the date can be built directly.
 			DateTime date = new DateTime(year, month, day);
 
             return new UltraCalcValue(date);
