@@ -70,6 +70,7 @@ namespace Tests
 			Assert.Equal(0.205078125, Eval(new UltraCalcFunctionBinomDist(), 6, 10, 0.5, false).ToDouble(), 12);
 			Assert.Equal(0.828125, Eval(new UltraCalcFunctionBinomDist(), 6, 10, 0.5, true).ToDouble(), 12);
 			Assert.Equal(4, Eval(new UltraCalcFunctionCritBinom(), 6, 0.5, 0.75).ToInt());
+			Assert.Equal(4, Eval(new UltraCalcFunctionCritBinom(), 1030, 0.01, 0.01).ToInt());
 			IsError(UltraCalcErrorCode.Ref, Eval(new UltraCalcFunctionMedian(), TestReference.Range(1, new UltraCalcErrorValue(UltraCalcErrorCode.Ref))));
 			IsError(UltraCalcErrorCode.Num, Eval(new UltraCalcFunctionMedian(), TestReference.Range(null, null)));
 		}

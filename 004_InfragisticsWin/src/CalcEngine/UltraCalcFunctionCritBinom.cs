@@ -168,7 +168,7 @@ namespace Infragistics.Win.CalcEngine
 					{
 						//fast cumulative binomial iteration
 						//x increasing...
-						double fNextP = fTemp1 * (n - x) * p / x / (1 - p);
+						double fNextP = fTemp1 * (n - x) * p / (x + 1) / (1 - p);
 
 						fTemp3 = fTemp2;
 						fTemp2 += fNextP;
@@ -182,7 +182,7 @@ namespace Infragistics.Win.CalcEngine
 						double fNextP = fTemp1 * x * (1 - p) / (n - x + 1) / p;
 
 						fTemp2 = fTemp3;
-						fTemp3 -= fTemp1;
+						fTemp3 -= fNextP;
 						fTemp1 = fNextP;
 						x--;
 					}
