@@ -9,7 +9,7 @@ namespace Infragistics.Win.CalcEngine
     /// </summary>
     internal class DBNumHelper
     {
-        #region BR41413
+        #region Digit and factor tables
 
         /// <summary>
         /// Each digit table is indexed by digit value 0-9. TranslateNumber compares tables by

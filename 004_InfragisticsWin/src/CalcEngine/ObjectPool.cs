@@ -14,11 +14,11 @@ namespace Infragistics.Win.CalcEngine
     /// <para>
     /// We REQUIRE that ObjectPools be statistically allocated fields of the objects whose
     /// copies we wish to pool. There are some interdeependencies and race conditions that make
-    /// this a requirement at this time. (see BR24335). 
+    /// this a requirement at this time. 
     /// </para>
     /// <para>
     /// NOTE: Since the pooled objects are released in their Dispose methods, there is a potential problem
-    /// if one instance crosses AppDomains and is Disposed in a different domain (see BR20699. Such behavior 
+    /// if one instance crosses AppDomains and is Disposed in a different domain. Such behavior 
     /// is untestable and should not normally occur with these calcengine objects.
     /// Any attempt to change the serializaion sematics of these objects should consider
     /// the impacts on object pooling.

@@ -680,7 +680,7 @@ namespace Infragistics.Win.UltraWinChart {
             }
         }
 
-        #region TFS82936
+        #region Spline 3D charts
         #region SplineAreaChart3D
         [LocalizedDescription("SR_SplineAreaChart3D")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
@@ -749,7 +749,7 @@ namespace Infragistics.Win.UltraWinChart {
             SplineChart3D.Reset();
         }
         #endregion SplineChart3D
-        #endregion TFS82936
+        #endregion Spline 3D charts
 
         #region TreeMapChart
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]

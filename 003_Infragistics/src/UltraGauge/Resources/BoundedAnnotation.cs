@@ -99,7 +99,6 @@ namespace Infragistics.UltraGauge.Resources
 		[LocalizedDescription( "SR_BoundedAnnotation_BrushElement" )]
 		public virtual BrushElement BrushElement
 		{
-			// BR28561
 			// Return the first brush element when there are more than one brush element.
 			// In the indicator the property the BrushElement property is being rendered
 			// evenhough the Text property is set to SolidFillBrushElement.
@@ -113,7 +112,6 @@ namespace Infragistics.UltraGauge.Resources
 			}
 			set
 			{
-				// BR28561
 				// Clear the collection and add this brush element.
 				//
 				this.BrushElements.Clear();
@@ -222,7 +220,6 @@ namespace Infragistics.UltraGauge.Resources
 			// needs it.
 			SizeF requiredArea = Platform.GetStringSizePixels( text, font );
 
-            // BR26188
             // Round up the calculations so that with a sufficiently low resolution we don't wind up with 0 for width or height
             requiredArea = Geometry.Inflate(requiredArea, 1.1f);
 
@@ -244,7 +241,6 @@ namespace Infragistics.UltraGauge.Resources
 
 		#region ShouldSerialize
 
-		// BR28801 - Optimization 
 		// Made method internal to keep API clean and to also ensure that
 		// derived classes have teh method overridden.
 		internal override bool ShouldSerialize()

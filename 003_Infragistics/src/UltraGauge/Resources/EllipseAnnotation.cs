@@ -88,7 +88,6 @@ namespace Infragistics.UltraGauge.Resources
 			EllipseAnnotation newEllipse = new EllipseAnnotation();
 			newEllipse.Bounds = this.Bounds;
 			newEllipse.BoundsMeasure = this.BoundsMeasure;
-			// BR28561
 			// Instead of copying the brush element, clone it.
 			// 
 			if ( null != this.BrushElement )
@@ -173,7 +172,6 @@ namespace Infragistics.UltraGauge.Resources
 
 		#region ShouldSerialize
 
-		// BR28801 - Optimization 
 		// Made method internal to keep API clean and to also ensure that
 		// derived classes have teh method overridden.
 		internal override bool ShouldSerialize()

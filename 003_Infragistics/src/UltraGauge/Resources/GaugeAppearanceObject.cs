@@ -103,7 +103,6 @@ namespace Infragistics.UltraGauge.Resources
 
 		#region ShouldSerialize
 
-		// BR28801 - Optimization 
 		// Made method internal to keep API clean and to also ensure that any derived
 		// classes have the method overridden
 		internal virtual bool ShouldSerialize()

@@ -86,7 +86,6 @@ namespace Infragistics.UltraGauge.Resources
 
 		#region ShouldSerialize
 
-		// BR28801 - Optimization 
 		// Made method internal to keep API clean and to also ensure that
 		// derived classes have teh method overridden.
 		internal override bool ShouldSerialize()
