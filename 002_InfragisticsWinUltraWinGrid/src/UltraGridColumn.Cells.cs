@@ -82,15 +82,15 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					bool changed = false;
 					string error = null;
-					bool reverted = false;
+					bool converted = false;
 					object srcVal = editorInstance.GetDataFilteredDestinationValue( destVal,
 						ConversionDirection.EditorToDisplay, ref changed, editorOwnerInfo,
-						row, ref error, false, false, ref reverted );
+						row, ref error, false, false, ref converted );
 
-					// The filter's text is used as the display text only when the conversion both
-					// changed the value and was reverted to a string. Otherwise the editor's own
-					// DataValueToText is used.
-					if ( reverted && changed && srcVal is string )
+					// The filter's text is used as the display text only when the filter converted
+					// the value to a different string. Otherwise the editor's own DataValueToText
+					// is used.
+					if ( converted && changed && srcVal is string )
 						return (string)srcVal;
 				}
 
