@@ -638,10 +638,10 @@ namespace Infragistics.Win.UltraWinChart {
 		[LocalizedCategory("Win_SR_1")]
 		public bool EnableCrossHair
 		{
-			get { return crosshair; }
+			get { return enableCrossHair; }
 			set
 			{
-				crosshair = value;
+				enableCrossHair = value;
 				((IChartComponent)this).Invalidate( CacheLevel.LayerLevelCache );
 			}
 		}
@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinChart {
 		protected bool ShouldSerializeEnableCrossHair() 
 		{
 			// Cross hair is serialized only when it is enabled, which matches a default of false.
-			return crosshair;
+			return enableCrossHair;
 		}
 
 		/// <summary>
@@ -662,7 +662,7 @@ namespace Infragistics.Win.UltraWinChart {
 		{
 			// Reset does not invalidate, so the cross hair can stay visible until the next
 			// repaint.
-			crosshair = false;
+			enableCrossHair = false;
 		}
 
 		#endregion

@@ -165,7 +165,7 @@ namespace Infragistics.UltraChart.Core.Layers
             // and LineMax.
             DataPoint[] points = new DataPoint[21];
             double[] distributions = { 0, 0.05, 0.1, 0.15, 0.2, 0.25, 0.3, 0.35, 0.4, 0.45, 0.5, 0.55, 0.6, 0.65, 0.7, 0.75, 0.8, 0.85, 0.9, 0.95, 1 };
-            double range, xValue, value;
+            double mappedX, xValue, value;
 
             IAdvanceAxis chartAxisX = (IAdvanceAxis)Grid["X"];
             IAdvanceAxis chartAxisY = (IAdvanceAxis)Grid["Y"];
@@ -316,7 +316,7 @@ namespace Infragistics.UltraChart.Core.Layers
                         // sqrt(2 pi)).
                         value = 1 / (StdDev * Math.Sqrt(2 * Math.PI)) * (Math.Pow(Math.E, (Math.Pow((xValue - this.Mean), 2) / (2 * StdDev * StdDev)) * -1));
                         
-                        range = lineAxisX.Map(xValue);
+                        mappedX = lineAxisX.Map(xValue);
 
                         double dblY = lineAxisY.Map(value);
                         int intX, intY;
@@ -324,8 +324,8 @@ namespace Infragistics.UltraChart.Core.Layers
                         // Mapped coordinates above Int32.MaxValue are clamped so the integer
                         // conversion does not overflow; values below Int32.MinValue are not
                         // clamped.
-                        if (range <= Int32.MaxValue)                        
-                            intX = Convert.ToInt32(range);                        
+                        if (mappedX <= Int32.MaxValue)                        
+                            intX = Convert.ToInt32(mappedX);                        
                         else                        
                             intX = Int32.MaxValue;
                         
@@ -614,14 +614,14 @@ namespace Infragistics.UltraChart.Core.Layers
                     Bins.Clear( );
                     // The Bins built from distinct raw values are discarded here and replaced by
                     // evenly spaced empty bins.
-                    decimal bins = Convert.ToDecimal(min);
-                    decimal bine = Convert.ToDecimal(max);
-                    decimal bind = Convert.ToDecimal(this.BinSize);
+                    decimal binStart = Convert.ToDecimal(min);
+                    decimal binEnd = Convert.ToDecimal(max);
+                    decimal binStep = Convert.ToDecimal(this.BinSize);
 
                     // Bin keys are stepped in decimal so repeated addition of the size does not
                     // drift. Example: min 0, max 1, size 0.1 gives exactly ten keys, 0 through
                     // 0.9. The loop is exclusive of max, so when min equals max no bin is created.
-                    for (decimal i = bins; i < bine; i += bind)
+                    for (decimal i = binStart; i < binEnd; i += binStep)
                         Bins.Add(Convert.ToDouble(i), 0);                
 				 
                     if (Bins.Count > 0)

@@ -167,21 +167,21 @@ namespace Infragistics.UltraChart.Core.Layers {
 			double scaled_max = (double) ay.Maximum;
 			double scaled_min = (double) ay.Minimum;
 
-			double v1 = 0;
+			double baseLine = 0;
 
 			// Baseline is the axis value nearest zero within the visible range: the minimum for an
 			// all-positive range, the maximum for an all-negative one, otherwise zero. E.g. range
 			// 10..50 gives 10, range -50..-10 gives -10, range -5..20 gives 0.
 			if (scaled_max >= 0 && scaled_min >=0)
-				v1 = scaled_min;
+				baseLine = scaled_min;
 			else if (scaled_max <= 0 && scaled_min <=0)
-				v1 = scaled_max;
+				baseLine = scaled_max;
 			else
 				if (scaled_max >= 0 && scaled_min <= 0)
-				v1 = 0.0d;
+				baseLine = 0.0d;
 
 
-            v1 = ay.Map(v1);
+            baseLine = ay.Map(baseLine);
             
 			PrimitiveCollection pointsForLineUnderConstruction = new PrimitiveCollection();
 
@@ -308,7 +308,7 @@ namespace Infragistics.UltraChart.Core.Layers {
 					            // Emits the points gathered so far as a finished line and clears
 					            // them, so the next non-empty point starts a new line and the gap
 					            // stays unplotted.
-					            this.RenderPointsToScene(lineApp, scene, pointsForLineUnderConstruction, i, (int)v1, ser);
+					            this.RenderPointsToScene(lineApp, scene, pointsForLineUnderConstruction, i, (int)baseLine, ser);
 								// don't add the current primitive which will mean the current 
 								// will be a "new" line
 								continue;
@@ -448,36 +448,36 @@ namespace Infragistics.UltraChart.Core.Layers {
 							pointsForLineUnderConstruction.Add( pt );
 					}
 			
-					bool blit = false;
+					bool labelsUnclipped = false;
 					for ( int k = 0; k < lineApp.ChartText.Count; k++ ) 
 					{
 						if ( lineApp.ChartText[k].Match( i , j ) && (lineApp.ChartText[k].Visible && ay.ItemVisible(pt.Value))  ) 
 						{
 							// Non-clipping labels go in after a context whose bounds span from the
 							// top of the control, and clipContext is re-added afterwards so later
-							// primitives are clipped again; blit tracks which of the two is in
+							// primitives are clipped again; labelsUnclipped tracks which of the two is in
 							// effect.
 							if (  !lineApp.ChartText[k].ClipText){
-								if ( false == blit ){
-									GraphicsContext primitive2 = new GraphicsContext ();
+								if ( false == labelsUnclipped ){
+									GraphicsContext unclippedContext = new GraphicsContext ();
 									// ensure the gc doesn't clip the labels here - that will happen
 									// later - SEE LineLayer.putText
-									primitive2.SetClipBounds( new Rectangle( this.outerBounds.X,0,
+									unclippedContext.SetClipBounds( new Rectangle( this.outerBounds.X,0,
 										this.outerBounds.Width, 
 										this.outerBounds.Height + this.outerBounds.Y));
-									scene.Add( primitive2 );
-									blit = true;
+									scene.Add( unclippedContext );
+									labelsUnclipped = true;
 								}
 							}
 							else{
-								if ( blit ){
+								if ( labelsUnclipped ){
 									scene.Add( clipContext );
-									blit = false;}
+									labelsUnclipped = false;}
 							}
 							this.putText( pt , scene, lineApp.ChartText[k] );							
 						}
 					}
-					if ( blit )
+					if ( labelsUnclipped )
 						scene.Add( clipContext );
 				}
 
@@ -515,7 +515,7 @@ namespace Infragistics.UltraChart.Core.Layers {
 
 					pointsForLineUnderConstruction.Add( secondPoint );
 				}
-				this.RenderPointsToScene( lineApp, scene, pointsForLineUnderConstruction, i, (int)v1, ser );
+				this.RenderPointsToScene( lineApp, scene, pointsForLineUnderConstruction, i, (int)baseLine, ser );
 			}
 		}
 

@@ -608,10 +608,10 @@ namespace Infragistics.UltraChart.Resources.Appearance
 				{
 					// The previous no-update state is restored so that adding the layer raises no
 					// update.
-					bool firstTime = currentchartLayers.GetNoUpdate();
+					bool wasNoUpdate = currentchartLayers.GetNoUpdate();
 					currentchartLayers.SetNoUpdate( true );
 					currentchartLayers.Add( layerApp );
-					currentchartLayers.SetNoUpdate( firstTime );
+					currentchartLayers.SetNoUpdate( wasNoUpdate );
 				}
 			}
 

@@ -74,18 +74,18 @@ namespace Infragistics.Win.UltraWinChart.WinChartHelper
         {
             // The reader is drained once into a string so that both the header parse and the
             // layout parse can read the whole content.
-            string stream = reader != null ? reader.ReadToEnd() : null;
+            string xml = reader != null ? reader.ReadToEnd() : null;
             if (target == null || reader == null)
             {
                 return;
             }
             Serializer serializer = new Serializer(target);
-            PresetInfo info = PresetInfo.LoadFromXml(new StringReader(stream), target);
+            PresetInfo info = PresetInfo.LoadFromXml(new StringReader(xml), target);
             if (info != null)
             {
                 serializer.presetType = info.PresetType;
             }
-            serializer.ReadLayoutFromXml(serializer.GetXmlReader(stream), reset);
+            serializer.ReadLayoutFromXml(serializer.GetXmlReader(xml), reset);
             serializer = null;
         }
 
@@ -1002,13 +1002,13 @@ namespace Infragistics.Win.UltraWinChart.WinChartHelper
             {
                 if (currentRP.TagPrefix == prefix)
                 {
-                    Type className;
+                    Type foundType;
                     // The type is looked up as the prefix's registered namespace plus the
                     // element's local name. For a namespace "A.B" and name "Series", that is
                     // "A.B.Series".
-                    className = assembly.GetType(currentRP.NamespaceName + "." + objectName);
-                    if (className != null)
-                        return className;
+                    foundType = assembly.GetType(currentRP.NamespaceName + "." + objectName);
+                    if (foundType != null)
+                        return foundType;
                 }
             }
 
@@ -1172,7 +1172,7 @@ namespace Infragistics.Win.UltraWinChart.WinChartHelper
 						// If the collection has fewer items than the layout, a new item is
 						// created through its parameterless constructor and added with the
 						// collection's Add method.
-						object obj2 = null;
+						object item = null;
 						// The list has no item at position i yet, so the type is resolved from the
 						// element name. A name such as "px:Item" splits into prefix "px" and name
 						// "Item", while an element without a colon uses the target's own tag
@@ -1197,8 +1197,8 @@ namespace Infragistics.Win.UltraWinChart.WinChartHelper
 								//Invoke the parameterless constructor
 								ConstructorInfo constructorInfo = objectType.GetConstructor(Type.EmptyTypes);
 								if (constructorInfo != null)
-									obj2 = constructorInfo.Invoke(new object[] { });
-								if (obj2 != null)
+									item = constructorInfo.Invoke(new object[] { });
+								if (item != null)
 								{
 									// A typed Add(objectType) is preferred over IList.Add so that
 									// collections with a typed Add overload receive the item
@@ -1206,25 +1206,25 @@ namespace Infragistics.Win.UltraWinChart.WinChartHelper
 									MethodInfo addNewMethodInfo = currentObj.GetType().GetMethod("Add", new Type[]{objectType});
 									if (addNewMethodInfo != null)
 									{
-										addNewMethodInfo.Invoke(currentObj, new object[]{obj2});
+										addNewMethodInfo.Invoke(currentObj, new object[]{item});
 									}
 									else
 									{
-										((IList)currentObj).Add(obj2);
+										((IList)currentObj).Add(item);
 									}
 								}
 							}
 						}
 						else
 						{
-							// obj2 stays null when the type can't be resolved or has no
+							// item stays null when the type can't be resolved or has no
 							// parameterless constructor. The recursive call then returns without
 							// reading that node, but i still advances.
-							obj2 = ((IList)currentObj)[i];
+							item = ((IList)currentObj)[i];
 						}
 						//Pass i so that each item in current will be deserialized aganist the
 						//corresponding node of the Xml layout
-						this.ProcessXmlData(control, childNode, obj2, false, reset, filterNode != null && filterNode.ChildNodes != null && filterNode.ChildNodes.Count > i ? filterNode.ChildNodes[i] : null);
+						this.ProcessXmlData(control, childNode, item, false, reset, filterNode != null && filterNode.ChildNodes != null && filterNode.ChildNodes.Count > i ? filterNode.ChildNodes[i] : null);
 					}
                     i++;
 				}
