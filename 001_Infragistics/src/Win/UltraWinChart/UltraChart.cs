@@ -489,10 +489,9 @@ namespace Infragistics.Win.UltraWinChart {
 			{
 				// The event argument is built from the incoming value, before the border layer is
 				// updated.
-				Color oldBack = value;
 				// The change event is raised before the background layer is set, so handlers that
 				// read BackColor still see the previous colour.
-				OnBackColorChanged(new Infragistics.UltraChart.Shared.Events.ChartBackColorChangedEventArgs(oldBack));
+				OnBackColorChanged(new Infragistics.UltraChart.Shared.Events.ChartBackColorChangedEventArgs(value));
 
 				this.borderLayer.SetBackgroundColor( value );
 				((IChartComponent)this).Invalidate( CacheLevel.LayerLevelCache );
@@ -604,9 +603,8 @@ namespace Infragistics.Win.UltraWinChart {
 			}
 			set 
 			{
-				Image oldBackImage = value;
 				// As with BackColor, the event is raised with the new image before it is applied.
-				OnBackgroundImageChanged(new Infragistics.UltraChart.Shared.Events.ChartBackgroundImageChangedEventArgs(oldBackImage));
+				OnBackgroundImageChanged(new Infragistics.UltraChart.Shared.Events.ChartBackgroundImageChangedEventArgs(value));
 
 				this.borderLayer.SetBackgroundImage( value );
 				((IChartComponent)this).Invalidate( CacheLevel.LayerLevelCache );
@@ -867,7 +865,7 @@ namespace Infragistics.Win.UltraWinChart {
 			{
 				// The tool's remembered primitive is dropped because it belongs to the old data
 				// source's scene.
-				DefaultTool dt = Tool as DefaultTool;
+				DefaultTool dt = Tool;
 				if (dt != null)
 					dt.oldPrimitive = null;
 

@@ -648,7 +648,7 @@ namespace Infragistics.Win.UltraWinChart {
             if (targetDpi.Width < 0 || targetDpi.Height < 0) {
                 throw new ArgumentOutOfRangeException("targetDpi");
             }
-            var scaleX = (float)targetDpi.Width / sourceDpi.Width;
+            var scaleX = targetDpi.Width / sourceDpi.Width;
             var scaleY = targetDpi.Height / sourceDpi.Height;
             // A zero dimension stays zero whatever the scale.
             var width = naturalSize.Width == 0 ? 0 : (int)(naturalSize.Width * scaleX);

@@ -430,9 +430,7 @@ namespace Infragistics.UltraChart.Core.Layers
         {
             #region Histogram Message
 
-            string message = "Histogram Chart Error: You must provide at least one row and one numeric column.";
-
-            return message;
+            return "Histogram Chart Error: You must provide at least one row and one numeric column.";
 
             #endregion //Histogram Message
         }

@@ -41,7 +41,7 @@ namespace Infragistics.UltraChart.Core.Layers {
 		private string getLayerHybridID() {
 			// Hybrid charts use the fixed ID "03"; this must match the ID assigned when data
 			// layers are added.
-			return ((int)3).ToString("D2");
+			return 3.ToString("D2");
 		}
 		public override string LayerID {
 			get {
@@ -556,7 +556,7 @@ namespace Infragistics.UltraChart.Core.Layers {
 			// this is true if this is not an area layer, or if it is the filled shape of an area layer
 			if (!(prim.Layer is AreaLayer) || polylineprim == null) {
 				PointSet pointSet;
-				if ((SymbolIcon)currentLineApp.IconAppearance.Icon == SymbolIcon.None) {
+				if (currentLineApp.IconAppearance.Icon == SymbolIcon.None) {
 					//if the iconappearance symbolicon is none, we'll make the points symbols charfonts.
 					pointSet = new PointSet(pts, currentLineApp.IconAppearance.CharacterFont, currentLineApp.IconAppearance.Character);
 				}
@@ -647,9 +647,7 @@ namespace Infragistics.UltraChart.Core.Layers {
                 for (int i = 0; i < line.points.Length; i++) {
                     if (line.points[i] != null && line.points[i].Empty)
                     {
-						DataPoint empt = new DataPoint(line.points[i].point);
-
-						emptyPoints.Add(empt);
+						emptyPoints.Add(new DataPoint(line.points[i].point));
 					}
 				}
 					if (emptyApp.EnablePoint) {

@@ -509,10 +509,10 @@ namespace Infragistics.UltraChart.Resources.Appearance
 				if( BoundsMeasureType == MeasureType.Percentage )
 				{
 					// Do not use the Round method because it can result in off-by-one errors.
-					int x = (int)((double)parentForegroundBounds.Width * (Bounds.X * (double)0.01));
-					int y = (int)((double)parentForegroundBounds.Height * (Bounds.Y * (double)0.01));
-					int width = (int)((double)parentForegroundBounds.Width * (Bounds.Width * (double)0.01));
-					int height = (int)((double)parentForegroundBounds.Height * (Bounds.Height * (double)0.01));
+					int x = (int)((double)parentForegroundBounds.Width * (Bounds.X * 0.01));
+					int y = (int)((double)parentForegroundBounds.Height * (Bounds.Y * 0.01));
+					int width = (int)((double)parentForegroundBounds.Width * (Bounds.Width * 0.01));
+					int height = (int)((double)parentForegroundBounds.Height * (Bounds.Height * 0.01));
 
 					bounds = new Rectangle( x, y, width, height );
 				}
@@ -1042,13 +1042,13 @@ namespace Infragistics.UltraChart.Resources.Appearance
 											}
 											else
 											{
-												thisAxis.Minimum = (double)minOverAll;
-												thisAxis.Maximum = (double)maxOverAll;
+												thisAxis.Minimum = minOverAll;
+												thisAxis.Maximum = maxOverAll;
 											}											
 										}
 										else if( minOverAll < 0 && maxOverAll < 0 )
 										{
-											thisAxis.Minimum = (double)minOverAll; 
+											thisAxis.Minimum = minOverAll; 
 
 											if( thisAxis.RulerType == NumericAxisType.Logarithmic )
 											{
@@ -1066,7 +1066,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 												double minData = (double)seriesAxis.GetDataMinimum( AxisDataType.Numeric );
 
 												thisAxis.Minimum = minData / thisAxis.LogBase;
-												thisAxis.Maximum = (double)maxOverAll;
+												thisAxis.Maximum = maxOverAll;
 											}
 											else if( minOverAll == maxOverAll && 0 == maxOverAll )
 											{
@@ -1079,7 +1079,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 											else
 											{
 												thisAxis.Minimum = thisAxis.Zero;
-												thisAxis.Maximum = (double)maxOverAll;
+												thisAxis.Maximum = maxOverAll;
 											}
 										}
 									}
@@ -1188,7 +1188,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			// Each axis line is removed and re-added so it sits after the primitives that every
 			// axis added in the loop above. That way no other axis's gridlines or strip lines come
 			// later than the line.
-			foreach (object obj in (ICollection) axesTable.Values)
+			foreach (object obj in axesTable.Values)
 			{
 				Axis thisAxis = obj as Axis;
 

@@ -221,8 +221,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		{
 			// Gives "(Gridlines Visible)" or "(Gridlines Not Visible)" for display in the property
 			// grid.
-			string s = "(Gridlines " + (this.visible ? "" : "Not ") + "Visible)";
-			return s;
+			return "(Gridlines " + (this.visible ? "" : "Not ") + "Visible)";
 		}
 
 		#region Clone methods

@@ -61,13 +61,13 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		private const string DEFAULT_CHARTTITLE = "";
 			#endregion
 
-		private int _margin = 6;
+		private int _margin = DEFAULT_MARGIN;
 		private int[] _indexOrder = null;
 		private LabelStyle _labelStyle = DEFAULT_LABELSTYLE;
 		private int _sizeValueIndex = DEFAULT_SIZEVALUEINDEX;
-		private string _sizeValueLabel = "SIZE_LABEL";
+		private string _sizeValueLabel = DEFAULT_SIZEVALUELABEL;
 		private int _colorValueIndex = DEFAULT_COLORVALUEINDEX;
-		private string _colorValueLabel = "COLOR_LABEL";
+		private string _colorValueLabel = DEFAULT_COLORVALUELABEL;
 		private Color _borderColor = DEFAULT_BORDERCOLOR;
 		private TreeMapType _treeMapType = DEFAULT_TREEMAPTYPE;
 		private PaintElementCollection _PE;
@@ -125,7 +125,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		/// Margin between tile boundaries
 		/// </summary>
 		[ LocalizedDescription("SR_TreeMapChartAppearance_Margin") ]
-		[ DefaultValue( 6 ) ]
+		[ DefaultValue( DEFAULT_MARGIN ) ]
 		[ NotifyParentProperty( true ) ]
 		[ PersistenceMode(Infragistics.Win.UltraWinChart.PersistenceMode.InnerProperty) ]
 		[ DesignerSerializationVisibility(DesignerSerializationVisibility.Visible) ] 
@@ -210,7 +210,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		/// Specifies the Label for the Value Header when using color values
 		/// </summary>
 		[ LocalizedDescription("SR_TreeMapChartAppearance_SizeValueLabel") ]
-		[ DefaultValue("SIZE_LABEL") ]
+		[ DefaultValue(DEFAULT_SIZEVALUELABEL) ]
 		[ NotifyParentProperty( true ) ]
 		[ PersistenceMode(Infragistics.Win.UltraWinChart.PersistenceMode.Attribute) ]
 		public string SizeValueLabel
@@ -251,7 +251,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		/// Specifies the Label for the Value Header when using color values
 		/// </summary>
 		[ LocalizedDescription("SR_TreeMapChartAppearance_ColorValueLabel") ]
-		[ DefaultValue("COLOR_LABEL") ]
+		[ DefaultValue(DEFAULT_COLORVALUELABEL) ]
 		[ NotifyParentProperty( true ) ]
 		[ PersistenceMode(Infragistics.Win.UltraWinChart.PersistenceMode.Attribute) ]
 		public string ColorValueLabel
@@ -291,7 +291,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		/// The Tree Map layout style
 		/// </summary>
 		[ LocalizedDescription("SR_TreeMapChartAppearance_TreeMapType") ]
-		[ DefaultValue( TreeMapType.Rectangular ) ]
+		[ DefaultValue( DEFAULT_TREEMAPTYPE ) ]
 		[ NotifyParentProperty( true ) ]
 		[ PersistenceMode(Infragistics.Win.UltraWinChart.PersistenceMode.Attribute) ]
 		public Infragistics.UltraChart.Shared.Styles.TreeMapType TreeMapType
@@ -966,7 +966,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected virtual bool ShouldSerializeTreeMapType() 
 		{
-			return this.TreeMapType != TreeMapType.Rectangular;
+			return this.TreeMapType != DEFAULT_TREEMAPTYPE;
 		}
 				#endregion ShouldSerializeTreeMapType
 
