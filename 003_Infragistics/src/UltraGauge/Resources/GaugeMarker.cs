@@ -44,7 +44,7 @@ namespace Infragistics.UltraGauge.Resources
             // invalidate right away.
             this.StrokeElement = new StrokeElement(gaugeComponent);            
             // The marker is its own axis provider: it reads the axis of its scale.
-            this._Response = new GaugeMarkerResponse(gaugeComponent, this as IHaveAxis);
+            this._Response = new GaugeMarkerResponse(gaugeComponent, this);
         }
 		#endregion Constructors
 
@@ -176,9 +176,9 @@ namespace Infragistics.UltraGauge.Resources
                 // The change test runs before the field is overwritten. If the value is the same,
                 // no value-changed or range events fire, but the response or repaint below still
                 // runs.
-                bool valueOrRangeChanged = !MathUtil.ScalarValueCompare(value, this.Value);
+                bool valueChanged = !MathUtil.ScalarValueCompare(value, this.Value);
                 this._Value = value;
-                if (valueOrRangeChanged)
+                if (valueChanged)
                     this.OnValueChanged();
 
                 // With the response enabled, the marker glides toward the new value and the timer
