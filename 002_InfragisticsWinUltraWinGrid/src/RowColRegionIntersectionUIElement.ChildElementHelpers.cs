@@ -204,26 +204,26 @@ namespace Infragistics.Win.UltraWinGrid
             // layout.
             if (((element != null) && offsetElementIfPossible) && row.HasSameContext(this, element))
             {
-                bool flag;
+                bool canOffset;
                 Rectangle rect = element.Rect;
                 if (rect.Left == rcElement.Left)
                 {
-                    flag = rect.Size == rcElement.Size;
+                    canOffset = rect.Size == rcElement.Size;
                 }
                 else
                 {
-                    flag = false;
+                    canOffset = false;
                 }
                 // When the band's last visible header is fixed on the right, the element is always
                 // reinitialized rather than offset.
                 HeaderBase lastVisibleHeader = row.Band.OrderedHeaders.LastVisibleHeader;
                 if (((lastVisibleHeader != null) && lastVisibleHeader.FixOnRightResolved) && row.Band.IsHeaderFixed(this.ColScrollRegion, lastVisibleHeader))
                 {
-                    flag = false;
+                    canOffset = false;
                 }
                 int left = rcElement.Left - rect.Left;
                 int top = rcElement.Top - rect.Top;
-                if (flag)
+                if (canOffset)
                 {
                     // The clip rectangle stored on the last pass is shifted by the same delta and
                     // compared with the new one. For example, an element moving from y=100 to
@@ -234,19 +234,19 @@ namespace Infragistics.Win.UltraWinGrid
                     if (!elementLastClipRect.IsEmpty)
                     {
                         elementLastClipRect.Offset(left, top);
-                        flag = clipRect == elementLastClipRect;
+                        canOffset = clipRect == elementLastClipRect;
                     }
                     else
                     {
-                        flag = false;
+                        canOffset = false;
                     }
                     RowUIElementBase existingRowElement = element as RowUIElementBase;
                     if ((existingRowElement != null) && (existingRowElement.OverlapTopBorder != overlapTopBorder))
                     {
-                        flag = false;
+                        canOffset = false;
                     }
                 }
-                if (flag)
+                if (canOffset)
                 {
                     element.Offset(left, top, true);
                 }
@@ -603,14 +603,14 @@ namespace Infragistics.Win.UltraWinGrid
             // Indexed by band index. Lists are created only for bands with at least one merged
             // column.
             List<UltraGridColumn>[] mergedColumns = new List<UltraGridColumn>[layout.SortedBands.Count];
-            bool flag = false;
+            bool anyMergedColumns = false;
             foreach (VisibleHeader current in region.VisibleHeaders)
             {
                 HeaderBase header = current.Header;
                 UltraGridColumn column = header.Column;
                 if (column != null)
                 {
-                    flag |= AddColumnForMerging(mergedColumns, column);
+                    anyMergedColumns |= AddColumnForMerging(mergedColumns, column);
                     continue;
                 }
                 UltraGridGroup group = header.Group;
@@ -618,11 +618,11 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     foreach (UltraGridColumn groupColumn in group.ColumnsResolved)
                     {
-                        flag |= AddColumnForMerging(mergedColumns, groupColumn);
+                        anyMergedColumns |= AddColumnForMerging(mergedColumns, groupColumn);
                     }
                 }
             }
-            if (flag)
+            if (anyMergedColumns)
             {
                 Hashtable mergedCellElements = new Hashtable();
                 UIElementsCollection childElements = base.ChildElements;

@@ -514,12 +514,12 @@ namespace Infragistics.Win.UltraWinGrid
                             // unchanged. A thickness of 4 gives 2 then 1. An odd thickness's pixel
                             // comes off the joined rows when the border is drawn, so adjacent rows
                             // stay one block.
-                            int deflateValue = borderThickness / 2;
+                            int inflateValue = borderThickness / 2;
 
 						    if (borderThickness % 2 == 0)
-							    deflateValue--;
+							    inflateValue--;
 					
-						    rect.Inflate(deflateValue,deflateValue);
+						    rect.Inflate(inflateValue,inflateValue);
 
                             borderRegion.Union(rect);
 							

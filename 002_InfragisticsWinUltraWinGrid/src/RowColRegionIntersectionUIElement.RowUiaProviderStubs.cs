@@ -264,11 +264,11 @@ namespace Infragistics.Win.UltraWinGrid
 
             internal override void DisposeUIAProviders(UltraGridRow childRow)
             {
-                ChildBandUiaProviderStub chbup = this.GetChildBandUiaProviderStub(childRow.ParentChildBand, false);
+                ChildBandUiaProviderStub childBandStub = this.GetChildBandUiaProviderStub(childRow.ParentChildBand, false);
                 // Disposal passes false so that it never creates a child band stub; it only clears
                 // rows from one that already exists.
-                if (chbup != null && this.childBandUiaProviders != null && this.Row.childBands != null)
-                    chbup.DisposeUIAProviders(childRow);
+                if (childBandStub != null && this.childBandUiaProviders != null && this.Row.childBands != null)
+                    childBandStub.DisposeUIAProviders(childRow);
             }
 
             /// <summary>
@@ -381,9 +381,9 @@ namespace Infragistics.Win.UltraWinGrid
 
             internal void DisposeUIAProviders(UltraGridGroupByRow childRow)
             {
-                ChildBandUiaProviderStub chbup = this.childBandUiaProvider;
-                if (chbup != null && this.Row.childBands != null)
-                    chbup.DisposeUIAProviders(childRow);
+                ChildBandUiaProviderStub childBandStub = this.childBandUiaProvider;
+                if (childBandStub != null && this.Row.childBands != null)
+                    childBandStub.DisposeUIAProviders(childRow);
             }
 
             /// <summary>
@@ -409,9 +409,9 @@ namespace Infragistics.Win.UltraWinGrid
 
             internal override void DisposeUIAProviders(UltraGridRow childRow)
             {
-                ChildBandUiaProviderStub chbup = this.childBandUiaProvider;
-                if (chbup != null && this.Row.childBands != null)
-                    chbup.DisposeUIAProviders(childRow);
+                ChildBandUiaProviderStub childBandStub = this.childBandUiaProvider;
+                if (childBandStub != null && this.Row.childBands != null)
+                    childBandStub.DisposeUIAProviders(childRow);
             }
 
             protected override string GetDefaultName()
