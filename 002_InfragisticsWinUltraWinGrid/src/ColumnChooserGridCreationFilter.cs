@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinGrid
 						if ( null != header.Column && null != row && row.IsActiveRow && !IsMouseDownOverElem && Infragistics.Win.HeaderStyle.WindowsXPCommand != this.HeaderStyle )
 						{
 							AppearanceData activeAppData = new AppearanceData( );
-							AppearancePropFlags tmpFlags = (AppearancePropFlags)
+							AppearancePropFlags tmpFlags =
 								( AppearancePropFlags.BackColor 
 								| AppearancePropFlags.BackColor2 );
 

@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			EmptyRowCellAreaUIElement re =
 				(EmptyRowCellAreaUIElement)UIElement.ExtractExistingElement(
-				(ArrayList)oldElems, typeof(EmptyRowCellAreaUIElement), true);
+				oldElems, typeof(EmptyRowCellAreaUIElement), true);
 
 			if ( re == null )
 				return new EmptyRowCellAreaUIElement( this );
@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             EmptyRowSelectorUIElement re =
                 (EmptyRowSelectorUIElement)UIElement.ExtractExistingElement(
-                (ArrayList)oldElems, typeof(EmptyRowSelectorUIElement), true);
+                oldElems, typeof(EmptyRowSelectorUIElement), true);
 
             if (re == null)
                 return new EmptyRowSelectorUIElement(this);
@@ -77,7 +77,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             PreRowAreaUIElement re =
                 (PreRowAreaUIElement)UIElement.ExtractExistingElement(
-                (ArrayList)oldElems, typeof(PreRowAreaUIElement), true);
+                oldElems, typeof(PreRowAreaUIElement), true);
 
             if (re == null)
                 return new PreRowAreaUIElement(this);
@@ -132,7 +132,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			EmptyRowCellUIElement re =
 				(EmptyRowCellUIElement)UIElement.ExtractExistingElement(
-				(ArrayList)oldElems, typeof(EmptyRowCellUIElement), true);
+				oldElems, typeof(EmptyRowCellUIElement), true);
 
 			if ( re == null )
 				return new EmptyRowCellUIElement( this );

@@ -1036,7 +1036,7 @@ namespace Infragistics.Win.UltraWinGrid
 					}
 				}
 
-				return (UltraGridColumn[])list.ToArray();
+				return list.ToArray();
 			}
 
 			#endregion // GetColumnsInError
@@ -1322,7 +1322,7 @@ namespace Infragistics.Win.UltraWinGrid
 						list.Add(column);
 				}
 
-				return (UltraGridColumn[])list.ToArray();
+				return list.ToArray();
 			}
 
 			#endregion // GetColumnsInError

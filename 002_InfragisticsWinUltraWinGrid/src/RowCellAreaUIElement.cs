@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected override CellUIElementBase CreateCellUIElement( UIElementsCollection oldElems )
 		{
-			UIElement element = UIElement.ExtractExistingElement( (ArrayList)oldElems, typeof( CellUIElement ), true );
+			UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( CellUIElement ), true );
 			return null == element ? new CellUIElement( this ) : (CellUIElementBase)element;
 		}
 	}

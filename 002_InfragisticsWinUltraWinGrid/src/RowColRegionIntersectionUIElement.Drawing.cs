@@ -579,7 +579,7 @@ namespace Infragistics.Win.UltraWinGrid
 						// below assumes the elements are in left to right order. When horizontally scrolled,
 						// the rightmost element comes first, so sort the elements by their location.
 						//
-						List<UIElement> rowChildElements = new List<UIElement>( ((UIElement)rowAreaElement).ChildElements );
+						List<UIElement> rowChildElements = new List<UIElement>( rowAreaElement.ChildElements );
 						// The comparison orders by Left, then by Top, so cells stacked in the same
 						// column come top to bottom.
 						rowChildElements.Sort( new Comparison<UIElement>( this.UIElementLocationComparison ) );
@@ -832,7 +832,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// Use this element
 				//
 				ChildBandExpansionIndicatorHeaderUIElement childBandExpandIndicator =
-					(ChildBandExpansionIndicatorHeaderUIElement)UIElement.ExtractExistingElement((System.Collections.ArrayList)oldElements, typeof(ChildBandExpansionIndicatorHeaderUIElement), true);
+					(ChildBandExpansionIndicatorHeaderUIElement)UIElement.ExtractExistingElement(oldElements, typeof(ChildBandExpansionIndicatorHeaderUIElement), true);
 
 				// Create a new one if null was passed in
 				//

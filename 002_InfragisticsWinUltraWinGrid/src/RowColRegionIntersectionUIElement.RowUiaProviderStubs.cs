@@ -416,9 +416,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             protected override string GetDefaultName()
             {
-                UltraGridGroupByRow thisRow = this.GroupByRow;
-
-                return thisRow.Description;
+                return this.GroupByRow.Description;
             }
 
             /// <summary>

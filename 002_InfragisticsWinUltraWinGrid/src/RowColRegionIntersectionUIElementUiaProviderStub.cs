@@ -32,7 +32,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if (fragment != null)
 				{
-					FragmentUIAProviderStub stub = UIAutomation.Utilities.GetStub(fragment) as FragmentUIAProviderStub;
+					FragmentUIAProviderStub stub = UIAutomation.Utilities.GetStub(fragment);
 
 					RowUiaProviderStub rowStub = stub as RowUiaProviderStub;
 

@@ -82,19 +82,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected virtual RowCellAreaUIElementBase CreateRowCellAreaUIElement( UIElementsCollection oldElems )
 		{
-			UIElement element = UIElement.ExtractExistingElement( (ArrayList)oldElems, typeof( RowCellAreaUIElement ), true );
+			UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( RowCellAreaUIElement ), true );
 			return null == element ? new RowCellAreaUIElement( this ) : (RowCellAreaUIElementBase)element;
 		}
 
 		protected virtual RowSelectorUIElementBase CreateRowSelectorUIElement( UIElementsCollection oldElems )
 		{
-			UIElement element = UIElement.ExtractExistingElement( (ArrayList)oldElems, typeof( RowSelectorUIElement ), true );
+			UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( RowSelectorUIElement ), true );
 			return null == element ? new RowSelectorUIElement( this ) : (RowSelectorUIElementBase)element;
 		}
 
 		protected virtual PreRowAreaUIElement CreatePreRowAreaUIElement( UIElementsCollection oldElems )
 		{
-			UIElement element = UIElement.ExtractExistingElement( (ArrayList)oldElems, typeof( PreRowAreaUIElement ), true );
+			UIElement element = UIElement.ExtractExistingElement( oldElems, typeof( PreRowAreaUIElement ), true );
 			return null == element ? new PreRowAreaUIElement( this ) : (PreRowAreaUIElement)element;
 		}
 

@@ -587,9 +587,7 @@ namespace Infragistics.Win.UltraWinGrid
 					rectInsideBorders.Height += borderThickness;
 				}
 
-				Rectangle freeFormAreaElementRect = rectInsideBorders;
-
-				freeFormAreaElement.Rect = freeFormAreaElementRect;
+				freeFormAreaElement.Rect = rectInsideBorders;
 				this.ChildElements.Add(freeFormAreaElement);
 			}
 

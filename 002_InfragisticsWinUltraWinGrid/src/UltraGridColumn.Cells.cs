@@ -196,7 +196,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 
 				if ( dataValue.GetType() == typeof( DayOfWeek ) )
-					return ((Enum)(DayOfWeek)dataValue).ToString( this.format );
+					return ((DayOfWeek)dataValue).ToString( this.format );
 
 				if ( dataValue.GetType() == typeof( UInt32 ) )
 					return ((UInt32)dataValue).ToString( this.format, this.formatInfo );
@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinGrid
 					return ((float)dataValue).ToString( this.format, this.formatInfo );
 
 				if ( dataValue.GetType() == typeof (decimal))
-					return ((decimal)(decimal)dataValue).ToString( this.format, this.formatInfo );
+					return ((decimal)dataValue).ToString( this.format, this.formatInfo );
 
 				if ( dataValue.GetType() == typeof( byte ) )
 					return ((byte)dataValue).ToString( this.format, this.formatInfo );

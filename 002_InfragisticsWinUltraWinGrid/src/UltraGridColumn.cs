@@ -232,8 +232,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				Size size = this.CellSizeDefault;
-				return size.Width;
+				return this.CellSizeDefault.Width;
 			}
 		}
 		#endregion
