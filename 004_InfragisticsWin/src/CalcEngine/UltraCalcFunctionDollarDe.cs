@@ -26,11 +26,11 @@ namespace Infragistics.Win.CalcEngine
 				return new UltraCalcValue(value1.ToErrorValue());
 			// The denominator is popped first, because it is the last formula argument. Negative
 			// values give #NUM.
-			decimal f1 = value1.ToDecimal();
-			if (f1 < 0)
+			decimal denominatorValue = value1.ToDecimal();
+			if (denominatorValue < 0)
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
 			// The cast truncates. Denominators below 1 become 0 and give #DIV/0!.
-			int denominator = (int)f1;
+			int denominator = (int)denominatorValue;
 			if (denominator == 0)
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Div_by_Zero));
 			
@@ -38,12 +38,12 @@ namespace Infragistics.Win.CalcEngine
 			value1 = numberStack.Pop();
 			if (value1.IsError)
 				return new UltraCalcValue(value1.ToErrorValue());
-			double f2 = value1.ToDouble();
+			double price = value1.ToDouble();
 
 			// Split the dollar value into integral and fractional components
-			double integral = MathUtilities.Truncate(f2);
+			double integral = MathUtilities.Truncate(price);
 			// The fractional part keeps the sign of the price, so negative prices stay negative.
-			double fractional = f2 - integral;
+			double fractional = price - integral;
 
 			// Convert the fractional part to be fractional value after conversion
 			// and get the base to scale it (round it) back to non-integral values
@@ -54,8 +54,8 @@ namespace Infragistics.Win.CalcEngine
 			fractional *= fractionalBase;
 			
 			// Combine integral and fractional values back
-			f2 = integral + fractional;
-			return new UltraCalcValue(f2);
+			price = integral + fractional;
+			return new UltraCalcValue(price);
 		}
 
 		#endregion //Overrides - Protected Methods

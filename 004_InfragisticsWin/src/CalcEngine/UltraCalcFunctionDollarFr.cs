@@ -26,12 +26,12 @@ namespace Infragistics.Win.CalcEngine
 				return new UltraCalcValue(value1.ToErrorValue());
 			// The denominator is the last formula argument, so it is popped first. A negative
 			// value gives #NUM.
-			decimal f1 = value1.ToDecimal();
-			if (f1 < 0)
+			decimal denominatorValue = value1.ToDecimal();
+			if (denominatorValue < 0)
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
 			// The cast truncates toward zero, so 0.5 becomes 0 and is reported as #DIV/0!, and
 			// 16.9 acts as 16.
-			int denominator = (int)f1;
+			int denominator = (int)denominatorValue;
 			if (denominator == 0)
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Div_by_Zero));
 			
@@ -41,13 +41,13 @@ namespace Infragistics.Win.CalcEngine
 				return new UltraCalcValue(value1.ToErrorValue());
 			// The price is the first formula argument. It is read as a double for the arithmetic
 			// below.
-			double f2 = value1.ToDouble();
+			double price = value1.ToDouble();
 
 			// Split the dollar value into integral and fractional components
-			double integral = MathUtilities.Truncate(f2);
+			double integral = MathUtilities.Truncate(price);
 			// MathUtilities.Truncate keeps the sign. A negative price therefore gets a negative
 			// fractional part, and the sign carries into the result.
-			double fractional = f2 - integral;
+			double fractional = price - integral;
 
 			// Convert the fractional part according to the denominator
 			fractional *= denominator;
@@ -57,8 +57,8 @@ namespace Infragistics.Win.CalcEngine
 			fractional /= fractionalBase;
 			
 			// Combine integral and fractional values back
-			f2 = integral + fractional;
-			return new UltraCalcValue(f2);
+			price = integral + fractional;
+			return new UltraCalcValue(price);
 		}
 
 		#endregion //Overrides - Protected Methods

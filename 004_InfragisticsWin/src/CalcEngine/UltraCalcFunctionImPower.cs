@@ -22,14 +22,14 @@ namespace Infragistics.Win.CalcEngine
 		protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount)
 		{
 			// first is the number
-			UltraCalcValue f2Value = numberStack.Pop();
+			UltraCalcValue powerValue = numberStack.Pop();
 			// Arguments are popped in reverse order, so the real exponent, which is the second
 			// formula argument, comes off first. An error in it is rewrapped as a new error value.
-			if (f2Value.IsError)
-				return new UltraCalcValue(f2Value.ToErrorValue());
+			if (powerValue.IsError)
+				return new UltraCalcValue(powerValue.ToErrorValue());
 			// The exponent is a plain double, so fractional and negative powers reach Power
 			// unchanged.
-			double f2 = f2Value.ToDouble();
+			double power = powerValue.ToDouble();
 
 			// second is number string, which can be an array
 			UltraCalcValue value1 = numberStack.Pop();
@@ -47,7 +47,7 @@ namespace Infragistics.Win.CalcEngine
 
 			// Power can produce an invalid result even from valid inputs, and that case also maps
 			// to #NUM.
-			UltraCalcFunctionComplex.ComplexNumber cn1 = cn.Power(f2);
+			UltraCalcFunctionComplex.ComplexNumber cn1 = cn.Power(power);
 			if (cn1.IsValid == false)
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
 

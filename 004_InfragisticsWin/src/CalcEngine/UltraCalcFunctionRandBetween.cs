@@ -41,22 +41,22 @@ namespace Infragistics.Win.CalcEngine
 			if (value1.IsError)
 				return new UltraCalcValue(value1.ToErrorValue());
 			// The upper bound is the last formula argument, so it is popped first.
-			int bound2, bound1 = value1.ToInt();
+			int lowerBound, upperBound = value1.ToInt();
 
 			// Second argument is the lower bound
 			value1 = numberStack.Pop();
 			if (value1.IsError)
 				return new UltraCalcValue(value1.ToErrorValue());
 			// Both bounds are converted with ToInt before they are compared.
-			bound2 = value1.ToInt();
+			lowerBound = value1.ToInt();
 
-			// NOTE: bound1 must be greater or equal to bound2, otherwise throw num error
-			if (bound1 < bound2)
+			// NOTE: upperBound must be greater or equal to lowerBound, otherwise throw num error
+			if (upperBound < lowerBound)
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
 
 			// Random.Next excludes its upper limit, so the + 1 makes the upper bound itself a
 			// possible result. When the bounds are equal, that value is always returned.
-			return new UltraCalcValue(random.Next(bound2, bound1 + 1));
+			return new UltraCalcValue(random.Next(lowerBound, upperBound + 1));
 		}
 
 		#endregion //Overrides - Protected Methods
