@@ -108,6 +108,14 @@ namespace Tests
 		}
 
 		[Fact]
+		public void APaintElementWithoutAnImageWritesItsPropertiesToXml()
+		{
+			System.Xml.XmlElement xml = new PaintElement(Color.Red).ToXml(new System.Xml.XmlDocument());
+			Assert.Equal(Color.Red.ToString(), xml.GetAttribute("Fill"));
+			Assert.Equal("", xml.GetAttribute("FillImage"));
+		}
+
+		[Fact]
 		public void ChangingAnAppearanceRedrawsTheComponentItBelongsTo()
 		{
 			RecordingComponent chart = new RecordingComponent();

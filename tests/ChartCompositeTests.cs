@@ -170,6 +170,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AHeatMapAreaCountsItsColumnsAlongXAndItsRowsUpY()
+		{
+			using (UltraChart chart = new UltraChart())
+			{
+				chart.Size = new Size(500, 400);
+				chart.ChartType = ChartType.Composite;
+				ChartArea area = new ChartArea();
+				chart.CompositeChart.ChartAreas.Add(area);
+				ChartLayerAppearance heatMap = Layer(chart, area, ChartType.HeatMapChart, Axis(area, "x", AxisNumber.X_Axis, AxisDataType.String, 0, 0), Axis(area, "y", AxisNumber.Y_Axis, AxisDataType.String, 0, 0), 1, 2, 3);
+				heatMap.Series.Add(heatMap.Series[0]);
+
+				chart.ChartCore.DrawChart();
+
+				Text[] labels = chart.ChartCore.SceneGraph.OfType<Text>().ToArray();
+				Assert.Equal(new[] { "p0", "p1", "p2" }, labels.Where(t => t.bounds.Y > area.InnerBounds.Bottom).Select(t => t.text));
+				Assert.Equal(2, labels.Count(t => t.bounds.X < area.InnerBounds.Left));
+			}
+		}
+
+		[Fact]
 		public void DraggingAnAreaAxisScrollBarScrollsThePartOfTheRangeShown()
 		{
 			using (ChartControlTests.MouseChart chart = new ChartControlTests.MouseChart())

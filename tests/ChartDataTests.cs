@@ -118,6 +118,7 @@ namespace Tests
 			IChartData data = Bind(new List<Sale>());
 			Assert.IsType<IListToChartAdapter2>(data);
 			Assert.Equal(0, data.GetRowCount());
+			Assert.Equal(0, data.GetColumnCount());
 			Assert.False(data.IsColumnNumeric(0));
 			Assert.Equal(0, data.GetDataMin());
 			Assert.Equal(0, data.GetDataMax());

@@ -17,10 +17,10 @@ namespace Infragistics.UltraChart.Data
 		NTV[][] internalNTV;
 		int totalRows = 0;		// the number of rows in the outer arraylist.
 		/// <summary>
-		/// A starting ceiling that is lowered to the shortest non-empty row. If every row is empty,
-		/// or the list has no items, the column count stays at 1024.
+		/// The length of the shortest non-empty row. If every row is empty, or the list has no
+		/// items, the column count stays at 0.
 		/// </summary>
-		int totalColumns = 1024; // the number of columns in the inner list. IListToChartAdapter2 initially assume a stupidly high number
+		int totalColumns = 0; // the number of columns in the inner list.
 
 		/// <summary>
 		/// Initializes a new instance of the IListToChartAdapter2 class
@@ -72,7 +72,7 @@ namespace Infragistics.UltraChart.Data
 						internalNTV[index] = NTV.GetNTV(listItem, props);
 						
 						// if we have a new minimum chart row length, set it
-						if (internalNTV[index].Length > 0 && internalNTV[index].Length < totalColumns)
+						if (internalNTV[index].Length > 0 && (totalColumns == 0 || internalNTV[index].Length < totalColumns))
 							totalColumns = internalNTV[index].Length;
 
 						index++;

@@ -946,17 +946,17 @@ namespace Infragistics.UltraChart.Resources.Appearance
 											// for the horizontal axis.
 											IChartData data = seriesAxis;
 
-											// A heat map's vertical axis counts columns and its
-											// horizontal axis counts rows.
+											// A heat map's vertical axis counts rows and its
+											// horizontal axis counts columns.
 											switch ( thisAxis.AxisNumber )
 											{
 												case AxisNumber.Y_Axis :
 												case AxisNumber.Y2_Axis :
-													thisAxis.Maximum = data.GetColumnCount()-1;
+													thisAxis.Maximum = data.GetRowCount()-1;
 													break;
 												case AxisNumber.X_Axis :
 												default:
-													thisAxis.Maximum = data.GetRowCount()-1;
+													thisAxis.Maximum = data.GetColumnCount()-1;
 													break;
 											}
 										}

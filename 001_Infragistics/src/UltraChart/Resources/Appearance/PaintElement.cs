@@ -1229,7 +1229,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			{
 				if (prop.IsBrowsable && !prop.IsReadOnly)
 				{
-					ele.SetAttribute(prop.Name, prop.GetValue(this).ToString());
+					ele.SetAttribute(prop.Name, Convert.ToString(prop.GetValue(this)));
 				}
 			}
 
