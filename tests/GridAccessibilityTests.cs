@@ -178,6 +178,7 @@ namespace Tests
 
 				Assert.Equal("2", Property(found, AutomationPropertyIds.AutomationId));
 				Assert.Null(container.FindItemByProperty(found, (int)AutomationPropertyIds.Name, "Item 1"));
+				Assert.Null(container.FindItemByProperty(headers, (int)AutomationPropertyIds.AutomationId, "2"));
 
 				IRawElementProviderFragment cell = found.Navigate(NavigateDirection.FirstChild);
 				Assert.Equal("Name", Property(cell, AutomationPropertyIds.Name));

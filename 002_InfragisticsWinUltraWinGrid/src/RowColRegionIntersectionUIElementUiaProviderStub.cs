@@ -197,6 +197,10 @@ namespace Infragistics.Win.UltraWinGrid
 						{
 							UltraGridRow startAfterRow = this.GetRowFromProvider(startAfter);
 
+							// A start-after provider that is no row matches nothing, as in the name search.
+							if (startAfterRow == null)
+								return null;
+
 							int rowIndex = startAfterRow.Index;
 
 							// With a start-after row, only ids after its index match. For example,
