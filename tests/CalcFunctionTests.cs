@@ -85,6 +85,8 @@ namespace Tests
 			Assert.Equal(6.0, Eval(new UltraCalcFunctionGcd(), 12, 18).ToDouble());
 			Assert.Equal(9999900000.0, Eval(new UltraCalcFunctionLcm(), 100000, 99999).ToDouble());
 			Assert.Equal(60.0, Eval(new UltraCalcFunctionLcm(), TestReference.Range(4, 6), 10).ToDouble());
+			IsError(UltraCalcErrorCode.DivByZero, Eval(new UltraCalcFunctionGcd(), 4, Error(UltraCalcErrorCode.DivByZero)));
+			IsError(UltraCalcErrorCode.DivByZero, Eval(new UltraCalcFunctionLcm(), 4, Error(UltraCalcErrorCode.DivByZero)));
 			Assert.Equal(1260.0, Eval(new UltraCalcFunctionMultinomial(), 2, 3, 4).ToDouble());
 			Assert.Equal(9.0, Eval(new UltraCalcFunctionMRound(), 10, 3).ToDouble(), 12);
 			Assert.Equal(180.0, Eval(new UltraCalcFunctionDegrees(), Math.PI).ToDouble(), 12);

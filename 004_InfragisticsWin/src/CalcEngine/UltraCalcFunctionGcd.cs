@@ -23,9 +23,12 @@ namespace Infragistics.Win.CalcEngine
 			// enumerable.
 			UltraCalcValue[] args = this.GetArguments(numberStack, argumentCount, true);
 			
+			if (args[0].IsError)
+				return new UltraCalcValue(args[0].ToErrorValue());
+
 			long result = args[0].ToInt();
 			
-			// Negative values give #NUM. Values are converted with ToInt before any test.
+			// Negative values give #NUM.
 			if (result < 0)
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
 			

@@ -22,6 +22,9 @@ namespace Infragistics.Win.CalcEngine
 			// Ranges are flattened into individual arguments before the fold.
 			UltraCalcValue[] args = this.GetArguments(numberStack, argumentCount, true);
 			
+			if (args[0].IsError)
+				return new UltraCalcValue(args[0].ToErrorValue());
+
 			long result = args[0].ToInt();
 			
 			// Negative values give #NUM. A single argument is returned as it is.
