@@ -237,6 +237,8 @@ namespace Tests
 				grid.Rows[0].Expanded = true;
 
 				IRawElementProviderFragment area = Find<RowColRegionIntersectionUIElement>(grid).UIAutomationProvider;
+				IItemContainerProvider container = (IItemContainerProvider)area.GetPatternProvider((int)AutomationPatternIds.ItemContainerPatternId);
+				Assert.NotNull(container.FindItemByProperty(null, (int)AutomationPropertyIds.Name, "GroupByRowDescription Name Item 0 1"));
 				IRawElementProviderFragment group = area.Navigate(NavigateDirection.FirstChild).Navigate(NavigateDirection.NextSibling);
 				Assert.Equal("GroupByRowDescription Name Item 1 1", Property(group, AutomationPropertyIds.Name));
 				Assert.Equal("GroupByRowDescription Name Item 0 1", Property(group.Navigate(NavigateDirection.NextSibling), AutomationPropertyIds.Name));

@@ -152,10 +152,13 @@ namespace Infragistics.Win.UltraWinGrid
 							string rowName;
 
 							// An existing stub's name is preferred, since it may differ from the
-							// default. Without a stub, the default name is computed so that no
-							// stub is created for rows that don't match.
+							// default. Without a stub, the default name (a group-by row's is its
+							// description) is computed so that no stub is created for rows that
+							// don't match.
 							if (rowStub != null)
 								rowName = rowStub.Name;
+							else if (row is UltraGridGroupByRow)
+								rowName = ((UltraGridGroupByRow)row).Description;
 							else
 								rowName = RowUiaProviderStubBase.GetDefaultName(row, this.ColScrollRegion);
 
